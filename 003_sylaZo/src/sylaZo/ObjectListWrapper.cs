@@ -1,0 +1,619 @@
+using System.Runtime.InteropServices;
+
+namespace sylaZo
+{
+    using LibWorkspace;
+    using zalteNia;
+    using lorbeVio;
+
+    /// <summary>
+    /// The fixed Guid is the CLSID that COM clients register and create this class by, so changing
+    /// it breaks existing registrations. AutoDispatch exposes the members only through late-bound
+    /// IDispatch calls.
+    /// </summary>
+    [Guid("c20ef2e8-e066-45e7-ad97-1dc47163cb61")]
+    [ComVisible(true)]
+    [ClassInterface(ClassInterfaceType.AutoDispatch)]
+    public class ObjectListWrapper
+    {
+        /// <summary>
+        /// COM has no overloading, so interop export gives the repeated ConvertList names decorated
+        /// suffixes in declaration order. Reordering, adding or removing an overload can rename the
+        /// methods that late-bound clients call.
+        /// </summary>
+        public elreTor<CNetComponent> ConvertList(IComponents components, INetBusinessObjectBase parent = null)
+        {
+            var componentsListWrapper = new ComponentsListWrapper(components, parent);
+            return componentsListWrapper.ReturnComponentsWrappedToNetComponentsList();
+        }
+
+        /// <summary>
+        /// ToList() is expected to give an elreTor&lt;CNetModeCoeff&gt;, so this call resolves to
+        /// that overload below and builds a new COM collection. It does not recurse into this
+        /// method.
+        /// </summary>
+        public CModeCoeffs ConvertList(CNetModeCoeffs netModeCoeffs)
+        {
+            return ConvertList(netModeCoeffs.ToList());
+        }
+
+        public CComponents ConvertList(elreTor<CNetComponent> netComponents)
+        {
+            var componentsListWrapper = new ComponentsListWrapper(netComponents);
+            return componentsListWrapper.ReturnComponentsWrappedToCComponents();
+        }
+
+        public elreTor<CNetGeometry> ConvertList(IGeometries geometries, INetBusinessObjectBase parent = null)
+        {
+            var geometriesListWrapper = new GeometriesListWrapper(geometries, parent);
+            return geometriesListWrapper.ReturnGeometriesWrappedToNetGeometriesList();
+        }
+
+        public CGeometries ConvertList(elreTor<CNetGeometry> netGeometries)
+        {
+            var geometriesListWrapper = new GeometriesListWrapper(netGeometries);
+            return geometriesListWrapper.ReturnGeometriesWrappedToCGeometries();
+        }
+
+        public elreTor<CNetLine> ConvertList(ILines lines, INetBusinessObjectBase parent = null)
+        {
+            var linesListWrapper = new LinesListWrapper(lines, parent);
+            return linesListWrapper.ReturnLinesWrappedToNetLinesList();
+        }
+
+        public CLines ConvertList(elreTor<CNetLine> netLines)
+        {
+            var linesListWrapper = new LinesListWrapper(netLines);
+            return linesListWrapper.ReturnLinesWrappedToCLines();
+        }
+
+        public elreTor<CNetMeasurement> ConvertList(IMeasurements measurements, INetBusinessObjectBase parent = null)
+        {
+            var measurementsListWrapper = new MeasurementsListWrapper(measurements, parent);
+            return measurementsListWrapper.ReturnMeasurementsWrappedToNetMeasurementsList();
+        }
+
+        /// <summary>
+        /// This is declared as IMeasurements rather than CMeasurements because the inner wrapper
+        /// returns the interface type.
+        /// </summary>
+        public IMeasurements ConvertList(elreTor<CNetMeasurement> netMeasurements)
+        {
+            var measuremntsListWrapper = new MeasurementsListWrapper(netMeasurements);
+            return measuremntsListWrapper.ReturnMeasurementsWrappedToCMeasurements();
+        }
+
+        public elreTor<CNetModeCoeff> ConvertList(IModeCoeffs modeCoeffs, INetBusinessObjectBase parent = null)
+        {
+            var moedeCoeffsListWrapper = new ModeCoeffsListWrapper(modeCoeffs, parent);
+            return moedeCoeffsListWrapper.ReturnModeCoeffsWrappedToNetModeCoeffsList();
+        }
+
+        public CModeCoeffs ConvertList(elreTor<CNetModeCoeff> netModeCoeffs)
+        {
+            var moedeCoeffsListWrapper = new ModeCoeffsListWrapper(netModeCoeffs);
+            return moedeCoeffsListWrapper.ReturnModeCoeffsWrappedToCModeCoeffs();
+        }
+
+        public elreTor<CNetMode> ConvertList(IModes modes, INetBusinessObjectBase parent = null)
+        {
+            var modesListWrapper = new ModesListWrapper(modes, parent);
+            return modesListWrapper.ReturnModesWrappedToNetModesList();
+        }
+
+        public CModes ConvertList(elreTor<CNetMode> netModes)
+        {
+            var modesListWrapper = new ModesListWrapper(netModes);
+            return modesListWrapper.ReturnModesWrappedToCModes();
+        }
+
+        public elreTor<CNetNode> ConvertList(INodes nodes, INetBusinessObjectBase parent = null)
+        {
+            var nodesListWrapper = new NodesListWrapper(nodes, parent);
+            return nodesListWrapper.ReturnNodesWrappedToNetNodesList();
+        }
+
+        public CNodes ConvertList(elreTor<CNetNode> netNodes)
+        {
+            var nodesListWrapper = new NodesListWrapper(netNodes);
+            return nodesListWrapper.ReturnNodesWrappedToCNodes();
+        }
+
+        public elreTor<CNetParameter> ConvertList(IParameters parameters, INetBusinessObjectBase parent = null)
+        {
+            var parameterListWrapper = new ParametersListWrapper(parameters, parent);
+            return parameterListWrapper.ReturnParametersWrappedToNetParametersList();
+        }
+
+        public CParameters ConvertList(elreTor<CNetParameter> netParameters)
+        {
+            var parameterListWrapper = new ParametersListWrapper(netParameters);
+            return parameterListWrapper.ReturnParametersWrappedToCParameters();
+        }
+
+        public elreTor<CNetTriangle> ConvertList(ITriangles triangles, INetBusinessObjectBase parent = null)
+        {
+            var typesListWrapper = new TrianglesListWrapper(triangles, parent);
+            return typesListWrapper.ReturnTrianglesWrappedToNetTrianglesList();
+        }
+
+        public CTriangles ConvertList(elreTor<CNetTriangle> netTriangles)
+        {
+            var typesListWrapper = new TrianglesListWrapper(netTriangles);
+            return typesListWrapper.ReturnTrianglesWrappedToCTriangles();
+        }
+
+        /// <summary>
+        /// Each list wrapper is built for one direction only. Which constructor ran decides which
+        /// Return method is meaningful. The COM-to-.NET constructor fills a fresh list, and the
+        /// .NET-to-COM constructor only keeps the caller's list.
+        /// </summary>
+        internal class ComponentsListWrapper
+        {
+            private elreTor<CNetComponent> WrappedComponentList { get; set; }
+
+            internal ComponentsListWrapper(elreTor<CNetComponent> netComponents)
+            {
+                // The caller's list is stored by reference, so changes to it before the Return
+                // call show up in the COM collection that is built.
+                WrappedComponentList = netComponents;
+            }
+
+            internal CComponents ReturnComponentsWrappedToCComponents()
+            {
+                // The collection is created from its registered CLSID, so the native library must
+                // be registered on the machine. If it is not, CreateInstance throws rather than
+                // returning null. The cast throws if the registered class does not implement
+                // CComponents.
+                var components =
+                    (CComponents)System.Activator.CreateInstance(System.Type.GetTypeFromCLSID(new System.Guid("B6A55FBB-9F8D-49DB-8E6F-769D4D5F633A")));
+
+                // The order of the .NET list becomes the order of the COM collection. An empty
+                // list gives an empty collection, and a null list throws here.
+                foreach (var netComponent in WrappedComponentList)
+                {
+                    // Each element is wrapped with the same two-argument form used for every other
+                    // type except measurements and parameters. The "" argument is passed
+                    // unchanged.
+                    components.Add(new ComponentWrapper(netComponent, ""));
+                }
+
+                return components;
+            }
+
+            internal ComponentsListWrapper(IComponents components, INetBusinessObjectBase parent)
+            {
+                // The list must be created before the add step, because the add step writes into
+                // WrappedComponentList and would fail on null.
+                CreateEmptyElreTorForCNetComponents(parent);
+                AddIComponentsToWrappedComponentList(components);
+            }
+
+            void CreateEmptyElreTorForCNetComponents(INetBusinessObjectBase parent)
+            {
+                WrappedComponentList = new elreTor<CNetComponent>(parent);
+            }
+
+            void AddIComponentsToWrappedComponentList(IComponents components)
+            {
+                // Every enumerated element is cast to the concrete LibWorkspace.CComponent. An
+                // IComponent from any other implementation throws InvalidCastException and stops
+                // the conversion partway. A null collection throws before any element is read.
+                foreach (IComponent component in components)
+                {
+                    WrappedComponentList.Add(new ComponentWrapper((LibWorkspace.CComponent)component));
+                }
+            }
+
+            internal elreTor<CNetComponent> ReturnComponentsWrappedToNetComponentsList()
+            {
+                // The same list instance is returned on every call, so calling this twice does not
+                // reconvert.
+                return WrappedComponentList;
+            }
+        }
+
+        internal class GeometriesListWrapper
+        {
+            private elreTor<CNetGeometry> WrappedGeometrieList { get; set; }
+
+            internal GeometriesListWrapper(elreTor<CNetGeometry> netGeometries)
+            {
+                WrappedGeometrieList = netGeometries;
+            }
+
+            internal CGeometries ReturnGeometriesWrappedToCGeometries()
+            {
+                // This creation depends on COM registration by CLSID in the same way as the
+                // components collection.
+                var geometries =
+                    (CGeometries)System.Activator.CreateInstance(System.Type.GetTypeFromCLSID(new System.Guid("99CB9AF0-1D7C-476B-9A4F-13D2E1304A2D")));
+
+                foreach (var netGeometry in WrappedGeometrieList)
+                {
+                    geometries.Add(new GeometryWrapper(netGeometry, ""));
+                }
+
+                return geometries;
+            }
+
+            internal GeometriesListWrapper(IGeometries geometries, INetBusinessObjectBase parent)
+            {
+                CreateEmptyElreTorForCNetGeometries(parent);
+                AddIGeometriesToWrappedGeometryList(geometries);
+            }
+
+            void CreateEmptyElreTorForCNetGeometries(INetBusinessObjectBase parent)
+            {
+                WrappedGeometrieList = new elreTor<CNetGeometry>(parent);
+            }
+
+            void AddIGeometriesToWrappedGeometryList(IGeometries geometries)
+            {
+                foreach (IGeometry geometry in geometries)
+                {
+                    // The cast requires the native CGeometry class. Any other IGeometry
+                    // implementation throws here.
+                    WrappedGeometrieList.Add(new GeometryWrapper((LibWorkspace.CGeometry)geometry));
+                }
+            }
+
+            internal elreTor<CNetGeometry> ReturnGeometriesWrappedToNetGeometriesList()
+            {
+                return WrappedGeometrieList;
+            }
+        }
+        
+        internal class LinesListWrapper
+        {
+            private elreTor<CNetLine> WrappedLineList { get; set; }
+
+            internal LinesListWrapper(elreTor<CNetLine> netLines)
+            {
+                WrappedLineList = netLines;
+            }
+
+            internal CLines ReturnLinesWrappedToCLines()
+            {
+                // The lines collection class is created from its registered CLSID and must be
+                // available in the registry.
+                var lines =
+                    (CLines)System.Activator.CreateInstance(System.Type.GetTypeFromCLSID(new System.Guid("E670E003-2097-4469-B43D-E1B6193B6031")));
+
+                foreach (var netLine in WrappedLineList)
+                {
+                    lines.Add(new LineWrapper(netLine, ""));
+                }
+
+                return lines;
+            }
+
+            internal LinesListWrapper(ILines lines, INetBusinessObjectBase parent)
+            {
+                CreateEmptyElreTorForCNetLines(parent);
+                AddILinesToWrappedLineList(lines);
+            }
+
+            void CreateEmptyElreTorForCNetLines(INetBusinessObjectBase parent)
+            {
+                WrappedLineList = new elreTor<CNetLine>(parent);
+            }
+
+            void AddILinesToWrappedLineList(ILines lines)
+            {
+                foreach (ILine line in lines)
+                {
+                    // The cast requires the native CLine class, and the .NET list keeps the COM
+                    // enumeration order.
+                    WrappedLineList.Add(new LineWrapper((LibWorkspace.CLine)line));
+                }
+            }
+
+            internal elreTor<CNetLine> ReturnLinesWrappedToNetLinesList()
+            {
+                return WrappedLineList;
+            }
+        }
+
+        internal class MeasurementsListWrapper
+        {
+            private elreTor<CNetMeasurement> WrappedMeasurementList { get; set; }
+
+            internal MeasurementsListWrapper(elreTor<CNetMeasurement> netMeasurements)
+            {
+                WrappedMeasurementList = netMeasurements;
+            }
+
+            internal IMeasurements ReturnMeasurementsWrappedToCMeasurements()
+            {
+                // The concrete CMeasurements is created, but the method returns it only as
+                // IMeasurements.
+                var measurements =
+                    (CMeasurements)System.Activator.CreateInstance(System.Type.GetTypeFromCLSID(new System.Guid("500A77D4-8BCD-458A-B057-8482C71C3C1F")));
+
+                foreach (var netMeasurement in WrappedMeasurementList)
+                {
+                    // Unlike most element types, measurements are wrapped with the single-argument
+                    // constructor.
+                    measurements.Add(new MeasurementWrapper(netMeasurement));
+                }
+
+                return measurements;
+            }
+
+            internal MeasurementsListWrapper(IMeasurements measurements, INetBusinessObjectBase parent)
+            {
+                CreateEmptyElreTorForCNetMeasurements(parent);
+                AddIMeasurementsToWrappedMeasurementList(measurements);
+            }
+
+            void CreateEmptyElreTorForCNetMeasurements(INetBusinessObjectBase parent)
+            {
+                WrappedMeasurementList = new elreTor<CNetMeasurement>(parent);
+            }
+
+            void AddIMeasurementsToWrappedMeasurementList(IMeasurements measurements)
+            {
+                // The loop variable is untyped here, so each element is cast straight to
+                // CMeasurement. A non-CMeasurement element throws InvalidCastException.
+                foreach (var measurement in measurements)
+                {
+                    WrappedMeasurementList.Add(new MeasurementWrapper((LibWorkspace.CMeasurement)measurement));
+                }
+            }
+
+            internal elreTor<CNetMeasurement> ReturnMeasurementsWrappedToNetMeasurementsList()
+            {
+                return WrappedMeasurementList;
+            }
+        }
+
+        internal class ModeCoeffsListWrapper
+        {
+            private elreTor<CNetModeCoeff> WrappedModeCoeffList { get; set; }
+
+            internal ModeCoeffsListWrapper(elreTor<CNetModeCoeff> netModeCoeffs )
+            {
+                WrappedModeCoeffList = netModeCoeffs;
+            }
+
+            internal CModeCoeffs ReturnModeCoeffsWrappedToCModeCoeffs()
+            {
+                var modeCoeffs =
+                    (CModeCoeffs)System.Activator.CreateInstance(System.Type.GetTypeFromCLSID(new System.Guid("A9A61D1C-A295-4052-895B-497F1F62EE74")));
+
+                foreach (var netModeCoeff in WrappedModeCoeffList)
+                {
+                    modeCoeffs.Add(new ModeCoeffWrapper(netModeCoeff, ""));
+                }
+
+                return modeCoeffs;
+            }
+
+            internal ModeCoeffsListWrapper(IModeCoeffs modeCoeffs, INetBusinessObjectBase parent)
+            {
+                CreateEmptyElreTorForCNetModeCoeffs(parent);
+                AddIModeCoeffsToWrappedModeCoeffList(modeCoeffs);
+            }
+
+            void CreateEmptyElreTorForCNetModeCoeffs(INetBusinessObjectBase parent)
+            {
+                WrappedModeCoeffList = new elreTor<CNetModeCoeff>(parent);
+            }
+
+            void AddIModeCoeffsToWrappedModeCoeffList(IModeCoeffs modeCoeffs)
+            {
+                foreach (IModeCoeff modeCoeff in modeCoeffs)
+                {
+                    // Each coefficient must be the native CModeCoeff, or the cast throws and
+                    // leaves the list partly filled.
+                    WrappedModeCoeffList.Add(new ModeCoeffWrapper((LibWorkspace.CModeCoeff)modeCoeff));
+                }
+            }
+
+            internal elreTor<CNetModeCoeff> ReturnModeCoeffsWrappedToNetModeCoeffsList()
+            {
+                return WrappedModeCoeffList;
+            }
+        }
+
+        internal class ModesListWrapper
+        {
+            private elreTor<CNetMode> WrappedModeList { get; set; }
+
+            internal ModesListWrapper(elreTor<CNetMode> netModes)
+            {
+                WrappedModeList = netModes;
+            }
+
+            internal CModes ReturnModesWrappedToCModes()
+            {
+                var modes =
+                    (CModes)System.Activator.CreateInstance(System.Type.GetTypeFromCLSID(new System.Guid("D866AA57-B095-4F83-A936-E57E777B024D")));
+
+                foreach (var netMode in WrappedModeList)
+                {
+                    modes.Add(new ModeWrapper(netMode, ""));
+                }
+
+                return modes;
+            }
+
+            internal ModesListWrapper(IModes modes, INetBusinessObjectBase parent)
+            {
+                CreateEmptyElreTorForCNetModes(parent);
+                AddIModesToWrappedModeList(modes);
+            }
+
+            void CreateEmptyElreTorForCNetModes(INetBusinessObjectBase parent)
+            {
+                WrappedModeList = new elreTor<CNetMode>(parent);
+            }
+
+            void AddIModesToWrappedModeList(IModes modes)
+            {
+                foreach (IMode mode in modes)
+                {
+                    // The cast requires the native CMode class.
+                    WrappedModeList.Add(new ModeWrapper((LibWorkspace.CMode)mode));
+                }
+            }
+
+            internal elreTor<CNetMode> ReturnModesWrappedToNetModesList()
+            {
+                return WrappedModeList;
+            }
+        }
+
+        internal class NodesListWrapper
+        {
+            private elreTor<CNetNode> WrappedNodeList { get; set; }
+
+            internal NodesListWrapper(elreTor<CNetNode> netNodes)
+            {
+                WrappedNodeList = netNodes;
+            }
+
+            internal CNodes ReturnNodesWrappedToCNodes()
+            {
+                var nodes =
+                    (CNodes)System.Activator.CreateInstance(System.Type.GetTypeFromCLSID(new System.Guid("E8852A4A-EC77-433B-8C09-9C7864A40F21")));
+
+                foreach (var netNode in WrappedNodeList)
+                {
+                    nodes.Add(new NodeWrapper(netNode, ""));
+                }
+
+                return nodes;
+            }
+
+            internal NodesListWrapper(INodes nodes, INetBusinessObjectBase parent)
+            {
+                CreateEmptyElreTorForCNetNodes(parent);
+                AddINodesToWrappedNodeList(nodes);
+            }
+
+            void CreateEmptyElreTorForCNetNodes(INetBusinessObjectBase parent)
+            {
+                WrappedNodeList = new elreTor<CNetNode>(parent);
+            }
+
+            void AddINodesToWrappedNodeList(INodes nodes)
+            {
+                foreach (INode node in nodes)
+                {
+                    // The cast requires the native CNode class, and the node order follows the COM
+                    // enumeration.
+                    WrappedNodeList.Add(new NodeWrapper((LibWorkspace.CNode)node));
+                }
+            }
+
+            internal elreTor<CNetNode> ReturnNodesWrappedToNetNodesList()
+            {
+                return WrappedNodeList;
+            }
+        }
+
+        internal class ParametersListWrapper
+        {
+            private elreTor<CNetParameter> WrappedParameterList { get; set; }
+
+            internal ParametersListWrapper(elreTor<CNetParameter> netParameters)
+            {
+                WrappedParameterList = netParameters;
+            }
+
+            internal CParameters ReturnParametersWrappedToCParameters()
+            {
+                var parameters =
+                    (CParameters)System.Activator.CreateInstance(System.Type.GetTypeFromCLSID(new System.Guid("31432A40-B6CE-4067-ACA3-09E52C33E344")));
+
+                foreach (var netParameter in WrappedParameterList)
+                {
+                    // Parameters use the single-argument wrapper constructor, like measurements.
+                    parameters.Add(new ParameterWrapper(netParameter));
+                }
+
+                return parameters;
+            }
+
+            internal ParametersListWrapper(IParameters parameters, INetBusinessObjectBase parent)
+            {
+                CreateEmptyElreTorForCNetParameters(parent);
+                AddIParametersToWrappedParameterList(parameters);
+            }
+
+            void CreateEmptyElreTorForCNetParameters(INetBusinessObjectBase parent)
+            {
+                WrappedParameterList = new elreTor<CNetParameter>(parent);
+            }
+
+            void AddIParametersToWrappedParameterList(IParameters parameters)
+            {
+                foreach (IParameter parameter in parameters)
+                {
+                    // The cast requires the native CParameter class.
+                    WrappedParameterList.Add(new ParameterWrapper((LibWorkspace.CParameter)parameter));
+                }
+            }
+
+            internal elreTor<CNetParameter> ReturnParametersWrappedToNetParametersList()
+            {
+                return WrappedParameterList;
+            }
+        }
+        
+        internal class TrianglesListWrapper
+        {
+            private elreTor<CNetTriangle> WrappedTriangleList { get; set; }
+
+            internal TrianglesListWrapper(elreTor<CNetTriangle> netTriangles)
+            {
+                WrappedTriangleList = netTriangles;
+            }
+
+            internal CTriangles ReturnTrianglesWrappedToCTriangles()
+            {
+                // Although the variable is named for measurements, this builds the triangles
+                // collection from its own CLSID.
+                var measurements =
+                    (CTriangles)System.Activator.CreateInstance(System.Type.GetTypeFromCLSID(new System.Guid("0CEA2E7D-1D3C-4A8B-BEFB-519A9A78A2FB")));
+
+                foreach (var netMeasurement in WrappedTriangleList)
+                {
+                    measurements.Add(new TriangleWrapper(netMeasurement, ""));
+                }
+
+                return measurements;
+            }
+
+            internal TrianglesListWrapper(ITriangles triangles, INetBusinessObjectBase parent)
+            {
+                // Despite the measurement names, these helpers create and fill the triangle list.
+                // The list must be created first so the add step has a list to write into.
+                CreateEmptyElreTorForCNetMeasurements(parent);
+                AddITrianglesToWrappedMeasurementList(triangles);
+            }
+
+            void CreateEmptyElreTorForCNetMeasurements(INetBusinessObjectBase parent)
+            {
+                WrappedTriangleList = new elreTor<CNetTriangle>(parent);
+            }
+
+            void AddITrianglesToWrappedMeasurementList(ITriangles triangles)
+            {
+                // The elements are untyped here and are cast directly to CTriangle. Any other
+                // element type throws InvalidCastException.
+                foreach (var measurement in triangles)
+                {
+                    WrappedTriangleList.Add(new TriangleWrapper((LibWorkspace.CTriangle)measurement));
+                }
+            }
+
+            internal elreTor<CNetTriangle> ReturnTrianglesWrappedToNetTrianglesList()
+            {
+                return WrappedTriangleList;
+            }
+        }
+    }
+}

@@ -1,0 +1,49 @@
+using System;
+
+namespace lorbeVio.Enums
+{
+    /// <summary> 
+    /// Flags used to control calculation process.
+    /// </summary>	
+    [Flags]
+    enum Computation
+    {
+        None                        = 0,
+        Add                         = 1,
+        Subtract                    = 2,
+        Multiply                    = 4,
+        Divide                      = 8,
+        PowerSpectrumDensity        = 16,
+        FrequencyResponseFunction   = 32,
+        Coherence                   = 64,
+        Window                      = 128,
+        SumIntegrateDifferentiate   = 256,
+        IntegrateJWN                = 512,
+        Invert                      = 1024,
+        FFT                         = 2048,
+
+        /// <summary>
+        /// 2028 is not a power of two, so it overlaps several other flags in bit tests.
+        /// </summary>
+        AdaptYDimension             = 2028,
+        /// <summary>
+        /// Shares the value 2048 with FFT, so the two cannot be told apart.
+        /// </summary>
+        AdaptXDimension             = FFT
+    }
+
+    /// <summary> 
+    /// Flags used to control calculation process.
+    /// </summary>	
+    [Flags]
+    enum SumOrDifference
+    {
+        None       = 0,
+        Sum        = 1,
+        Difference = 2,
+        /// <summary>
+        /// Equals Sum | Difference.
+        /// </summary>
+        SumOrDifference = 3
+    }
+}

@@ -1,0 +1,11 @@
+namespace tallaTra.jalriVo
+{
+    /// <summary>
+    /// Professional is the zero value, so it is the default.
+    /// </summary>
+    public enum ColorScheme
+    {
+        Professional,
+        Custom
+    }
+}

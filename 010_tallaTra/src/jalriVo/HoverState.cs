@@ -1,0 +1,11 @@
+namespace tallaTra.jalriVo
+{
+    /// <summary>
+    /// None is zero, so a new HoverState starts without hover.
+    /// </summary>
+    public enum HoverState
+    {
+        None,
+        Hover
+    }
+}

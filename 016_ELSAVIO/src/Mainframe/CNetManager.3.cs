@@ -1,0 +1,533 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.MemoryMappedFiles;
+using System.Runtime.InteropServices;
+using ELSAVIO.Common;
+using ELSAVIO.Common.Enums;
+using ELSAVIO.Common.Logging;
+using zalteNia;
+using lorbeVio;
+using mpNetDispatch;
+
+namespace ELSAVIO.Mainframe
+{
+    public partial class CNetManager : IDisposable, INetManager
+    {
+        private bool IsComponentAvailable(string componentId, out IComponentInterface component, out bool canMultiInstance)
+        {
+            bool success = false;
+            long reflectioncount;
+            dynamic varItem;
+            dynamic varIndex;
+            dynamic isChecked = new CEventParameter();
+            dynamic nullEvent = new CEventParameter();
+            component = null;
+            canMultiInstance = false;
+            reflectioncount = components.Count();
+            varIndex = null;
+
+            // Components are walked by a 1-based index, so the loop runs from 1 through the
+            // current count. After a removal the count is re-read and decremented while i still
+            // advances, so the item that slides into the removed slot is not re-checked in this
+            // pass.
+            for (long i = 1; i <= reflectioncount; i++)
+            {
+                try
+                {
+                    varIndex = i;
+                    varItem = components.Item(ref varIndex);
+
+                    if (varItem != null)
+                    {
+                            // The ProgId match ignores case by upper-casing both sides; a null
+                            // ProgId or componentId throws here and is handled by the catch below.
+                            if (varItem.ProgId.ToUpper() == componentId.ToUpper())
+                            {
+                                // Component is checked
+                                isChecked.Value = false;
+
+                                isChecked.Type = netEventParameterType.BlPack;
+                                SendEvent(componentId, ManagerEvent.NetIsComponentChecked, ref isChecked, ref nullEvent, ref nullEvent, ref nullEvent, ref nullEvent, ref nullEvent, ref nullEvent, ref nullEvent, ref nullEvent, ref nullEvent);
+
+                                if (Convert.ToBoolean(isChecked.Value))
+                                {
+                                    success = true;
+                                    component = varItem;
+                                    canMultiInstance = varItem.CanMultiInstance;
+                                    break;
+                                }
+
+                                // A matched component that is not checked is removed from the
+                                // collection, so a later lookup for the same ProgId no longer
+                                // finds it.
+                                components.Remove(ref varIndex);
+                                reflectioncount = components.Count();
+                                reflectioncount--;
+                            }
+                    }
+                }
+                catch (Exception)
+                {
+                    // Any failure while reading or querying an item drops that item from the
+                    // collection. varIndex still holds the current index, or null if the failure
+                    // came before the first assignment.
+                    components.Remove(ref varIndex);
+                    reflectioncount = components.Count();
+                    reflectioncount--;
+                }
+            }
+
+            return success;
+        }
+
+        /// <summary>
+        /// Returns true when the lower-cased id is a substring of the acquisition-config ProgId,
+        /// not only on an exact match. For example, "newacqconfig" matches, and an empty id matches
+        /// as well.
+        /// </summary>
+        private bool IsAcqConfigComponent(string componentId)
+        {
+            bool success = false;
+            string temp = componentId.ToLower();
+            const string ACQCONFIG_PROGID = "mp_soa_ui_newacqconfig.application";
+
+            if (ACQCONFIG_PROGID.Contains(temp) == false)
+                return success;
+
+            success = true;
+            return success;
+        }
+
+        /// <summary>
+        /// Returns a process whose name matches the executable's file name, either one already
+        /// running or one started here. It returns null if none can be found or if starting fails;
+        /// the error is only logged.
+        /// </summary>
+        private System.Diagnostics.Process StartOLEComponent(string filename)
+        {
+            bool success = false;
+            System.Diagnostics.Process procInstance = null;
+            string eventName = Guid.NewGuid().ToString();
+            System.Threading.EventWaitHandle evt = null;
+
+            try
+            {
+                String name = System.IO.Path.GetFileNameWithoutExtension(filename);
+                System.Diagnostics.Process[] aprocesses = System.Diagnostics.Process.GetProcessesByName(name);
+
+                if (aprocesses.Length > 0)
+                    success = true;
+
+                if (success == false)
+                {
+                    // A fresh GUID names a manual-reset event that is passed to the child as its
+                    // only argument, so the child can signal when it is ready. The event is
+                    // created before Start so the child can open it.
+                    evt = CNetNamedEvents.OpenOrCreate(eventName, false, System.Threading.EventResetMode.ManualReset);
+
+                    System.Diagnostics.ProcessStartInfo pi = new System.Diagnostics.ProcessStartInfo();
+                    pi.FileName = filename;
+                    pi.Arguments = eventName;
+                    pi.RedirectStandardOutput = true;
+                    pi.RedirectStandardError = true;
+                    pi.UseShellExecute = false;
+                    pi.CreateNoWindow = true;
+
+                    System.Diagnostics.Process proc = new System.Diagnostics.Process();
+                    proc.StartInfo = pi;
+                    proc.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
+                    proc.EnableRaisingEvents = true;
+
+                    proc.Start();
+
+                    // This wait has no timeout, so the caller blocks until the started process
+                    // signals the named event. A child that never signals hangs this thread.
+                    evt.WaitOne();
+
+                    aprocesses = System.Diagnostics.Process.GetProcessesByName(name);
+                    if (aprocesses.Length > 0)
+                        success = true;
+                }
+
+                if (success)
+                    procInstance = aprocesses[0];
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(ex);
+            }
+            finally
+            {
+                if (evt != null)
+                {
+                    evt.Close();
+                    evt.Dispose();
+                }
+            }
+
+            return procInstance;
+        }
+
+        /// <summary>
+        /// Starts the component's local COM server from the LocalServer32 path registered for its
+        /// ProgId, unless a process with that executable name is already running. It then activates
+        /// the ProgId, initializes it, and names it uniquely. It returns null on any failure; the
+        /// error is only logged.
+        /// </summary>
+        private IComponentInterface CreateOLEComponent(string componentProgId)
+        {
+            bool success = false;
+            IComponentInterface comp = null;
+            string commandLine = Guid.NewGuid().ToString();
+            System.Threading.EventWaitHandle evt = null;
+
+            try
+            {
+                // calculate the filename of our component
+                var clsid = CNet64BitComActivator.FindGuidFromProgID(componentProgId);
+                var outputLocation = CNet64BitComActivator.FindLocalServer32(clsid);
+
+                var filename = Path.GetFileNameWithoutExtension(outputLocation);
+                System.Diagnostics.Process[] aprocesses = System.Diagnostics.Process.GetProcessesByName(filename);
+
+                // test if this process is already loaded. 
+                if (aprocesses.Length > 0)
+                    success = true;
+
+                if (success == false)
+                {
+                    evt = CNetNamedEvents.OpenOrCreate(commandLine, false, System.Threading.EventResetMode.ManualReset);
+
+                    System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo
+                    {
+                        FileName = outputLocation,
+                        Arguments = commandLine,
+                        RedirectStandardOutput = true,
+                        RedirectStandardError = true,
+                        UseShellExecute = false,
+                        CreateNoWindow = true
+                    };
+
+                    var process = new System.Diagnostics.Process
+                    {
+                        StartInfo = psi
+                    };
+                    process.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
+                    process.EnableRaisingEvents = true;
+                    process.Start();
+
+                    // The wait has no timeout; the server process must signal the GUID-named event
+                    // passed on its command line before activation is tried.
+                    evt.WaitOne();
+
+                    aprocesses = System.Diagnostics.Process.GetProcessesByName(filename);
+                    if (aprocesses.Length > 0)
+                        success = true;
+                }
+
+                if (success)
+                {
+                    // using Activator
+                    var typ = Type.GetTypeFromProgID(componentProgId);
+                    comp = (IComponentInterface)Activator.CreateInstance(typ);
+                    comp.Initialize(this, componentProgId);
+                    // The name is generated against the existing Components so that every instance
+                    // gets its own name. An empty or whitespace name aborts the creation through
+                    // the catch, which leaves comp set but returns it unnamed.
+                    string name = Globals.GenerateName(Components, componentProgId);
+                    if (string.IsNullOrWhiteSpace(name))
+                    {
+                        throw new InvalidOperationException("componentName is empty");
+                    }
+
+                    comp.Name = name;
+                }
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(ex);
+            }
+            finally
+            {
+                if (evt != null)
+                {
+                    evt.Close();
+                    evt.Dispose();
+                }
+            }
+            return comp;
+        }
+
+        /// <summary>
+        /// Attaches to a component whose server process is already running. The process publishes
+        /// its ProgId in a memory-mapped file named after the process, with the fixed suffix.
+        /// </summary>
+        private IComponentInterface GetLinkOLEComponent(System.Diagnostics.Process proc)
+        {
+            IComponentInterface ret = null;
+            string mapname = string.Empty;
+            ushort len = 0;
+
+            try
+            {
+                if (proc == null)
+                    return ret;
+
+                // OpenExisting throws if the process has not created the map, and this is logged.
+                // The result is then null.
+                mapname = proc.ProcessName + "_B8491754-602A-481e-A583-9A4332A83EFC";
+                using (MemoryMappedFile mmf = MemoryMappedFile.OpenExisting(mapname))
+                {
+                    if (mmf != null)
+                    {
+                        // Layout of the map: bytes 0 and 1 hold a ushort length, and the ASCII
+                        // ProgId follows from offset 2. For example, a length of 20 means bytes 2
+                        // through 21 are read.
+                        using (var viewLen = mmf.CreateViewAccessor(0, 2))
+                        {
+                            viewLen.Read(0, out len);
+                        }
+
+                        // A length of zero means no ProgId has been published, so nothing is
+                        // activated.
+                        if (len > 0)
+                        {
+                            using (var viewdata = mmf.CreateViewAccessor(2, len))
+                            {
+                                var buffer = new byte[len];
+                                viewdata.ReadArray(0, buffer, 0, len);
+                                var progId = System.Text.Encoding.ASCII.GetString(buffer);
+
+                                if (!string.IsNullOrEmpty(progId))
+                                {
+                                    // using Activator
+                                    var typ = Type.GetTypeFromProgID(progId);
+                                    ret = (IComponentInterface)Activator.CreateInstance(typ);
+                                    ret.Initialize(this, progId);
+                                    string name = Globals.GenerateName(Components, progId);
+                                    if (string.IsNullOrWhiteSpace(name))
+                                    {
+                                        throw new InvalidOperationException("componentName is empty");
+                                    }
+                                    ret.Name = name;
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(ex);
+            }
+
+            return ret;
+        }
+
+        /// <summary>
+        /// Always returns true; the argument is not used.
+        /// </summary>
+        bool AlertComponentCreatedtoVb6World(string ComponentName)
+        {
+            bool success = false;
+
+            success = true;
+
+
+            return success;
+        }
+
+        /// <summary>
+        /// Copies the marshalled layout of obj into a managed byte array. Its size is
+        /// Marshal.SizeOf(obj), so obj must be a type with a marshallable layout. Passing true to
+        /// StructureToPtr frees any content already in the unmanaged block before it is written;
+        /// that block comes straight from AllocHGlobal and is not initialized.
+        /// </summary>
+        private static byte[] StructureToByteArray(object obj)
+        {
+            int len = System.Runtime.InteropServices.Marshal.SizeOf(obj);
+            byte[] arr = new byte[len];
+            IntPtr ptr = System.Runtime.InteropServices.Marshal.AllocHGlobal(len);
+            System.Runtime.InteropServices.Marshal.StructureToPtr(obj, ptr, true);
+            System.Runtime.InteropServices.Marshal.Copy(ptr, arr, 0, len);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(ptr);
+            return arr;
+        }
+
+        /// <summary>
+        /// The handle is checked in order: no viewers manager, a zero handle, or a handle that is
+        /// no longer a live window each return false before the close is passed on.
+        /// </summary>
+        public bool ClosePage(int PanehWnd)
+        {
+            if (netMainframe.ViewersManager == null)
+                return false;
+
+            if (PanehWnd == 0)
+                return false;
+
+            if (!NativeMethods.IsWindow(new IntPtr(PanehWnd)))
+                return false;
+
+            return netMainframe.ViewersManager.ClosePage(this, PanehWnd);
+        }
+
+        public bool IsDockPaneViewerTypes(string id)
+        {
+            eControlType ctrlType;
+            return IsDockPaneViewerTypes(id, out ctrlType);
+        }
+
+        /// <summary>
+        /// Lookup of the ProgId is exact and case-sensitive against lower-case keys, so mixed-case
+        /// ids are not recognised. On a miss, ctrlType is the default enum value (0). A null id
+        /// throws from ContainsKey.
+        /// </summary>
+        public static bool IsDockPaneViewerTypes(string id, out eControlType ctrlType)
+        {
+            bool success = false;
+            ctrlType = new eControlType();
+
+            Dictionary<string, eControlType> viewers = new Dictionary<string, eControlType>
+            {
+                { "mp_soa_ui_chart.application", eControlType.Chart },
+                { "mp_soa_ui_waterfall.application", eControlType.Waterfall },
+                { "mp_soa_ui_gpsviewer.application", eControlType.GPSViewer },
+                { "mp_soa_ui_multicharts.application", eControlType.Multichart },
+                { "mp_soa_ui_animation.application", eControlType.AnimationViewer },
+                { "mp_soa_ui_nyquist.application", eControlType.OctaveViewer },
+                { "mpascalar.application", eControlType.LevelViewer }
+            };
+
+            if (viewers.ContainsKey(id))
+            {
+                ctrlType = viewers[id];
+                success = true;
+            }
+
+            return success;
+        }
+
+        /// <summary>
+        /// With no handler attached, nothing is treated as inside a component.
+        /// </summary>
+        private bool IsInsideComponent(string strProgId, string strArguments = "", string strArguments2 = "", string strArguments3 = "", string strArguments4 = "")
+        {
+            if (_IsInsideComponentEvent == null)
+                return false;
+
+            return _IsInsideComponentEvent(strProgId, strArguments, strArguments2, strArguments3, strArguments4);
+        }
+
+        /// <summary>
+        /// Returns true for the events the main window handles itself, and false for every other
+        /// event.
+        /// </summary>
+        public bool IsMainWindowActions(ManagerEvent managerEvent)
+        {
+            bool retBool = true;
+
+            switch (managerEvent)
+            {
+                case ManagerEvent.NetChartViewerSetTime:
+                case ManagerEvent.NetChartViewerCalibrate:
+                case ManagerEvent.NetSoundLevelMeterCalibrate:
+                case ManagerEvent.NetChartViewerSetCursorRanges:
+                case ManagerEvent.NetChartViewerWaterfallLoad:
+                case ManagerEvent.NetChartViewerImageSound:
+                case ManagerEvent.NetChartViewerImagePicture:
+                case ManagerEvent.NetIsDocumentLinkedToData:
+                case ManagerEvent.NetViewerAuto:
+                case ManagerEvent.NetViewerSetAnimationSpeed:
+                case ManagerEvent.NetViewerSetCursorMode:
+                case ManagerEvent.NetViewerPlay:
+                case ManagerEvent.NetPartialViewerPlayLive:
+                case ManagerEvent.NetChartViewerCheckSync:
+                case ManagerEvent.NetPartialViewerAuto:
+                case ManagerEvent.NetPartialViewerSetMode:
+                case ManagerEvent.NetPartialViewerSetAutoClearRetrigger:
+                case ManagerEvent.NetPartialViewerGetDataFromRetrigger:
+                case ManagerEvent.NetPartialViewerSetAutoClear:
+                case ManagerEvent.NetPartialViewerSetCursorMode:
+                case ManagerEvent.NetPartialViewerAutoSync:
+                case ManagerEvent.NetSetFractionalOctavePosition:
+                case ManagerEvent.NetSyncFractionalOctaveCursor:
+                case ManagerEvent.NetAudioPlayerPlay:
+                case ManagerEvent.NetAudioPlayerStop:
+                case ManagerEvent.NetAudioPlayerLoop:
+                case ManagerEvent.NetAudioPlayerSetPos:
+                case ManagerEvent.NetAudioPlayerSetRange:
+                case ManagerEvent.NetGetChartFlags:
+                case ManagerEvent.NetSetChartFlags:
+                case ManagerEvent.NetScalesSetPosIncrement:
+                case ManagerEvent.NetScalesSetPosIncrementPar:
+                case ManagerEvent.NetScalesSetPosDecrement:
+                case ManagerEvent.NetScalesSetPosDecrementPar:
+                case ManagerEvent.NetScalesReset:
+                case ManagerEvent.NetScalesResetPar:
+                case ManagerEvent.NetScalesSetRange:
+                case ManagerEvent.NetScalesSetRangePar:
+                case ManagerEvent.NetScalesAutofitAxesY:
+                case ManagerEvent.NetScalesAutofitAxesYPar:
+                case ManagerEvent.NetScalesAutofitY:
+                case ManagerEvent.NetScalesAutofitYPar:
+                case ManagerEvent.NetScalesSetPosRelative:
+                case ManagerEvent.NetScalesSetPosRelativePar:
+                case ManagerEvent.MpSetRefreshScreen:
+                case ManagerEvent.MpGetRefreshScreen:
+                case ManagerEvent.MpGetProjectInfo:
+                case ManagerEvent.MpGetDescription:
+                case ManagerEvent.MpSetDescription:
+                case ManagerEvent.MpGetCalibrator:
+                case ManagerEvent.NetChartViewerUFFImportRange:
+                case ManagerEvent.NetChartViewerImageMove:
+                case ManagerEvent.NetChartViewerImageResize:
+                case ManagerEvent.NetChartViewerImageRotate:
+                case ManagerEvent.NetChartViewerImageDisp:
+                case ManagerEvent.NetChartViewerImageIncDisp:
+                case ManagerEvent.NetChartViewerImageOffset:
+                case ManagerEvent.NetChartViewerImageIncOffset:
+                case ManagerEvent.NetChartViewerImageSetPosit:
+                case ManagerEvent.NetChartViewerImageIncPosit:
+                case ManagerEvent.NetChartViewerVolumeRateImport:
+                case ManagerEvent.NetChartViewerVolumeRateImportXY:
+                case ManagerEvent.NetChartViewerGetDisplacement:
+                case ManagerEvent.NetChartViewerGetOffset:
+                case ManagerEvent.NetChartViewerGetRotationAngle:
+                case ManagerEvent.NetChartViewerGetPositionAngle:
+                case ManagerEvent.NetChartViewerGetRadius:
+                case ManagerEvent.NetChartViewerSetFocus:
+                case ManagerEvent.NetChartViewerSetAverage:
+                case ManagerEvent.NetChartViewerSetAutoScale:
+                    
+                    break;
+
+                default:
+                    retBool = false;
+                    break;
+            }
+
+            return retBool;
+        }
+
+        /// <summary>
+        /// This returns false when no main-window handler is attached; otherwise it passes back the
+        /// handler's result. The ten parameters are passed by ref, so the handler can write results
+        /// back into them.
+        /// </summary>
+        private bool DoMainWindowActions(ManagerEvent managerEvent, ref CEventParameter varEvent1, ref CEventParameter varEvent2,
+            ref CEventParameter varEvent3, ref CEventParameter varEvent4, ref CEventParameter varEvent5,
+            ref CEventParameter varEvent6, ref CEventParameter varEvent7, ref CEventParameter varEvent8,
+            ref CEventParameter varEvent9, ref CEventParameter varEvent10)
+        {
+            if (_MainWindowActionsEvent == null)
+                return false;
+
+            return _MainWindowActionsEvent(managerEvent, ref varEvent1, ref varEvent2,
+                ref varEvent3, ref varEvent4, ref varEvent5, ref varEvent6, ref varEvent7,
+                ref varEvent8, ref varEvent9, ref varEvent10);
+
+        }
+    }
+}

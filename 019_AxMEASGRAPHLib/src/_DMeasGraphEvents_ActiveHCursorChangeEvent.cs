@@ -1,0 +1,12 @@
+namespace AxMEASGRAPHLib
+{
+    public class _DMeasGraphEvents_ActiveHCursorChangeEvent
+    {
+        public int prevCursor;
+
+        public _DMeasGraphEvents_ActiveHCursorChangeEvent(int prevCursor)
+        {
+            this.prevCursor = prevCursor;
+        }
+    }
+}

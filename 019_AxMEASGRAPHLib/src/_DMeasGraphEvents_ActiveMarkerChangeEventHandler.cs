@@ -1,0 +1,4 @@
+namespace AxMEASGRAPHLib
+{
+    public delegate void _DMeasGraphEvents_ActiveMarkerChangeEventHandler(object sender, _DMeasGraphEvents_ActiveMarkerChangeEvent e);
+}

@@ -1,0 +1,4 @@
+namespace AxMEASGRAPHLib
+{
+    public delegate void _DMeasGraphEvents_KeyDownEventHandler(object sender, _DMeasGraphEvents_KeyDownEvent e);
+}

@@ -1,0 +1,4 @@
+namespace AxMEASGRAPHLib
+{
+    public delegate void _DMeasGraphEvents_MouseUpEventHandler(object sender, _DMeasGraphEvents_MouseUpEvent e);
+}

@@ -1,0 +1,4 @@
+namespace AxMEASGRAPHLib
+{
+    public delegate void _DMeasGraphEvents_PickEventHandler(object sender, _DMeasGraphEvents_PickEvent e);
+}

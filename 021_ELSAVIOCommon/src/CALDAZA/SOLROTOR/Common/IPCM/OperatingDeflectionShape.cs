@@ -1,0 +1,36 @@
+using System.Data;
+
+namespace CALDAZA.SOLROTOR.Common.IPCM
+{
+  /// <summary>
+  /// Container for one query result; the two object references let the receiver call back the
+  /// sender.
+  /// </summary>
+  public class OperatingDeflectionShapeData
+  {
+    #region Property
+    public DataTable AnyTable { get; set; } = null;
+
+    public IAnyToProjectBrowser AnyObject { get; set; } = null;
+    public IOperatingDeflectionShapeToProjectBrowser OperatingDeflectionShapeObject { get; set; } = null;
+    #endregion
+  }
+
+  /// <summary>
+  /// Interfaces appelee par le client vers le serveur
+  /// </summary>
+  public interface IOperatingDeflectionShapeToProjectBrowser : IAnyToProjectBrowser
+  {
+    /// <summary>
+    /// masterOnly is passed through to the implementation, which decides how it filters rows.
+    /// </summary>
+    OperatingDeflectionShapeData GetOperatingDeflectionShapeDataBase(bool masterOnly);
+    OperatingDeflectionShapeData GetOperatingDeflectionShapeDataGeometries(bool masterOnly);
+    OperatingDeflectionShapeData GetOperatingDeflectionShapeDataWorkspaces(bool masterOnly);
+    /// <summary>
+    /// Measurements and modes are requested per workspace id.
+    /// </summary>
+    OperatingDeflectionShapeData GetOperatingDeflectionShapeDataMeasurements(string aWorkspaceId, bool masterOnly);
+    OperatingDeflectionShapeData GetOperatingDeflectionShapeDataModes(string aWorkspaceId, bool masterOnly);
+  }
+}

@@ -1,0 +1,13 @@
+namespace ELSAVIO.Common.Database
+{
+    /// <summary>
+    /// Selection and check state of modes within a workspace.
+    /// </summary>
+    public enum ReferenceModesColumns
+    {
+        _Id, 
+        _WorkspaceId, 
+        _IsSelected,
+        _IsChecked,
+    }
+}

@@ -1,0 +1,78 @@
+namespace ELSAVIO.Common.Database 
+{
+    /// <summary>
+    /// Table identifiers; None is 0 so a default-initialised value names no table, and members are
+    /// numbered by position, so reordering changes every stored or exchanged value.
+    /// </summary>
+    public enum Table 
+    {
+		None, 
+		Acquisitions, 
+		Components, 
+		Frontends, 
+		Geometries, 
+		Impacts, 
+        InputChannels, 
+        Layouts, 
+        Lines, 
+        Measurements, 
+        Modes, 
+        Nodes, 
+        Octaves, 
+        OriginParticipations, 
+        OriginShapes, 
+        Participations, 
+        Points, 
+        PostProcessings, 
+        Processings, 
+        Projects, 
+        RecorderChannels, 
+        Recorders, 
+        Resamplings, 
+        Rpms, 
+        Savings, 
+        Setups, 
+        ShakerQualification, 
+        Shapes, 
+        ShockCaptures, 
+        SinReds, 
+        Sounds, 
+        SourceChannels, 
+        Srss, 
+        SteppedSines, 
+        StrainChannels, 
+        TempChannels, 
+        Throughputs, 
+        TimeFilters, 
+        Transducers, 
+        Triangles, 
+        Workspaces,
+        TachoChannels, 
+        PostAutomations, 
+        Triggers, 
+        GPSSettings, 
+        GPSTracks, 
+        CanDevices, 
+        CanSignals, 
+        /// <summary>
+        /// Names starting with an underscore, the tree and view entries and the measurement
+        /// sub-views below sit among the data tables and share the same numbering.
+        /// </summary>
+        _PersistTables, 
+        _PersistColumns,
+        _SubWorkspace, 
+        _Names, 
+        _Groups, 
+        RootOfProjects, 
+        WorkspacesRecorderGroup, 
+        RecycleBinRecorderGroup, 
+        MeasurementsHeader, 
+        MeasurementsMetaData, 
+        MeasurementsData, 
+        MeasurementsHeaderAndMetaData,
+        caldazaDimension, 
+        caldazaUnit, 
+        UnitTreeListView, 
+        UnitAliasTreeListView, 
+    }
+}

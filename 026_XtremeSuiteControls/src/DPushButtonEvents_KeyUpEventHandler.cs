@@ -1,0 +1,9 @@
+using System.Runtime.InteropServices;
+
+namespace XtremeSuiteControls;
+
+/// <summary>
+/// KeyCode is marshalled both ways, so assignments inside the handler reach the control.
+/// </summary>
+[ComVisible(false)]
+public delegate void _DPushButtonEvents_KeyUpEventHandler([MarshalAs(UnmanagedType.I2)] [In] [Out] ref short KeyCode, [MarshalAs(UnmanagedType.I2)] [In] short Shift);

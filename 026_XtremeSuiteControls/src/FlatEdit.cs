@@ -1,0 +1,27 @@
+namespace XtremeSuiteControls
+{
+	public enum XTPColorManagerColor
+	{
+		/// <summary>
+		/// Numbering starts at 26, so these values index into a wider color table and cannot be
+		/// renumbered.
+		/// </summary>
+		xtpColorEditNormalText = 26,
+		xtpColorEditDisabled = 27,
+		xtpColorSpinButtonNormal = 28,
+		xtpColorSpinButtonPressed = 29,
+		xtpColorSpinButtonHot = 30
+	}
+	public enum XTPCurrentSystemTheme
+	{
+		xtpSystemThemeDefault = 0,
+		xtpSystemThemeBlue = 1,
+		xtpSystemThemeOlive = 2,
+		xtpSystemThemeSilver = 3,
+		/// <summary>
+		/// Returned when the active theme matches none of the named ones.
+		/// </summary>
+		xtpSystemThemeUnknown = 4
+	}
+
+}

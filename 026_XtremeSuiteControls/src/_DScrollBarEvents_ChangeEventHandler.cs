@@ -1,0 +1,9 @@
+using System.Runtime.InteropServices;
+
+namespace XtremeSuiteControls;
+
+/// <summary>
+/// Handler for the scroll bar Change event; takes no arguments.
+/// </summary>
+[ComVisible(false)]
+public delegate void _DScrollBarEvents_ChangeEventHandler();
