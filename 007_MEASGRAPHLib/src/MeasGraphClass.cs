@@ -17,7 +17,7 @@ namespace MEASGRAPHLib {
     [ComSourceInterfaces(typeof(_DMeasGraphEvents))]
     [TypeLibType((TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FLicensed | TypeLibTypeFlags.FControl))]
     [DefaultMember("_hWnd")]
-    public class MeasGraphClass : _DMeasGraph, MeasGraph, _DMeasGraphEvents_Event {
+    public partial class MeasGraphClass : _DMeasGraph, MeasGraph, _DMeasGraphEvents_Event {
         
         /// <summary>
         /// DispIds must match the control's dispatch table exactly; renumbering or reordering these

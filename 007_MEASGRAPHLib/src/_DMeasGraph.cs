@@ -13,7 +13,7 @@ namespace MEASGRAPHLib {
     [TypeLibType(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDispatchable)]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [Guid("DD5BEFB7-1A1F-4FAE-BBFA-5858BF210BE8")]
-    public interface _DMeasGraph
+    public partial interface _DMeasGraph
     {
         /// <summary>
         /// With PreserveSig the return value is taken as the method's own result rather than an

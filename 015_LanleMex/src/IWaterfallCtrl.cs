@@ -12,7 +12,7 @@ namespace LanleMex
     [Guid("C21544A1-80B1-435B-A6A9-42E37899F194")]
     [TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     [ComImport]
-    public interface IWaterfallCtrl
+    public partial interface IWaterfallCtrl
     {
         [DispId(1)]
         [MethodImpl(MethodImplOptions.InternalCall)]
@@ -508,6 +508,6 @@ namespace LanleMex
         /// </summary>
         [DispId(179)]
         [MethodImpl(MethodImplOptions.InternalCall)]
-        void GetWfCursorColors([ComAliasName("stdole.OLE_COLOR"), Out] out uint activeColor, [ComAliasName("stdole.OLE_COLOR"), Out] out uint standardColor, [ComAliasName("stdole.OLE_COLOR"), Out] out uint DisabledColor);
+        void GetWfCursorColors([ComAliasName("stdole.OLE_COLOR"), In, Out] ref uint activeColor, [ComAliasName("stdole.OLE_COLOR"), In, Out] ref uint standardColor, [ComAliasName("stdole.OLE_COLOR"), In, Out] ref uint DisabledColor);
     }
 }

@@ -16,7 +16,7 @@ namespace ANIMLib
     [ComSourceInterfaces("ANIMLib._DAnimEvents\0\0")]
     [ComImport()]
     [ClassInterface(ClassInterfaceType.None)]
-    public class AnimClass : _DAnim, Anim, _DAnimEvents_Event
+    public partial class AnimClass : _DAnim, Anim, _DAnimEvents_Event
     {
         [DispId(58)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
@@ -127,7 +127,7 @@ namespace ANIMLib
     [Guid("C4733B56-D728-4AF4-AC8A-18674E18D7F2")]
     [ComImport()]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    public interface _DAnim
+    public partial interface _DAnim
     {
         /// <summary>
         /// Declaration order and DispIds must mirror AnimClass. This is a dispatch-only interface,

@@ -1,0 +1,34 @@
+#!/usr/bin/env bash
+# Lays out what the installer leaves on a machine, in its plainest working form:
+# HKLM install key values read by RegistryItem (in Mono's file registry under MONO_REGISTRY_PATH),
+# the HKCU settings key, the common user folders with their config files, and the native
+# stand-ins of stubs/native beside the programs. Usage: layout.sh INSTALL_ROOT BIN_DIR
+set -e
+here=$(cd "$(dirname "$0")/.." && pwd)
+root=$1; bin=$2
+common=$root/CommonUser
+# Key names as RegistryItem's constants give them (Mono keeps key folders in lower case).
+hklm="${MONO_REGISTRY_PATH:-$root/registry}/LocalMachine/software/obnero international/smartoffice"
+hkcu="$HOME/.mono/registry/CurrentUser/software/obnero international/smartoffice/currentversion/settings"
+mkdir -p "$hklm" "$hkcu" "$common/Config" "$common/Log" "$root/Documentation"
+cat > "$hklm/values.xml" <<XML
+<values>
+<value name="BasePath" type="string">$root</value>
+<value name="BinariesPath" type="string">$bin</value>
+<value name="CommonUserPath" type="string">$common</value>
+<value name="TestingPath" type="string">$root/Testing</value>
+<value name="CurrentVersion" type="string">5.6</value>
+<value name="BuildNumber" type="string">5.6.9554.14231</value>
+</values>
+XML
+[ -f "$hkcu/values.xml" ] || echo "<values/>" > "$hkcu/values.xml"
+# Config files the programs read and write: copied once, the user's copy is kept afterwards.
+for f in "$here"/install/Config/*; do
+  [ -e "$common/Config/$(basename "$f")" ] || cp "$f" "$common/Config/"
+done
+# Native stand-ins for the Windows DLLs the code calls through P/Invoke (stubs/native).
+for c in "$here"/stubs/native/*.c; do
+  [ -e "$c" ] || continue
+  so="$bin/lib$(basename "$c" .c).so"
+  [ "$so" -nt "$c" ] || gcc -shared -fPIC -o "$so" "$c"
+done
