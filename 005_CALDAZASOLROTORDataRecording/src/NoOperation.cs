@@ -1,8 +1,4 @@
-using Software.MPA.Exceptions;
-using Software.MPA.Executor;
-using Software.MPA.Executor.Logging;
 using CALDAZA.SOLROTOR.Data.Recording.Enums;
-using CALDAZA.SOLROTOR.Data.Recording.TempPlay;
 
 namespace CALDAZA.SOLROTOR.Data.Recording
 {

@@ -1,6 +1,5 @@
 using System.IO;
 using CALDAZA.SOLROTOR.Data.Recording.Enums;
-using CALDAZA.SOLROTOR.Data.Recording.TempPlay;
 
 namespace CALDAZA.SOLROTOR.Data.Recording
 {

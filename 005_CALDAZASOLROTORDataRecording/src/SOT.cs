@@ -337,21 +337,18 @@ namespace CALDAZA.SOLROTOR.Data.Recording
       // Needs ReadConfiguration to have run; before that, SectionProcessing and
       // SectionInputChannel are null. Adds exactly one row to the table for each call.
       DataRow newRecordersRow = dataTableRecorders.NewRow();
-      newRecordersRow[RecordersColumns.Id.ToString()] = DBHelper.CreateNewId();
-      newRecordersRow[RecordersColumns.WorkspaceId.ToString()] = workspaceId;
-      newRecordersRow[RecordersColumns.DisplayName.ToString()] = Path.GetFileName(this.RecorderFullPathName);
-      newRecordersRow[RecordersColumns.SOTFileName.ToString()] = this.RecorderFullPathName;
-      newRecordersRow[RecordersColumns.MeasSize.ToString()] = this.SectionProcessing.MeasurementSize;
-      newRecordersRow[RecordersColumns.MeasBlockSize.ToString()] = this.SectionProcessing.MeasurementBlocksize;
+      newRecordersRow[RecordersColumns._Id.ToString()] = DBHelper.CreateNewId();
+      newRecordersRow[RecordersColumns._WorkspaceId.ToString()] = workspaceId;
+      newRecordersRow[RecordersColumns._Name.ToString()] = Path.GetFileName(this.RecorderFullPathName);
+      newRecordersRow[RecordersColumns._FullPathName.ToString()] = this.RecorderFullPathName;
+      newRecordersRow[RecordersColumns._NumberOfMeasurements.ToString()] = this.SectionProcessing.MeasurementSize;
+      newRecordersRow[RecordersColumns._BlockSizeOfMeasurement.ToString()] = this.SectionProcessing.MeasurementBlocksize;
       // The stored DateTime is an OLE Automation date: a double counting days since 1899-12-30,
       // with the fraction giving the time of day. For example, 1.5 is noon on 1899-12-31.
-      newRecordersRow[RecordersColumns.MeasDateTime.ToString()] = DateTime.FromOADate(this.SectionInputChannel.DateTime);
+      newRecordersRow[RecordersColumns._TimeOfMeasurement.ToString()] = DateTime.FromOADate(this.SectionInputChannel.DateTime);
       // RecorderFileSize and OverviewFileSize are 0 when the file was missing at construction.
-      newRecordersRow[RecordersColumns.SOTFileSize.ToString()] = this.RecorderFileSize;
-      newRecordersRow[RecordersColumns.SOVFileSize.ToString()] = this.OverviewFileSize;
-      newRecordersRow[RecordersColumns.IsWavPrey.ToString()] = 0;
-      newRecordersRow[RecordersColumns.IsWavPost.ToString()] = 0;
-      newRecordersRow[RecordersColumns.IsLocal.ToString()] = 0;
+      newRecordersRow[RecordersColumns._FileSize.ToString()] = this.RecorderFileSize;
+      newRecordersRow[RecordersColumns._OverviewFileSize.ToString()] = this.OverviewFileSize;
 
       dataTableRecorders.Rows.Add(newRecordersRow);
     }
@@ -391,84 +388,36 @@ namespace CALDAZA.SOLROTOR.Data.Recording
       this.SectionInputChannel.GetData(sectionInputChannelStreamPosition);
 
       {
-        aDataRow[RecorderChannelsColumns.id.ToString()] = DBHelper.CreateNewId();
-        aDataRow[RecorderChannelsColumns.RecorderId.ToString()] = recorderId;
-        aDataRow[RecorderChannelsColumns.SignalName.ToString()] = this.SectionInputChannel.Name;
-        aDataRow[RecorderChannelsColumns.SignalFormula.ToString()] = this.SectionProcessing.Function;
-        aDataRow[RecorderChannelsColumns.IsIntermediate.ToString()] = false;
+        aDataRow[RecorderChannelsColumns._Id.ToString()] = DBHelper.CreateNewId();
+        aDataRow[RecorderChannelsColumns._RecorderId.ToString()] = recorderId;
+        aDataRow[RecorderChannelsColumns._Name.ToString()] = this.SectionInputChannel.Name;
+        aDataRow[RecorderChannelsColumns._FunctionType.ToString()] = this.SectionProcessing.Function;
 
         // hier sind die Aufnahmekanäle sequentiell
-        aDataRow[RecorderChannelsColumns.RespChannelNr.ToString()] = string.IsNullOrEmpty(this.SectionInputChannel.RespLabel) ? -1 : this.SectionInputChannel.RespChannel;
+        aDataRow[RecorderChannelsColumns._ResponseChannel.ToString()] = string.IsNullOrEmpty(this.SectionInputChannel.RespLabel) ? -1 : this.SectionInputChannel.RespChannel;
         // A channel without a response label gets -1 as its number and falls back to the channel
         // name as its label. The reference fields below follow the same rule.
-        aDataRow[RecorderChannelsColumns.RespChannelLabel.ToString()] = string.IsNullOrEmpty(this.SectionInputChannel.RespLabel) ? this.SectionInputChannel.Name : this.SectionInputChannel.RespLabel;
-        aDataRow[RecorderChannelsColumns.RefChannelNr.ToString()] = string.IsNullOrEmpty(this.SectionInputChannel.RefLabel) ? -1 : this.SectionInputChannel.RefChannel;
-        aDataRow[RecorderChannelsColumns.RefChannelLabel.ToString()] = string.IsNullOrEmpty(this.SectionInputChannel.RefLabel) ? this.SectionInputChannel.Name : this.SectionInputChannel.RefLabel;
+        aDataRow[RecorderChannelsColumns._Response.ToString()] = string.IsNullOrEmpty(this.SectionInputChannel.RespLabel) ? this.SectionInputChannel.Name : this.SectionInputChannel.RespLabel;
+        aDataRow[RecorderChannelsColumns._ReferenceChannel.ToString()] = string.IsNullOrEmpty(this.SectionInputChannel.RefLabel) ? -1 : this.SectionInputChannel.RefChannel;
+        aDataRow[RecorderChannelsColumns._Reference.ToString()] = string.IsNullOrEmpty(this.SectionInputChannel.RefLabel) ? this.SectionInputChannel.Name : this.SectionInputChannel.RefLabel;
 
-        // nicht bekannt
-        aDataRow[RecorderChannelsColumns.TslAddress.ToString()] = 1100;
-        aDataRow[RecorderChannelsColumns.NrSubSignals.ToString()] = 0;
-
-        aDataRow[RecorderChannelsColumns.SampleRate.ToString()] = this.SectionAcquisition.XIncrement;
-        aDataRow[RecorderChannelsColumns.SignalInUnit.ToString()] = "s";
-        aDataRow[RecorderChannelsColumns.SignalOutUnit.ToString()] = "s";
-        // NumberOfSamples takes the measurement size from the processing section, so every channel
+        aDataRow[RecorderChannelsColumns._XIncrement.ToString()] = this.SectionAcquisition.XIncrement;
+        aDataRow[RecorderChannelsColumns._UnitX.ToString()] = "s";
+        aDataRow[RecorderChannelsColumns._StorageUnitX.ToString()] = "s";
+        // _Size takes the measurement size from the processing section, so every channel
         // gets the same value.
-        aDataRow[RecorderChannelsColumns.NumberOfSamples.ToString()] = this.SectionProcessing.MeasurementSize;
-        aDataRow[RecorderChannelsColumns.AllowMissingChannels.ToString()] = false;
-        aDataRow[RecorderChannelsColumns.InputUnit.ToString()] = this.SectionInputChannel.Unit;
-        aDataRow[RecorderChannelsColumns.OutputUnit.ToString()] = this.SectionInputChannel.Unit;
-        aDataRow[RecorderChannelsColumns.AverageType.ToString()] = this.SectionProcessing.AverageType;
-        aDataRow[RecorderChannelsColumns.AverageParam.ToString()] = this.SectionProcessing.AverageParameter;
-        aDataRow[RecorderChannelsColumns.AverageNumber.ToString()] = this.SectionProcessing.AverageNumber;
-        aDataRow[RecorderChannelsColumns.OverlapPercent.ToString()] = this.SectionProcessing.OverlapPercent;
-        aDataRow[RecorderChannelsColumns.BandwidthLF.ToString()] = 1000;
-        aDataRow[RecorderChannelsColumns.FilterOrder.ToString()] = 1;
-        aDataRow[RecorderChannelsColumns.TimeStamp.ToString()] = DateTime.FromOADate(this.SectionInputChannel.DateTime);
-        aDataRow[RecorderChannelsColumns.DiagLimit.ToString()] = DBNull.Value;
-        aDataRow[RecorderChannelsColumns.DiagFunction.ToString()] = DBNull.Value;
-        // InputWeighting.none is written as "Off"; any other weighting is written as its enum
+        aDataRow[RecorderChannelsColumns._Size.ToString()] = this.SectionProcessing.MeasurementSize;
+        aDataRow[RecorderChannelsColumns._UnitY.ToString()] = this.SectionInputChannel.Unit;
+        aDataRow[RecorderChannelsColumns._StorageUnitY.ToString()] = this.SectionInputChannel.Unit;
+        aDataRow[RecorderChannelsColumns._AverageType.ToString()] = this.SectionProcessing.AverageType;
+        aDataRow[RecorderChannelsColumns._AveragingParameter.ToString()] = this.SectionProcessing.AverageParameter;
+        aDataRow[RecorderChannelsColumns._Averages.ToString()] = this.SectionProcessing.AverageNumber;
+        aDataRow[RecorderChannelsColumns._Overlap.ToString()] = this.SectionProcessing.OverlapPercent;
+        aDataRow[RecorderChannelsColumns._MeasurementTime.ToString()] = DateTime.FromOADate(this.SectionInputChannel.DateTime);
+        // InputWeighting.WEIGHTING_NONE is written as "Off"; any other weighting is written as its enum
         // name.
-        aDataRow[RecorderChannelsColumns.Weighting.ToString()] = this.SectionInputChannel.Weighting == InputWeighting.none ? "Off" : this.SectionInputChannel.Weighting.ToString();
-        aDataRow[RecorderChannelsColumns.FrfMagAvgType.ToString()] = DBNull.Value;
-        aDataRow[RecorderChannelsColumns.FrfMagAccumCnt.ToString()] = DBNull.Value;
-        aDataRow[RecorderChannelsColumns.PrevRespRecord.ToString()] = 0;
-        aDataRow[RecorderChannelsColumns.PrevRefRecord.ToString()] = 0;
-        aDataRow[RecorderChannelsColumns.PrevRespSettingId.ToString()] = 0;
-        aDataRow[RecorderChannelsColumns.SignalLongName.ToString()] = DBNull.Value;
-        aDataRow[RecorderChannelsColumns.SignalLongFormula.ToString()] = DBNull.Value;
-        aDataRow[RecorderChannelsColumns.SignalLongInUnit.ToString()] = DBNull.Value;
-        aDataRow[RecorderChannelsColumns.SignalDoNotCheckParams.ToString()] = 1;
-        aDataRow[RecorderChannelsColumns.PlusOffset.ToString()] = 0;
-        aDataRow[RecorderChannelsColumns.Average1Depth.ToString()] = 1;
-        aDataRow[RecorderChannelsColumns.Detrend.ToString()] = 0;
-        aDataRow[RecorderChannelsColumns.TimeOffsetUnit.ToString()] = "s";
-        aDataRow[RecorderChannelsColumns.ScalarUnit.ToString()] = this.SectionInputChannel.Unit;
-        aDataRow[RecorderChannelsColumns.ChannelInfo.ToString()] = DBNull.Value;
-        aDataRow[RecorderChannelsColumns.ChannelSource.ToString()] = DBNull.Value;
-        aDataRow[RecorderChannelsColumns.ChannelGenerated.ToString()] = false;
-        aDataRow[RecorderChannelsColumns.NonSpecificTemp.ToString()] = true;
-        aDataRow[RecorderChannelsColumns.SecondRefRecord.ToString()] = 0;
-        aDataRow[RecorderChannelsColumns.SecondRefSettingId.ToString()] = false;
-        aDataRow[RecorderChannelsColumns.SignalUsage.ToString()] = 0;
-        aDataRow[RecorderChannelsColumns.Usage.ToString()] = this.SectionInputChannel.Usage;
-        aDataRow[RecorderChannelsColumns.GenChannelRecord.ToString()] = DBNull.Value;
-        aDataRow[RecorderChannelsColumns.GenChannelSettingId.ToString()] = DBNull.Value;
-
-        aDataRow[RecorderChannelsColumns.AuxRespRecord.ToString()] = 0;
-        aDataRow[RecorderChannelsColumns.AuxRefRecord.ToString()] = 0;
-        aDataRow[RecorderChannelsColumns.AuxSecondRefRecord.ToString()] = 0;
-
-        aDataRow[RecorderChannelsColumns.NameRec_Resp.ToString()] = DBNull.Value;
-        aDataRow[RecorderChannelsColumns.NameRec_Ref.ToString()] = DBNull.Value;
-        aDataRow[RecorderChannelsColumns.NameRec_AuxResp.ToString()] = DBNull.Value;
-        aDataRow[RecorderChannelsColumns.NameRec_AuxRef.ToString()] = DBNull.Value;
-        aDataRow[RecorderChannelsColumns.NameRec_SecondRef.ToString()] = DBNull.Value;
-
-        aDataRow[RecorderChannelsColumns.OffsetResp.ToString()] = 0;
-        aDataRow[RecorderChannelsColumns.OffsetRef.ToString()] = 0;
-        aDataRow[RecorderChannelsColumns.OffsetSecondRef.ToString()] = 0;
-
+        aDataRow[RecorderChannelsColumns._AcousticWeighting.ToString()] = this.SectionInputChannel.Weighting == InputWeighting.WEIGHTING_NONE ? "Off" : this.SectionInputChannel.Weighting.ToString();
+        aDataRow[RecorderChannelsColumns._Usage.ToString()] = this.SectionInputChannel.Usage;
       }
     }
 

@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using ELSAVIO.Common.Enums;
 using ELSAVIO.Common.Logging;
 using CALDAZA.SOLROTOR.Data.Recording.Enums;
-using CALDAZA.SOLROTOR.Data.Recording.TempPlay;
 
 namespace CALDAZA.SOLROTOR.Data.Recording
 {

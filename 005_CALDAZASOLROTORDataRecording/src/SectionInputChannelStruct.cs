@@ -182,10 +182,6 @@ namespace CALDAZA.SOLROTOR.Data.Recording
             ArraySubType = UnmanagedType.U1)]
         public char[] refLabel;
 
-        [MarshalAs(
-            UnmanagedType.ByValArray,
-            SizeConst = ReservedBytes,
-            ArraySubType = UnmanagedType.U1)]
         public float BridgeExcitation;
 
         /// <summary>
@@ -193,6 +189,10 @@ namespace CALDAZA.SOLROTOR.Data.Recording
         /// </summary>
         public int tachoMaster;
 
+        [MarshalAs(
+            UnmanagedType.ByValArray,
+            SizeConst = ReservedBytes,
+            ArraySubType = UnmanagedType.U1)]
         private byte[] reserved; // unused
     }
 }

@@ -31,7 +31,7 @@ namespace CALDAZA.SOLROTOR.Data.Recording
 			Set(Parent.GetFromBinaryReader<SectionResamplingStruct>());
 			Parent.AddSection(aStreamPosition, SectionType, SectionName, this);
 			Parent.DoLog(GetType().Name, ToString(), aStreamPosition, sectionSize);
-			SOA.Common.Logging.Logger.Warn($"Offset read and required: Try to use a calculated offset; {Offset}/{BR.BaseStream.Position}");
+			ELSAVIO.Common.Logging.Logger.Warn($"Offset read and required: Try to use a calculated offset; {Offset}/{BR.BaseStream.Position}");
 			// Offset has just been reset to 0 by Set, and that value goes to the next section's
 			// Get.
 			Parent.NextOperation(SectionType).Get(Offset);

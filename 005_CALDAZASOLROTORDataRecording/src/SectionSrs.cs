@@ -38,7 +38,7 @@ namespace CALDAZA.SOLROTOR.Data.Recording
 			Set(Parent.GetFromBinaryReader<SectionSrsStruct>());
 			Parent.AddSection(aStreamPosition, SectionType, SectionName, this);
 			Parent.DoLog(GetType().Name, ToString(), aStreamPosition, sectionSize);
-			SOA.Common.Logging.Logger.Warn($"Offset read and required: Try to use a calculated offset; {Offset}/{BR.BaseStream.Position}");
+			ELSAVIO.Common.Logging.Logger.Warn($"Offset read and required: Try to use a calculated offset; {Offset}/{BR.BaseStream.Position}");
 			// Reads the next section before this one finishes. DecrLogLevel follows the return.
 			Parent.NextOperation(SectionType).Get(Offset);
 			Parent.DecrLogLevel();

@@ -41,7 +41,7 @@ namespace CALDAZA.SOLROTOR.Data.Recording
 			Set(Parent.GetFromBinaryReader<SectionSteppedSineStruct>());
 			Parent.AddSection(aStreamPosition, SectionType, SectionName, this);
 			Parent.DoLog(GetType().Name, ToString(), aStreamPosition, sectionSize);
-			SOA.Common.Logging.Logger.Warn($"Offset read and required: Try to use a calculated offset; {Offset}/{BR.BaseStream.Position}");
+			ELSAVIO.Common.Logging.Logger.Warn($"Offset read and required: Try to use a calculated offset; {Offset}/{BR.BaseStream.Position}");
 			// Recursive read of the next section. Anything that depends on log depth must stay
 			// after this call.
 			Parent.NextOperation(SectionType).Get(Offset);

@@ -47,7 +47,7 @@ namespace CALDAZA.SOLROTOR.Data.Recording
 			// without it.
 			Parent.AddSection(aStreamPosition, SectionType, SectionName, this);
 			Parent.DoLog(GetType().Name, ToString(), aStreamPosition, sectionSize);
-			SOA.Common.Logging.Logger.Warn($"Offset read and required: Try to use a calculated offset; {Offset}/{BR.BaseStream.Position}");
+			ELSAVIO.Common.Logging.Logger.Warn($"Offset read and required: Try to use a calculated offset; {Offset}/{BR.BaseStream.Position}");
 			// Reads the following section first. DecrLogLevel runs only once that nested read has
 			// returned.
 			Parent.NextOperation(SectionType).Get(Offset);

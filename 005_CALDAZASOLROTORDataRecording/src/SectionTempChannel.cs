@@ -47,7 +47,7 @@ namespace CALDAZA.SOLROTOR.Data.Recording
 			Set(Parent.GetFromBinaryReader<SectionTempChannelStruct>());
 			Parent.AddSection(aStreamPosition, SectionType, SectionName, this);
 			Parent.DoLog(GetType().Name, ToString(), aStreamPosition, sectionSize);
-			SOA.Common.Logging.Logger.Warn($"Offset read and required: Try to use a calculated offset; {Offset}/{BR.BaseStream.Position}");
+			ELSAVIO.Common.Logging.Logger.Warn($"Offset read and required: Try to use a calculated offset; {Offset}/{BR.BaseStream.Position}");
 			// The next section is read from Offset. Set has just reset Offset to 0, so this is the
 			// value passed on.
 			Parent.NextOperation(SectionType).Get(Offset);

@@ -40,7 +40,7 @@ namespace CALDAZA.SOLROTOR.Data.Recording
 			// second time.
 			Parent.AddSection(aStreamPosition, SectionType, SectionName, this);
 			Parent.DoLog(GetType().Name, ToString(), aStreamPosition, sectionSize);
-			SOA.Common.Logging.Logger.Warn($"Offset read and required: Try to use a calculated offset; {Offset}/{BR.BaseStream.Position}");
+			ELSAVIO.Common.Logging.Logger.Warn($"Offset read and required: Try to use a calculated offset; {Offset}/{BR.BaseStream.Position}");
 			// This recursion reads the following section before this call returns. DecrLogLevel
 			// therefore runs only after the whole remaining chain is done.
 			Parent.NextOperation(SectionType).Get(Offset);

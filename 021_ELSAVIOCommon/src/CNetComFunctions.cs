@@ -8,8 +8,6 @@ using System.Runtime.InteropServices;
 using System.Threading;
 
 using System.Xml.Linq;
-using System.Windows;
-using System.Windows.Interop;
 using System.Windows.Forms;
 
 using ELSAVIO.Common;

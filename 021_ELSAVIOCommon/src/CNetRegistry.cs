@@ -430,7 +430,7 @@ namespace ELSAVIO.Common
       if (!string.IsNullOrEmpty(retVal))
       {
         retVal += "\nThese options are set to default!\n (Please use Options to configure them if necessary)";
-        TopmostMessageBox.Show(retVal, "Options", System.Windows.Forms.MessageBoxButtons.OK);
+        TopmostMessageBox.Show(retVal, "Options");
       }
     }
 

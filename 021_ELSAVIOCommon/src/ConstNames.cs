@@ -1,7 +1,7 @@
 namespace ELSAVIO.Common
 {
   using System.Collections.Generic;
-  using static ELSAVIO.Common.Enums;
+  using ELSAVIO.Common.Enums;
 
   /// <summary>
   /// The ConstNames

@@ -1,6 +1,5 @@
 using ELSAVIO.Common.Database;
 using ELSAVIO.Common.Logging;
-using ELSAVIO.Common.XmlEx;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -262,7 +261,7 @@ namespace ELSAVIO.Common
         {
             FlagsSet(dataRow, (ulong)Flags.DeletedChildren);
             // Every change to deleted state also sets ToRefereneceDatabase.
-            FlagsSet(dataRow, (ulong)Flags.ToRefereneceDatabase);
+            FlagsSet(dataRow, (ulong)Flags.ToReferenceDatabase);
         }
 
         public static void DeletedChildrenSet(DataRow dataRow, bool hasDeletedChildren)
@@ -271,13 +270,13 @@ namespace ELSAVIO.Common
                 FlagsSet(dataRow, (ulong)Flags.DeletedChildren);
             else
                 FlagsClear(dataRow, (ulong)Flags.DeletedChildren);
-            FlagsSet(dataRow, (ulong)Flags.ToRefereneceDatabase);
+            FlagsSet(dataRow, (ulong)Flags.ToReferenceDatabase);
         }
 
         public static void DeletedChildrenClear(DataRow dataRow)
         {
             FlagsClear(dataRow, (ulong)Flags.DeletedChildren);
-            FlagsSet(dataRow, (ulong)Flags.ToRefereneceDatabase);
+            FlagsSet(dataRow, (ulong)Flags.ToReferenceDatabase);
         }
 
         public static void DeletedAndDeletedChildrenUpdate(DataRow aDataRow, ulong flagsDeletedAndDeletedChildren)
@@ -405,13 +404,13 @@ namespace ELSAVIO.Common
 
         public static void DeletedSet(DataRow dataRow)
         {
-            FlagsSet(dataRow, (ulong)Flags.Deleted | (ulong)Flags.ToRefereneceDatabase);
+            FlagsSet(dataRow, (ulong)Flags.Deleted | (ulong)Flags.ToReferenceDatabase);
         }
 
         public static void DeletedClear(DataRow dataRow)
         {
             FlagsClear(dataRow, (ulong)Flags.Deleted);
-            FlagsSet(dataRow, (ulong)Flags.ToRefereneceDatabase);
+            FlagsSet(dataRow, (ulong)Flags.ToReferenceDatabase);
         }
 
         public static bool IsDeleted(ulong mask)
@@ -631,12 +630,12 @@ namespace ELSAVIO.Common
 
         public static void ToRefereneceDatabaseSet(DataRow dataRow)
         {
-            FlagsSet(dataRow, (ulong)Flags.ToRefereneceDatabase);
+            FlagsSet(dataRow, (ulong)Flags.ToReferenceDatabase);
         }
 
         public static void ToRefereneceDatabaseClear(DataRow dataRow)
         {
-            FlagsClear(dataRow, (ulong)Flags.ToRefereneceDatabase);
+            FlagsClear(dataRow, (ulong)Flags.ToReferenceDatabase);
         }
 
         public static bool IsToRefereneceDatabase(DataRow dataRow)
@@ -644,7 +643,7 @@ namespace ELSAVIO.Common
             DataColumn FlagsColumn = PBCfg.FlagsColumn(dataRow);
             try
             {
-                return FlagsColumn == null ? false : ((long)dataRow[FlagsColumn.Ordinal] & (long)Flags.ToRefereneceDatabase) == (long)Flags.ToRefereneceDatabase;
+                return FlagsColumn == null ? false : ((long)dataRow[FlagsColumn.Ordinal] & (long)Flags.ToReferenceDatabase) == (long)Flags.ToReferenceDatabase;
             }
             catch (Exception exception)
             {
@@ -682,7 +681,7 @@ namespace ELSAVIO.Common
                     // pending DataSet change.
                     if ((long)dataRow[ordinal] != (long)flags) // prevent click on item if CheckState <> Wunsch-Zustand
                     {
-                        dataRow[ordinal] = (long)(flags | (ulong)Flags.ToRefereneceDatabase);
+                        dataRow[ordinal] = (long)(flags | (ulong)Flags.ToReferenceDatabase);
                         dataRow.AcceptChanges();
                     }
                 }

@@ -428,7 +428,7 @@ namespace ELSAVIO.Common
                 if (flagsOld != flagsNew)
                 {
                     dataRow[oFlags] = flagsNew;
-                    FlagsSet(dataRow, (ulong)Flags.Modified);
+                    FlagsSet(dataRow, (ulong)Flags.ToReferenceDatabase);
                 }
             }
         }
@@ -459,7 +459,7 @@ namespace ELSAVIO.Common
                 if (flagsOld != flagsNew)
                 {
                     dataRow[oFlags] = flagsNew;
-                    FlagsSet(dataRow, (ulong)Flags.Modified);
+                    FlagsSet(dataRow, (ulong)Flags.ToReferenceDatabase);
                 }
             }
         }

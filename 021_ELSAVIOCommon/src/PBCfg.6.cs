@@ -75,9 +75,9 @@ namespace ELSAVIO.Common
             // and any other tab keeps whatever list it had before.
             foreach (TabPagePanel aTabsPage in TabPagePanelCurrentTableDataRow.Keys)
             {
-                // Table.Empty is skipped so that it never becomes a table name to look up.
+                // Table.None is skipped so that it never becomes a table name to look up.
                 List<string> aListOfDataTableNames = TableVisibleInTreeListViewOfTabPagePanel
-                                                        .Where(x => x.Key != Table.Empty && IsVisibleInTabsPage(aTabsPage, x.Value))
+                                                        .Where(x => x.Key != Table.None && IsVisibleInTabsPage(aTabsPage, x.Value))
                                                         .Select(x => x.Key.ToString())
                                                         .ToList();
                 // Tables are matched by name, so any enum name that has no table in this DataSet

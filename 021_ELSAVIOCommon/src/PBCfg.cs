@@ -12,7 +12,6 @@ using System.Text;
 using System.Data;
 using System;
 using System.Data.SQLite;
-using System.Web;
 using System.Windows.Forms;
 using System.Management;
 

@@ -79,5 +79,6 @@ namespace ELSAVIO.Common.Database
         Workspace, 
         dbid, 
         rowid, 
+        _Sample, 
 	}
 }

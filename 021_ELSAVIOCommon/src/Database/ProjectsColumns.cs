@@ -14,5 +14,6 @@ namespace ELSAVIO.Common.Database
         _RootOfProjectsId, 
         dbid,  // reseved for database functions, here just a placeholder for list editor
         rowid, // reseved for database functions, here just a placeholder for list editor
+        _VirtualOn,
     }
 }

@@ -18,5 +18,6 @@ namespace ELSAVIO.Common.Database
 		_CreationTimeUtc, 
 		dbid, 
 		rowid, 
+		_LocalModifiedDegree, 
     }
 }

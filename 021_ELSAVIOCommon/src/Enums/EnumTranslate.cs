@@ -48,63 +48,63 @@ namespace ELSAVIO.Common.Enums
         private static Dictionary<long, string> ModeTypeStrings = new Dictionary<long, string>()
         {
 
-            { (long)netModeType.netModeType_Undefined, "unknown" },
-            { (long)netModeType.netModeType_Structural, "Structural" },
-            { (long)netModeType.netModeType_Operating, "Operating" },
-            { (long)netModeType.netModeType_Forced, "Forced" },
-            { (long)netModeType.netModeType_Intensity, "Intensity" },
-            { (long)netModeType.netModeType_UpperResidual, "Upper residual" },
-            { (long)netModeType.netModeType_LowerResidual, "Lower residual" },
+            { (long)netModeType.MTYPE_UNKNOWN, "unknown" },
+            { (long)netModeType.MTYPE_STRUCTURAL, "Structural" },
+            { (long)netModeType.MTYPE_OPERATING, "Operating" },
+            { (long)netModeType.MTYPE_FORCED, "Forced" },
+            { (long)netModeType.MTYPE_INTENSITY, "Intensity" },
+            { (long)netModeType.MTYPE_UPPER_RESIDUAL, "Upper residual" },
+            { (long)netModeType.MTYPE_LOWER_RESIDUAL, "Lower residual" },
         };
 
         private static Dictionary<long, string> ModeMethodStrings = new Dictionary<long, string>()
         {
-            { (long)netModeMethod.netModeMethod_Undefined, "unknown" },
-            { (long)netModeMethod.netModeMethod_PeakPicking, "Peak picking" },
-            { (long)netModeMethod.netModeMethod_QuadratureCut, "Quadrature cut" },
-            { (long)netModeMethod.netModeMethod_AmplitudeFit, "Amplitude fit" },
-            { (long)netModeMethod.netModeMethod_LSF, "Least squares fit" },
-            { (long)netModeMethod.netModeMethod_CircleFit, "Circle fit" },
-            { (long)netModeMethod.netModeMethod_LSCE, "Least squares complex exponential" },
-            { (long)netModeMethod.netModeMethod_PolyTime, "PolyTime" },
-            { (long)netModeMethod.netModeMethod_FDPI, "FDPI" },
-            { (long)netModeMethod.netModeMethod_ITD, "Ibrahim time domain method" },
-            { (long)netModeMethod.netModeMethod_PolyFreq, "PolyFreq" },
-            { (long)netModeMethod.netModeMethod_PolyTimePlus, "PolyTime+" },
-            { (long)netModeMethod.netModeMethod_PeakBand, "Peak band" },
-            { (long)netModeMethod.netModeMethod_AvBand, "Average band" },
-            { (long)netModeMethod.netModeMethod_NMT, "NMT" },
-            { (long)netModeMethod.netModeMethod_Sweep, "Sweep" },
-            { (long)netModeMethod.netModeMethod_Line, "Line" },
-            { (long)netModeMethod.netModeMethod_TimeSweep, "Time Sweep" },
+            { (long)netModeMethod.MMETHOD_UNKNOWN, "unknown" },
+            { (long)netModeMethod.MMETHOD_PEAK_PICKING, "Peak picking" },
+            { (long)netModeMethod.MMETHOD_QUAD_CUT, "Quadrature cut" },
+            { (long)netModeMethod.MMETHOD_AMPL_FIT, "Amplitude fit" },
+            { (long)netModeMethod.MMETHOD_LEAST_SQUARES, "Least squares fit" },
+            { (long)netModeMethod.MMETHOD_CIRCLE, "Circle fit" },
+            { (long)netModeMethod.MMETHOD_LSCE, "Least squares complex exponential" },
+            { (long)netModeMethod.MMETHOD_POLYREF, "PolyTime" },
+            { (long)netModeMethod.MMETHOD_FDPI, "FDPI" },
+            { (long)netModeMethod.MMETHOD_IBRAHIM, "Ibrahim time domain method" },
+            { (long)netModeMethod.MMETHOD_PLSCF, "PolyFreq" },
+            { (long)netModeMethod.MMETHOD_OPTD, "PolyTime+" },
+            { (long)netModeMethod.MMETHOD_PEAK_BAND, "Peak band" },
+            { (long)netModeMethod.MMETHOD_AVG_BAND, "Average band" },
+            { (long)netModeMethod.MMETHOD_NMT, "NMT" },
+            { (long)netModeMethod.MMETHOD_SWEEP, "Sweep" },
+            { (long)netModeMethod.MMETHOD_LINE, "Line" },
+            { (long)netModeMethod.MMETHOD_TIMESWEEP, "Time Sweep" },
 
         };
         private static Dictionary<long, string> DirectionStrings = new Dictionary<long, string>()
         {
-            { (long)netDirection.netDirection_Undefined, "unknown" },
-            { (long)netDirection.netDirection_X, "X" },
-            { (long)netDirection.netDirection_Y, "Y" },
-            { (long)netDirection.netDirection_Z, "Z" },
-            { (long)netDirection.netDirection_Radial, "Radial" },
-            { (long)netDirection.netDirection_Theta, "Theta" },
-            { (long)netDirection.netDirection_Phi, "Phi" },
+            { (long)netDirection.DIR_UNKNOWN, "unknown" },
+            { (long)netDirection.DIR_X, "X" },
+            { (long)netDirection.DIR_Y, "Y" },
+            { (long)netDirection.DIR_Z, "Z" },
+            { (long)netDirection.DIR_RADIAL, "Radial" },
+            { (long)netDirection.DIR_THETA, "Theta" },
+            { (long)netDirection.DIR_PHI, "Phi" },
         };
         private static Dictionary<long, string> CoordinateTypeStrings = new Dictionary<long, string>()
         {
-            { (long)NetCoordType.netCoordType_undefined, "unknown" },
-            { (long)NetCoordType.netCoordType_Rectangular, "Rectangular" },
-            { (long)NetCoordType.netCoordType_Cylindrical, "Cylindrical" },
-            { (long)NetCoordType.netCoordType_Spherical, "Spherical" },
+            { (long)NetCoordType.COORD_UNKNOWN, "unknown" },
+            { (long)NetCoordType.COORD_RECT, "Rectangular" },
+            { (long)NetCoordType.COORD_CYL, "Cylindrical" },
+            { (long)NetCoordType.COORD_SPHERE, "Spherical" },
         };
         private static Dictionary<long, string> DataModeStrings = new Dictionary<long, string>(){
-            {(long)netDataMode.netDataMode_undefined, "unknown"},
-            {(long)netDataMode.netDataMode_Block, "Block Mode"},
-            {(long)netDataMode.netDataMode_Continuous, "Continuous Mode" }
+            {(long)netDataMode.MODE_UNKNOWN, "unknown"},
+            {(long)netDataMode.BLOCK_MODE, "Block Mode"},
+            {(long)netDataMode.CONTINUOUS_MODE, "Continuous Mode" }
         };
         private static Dictionary<long, string> DataSourceStrings = new Dictionary<long, string>(){
-            {(long)DataSource.netDataSource_Undefined, "unknown"},
-            {(long)DataSource.netDataSource_Hardware, "Hardware"},
-            {(long)DataSource.netDataSource_File, "File" }
+            {(long)DataSource.DATA_SRC_UNKNOWN, "unknown"},
+            {(long)DataSource.DATA_SRC_HARDWARE, "Hardware"},
+            {(long)DataSource.DATA_SRC_FILE, "File" }
         };
 
         /// <summary>
@@ -112,43 +112,43 @@ namespace ELSAVIO.Common.Enums
         /// for it rather than "unknown".
         /// </summary>
         private static Dictionary<long, string> SetupMasterStrings = new Dictionary<long, string>(){
-            {(long)SetupMaster.netSetupMaster_Undefined, "unknown"},
-            {(long)SetupMaster.netSetupMaster_Slave, ""},
-            {(long)SetupMaster.netSetupMaster_Master, "Master" }
+            {(long)SetupMaster.MASTER_UNKNOWN, "unknown"},
+            {(long)SetupMaster.MASTER_OFF, ""},
+            {(long)SetupMaster.MASTER_ON, "Master" }
         };
         /// <summary>
         /// This table has no undefined entry. A code outside these four translates to the generic
         /// "unknown" from GetNameOfElementFromDictionary.
         /// </summary>
         private static Dictionary<long, string> FrfModeStrings = new Dictionary<long, string>(){
-            {(long)FrfMode.FRF_H1_MODE, "H1"},
-            {(long)FrfMode.FRF_H2_MODE, "H2"} ,
-            {(long)FrfMode.FRF_Hv_MODE, "Hv"} ,
-            {(long)FrfMode.FRF_Hx_MODE, "Hx"} ,
+            {(long)FrfMode.FRF_H1, "H1"},
+            {(long)FrfMode.FRF_H2, "H2"} ,
+            {(long)FrfMode.FRF_HV, "Hv"} ,
+            {(long)FrfMode.FRF_HX, "Hx"} ,
 
         };
         private static Dictionary<long, string> WindowTypeStrings = new Dictionary<long, string>(){
-            {(long)WindowType.netWindowType_Undefined, "unknown"},
-            {(long)WindowType.netWindowType_Uniform, "Uniform"},
-            {(long)WindowType.netWindowType_Hanning, "Hanning"},
-            {(long)WindowType.netWindowType_Hamming, "Hamming"},
-            {(long)WindowType.netWindowType_Flattop, "Flattop"},
-            {(long)WindowType.netWindowType_Force, "Force"},
-            {(long)WindowType.netWindowType_Exponential, "Exponential"},
-            {(long)WindowType.netWindowType_Blackman, "Blackman"},
-            {(long)WindowType.netWindowType_KaiserBessel, "Kaiser-Bessel"},
-            {(long)WindowType.netWindowType_ForceExp, "Force/Exponential"},
-            {(long)WindowType.netWindowType_Tukey, "Tukey"},
+            {(long)WindowType.WIN_UNKNOWN, "unknown"},
+            {(long)WindowType.WIN_UNIFORM, "Uniform"},
+            {(long)WindowType.WIN_HANNING, "Hanning"},
+            {(long)WindowType.WIN_HAMMING, "Hamming"},
+            {(long)WindowType.WIN_FLATTOP, "Flattop"},
+            {(long)WindowType.WIN_FORCE, "Force"},
+            {(long)WindowType.WIN_EXPONENTIAL, "Exponential"},
+            {(long)WindowType.WIN_BLACKMAN, "Blackman"},
+            {(long)WindowType.WIN_KAISER_BESSEL, "Kaiser-Bessel"},
+            {(long)WindowType.WIN_FORCE_BY_EXPONENTIAL, "Force/Exponential"},
+            {(long)WindowType.WIN_TUKEY, "Tukey"},
         };
         private static Dictionary<long, string> AverageTypeStrings = new Dictionary<long, string>(){
-            {(long)AverageType.AvTyp_Undefined, "unknown"},
-            {(long)AverageType.AvTyp_Linear, "Linear"},
-            {(long)AverageType.AvTyp_Exponential, "Exponential"},
-            {(long)AverageType.Avtyp_PeakLevelHold, "Peak level hold"},
-            {(long)AverageType.Avtyp_PeakChannelHold, "Peak channel hold"},
-            {(long)AverageType.Avtyp_Stable, "Stable"},
-            {(long)AverageType.AvTyp_Scope, "Scope"},
-            {(long)AverageType.AvTyp_PeakHold, "Peak hold"},
+            {(long)AverageType.AVG_UNKNOWN, "unknown"},
+            {(long)AverageType.AVG_LINEAR, "Linear"},
+            {(long)AverageType.AVG_EXPONENTIAL, "Exponential"},
+            {(long)AverageType.AVG_PEAK_LEVEL_HOLD, "Peak level hold"},
+            {(long)AverageType.AVG_PEAK_CHAN_HOLD, "Peak channel hold"},
+            {(long)AverageType.AVG_STABLE, "Stable"},
+            {(long)AverageType.AVG_SCOPE, "Scope"},
+            {(long)AverageType.AVG_PEAK_HOLD, "Peak hold"},
         };
 
         /// <summary>
@@ -156,203 +156,203 @@ namespace ELSAVIO.Common.Enums
         /// is shown as "unknown" rather than "Off".
         /// </summary>
         private static Dictionary<long, string> InputWeightingStrings = new Dictionary<long, string>(){
-            {(long)InputWeighting.netInWeighting_Off, "Off"},
-            {(long)InputWeighting.netInWeighting_A, "A"},
-            {(long)InputWeighting.netInWeighting_B, "B"},
-            {(long)InputWeighting.netInWeighting_C, "C"},
-            {(long)InputWeighting.netInWeighting_D, "D"},
-            {(long)InputWeighting.netInWeighting_Z, "Z"},
-            {(long)InputWeighting.netInWeighting_Int_A, "Int A"},
-            {(long)InputWeighting.netInWeighting_Int_B, "Int B"},
-            {(long)InputWeighting.netInWeighting_Int_C, "Int C"},
-            {(long)InputWeighting.netInWeighting_Int_D, "Int D"},
-            {(long)InputWeighting.netInWeighting_Int_Z, "Int Z"},
+            {(long)InputWeighting.WEIGHTING_NONE, "Off"},
+            {(long)InputWeighting.EXT_WEIGHTING_A, "A"},
+            {(long)InputWeighting.EXT_WEIGHTING_B, "B"},
+            {(long)InputWeighting.EXT_WEIGHTING_C, "C"},
+            {(long)InputWeighting.EXT_WEIGHTING_D, "D"},
+            {(long)InputWeighting.EXT_WEIGHTING_Z, "Z"},
+            {(long)InputWeighting.INT_WEIGHTING_A, "Int A"},
+            {(long)InputWeighting.INT_WEIGHTING_B, "Int B"},
+            {(long)InputWeighting.INT_WEIGHTING_C, "Int C"},
+            {(long)InputWeighting.INT_WEIGHTING_D, "Int D"},
+            {(long)InputWeighting.INT_WEIGHTING_Z, "Int Z"},
 
-            {(long)InputWeighting.netInWeighting_Cfir, "C Fir"},
-            {(long)InputWeighting.netInWeighting_Dfir, "D Fir"},
-            {(long)InputWeighting.netInWeighting_Hfir, "H Fir"},
-            {(long)InputWeighting.netInWeighting_Kfir, "K Fir"},
-            {(long)InputWeighting.netInWeighting_Ufir, "User Fir"},
-            {(long)InputWeighting.netInWeighting_1xInt, "1x Int"},
-            {(long)InputWeighting.netInWeighting_2xInt, "2x Int"},
+            {(long)InputWeighting.WEIGHTING_C_FIR, "C Fir"},
+            {(long)InputWeighting.WEIGHTING_D_FIR, "D Fir"},
+            {(long)InputWeighting.WEIGHTING_H_FIR, "H Fir"},
+            {(long)InputWeighting.WEIGHTING_K_FIR, "K Fir"},
+            {(long)InputWeighting.WEIGHTING_USER_FIR, "User Fir"},
+            {(long)InputWeighting.WEIGHTING_1X_INT, "1x Int"},
+            {(long)InputWeighting.WEIGHTING_2X_INT, "2x Int"},
     };
         private static Dictionary<long, string> AxisTypeStrings = new Dictionary<long, string>(){
-            {(long)AxisType.AxTyp_Undefined, "unknown"},
-            {(long)AxisType.AxTyp_Equidistant, "Equidistant"},
-            {(long)AxisType.AxTyp_Logarithmic, "Logarithmic"},
-            {(long)AxisType.AxTyp_Categories, "Categories"},
-            {(long)AxisType.AxTyp_Octaves, "Octaves"},
-            {(long)AxisType.AxTyp_Arbitrary, "Arbitrary"},
+            {(long)AxisType.AXIS_UNKNWON, "unknown"},
+            {(long)AxisType.AXIS_EQUIDISTANT, "Equidistant"},
+            {(long)AxisType.AXIS_LOGARITHMIC, "Logarithmic"},
+            {(long)AxisType.AXIS_CATEGORIES, "Categories"},
+            {(long)AxisType.AXIS_OCTAVES, "Octaves"},
+            {(long)AxisType.AXIS_ARBITRARY, "Arbitrary"},
         };
 
         private static Dictionary<long, string> RangeInfoStrings = new Dictionary<long, string>(){
-            {(long)RangeInfo.netRangeInfo_InRange, "In Range"},
-            {(long)RangeInfo.netRangeInfo_Overload, "Overload"},
-            {(long)RangeInfo.netRangeInfo_UnderRange , "Under Range"},
+            {(long)RangeInfo.IN_RANGE, "In Range"},
+            {(long)RangeInfo.OVERLOAD, "Overload"},
+            {(long)RangeInfo.UNDER_RANGE , "Under Range"},
     };
         private static Dictionary<long, string> InputUsageStrings = new Dictionary<long, string>(){
-            {(long)InputUsage.netIUInactive, "Inactive"},
-            {(long)InputUsage.netIUResponse, "Response"},
-            {(long)InputUsage.netIUExcitation, "Excitation"},
+            {(long)InputUsage.INPUT_INACTIVE, "Inactive"},
+            {(long)InputUsage.INPUT_RESPONSE, "Response"},
+            {(long)InputUsage.INPUT_EXCITATION, "Excitation"},
     };
         private static Dictionary<long, string> OctaveTypeStrings = new Dictionary<long, string>(){
-            {(long)OctaveType.Octave_OFF , "Off"},
-            {(long)OctaveType.Octave_1_1 , "1/1"},
-            {(long)OctaveType.Octave_1_3 , "1/3"},
-            {(long)OctaveType.Octave_1_6 , "1/6"},
-            {(long)OctaveType.Octave_1_12 , "1/12"},
-            {(long)OctaveType.Octave_1_24 , "1/24"},
+            {(long)Octave.OCTAVE_OFF , "Off"},
+            {(long)Octave.OCTAVE_1 , "1/1"},
+            {(long)Octave.OCTAVE_3 , "1/3"},
+            {(long)Octave.OCTAVE_6 , "1/6"},
+            {(long)Octave.OCTAVE_12 , "1/12"},
+            {(long)Octave.OCTAVE_24 , "1/24"},
     };
         /// <summary>
         /// Display names must stay unique within this table. The reverse Translate returns the
         /// first entry whose text matches, so a repeated name would always resolve to one code.
         /// </summary>
         private static Dictionary<long, string> FunctionTypeStrings = new Dictionary<long, string>(){
-            {(long)FunctionType.netFunctionType_Undefined, "unknown"},
-            {(long)FunctionType.netFunctionType_TimeRecord, "Time record"},
-            {(long)FunctionType.netFunctionType_TimeHistory, "Time history"},
-            {(long)FunctionType.netFunctionType_Spectrum, "Spectrum"},
-            {(long)FunctionType.netFunctionType_Autopower, "Autopower"},
-            {(long)FunctionType.netFunctionType_Crosspower, "Crosspower"},
-            {(long)FunctionType.netFunctionType_FRF, "ODS-FRF"},
-            {(long)FunctionType.netFunctionType_PSD, "PSD"},
-            {(long)FunctionType.netFunctionType_CrossPowerSD, "Crosspower Spectral Density"},
-            {(long)FunctionType.netFunctionType_ESD, "ESD"},
-            {(long)FunctionType.netFunctionType_CrossEsd, "Cross-ESD"},
-            {(long)FunctionType.netFunctionType_Autocorrelation, "Autocorrelation"},
-            {(long)FunctionType.netFunctionType_Crosscorrelation, "Crosscorrelation"},
-            {(long)FunctionType.netFunctionType_ModeIndicatorFunction, "FRF"},
-            {(long)FunctionType.netFunctionType_ImpulseResponse, "Impulse response"},
-            {(long)FunctionType.netFunctionType_Coherence, "Coherence"},
-            {(long)FunctionType.netFunctionType_MultipleCoherence, "Multiple coherence"},
-            {(long)FunctionType.netFunctionType_PartialCoherence, "Partial coherence"},
-            {(long)FunctionType.netFunctionType_VirtualCoherence, "Virtual coherence"},
-            {(long)FunctionType.netFunctionType_Histogram, "Histogram"},
-            {(long)FunctionType.netFunctionType_ProbabilityDistribution, "Prob. distribution"},
-            {(long)FunctionType.netFunctionType_ProbabilityDensity, "Prob. density"},
-            {(long)FunctionType.netFunctionType_PrincipalComponent, "Principal component"},
-            {(long)FunctionType.netFunctionType_MIF, "MIF"},
-            {(long)FunctionType.netFunctionType_CmplxMIF, "Complex MIF"},
-            {(long)FunctionType.netFunctionType_SoundPressure, "Sound pressure"},
-            {(long)FunctionType.netFunctionType_SoundPowerLevel, "Sound power level"},
-            {(long)FunctionType.netFunctionType_Intensity, "Sound intensity"},
-            {(long)FunctionType.netFunctionType_ParticleVelocity, "Particle velocity"},
-            {(long)FunctionType.netFunctionType_Loudness, "Loudness"},
-            {(long)FunctionType.netFunctionType_Roughness, "Roughness"},
-            {(long)FunctionType.netFunctionType_Comfort, "Comfort"},
-            {(long)FunctionType.netFunctionType_Intelligibility, "Intelligibility"},
-            {(long)FunctionType.netFunctionType_ArticulationIndex , "Articulation index"},
-            {(long)FunctionType.netFunctionType_SRS, "SRS"},
-            {(long)FunctionType.netFunctionType_Cepstrum, "Cepstrum"},
-            {(long)FunctionType.netFunctionType_CmplxCepstrum, "Complex cepstrum"},
-            {(long)FunctionType.netFunctionType_Window, "Window"},
-            {(long)FunctionType.netFunctionType_Weighting, "Weighting"},
-            {(long)FunctionType.netFunctionType_Order, "Order"},
-            {(long)FunctionType.netFunctionType_SoundPower, "Sound power"},
-            { (long)FunctionType.netFunctionType_SoundEnergy, "Sound energy"  },
-            {(long)FunctionType.netFunctionType_RPM, "RPM"},
-            {(long)FunctionType.netFunctionType_Custom, "Custom"},
-            {(long)FunctionType.netFunctionType_TimeRecAndSpectrum, "Time record+Spectrum"},
-            {(long)FunctionType.netFunctionType_TimeValues , "Time Values"},
-            {(long)FunctionType.netFunctionType_Profile , "Profile"},
-            {(long)FunctionType.netFunctionType_Spectrum2 , "Spectrum2"},
-            {(long)FunctionType.netFunctionType_Harmonic , "Harmonic"},
-            {(long)FunctionType.netFunctionType_RMSTimeHistory , "RMS Time History"},
-            {(long)FunctionType.netFunctionType_OASPLTimeHistory , "OASPL Time History"},
-            {(long)FunctionType.netFunctionType_TimeRecordInt1, "Time record (Int1)"},
-            {(long)FunctionType.netFunctionType_TimeRecordInt2, "Time record (Int2)"},
-            {(long)FunctionType.netFunctionType_TimeHistoryInt1, "Time history (Int1)"},
-            {(long)FunctionType.netFunctionType_TimeHistoryInt2, "Time history (Int2)"},
-            {(long)FunctionType.netFunctionType_Tacho, "Tacho"},
-            {(long)FunctionType.netFunctionType_RMSTimeHistoryInt1, "RMS Time History (Int1)"},
-            {(long)FunctionType.netFunctionType_RMSTimeHistoryInt2, "RMS Time History (Int2)"},
-            {(long)FunctionType.netFunctionType_PeakPTimeHistory, "Peak+ Time History"},
-            {(long)FunctionType.netFunctionType_PeakMTimeHistory, "Peak- Time History"},
-            {(long)FunctionType.netFunctionType_MeanTimeHistory, "Mean Time History"},
-            {(long)FunctionType.netFunctionType_VibroDose, "Vibration Dose Value"},
-            {(long)FunctionType.netFunctionType_Str, "Sound Transmission Loss"},
-            {(long)FunctionType.netFunctionType_Pirii, "Pressure-residual intensity index"},
-            {(long)FunctionType.netFunctionType_PeakPeakTimeHistory, "Peak-Peak Time History"},
-            {(long)FunctionType.netFunctionType_PeakPeakTimeHistoryInt1, "Peak-Peak Time History (Int1)"},
-            {(long)FunctionType.netFunctionType_PeakPeakTimeHistoryInt2, "Peak-Peak Time History (Int2)"},
-            {(long)FunctionType.netFunctionType_PeakTimeHistory , "Peak Time History" },
-            {(long)FunctionType.netFunctionType_PeakTimeHistoryInt1 , "Peak Time History (Int1)" },
-            {(long)FunctionType.netFunctionType_PeakTimeHistoryInt2 , "Peak Time History (Int2)" },
-            {(long)FunctionType.netFunctionType_ReducedTachoTimeHistory , "Reduced Tacho Time History" },
-            {(long)FunctionType.netFunctionType_KurtosisTimeHistory , "Kurtosis Time History"},
-            {(long)FunctionType.netFunctionType_CrosshalfPSD , "CrossHalfPSD"},
-            {(long)FunctionType.netFunctionType_Envelope , "Envelope"},
-            {(long)FunctionType.netFunctionType_Hilbert , "Hilbert"},
-            {(long)FunctionType.netFunctionType_Lofar , "Lofar"},
-            {(long)FunctionType.netFunctionType_Demon , "Demon"},
-            {(long)FunctionType.netFunctionType_SynchronousSpectrum , "Synchronous Spectrum"},
-            {(long)FunctionType.netFunctionType_PeakFrequencyTimeHistory , "Peak Frequency Time History" },
-            {(long)FunctionType.netFunctionType_TachoSpectrum , "Tacho Spectrum"  },
-        { (long)FunctionType.netFunctionType_SynchronousTachoSpectrum ,"Synchronous Tacho Spectrum"  },
+            {(long)FunctionType.FTYPE_UNKNOWN, "unknown"},
+            {(long)FunctionType.FTYPE_TIME, "Time record"},
+            {(long)FunctionType.FTYPE_TIME_HISTORY, "Time history"},
+            {(long)FunctionType.FTYPE_SPECTRUM, "Spectrum"},
+            {(long)FunctionType.FTYPE_AUTOPOWER, "Autopower"},
+            {(long)FunctionType.FTYPE_CROSSPOWER, "Crosspower"},
+            {(long)FunctionType.FTYPE_ODSFRF, "ODS-FRF"},
+            {(long)FunctionType.FTYPE_PSD, "PSD"},
+            {(long)FunctionType.FTYPE_CROSSPSD, "Crosspower Spectral Density"},
+            {(long)FunctionType.FTYPE_ESD, "ESD"},
+            {(long)FunctionType.FTYPE_CROSSESD, "Cross-ESD"},
+            {(long)FunctionType.FTYPE_AUTOCORR, "Autocorrelation"},
+            {(long)FunctionType.FTYPE_CROSSCORR, "Crosscorrelation"},
+            {(long)FunctionType.FTYPE_FRF, "FRF"},
+            {(long)FunctionType.FTYPE_IMPULSE_RESP, "Impulse response"},
+            {(long)FunctionType.FTYPE_COHERENCE, "Coherence"},
+            {(long)FunctionType.FTYPE_MULT_COHERENCE, "Multiple coherence"},
+            {(long)FunctionType.FTYPE_PART_COHERENCE, "Partial coherence"},
+            {(long)FunctionType.FTYPE_VIRT_COHERENCE, "Virtual coherence"},
+            {(long)FunctionType.FTYPE_HISTOGRAM, "Histogram"},
+            {(long)FunctionType.FTYPE_PROB_DIST, "Prob. distribution"},
+            {(long)FunctionType.FTYPE_PROB_DENS, "Prob. density"},
+            {(long)FunctionType.FTYPE_PRINCIPAL_COMP, "Principal component"},
+            {(long)FunctionType.FTYPE_MIF, "MIF"},
+            {(long)FunctionType.FTYPE_COMPLEX_MIF, "Complex MIF"},
+            {(long)FunctionType.FTYPE_SOUND_PRESS, "Sound pressure"},
+            {(long)FunctionType.FTYPE_SOUND_PWR_LVL, "Sound power level"},
+            {(long)FunctionType.FTYPE_SOUND_INTENSITY, "Sound intensity"},
+            {(long)FunctionType.FTYPE_PART_VELOCITY, "Particle velocity"},
+            {(long)FunctionType.FTYPE_LOUDNESS, "Loudness"},
+            {(long)FunctionType.FTYPE_ROUGHNESS, "Roughness"},
+            {(long)FunctionType.FTYPE_COMFORT, "Comfort"},
+            {(long)FunctionType.FTYPE_INTELLIGIBILITY, "Intelligibility"},
+            {(long)FunctionType.FTYPE_ARTICULATION , "Articulation index"},
+            {(long)FunctionType.FTYPE_SRS, "SRS"},
+            {(long)FunctionType.FTYPE_CEPSTRUM, "Cepstrum"},
+            {(long)FunctionType.FTYPE_COMPLEX_CEPSTRUM, "Complex cepstrum"},
+            {(long)FunctionType.FTYPE_WINDOW, "Window"},
+            {(long)FunctionType.FTYPE_WEIGHTING, "Weighting"},
+            {(long)FunctionType.FTYPE_ORDER, "Order"},
+            {(long)FunctionType.FTYPE_SOUND_POWER, "Sound power"},
+            { (long)FunctionType.FTYPE_SOUND_ENERGY, "Sound energy"  },
+            {(long)FunctionType.FTYPE_RPM, "RPM"},
+            {(long)FunctionType.FTYPE_CUSTOM, "Custom"},
+            {(long)FunctionType.FTYPE_TIME_FFT, "Time record+Spectrum"},
+            {(long)FunctionType.FTYPE_TIMEVALUES , "Time Values"},
+            {(long)FunctionType.FTYPE_PROFILE , "Profile"},
+            {(long)FunctionType.FTYPE_SPECTRUM2 , "Spectrum2"},
+            {(long)FunctionType.FTYPE_HARMONIC , "Harmonic"},
+            {(long)FunctionType.FTYPE_RMS_TIME_HISTORY , "RMS Time History"},
+            {(long)FunctionType.FTYPE_OASPL_TIME_HISTORY , "OASPL Time History"},
+            {(long)FunctionType.FTYPE_1xINTEGRATION, "Time record (Int1)"},
+            {(long)FunctionType.FTYPE_2xINTEGRATION, "Time record (Int2)"},
+            {(long)FunctionType.FTYPE_HISTORY_1xINTEGRATION, "Time history (Int1)"},
+            {(long)FunctionType.FTYPE_HISTORY_2xINTEGRATION, "Time history (Int2)"},
+            {(long)FunctionType.FTYPE_AITACHO, "Tacho"},
+            {(long)FunctionType.FTYPE_RMS_TIME_HISTORY_1xINTEGRATION, "RMS Time History (Int1)"},
+            {(long)FunctionType.FTYPE_RMS_TIME_HISTORY_2xINTEGRATION, "RMS Time History (Int2)"},
+            {(long)FunctionType.FTYPE_TIME_PEAK_POS, "Peak+ Time History"},
+            {(long)FunctionType.FTYPE_TIME_PEAK_NEG, "Peak- Time History"},
+            {(long)FunctionType.FTYPE_MEAN_TIME_HISTORY, "Mean Time History"},
+            {(long)FunctionType.FTYPE_VDV, "Vibration Dose Value"},
+            {(long)FunctionType.FTYPE_SOUND_TRANSMISSIONLOSS, "Sound Transmission Loss"},
+            {(long)FunctionType.FTYPE_SOUND_DPL0, "Pressure-residual intensity index"},
+            {(long)FunctionType.FTYPE_TIME_PEAK_PEAK, "Peak-Peak Time History"},
+            {(long)FunctionType.FTYPE_TIME_PEAK_PEAK_1xINTEGRATION, "Peak-Peak Time History (Int1)"},
+            {(long)FunctionType.FTYPE_TIME_PEAK_PEAK_2xINTEGRATION, "Peak-Peak Time History (Int2)"},
+            {(long)FunctionType.FTYPE_TIME_PEAK , "Peak Time History" },
+            {(long)FunctionType.FTYPE_TIME_PEAK_1xINTEGRATION , "Peak Time History (Int1)" },
+            {(long)FunctionType.FTYPE_TIME_PEAK_2xINTEGRATION , "Peak Time History (Int2)" },
+            {(long)FunctionType.FTYPE_REDUCED_TACHO_TIME_HISTORY , "Reduced Tacho Time History" },
+            {(long)FunctionType.FTYPE_KURTOSIS_TIME_HISTORY , "Kurtosis Time History"},
+            {(long)FunctionType.FTYPE_CROSSHALFPOWER , "CrossHalfPSD"},
+            {(long)FunctionType.FTYPE_ENVELOPE , "Envelope"},
+            {(long)FunctionType.FTYPE_HILBERT , "Hilbert"},
+            {(long)FunctionType.FTYPE_LOFAR , "Lofar"},
+            {(long)FunctionType.FTYPE_DEMON , "Demon"},
+            {(long)FunctionType.FTYPE_SYNCHRONOUS_SPECTRUM , "Synchronous Spectrum"},
+            {(long)FunctionType.FTYPE_TIME_FREQUENCY_PEAK , "Peak Frequency Time History" },
+            {(long)FunctionType.FTYPE_TACHO_SPECTRUM , "Tacho Spectrum"  },
+        { (long)FunctionType.FTYPE_SYNC_TACHO_SPECTRUM ,"Synchronous Tacho Spectrum"  },
 
-   { (long)FunctionType.netFunctionType_GPSLatitudeTimeHistory ,"GPS Latitude Time History"},
-   { (long)FunctionType.netFunctionType_GPSLongitudeTimeHistory ,"GPS Longitude Time History"},
-   {  (long)FunctionType.netFunctionType_GPSVelocityTimeHistory ,"GPS Velocity Time History"},
-   { (long)FunctionType.netFunctionType_GPSAltitudeTimeHistory ,"GPS Altitude Time History"},
-   { (long)FunctionType.netFunctionType_GPSHeadingTimeHistory ,"GPS Heading Time History"},
-   { (long)FunctionType.netFunctionType_TachoTimeHistory ,"Tacho Time history"},
-   { (long)FunctionType.netFunctionType_CANTimeHistory ,"CAN-Bus Time History"},
-   { (long)FunctionType.netFunctionType_SoundPowerTimeHistory ,"Sound Power Time History"},
-   { (long)FunctionType.netFunctionType_SoundPressureTimeHistory ,"Sound Pressure Time History"}
+   { (long)FunctionType.FTYPE_GPS_LATITUDE_TIME_HISTORY ,"GPS Latitude Time History"},
+   { (long)FunctionType.FTYPE_GPS_LONGITUDE_TIME_HISTORY ,"GPS Longitude Time History"},
+   {  (long)FunctionType.FTYPE_GPS_VELOCITY_TIME_HISTORY ,"GPS Velocity Time History"},
+   { (long)FunctionType.FTYPE_GPS_ALTITUDE_TIME_HISTORY ,"GPS Altitude Time History"},
+   { (long)FunctionType.FTYPE_GPS_HEADING_TIME_HISTORY ,"GPS Heading Time History"},
+   { (long)FunctionType.FTYPE_TACHO_TIME_HISTORY ,"Tacho Time history"},
+   { (long)FunctionType.FTYPE_CANBUS_TIME_HISTORY ,"CAN-Bus Time History"},
+   { (long)FunctionType.FTYPE_SOUND_POWER_TIME_HISTORY ,"Sound Power Time History"},
+   { (long)FunctionType.FTYPE_SOUND_PRESSURE_TIME_HISTORY ,"Sound Pressure Time History"}
     };
         /// <summary>
         /// Tables without an "unknown" entry make the reverse Translate of "unknown" return -1
         /// rather than a valid code.
         /// </summary>
         private static Dictionary<long, string> FreqModeStrings = new Dictionary<long, string>(){
-            {(long)FreqMode.FreqModeLin, "Linear"},
-            {(long)FreqMode.FreqModeLog, "Logarithmic"},
+            {(long)FreqMode.LINEAR, "Linear"},
+            {(long)FreqMode.LOGARITHMIC, "Logarithmic"},
     };
         private static Dictionary<long, string> TriggerSignalStrings = new Dictionary<long, string>(){
-            {(long)TriggerSignal.netTriggerSignal_Undefined, "Undefined"},
-            {(long)TriggerSignal.netTriggerSignal_Square, "Square"},
-            {(long)TriggerSignal.netTriggerSignal_Sine, "Sine"},
+            {(long)TriggerSignal.SIGNAL_UNDEFINED, "Undefined"},
+            {(long)TriggerSignal.SIGNAL_SQUARE, "Square"},
+            {(long)TriggerSignal.SIGNAL_SINE, "Sine"},
     };
         private static Dictionary<long, string> RpmModeStrings = new Dictionary<long, string>(){
-            {(long)RpmMode.netRpmMode_Calculated, "RPM"},
-            {(long)RpmMode.netRpmMode_Manually, "Manual"},
+            {(long)RpmMode.RPM, "RPM"},
+            {(long)RpmMode.MANUAL, "Manual"},
     };
         private static Dictionary<long, string> ConditionsModeStrings = new Dictionary<long, string>(){
-             {(long)ConditionsMode.netCondModeRunUp, "Run Up"},
-            {(long)ConditionsMode.netCondModeRunDown, "Run Down"},
-            {(long)ConditionsMode.netCondModeRunUpDown, "Run Up & Down"},
-            {(long)ConditionsMode.netCondModeRunDownUp, "Run Down & Up"},
-            {(long)ConditionsMode.netCondModeImmRunUp, "Immediate Run Up"},
-            {(long)ConditionsMode.netCondModeImmRunDown, "Immediate Run Down"},
-            {(long)ConditionsMode.netCondModeImmRunUpDown, "Immediate Run Up & Down"},
-            {(long)ConditionsMode.netCondModeImmRunDownUp, "Immediate Run Down & Up"},
+             {(long)ConditionsMode.RUNUP, "Run Up"},
+            {(long)ConditionsMode.RUNDOWN, "Run Down"},
+            {(long)ConditionsMode.RUNUPDOWN, "Run Up & Down"},
+            {(long)ConditionsMode.RUNDOWNUP, "Run Down & Up"},
+            {(long)ConditionsMode.IMMEDIATERUNUP, "Immediate Run Up"},
+            {(long)ConditionsMode.IMMEDIATERUNDOWN, "Immediate Run Down"},
+            {(long)ConditionsMode.IMMEDIATERUNUPDOWN, "Immediate Run Up & Down"},
+            {(long)ConditionsMode.IMMEDIATERUNDOWNUP, "Immediate Run Down & Up"},
     };
         private static Dictionary<long, string> RpmSaveModeStrings = new Dictionary<long, string>(){
-            {(long)RpmSaveMode.netRpmModeStart, "Start RPM"},
-            {(long)RpmSaveMode.netRpmModeAverage, "Average RPM"},
-            {(long)RpmSaveMode.netRpmModeBySample, "RPM By Sample"},
+            {(long)RpmSaveMode.START_RPM, "Start RPM"},
+            {(long)RpmSaveMode.AVERAGE_RPM, "Average RPM"},
+            {(long)RpmSaveMode.RPM_BY_SAMPLE, "RPM By Sample"},
     };
         private static Dictionary<long, string> RotateMethodStrings = new Dictionary<long, string>(){
-            {(long)RotateMethod.RotateMethodRotate, "Rotate"},
-            {(long)RotateMethod.RotateMethodResamplingFilter, "ResamplingFilter"},
-            {(long)RotateMethod.RotateMethodSineReduction, "SineReduction"},
+            {(long)RotateMethod.ROTATE, "Rotate"},
+            {(long)RotateMethod.RESAMPLING_FILTER, "ResamplingFilter"},
+            {(long)RotateMethod.SINE_REDUCTION, "SineReduction"},
     };
         private static Dictionary<long, string> ArmModeStrings = new Dictionary<long, string>(){
-            {(long)ArmMode.ARM_MANUAL, "Manual Arm"},
-            {(long)ArmMode.ARM_AUTO, "Auto Arm"},
+            {(long)ArmMode.MANUAL_ARM, "Manual Arm"},
+            {(long)ArmMode.AUTO_ARM, "Auto Arm"},
     };
         private static Dictionary<long, string> TriggerModeStrings = new Dictionary<long, string>(){
-            {(long)TriggerMode.netTrigMode_FreeRun, "Free Run"},
-            {(long)TriggerMode.netTrigMode_PosSlope, "Positive slope"},
-            {(long)TriggerMode.netTrigMode_NegSlope, "Negative slope"},
+            {(long)TriggerMode.FREE_RUN, "Free Run"},
+            {(long)TriggerMode.POS_SLOPE, "Positive slope"},
+            {(long)TriggerMode.NEG_SLOPE, "Negative slope"},
 
-            {(long)TriggerMode.netTrigMode_ZoneEntry, "Zone Entry"},
-            {(long)TriggerMode.netTrigMode_ZoneExit, "Zone Exit"},
-            {(long)TriggerMode.netTrigMode_Source, "Source"},
-            {(long)TriggerMode.netExtTrigPosEdge, "Ext trigger pos edge"},
-            {(long)TriggerMode.netExtTrigNegEdge, "Ext trigger neg edge" },
-            {(long)TriggerMode.netExtPrearmPos, "Ext prearm pos" },
-            {(long)TriggerMode.netExtPrearmNeg, "Ext prearm neg" },
+            {(long)TriggerMode.BOUND_ENTER, "Zone Entry"},
+            {(long)TriggerMode.BOUND_EXIT, "Zone Exit"},
+            {(long)TriggerMode.SOURCE_TRIGGER, "Source"},
+            {(long)TriggerMode.EXT_TRIGGER_POS, "Ext trigger pos edge"},
+            {(long)TriggerMode.EXT_TRIGGER_NEG, "Ext trigger neg edge" },
+            {(long)TriggerMode.EXT_PREARM_POS, "Ext prearm pos" },
+            {(long)TriggerMode.EXT_PREARM_NEG, "Ext prearm neg" },
 
     };
         /// <summary>
@@ -361,32 +361,32 @@ namespace ELSAVIO.Common.Enums
         /// apart.
         /// </summary>
         private static Dictionary<long, string> DataFormatStrings = new Dictionary<long, string>(){
-            { (long)DataFormatDouble.netDataFormat_DoublePrecision16Bit, "Fast 16 bit" },
-            { (long)DataFormatDouble.netDataFormat_DoublePrecision32Bit, "Precision 32 bit" },
-            { (long)DataFormatDouble.netDataFormat_DoublePrecisionFloat, "Precision 32 bit" }
+            { (long)DataFormat.DATA_SIZE_16, "Fast 16 bit" },
+            { (long)DataFormat.DATA_SIZE_32, "Precision 32 bit" },
+            { (long)DataFormat.DATA_SIZE_FLOAT32, "Precision 32 bit" }
         };
         /// <summary>
         /// The CAN tables have no public Mapping property. They are reachable only through
         /// Translate with the matching enum type.
         /// </summary>
         private static Dictionary<long, string> CanSignalInterpolationStrings = new Dictionary<long, string>(){
-            {(long)NetCanSignalInterpolation.netNONE, "Sample and hold" }
+            {(long)CanSignalInterpolation.SampleHoldType, "Sample and hold" }
 
         };
         private static Dictionary<long, string> CanSignalMessageFormatStrings = new Dictionary<long, string>(){
-            {(long)CanSignalMessageFormat.netStandard, "Standard"},
-            {(long)CanSignalMessageFormat.netExtended, "Extended"},
-            {(long)CanSignalMessageFormat.netJ1939PG, "J1939PG"}
+            {(long)CanSignalMessageFormat.Standard, "Standard"},
+            {(long)CanSignalMessageFormat.Extended, "Extended"},
+            {(long)CanSignalMessageFormat.J1939PG, "J1939PG"}
         };
         private static Dictionary<long, string> CanSignalEndianessStrings = new Dictionary<long, string>(){
-            {(long)CanSignalEndianess.netMOTOROLA, "Motorola"},
-            {(long)CanSignalEndianess.netINTEL, "Intel"}
+            {(long)CanSignalEndianess.Motorola, "Motorola"},
+            {(long)CanSignalEndianess.Intel, "Intel"}
         };
         private static Dictionary<long, string> CanSignalValueTypeStrings = new Dictionary<long, string>(){
-            {(long)CanSignalValueType.netUnsigned, "Unsigned"},
-            {(long)CanSignalValueType.netSigned, "Signed"},
-            {(long)CanSignalValueType.netFloat, "Float"},
-            {(long)CanSignalValueType.netDouble, "Double"}
+            {(long)CanSignalValueType.UnsignedType, "Unsigned"},
+            {(long)CanSignalValueType.SignedType, "Signed"},
+            {(long)CanSignalValueType.FloatType, "Float"},
+            {(long)CanSignalValueType.DoubleType, "Double"}
         };
  
         /// <summary>
@@ -394,14 +394,14 @@ namespace ELSAVIO.Common.Enums
         /// lookup needs exactly these strings.
         /// </summary>
         private static Dictionary<long, string> CanDeviceBaudRateStrings = new Dictionary<long, string>(){
-            {(long)CanDeviceBaudRate.Baudrate125kBit, "125k"},
-            {(long)CanDeviceBaudRate.Baudrate250kBit, "250k"},
-            {(long)CanDeviceBaudRate.Baudrate500kBit, "500k"},
-            {(long)CanDeviceBaudRate.Baudrate1000kBit, "1M"},
+            {(long)CanDeviceBaudRate.BR125k, "125k"},
+            {(long)CanDeviceBaudRate.BR250k, "250k"},
+            {(long)CanDeviceBaudRate.BR500k, "500k"},
+            {(long)CanDeviceBaudRate.BR1M, "1M"},
         };
         private static Dictionary<long, string> CanDeviceModeStrings = new Dictionary<long, string>(){
-            {(long)CanDeviceMode.CANMode, "CAN"},
-            {(long)CanDeviceMode.OBDIIMode, "OBD II"},
+            {(long)CanDeviceMode.CAN, "CAN"},
+            {(long)CanDeviceMode.OBD2, "OBD II"},
         };
 
 

@@ -71,7 +71,8 @@ namespace ELSAVIO.Common.Enums {
         AXIS_LOGARITHMIC = 1101,
         AXIS_CATEGORIES = 1102,
         AXIS_OCTAVES = 1103,
-        AXIS_ARBITRARY = 1104
+        AXIS_ARBITRARY = 1104,
+        AXIS_TIME_SAMPLE_NUMBER = 1105
     }
 
     /// <summary>

@@ -397,7 +397,8 @@ namespace ELSAVIO.Common.Enums
     {
         Insert = 0,
         Update = 1,
-        Delete = 2
+        Delete = 2,
+        Export = 3
     }
 
     [ComVisible(true), Guid("8019FCBB-364A-48D0-9D93-8A723453B333")]
@@ -451,10 +452,18 @@ namespace ELSAVIO.Common.Enums
     [ComVisible(true), Guid("A328A100-8257-4A65-9383-B8FB0AC42FCB"), Flags]
     public enum eLayoutFlags
     {
+        Default = 0,
         Components = 2,
         Panes = 4,
         MainFrame = 8,
-        All = 14
+        All = 14,
+        WriteCurrentVersionAttributes = 0x10,
+        WriteStandardAttributes = 0x20,
+        WriteOptions = 0x40,
+        Control = 0x80,
+        AtDatabase = 0x100,
+        MdiLayout = 0x200,
+        AddToHistory = 0x400
     }
 
     /// <summary>

@@ -147,6 +147,47 @@ namespace ELSAVIO.Common.Enums
         FTYPE_HISTORY_1xINTEGRATION = 0x436,
         FTYPE_HISTORY_2xINTEGRATION = 0x437,
         FTYPE_SOUND_ENERGY = 0x438,
+        FTYPE_TRANSPOS_SPECMTRX = 0x439,
+        FTYPE_INDEX = 0x43A,
+        FTYPE_TEST_PROGRESS = 0x43B,
+        FTYPE_AUTO_SPECTRUM_BUFFERED = 0x43C,
+        FTYPE_IMAGINARY_IMPULSE = 0x43D,
+        FTYPE_RESPONSE_SN_RATIO = 0x43E,
+        FTYPE_RESPONSE_RMS_SN_RATIO = 0x43F,
+        FTYPE_COHERENT_OUTPUT_POWER = 0x440,
+        FTYPE_OUTPUT_POWER = 0x441,
+        FTYPE_RESPONSE_VOLTAGE = 0x442,
+        FTYPE_RESPONSE_VELOCITY = 0x443,
+        FTYPE_REFERENCE_VOLTAGE = 0x444,
+        FTYPE_RESPONSE_CURRENT = 0x445,
+        FTYPE_REFERENCE_CURRENT = 0x446,
+        FTYPE_RESPONSE_DISPLACEMENT = 0x447,
+        FTYPE_RMS_VOLTAGE = 0x448,
+        FTYPE_COUNT = 0x449,
+        FTYPE_MAX_SPECTRUM = 0x44A,
+        FTYPE_PEAK_MODE = 0x44B,
+        FTYPE_FIRST_PEAK_TRACK = 0x44C,
+        FTYPE_SECOND_PEAK_TRACK = 0x44D,
+        FTYPE_THIRD_PEAK_TRACK = 0x44E,
+        FTYPE_FOURTH_PEAK_TRACK = 0x44F,
+        FTYPE_FIFTH_PEAK_TRACK = 0x450,
+        FTYPE_ORDER_TRACK_MAGNITUDE = 0x451,
+        FTYPE_ORDER_TRACK_MAGNITUDE_VS_RPM = 0x452,
+        FTYPE_ORDER_TRACK_PHASE_RIPPLE = 0x453,
+        FTYPE_ORDER_TRACK_PHASE_RIPPLE_VS_RPM = 0x454,
+        FTYPE_ORDER_AUTO_THRESHOLDED = 0x455,
+        FTYPE_ACCELERANCE = 0x456,
+        FTYPE_ADMITTANCE = 0x457,
+        FTYPE_COMPLIANCE = 0x458,
+        FTYPE_MECH_P_IMPEDANCE = 0x459,
+        FTYPE_TRANSMISSIBILITY = 0x45A,
+        FTYPE_QUOTIENT_ABS = 0x45B,
+        FTYPE_QUOTIENT_PHASE = 0x45C,
+        FTYPE_PRODUCT_ABS = 0x45D,
+        FTYPE_PRODUCT_PHASE = 0x45E,
+        FTYPE_NUMERIC_EXPRESSION = 0x45F,
+        FTYPE_INTERNAL_USE_ONLY3 = 0x460,
+        FTYPE_INTERNAL_USE_ONLY4 = 0x461,
         /// <summary>
         /// GPS, tacho, CAN bus and sound history types start at 0x17C0 (6080), apart from the 0x3E8
         /// block. Adding to the first block must stop below this range.
@@ -211,7 +252,8 @@ namespace ELSAVIO.Common.Enums
     public enum ISO_374x_Surface
     {
         SPHERICAL = 1000,
-        PARALLELEPIPED = 2000
+        PARALLELEPIPED = 2000,
+        NOT_APPLY_CUSTOM = 3000
     }
 
     #region Calibration
@@ -650,7 +692,11 @@ namespace ELSAVIO.Common.Enums
         MM_EVENT_GET_VIEWER_UI_SETTINGS = 0xE3,
         MM_EVENT_SET_VIEWER_UI_SETTINGS = 0xE4,
         MM_EVENT_SET_SINESOURCE_FREQUENCY = 0xE7,
-        MM_EVENT_GET_SINESOURCE_FREQUENCY = 0xE8
+        MM_EVENT_GET_SINESOURCE_FREQUENCY = 0xE8,
+        MM_EVENT_GET_SETUPS_CREATED = 0xE9,
+        MM_EVENT_REFRESH_GRIDS_ALL = 0xEA,
+        MM_EVENT_UPDATE_TABLE_ROW = 0xEB,
+        MM_EVENT_CLIENT_VIEWER_LINK = 0xEC
     }
     #endregion
 
@@ -780,7 +826,9 @@ namespace ELSAVIO.Common.Enums
         /// <summary>
         /// 0x11 is 17 and follows eLayout 16 in order.
         /// </summary>
-        eTabControlProject = 0x11
+        eTabControlProject = 0x11,
+        eUserPrograms = 0x12,
+        eUserData = 0x13
     }
     #endregion
 

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using ELSAVIO.Common.Adapters;
-using ELSAVIO.Common.Metadata;
 using ELSAVIO.Common.Logging;
 using Newtonsoft.Json;
 using System.Collections.Concurrent;

@@ -103,13 +103,13 @@ namespace CALDAZA.Common.UnitTableLibrary
         }
 
         /// <summary>
-        /// Only the Length flag counts as measurable. Setting false replaces any other flag with
-        /// Unknown, not just Length.
+        /// Only the Measurable flag counts as measurable. Setting false replaces any other flag with
+        /// Unknown, not just Measurable.
         /// </summary>
         public bool Measurable
         {
-            get { return DimensionFlag == DimensionFlags.Length; }
-            set { DimensionFlag = value ? DimensionFlags.Length : DimensionFlags.Unknown; }
+            get { return DimensionFlag == DimensionFlags.Measurable; }
+            set { DimensionFlag = value ? DimensionFlags.Measurable : DimensionFlags.Unknown; }
         }
 
         /// <summary>
@@ -161,7 +161,7 @@ namespace CALDAZA.Common.UnitTableLibrary
         public Dimension(UnitTable parent, int code)
             : this(parent)
         {
-            if (code != (int) SpecialDimCodes.Unknown)
+            if (code != (int) SpecialDimCodes.DIMCODE_UNKNOWN)
             {
                 CodeExponents = CodeExponentsFromCode(code);
                 _formula = FormulaFromCode (code, _formula);
@@ -285,7 +285,7 @@ namespace CALDAZA.Common.UnitTableLibrary
         {
             get
             {
-                return (_dimCode == DimCodeFromCodeEnum (SpecialDimCodes.Unknown));
+                return (_dimCode == DimCodeFromCodeEnum (SpecialDimCodes.DIMCODE_UNKNOWN));
             }
         }
 
@@ -362,7 +362,7 @@ namespace CALDAZA.Common.UnitTableLibrary
             {
                 throw new DimensionInvalidDimensionException (" Both dimensions must be instantiated.");
             }
-            Dimension newDimension = new Dimension(dimension1.Parent, (int) SpecialDimCodes.Unknown);
+            Dimension newDimension = new Dimension(dimension1.Parent, (int) SpecialDimCodes.DIMCODE_UNKNOWN);
             if (!dimension1.IsUnknown || !dimension2.IsUnknown)
             {
                 if (CodeExponentsEqual(dimension1.CodeExponents, dimension2.CodeExponents))
@@ -384,7 +384,7 @@ namespace CALDAZA.Common.UnitTableLibrary
             {
                 throw new DimensionInvalidDimensionException("Both dimensions must be instantiated.");
             }
-            Dimension newDimension = new Dimension(dimension1.Parent, (int) SpecialDimCodes.Unknown);
+            Dimension newDimension = new Dimension(dimension1.Parent, (int) SpecialDimCodes.DIMCODE_UNKNOWN);
             if (!dimension1.IsUnknown || !dimension2.IsUnknown)
             {
                 if (CodeExponentsEqual(dimension1.CodeExponents, dimension2.CodeExponents))
@@ -409,7 +409,7 @@ namespace CALDAZA.Common.UnitTableLibrary
             {
                 throw new DimensionInvalidDimensionException("Both dimensions must be instantiated.");
             }
-            Dimension newDimension = new Dimension(dimension1.Parent, (int) SpecialDimCodes.Unknown);
+            Dimension newDimension = new Dimension(dimension1.Parent, (int) SpecialDimCodes.DIMCODE_UNKNOWN);
             if (!dimension1.IsUnknown || !dimension2.IsUnknown)
             {
                 newDimension.CodeExponents = CodeExponentsOp(dimension1.CodeExponents, dimension2.CodeExponents, Add_);
@@ -427,7 +427,7 @@ namespace CALDAZA.Common.UnitTableLibrary
             {
                 throw new DimensionInvalidDimensionException("Both dimensions must be instantiated.");
             }
-            Dimension newDimension = new Dimension(dimension1.Parent, (int) SpecialDimCodes.Unknown);
+            Dimension newDimension = new Dimension(dimension1.Parent, (int) SpecialDimCodes.DIMCODE_UNKNOWN);
             if (!dimension1.IsUnknown || !dimension2.IsUnknown)
             {
                 newDimension.CodeExponents = CodeExponentsOp (dimension1.CodeExponents, dimension2.CodeExponents, Substract_);
@@ -442,7 +442,7 @@ namespace CALDAZA.Common.UnitTableLibrary
             {
                 throw new DimensionInvalidDimensionException("Dimension must be instantiated.");
             }
-            Dimension newDimension = new Dimension(dimension1.Parent, (int) SpecialDimCodes.Unknown);
+            Dimension newDimension = new Dimension(dimension1.Parent, (int) SpecialDimCodes.DIMCODE_UNKNOWN);
             if (!dimension1.IsUnknown)
             {
                 newDimension.CodeExponents = CodeExponentsOp(dimension1.CodeExponents, dimension1.CodeExponents, Exp_);
@@ -460,7 +460,7 @@ namespace CALDAZA.Common.UnitTableLibrary
             {
                 throw new DimensionInvalidDimensionException("Dimension must be instantiated.");
             }
-            Dimension newDimension = new Dimension(dimension1.Parent, (int) SpecialDimCodes.Unknown);
+            Dimension newDimension = new Dimension(dimension1.Parent, (int) SpecialDimCodes.DIMCODE_UNKNOWN);
             if (!dimension1.IsUnknown)
             {
                 newDimension.CodeExponents = CodeExponentsOp(dimension1.CodeExponents, dimension1.CodeExponents, Sign_);
@@ -517,13 +517,13 @@ namespace CALDAZA.Common.UnitTableLibrary
             {
                 throw new DimensionInvalidDimensionException ("Dimension must be instantiated.");
             }
-            if (dimension1.DimCode == DimCodeFromCodeEnum (SpecialDimCodes.Unknown))
+            if (dimension1.DimCode == DimCodeFromCodeEnum (SpecialDimCodes.DIMCODE_UNKNOWN))
             {
                 return dimension1;
             }
             else
             {
-                return new Dimension (dimension1.Parent, DimCodeFromCodeEnum (SpecialDimCodes.Unknown));
+                return new Dimension (dimension1.Parent, DimCodeFromCodeEnum (SpecialDimCodes.DIMCODE_UNKNOWN));
             }
         }
 
@@ -551,7 +551,7 @@ namespace CALDAZA.Common.UnitTableLibrary
             }
             else
             {
-                tmpDimension = new Dimension (dimension1.Parent, DimCodeFromCodeEnum (SpecialDimCodes.Unknown));
+                tmpDimension = new Dimension (dimension1.Parent, DimCodeFromCodeEnum (SpecialDimCodes.DIMCODE_UNKNOWN));
             }
             return tmpDimension;
         }
@@ -610,7 +610,7 @@ namespace CALDAZA.Common.UnitTableLibrary
         {
             int exponentCode;
             int[] codeExponents = (int[]) _defaultCodeExponents.Clone();
-            int unitFormulaCode = DimCodeFromCodeEnum(SpecialDimCodes.Unknown);
+            int unitFormulaCode = DimCodeFromCodeEnum(SpecialDimCodes.DIMCODE_UNKNOWN);
 
             bool parseFormulaOrPartOfFormula = true;
 

@@ -23,37 +23,37 @@ namespace CALDAZA.Common.UnitTableLibrary
         private static readonly IDictionary<ELSAVIO.Common.Enums.SpecialDimCodes, int[]> _dictionaryOfSpecialCodeExponents
             = new Dictionary<ELSAVIO.Common.Enums.SpecialDimCodes, int[]>
             {
-                { ELSAVIO.Common.Enums.SpecialDimCodes.Powerperangle , new int[] { 4, -6, 2, -2, 0, 0, 0, 0, 0, 0 }},
-                { ELSAVIO.Common.Enums.SpecialDimCodes.Energyperdisp , new int[] { 4, -6, 2, -2, 0, 0, 0, 0, 0, 0 }},
-                { ELSAVIO.Common.Enums.SpecialDimCodes.DayLight      , new int[] { 0, 0, 0, 0, 0, 0, 0, 0, 0, 25 }},
-                { ELSAVIO.Common.Enums.SpecialDimCodes.Damp          , new int[] { 0, 0, 0, 0, 0, 0, 0, 0, 0, 26 }},
-                { ELSAVIO.Common.Enums.SpecialDimCodes.Antilog       , new int[] { 0, 0, 0, 0, 0, 0, 0, 0, 0, 27 }}
+                { ELSAVIO.Common.Enums.SpecialDimCodes.DIMCODE_V2 , new int[] { 4, -6, 2, -2, 0, 0, 0, 0, 0, 0 }},
+                { ELSAVIO.Common.Enums.SpecialDimCodes.DIMCODE_V2A , new int[] { 4, -6, 2, -2, 0, 0, 0, 0, 0, 0 }},
+                { ELSAVIO.Common.Enums.SpecialDimCodes.DIMCODE_LOUDNESS      , new int[] { 0, 0, 0, 0, 0, 0, 0, 0, 0, 25 }},
+                { ELSAVIO.Common.Enums.SpecialDimCodes.DIMCODE_ACCELPSDSQRT          , new int[] { 0, 0, 0, 0, 0, 0, 0, 0, 0, 26 }},
+                { ELSAVIO.Common.Enums.SpecialDimCodes.DIMCODE_VOLTPSDSQRT       , new int[] { 0, 0, 0, 0, 0, 0, 0, 0, 0, 27 }}
             };
 
         public static readonly IDictionary<ELSAVIO.Common.Enums.SpecialDimCodes, string> dictionaryOfCodeExponentFormulas
             = new Dictionary<ELSAVIO.Common.Enums.SpecialDimCodes, string>
             {
-                { ELSAVIO.Common.Enums.SpecialDimCodes.Unknown,       "unknown" },
-                { ELSAVIO.Common.Enums.SpecialDimCodes.Powerperangle, "kg2m4/s6A2" },
-                { ELSAVIO.Common.Enums.SpecialDimCodes.Energyperdisp, "m4kg2/s6A2" },
-                { ELSAVIO.Common.Enums.SpecialDimCodes.DayLight,      "Sones" },
-                { ELSAVIO.Common.Enums.SpecialDimCodes.Damp,          "(m/s2)/s½" },
-                { ELSAVIO.Common.Enums.SpecialDimCodes.Antilog,       "m2kg/s2½A" }
+                { ELSAVIO.Common.Enums.SpecialDimCodes.DIMCODE_UNKNOWN,       "unknown" },
+                { ELSAVIO.Common.Enums.SpecialDimCodes.DIMCODE_V2, "kg2m4/s6A2" },
+                { ELSAVIO.Common.Enums.SpecialDimCodes.DIMCODE_V2A, "m4kg2/s6A2" },
+                { ELSAVIO.Common.Enums.SpecialDimCodes.DIMCODE_LOUDNESS,      "Sones" },
+                { ELSAVIO.Common.Enums.SpecialDimCodes.DIMCODE_ACCELPSDSQRT,          "(m/s2)/s½" },
+                { ELSAVIO.Common.Enums.SpecialDimCodes.DIMCODE_VOLTPSDSQRT,       "m2kg/s2½A" }
             };
 
         private static readonly IDictionary<ELSAVIO.Common.Enums.ExponentialIndex, string> dictionaryOfCodeExponentUnits
             =new Dictionary<ELSAVIO.Common.Enums.ExponentialIndex, string>
             {
-                { ELSAVIO.Common.Enums.ExponentialIndex.m , "m" },
-                { ELSAVIO.Common.Enums.ExponentialIndex.s , "s" },
-                { ELSAVIO.Common.Enums.ExponentialIndex.kg , "kg" },
-                { ELSAVIO.Common.Enums.ExponentialIndex.A , "A" },
-                { ELSAVIO.Common.Enums.ExponentialIndex.K , "K" },
-                { ELSAVIO.Common.Enums.ExponentialIndex.cd , "cd" },
-                { ELSAVIO.Common.Enums.ExponentialIndex.mol , "mol" },
-                { ELSAVIO.Common.Enums.ExponentialIndex.rad , "rad" },
-                { ELSAVIO.Common.Enums.ExponentialIndex.sr , "sr" },
-                { ELSAVIO.Common.Enums.ExponentialIndex.e , "e" }
+                { ELSAVIO.Common.Enums.ExponentialIndex.Length , "m" },
+                { ELSAVIO.Common.Enums.ExponentialIndex.Time , "s" },
+                { ELSAVIO.Common.Enums.ExponentialIndex.Mass , "kg" },
+                { ELSAVIO.Common.Enums.ExponentialIndex.Current , "A" },
+                { ELSAVIO.Common.Enums.ExponentialIndex.Temp , "K" },
+                { ELSAVIO.Common.Enums.ExponentialIndex.LightInt , "cd" },
+                { ELSAVIO.Common.Enums.ExponentialIndex.AmountSubst , "mol" },
+                { ELSAVIO.Common.Enums.ExponentialIndex.PlaneAngle , "rad" },
+                { ELSAVIO.Common.Enums.ExponentialIndex.SolidAngle , "sr" },
+                { ELSAVIO.Common.Enums.ExponentialIndex.Strain , "e" }
             };
 
         /// <summary>
@@ -81,7 +81,7 @@ namespace CALDAZA.Common.UnitTableLibrary
             {
                 formula = dictionaryOfCodeExponentFormulas[(ELSAVIO.Common.Enums.SpecialDimCodes)code];
             }
-            else if (code == (int)ELSAVIO.Common.Enums.SpecialDimCodes.Unknown)
+            else if (code == (int)ELSAVIO.Common.Enums.SpecialDimCodes.DIMCODE_UNKNOWN)
             {
                 formula = dictionaryOfCodeExponentFormulas[(ELSAVIO.Common.Enums.SpecialDimCodes)code];
             }
@@ -105,7 +105,7 @@ namespace CALDAZA.Common.UnitTableLibrary
                 // Exponent 9 equal to 25 is the DayLight vector, which is rendered by its name.
                 if ( codeExponents[9] == 25 )
                 {
-                    dictionaryOfCodeExponentFormulas.TryGetValue( ELSAVIO.Common.Enums.SpecialDimCodes.DayLight, out formula );
+                    dictionaryOfCodeExponentFormulas.TryGetValue( ELSAVIO.Common.Enums.SpecialDimCodes.DIMCODE_LOUDNESS, out formula );
                 }
                 else
                 {
@@ -213,7 +213,7 @@ namespace CALDAZA.Common.UnitTableLibrary
             {
                 if (codeExponents[backwardsIndex] < -5 || codeExponents[backwardsIndex] > 5)
                 {
-                    dimCode = DimCodeFromCodeEnum (ELSAVIO.Common.Enums.SpecialDimCodes.Unknown);
+                    dimCode = DimCodeFromCodeEnum (ELSAVIO.Common.Enums.SpecialDimCodes.DIMCODE_UNKNOWN);
                     break;
                 }
                 dimCode = dimCode * 11 + codeExponents[backwardsIndex] + 5;

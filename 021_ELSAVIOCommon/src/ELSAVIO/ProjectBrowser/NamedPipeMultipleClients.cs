@@ -1,6 +1,6 @@
 using ELSAVIO.Common.Logging;
 using ELSAVIO.Common.NamedPipes;
-using ELSAVIO.Common.NamedPipes.NamedPipeShared;
+using static ELSAVIO.Common.NamedPipes.NamedPipeShared;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -48,7 +48,7 @@ namespace CALDAZA.Common.Services.UnitTableSvc
 			// Disconnect, if currently connected
 			if (_session != null && !_Disconnect())
 			{
-				SOA.Common.Logging.Logger.Error(string.Format("Database [{0}] disconnect failed. See msg of method _Disconnect().", _session.Database)); 
+				ELSAVIO.Common.Logging.Logger.Error(string.Format("Database [{0}] disconnect failed. See msg of method _Disconnect().", _session.Database)); 
 				return false;
 			}
 			
@@ -65,7 +65,7 @@ namespace CALDAZA.Common.Services.UnitTableSvc
 			}
 			catch (Exception e)
 			{
-				SOA.Common.Logging.Logger.Error(string.Format("Database [{0}] open failed; (ConnectString = '{1}')", _session.Database, _session.ConnectionString), e);
+				ELSAVIO.Common.Logging.Logger.Error(string.Format("Database [{0}] open failed; (ConnectString = '{1}')", _session.Database, _session.ConnectionString), e);
 				return false;
 			}
 
@@ -84,7 +84,7 @@ namespace CALDAZA.Common.Services.UnitTableSvc
 				}
 				catch (DbException e)
 				{
-					SOA.Common.Logging.Logger.Error(string.Format("Database [{0}] close failed.", _session.Database), e);
+					ELSAVIO.Common.Logging.Logger.Error(string.Format("Database [{0}] close failed.", _session.Database), e);
 					return false;
 				}
 			}
@@ -122,7 +122,7 @@ namespace CALDAZA.Common.Services.UnitTableSvc
 										readerDimension.GetInt64(0),
 										readerDimension.GetString(1),
 										readerDimension.GetString(2),
-										(SOA.Common.Enums.DimensionFlags)readerDimension.GetInt64(3),
+										(ELSAVIO.Common.Enums.DimensionFlags)readerDimension.GetInt64(3),
 										false
 									)
 								);
@@ -155,7 +155,7 @@ namespace CALDAZA.Common.Services.UnitTableSvc
 			}
 			catch (Exception e)
 			{
-				SOA.Common.Logging.Logger.Error(string.Format("Reading from database '{0}'.", _session.Database), e );
+				ELSAVIO.Common.Logging.Logger.Error(string.Format("Reading from database '{0}'.", _session.Database), e );
 				unitTable.Clear();
 			}
 		}
@@ -239,12 +239,12 @@ namespace CALDAZA.Common.Services.UnitTableSvc
 				}
 				catch (Exception e)
 				{
-					SOA.Common.Logging.Logger.Error("Exception: ", e);
+					ELSAVIO.Common.Logging.Logger.Error("Exception: ", e);
 				}
 			}
 			catch (Exception e)
 			{
-				SOA.Common.Logging.Logger.Error(string.Format("Inserting/updating database '{0}'.", _session.Database), e );
+				ELSAVIO.Common.Logging.Logger.Error(string.Format("Inserting/updating database '{0}'.", _session.Database), e );
 				unitTable.Clear();
 			}
 		}

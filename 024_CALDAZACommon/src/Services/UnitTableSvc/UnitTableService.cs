@@ -93,7 +93,7 @@ namespace CALDAZA.Common.Services.UnitTableSvc
 			traceBegin += ret == true ? "SUCCESS" : "FAILED";
 
 			if (!ret)
-				SOA.Common.Logging.Logger.Error(traceBegin);
+				ELSAVIO.Common.Logging.Logger.Error(traceBegin);
 		}
 		public void _UnitTableSet()
 		{
@@ -107,7 +107,7 @@ namespace CALDAZA.Common.Services.UnitTableSvc
 		#region Members
 
 		protected UnitTableLibrary.UnitTable _unitTable = new UnitTableLibrary.UnitTable();
-		protected string _unitTableDatabase = SOA.Common.RegistryItem.UnitTableDatabaseFile;
+		protected string _unitTableDatabase = ELSAVIO.Common.RegistryItem.UnitTableDatabaseFile;
 
 		#endregion Members
 		///////////////////////////////////////////////////////////////////////

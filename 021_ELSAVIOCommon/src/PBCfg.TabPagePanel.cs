@@ -1,0 +1,77 @@
+namespace ELSAVIO.Common
+{
+    public partial class PBCfg
+    {
+        /// <summary>
+        /// The panels (tab pages, tree and list views) of the project browser. A tree page has the
+        /// value of its Flags.TabsPage* bit, so IsVisibleInTabsPage masks row flags with it; the
+        /// other panels are numbered in bits 16 to 47, where no Flags bit lies. Every value is
+        /// distinct (TabPagePanelCurrentTableDataRow keys a dictionary by them).
+        /// </summary>
+        public enum TabPagePanel : ulong
+        {
+            None = 0,
+            RecycleBin = Flags.TabsPageRecycleBin,
+            ProjectLayouts = Flags.TabsPageLayouts,
+            ProjectGeometries = Flags.TabsPageGeometries,
+            ProjectSetups = Flags.TabsPageSetups,
+            ProjectWorkspaces = Flags.TabsPageWorkspaces,
+            Workspaces = 1UL << 16,
+            Workspace = 2UL << 16,
+            MasterWorkspaces = 3UL << 16,
+            TreeViewWorkspaces = 4UL << 16,
+            TreeListViewWorkspaces = 5UL << 16,
+            TreeListViewGeometries = 6UL << 16,
+            TreeListViewSetups = 7UL << 16,
+            TreeListViewLayouts = 8UL << 16,
+            TabPageProjects = 9UL << 16,
+            TabPageLayouts = 10UL << 16,
+            LocationProjects = 11UL << 16,
+            ProjectRecycleBin = 12UL << 16,
+            ProjectBrowserPanelTreeListView = 13UL << 16,
+            ReloadGeneric = 14UL << 16,
+            Measurements = 15UL << 16,
+            Modes = 16UL << 16,
+            Recorders = 17UL << 16,
+            RecorderChannels = 18UL << 16,
+            Geometries = 19UL << 16,
+            Setups = 20UL << 16,
+            Layouts = 21UL << 16,
+            GpsTracks = 22UL << 16,
+            ProjectGpsTracks = 23UL << 16,
+            Recordings = 24UL << 16,
+            Probes = 25UL << 16,
+            ProbesOptions = 26UL << 16,
+            MeasurementsData = 27UL << 16,
+            ModesData = 28UL << 16,
+            RecordersData = 29UL << 16,
+            RecorderChannelsData = 30UL << 16,
+            GeometriesData = 31UL << 16,
+            SetupsData = 32UL << 16,
+            LayoutsData = 33UL << 16,
+            GpsTracksData = 34UL << 16,
+            PageMeasurements = 35UL << 16,
+            PageSetup = 36UL << 16,
+            PageView2 = 37UL << 16,
+            Measurement = 38UL << 16,
+            Model = 39UL << 16,
+            ListViewSetups = 40UL << 16,
+            FastDataListViewSetups = 41UL << 16,
+            mpcaPanelModesFile = 42UL << 16,
+            Project_ListView = 43UL << 16,
+            Cable_ListView = 44UL << 16,
+            TestSystem_ListView = 45UL << 16,
+            TestSystemCable_ListView = 46UL << 16,
+            DataPoint_ListView = 47UL << 16,
+            Wire_ListView = 48UL << 16,
+            Transmitter_ListView = 49UL << 16,
+            Power_ListView = 50UL << 16,
+            ProjectListView_TreeListView = 51UL << 16,
+            CableListView_TreeListView = 52UL << 16,
+            DataPointListView_TreeListView = 53UL << 16,
+            WireListView_TreeListView = 54UL << 16,
+            TransmitterListView_TreeListView = 55UL << 16,
+            TestSystemListView_TreeListView = 56UL << 16
+        }
+    }
+}
