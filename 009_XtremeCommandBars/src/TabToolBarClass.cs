@@ -14,6 +14,22 @@ namespace XtremeCommandBars
 		[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(8)]
 		public extern virtual void EnableDocking(XTPToolBarFlags dwFlags);
 
+		public extern virtual string Title { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+		public extern virtual XTPBarPosition Position { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+		public extern virtual CommandBarControls Controls { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+		public extern virtual bool Visible { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+		public extern virtual int hWnd { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+		public extern virtual int CategoryCount { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		public extern virtual TabControlItem get_Category(int Index);
+		public extern virtual TabPaintManager TabPaintManager { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+		public extern virtual bool ShowTextBelowIcons { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+		public extern virtual bool AllowReorder { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+		public extern virtual bool ContextMenuPresent { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+		public extern virtual bool CustomizeDialogPresent { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+		public extern virtual bool ShowExpandButton { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+		public extern virtual int MinimumWidth { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
 		/// <summary>
 		/// Sets icon size in pixels as width then height; GetIconWidth and GetIconHeight read the
 		/// values back.

@@ -276,7 +276,8 @@ namespace XtremeCommandBars
         /// </summary>
         SBPS_DISABLED = 0x4000000,
         SBPS_NOBORDERS = 0x100,
-        SBPS_STRETCH = 0x8000000
+        SBPS_STRETCH = 0x8000000,
+        xtpStatusPaneNormal = 0
     }
 
     [Guid("C0DE1920-75F7-4CBB-A615-8CEFFD577EE4")]

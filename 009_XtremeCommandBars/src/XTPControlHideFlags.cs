@@ -10,6 +10,7 @@ namespace XtremeCommandBars
 		/// Bit flags with 0 meaning no hide reason; a control stays hidden while any bit is set.
 		/// </summary>
 		xtpNoHide,
+		xtpHideNoHide = xtpNoHide,
 		xtpHideGeneric,
 		xtpHideWrap,
 		xtpHideDockingPosition = 4,

@@ -85,14 +85,6 @@ namespace XtremeSuiteControls
 		public virtual extern void AboutBox();
 	}
 	[ComImport]
-	[Guid("C0DE1920-AD78-4FB6-8D96-1C764F04712C")]
-	[ClassInterface(ClassInterfaceType.None)]
-	[ComSourceInterfaces("XtremeSuiteControls._DProgressBarEvents\0\0")]
-	[TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FNonExtensible)]
-	public class ProgressBarClass : _DProgressBar, ProgressBar, _DProgressBarEvents_Event
-	{
-	}
-	[ComImport]
 	[Guid("C0DE1920-F315-4AC8-BF44-D41E47D2A1E9")]
 	[ClassInterface(ClassInterfaceType.None)]
 	[DefaultMember("Position")]
@@ -101,25 +93,6 @@ namespace XtremeSuiteControls
 	public class SpinButtonClass : _DSpinButton, SpinButton, _DSpinButtonEvents_Event
 	{
 	}
-    /// <summary>
-    /// Shares its GUID with IColorManager below.
-    /// </summary>
-    [ComImport]
-    [ClassInterface(ClassInterfaceType.None)]
-    [Guid("C0DE1920-DE43-4B56-BCEB-E14B825CF245")]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
-    public class ColorManagerClass : IColorManager, ColorManager
-    {
-        /// <summary>
-        /// Unlike the interface, this method has no PreserveSig, so a failing HRESULT throws.
-        /// </summary>
-        [DispId(1)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        public virtual extern void SetColor([In] XTPColorManagerColor Index, [ComAliasName("stdole.OLE_COLOR")][In] uint Color);
-        [DispId(2)]
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        public virtual extern XTPCurrentSystemTheme GetCurrentSystemTheme();
-    }
 	[ComImport]
 	[Guid("C0DE1920-DE43-4B56-BCEB-E14B825CF245")]
 	[TypeLibType(TypeLibTypeFlags.FDispatchable)]

@@ -150,6 +150,9 @@ namespace XtremeSuiteControls
 	[System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
 	public class TabControlItemClass : ITabControlItem, TabControlItem
 	{
+		public virtual extern object Tag { [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] set; }
+		public virtual extern bool Selected { [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] set; }
+
 		[System.Runtime.CompilerServices.MethodImplAttribute(
 			 System.Runtime.CompilerServices.MethodImplOptions.PreserveSig |
 			 System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
