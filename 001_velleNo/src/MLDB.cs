@@ -34,7 +34,7 @@ namespace velleNo
                 {
                     throw new System.IO.FileNotFoundException(RegistryItem.MultiLanguageDatabase);
                 }
-                _IdLanguage = LoadText(ref dicText, strLanguage, bAddTextMode);
+                _IdLanguage = LoadText(ref dicText, strLanguage);
                 return _IdLanguage;
             }
             catch (Exception ex)
@@ -75,7 +75,7 @@ namespace velleNo
             }
             catch (Exception ex)
             {
-                Logging.Logger.Error(ex, 95, "GetAllLanguage");
+                Logger.Error(ex, 95, "GetAllLanguage");
             }
         }
 
@@ -181,7 +181,7 @@ namespace velleNo
                         {
                             // The row for the current language gets an empty Text. TT treats an
                             // empty translation as missing and shows the source text.
-                            using (SQLiteCommand command = new SQLiteCommand(string.Format("insert into mpitext (IdProduct,IdLanguage,IdText,Text,Class ) values (3,{0},@idText,'',@class)", _IdLanguage), connection))
+                            using (SQLiteCommand command = new SQLiteCommand(string.Format("insert into caldazaText (IdProduct,IdLanguage,IdText,Text,Class ) values (3,{0},@idText,'',@class)", _IdLanguage), connection))
                             {
                                 command.Parameters.AddWithValue("@idText", strTextSt);
                                 command.Parameters.AddWithValue("@class", strClass);
@@ -190,7 +190,7 @@ namespace velleNo
                         }
 
                         //add a record for en-GB, IdText==Text
-                        using (SQLiteCommand command = new SQLiteCommand(string.Format("insert into mpitext (IdProduct,IdLanguage,IdText,Text,Class ) values (3,{0},@idText,@text,@class)", (int)eLanguage.enGB), connection))
+                        using (SQLiteCommand command = new SQLiteCommand(string.Format("insert into caldazaText (IdProduct,IdLanguage,IdText,Text,Class ) values (3,{0},@idText,@text,@class)", (int)eLanguage.enGB), connection))
                         {
                             // The en-GB row uses the source text as its own translation.
                             command.Parameters.AddWithValue("@idText", strTextSt);
@@ -206,7 +206,7 @@ namespace velleNo
                 }
                 catch (Exception ex)
                 {
-                    Logging.Logger.Error(ex, 215, "AddAutomatically");
+                    Logger.Error(ex, 215, "AddAutomatically");
                 }
             }
             return true;

@@ -34,8 +34,9 @@ namespace velleNo
         public static bool InitText()
         {
             // Loads only into an empty dictionary, so a repeat call returns false even though
-            // texts are present.
-            return (TextKeys.Count == 0 && MLDB.Init_LoadDictionary(ref dicTextKey, XMLUse.Current.Language, true) > 0);
+            // texts are present. The add-text flag sets the mode in which TT adds missing texts.
+            _bAddTextMode = true;
+            return (TextKeys.Count == 0 && MLDB.Init_LoadDictionary(ref dicTextKey, XMLUse.Current.Language, _bAddTextMode) > 0);
         }
 
         /// <summary>

@@ -23,7 +23,7 @@ namespace renveNia
             InitializeComponent();
 
             this.tableSizePickerViewer1.TableSizePickerSelection = new TableSizePickerViewer.TableSizePickerSelectionHandler(this.MyTablePickerSelectionHandler);
-            this.tableSizePickerViewer1.TableSizePickerCancel = new TableSizePickerViewer.TableSizePickerCancelHandler(this.MyTablePickerSelectionHandler);
+            this.tableSizePickerViewer1.TableSizePickerCancel = new TableSizePickerViewer.TableSizePickerCancelHandler(this.MyTablePickerCancelHandler);
 
             this.DoubleBuffered = true;
             this._Top = Top;

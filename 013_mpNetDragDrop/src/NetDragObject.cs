@@ -81,12 +81,12 @@ namespace mpNetDragDrop
         /// <summary>
         /// Maps each allowed item type to its name text; None has no entry.
         /// </summary>
-        private Dictionary<long, string> m_DragItemStrings = new Dictionary<long, string>() { { (long)NetDragItem.Custom, NetDragItem.Custom.ToString()},
-                                                                                      { (long)NetDragItem.Code, NetDragItem.Code.ToString()},
-                                                                                      { (long)NetDragItem.CodeType, NetDragItem.CodeType.ToString() },
-                                                                                      { (long)NetDragItem.Screen, NetDragItem.Screen.ToString()},
-                                                                                      { (long)NetDragItem.ScreenType, NetDragItem.ScreenType.ToString()},
-                                                                                      { (long)NetDragItem.Field, NetDragItem.Field.ToString()} };
+        private Dictionary<long, string> m_DragItemStrings = new Dictionary<long, string>() { { (long)NetDragItem.Measurements, NetDragItem.Measurements.ToString()},
+                                                                                      { (long)NetDragItem.Geometries, NetDragItem.Geometries.ToString()},
+                                                                                      { (long)NetDragItem.Modes, NetDragItem.Modes.ToString() },
+                                                                                      { (long)NetDragItem.Recorders, NetDragItem.Recorders.ToString()},
+                                                                                      { (long)NetDragItem.RecorderChannels, NetDragItem.RecorderChannels.ToString()},
+                                                                                      { (long)NetDragItem.GPSTracks, NetDragItem.GPSTracks.ToString()} };
 
         public string ProjectFile
         {

@@ -2,7 +2,7 @@ using System;
 using System.Reflection;
 using ELSAVIO.Common.Enums;
 
-using teldeTia;
+using mpNetDispatch;
 
 #pragma warning disable CS1717
 
@@ -86,7 +86,7 @@ namespace zalteNia
 
             if (eveObj != null)
             {
-                if (eveObj.Type != netEventParameterType.netParameterEmpty)
+                if (eveObj.Type != netEventParameterType.EVENT_EMPTY)
                     eveParam += String.Format("Par1 = {0} : {1}; ", eveObj.Type, eveObj.Value);
             }
 
@@ -102,7 +102,7 @@ namespace zalteNia
 
             if (eveObj != null)
             {
-                if (eveObj.Type != netEventParameterType.netParameterEmpty)
+                if (eveObj.Type != netEventParameterType.EVENT_EMPTY)
                     eveParam += String.Format("Par2 = {0} : {1}; ", eveObj.Type, eveObj.Value);
             }
 
@@ -117,7 +117,7 @@ namespace zalteNia
 
             if (eveObj != null)
             {
-                if (eveObj.Type != netEventParameterType.netParameterEmpty)
+                if (eveObj.Type != netEventParameterType.EVENT_EMPTY)
                     eveParam += String.Format("Par3 = {0} : {1}; ", eveObj.Type, eveObj.Value);
             }
 
@@ -132,7 +132,7 @@ namespace zalteNia
 
             if (eveObj != null)
             {
-                if (eveObj.Type != netEventParameterType.netParameterEmpty)
+                if (eveObj.Type != netEventParameterType.EVENT_EMPTY)
                     eveParam += String.Format("Par4 = {0} : {1}; ", eveObj.Type, eveObj.Value);
             }
 
@@ -147,7 +147,7 @@ namespace zalteNia
 
             if (eveObj != null)
             {
-                if (eveObj.Type != netEventParameterType.netParameterEmpty)
+                if (eveObj.Type != netEventParameterType.EVENT_EMPTY)
                     eveParam += String.Format("Par5 = {0} : {1}; ", eveObj.Type, eveObj.Value);
             }
 
@@ -162,7 +162,7 @@ namespace zalteNia
 
             if (eveObj != null)
             {
-                if (eveObj.Type != netEventParameterType.netParameterEmpty)
+                if (eveObj.Type != netEventParameterType.EVENT_EMPTY)
                     eveParam += String.Format("Par6 = {0} : {1}; ", eveObj.Type, eveObj.Value);
             }
 
@@ -177,7 +177,7 @@ namespace zalteNia
 
             if (eveObj != null)
             {
-                if (eveObj.Type != netEventParameterType.netParameterEmpty)
+                if (eveObj.Type != netEventParameterType.EVENT_EMPTY)
                     eveParam += String.Format("Par7 = {0} : {1}; ", eveObj.Type, eveObj.Value);
             }
 
@@ -192,7 +192,7 @@ namespace zalteNia
 
             if (eveObj != null)
             {
-                if (eveObj.Type != netEventParameterType.netParameterEmpty)
+                if (eveObj.Type != netEventParameterType.EVENT_EMPTY)
                     eveParam += String.Format("Par8 = {0} : {1}; ", eveObj.Type, eveObj.Value);
             }
 
@@ -207,7 +207,7 @@ namespace zalteNia
 
             if (eveObj != null)
             {
-                if (eveObj.Type != netEventParameterType.netParameterEmpty)
+                if (eveObj.Type != netEventParameterType.EVENT_EMPTY)
                     eveParam += String.Format("Par9 = {0} : {1}; ", eveObj.Type, eveObj.Value);
             }
 
@@ -222,7 +222,7 @@ namespace zalteNia
 
             if (eveObj != null)
             {
-                if (eveObj.Type != netEventParameterType.netParameterEmpty)
+                if (eveObj.Type != netEventParameterType.EVENT_EMPTY)
                     eveParam += String.Format("Par10 = {0} : {1}; ", eveObj.Type, eveObj.Value);
             }
 

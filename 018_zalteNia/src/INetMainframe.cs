@@ -4,14 +4,9 @@ using XtremeDockingPane;
 using AxXtremeDockingPane;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using RuntimeSettings;
 using System.Runtime.InteropServices;
-using CALDAZA.Tools.SmartPath;
 using System.Xml.XPath;
-using fenvaRel;
-using ELSAVIO.Common.RuntimeSettings;
 using ELSAVIO.Common;
-using ELSAVIO.Common.Interfaces;
 using ELSAVIO.Common.Enums;
 
 
@@ -25,11 +20,11 @@ namespace zalteNia
 		/// <summary>
 		/// Default control type is unknown when a caller does not state one.
 		/// </summary>
-		IComponentInterface AddPage(INetManager manager, int iRows, int iColumns, string progId, eControlType ctrlType = eControlType.unknown);
+		IComponentInterface AddPage(INetManager manager, int iRows, int iColumns, string progId, eControlType ctrlType = eControlType.Unknown);
 		/// <summary>
-		/// Adds to an existing page identified by pageId; adding type defaults to Normal.
+		/// Adds to an existing page identified by pageId; adding type defaults to None.
 		/// </summary>
-		IComponentInterface SetChildPage(int pageId, INetManager manager, int iRows, int iColumns, string progId, eViewerAddingType addingType = eViewerAddingType.Normal);
+		IComponentInterface SetChildPage(int pageId, INetManager manager, int iRows, int iColumns, string progId, eViewerAddingType addingType = eViewerAddingType.None);
 		int GetPageId(string componentName);
 
 		bool ClosePage(INetManager manager, int pageHandle);

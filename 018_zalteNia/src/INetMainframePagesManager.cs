@@ -18,12 +18,12 @@ namespace zalteNia
 		/// <summary>
 		/// paneId returns the new pane; copyPaneId of -1 is the default when no pane is copied.
 		/// </summary>
-		IComponentInterface AddPage(INetManager Manager, int iRows, int iColumns, string ProgId, out int paneId, eControlType ctrlType = eControlType.unknown , int copyPaneId = -1);
+		IComponentInterface AddPage(INetManager Manager, int iRows, int iColumns, string ProgId, out int paneId, eControlType ctrlType = eControlType.Unknown , int copyPaneId = -1);
 
 		/// <summary>
 		/// Here the control type has no default, unlike AddPage.
 		/// </summary>
-		IComponentInterface SetChildPage(int PageId, INetManager Manager, int iRows, int iColumns, string ProgId, eControlType ctrlType, eViewerAddingType addingType = eViewerAddingType.Normal);
+		IComponentInterface SetChildPage(int PageId, INetManager Manager, int iRows, int iColumns, string ProgId, eControlType ctrlType, eViewerAddingType addingType = eViewerAddingType.None);
 
 		Pane GetPage(string ComponentName);
 

@@ -1,7 +1,6 @@
 using ELSAVIO.Common.Enums;
 using System;
 using System.Runtime.InteropServices;
-using Parameters = ELSAVIO.Common.Parameters;
 
 namespace zalteNia
 {

@@ -11,8 +11,6 @@ namespace zalteNia
     using ELSAVIO.Common.Enums;
     using ELSAVIO.Common.Hardware;
     using System.Xml;
-    using lanraVel2;
-    using CALDAZA.Api.lanraVelDispatch;
 
     #region "Supporting Interfaces"
     /// <summary>

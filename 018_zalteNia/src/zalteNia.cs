@@ -762,8 +762,6 @@ namespace zalteNia
 
     public delegate void NetPageViewerPageClosedEvent(object source, INetPageViewerPageClosedEventsArgs args);
 
-    public delegate void LicenseLayerHeartbeatDelegate();
-
     /// <summary>
     /// No InterfaceType is given, so COM uses its default interface type rather than the pure
     /// dispatch binding most interfaces here declare.

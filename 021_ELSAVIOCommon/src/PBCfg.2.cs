@@ -218,7 +218,7 @@ namespace ELSAVIO.Common
             return IsMetaDataRead((long)dataRow[ColumnsCommonlyUsed._Flags.ToString()]);
         }
 
-        public static void MetaDataReadSet(DataRow aDataRow)
+        public static void MetaDataReadSet(this DataRow aDataRow)
         {
             PBCfg.FlagsSet(aDataRow, (ulong)Flags.MetaDataRead);
         }
@@ -257,14 +257,14 @@ namespace ELSAVIO.Common
             return FlagsColumn == null ? true : !PBCfg.IsExpanded((ulong)(long)dataRow[FlagsColumn.Ordinal]);
         }
 
-        public static void DeletedChildrenSet(DataRow dataRow)
+        public static void DeletedChildrenSet(this DataRow dataRow)
         {
             FlagsSet(dataRow, (ulong)Flags.DeletedChildren);
             // Every change to deleted state also sets ToRefereneceDatabase.
             FlagsSet(dataRow, (ulong)Flags.ToReferenceDatabase);
         }
 
-        public static void DeletedChildrenSet(DataRow dataRow, bool hasDeletedChildren)
+        public static void DeletedChildrenSet(this DataRow dataRow, bool hasDeletedChildren)
         {
             if (hasDeletedChildren)
                 FlagsSet(dataRow, (ulong)Flags.DeletedChildren);
@@ -402,12 +402,12 @@ namespace ELSAVIO.Common
             return FlagsColumn == null ? false : PBCfg.HasFlagDeletedChildren((ulong)(long)dataRow[FlagsColumn.Ordinal]);
         }
 
-        public static void DeletedSet(DataRow dataRow)
+        public static void DeletedSet(this DataRow dataRow)
         {
             FlagsSet(dataRow, (ulong)Flags.Deleted | (ulong)Flags.ToReferenceDatabase);
         }
 
-        public static void DeletedClear(DataRow dataRow)
+        public static void DeletedClear(this DataRow dataRow)
         {
             FlagsClear(dataRow, (ulong)Flags.Deleted);
             FlagsSet(dataRow, (ulong)Flags.ToReferenceDatabase);
@@ -424,17 +424,17 @@ namespace ELSAVIO.Common
             return FlagsColumn == null ? false : PBCfg.IsDeleted((ulong)(long)dataRow[FlagsColumn.Ordinal]);
         }
 
-        public static bool IsNotDeleted(DataRow dataRow)
+        public static bool IsNotDeleted(this DataRow dataRow)
         {
             return !IsDeleted(dataRow);
         }
 
-        public static bool IsDeletedOrHasDeletedChildren(DataRow aDataRow)
+        public static bool IsDeletedOrHasDeletedChildren(this DataRow aDataRow)
         {
             return PBCfg.HasFlagDeletedChildren(aDataRow) || PBCfg.IsDeleted(aDataRow);
         }
 
-        public static bool IsDeletedAndHasChildrenOrHasDeletedChildren(DataRow aDataRow)
+        public static bool IsDeletedAndHasChildrenOrHasDeletedChildren(this DataRow aDataRow)
         {
             bool isDeleted = PBCfg.IsDeleted(aDataRow);
             bool hasChildren = PBCfg.HasChildren(aDataRow);
@@ -539,7 +539,7 @@ namespace ELSAVIO.Common
             return (mask & (ulong)Flags.Master) == (ulong)Flags.Master;
         }
 
-        public static bool IsMaster(DataRow dataRow)
+        public static bool IsMaster(this DataRow dataRow)
         {
             DataColumn FlagsColumn = PBCfg.FlagsColumn(dataRow);
             return FlagsColumn == null ? false : PBCfg.IsMaster((ulong)(long)dataRow[FlagsColumn.Ordinal]);
@@ -550,7 +550,7 @@ namespace ELSAVIO.Common
             return !PBCfg.IsMaster(aDataRow);
         }
 
-        public static bool IsNotMaster(DataRow aDataRow)
+        public static bool IsNotMaster(this DataRow aDataRow)
         {
             return !PBCfg.IsMaster(aDataRow);
         }
@@ -579,12 +579,12 @@ namespace ELSAVIO.Common
             }
         }
 
-        public static void SelectedSet(DataRow dataRow)
+        public static void SelectedSet(this DataRow dataRow)
         {
             FlagsSet(dataRow, (ulong)Flags.Selected);
         }
 
-        public static void SelectedClear(DataRow dataRow)
+        public static void SelectedClear(this DataRow dataRow)
         {
             FlagsClear(dataRow, (ulong)Flags.Selected);
         }
@@ -594,7 +594,7 @@ namespace ELSAVIO.Common
             return (mask & (ulong)Flags.Selected) == (ulong)Flags.Selected;
         }
 
-        public static bool IsSelected(DataRow dataRow)
+        public static bool IsSelected(this DataRow dataRow)
         {
             DataColumn FlagsColumn = PBCfg.FlagsColumn(dataRow);
             try
@@ -609,21 +609,21 @@ namespace ELSAVIO.Common
             }
         }
 
-        public static bool IsShowNumberOfElements(DataTable aDataTable)
+        public static bool IsShowNumberOfElements(this DataTable aDataTable)
         {
             if (aDataTable == null)
                 return false;
             return IsShowNumberOfElements(PBCfg.TableEnum(aDataTable));
         }
 
-        public static bool IsShowNumberOfElements(DataRow aDataRow)
+        public static bool IsShowNumberOfElements(this DataRow aDataRow)
         {
             if (aDataRow == null)
                 return false;
             return IsShowNumberOfElements(aDataRow.Table);
         }
 
-        public static bool IsShowNumberOfElements(ELSAVIO.Common.Database.Table table)
+        public static bool IsShowNumberOfElements(this ELSAVIO.Common.Database.Table table)
         {
             return TablesRequireShowNumberOfElements.Contains(table);
         }
@@ -633,12 +633,12 @@ namespace ELSAVIO.Common
             FlagsSet(dataRow, (ulong)Flags.ToReferenceDatabase);
         }
 
-        public static void ToRefereneceDatabaseClear(DataRow dataRow)
+        public static void ToRefereneceDatabaseClear(this DataRow dataRow)
         {
             FlagsClear(dataRow, (ulong)Flags.ToReferenceDatabase);
         }
 
-        public static bool IsToRefereneceDatabase(DataRow dataRow)
+        public static bool IsToRefereneceDatabase(this DataRow dataRow)
         {
             DataColumn FlagsColumn = PBCfg.FlagsColumn(dataRow);
             try
@@ -661,7 +661,7 @@ namespace ELSAVIO.Common
             return (flags & mask) | (ulong)Flags.CheckStateChecked;
         }
 
-        public static void CheckStateSet(DataRow dataRow, CheckState checkState)
+        public static void CheckStateSet(this DataRow dataRow, CheckState checkState)
         {
             try
             {
@@ -696,12 +696,12 @@ namespace ELSAVIO.Common
             }
         }
 
-        public static void CheckStateSet(DataRow[] dataRows, CheckState checkState)
+        public static void CheckStateSet(this DataRow[] dataRows, CheckState checkState)
         {
             dataRows.OfType<DataRow>().ToList().ForEach(x => CheckStateSet(x, checkState));
         }
 
-        public static CheckState CheckStateGet(DataRow dataRow)
+        public static CheckState CheckStateGet(this DataRow dataRow)
         {
             if (IsCheckStateChecked(dataRow))
                 return CheckState.Checked;
@@ -713,7 +713,7 @@ namespace ELSAVIO.Common
         /// An empty list of visible children gives Checked, because the first count test compares 0
         /// with 0. Only rows that pass IsVisible and match the recycle-bin filter are counted.
         /// </summary>
-        public static CheckState GetCheckStateOfRelatedTable(DataRow aDataRow, bool isRecycleBin)
+        public static CheckState GetCheckStateOfRelatedTable(this DataRow aDataRow, bool isRecycleBin)
         {
             DataRelation aDataRelation = GetChildDataRelation(aDataRow, 0);
             List<DataRow> aVisibleDataRowList = aDataRow.GetChildRows(aDataRelation).Where(x => IsVisible(x)).ToList();
@@ -729,7 +729,7 @@ namespace ELSAVIO.Common
         /// As above, but the children are filtered by group value instead of deleted state. No
         /// matching children also gives Checked.
         /// </summary>
-        public static CheckState GetCheckStateOfRelatedTable(DataRow aDataRow, string aGroupColumnName, string aGroupName)
+        public static CheckState GetCheckStateOfRelatedTable(this DataRow aDataRow, string aGroupColumnName, string aGroupName)
         {
             DataRelation aDataRelation = GetChildDataRelation(aDataRow, 0);
             List<DataRow> aVisibleDataRowList = aDataRow.GetChildRows(aDataRelation).Where(x => IsVisible(x)).Where(x => ColumnValueAsString(x, aGroupColumnName) == aGroupName).ToList();
@@ -740,13 +740,13 @@ namespace ELSAVIO.Common
             return CheckState.Indeterminate;
         }
 
-        public static bool IsCheckStateChecked(DataRow dataRow)
+        public static bool IsCheckStateChecked(this DataRow dataRow)
         {
             DataColumn FlagsColumn = PBCfg.FlagsColumn(dataRow);
             return IsCheckStateChecked((ulong)(FlagsColumn == null ? 0 : (long)dataRow[FlagsColumn.Ordinal]));
         }
 
-        public static bool IsCheckStateCheckedOrIndeterminate(DataRow dataRow)
+        public static bool IsCheckStateCheckedOrIndeterminate(this DataRow dataRow)
         {
             return IsCheckStateChecked(dataRow) || IsCheckStateIndeterminate(dataRow);
         }
@@ -761,7 +761,7 @@ namespace ELSAVIO.Common
             return (flags & mask) == (ulong)Flags.CheckStateChecked;
         }
 
-        public static bool IsCheckStateUnchecked(DataRow dataRow)
+        public static bool IsCheckStateUnchecked(this DataRow dataRow)
         {
             DataColumn FlagsColumn = PBCfg.FlagsColumn(dataRow);
             return IsCheckStateUnchecked((ulong)(FlagsColumn == null ? 0 : (long)dataRow[FlagsColumn.Ordinal]));
@@ -773,7 +773,7 @@ namespace ELSAVIO.Common
             return (flags & mask) == 0;
         }
 
-        public static bool IsCheckStateIndeterminate(DataRow dataRow)
+        public static bool IsCheckStateIndeterminate(this DataRow dataRow)
         {
             DataColumn FlagsColumn = PBCfg.FlagsColumn(dataRow);
             return IsCheckStateIndeterminate((ulong)(FlagsColumn == null ? 0 : (long)dataRow[FlagsColumn.Ordinal]));

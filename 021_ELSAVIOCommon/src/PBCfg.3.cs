@@ -47,19 +47,19 @@ namespace ELSAVIO.Common
 
         #region Handling TabPages
 
-        public static bool IsVisibleInTabsPage(TabPagePanel aTabPagePanel, Flags aFlagsPattern)
+        public static bool IsVisibleInTabsPage(this TabPagePanel aTabPagePanel, Flags aFlagsPattern)
         {
             // The TabPagePanel value is used as a bit mask against the flags pattern. Any shared
             // bit makes the item visible on that page.
             return 0 != ((ulong)aFlagsPattern & (ulong)aTabPagePanel);
         }
 
-        public static bool IsVisibleInTabsPage(DataRow aDataRow, TabPagePanel aTabPagePanel)
+        public static bool IsVisibleInTabsPage(this DataRow aDataRow, TabPagePanel aTabPagePanel)
         {
             return IsVisibleInTabsPage(aTabPagePanel, ColumnValueFlags(aDataRow));
         }
 
-        public static bool IsVisibleInTabsPage(DataTable aDataTable, TabPagePanel aTabPagePanel)
+        public static bool IsVisibleInTabsPage(this DataTable aDataTable, TabPagePanel aTabPagePanel)
         {
             Table table = TableEnum(aDataTable);
 
@@ -80,7 +80,7 @@ namespace ELSAVIO.Common
             FlagsClear(dataRow, (ulong)Flags.Invisible);
         }
 
-        public static void Visible(DataTable dataTable)
+        public static void Visible(this DataTable dataTable)
         {
             dataTable.Rows.OfType<DataRow>().ToList().ForEach(x => InvisibleClear(x));
         }
@@ -249,7 +249,7 @@ namespace ELSAVIO.Common
         /// <summary>
         /// Sets flag true, if the relative table could have child rows and if the row actually has child rows.
         /// </summary>
-        public static void VisibleIfCanHaveChildrenAndHasChildren(DataSet aDataSet, bool isRecycleBin = false)
+        public static void VisibleIfCanHaveChildrenAndHasChildren(this DataSet aDataSet, bool isRecycleBin = false)
         {
             try
             {
@@ -275,7 +275,7 @@ namespace ELSAVIO.Common
             }
         }
 
-        public static void NonGroupingGroupRowsSetInvisible(DataTable aDataTable)
+        public static void NonGroupingGroupRowsSetInvisible(this DataTable aDataTable)
         {
             if (aDataTable.TableName != Table._Groups.ToString())
             {
@@ -319,7 +319,7 @@ namespace ELSAVIO.Common
             }
         }
 
-        public static void VisibleIfCanHaveChildrenAndHasChildren(DataRow aDataRow, bool isRecycleBin = false)
+        public static void VisibleIfCanHaveChildrenAndHasChildren(this DataRow aDataRow, bool isRecycleBin = false)
         {
             // The recycle-bin view and the normal view use different tests. In the recycle bin a
             // row is shown when it is deleted with children, or has deleted children. Otherwise it
@@ -343,7 +343,7 @@ namespace ELSAVIO.Common
             }
         }
 
-        public static bool IsVisible(DataRow dataRow)
+        public static bool IsVisible(this DataRow dataRow)
         {
             if (dataRow == null)
             {
@@ -421,7 +421,7 @@ namespace ELSAVIO.Common
             if (oFlags >= 0)
             {
                 // The stored long is reinterpreted as ulong for the bit operation and then back.
-                // The Modified flag is raised only when the value actually changed, so repeated
+                // The ToReferenceDatabase flag is raised only when the value actually changed, so repeated
                 // calls do not mark the row dirty.
                 long flagsOld = (long)dataRow[oFlags];
                 long flagsNew = (long)CurrentWorkspaceSet((ulong)(long)dataRow[oFlags]);
@@ -567,7 +567,7 @@ namespace ELSAVIO.Common
             return (flags & (ulong)Flags.CurrentWorkspace) == (ulong)Flags.CurrentWorkspace;
         }
 
-        public static bool IsCurrentWorkspace(DataRow dataRow)
+        public static bool IsCurrentWorkspace(this DataRow dataRow)
         {
             int ordinalFlags = ColumnOrdinalFlags(dataRow.Table);
             return ordinalFlags < 0

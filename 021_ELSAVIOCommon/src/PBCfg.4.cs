@@ -28,7 +28,7 @@ namespace ELSAVIO.Common
 		{
 			return dataRow.RowState == DataRowState.Deleted || dataRow.RowState == DataRowState.Detached;
 		}
-		public static bool IsNotDetachedOrDeleted(DataRow dataRow)
+		public static bool IsNotDetachedOrDeleted(this DataRow dataRow)
 		{
 			return !IsDetachedOrDeleted(dataRow);
 		}
@@ -36,7 +36,7 @@ namespace ELSAVIO.Common
 		{
 			return IsDetachedOrDeleted(dataRowView.Row);
 		}
-		public static bool IsNotDetachedOrDeleted(System.Data.DataRowView dataRowView)
+		public static bool IsNotDetachedOrDeleted(this System.Data.DataRowView dataRowView)
 		{
 			return IsNotDetachedOrDeleted(dataRowView.Row);
 		}
@@ -79,11 +79,11 @@ namespace ELSAVIO.Common
 			// Int64.MinValue & Int64.MaxValue = 0, counts as not grouped.
 			return ((((Int64)aWorkspaceDataRow[Database.WorkspacesColumns._GroupBy.ToString()]) & Int64.MaxValue) != 0);
 		}
-		public static bool IsAGroupDataTable(DataRow aDataRow)
+		public static bool IsAGroupDataTable(this DataRow aDataRow)
 		{
 			return IsAGroupDataTable(aDataRow.Table);
 		}
-		public static bool IsAGroupDataTable(DataTable aDataTable)
+		public static bool IsAGroupDataTable(this DataTable aDataTable)
 		{
 			return aDataTable.TableName == Database.Table._Groups.ToString();
 		}
@@ -110,7 +110,7 @@ namespace ELSAVIO.Common
 		/// the flag so later calls reuse them. Every other member that reads a lookup depends on
 		/// this having run first. Before that, the lookups are null.
 		/// </summary>
-		public static void Lookups(System.Data.SQLite.SQLiteConnection session)
+		public static void Lookups(this System.Data.SQLite.SQLiteConnection session)
 		{
 			if (getSchemaInformation)
 			{
@@ -185,11 +185,11 @@ namespace ELSAVIO.Common
 		}
 		#endregion Lookups
 		#region ColumnNames
-		public static List<string> ColumnNames(DataTable aDataTable, bool withBlobs = false)
+		public static List<string> ColumnNames(this DataTable aDataTable, bool withBlobs = false)
 		{
 			return (aDataTable.Columns.OfType<DataColumn>().Select(x => x.ColumnName)).ToList();
 		}
-		public static string ColumnNamesAsCommaSeparatedString(DataTable aDataTable, bool withBlobs = false)
+		public static string ColumnNamesAsCommaSeparatedString(this DataTable aDataTable, bool withBlobs = false)
 		{
 			// dbid and rowid are always left out. For columns dbid,a,b the result is "a,b".
 			return String.Join(
@@ -204,7 +204,7 @@ namespace ELSAVIO.Common
 				.OfType<DataColumn>().Select(x => x.ColumnName).ToList();
 		}
 
-		public static void PrimaryKeySet(DataTable dataTable)
+		public static void PrimaryKeySet(this DataTable dataTable)
 		{
 			if (dataTable.PrimaryKey.Length == 0 && LookupIndexColumns.Contains(dataTable.TableName))
 			{
@@ -238,11 +238,11 @@ namespace ELSAVIO.Common
 		{
 			return GetColumnOrdinal(Database.ColumnsCommonlyUsed._Id.ToString(), aDataTable);
 		}
-		public static Int32 ColumnOrdinalId(DataTable dataTable)
+		public static Int32 ColumnOrdinalId(this DataTable dataTable)
 		{
 			return GetColumnOrdinalId(dataTable);
 		}
-		public static Int32 ColumnOrdinalId(DataRow dataRow)
+		public static Int32 ColumnOrdinalId(this DataRow dataRow)
 		{
 			return GetColumnOrdinalId(dataRow.Table);
 		}
@@ -266,11 +266,11 @@ namespace ELSAVIO.Common
 		{
 			return ColumnOrdinal(Database.ColumnsCommonlyUsed._WorkspaceId.ToString(), aDataTable);
 		}
-		public static Int32 ColumnOrdinalWorkspaceId(DataTable dataTable)
+		public static Int32 ColumnOrdinalWorkspaceId(this DataTable dataTable)
 		{
 			return GetColumnOrdinalWorkspaceId(dataTable);
 		}
-		public static Int32 ColumnOrdinalWorkspaceId(DataRow dataRow)
+		public static Int32 ColumnOrdinalWorkspaceId(this DataRow dataRow)
 		{
 			return GetColumnOrdinalWorkspaceId(dataRow.Table);
 		}
@@ -278,11 +278,11 @@ namespace ELSAVIO.Common
 		{
 			return ColumnOrdinal(Database.ColumnsCommonlyUsed._RecorderId.ToString(), aDataTable);
 		}
-		public static Int32 ColumnOrdinalRecorderId(DataTable aDataTable)
+		public static Int32 ColumnOrdinalRecorderId(this DataTable aDataTable)
 		{
 			return GetColumnOrdinalRecorderId(aDataTable);
 		}
-		public static Int32 ColumnOrdinalRecorderId(DataRow dataRow)
+		public static Int32 ColumnOrdinalRecorderId(this DataRow dataRow)
 		{
 			return GetColumnOrdinalRecorderId(dataRow.Table);
 		}
@@ -290,11 +290,11 @@ namespace ELSAVIO.Common
 		{
 			return ColumnOrdinal(Database.ColumnsCommonlyUsed._Name.ToString(), aDataTable);
 		}
-		public static Int32 ColumnOrdinalName(DataTable dataTable)
+		public static Int32 ColumnOrdinalName(this DataTable dataTable)
 		{
 			return GetColumnOrdinalName(dataTable);
 		}
-		public static Int32 ColumnOrdinalName(DataRow dataRow)
+		public static Int32 ColumnOrdinalName(this DataRow dataRow)
 		{
 			return GetColumnOrdinalName(dataRow.Table);
 		}
@@ -302,11 +302,11 @@ namespace ELSAVIO.Common
 		{
 			return ColumnOrdinal(Database.ColumnsCommonlyUsed._Flags.ToString(), aDataTable);
 		}
-		public static Int32 ColumnOrdinalFlags(DataTable dataTable)
+		public static Int32 ColumnOrdinalFlags(this DataTable dataTable)
 		{
 			return GetColumnOrdinalFlags(dataTable);
 		}
-		public static Int32 ColumnOrdinalFlags(DataRow dataRow)
+		public static Int32 ColumnOrdinalFlags(this DataRow dataRow)
 		{
 			return GetColumnOrdinalFlags(dataRow.Table);
 		}
@@ -425,15 +425,15 @@ namespace ELSAVIO.Common
 				return (int)LookupIndexColumns[aDataTable.TableName].Select(x => (int)x[7]).First();
 			return aDataTable.Constraints.OfType<UniqueConstraint>().First().Columns.OfType<DataColumn>().First().Ordinal;
 		}
-		public static Int32 ColumnOrdinalPrimaryKey(DataTable dataTable)
+		public static Int32 ColumnOrdinalPrimaryKey(this DataTable dataTable)
 		{
 			return GetColumnOrdinalPrimaryKey(dataTable);
 		}
-		public static Int32 ColumnOrdinalPrimaryKey(DataRow dataRow)
+		public static Int32 ColumnOrdinalPrimaryKey(this DataRow dataRow)
 		{
 			return GetColumnOrdinalPrimaryKey(dataRow.Table);
 		}
-		public static string ColumnValuePrimaryKey(DataRow aDataRow)
+		public static string ColumnValuePrimaryKey(this DataRow aDataRow)
 		{
 			// This reads the _Id column by name and does not use the primary key lookups, so it
 			// throws for a table without _Id.
@@ -457,7 +457,7 @@ namespace ELSAVIO.Common
 				return LookupIndexColumns[aDataTable.TableName].Select(x => (string)x[6]).First();
 			return aDataTable.Constraints.OfType<UniqueConstraint>().First().Columns.OfType<DataColumn>().First().ColumnName;
 		}
-		public static string ColumnNamePrimaryKey(DataTable dataTable)
+		public static string ColumnNamePrimaryKey(this DataTable dataTable)
 		{
 			return GetColumnNamePrimaryKey(dataTable);
 		}
@@ -479,7 +479,7 @@ namespace ELSAVIO.Common
 		{
 			return aDataTable.Constraints.OfType<ForeignKeyConstraint>().First().Columns.OfType<DataColumn>().First().ColumnName;
 		}
-		public static string ColumnValueForeignKey(DataRow dataRow)
+		public static string ColumnValueForeignKey(this DataRow dataRow)
 		{
 			return (string)dataRow[ColumnOrdinalForeignKey(dataRow)];
 		}
@@ -496,7 +496,7 @@ namespace ELSAVIO.Common
 			return aDataTable.Constraints.OfType<ForeignKeyConstraint>().Count() == 1;
 		}
 		/// <summary> Gets related tables </summary>
-		public static DataRelationCollection GetChildRelation(DataRow dataRow)
+		public static DataRelationCollection GetChildRelation(this DataRow dataRow)
 		{
 			return dataRow.Table.ChildRelations;
 		}

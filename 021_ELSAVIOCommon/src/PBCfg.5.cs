@@ -13,7 +13,7 @@ namespace ELSAVIO.Common
         /// <summary>
         /// Returns how many child rows of a tree node count for display. A null row gives 0.
         /// </summary>
-        public static int GetCountOfChildren(DataRow aDataRow, bool isRecycleBin = false, bool isExpandGetter = false)
+        public static int GetCountOfChildren(this DataRow aDataRow, bool isRecycleBin = false, bool isExpandGetter = false)
         {
             if (aDataRow == null) { return 0; }
             var childRows = new DataRow[] {};
@@ -75,7 +75,7 @@ namespace ELSAVIO.Common
         /// ignore crIndex. Other rows take the relation at crIndex, or null when the table has
         /// none.
         /// </summary>
-        public static DataRelation GetChildDataRelation(DataRow aDataRow, int crIndex = 0)
+        public static DataRelation GetChildDataRelation(this DataRow aDataRow, int crIndex = 0)
         {
             if (IsASubWorkspaceDataTable(aDataRow.Table))
             {
@@ -113,7 +113,7 @@ namespace ELSAVIO.Common
             return aDataRow.Table.ChildRelations.Count > 0;
         }
 
-        public static DataRelation GetParentDataRelation(DataRow aDataRow, int prIndex = 0)
+        public static DataRelation GetParentDataRelation(this DataRow aDataRow, int prIndex = 0)
         {
             return aDataRow.Table.ParentRelations.Count < 1 ? null : aDataRow.Table.ParentRelations[prIndex];
         }
@@ -235,12 +235,12 @@ namespace ELSAVIO.Common
             return rtnOrdinal < 0 ? string.Empty : (string)dataRow[rtnOrdinal];
         }
 
-        public static string ColumnValueNameOfBaseTable(DataRow dataRow)
+        public static string ColumnValueNameOfBaseTable(this DataRow dataRow)
         {
             return (string)dataRow[ColumnOrdinalNameOfBaseTable(dataRow)];
         }
 
-        public static bool IsNameOfBaseTable(DataRow aDataRow, string aTableName)
+        public static bool IsNameOfBaseTable(this DataRow aDataRow, string aTableName)
         {
             return (string)aDataRow[ColumnOrdinalNameOfBaseTable(aDataRow)] == aTableName;
         }
@@ -250,7 +250,7 @@ namespace ELSAVIO.Common
             return (string)aDataRow[ColumnOrdinalNameOfBaseTable(aDataRow)] == Table.Measurements.ToString();
         }
 
-        public static string ColumnValueName(DataRow dataRow)
+        public static string ColumnValueName(this DataRow dataRow)
         {
             return dataRow[ColumnOrdinalName(dataRow)].ToString();
         }
@@ -266,7 +266,7 @@ namespace ELSAVIO.Common
                 ? (string)dataRow[_GroupsColumns._ColumnName.ToString()] : string.Empty;
         }
 
-        public static string ColumnValueWorkspaceId(DataRow dataRow)
+        public static string ColumnValueWorkspaceId(this DataRow dataRow)
         {
             // Detached rows and tables without a workspace id column give an empty string, so
             // callers can compare safely. A DBNull value still throws on the cast.
@@ -282,13 +282,13 @@ namespace ELSAVIO.Common
                     : (string)dataRow[ColumnOrdinalProjectId(dataRow)];
         }
 
-        public static string ColumnValueAsString(DataRow dataRow, string columnName)
+        public static string ColumnValueAsString(this DataRow dataRow, string columnName)
         {
             // Returns null, not an empty string, for a null row; DBNull becomes an empty string.
             return dataRow != null ? dataRow[ColumnOrdinal(columnName, dataRow)].ToString() : null;
         }
 
-        public static object ColumnValueAsObject(DataRow dataRow, string columnName)
+        public static object ColumnValueAsObject(this DataRow dataRow, string columnName)
         {
             return dataRow != null ? dataRow[ColumnOrdinal(columnName, dataRow)] : null;
         }
@@ -331,7 +331,7 @@ namespace ELSAVIO.Common
             return list;
         }
 
-        public static Table GetDataSourceOfListView(TabPagePanel aTabPagePanel)
+        public static Table GetDataSourceOfListView(this TabPagePanel aTabPagePanel)
         {
             return !InternalListViewDataSource.ContainsKey(aTabPagePanel) ? Table.None
                 : InternalListViewDataSource[aTabPagePanel];

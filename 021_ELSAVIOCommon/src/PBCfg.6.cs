@@ -90,7 +90,7 @@ namespace ELSAVIO.Common
         /// Each pair holds the key columns of the related table with the matching columns of
         /// aDataTable, in the same order.
         /// </summary>
-        public static IList<KeyValuePair<IList<DataColumn>, IList<DataColumn>>> Relations(DataTable aDataTable)
+        public static IList<KeyValuePair<IList<DataColumn>, IList<DataColumn>>> Relations(this DataTable aDataTable)
         {
             IList<KeyValuePair<IList<DataColumn>, IList<DataColumn>>> aListOfRelations = new List<KeyValuePair<IList<DataColumn>, IList<DataColumn>>>();
             RelationsInternal(aDataTable, ref aListOfRelations);

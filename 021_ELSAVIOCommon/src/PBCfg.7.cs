@@ -147,14 +147,14 @@ namespace ELSAVIO.Common
         // TreeListView -> CheckedChanged()
         static Dictionary<TabPagePanel, Table> InternalListViewDataSource = new Dictionary<TabPagePanel, Table>
         {
-            { TabPagePanel.MeasurementsData,             Table.Measurements },
-            { TabPagePanel.ModesData,                    Table.Modes },
-            { TabPagePanel.RecordersData,                Table.Recorders },
-            { TabPagePanel.RecorderChannelsData,         Table.RecorderChannels },
-            { TabPagePanel.GeometriesData,               Table.Geometries },
-            { TabPagePanel.SetupsData,                   Table.Setups },
-            { TabPagePanel.LayoutsData,                  Table.Layouts },
-            { TabPagePanel.GpsTracksData,                Table.GPSTracks },
+            { TabPagePanel.Measurements,             Table.Measurements },
+            { TabPagePanel.Modes,                    Table.Modes },
+            { TabPagePanel.Recorders,                Table.Recorders },
+            { TabPagePanel.RecorderChannels,         Table.RecorderChannels },
+            { TabPagePanel.Geometries,               Table.Geometries },
+            { TabPagePanel.Setups,                   Table.Setups },
+            { TabPagePanel.Layouts,                  Table.Layouts },
+            { TabPagePanel.ProjectGpsTracks,                Table.GPSTracks },
         };
 
         /// <summary>
@@ -163,27 +163,27 @@ namespace ELSAVIO.Common
         /// </summary>
         static Dictionary<Table, TabPagePanel> InternalDataSourceToListView = new Dictionary<Table, TabPagePanel>
         {
-            { Table.Measurements,                       TabPagePanel.MeasurementsData },
-            { Table.Modes,                              TabPagePanel.ModesData },
-            { Table.Recorders,                          TabPagePanel.RecordersData },
-            { Table.RecorderChannels,                   TabPagePanel.RecorderChannelsData },
-            { Table.Geometries,                         TabPagePanel.GeometriesData },
-            { Table.Setups,                             TabPagePanel.SetupsData },
-            { Table.Layouts,                            TabPagePanel.LayoutsData },
-            { Table.GPSTracks,                          TabPagePanel.GpsTracksData },
+            { Table.Measurements,                       TabPagePanel.Measurements },
+            { Table.Modes,                              TabPagePanel.Modes },
+            { Table.Recorders,                          TabPagePanel.Recorders },
+            { Table.RecorderChannels,                   TabPagePanel.RecorderChannels },
+            { Table.Geometries,                         TabPagePanel.Geometries },
+            { Table.Setups,                             TabPagePanel.Setups },
+            { Table.Layouts,                            TabPagePanel.Layouts },
+            { Table.GPSTracks,                          TabPagePanel.ProjectGpsTracks },
         };
 
         // TreeListView -> ShowUnMarkedBranches()
         static Dictionary<TabPagePanel, Dictionary<Table, string>> InternalListViewHeader = new Dictionary<TabPagePanel, Dictionary<Table, string>>
         {
-            { TabPagePanel.MeasurementsData,        new Dictionary<Table, string>{ { Table.Measurements,        Table.Measurements.ToString() } }},
-            { TabPagePanel.ModesData,               new Dictionary<Table, string>{ { Table.Modes,               Table.Modes.ToString() } }},
-            { TabPagePanel.RecordersData,           new Dictionary<Table, string>{ { Table.Recorders,           Table.Recorders.ToString() } }},
-            { TabPagePanel.RecorderChannelsData,    new Dictionary<Table, string>{ { Table.RecorderChannels,    Table.RecorderChannels.ToString() } }},
-            { TabPagePanel.GeometriesData,          new Dictionary<Table, string>{ { Table.Geometries,          Table.Geometries.ToString() } }},
-            { TabPagePanel.SetupsData,              new Dictionary<Table, string>{ { Table.Setups,              TabPagePanel.Setups.ToString() } }},
-            { TabPagePanel.LayoutsData,             new Dictionary<Table, string>{ { Table.Layouts,             TabPagePanel.Layouts.ToString() } }},
-            { TabPagePanel.GpsTracksData,           new Dictionary<Table, string>{ { Table.GPSTracks,           TabPagePanel.GpsTracksData.ToString() } }},
+            { TabPagePanel.Measurements,        new Dictionary<Table, string>{ { Table.Measurements,        Table.Measurements.ToString() } }},
+            { TabPagePanel.Modes,               new Dictionary<Table, string>{ { Table.Modes,               Table.Modes.ToString() } }},
+            { TabPagePanel.Recorders,           new Dictionary<Table, string>{ { Table.Recorders,           Table.Recorders.ToString() } }},
+            { TabPagePanel.RecorderChannels,    new Dictionary<Table, string>{ { Table.RecorderChannels,    Table.RecorderChannels.ToString() } }},
+            { TabPagePanel.Geometries,          new Dictionary<Table, string>{ { Table.Geometries,          Table.Geometries.ToString() } }},
+            { TabPagePanel.Setups,              new Dictionary<Table, string>{ { Table.Setups,              TabPagePanel.Setups.ToString() } }},
+            { TabPagePanel.Layouts,             new Dictionary<Table, string>{ { Table.Layouts,             TabPagePanel.Layouts.ToString() } }},
+            { TabPagePanel.ProjectGpsTracks,           new Dictionary<Table, string>{ { Table.GPSTracks,           TabPagePanel.GpsTracksData.ToString() } }},
         };
 
         // this is a list of the Tables that may or may not exist physically in the TP_Definitions and used in PCbR

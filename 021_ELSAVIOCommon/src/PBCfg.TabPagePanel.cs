@@ -1,6 +1,6 @@
 namespace ELSAVIO.Common
 {
-    public partial class PBCfg
+    public static partial class PBCfg
     {
         /// <summary>
         /// The panels (tab pages, tree and list views) of the project browser. A tree page has the
@@ -42,13 +42,6 @@ namespace ELSAVIO.Common
             Recordings = 24UL << 16,
             Probes = 25UL << 16,
             ProbesOptions = 26UL << 16,
-            MeasurementsData = 27UL << 16,
-            ModesData = 28UL << 16,
-            RecordersData = 29UL << 16,
-            RecorderChannelsData = 30UL << 16,
-            GeometriesData = 31UL << 16,
-            SetupsData = 32UL << 16,
-            LayoutsData = 33UL << 16,
             GpsTracksData = 34UL << 16,
             PageMeasurements = 35UL << 16,
             PageSetup = 36UL << 16,

@@ -242,12 +242,12 @@ namespace ELSAVIO.Common
             return IsARootOfProjectsDataTable(aDataRow.Table);
         }
 
-        public static bool IsAProjectsDataTable(DataTable aDataTable)
+        public static bool IsAProjectsDataTable(this DataTable aDataTable)
         {
             return aDataTable.TableName == Table.Projects.ToString();
         }
 
-        public static bool IsAProjectsDataTable(DataRow aDataRow)
+        public static bool IsAProjectsDataTable(this DataRow aDataRow)
         {
             return IsAProjectsDataTable(aDataRow.Table);
         }
@@ -282,7 +282,7 @@ namespace ELSAVIO.Common
             return aTable == Table._SubWorkspace;
         }
 
-        public static bool IsARecycleBinTab(TabPagePanel aTabPagePanel)
+        public static bool IsARecycleBinTab(this TabPagePanel aTabPagePanel)
         {
             return aTabPagePanel == TabPagePanel.RecycleBin;
         }
@@ -327,17 +327,17 @@ namespace ELSAVIO.Common
             return aDataTable.TableName == Table.Layouts.ToString();
         }
 
-        public static bool IsAGeometriesTable(DataRow aDataRow)
+        public static bool IsAGeometriesTable(this DataRow aDataRow)
         {
             return IsAGeometriesTable(aDataRow.Table);
         }
 
-        public static bool IsAGeometriesTable(DataTable aDataTable)
+        public static bool IsAGeometriesTable(this DataTable aDataTable)
         {
             return aDataTable.TableName == Table.Geometries.ToString();
         }
 
-        public static bool IsMasterWorkspacesRow(DataRow dataRow)
+        public static bool IsMasterWorkspacesRow(this DataRow dataRow)
         {
             // tableOut is a shared static field. Concurrent callers overwrite each other's result
             // between TryParse and the comparison.
@@ -412,12 +412,12 @@ namespace ELSAVIO.Common
             return Table.None;
         }
 
-        public static bool IsCheckedRow(DataRow dataRow)
+        public static bool IsCheckedRow(this DataRow dataRow)
         {
             return IsCheckStateChecked(dataRow);
         }
 
-        public static CheckState RowCheckState(DataRow dataRow)
+        public static CheckState RowCheckState(this DataRow dataRow)
         {
             return CheckStateGet(dataRow);
         }
@@ -451,7 +451,7 @@ namespace ELSAVIO.Common
             return aDataTable.Columns.Contains(aColumnName);
         }
 
-        public static string ImageKey(DataRow aDataRow)
+        public static string ImageKey(this DataRow aDataRow)
         {
             var key = string.Empty;
             switch (RowOfTable(aDataRow))
@@ -505,7 +505,7 @@ namespace ELSAVIO.Common
             }
         }
 
-        public static List<Table> TableRelations(Table aTable)
+        public static List<Table> TableRelations(this Table aTable)
         {
             if (InternalDataTableRelations.ContainsKey(aTable))
             {
@@ -519,7 +519,7 @@ namespace ELSAVIO.Common
             }
         }
 
-        public static List<DataTable> TabPagePanelDataTables(TabPagePanel aTabPagePanel)
+        public static List<DataTable> TabPagePanelDataTables(this TabPagePanel aTabPagePanel)
         {
             if (DataTablesPerTabPagePanel.ContainsKey(aTabPagePanel))
             {
@@ -550,7 +550,7 @@ namespace ELSAVIO.Common
         /// <summary>
         /// Returns a Table given a dataRow.
         /// </summary>
-        public static Table TableEnum(DataRow aDataRow)
+        public static Table TableEnum(this DataRow aDataRow)
         {
             if (aDataRow == null)
             {
@@ -562,7 +562,7 @@ namespace ELSAVIO.Common
         /// <summary>
         /// Returns a Table given a dataTable.
         /// </summary>
-        public static Table TableEnum(DataTable aDataTable)
+        public static Table TableEnum(this DataTable aDataTable)
         {
             if (aDataTable == null)
             {
@@ -727,7 +727,7 @@ namespace ELSAVIO.Common
         /// <summary>
         /// Returns true if the function type of the Measurements table occurs at the specified data row.
         /// </summary>
-        public static bool IsFunctionType(DataRow aDataRow, int aFunctionType)
+        public static bool IsFunctionType(this DataRow aDataRow, int aFunctionType)
         {
             if (aDataRow.Table.TableName == Table.Measurements.ToString())
             {
@@ -742,7 +742,7 @@ namespace ELSAVIO.Common
         /// <summary>
         /// Returns true if the database visible _Averages column for the Measurements table is greater than the supplied integer.
         /// </summary>
-        public static bool IsAveragesGreaterThan(DataRow aDataRow, int anAverageCount)
+        public static bool IsAveragesGreaterThan(this DataRow aDataRow, int anAverageCount)
         {
             if (aDataRow.Table.TableName == Table.Measurements.ToString())
             {

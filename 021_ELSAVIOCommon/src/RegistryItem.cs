@@ -14,7 +14,7 @@ namespace ELSAVIO.Common
     /// </summary>
     public static class RegistryItem
     {
-        private const string KeySettings = @"Software\obnero international\SmartOffice\CurrentVersion\Settings";
+        internal const string KeySettings = @"Software\obnero international\SmartOffice\CurrentVersion\Settings";
         private const string KeySettingsOptions = @"Software\obnero international\SmartOffice\CurrentVersion\Settings\Options";
         private const string KeySettingsInstallationPaths = @"Software\obnero international\SmartOffice";
 

@@ -2338,7 +2338,7 @@ namespace ELSAVIO.Common
             {
                 var key = RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Registry64);
 
-                using (var subKey = key.OpenSubKey(@"Software\m+p international\SmartOffice\CurrentVersion\Settings"))
+                using (var subKey = key.OpenSubKey(RegistryItem.KeySettings))
                 {
                     if (subKey != null)
                     {

@@ -139,7 +139,8 @@ namespace ELSAVIO.Common.Database
     _SetupId,
     _Activated,
     _WorkspaceName,
-    _Dofs
+    _Dofs,
+    _ListId
   }
 
   #endregion

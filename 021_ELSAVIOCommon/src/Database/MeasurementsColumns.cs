@@ -80,5 +80,6 @@ namespace ELSAVIO.Common.Database
         dbid, 
         rowid, 
         _Sample, 
+        _IrfAcousticWeighting, 
 	}
 }

@@ -32,5 +32,12 @@ namespace ELSAVIO.Common.Database
 		Workspace, 
 		dbid, 
 		rowid,
+		_Coefficient,
+		_Uncertainty,
+		_FrequencyOriginal,
+		_X,
+		_Y,
+		_Width,
+		_Height,
     }
 }

@@ -9,5 +9,9 @@ namespace ELSAVIO.Common.Database
         SensorNr, 
         Frequency, 
         FrequencyResult, 
+        UnionId,
+        PreviousTestAnnualMeasTime,
+        StandardMeanCPMHourly,
+        TestMeanCPM,
     }
 }

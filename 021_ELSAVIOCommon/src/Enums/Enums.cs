@@ -282,7 +282,9 @@ namespace ELSAVIO.Common.Enums
     {
         INPUT_INACTIVE = 0,
         INPUT_RESPONSE = 1,
-        INPUT_EXCITATION = 2        
+        INPUT_EXCITATION = 2,
+        INPUT_LEFT_EAR = 3,
+        INPUT_RIGHT_EAR = 4
     }
     #endregion
         
