@@ -95,18 +95,18 @@ namespace lorbeVio
             _Acquisition.lVersionNumber = STORAGE_ACQUISITION_VERSION1;
             _Acquisition.fSampleFrequency = 51200;
             _Acquisition.fCenterFrequency = 0;
-            _Acquisition.TriggerMode = TriggerMode.netTriggerMode_Manual;
+            _Acquisition.TriggerMode = TriggerMode.FREE_RUN;
             _Acquisition.lTriggerChannel = 1;
             _Acquisition.fTriggerLevel = 0.5f;
             _Acquisition.fTriggerDelay = 3;
             _Acquisition.fAutoRangePercent = 25;
             _Acquisition.lBlocksize = 1024;
-            _Acquisition.ArmMode = ArmMode.netArmMode_Single;
+            _Acquisition.ArmMode = ArmMode.MANUAL_ARM;
             _Acquisition.bGapFree = false;
             _Acquisition.lComputationBlocksize = 8192;
             _Acquisition.bDigitalAC = false;
             _Acquisition.lAcquisitionBlocksize= 1024;
-            _Acquisition.DataFormat = DataFormat.netDataFormat_Float;
+            _Acquisition.DataFormat = DataFormat.DATA_SIZE_FLOAT32;
             _Acquisition.szDatabaseId = DBHelper.CreateNewId();
             _Acquisition.szVirtualDatabaseName = "";
         }

@@ -16,7 +16,7 @@ namespace lorbeVio
     /// </summary>
     /// <typeparam name="T"></typeparam>
     [System.Runtime.InteropServices.ComVisible(false)]
-    public class CNetBusinessObjectCollection<T> : IEnumerable where T : INetBusinessObjectBase
+    public class CNetBusinessObjectCollection<T> : IEnumerable<T> where T : INetBusinessObjectBase
     {
         private readonly bool _bIsReadOnly;
         
@@ -96,12 +96,22 @@ namespace lorbeVio
             return this._Array.Count;
         }
 
-        public IEnumerator GetEnumerator()
+        public IEnumerator<T> GetEnumerator()
         {
             return this._Array.Values.GetEnumerator();
         }
 
-        internal object Item(ref object Index)
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
+
+        internal void CopyTo(T[] BusinessObject, int index)
+        {
+            this._Array.Values.CopyTo(BusinessObject, index);
+        }
+
+        internal T Item(ref object Index)
         {
             return this[Index];
         }
@@ -142,10 +152,10 @@ namespace lorbeVio
                                 {
                                     switch (item.Name)
                                     {
-                                        case nameof(INetBusinessObjectBase.DatabaseId):
+                                        case "DatabaseId":
                                         _PropDatabaseId = item;
                                             break;
-                                        case nameof(INetBusinessObjectBase.Name):
+                                        case "Name":
                                         _PropName = item;
                                             break;
                                         case nameof(INetBusinessObjectBase.UniqueId):
@@ -422,7 +432,7 @@ namespace lorbeVio
                     PropertyInfo[] pr = typeof(T).GetProperties();
                     foreach (PropertyInfo item in pr)
                     {
-                        if (item.Name == nameof(INetBusinessObjectBase.Name))
+                        if (item.Name == "Name")
                         {
                             _PropName = item;
                             break;

@@ -90,19 +90,19 @@ namespace lorbeVio
 				// Init runs first so any column that is missing or fails to read falls back to a
 				// default; Init also draws a fresh Id, which this line then replaces with the
 				// stored one.
-				_CanDevice.DatabaseId           = Convert.ToString( GetDataRowFieldValue(CanDevicesColumns.Id.ToString()));
-				_CanDevice.lVersionNumber		= Convert.ToInt32( GetDataRowFieldValue(CanDevicesColumns.VersionNumber.ToString()));
-                _CanDevice.busNumber			= Convert.ToInt32( GetDataRowFieldValue(CanDevicesColumns.BusNumber.ToString()));
-                _CanDevice.dbPath				= Convert.ToString( GetDataRowFieldValue(CanDevicesColumns.DbPath.ToString()));
+				_CanDevice.DatabaseId           = Convert.ToString( GetDataRowFieldValue(CanDevicesColumns._Id.ToString()));
+				_CanDevice.lVersionNumber		= Convert.ToInt32( GetDataRowFieldValue(CanDevicesColumns._VersionNumber.ToString()));
+                _CanDevice.busNumber			= Convert.ToInt32( GetDataRowFieldValue(CanDevicesColumns._BusNumber.ToString()));
+                _CanDevice.dbPath				= Convert.ToString( GetDataRowFieldValue(CanDevicesColumns._DbPath.ToString()));
                 // The stored integer is cast straight to the enum. A value with no matching member
                 // is kept as it is, with no error.
-                _CanDevice.baudRate				= (CanDeviceBaudRate)Convert.ToInt32( GetDataRowFieldValue(CanDevicesColumns.BaudRate.ToString()));
-                _CanDevice.canDeviceString		= Convert.ToString( GetDataRowFieldValue(CanDevicesColumns.CANDevice.ToString()));
-				_CanDevice.fdConfigString		= Convert.ToString( GetDataRowFieldValue(CanDevicesColumns.FDConfigString.ToString()));
-                _CanDevice.Mode					= (CanDeviceMode)Convert.ToInt32( GetDataRowFieldValue(CanDevicesColumns.Mode.ToString()));
+                _CanDevice.baudRate				= (CanDeviceBaudRate)Convert.ToInt32( GetDataRowFieldValue(CanDevicesColumns._BaudRate.ToString()));
+                _CanDevice.canDeviceString		= Convert.ToString( GetDataRowFieldValue(CanDevicesColumns._CanDevice.ToString()));
+				_CanDevice.fdConfigString		= Convert.ToString( GetDataRowFieldValue(CanDevicesColumns._FdConfigString.ToString()));
+                _CanDevice.Mode					= (CanDeviceMode)Convert.ToInt32( GetDataRowFieldValue(CanDevicesColumns._Mode.ToString()));
 				// This reads the row through DatabaseWrapper rather than the private helper. _dr
 				// and dr are the same row when called from the row constructor.
-				_CanDevice.canFD				= Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(_dr,CanDevicesColumns.CANFD.ToString()));
+				_CanDevice.canFD				= Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(_dr,CanDevicesColumns._CanFD.ToString()));
 			}
             /// <summary>
             /// Writes every stored column into dr and returns false if any write throws. The row
@@ -116,17 +116,17 @@ namespace lorbeVio
                     // An empty databaseId keeps the current Id, so the object keeps the Id it
                     // already has when saved under the same parent.
                     if(!string.IsNullOrEmpty(databaseId)) _CanDevice.DatabaseId = databaseId;
-                    DatabaseWrapper.SetDataRowFieldValue(dr, CanDevicesColumns.VersionNumber.ToString(), STORAGE_CANDEVICE_VERSION1.ToString());
-                    DatabaseWrapper.SetDataRowFieldValue(dr, CanDevicesColumns.Id.ToString(), _CanDevice.DatabaseId);
-                    DatabaseWrapper.SetDataRowFieldValue(dr, CanDevicesColumns.ParentId.ToString(), parentId);
-                    DatabaseWrapper.SetDataRowFieldValue(dr, CanDevicesColumns.BusNumber.ToString(), Convert.ToInt32(_CanDevice.busNumber));
-                    DatabaseWrapper.SetDataRowFieldValue(dr, CanDevicesColumns.DbPath.ToString(), _CanDevice.dbPath);
-                    DatabaseWrapper.SetDataRowFieldValue(dr, CanDevicesColumns.CANDevice.ToString(), _CanDevice.canDeviceString);
-					DatabaseWrapper.SetDataRowFieldValue(dr, CanDevicesColumns.FDConfigString.ToString(), _CanDevice.fdConfigString);
-					DatabaseWrapper.SetDataRowFieldValue(dr, CanDevicesColumns.Mode.ToString(), Convert.ToInt32(_CanDevice.Mode));
+                    DatabaseWrapper.SetDataRowFieldValue(dr, CanDevicesColumns._VersionNumber.ToString(), STORAGE_CANDEVICE_VERSION1.ToString());
+                    DatabaseWrapper.SetDataRowFieldValue(dr, CanDevicesColumns._Id.ToString(), _CanDevice.DatabaseId);
+                    DatabaseWrapper.SetDataRowFieldValue(dr, CanDevicesColumns._SetupId.ToString(), parentId);
+                    DatabaseWrapper.SetDataRowFieldValue(dr, CanDevicesColumns._BusNumber.ToString(), Convert.ToInt32(_CanDevice.busNumber));
+                    DatabaseWrapper.SetDataRowFieldValue(dr, CanDevicesColumns._DbPath.ToString(), _CanDevice.dbPath);
+                    DatabaseWrapper.SetDataRowFieldValue(dr, CanDevicesColumns._CanDevice.ToString(), _CanDevice.canDeviceString);
+					DatabaseWrapper.SetDataRowFieldValue(dr, CanDevicesColumns._FdConfigString.ToString(), _CanDevice.fdConfigString);
+					DatabaseWrapper.SetDataRowFieldValue(dr, CanDevicesColumns._Mode.ToString(), Convert.ToInt32(_CanDevice.Mode));
 				                                                              
-                    DatabaseWrapper.SetDataRowFieldValue(dr, CanDevicesColumns.CANFD.ToString(), _CanDevice.canFD);
-                    DatabaseWrapper.SetDataRowFieldValue(dr, CanDevicesColumns.BaudRate.ToString(), Convert.ToInt32(_CanDevice.baudRate));
+                    DatabaseWrapper.SetDataRowFieldValue(dr, CanDevicesColumns._CanFD.ToString(), _CanDevice.canFD);
+                    DatabaseWrapper.SetDataRowFieldValue(dr, CanDevicesColumns._BaudRate.ToString(), Convert.ToInt32(_CanDevice.baudRate));
                     return true;
                 }
                 catch (Exception e)
@@ -167,9 +167,9 @@ namespace lorbeVio
                 _CanDevice.lVersionNumber = STORAGE_CANDEVICE_VERSION1;
                 _CanDevice.busNumber = 0;
                 _CanDevice.dbPath = "";
-                _CanDevice.baudRate = CanDeviceBaudRate.BaudRate_500K; 
+                _CanDevice.baudRate = CanDeviceBaudRate.BR500k; 
                 _CanDevice.canDeviceString = "";                     
-                _CanDevice.Mode = CanDeviceMode.ACTIVE;
+                _CanDevice.Mode = CanDeviceMode.CAN;
                 _CanDevice.canFD = false;
                 _CanDevice.fdConfigString = defaultFdConfigString;
 

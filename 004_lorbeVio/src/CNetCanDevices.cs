@@ -50,7 +50,7 @@ namespace lorbeVio
                 {
                     string connstr = DatabaseWrapper.CreateSqliteConnectionString(ProjectFilename);
                     string strPredicate = predicate.ToSqlString();
-                    String strSelect = String.Format("SELECT * FROM {0} WHERE {1}",Database.Table.CanDevices,strPredicate);
+                    String strSelect = String.Format("SELECT * FROM {0} WHERE {1}",Table.CanDevices,strPredicate);
                     DataTable dataTable = DatabaseWrapper.GetDataTable(strSelect, connstr);
                     if (dataTable == null || dataTable.Rows.Count == 0)
                     {

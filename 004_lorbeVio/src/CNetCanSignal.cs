@@ -156,31 +156,31 @@ namespace lorbeVio
         private void InitDataRow(System.Data.DataRow dr)
         {
             Init();
-            _CanSignal.DatabaseId = Convert.ToString(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns.DBID.ToString()));
+            _CanSignal.DatabaseId = Convert.ToString(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns._Id.ToString()));
             // The stored version is read back as is. ToDataRow always writes
             // STORAGE_CANSIGNAL_VERSION1, whatever value was read here.
-            _CanSignal.lVersionNumber = Convert.ToInt32(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns.VERSION.ToString()));
-            _CanSignal.busNumber = Convert.ToInt32(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns.BUSNUMBER.ToString()));
-            _CanSignal.messageName = Convert.ToString(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns.MESSAGENAME.ToString()));
-            _CanSignal.messageId = Convert.ToInt64(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns.MESSAGEID.ToString()));
-            _CanSignal.messageFormat = (ELSAVIO.Common.Enums.CanSignalMessageFormat)Convert.ToInt32(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns.MESSAGEFORMAT.ToString()));
-            _CanSignal.channelName = Convert.ToString(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns.CHANNELNAME.ToString()));
-            _CanSignal.displayName = Convert.ToString(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns.DISPLAYNAME.ToString()));
-            _CanSignal.unitDBC = Convert.ToString(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns.UNITDBC.ToString()));
-            _CanSignal.unit = Convert.ToString(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns.UNIT.ToString()));
-            _CanSignal.startBit = Convert.ToInt32(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns.STARTBIT.ToString()));
-            _CanSignal.lengthBits = Convert.ToInt32(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns.LENGTHBITS.ToString()));
-            _CanSignal.endianess = (ELSAVIO.Common.Enums.CanSignalEndianess)Convert.ToInt32(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns.ENDIANESS.ToString()));
-            _CanSignal.valueType = (ELSAVIO.Common.Enums.CanSignalValueType)Convert.ToInt32(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns.VALUETYPE.ToString()));
-            _CanSignal.updateRate = Convert.ToSingle(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns.UPDATERATE.ToString()));
-            _CanSignal.unitFactor = Convert.ToDouble(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns.UNITFACTOR.ToString()));
-            _CanSignal.unitOffset = Convert.ToDouble(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns.UNITOFFSET.ToString()));
-            _CanSignal.interpolation = (ELSAVIO.Common.Enums.CanSignalInterpolation)Convert.ToInt32(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns.INTERPOLATION.ToString()));
-            _CanSignal.multiplexerStartBit = Convert.ToInt32(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns.MULTIPLEXERSTARTBIT.ToString()));
-            _CanSignal.multiplexerLengthBits = Convert.ToInt32(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns.MULTIPLEXERLENGTHBITS.ToString()));
-            _CanSignal.multiplexerEndianess = (ELSAVIO.Common.Enums.CanSignalEndianess)Convert.ToInt32(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns.MULTIPLEXERENDIANESS.ToString()));
-            _CanSignal.multiplexerValueType = (ELSAVIO.Common.Enums.CanSignalValueType)Convert.ToInt32(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns.MULTIPLEXERVALUETYPE.ToString()));
-            _CanSignal.multiplexerValue = Convert.ToInt32(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns.MULTIPLEXERVALUE.ToString()));
+            _CanSignal.lVersionNumber = Convert.ToInt32(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns._VersionNumber.ToString()));
+            _CanSignal.busNumber = Convert.ToInt32(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns._BusNumber.ToString()));
+            _CanSignal.messageName = Convert.ToString(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns._MessageName.ToString()));
+            _CanSignal.messageId = Convert.ToInt64(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns._MessageId.ToString()));
+            _CanSignal.messageFormat = (ELSAVIO.Common.Enums.CanSignalMessageFormat)Convert.ToInt32(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns._MessageFormat.ToString()));
+            _CanSignal.channelName = Convert.ToString(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns._ChannelName.ToString()));
+            _CanSignal.displayName = Convert.ToString(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns._DisplayName.ToString()));
+            _CanSignal.unitDBC = Convert.ToString(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns._UnitDBC.ToString()));
+            _CanSignal.unit = Convert.ToString(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns._Unit.ToString()));
+            _CanSignal.startBit = Convert.ToInt32(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns._StartBit.ToString()));
+            _CanSignal.lengthBits = Convert.ToInt32(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns._LengthBits.ToString()));
+            _CanSignal.endianess = (ELSAVIO.Common.Enums.CanSignalEndianess)Convert.ToInt32(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns._Endianess.ToString()));
+            _CanSignal.valueType = (ELSAVIO.Common.Enums.CanSignalValueType)Convert.ToInt32(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns._ValueType.ToString()));
+            _CanSignal.updateRate = Convert.ToSingle(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns._UpdateRate.ToString()));
+            _CanSignal.unitFactor = Convert.ToDouble(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns._UnitFactor.ToString()));
+            _CanSignal.unitOffset = Convert.ToDouble(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns._UnitOffset.ToString()));
+            _CanSignal.interpolation = (ELSAVIO.Common.Enums.CanSignalInterpolation)Convert.ToInt32(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns._Interpolation.ToString()));
+            _CanSignal.multiplexerStartBit = Convert.ToInt32(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns._MultiplexerStartBit.ToString()));
+            _CanSignal.multiplexerLengthBits = Convert.ToInt32(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns._MultiplexerLengthBits.ToString()));
+            _CanSignal.multiplexerEndianess = (ELSAVIO.Common.Enums.CanSignalEndianess)Convert.ToInt32(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns._MultiplexerEndianess.ToString()));
+            _CanSignal.multiplexerValueType = (ELSAVIO.Common.Enums.CanSignalValueType)Convert.ToInt32(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns._MultiplexerValueType.ToString()));
+            _CanSignal.multiplexerValue = Convert.ToInt32(GetDataRowFieldValue(ELSAVIO.Common.Database.CanSignalsColumns._MultiplexerValue.ToString()));
         }
         //Object will be associated with a project database
         //parentId is the id from the datarow the channel is associated with in the sensor table
@@ -192,30 +192,30 @@ namespace lorbeVio
                 if (!string.IsNullOrEmpty(databaseId)) 
                     _CanSignal.DatabaseId = databaseId;
 
-                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns.VERSION.ToString(), STORAGE_CANSIGNAL_VERSION1.ToString());
-                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns.DBID.ToString(), _CanSignal.DatabaseId);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns.PARENTID.ToString(), parentId);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns.BUSNUMBER.ToString(), Convert.ToInt32(_CanSignal.busNumber));
-                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns.MESSAGENAME.ToString(), _CanSignal.messageName);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns.MESSAGEID.ToString(), Convert.ToInt64(_CanSignal.messageId));
-                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns.MESSAGEFORMAT.ToString(), Convert.ToInt32(_CanSignal.messageFormat));
-                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns.CHANNELNAME.ToString(), _CanSignal.channelName);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns.DISPLAYNAME.ToString(), _CanSignal.displayName);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns.UNITDBC.ToString(), _CanSignal.unitDBC);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns.UNIT.ToString(), _CanSignal.unit);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns.STARTBIT.ToString(), Convert.ToInt32(_CanSignal.startBit));
-                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns.LENGTHBITS.ToString(), Convert.ToInt32(_CanSignal.lengthBits));
-                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns.ENDIANESS.ToString(), Convert.ToInt32(_CanSignal.endianess));
-                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns.VALUETYPE.ToString(), Convert.ToInt32(_CanSignal.valueType));
-                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns.UPDATERATE.ToString(), _CanSignal.updateRate);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns.UNITFACTOR.ToString(), _CanSignal.unitFactor);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns.UNITOFFSET.ToString(), _CanSignal.unitOffset);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns.INTERPOLATION.ToString(), Convert.ToInt32(_CanSignal.interpolation));
-                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns.MULTIPLEXERSTARTBIT.ToString(), Convert.ToInt32(_CanSignal.multiplexerStartBit));
-                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns.MULTIPLEXERLENGTHBITS.ToString(), Convert.ToInt32(_CanSignal.multiplexerLengthBits));
-                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns.MULTIPLEXERENDIANESS.ToString(), Convert.ToInt32(_CanSignal.multiplexerEndianess));
-                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns.MULTIPLEXERVALUETYPE.ToString(), Convert.ToInt32(_CanSignal.multiplexerValueType));
-                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns.MULTIPLEXERVALUE.ToString(), Convert.ToInt32(_CanSignal.multiplexerValue));
+                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns._VersionNumber.ToString(), STORAGE_CANSIGNAL_VERSION1.ToString());
+                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns._Id.ToString(), _CanSignal.DatabaseId);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns._SetupId.ToString(), parentId);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns._BusNumber.ToString(), Convert.ToInt32(_CanSignal.busNumber));
+                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns._MessageName.ToString(), _CanSignal.messageName);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns._MessageId.ToString(), Convert.ToInt64(_CanSignal.messageId));
+                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns._MessageFormat.ToString(), Convert.ToInt32(_CanSignal.messageFormat));
+                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns._ChannelName.ToString(), _CanSignal.channelName);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns._DisplayName.ToString(), _CanSignal.displayName);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns._UnitDBC.ToString(), _CanSignal.unitDBC);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns._Unit.ToString(), _CanSignal.unit);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns._StartBit.ToString(), Convert.ToInt32(_CanSignal.startBit));
+                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns._LengthBits.ToString(), Convert.ToInt32(_CanSignal.lengthBits));
+                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns._Endianess.ToString(), Convert.ToInt32(_CanSignal.endianess));
+                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns._ValueType.ToString(), Convert.ToInt32(_CanSignal.valueType));
+                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns._UpdateRate.ToString(), _CanSignal.updateRate);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns._UnitFactor.ToString(), _CanSignal.unitFactor);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns._UnitOffset.ToString(), _CanSignal.unitOffset);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns._Interpolation.ToString(), Convert.ToInt32(_CanSignal.interpolation));
+                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns._MultiplexerStartBit.ToString(), Convert.ToInt32(_CanSignal.multiplexerStartBit));
+                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns._MultiplexerLengthBits.ToString(), Convert.ToInt32(_CanSignal.multiplexerLengthBits));
+                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns._MultiplexerEndianess.ToString(), Convert.ToInt32(_CanSignal.multiplexerEndianess));
+                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns._MultiplexerValueType.ToString(), Convert.ToInt32(_CanSignal.multiplexerValueType));
+                DatabaseWrapper.SetDataRowFieldValue(dr, ELSAVIO.Common.Database.CanSignalsColumns._MultiplexerValue.ToString(), Convert.ToInt32(_CanSignal.multiplexerValue));
                 return true;
             }
             catch (Exception ex)
@@ -253,16 +253,16 @@ namespace lorbeVio
             _CanSignal.busNumber = 0;
             _CanSignal.messageName = "";
             _CanSignal.messageId = 0;
-            _CanSignal.messageFormat = ELSAVIO.Common.Enums.CanSignalMessageFormat.Dbc;
+            _CanSignal.messageFormat = ELSAVIO.Common.Enums.CanSignalMessageFormat.Standard;
             _CanSignal.channelName = "";
             _CanSignal.displayName = "";
-            _CanSignal.interpolation = ELSAVIO.Common.Enums.CanSignalInterpolation.Disabled;
+            _CanSignal.interpolation = ELSAVIO.Common.Enums.CanSignalInterpolation.SampleHoldType;
             _CanSignal.unitDBC = "";
             _CanSignal.unit = "";
             _CanSignal.startBit = 0;
             _CanSignal.lengthBits = 0;
             _CanSignal.endianess = ELSAVIO.Common.Enums.CanSignalEndianess.Intel;
-            _CanSignal.valueType = ELSAVIO.Common.Enums.CanSignalValueType.Unsigned;
+            _CanSignal.valueType = ELSAVIO.Common.Enums.CanSignalValueType.UnsignedType;
             // Factor and offset both start at 0.0. A signal left at these defaults therefore
             // scales every raw value to zero.
             _CanSignal.unitFactor = 0.0;
@@ -271,7 +271,7 @@ namespace lorbeVio
             _CanSignal.multiplexerLengthBits = 0;
             _CanSignal.multiplexerStartBit = 0;
             _CanSignal.multiplexerEndianess = ELSAVIO.Common.Enums.CanSignalEndianess.Intel;
-            _CanSignal.multiplexerValueType = ELSAVIO.Common.Enums.CanSignalValueType.Unsigned;
+            _CanSignal.multiplexerValueType = ELSAVIO.Common.Enums.CanSignalValueType.UnsignedType;
             _CanSignal.multiplexerValue = 0;
             _CanSignal.DatabaseId = ELSAVIO.Common.DBHelper.CreateNewId();
             _CanSignal.VirtualDatabaseName = "";

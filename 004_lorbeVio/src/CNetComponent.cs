@@ -9,7 +9,6 @@ using System.ComponentModel;
 using ELSAVIO.Common.Database;
 using ELSAVIO.Common.Logging;
 using ELSAVIO.Common.Enums;
-using ELSAVIO.Common.Helpers;
 
 namespace lorbeVio
 {
@@ -62,7 +61,7 @@ namespace lorbeVio
             this.Name = "none";
             this.Name = string.Empty;
             this.Visibility = true;
-            this.CoordinateType = NetCoordType.Rectangular;
+            this.CoordinateType = NetCoordType.COORD_RECT;
             this.ColorIndex = 0;
             this.Id = DBHelper.CreateNewId();
             this.Flags = DBH.FlagsDefaultValue; ;
@@ -93,20 +92,20 @@ namespace lorbeVio
         {
             try
             {
-                this.Name = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, ComponentsColumns.ByUserValue.ToString(), null));
-                this.VersionNumber = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(dr, ComponentsColumns.Version.ToString(), null));
-                this.Id = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, ComponentsColumns.Id.ToString(), null));
-                this.CoordinateType = (NetCoordType)Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(dr, ComponentsColumns.CoordinateType.ToString(), null));
-                this.Visibility = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(dr, ComponentsColumns.Visible.ToString(), null));
-                this.ColorIndex = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(dr, ComponentsColumns.Color.ToString(), null));
-                this.ShowLabel = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(dr, ComponentsColumns.ShowLabel.ToString(), null));
-                this.X = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, ComponentsColumns.X.ToString(), null));
-                this.Y = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, ComponentsColumns.Y.ToString(), null));
-                this.Z = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, ComponentsColumns.Z.ToString(), null));
-                this.RotationX = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, ComponentsColumns.RotationX.ToString(), null));
-                this.RotationY = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, ComponentsColumns.RotationY.ToString(), null));
-                this.RotationZ = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, ComponentsColumns.RotationZ.ToString(), null));
-                this.Flags = Convert.ToInt64(DatabaseWrapper.GetDataRowFieldValue(dr, ComponentsColumns.Flags.ToString(), null));
+                this.Name = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, ComponentsColumns._Name.ToString(), null));
+                this.VersionNumber = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(dr, ComponentsColumns._VersionNumber.ToString(), null));
+                this.Id = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, ComponentsColumns._Id.ToString(), null));
+                this.CoordinateType = (NetCoordType)Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(dr, ComponentsColumns._CoordinateType.ToString(), null));
+                this.Visibility = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(dr, ComponentsColumns._Visibility.ToString(), null));
+                this.ColorIndex = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(dr, ComponentsColumns._ColorIndex.ToString(), null));
+                this.ShowLabel = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(dr, ComponentsColumns._ShowLabel.ToString(), null));
+                this.X = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, ComponentsColumns._X.ToString(), null));
+                this.Y = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, ComponentsColumns._Y.ToString(), null));
+                this.Z = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, ComponentsColumns._Z.ToString(), null));
+                this.RotationX = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, ComponentsColumns._RotX.ToString(), null));
+                this.RotationY = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, ComponentsColumns._RotY.ToString(), null));
+                this.RotationZ = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, ComponentsColumns._RotZ.ToString(), null));
+                this.Flags = Convert.ToInt64(DatabaseWrapper.GetDataRowFieldValue(dr, ComponentsColumns._Flags.ToString(), null));
                 this.IsNew = false;
             }
             catch (Exception e)
@@ -425,11 +424,11 @@ namespace lorbeVio
             {
                 switch (this.CoordinateType)
                 {
-                    case NetCoordType.Cylindrical:
+                    case NetCoordType.COORD_CYL:
                         return "Cylindrical";
-                    case NetCoordType.Rectangular:
+                    case NetCoordType.COORD_RECT:
                         return "Rectangular";
-                    case NetCoordType.Spherical:
+                    case NetCoordType.COORD_SPHERE:
                         return "Spherical";
                     default:
                         return "Rectangular";
@@ -442,13 +441,13 @@ namespace lorbeVio
             set
             {
                 if (value.Equals("Cylindrical"))
-                    this.CoordinateType = NetCoordType.Cylindrical;
+                    this.CoordinateType = NetCoordType.COORD_CYL;
                 else if (value.Equals("Rectangular"))
-                    this.CoordinateType = NetCoordType.Rectangular;
+                    this.CoordinateType = NetCoordType.COORD_RECT;
                 else if (value.Equals("Spherical"))
-                    this.CoordinateType = NetCoordType.Spherical;
+                    this.CoordinateType = NetCoordType.COORD_SPHERE;
                 else
-                    this.CoordinateType = NetCoordType.Rectangular;
+                    this.CoordinateType = NetCoordType.COORD_RECT;
             }
             
         }
@@ -474,7 +473,7 @@ namespace lorbeVio
                 deleted = value; 
                 
                 if(deleted)
-                    Flags = PBCfg.FlagsSet(Flags, (long)PBCfg.Flags.EdObjDeleted);
+                    Flags = PBCfg.FlagsSet(Flags, PBCfg.Flags.Deleted);
                 
                 NotifyPropertyChanged("Deleted");
             }
@@ -1091,25 +1090,25 @@ namespace lorbeVio
                     this.Id = ELSAVIO.Common.DBHelper.CreateNewId();
 
                 // Always writes the current storage version, whatever VersionNumber was read.
-                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns.Version.ToString(), CNetComponent.STORAGE_COMPONENT_VERSION1.ToString());
-                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns.Id.ToString(), this.Id);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns.GeometryId.ToString(), GeometryId);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns.ByUserValue.ToString(), this.Name);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns.CoordinateType.ToString(), this.CoordinateType);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns.Visible.ToString(), this.Visibility);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns.Color.ToString(), this.ColorIndex);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns.ShowLabel.ToString(), this.ShowLabel);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns.Highlight.ToString(), this.Highlight);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns.DrawSolid.ToString(), this.DrawSolid);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns.X.ToString(), this.X);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns.Y.ToString(), this.Y);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns.Z.ToString(), this.Z);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns.RotationX.ToString(), this.RotationX);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns.RotationY.ToString(), this.RotationY);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns.RotationZ.ToString(), this.RotationZ);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns._VersionNumber.ToString(), CNetComponent.STORAGE_COMPONENT_VERSION1.ToString());
+                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns._Id.ToString(), this.Id);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns._GeometryId.ToString(), GeometryId);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns._Name.ToString(), this.Name);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns._CoordinateType.ToString(), this.CoordinateType);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns._Visibility.ToString(), this.Visibility);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns._ColorIndex.ToString(), this.ColorIndex);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns._ShowLabel.ToString(), this.ShowLabel);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns._Highlight.ToString(), this.Highlight);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns._DrawSolid.ToString(), this.DrawSolid);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns._X.ToString(), this.X);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns._Y.ToString(), this.Y);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns._Z.ToString(), this.Z);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns._RotX.ToString(), this.RotationX);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns._RotY.ToString(), this.RotationY);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ComponentsColumns._RotZ.ToString(), this.RotationZ);
                 // The flags are stored under the column name taken from the geometries table, not
                 // from the components table.
-                DatabaseWrapper.SetDataRowFieldValue(dr, GeometriesColumns.Flags.ToString(), this.Flags);
+                DatabaseWrapper.SetDataRowFieldValue(dr, GeometriesColumns._Flags.ToString(), this.Flags);
 
                 return true;
             }

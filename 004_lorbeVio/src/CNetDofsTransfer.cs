@@ -355,8 +355,8 @@ namespace lorbeVio
                     for (int i = 0; i < excitations.Count; i++)
                     {
                         var channel = excitations.GetAt(i);
-                        string dof = channel.dof;
-                        string name = channel.channelName;
+                        string dof = channel.Item1;
+                        string name = channel.Item2;
 
                         writer.WriteStartElement("Excitation");
                         writer.WriteAttributeString("ChannelName", name);
@@ -371,8 +371,8 @@ namespace lorbeVio
                     for (int i = 0; i < responses.Count; i++)
                     {
                         var channel = responses.GetAt(i);
-                        var dof = channel.dof;
-                        var name = channel.channelName;
+                        var dof = channel.Item1;
+                        var name = channel.Item2;
 
                         writer.WriteStartElement("Response");
                         writer.WriteAttributeString("ChannelName", name);

@@ -56,10 +56,10 @@ namespace lorbeVio
         /// </summary>
         Dictionary<long, string> m_FrontendTypeStrings = new Dictionary<long, string>
         {
-            { (long)netFrontendType.Unknown, "Unknown" },
-        { (long)netFrontendType.Input, "Input" },
-        { (long)netFrontendType.Source, "Source" },
-        { (long)netFrontendType.Tacho, "Tacho" }
+            { (long)netFrontendType.UNKNOWN, "Unknown" },
+        { (long)netFrontendType.INPUT_MODULE, "Input" },
+        { (long)netFrontendType.SOURCE_MODULE, "Source" },
+        { (long)netFrontendType.TACHO_MODULE, "Tacho" }
         };
 
         #endregion
@@ -102,7 +102,7 @@ namespace lorbeVio
             // Reset the struct first so that no earlier field values survive a re-init.
             this._Frontend = new stFrontend();
 
-            this._Frontend.Type = netFrontendType.Input;
+            this._Frontend.Type = netFrontendType.INPUT_MODULE;
             this._Frontend.szModule = "";
             this._Frontend.lModel = 0;
             this._Frontend.szLogicalAddress = "";

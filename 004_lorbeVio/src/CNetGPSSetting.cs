@@ -7,8 +7,6 @@ using System.Runtime.InteropServices;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Database;
 using ELSAVIO.Common.Enums;
-using ELSAVIO.Common.Interfaces;
-using ELSAVIO.Common.LogFile;
 using ELSAVIO.Common.Logging;
 
 
@@ -166,33 +164,33 @@ namespace lorbeVio
             // Each column is converted with Convert.ToBoolean. A value that cannot convert throws
             // out of the constructor, because nothing here catches it.
             _GPSSetting.StoreInMetadata = Convert.ToBoolean(
-                DatabaseWrapper.GetDataRowFieldValue(_dr, GPSSettingsColumns.StoreInMetadata.ToString()));
+                DatabaseWrapper.GetDataRowFieldValue(_dr, GPSSettingsColumns._StoreInMetadata.ToString()));
 
             _GPSSetting.StoreTrack = Convert.ToBoolean(
-                DatabaseWrapper.GetDataRowFieldValue(_dr, GPSSettingsColumns.StoreTrack.ToString()));
+                DatabaseWrapper.GetDataRowFieldValue(_dr, GPSSettingsColumns._StoreTrack.ToString()));
 
             _GPSSetting.StoreAllMessages = Convert.ToBoolean(
-                DatabaseWrapper.GetDataRowFieldValue(_dr, GPSSettingsColumns.StoreAllMessages.ToString()));
+                DatabaseWrapper.GetDataRowFieldValue(_dr, GPSSettingsColumns._StoreAllMessages.ToString()));
 
             // This replaces the id generated in Init with the stored one, so the object maps back
             // to its existing row.
             _GPSSetting.DatabaseId = Convert.ToString(
-                DatabaseWrapper.GetDataRowFieldValue(_dr, GPSSettingsColumns.GPSSettingId.ToString()));
+                DatabaseWrapper.GetDataRowFieldValue(_dr, GPSSettingsColumns._Id.ToString()));
 
             _GPSSetting.StoreLatitudeOverTime = Convert.ToBoolean(
-                DatabaseWrapper.GetDataRowFieldValue(_dr, GPSSettingsColumns.StoreLatitudeOverTime.ToString()));
+                DatabaseWrapper.GetDataRowFieldValue(_dr, GPSSettingsColumns._StoreLatitudeOverTime.ToString()));
 
             _GPSSetting.StoreLongitudeOverTime = Convert.ToBoolean(
-                DatabaseWrapper.GetDataRowFieldValue(_dr, GPSSettingsColumns.StoreLongitudeOverTime.ToString()));
+                DatabaseWrapper.GetDataRowFieldValue(_dr, GPSSettingsColumns._StoreLongitudeOverTime.ToString()));
 
             _GPSSetting.StoreVelocityOverTime = Convert.ToBoolean(
-                DatabaseWrapper.GetDataRowFieldValue(_dr, GPSSettingsColumns.StoreVelocityOverTime.ToString()));
+                DatabaseWrapper.GetDataRowFieldValue(_dr, GPSSettingsColumns._StoreVelocityOverTime.ToString()));
 
             _GPSSetting.StoreAltitudeOverTime = Convert.ToBoolean(
-                DatabaseWrapper.GetDataRowFieldValue(_dr, GPSSettingsColumns.StoreAltitudeOverTime.ToString()));
+                DatabaseWrapper.GetDataRowFieldValue(_dr, GPSSettingsColumns._StoreAltitudeOverTime.ToString()));
 
             _GPSSetting.StoreHeadingOverTime = Convert.ToBoolean(
-                DatabaseWrapper.GetDataRowFieldValue(_dr, GPSSettingsColumns.StoreHeadingOverTime.ToString()));
+                DatabaseWrapper.GetDataRowFieldValue(_dr, GPSSettingsColumns._StoreHeadingOverTime.ToString()));
         }
 
         /// <summary>
@@ -210,37 +208,37 @@ namespace lorbeVio
             try
             {
                 // the version of current store
-                DatabaseWrapper.SetDataRowFieldValue(dr, GPSSettingsColumns.StorageVersion.ToString(), STORAGE_GPSSETTING_VERSION1.ToString());
+                DatabaseWrapper.SetDataRowFieldValue(dr, GPSSettingsColumns._VersionNumber.ToString(), STORAGE_GPSSETTING_VERSION1.ToString());
                
-                DatabaseWrapper.SetDataRowFieldValue(dr, GPSSettingsColumns.GPSSettingId.ToString(),
+                DatabaseWrapper.SetDataRowFieldValue(dr, GPSSettingsColumns._Id.ToString(),
                     _GPSSetting.DatabaseId);
                
                 // Links this row to its owning record. The caller supplies the parent's id.
-                DatabaseWrapper.SetDataRowFieldValue(dr, GPSSettingsColumns.GPSSettingParentId.ToString(), parentId);
+                DatabaseWrapper.SetDataRowFieldValue(dr, GPSSettingsColumns._SetupId.ToString(), parentId);
 
                 DatabaseWrapper.SetDataRowFieldValue(dr, 
-                    GPSSettingsColumns.StoreInMetadata.ToString(),
+                    GPSSettingsColumns._StoreInMetadata.ToString(),
                     _GPSSetting.StoreInMetadata);
                 DatabaseWrapper.SetDataRowFieldValue(dr, 
-                    GPSSettingsColumns.StoreTrack.ToString(),
+                    GPSSettingsColumns._StoreTrack.ToString(),
                     _GPSSetting.StoreTrack);
                 DatabaseWrapper.SetDataRowFieldValue(dr, 
-                    GPSSettingsColumns.StoreAllMessages.ToString(),
+                    GPSSettingsColumns._StoreAllMessages.ToString(),
                     _GPSSetting.StoreAllMessages);
                 DatabaseWrapper.SetDataRowFieldValue(dr, 
-                    GPSSettingsColumns.StoreLatitudeOverTime.ToString(),
+                    GPSSettingsColumns._StoreLatitudeOverTime.ToString(),
                     _GPSSetting.StoreLatitudeOverTime);
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    GPSSettingsColumns.StoreLongitudeOverTime.ToString(),
+                    GPSSettingsColumns._StoreLongitudeOverTime.ToString(),
                     _GPSSetting.StoreLongitudeOverTime);
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    GPSSettingsColumns.StoreVelocityOverTime.ToString(),
+                    GPSSettingsColumns._StoreVelocityOverTime.ToString(),
                     _GPSSetting.StoreVelocityOverTime);
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    GPSSettingsColumns.StoreAltitudeOverTime.ToString(),
+                    GPSSettingsColumns._StoreAltitudeOverTime.ToString(),
                     _GPSSetting.StoreAltitudeOverTime);
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    GPSSettingsColumns.StoreHeadingOverTime.ToString(),
+                    GPSSettingsColumns._StoreHeadingOverTime.ToString(),
                     _GPSSetting.StoreHeadingOverTime);
             }
             catch (Exception ex)

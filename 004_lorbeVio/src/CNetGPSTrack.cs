@@ -4,8 +4,6 @@ using ELSAVIO.Common;
 using System.Xml.Serialization;
 using ELSAVIO.Common.Logging;
 using ELSAVIO.Common.Database;
-using mpNETComputationTransfer;
-using ELSAVIO.Common.Constants;
 using System.Runtime.InteropServices;
 
 namespace lorbeVio
@@ -51,9 +49,9 @@ namespace lorbeVio
         {
             try
             {
-                Id = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, GPSTracksColumns.SQLRowID.ToString()));
+                Id = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, GPSTracksColumns._Id.ToString()));
                 Id = Id;
-                workspaceId = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, GPSTracksColumns.WorkspaceId.ToString()));
+                workspaceId = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, GPSTracksColumns._WorkspaceId.ToString()));
                 
             }
             catch (Exception ex)

@@ -96,11 +96,11 @@ namespace lorbeVio
             {
                 Init();
 
-                this.Name = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, GeometriesColumns.Name.ToString()));
-                this.VersionNumber = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(dr, GeometriesColumns.VersionNumber.ToString()));
-                this.Id = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, GeometriesColumns.ID.ToString()));
-                this.CoordinateType = (NetCoordType)Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(dr, GeometriesColumns.CoordinateType.ToString()));
-                this.Flags = Convert.ToInt64(DatabaseWrapper.GetDataRowFieldValue(dr, GeometriesColumns.Flags.ToString()));
+                this.Name = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, GeometriesColumns._Name.ToString()));
+                this.VersionNumber = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(dr, GeometriesColumns._VersionNumber.ToString()));
+                this.Id = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, GeometriesColumns._Id.ToString()));
+                this.CoordinateType = (NetCoordType)Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(dr, GeometriesColumns._CoordinateType.ToString()));
+                this.Flags = Convert.ToInt64(DatabaseWrapper.GetDataRowFieldValue(dr, GeometriesColumns._Flags.ToString()));
 
                 // Rows read from the database are existing records, so later commits must not
                 // insert them again.
@@ -124,7 +124,7 @@ namespace lorbeVio
 
         public void Init()
         {
-            this.CoordinateType = NetCoordType.Cartesian;
+            this.CoordinateType = NetCoordType.COORD_RECT;
 
             // Every call replaces the Id, so calling Init on a loaded geometry detaches it from
             // its stored row.
@@ -527,7 +527,7 @@ namespace lorbeVio
                 {
                     // The deleted flag is only ever set here; clearing Deleted leaves the flag in
                     // Flags.
-                    Flags = PBCfg.FlagsSet(Flags, PBCfg.Flags.PB_DELETED);
+                    Flags = PBCfg.FlagsSet(Flags, PBCfg.Flags.Deleted);
                 }
                 NotifyPropertyChanged(nameof(Deleted));
             }
@@ -564,7 +564,7 @@ namespace lorbeVio
 
                     // Child rows are written only when the geometry row succeeds; a failure skips
                     // them all.
-                    rc = DatabaseWrapper.CommitRowToDatabase<CNetGeometry>(conn, Table.Geometry, this, commitType);
+                    rc = DatabaseWrapper.CommitRowToDatabase<CNetGeometry>(conn, Table.Geometries, this, commitType);
                     if (rc)
                     {
                         foreach (CNetComponent component in Components)
@@ -576,13 +576,13 @@ namespace lorbeVio
                             {
                                 if (component.Deleted)
                                 {
-                                    cp_commitType = eCommitType.ctDelete;
+                                    cp_commitType = eCommitType.Delete;
                                 }
                                 else
                                 {
                                     if (component.IsNew)
                                     {
-                                        cp_commitType = eCommitType.ctNew;
+                                        cp_commitType = eCommitType.Insert;
                                     }
                                 }
 
@@ -598,7 +598,7 @@ namespace lorbeVio
                                 {
                                     // Nodes use the geometry's commit type, while lines and
                                     // triangles use the component's.
-                                    rc = DatabaseWrapper.CommitRowsToDatabase<CNetNode>(conn, Table.GeometryNodes, component.Nodes, commitType);
+                                    rc = DatabaseWrapper.CommitRowsToDatabase<CNetNode>(conn, Table.Nodes, component.Nodes, commitType);
                                 }
                                 if (rc == false)
                                 {
@@ -618,7 +618,7 @@ namespace lorbeVio
                                 }
                                 if (component.Lines.Count > 0)
                                 {
-                                    rc = DatabaseWrapper.CommitRowsToDatabase<CNetLine>(conn, Table.GeometryLines, component.Lines, cp_commitType);
+                                    rc = DatabaseWrapper.CommitRowsToDatabase<CNetLine>(conn, Table.Lines, component.Lines, cp_commitType);
                                 }
                                 if (rc == false)
                                 {
@@ -635,7 +635,7 @@ namespace lorbeVio
 
                                 if (component.Triangles.Count > 0)
                                 {
-                                    rc = DatabaseWrapper.CommitRowsToDatabase<CNetTriangle>(conn, Table.GeometryTriangles, component.Triangles, cp_commitType);
+                                    rc = DatabaseWrapper.CommitRowsToDatabase<CNetTriangle>(conn, Table.Triangles, component.Triangles, cp_commitType);
                                 }
                                 if (rc == false)
                                 {
@@ -680,21 +680,21 @@ namespace lorbeVio
             try
             {
                 // A new commit always gets a fresh Id, replacing the one set by Init.
-                if (commitType == eCommitType.ctNew)
+                if (commitType == eCommitType.Insert)
                 {
                     this.Id = DBHelper.CreateNewId();
                 }
 
                 // The current storage version is always written, not the version that was read.
-                DatabaseWrapper.SetDataRowFieldValue(dr, GeometriesColumns.VersionNumber.ToString(), STORAGE_GEOMETRY_VERSION1.ToString());
-                DatabaseWrapper.SetDataRowFieldValue(dr, GeometriesColumns.ID.ToString(), this.Id);
-                DatabaseWrapper.SetDataRowFieldValue(dr, GeometriesColumns.ParentID.ToString(), this.ProjectId);
-                DatabaseWrapper.SetDataRowFieldValue(dr, GeometriesColumns.Name.ToString(), this.Name);
-                DatabaseWrapper.SetDataRowFieldValue(dr, GeometriesColumns.CoordinateType.ToString(), this.CoordinateType);
-                DatabaseWrapper.SetDataRowFieldValue(dr, GeometriesColumns.Flags.ToString(), this.Flags);
+                DatabaseWrapper.SetDataRowFieldValue(dr, GeometriesColumns._VersionNumber.ToString(), STORAGE_GEOMETRY_VERSION1.ToString());
+                DatabaseWrapper.SetDataRowFieldValue(dr, GeometriesColumns._Id.ToString(), this.Id);
+                DatabaseWrapper.SetDataRowFieldValue(dr, GeometriesColumns._ProjectId.ToString(), this.ProjectId);
+                DatabaseWrapper.SetDataRowFieldValue(dr, GeometriesColumns._Name.ToString(), this.Name);
+                DatabaseWrapper.SetDataRowFieldValue(dr, GeometriesColumns._CoordinateType.ToString(), this.CoordinateType);
+                DatabaseWrapper.SetDataRowFieldValue(dr, GeometriesColumns._Flags.ToString(), this.Flags);
 
-                // Always writes NameIds.Geometry, not the NameId property.
-                DatabaseWrapper.SetDataRowFieldValue(dr, GeometriesColumns.NameId.ToString(), NameIds.Geometry);
+                // Always writes NameIds.Geometries, not the NameId property.
+                DatabaseWrapper.SetDataRowFieldValue(dr, GeometriesColumns._NameId.ToString(), NameIds.Geometries);
 
                 rc = true;
             }

@@ -38,7 +38,7 @@ namespace lorbeVio
             [MarshalAs(UnmanagedType.I4)] public ELSAVIO.Common.Enums.Differential Differential; // default: Grounded
             [MarshalAs(UnmanagedType.R4)] public Single fRange; // default = 10
             [MarshalAs(UnmanagedType.R4)] public Single fPreGain; // default = 1.0f
-            [MarshalAs(UnmanagedType.I4)] public ELSAVIO.Common.Enums.InputWeighting InputWeighting; // default: InputWeighting.Off
+            [MarshalAs(UnmanagedType.I4)] public ELSAVIO.Common.Enums.InputWeighting InputWeighting; // default: InputWeighting.WEIGHTING_NONE
             [MarshalAs(UnmanagedType.R4)] public Single fOffset; // default=0.0f 
             [MarshalAs(UnmanagedType.R4)] public Single fAcqScaleFactor; // default=1.0f 
             [MarshalAs(UnmanagedType.I4)] public ELSAVIO.Common.Enums.netChannelUsage Tacho; // default: Inactive
@@ -54,7 +54,7 @@ namespace lorbeVio
             [MarshalAs(UnmanagedType.R4)] public float fBridgeExcitation; // default = 0.0f
 
             [MarshalAs(UnmanagedType.Bool)] public bool TachoMaster; //default = false
-            [MarshalAs(UnmanagedType.I4)] public ELSAVIO.Common.Enums.TriggerMode TachoTriggerMode; //default = TriggerMode.Positive
+            [MarshalAs(UnmanagedType.I4)] public ELSAVIO.Common.Enums.TriggerMode TachoTriggerMode; //default = TriggerMode.POS_SLOPE
             [MarshalAs(UnmanagedType.R4)] public Single fHysteresis; //default = 0.1
         }
 
@@ -270,21 +270,21 @@ namespace lorbeVio
             _Inputchannel = new stInputchannel();
             _Inputchannel.szName = "InputChannel";
             _Inputchannel.bRecorded = false;
-            _Inputchannel.Usage = ELSAVIO.Common.Enums.InputUsage.Inactive;
-            _Inputchannel.Coupling = ELSAVIO.Common.Enums.Coupling.AC;
-            _Inputchannel.Differential = ELSAVIO.Common.Enums.Differential.Grounded;
+            _Inputchannel.Usage = ELSAVIO.Common.Enums.InputUsage.INPUT_INACTIVE;
+            _Inputchannel.Coupling = ELSAVIO.Common.Enums.Coupling.COUPLING_AC;
+            _Inputchannel.Differential = ELSAVIO.Common.Enums.Differential.ACQ_SINGLE_ENDED;
             _Inputchannel.fRange = 10;
             _Inputchannel.fPreGain = 1.0f;
-            _Inputchannel.InputWeighting = ELSAVIO.Common.Enums.InputWeighting.Off;
+            _Inputchannel.InputWeighting = ELSAVIO.Common.Enums.InputWeighting.WEIGHTING_NONE;
             _Inputchannel.fOffset = 0;
             _Inputchannel.fBridgeExcitation = 0.0f;
             _Inputchannel.fAcqScaleFactor = 1.0f;
-            _Inputchannel.Tacho = ELSAVIO.Common.Enums.netChannelUsage.Inactive;
+            _Inputchannel.Tacho = ELSAVIO.Common.Enums.netChannelUsage.CHANNEL_INACTIVE;
             _Inputchannel.TachoMaster = false;
             _Inputchannel.fTachoPulses = 1.0f;
             _Inputchannel.fTachoLevel = 1.0f;
             _Inputchannel.fHysteresis = 0.1f;
-            _Inputchannel.TachoTriggerMode = ELSAVIO.Common.Enums.TriggerMode.Positive;
+            _Inputchannel.TachoTriggerMode = ELSAVIO.Common.Enums.TriggerMode.POS_SLOPE;
             _Inputchannel.szTachoUnit = "V";
             // Each Init generates a new database id, so a default-constructed channel is never
             // stored under an existing id unless DatabaseId is assigned.
@@ -638,7 +638,7 @@ namespace lorbeVio
                 // Undefined numeric values are replaced by Inactive instead of being stored, so
                 // Tacho only holds defined members when set through this property.
                 ELSAVIO.Common.Enums.netChannelUsage v =
-                    IsTachoEnumDefined((Int32) value) ? value : ELSAVIO.Common.Enums.netChannelUsage.Inactive;
+                    IsTachoEnumDefined((Int32) value) ? value : ELSAVIO.Common.Enums.netChannelUsage.CHANNEL_INACTIVE;
                 _Inputchannel.Tacho = v;
                 Modified = true;
             }

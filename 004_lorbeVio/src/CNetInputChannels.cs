@@ -6,7 +6,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using zalteNia;
 using syraRio;
-using CALDAZA.ORM.Entity;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Logging;
 using ELSAVIO.Common.Database;

@@ -93,13 +93,13 @@ namespace lorbeVio
 		{
 			try
 			{
-				VersionNumber = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(dr, LinesColumns.VersionNumber.ToString()));
-				Id = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, LinesColumns.Id.ToString()));
-				ColorIndex = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(dr, LinesColumns.ColorIndex.ToString()));
-				Visibility = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(dr, LinesColumns.Visibility.ToString()));
-				Node1 = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, LinesColumns.Node1.ToString()));
-				Node2 = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, LinesColumns.Node2.ToString()));
-				Flags = Convert.ToInt64(DatabaseWrapper.GetDataRowFieldValue(dr, LinesColumns.Flags.ToString()));
+				VersionNumber = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(dr, LinesColumns._VersionNumber.ToString()));
+				Id = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, LinesColumns._Id.ToString()));
+				ColorIndex = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(dr, LinesColumns._ColorIndex.ToString()));
+				Visibility = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(dr, LinesColumns._Visibility.ToString()));
+				Node1 = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, LinesColumns._Node1.ToString()));
+				Node2 = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, LinesColumns._Node2.ToString()));
+				Flags = Convert.ToInt64(DatabaseWrapper.GetDataRowFieldValue(dr, LinesColumns._Flags.ToString()));
 
 				// If any column fails to convert, IsNew stays true and the remaining fields keep
 				// their defaults.
@@ -235,7 +235,7 @@ namespace lorbeVio
 
 				// Undeleting does not clear the deleted bit once set.
 				if (deleted)
-					Flags = PBCfg.FlagsSet(Flags, PBCfg.Flags.JureliaProp_Deleted);
+					Flags = PBCfg.FlagsSet(Flags, PBCfg.Flags.Deleted);
 
 				NotifyPropertyChanged("Deleted");
 			}
@@ -268,7 +268,7 @@ namespace lorbeVio
         /// <summary>
         /// CommitToDatabase
         /// </summary>
-        public bool CommitToDatabase(Enums.eCommitType commitType, string projectFilename)
+        public bool CommitToDatabase(ELSAVIO.Common.Enums.eCommitType commitType, string projectFilename)
         {
             // Starts true, so an exception during open or commit is logged yet returned as
             // success.
@@ -298,24 +298,24 @@ namespace lorbeVio
         /// <param name="dr"></param>
         /// <returns>bool</returns>
         /// <remarks>Resets Id property for added items</remarks> 
-        public bool ToDataRow(DataRow dr, Enums.eCommitType commitType)
+        public bool ToDataRow(DataRow dr, ELSAVIO.Common.Enums.eCommitType commitType)
         {
             try
             {
                 // Add replaces the Id with a new one before it is written.
-                if (commitType == Enums.eCommitType.Add)
+                if (commitType == ELSAVIO.Common.Enums.eCommitType.Insert)
                     Id = DBHelper.CreateNewId();
 
-                DatabaseWrapper.SetDataRowFieldValue(dr, LinesColumns.VersionNumber.ToString(), STORAGE_LINEVERSION1.ToString());
-                DatabaseWrapper.SetDataRowFieldValue(dr, LinesColumns.Id.ToString(), Id);
-                DatabaseWrapper.SetDataRowFieldValue(dr, LinesColumns.ComponentId.ToString(), ComponentId);
-                DatabaseWrapper.SetDataRowFieldValue(dr, LinesColumns.GeometryId.ToString(), GeometryId);
-                DatabaseWrapper.SetDataRowFieldValue(dr, LinesColumns.ColorIndex.ToString(), colorIndex);
-                DatabaseWrapper.SetDataRowFieldValue(dr, LinesColumns.Visibility.ToString(), visibility);
+                DatabaseWrapper.SetDataRowFieldValue(dr, LinesColumns._VersionNumber.ToString(), STORAGE_LINEVERSION1.ToString());
+                DatabaseWrapper.SetDataRowFieldValue(dr, LinesColumns._Id.ToString(), Id);
+                DatabaseWrapper.SetDataRowFieldValue(dr, LinesColumns._ComponentId.ToString(), ComponentId);
+                DatabaseWrapper.SetDataRowFieldValue(dr, LinesColumns._GeometryId.ToString(), GeometryId);
+                DatabaseWrapper.SetDataRowFieldValue(dr, LinesColumns._ColorIndex.ToString(), colorIndex);
+                DatabaseWrapper.SetDataRowFieldValue(dr, LinesColumns._Visibility.ToString(), visibility);
 
-                DatabaseWrapper.SetDataRowFieldValue(dr, LinesColumns.Node1.ToString(), Node1);
-                DatabaseWrapper.SetDataRowFieldValue(dr, LinesColumns.Node2.ToString(), Node2);
-                DatabaseWrapper.SetDataRowFieldValue(dr, LinesColumns.Flags.ToString(), flags);
+                DatabaseWrapper.SetDataRowFieldValue(dr, LinesColumns._Node1.ToString(), Node1);
+                DatabaseWrapper.SetDataRowFieldValue(dr, LinesColumns._Node2.ToString(), Node2);
+                DatabaseWrapper.SetDataRowFieldValue(dr, LinesColumns._Flags.ToString(), flags);
 
 				return true;
             }

@@ -182,12 +182,12 @@ namespace lorbeVio
                 if (string.IsNullOrEmpty(progId)) continue;
                 if (!ViewerTypes.Contains(progId)) continue;
 
-                ((dynamic)Par1).Type = netEventParameterType.et_Specific;
+                ((dynamic)Par1).Type = netEventParameterType.EVENT_OBJECT;
                 ((dynamic)Par1).Value = Setup;
 
                 // Par1 and Par2 are created once, and the same Par1 goes to every matching viewer.
                 // A single Par2 instance fills all nine trailing slots.
-                Mng.SendEvent(progId, ManagerEvent.me_ResetConnection, ref Par1, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2);
+                Mng.SendEvent(progId, ManagerEvent.MM_EVENT_RESET_CONNECTION, ref Par1, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2);
             }
         }
 
@@ -208,10 +208,10 @@ namespace lorbeVio
             ProgId = "mpnetanalyser.application";
             ProgId = ProgId.ToLower();
 
-            ((dynamic)Par1).Type = netEventParameterType.et_Specific;
+            ((dynamic)Par1).Type = netEventParameterType.EVENT_OBJECT;
             ((dynamic)Par1).Value = Setup;
 
-            Mng.SendEvent(ProgId, ManagerEvent.me_StartAcquisition, ref Par1, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2);
+            Mng.SendEvent(ProgId, ManagerEvent.MM_EVENT_START_ACQUISITION, ref Par1, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2);
         }
         public static void SendStartAcquisitionEventToAcquisitionConfig(INetManager Mng, INetSetup Setup)
         {
@@ -229,10 +229,10 @@ namespace lorbeVio
             // lowercase.
             ProgId = "mp_soa_ui_newacqconfig.application";
 
-            ((dynamic)Par1).Type = netEventParameterType.et_Specific;
+            ((dynamic)Par1).Type = netEventParameterType.EVENT_OBJECT;
             ((dynamic)Par1).Value = Setup;
 
-            Mng.SendEvent(ProgId, ManagerEvent.me_StartAcquisition, ref Par1, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2);
+            Mng.SendEvent(ProgId, ManagerEvent.MM_EVENT_START_ACQUISITION, ref Par1, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2);
         }
         public static void SendStartAcquisitionEventToViewers(INetManager Mng, List<string> ViewerTypes, INetSetup Setup)
         {
@@ -266,10 +266,10 @@ namespace lorbeVio
                 if (string.IsNullOrEmpty(progId)) continue;
                 if (!ViewerTypes.Contains(progId)) continue;
 
-                ((dynamic)Par1).Type = netEventParameterType.et_Specific;
+                ((dynamic)Par1).Type = netEventParameterType.EVENT_OBJECT;
                 ((dynamic)Par1).Value = Setup;
 
-                Mng.SendEvent(progId, ManagerEvent.me_StartAcquisition, ref Par1, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2);
+                Mng.SendEvent(progId, ManagerEvent.MM_EVENT_START_ACQUISITION, ref Par1, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2);
                 // c is cleared after each send so the loop holds no reference to the component
                 // between iterations.
                 c = null;
@@ -306,7 +306,7 @@ namespace lorbeVio
                 if (!ViewerTypes.Contains(progId)) continue;
 
                 // The stop event carries no setup, so Par1 keeps its default contents.
-                Mng.SendEvent(progId, ManagerEvent.me_StopAcquisition, ref Par1, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2);
+                Mng.SendEvent(progId, ManagerEvent.MM_EVENT_STOP_ACQUISITION, ref Par1, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2);
                 c = null;
             }
         }
@@ -323,7 +323,7 @@ namespace lorbeVio
 
             // This method does not check whether the manager has any components before sending,
             // unlike the other senders.
-            manager.SendEvent(acquisitionConfigId, ManagerEvent.me_StopAcquisition, ref Par1, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2);
+            manager.SendEvent(acquisitionConfigId, ManagerEvent.MM_EVENT_STOP_ACQUISITION, ref Par1, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2);
         }
 
         public static void SendStopAcquisitionEventToMainframe(INetManager Mng)
@@ -340,7 +340,7 @@ namespace lorbeVio
 
             ProgId = "mpnetanalyser.application";
             ProgId = ProgId.ToLower();
-            Mng.SendEvent(ProgId, ManagerEvent.me_StopAcquisition, ref Par1, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2);
+            Mng.SendEvent(ProgId, ManagerEvent.MM_EVENT_STOP_ACQUISITION, ref Par1, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2);
         }
 
         public static void StartNetSOAMonitoring(string strMonitoringFilename, int iPid)
@@ -394,7 +394,7 @@ namespace lorbeVio
                 string id = "mp_soa_cmd_acquisition.application";
                 // The acquisition command component writes its answer back into Par1 through the
                 // ref parameter, so Par1 is inspected after the call.
-                manager.SendEvent(id, ManagerEvent.me_Initialize, ref Par1, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2);
+                manager.SendEvent(id, ManagerEvent.MM_EVENT_INIT_ACQUISITION, ref Par1, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2, ref Par2);
 
                 // Returns TRUE if !no problem!
                 dynamic result = Par1;
@@ -403,7 +403,7 @@ namespace lorbeVio
                     // Only an et_Long answer is treated as a result. Its Value is converted to
                     // bool dynamically, so any other type, a missing answer, or a conversion
                     // failure ends in false.
-                    if (result.Type == netEventParameterType.et_Long)
+                    if (result.Type == netEventParameterType.EVENT_LONG)
                         return result.Value;
                 }
                 return false;

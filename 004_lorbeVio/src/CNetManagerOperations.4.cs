@@ -26,10 +26,10 @@ namespace lorbeVio
             {
                 // The parameters go by ref, so the module can overwrite them; the reply is read
                 // from oArg1 after the call.
-                object oCommand = new CEventParameter {Type = netEventParameterType.Long, Value = 48};
+                object oCommand = new CEventParameter {Type = netEventParameterType.EVENT_LONG, Value = 48};
                 object oArg1 = new CEventParameter();
-                object oClient = new CEventParameter {Type = netEventParameterType.String, Value = clientId};
-                object oViewer = new CEventParameter {Type = netEventParameterType.String, Value = viewerId};
+                object oClient = new CEventParameter {Type = netEventParameterType.EVENT_STRING, Value = clientId};
+                object oViewer = new CEventParameter {Type = netEventParameterType.EVENT_STRING, Value = viewerId};
                 object oEmpty = new CEventParameter();
 
                 // The parameters are built before this check, so a null manager returns false
@@ -39,19 +39,19 @@ namespace lorbeVio
 
                 Logger.Info(string.Empty);
 
-                manager.SendEvent("mp_soa_cmd_acquisition.application", ManagerEvent.ClientViewerLink,
+                manager.SendEvent("mp_soa_cmd_acquisition.application", ManagerEvent.MM_EVENT_CLIENT_VIEWER_LINK,
                                   ref oCommand, ref oArg1, ref oClient,
                                   ref oViewer, ref oEmpty, ref oEmpty, ref oEmpty, ref oEmpty, ref oEmpty, ref oEmpty);
 
 
                 // Success is reported only when the acquisition module writes a Boolean true back
                 // into the second parameter; any other type or a null leaves the result false.
-                if (oArg1 != null && ((dynamic) oArg1).Type == netEventParameterType.Boolean && (bool) ((dynamic) oArg1).Value)
+                if (oArg1 != null && ((dynamic) oArg1).Type == netEventParameterType.EVENT_BOOLEAN && (bool) ((dynamic) oArg1).Value)
                     return true;
                 
                 
                 //there was an error getting request
-                if (oArg1 != null && ((dynamic) oArg1).Type == netEventParameterType.Boolean && !(bool) ((dynamic) oArg1).Value)
+                if (oArg1 != null && ((dynamic) oArg1).Type == netEventParameterType.EVENT_BOOLEAN && !(bool) ((dynamic) oArg1).Value)
                     Logger.Error("Acquisition could not clean requests");
                
             }
@@ -82,7 +82,7 @@ namespace lorbeVio
             // The same object is passed for all the trailing slots, so a value written into any of
             // them is seen in all of them; only commandEvent is read for the answer.
             Manager.SendEvent("mp_soa_cmd_acquisition.application", 
-                ManagerEvent.SetupCommand,
+                ManagerEvent.MM_EVENT_INIT_ACQUISITION_BUTTONS,
                 ref commandEvent, ref eventParam1,
                 ref eventParam1, ref eventParam1,
                 ref eventParam1, ref eventParam1,
@@ -91,7 +91,7 @@ namespace lorbeVio
 
 
             //answer can be true or false
-            if (commandEvent != null && ((dynamic)commandEvent).Type == netEventParameterType.Boolean)
+            if (commandEvent != null && ((dynamic)commandEvent).Type == netEventParameterType.EVENT_BOOLEAN)
                 Acquisition = (bool)((dynamic)commandEvent).Value;
 
             return Acquisition;

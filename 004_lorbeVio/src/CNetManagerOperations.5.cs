@@ -1,5 +1,4 @@
 using System;
-using mpCommonAssembly;
 using zalteNia;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Enums;
@@ -25,13 +24,13 @@ namespace lorbeVio
 
             {
                 var withBlock = (CEventParameter)oParam;
-                withBlock.Type = netEventParameterType.netBool;
+                withBlock.Type = netEventParameterType.EVENT_BOOLEAN;
                 withBlock.Value = CloseApplication;
             }
 
             // The same oNothing object is passed by ref for all eight unused slots, so anything
             // the receiver writes to one of them shows up in all of them.
-            Manager.SendEvent("mp_soa_cmd_acquisition.application", ManagerEvent.CloseProcess, ref oParam, ref oTemp, ref oNothing, 
+            Manager.SendEvent("mp_soa_cmd_acquisition.application", ManagerEvent.MM_EVENT_CLOSE_ACQUISITION_PROCESSES, ref oParam, ref oTemp, ref oNothing, 
                 ref oNothing, ref oNothing, ref oNothing, ref oNothing, ref oNothing, ref oNothing, ref oNothing);
 
             // The result is read from the second slot. It counts only if the receiver left it as a
@@ -39,7 +38,7 @@ namespace lorbeVio
             // closed" apart from "no answer".
             if (oTemp != null)
             {
-                if (((CEventParameter)oTemp).Type == netEventParameterType.netBool)
+                if (((CEventParameter)oTemp).Type == netEventParameterType.EVENT_BOOLEAN)
                 {
                     functionReturnValue = (bool)(((CEventParameter)oTemp).Value);
                 }
@@ -82,9 +81,9 @@ namespace lorbeVio
 
                             var withBlock = (CEventParameter)oTemp;
                             bool oTempCreated = false;
-                            withBlock.Type = netEventParameterType.netBool;
+                            withBlock.Type = netEventParameterType.EVENT_BOOLEAN;
                             withBlock.Value = oTempCreated;
-                            Manager.SendEvent("mp_soa_ui_newacqconfig.application", ManagerEvent.GetSetupsCreated,
+                            Manager.SendEvent("mp_soa_ui_newacqconfig.application", ManagerEvent.MM_EVENT_GET_SETUPS_CREATED,
                                 ref oTemp, ref temp, ref temp, ref temp, ref temp, ref temp,ref temp, ref temp, ref temp, ref temp);
                             // The receiver reports its answer by overwriting Value in the first
                             // parameter. The false put there beforehand is what remains if it does
@@ -138,7 +137,7 @@ namespace lorbeVio
                 InvokeNewSetup(Manager, sDefaultName, "User");
 
                 oTemp = new CEventParameter();
-                Manager.SendEvent("mp_soa_ui_newacqconfig.application", ManagerEvent.RefreshGridsAll, 
+                Manager.SendEvent("mp_soa_ui_newacqconfig.application", ManagerEvent.MM_EVENT_REFRESH_GRIDS_ALL, 
                     ref oTemp , ref oTemp, ref oTemp, ref oTemp, ref oTemp, ref oTemp, ref oTemp, ref oTemp, ref oTemp, ref oTemp);
 
                 InitializeAcquisition(Manager);
@@ -204,7 +203,7 @@ namespace lorbeVio
                 temp_2 = new CEventParameter();
                 {
                     var withBlock = (CEventParameter)temp_2;
-                    withBlock.Type = netEventParameterType.netInt;
+                    withBlock.Type = netEventParameterType.EVENT_INTEGER;
                     withBlock.Value = 1;
                 }
 
@@ -212,7 +211,7 @@ namespace lorbeVio
                 temp_3 = new CEventParameter();
                 {
                     var withBlock = (CEventParameter)temp_3;
-                    withBlock.Type = netEventParameterType.netString;
+                    withBlock.Type = netEventParameterType.EVENT_STRING;
                     withBlock.Value = Arg2;
                 }
 
@@ -220,13 +219,13 @@ namespace lorbeVio
                 oNothing = new CEventParameter();
                 {
                     var withBlock = (CEventParameter)oNothing;
-                    withBlock.Type = netEventParameterType.netString;
+                    withBlock.Type = netEventParameterType.EVENT_STRING;
                     withBlock.Value = Arg3;
                 }
 
                 // The event goes straight to the component through OnEvent instead of being routed
                 // by ProgId through the manager.
-                mComponent.OnEvent(ManagerEvent.UpdateTableRow, ref temp_2, ref temp_3, ref oNothing, 
+                mComponent.OnEvent(ManagerEvent.MM_EVENT_UPDATE_TABLE_ROW, ref temp_2, ref temp_3, ref oNothing, 
                     ref temp, ref temp, ref temp, ref temp, ref temp, ref temp, ref temp);
             }
 
@@ -245,7 +244,7 @@ namespace lorbeVio
 
                 // xData goes out as an empty parameter, and the return value only shows that
                 // sending did not throw.
-                manager.SendEvent("mp_soa_cmd_acquisition.application", ManagerEvent.LockAcqAlgorithmModes, 
+                manager.SendEvent("mp_soa_cmd_acquisition.application", ManagerEvent.MM_EVENT_RETRIEVEONLINESAVEDMEASUREMENTS, 
                         ref xData,ref oTemp, ref oTemp, ref oTemp, ref oTemp, ref oTemp, ref oTemp, ref oTemp, ref oTemp, ref oTemp);
 
                 return true;
@@ -263,42 +262,42 @@ namespace lorbeVio
         /// </summary>
         public static void AddNewWorkspace(INetManager manager)
         {
-            RefreshBrowser(manager, ProjectBrowserSectionType.Projects, ProjectBrowserActionType.InsertRecord, "");
+            RefreshBrowser(manager, ProjectBrowserSectionType.eProjects, ProjectBrowserActionType.Add, "");
         }
         
         public static void RefreshBrowserAll(INetManager manager)
         {
-            RefreshBrowser(manager, ProjectBrowserSectionType.All, ProjectBrowserActionType.LoadAllBrowser, "");
+            RefreshBrowser(manager, ProjectBrowserSectionType.eAll, ProjectBrowserActionType.Refresh, "");
         }
 
         public static void RefreshBrowserWorkspaceAdded(INetManager manager, string workspaceDatabaseID)
         {
-            RefreshBrowser(manager, ProjectBrowserSectionType.Projects, ProjectBrowserActionType.Added, workspaceDatabaseID);
+            RefreshBrowser(manager, ProjectBrowserSectionType.eProjects, ProjectBrowserActionType.Added, workspaceDatabaseID);
         }
         
         public static void RefreshBrowserMeasurementsAdded(INetManager manager, string workspaceDatabaseID)
         {
-            RefreshBrowser(manager, ProjectBrowserSectionType.Measurements, ProjectBrowserActionType.Added, workspaceDatabaseID);
+            RefreshBrowser(manager, ProjectBrowserSectionType.eMeasurements, ProjectBrowserActionType.Added, workspaceDatabaseID);
         }
 
         public static void RefreshBrowserWorkspaceRefresh(INetManager manager, string workspaceDatabaseID)
         {
-            RefreshBrowser(manager, ProjectBrowserSectionType.Projects, ProjectBrowserActionType.LoadAllBrowser, workspaceDatabaseID);
+            RefreshBrowser(manager, ProjectBrowserSectionType.eProjects, ProjectBrowserActionType.Refresh, workspaceDatabaseID);
         }
 
         public static void RefreshBrowserMeasurementRefresh(INetManager manager, string measurementDatabaseID)
         {
-            RefreshBrowser(manager, ProjectBrowserSectionType.MeasurementSetup, ProjectBrowserActionType.LoadAllBrowser, measurementDatabaseID);
+            RefreshBrowser(manager, ProjectBrowserSectionType.eMeasurement, ProjectBrowserActionType.Refresh, measurementDatabaseID);
         }
 
         public static void RefreshBrowserMeasurementDelete(INetManager manager, string measurementDatabaseID)
         {
-            RefreshBrowser(manager, ProjectBrowserSectionType.MeasurementSetup, ProjectBrowserActionType.Delete, measurementDatabaseID);
+            RefreshBrowser(manager, ProjectBrowserSectionType.eMeasurement, ProjectBrowserActionType.Delete, measurementDatabaseID);
         }
 
         public static void RefreshBrowserGeometriesAdded(INetManager manager, string projectDatabaseID)
         {
-            RefreshBrowser(manager, ProjectBrowserSectionType.Geometries, ProjectBrowserActionType.Added, projectDatabaseID);
+            RefreshBrowser(manager, ProjectBrowserSectionType.eGeometries, ProjectBrowserActionType.Added, projectDatabaseID);
         }
     }
 }

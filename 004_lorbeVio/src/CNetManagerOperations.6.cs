@@ -2,7 +2,6 @@ using zalteNia;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Enums;
 using ELSAVIO.Common.Logging;
-using lorbeVio.Views;
 using mpNetDispatch;
 using velleNo;
 using System;
@@ -30,8 +29,8 @@ namespace lorbeVio
             string projectDatabaseID)
         {
             RefreshBrowser(manager,
-                ProjectBrowserSectionType.ProjectBrowserSectionModes,
-                ProjectBrowserActionType.ProjectBrowserActionModesAdded,
+                ProjectBrowserSectionType.eModes,
+                ProjectBrowserActionType.Added,
                 projectDatabaseID);
         }
 
@@ -40,8 +39,8 @@ namespace lorbeVio
         /// </summary>
         public static void RefreshBrowser(
             INetManager manager,
-            ProjectBrowserSectionType Section = ProjectBrowserSectionType.ProjectBrowserSectionAll,
-            ProjectBrowserActionType Action = ProjectBrowserActionType.ProjectBrowserActionRefresh,
+            ProjectBrowserSectionType Section = ProjectBrowserSectionType.eAll,
+            ProjectBrowserActionType Action = ProjectBrowserActionType.Refresh,
             string databaseId = "")
         {
             try
@@ -56,30 +55,30 @@ namespace lorbeVio
                 // without sending anything and without logging.
                 if (manager == null) return;
 
-                ((dynamic)SectionParam).Type = netEventParameterType.netEventParameterTypeNumber;
+                ((dynamic)SectionParam).Type = netEventParameterType.EVENT_INTEGER;
                 ((dynamic)SectionParam).Value = (int)Section;
 
-                ((dynamic)DatabaseIdParam).Type = netEventParameterType.netEventParameterTypeString;
+                ((dynamic)DatabaseIdParam).Type = netEventParameterType.EVENT_STRING;
                 ((dynamic)DatabaseIdParam).Value = databaseId;
 
-                ((dynamic)ActionParam).Type = netEventParameterType.netEventParameterTypeNumber;
+                ((dynamic)ActionParam).Type = netEventParameterType.EVENT_INTEGER;
                 ((dynamic)ActionParam).Value = (int)Action;
 
                 // LocationAddParam is given a type and value only for a ModesAdded action on the
                 // Modes or UserPrograms section. In every other case it is sent as a freshly
                 // created parameter.
-                if ((Section == ProjectBrowserSectionType.ProjectBrowserSectionUserPrograms
-                    || Section == ProjectBrowserSectionType.ProjectBrowserSectionModes)
-                    && Action == ProjectBrowserActionType.ProjectBrowserActionModesAdded)
+                if ((Section == ProjectBrowserSectionType.eUserPrograms
+                    || Section == ProjectBrowserSectionType.eModes)
+                    && Action == ProjectBrowserActionType.Added)
                 {
-                    ((dynamic)LocationAddParam).Type = netEventParameterType.netEventParameterTypeString;
+                    ((dynamic)LocationAddParam).Type = netEventParameterType.EVENT_STRING;
                     ((dynamic)LocationAddParam).Value = databaseId;
                 }
 
                 // The UserData section uses a different manager event from every other section.
-                ManagerEvent managerEventToUse = Section == ProjectBrowserSectionType.ProjectBrowserSectionUserData
-                    ? ManagerEvent.ManagerEventNumber117
-                    : ManagerEvent.ManagerEventNumber51;
+                ManagerEvent managerEventToUse = Section == ProjectBrowserSectionType.eUserData
+                    ? ManagerEvent.MM_EVENT_REFRESH_BROWSERSETUPS
+                    : ManagerEvent.MM_EVENT_REFRESH_PROJECTBROWSER;
 
                 // The same ReturnValue object fills all the remaining by-ref slots of the event.
                 manager.SendEvent(
@@ -288,7 +287,7 @@ namespace lorbeVio
             if (Component != null)
             {
                 Component.Visible = true;
-                CommandLine.Type = netEventParameterType.netEventParameterTypeString;
+                CommandLine.Type = netEventParameterType.EVENT_STRING;
                 CommandLine.Value = $"{filename}";
                 try
                 {
@@ -398,17 +397,17 @@ namespace lorbeVio
 
                     if (Component != null)
                     {
-                        CommandLine.Type = netEventParameterType.netEventParameterTypeString;
+                        CommandLine.Type = netEventParameterType.EVENT_STRING;
                         // The path is wrapped in double quotes so a script path containing spaces
                         // reaches the component as a single argument.
                         CommandLine.Value = $"\"{strFile}\"";
-                        EntryPoint.Type = netEventParameterType.netEventParameterTypeString;
+                        EntryPoint.Type = netEventParameterType.EVENT_STRING;
                         EntryPoint.Value = "";
-                        TimeOut.Type = netEventParameterType.netEventParameterTypeNumber;
+                        TimeOut.Type = netEventParameterType.EVENT_INTEGER;
                         // TimeOut is set to -1 and EntryPoint to an empty string when the
                         // component is executed.
                         TimeOut.Value = -1;
-                        Return.Type = netEventParameterType.netEventParameterTypeBoolean;
+                        Return.Type = netEventParameterType.EVENT_BOOLEAN;
                         Return.Value = false;
                         try
                         {

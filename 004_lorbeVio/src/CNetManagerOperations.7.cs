@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Data.SQLite;
 using ELSAVIO.Common;
 using System.Threading;
-using zalteNia.Util;
 
 namespace lorbeVio
 {
@@ -37,18 +36,18 @@ namespace lorbeVio
             object emptyParameter = new CEventParameter();
             object resultParameter = new CEventParameter();
 
-            ((dynamic)tabParameter).Type = netEventParameterType.netEventParameterType_String;
+            ((dynamic)tabParameter).Type = netEventParameterType.EVENT_STRING;
             ((dynamic)tabParameter).Value = strTab;
 
-            ((dynamic)itemParameter).Type = netEventParameterType.netEventParameterType_String;
+            ((dynamic)itemParameter).Type = netEventParameterType.EVENT_STRING;
             ((dynamic)itemParameter).Value = strItem;
 
-            ((dynamic)resultParameter).Type = netEventParameterType.netEventParameterType_Boolean;
+            ((dynamic)resultParameter).Type = netEventParameterType.EVENT_BOOLEAN;
             ((dynamic)resultParameter).Value = bReturn;
 
             // The event goes to the acquisition setup dialog. The dialog's answer comes back
             // through the by-ref resultParameter, which is initialised to false.
-            Manager.SendEvent(CApplicationNames.mp_soa_ui_newacqconfig, ManagerEvent.ManagerEvent_ActivateDialogItem, ref tabParameter,
+            Manager.SendEvent(ComponentsIDs.AcquisitionConfigProgId, ManagerEvent.MM_EVENT_ACTIVATE_SETUP_TAB_ITEM, ref tabParameter,
                         ref itemParameter, ref emptyParameter, ref resultParameter, ref emptyParameter, ref emptyParameter, ref emptyParameter, ref emptyParameter, ref emptyParameter, ref emptyParameter);
 
 
@@ -296,7 +295,7 @@ namespace lorbeVio
                     object ArrayIndex = i - 1;
                     // The collection is indexed from zero while the loop counts from 1. Channels
                     // whose Usage is eUsage_None are not counted.
-                    if (setup.InputChannels[ArrayIndex].Usage != eUsage.eUsage_None)
+                    if (setup.InputChannels[ArrayIndex].Usage != InputUsage.INPUT_INACTIVE)
                         NumberOfActiveChannels++;
                 }
             }

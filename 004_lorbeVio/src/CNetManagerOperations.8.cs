@@ -1,8 +1,6 @@
 using ELSAVIO.Common.Enums;
 using ELSAVIO.Common.Logging;
-using ELSAVIO.Common.Miscellaneous;
 using mpNetDispatch;
-using mpNetUi;
 using System;
 using System.Linq;
 using System.Runtime.InteropServices;
@@ -33,16 +31,16 @@ namespace lorbeVio
 
                 if (manager == null) return true;
 
-                ((dynamic)oTypeParm).Type = netEventParameterType.netSet;
+                ((dynamic)oTypeParm).Type = netEventParameterType.EVENT_INTEGER;
                 ((dynamic)oTypeParm).Value = 8;
-                ((dynamic)oTempBoolParm).Type = netEventParameterType.netBoolean;
+                ((dynamic)oTempBoolParm).Type = netEventParameterType.EVENT_BOOLEAN;
                 ((dynamic)oTempBoolParm).Value = false;
 
                 // The tenth-from-last slots all share oReturnParm; only oTypeParm and
                 // oTempBoolParm carry meaning, and the reply is read back from oTempBoolParm
                 // through the ref argument.
                 manager.SendEvent("mp_soa_cmd_project.application",
-                    ManagerEvent.CloseCurrentProject, ref oTypeParm, ref oTempBoolParm,
+                    ManagerEvent.MM_EVENT_CLOSE_PROJECT, ref oTypeParm, ref oTempBoolParm,
                     ref oReturnParm, ref oReturnParm, ref oReturnParm, ref oReturnParm,
                     ref oReturnParm, ref oReturnParm, ref oReturnParm, ref oReturnParm);
 
@@ -50,7 +48,7 @@ namespace lorbeVio
                 // so the project is reported as not closable.
                 if (((dynamic)oTempBoolParm) != null)
                 {
-                    if (((dynamic)oTempBoolParm).Type == netEventParameterType.netBoolean)
+                    if (((dynamic)oTempBoolParm).Type == netEventParameterType.EVENT_BOOLEAN)
                         bExit = (bool)((dynamic)oTempBoolParm).Value;
                 }
             }
@@ -163,20 +161,20 @@ namespace lorbeVio
                 object oFile = new CEventParameter();
                 object oSuccess = new CEventParameter();
 
-                ((dynamic)oSetMode).Type = netEventParameterType.netSet;
+                ((dynamic)oSetMode).Type = netEventParameterType.EVENT_INTEGER;
                 ((dynamic)oSetMode).Value = 9;
 
                 // An empty or null path leaves oFile untyped, and the event is still sent.
                 if (!string.IsNullOrEmpty(strFile))
                 {
-                    ((dynamic)oFile).Type = netEventParameterType.netString;
+                    ((dynamic)oFile).Type = netEventParameterType.EVENT_STRING;
                     ((dynamic)oFile).Value = @strFile;
                 }
 
                 // The project component receives the mode in oSetMode and the path in oFile, and
                 // answers through oSuccess; the remaining slots share one unused parameter.
                 _Manager.SendEvent("mp_soa_cmd_project.application",
-                    ManagerEvent.CloseCurrentProject, ref oSetMode, ref oFile,
+                    ManagerEvent.MM_EVENT_CLOSE_PROJECT, ref oSetMode, ref oFile,
                     ref oSuccess, ref TempParmType, ref TempParmType, ref TempParmType,
                     ref TempParmType, ref TempParmType, ref TempParmType, ref TempParmType);
 
@@ -185,7 +183,7 @@ namespace lorbeVio
                 // returned.
                 CEventParameter parameter = oSuccess as CEventParameter;
 
-                if (parameter.Type == netEventParameterType.netBoolean)
+                if (parameter.Type == netEventParameterType.EVENT_BOOLEAN)
                     return System.Convert.ToBoolean(parameter.Value);
 
                 return false;
@@ -218,23 +216,23 @@ namespace lorbeVio
                 object oFile = new CEventParameter();
                 object oSuccess = new CEventParameter();
 
-                ((dynamic)oSetMode).Type = netEventParameterType.netSet;
+                ((dynamic)oSetMode).Type = netEventParameterType.EVENT_INTEGER;
                 ((dynamic)oSetMode).Value = 10;
 
                 if (!string.IsNullOrEmpty(strFile))
                 {
-                    ((dynamic)oFile).Type = netEventParameterType.netString;
+                    ((dynamic)oFile).Type = netEventParameterType.EVENT_STRING;
                     ((dynamic)oFile).Value = @strFile;
                 }
 
                 _Manager.SendEvent("mp_soa_cmd_project.application",
-                    ManagerEvent.CloseCurrentProject, ref oSetMode, ref oFile,
+                    ManagerEvent.MM_EVENT_CLOSE_PROJECT, ref oSetMode, ref oFile,
                     ref oSuccess, ref TempParmType, ref TempParmType, ref TempParmType,
                     ref TempParmType, ref TempParmType, ref TempParmType, ref TempParmType);
 
                 CEventParameter parameter = oSuccess as CEventParameter;
 
-                if (parameter.Type == netEventParameterType.netBoolean)
+                if (parameter.Type == netEventParameterType.EVENT_BOOLEAN)
                     return System.Convert.ToBoolean(parameter.Value);
 
                 return false;

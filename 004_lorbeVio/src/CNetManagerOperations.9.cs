@@ -39,26 +39,26 @@ namespace lorbeVio
                 object oArg5 = new mpNetDispatch.CEventParameter();
 
                 //  set command
-                ((dynamic)oArg2).Type = ELSAVIO.Common.Enums.netEventParameterType.nepBoolean;
+                ((dynamic)oArg2).Type = ELSAVIO.Common.Enums.netEventParameterType.EVENT_BOOLEAN;
                 ((dynamic)oArg2).Value = 6;
 
                 // An empty file or loader leaves that parameter untyped instead of sending an
                 // empty string.
                 if (!string.IsNullOrEmpty(strFile))
                 {
-                    ((dynamic)oArg3).Type = ELSAVIO.Common.Enums.netEventParameterType.nepString;
+                    ((dynamic)oArg3).Type = ELSAVIO.Common.Enums.netEventParameterType.EVENT_STRING;
                     ((dynamic)oArg3).Value = strFile;
                 }
 
                 if (!string.IsNullOrEmpty(strLoader))
                 {
-                    ((dynamic)oArg4).Type = ELSAVIO.Common.Enums.netEventParameterType.nepString;
+                    ((dynamic)oArg4).Type = ELSAVIO.Common.Enums.netEventParameterType.EVENT_STRING;
                     ((dynamic)oArg4).Value = strLoader;
                 }
 
                 // Argument order matters. oArg2 carries the command, oArg3 the file, oArg4 the
                 // loader and oArg5 receives the result. The shared oArg1 fills unused slots.
-                _Manager.SendEvent("mp_soa_cmd_project.application", ELSAVIO.Common.Enums.ManagerEvent.netCommandDB,
+                _Manager.SendEvent("mp_soa_cmd_project.application", ELSAVIO.Common.Enums.ManagerEvent.MM_EVENT_REMOTE_CMD,
                     ref oArg2, ref oArg3, ref oArg4,  ref oArg5, ref oArg1, ref oArg1, ref oArg1, ref oArg1, 
                     ref oArg1, ref oArg1);
 
@@ -68,7 +68,7 @@ namespace lorbeVio
                 // Success needs oArg5 to come back typed nepShort with a value that converts to
                 // true; any other type counts as failure, and that includes the empty parameter
                 // left untouched.
-                return (oResult.Type == ELSAVIO.Common.Enums.netEventParameterType.nepShort) ?
+                return (oResult.Type == ELSAVIO.Common.Enums.netEventParameterType.EVENT_INTEGER) ?
                     Convert.ToBoolean(oResult.Value) : false;
             }
             catch (System.Exception oE)
@@ -182,12 +182,12 @@ namespace lorbeVio
                 // cannot take null.
                 object oNull = new mpNetDispatch.CEventParameter()
                 {
-                    Type = netEventParameterType.nepNumeric
+                    Type = netEventParameterType.EVENT_INTEGER
                 };
 
                 mpNetDispatch.CEventParameter oReturnParameter = new mpNetDispatch.CEventParameter()
                 {
-                    Type = netEventParameterType.nepDouble
+                    Type = netEventParameterType.EVENT_DOUBLE
                 };
                 object oReturn = oReturnParameter;
 
@@ -195,7 +195,7 @@ namespace lorbeVio
                 if (cComponent == null)
                     return false;
 
-                cComponent.OnEvent(ManagerEvent.netCommandGetLifeTime, ref oReturn,
+                cComponent.OnEvent(ManagerEvent.MM_EVENT_GET_WINDOW_LIFETIME, ref oReturn,
                     ref oNull, ref oNull, ref oNull, ref oNull, ref oNull, ref oNull, ref oNull, ref oNull, ref oNull);
 
                 // Read from oReturnParameter and not oReturn. The component fills the same object

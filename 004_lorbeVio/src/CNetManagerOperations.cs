@@ -8,20 +8,16 @@ using AxXtremeCommandBars;
 using XtremeCommandBars;
 using syraRio;
 using zalteNia;
-using mpCommonAssembly;
 using mpNetDispatch;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Enums;
 using ELSAVIO.Common.Logging;
-using mpUnitTable;
 using System.IO;
 using System.Xml.Linq;
 using System.Windows.Forms;
 using MathNet.Numerics.Statistics;
-using mpNetSettings;
 using System.Diagnostics;
 using System.Dynamic;
-using mpNetDSP;
 
 namespace lorbeVio {
 	public static partial class CNetManagerOperations {
@@ -60,14 +56,14 @@ namespace lorbeVio {
           
             // The integer parameter 1 is what Active_Proc is sent with here; the setup comes back
             // in aVarSetup and the success flag in aVarReturn.
-            aVarParams.Type = netEventParameterType.mp_Integer;
+            aVarParams.Type = netEventParameterType.EVENT_INTEGER;
             aVarParams.Value = 1;
 			Manager.SendEvent("mp_soa_cmd_acquisition.application", 
-				ManagerEvent.Active_Proc, ref aVarParams, ref aVarSetup, ref aVarReturn, ref aVarNA, ref aVarNA, ref aVarNA, ref aVarNA, ref aVarNA, ref aVarNA, ref aVarNA);
+				ManagerEvent.MM_EVENT_SET_DEFAULT_SETUP, ref aVarParams, ref aVarSetup, ref aVarReturn, ref aVarNA, ref aVarNA, ref aVarNA, ref aVarNA, ref aVarNA, ref aVarNA, ref aVarNA);
 
 			// Every failure path returns null and logs; callers must check for null rather than
 			// expect an exception.
-			if (aVarReturn.Type != netEventParameterType.mp_Boolean) {
+			if (aVarReturn.Type != netEventParameterType.EVENT_BOOLEAN) {
                 Logger.Error("CreateDefaultSetup - aVarReturn.Type not boolean");
                 return iRetval; //success is a Boolean
 			}
@@ -77,7 +73,7 @@ namespace lorbeVio {
                 Logger.Error("@@CreateDefaultSetup - aVarReturn.value = false");
                 return iRetval;
 			}
-            if (aVarSetup.Type != netEventParameterType.mp_ListSetup) {
+            if (aVarSetup.Type != netEventParameterType.EVENT_OBJECT) {
                 Logger.Error("@@CreateDefaultSetup - aVarSetup.Type not object");
                 return iRetval; //   mp_ListSetup is Index 7
             }

@@ -14,6 +14,7 @@ using System.Windows.Forms;
 using System.IO.MemoryMappedFiles;
 using ELSAVIO.Common.Logging;
 using ELSAVIO.Common.Enums;
+using FunctionType = ELSAVIO.Common.Enums.FunctionType;
 
 namespace lorbeVio
 {
@@ -78,10 +79,10 @@ namespace lorbeVio
 
         private Dictionary<WeightingType, List<double>> CollectionWeightValueLists = new Dictionary<WeightingType, List<double>>()
         {
-            { WeightingType.wtA, CNetMeasurement.WeightTypeA },
-            { WeightingType.wtB, CNetMeasurement.WeightTypeB },
-            { WeightingType.wtC, CNetMeasurement.WeightTypeC },
-            { WeightingType.wtZ, CNetMeasurement.WeightTypeZ }
+            { WeightingType.WEIGHTING_A, CNetMeasurement.WeightTypeA },
+            { WeightingType.WEIGHTING_B, CNetMeasurement.WeightTypeB },
+            { WeightingType.WEIGHTING_C, CNetMeasurement.WeightTypeC },
+            { WeightingType.WEIGHTING_Z, CNetMeasurement.WeightTypeZ }
         };
 
         #endregion
@@ -261,49 +262,49 @@ namespace lorbeVio
 
                 _Header.szSoftwareRevision = GetSoftwareRevision();
 
-                _Header.szName = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.Name.ToString(), null));
+                _Header.szName = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._Name.ToString(), null));
 
                 // The Id from the row replaces the one Init generated, but _strUniqueId keeps the
                 // value Init assigned.
-                Id = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.Id.ToString(), null));
+                Id = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._Id.ToString(), null));
 
                 Id = Id;
-                _Header.FunctionType = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.FunctionType.ToString(), null));
-                _Header.boolRespDofNegative = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.RespDofNegative.ToString(), null));
-                _Header.sRespChan = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.RespChan.ToString(), null));
-                _Header.szRespLabel = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.RespLabel.ToString(), null));
-                _Header.sRefChan = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.RefChan.ToString(), null));
-                _Header.szRefLabel = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.RefLabel.ToString(), null));
-                _Header.xAxisType = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.XAxisType.ToString(), null));
-                _Header.fXStart = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.XStart.ToString(), null));
-                _Header.fXIncr = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.XIncr.ToString(), null));
-                _Header.szXDimension = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.XDimension.ToString(), null));
-                _Header.szXUnit = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.XUnit.ToString(), null));
-                _Header.lNPoints = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.NDataPoints.ToString(), null));
-                _Header.boolYComplex = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.YComplex.ToString(), null));
-                _Header.szYDimension = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.YDimension.ToString(), null));
-                _Header.szYUnit = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.YUnit.ToString(), null));
-                _Header.AverageType = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.AverageType.ToString(), null));
-                _Header.fAvgParam = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.AverageParam.ToString(), null));
-                _Header.siAvgCount = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.AverageCount.ToString(), null));
-                _Header.fOverlap = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.Overlap.ToString(), null));
-                _Header.WindowType = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.WindowType.ToString(), null));
-                _Header.fWinParam = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.WindowParam.ToString(), null));
-                _Header.szMeasTime = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.MeasTime.ToString(), null));
-                _Header.szTestId = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.TestId.ToString(), null));
-                _Header.szFunctionQualifier = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.FunctionQualifier.ToString(), null));
-                _Header.szAcousticWeighting = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.AcousticWeighting.ToString(), null));
-                _Header.szEnvironment = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.Environment.ToString(), null));
-                _Header.szUserId = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.UserId.ToString(), null));
-                _Header.fOrder = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.Order.ToString(), null));
-                _Header.fRPM = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.RPM.ToString(), null));
-                _Header.fZ = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.Z.ToString(), null));
-                _Header.szZDimension = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.ZDimension.ToString(), null));
-                _Header.szZUnit = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.ZUnit.ToString(), null));
+                _Header.FunctionType = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._FunctionType.ToString(), null));
+                _Header.boolRespDofNegative = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._RespDofNegative.ToString(), null));
+                _Header.sRespChan = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._ResponseChannel.ToString(), null));
+                _Header.szRespLabel = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._Response.ToString(), null));
+                _Header.sRefChan = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._ReferenceChannel.ToString(), null));
+                _Header.szRefLabel = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._Reference.ToString(), null));
+                _Header.xAxisType = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._XAxisType.ToString(), null));
+                _Header.fXStart = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._XStart.ToString(), null));
+                _Header.fXIncr = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._XIncrement.ToString(), null));
+                _Header.szXDimension = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._XDimension.ToString(), null));
+                _Header.szXUnit = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._UnitX.ToString(), null));
+                _Header.lNPoints = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._Size.ToString(), null));
+                _Header.boolYComplex = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._Complex.ToString(), null));
+                _Header.szYDimension = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._YDimension.ToString(), null));
+                _Header.szYUnit = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._UnitY.ToString(), null));
+                _Header.AverageType = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._AverageType.ToString(), null));
+                _Header.fAvgParam = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._AveragingParameter.ToString(), null));
+                _Header.siAvgCount = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._Averages.ToString(), null));
+                _Header.fOverlap = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._Overlap.ToString(), null));
+                _Header.WindowType = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._WindowType.ToString(), null));
+                _Header.fWinParam = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._WindowParameter.ToString(), null));
+                _Header.szMeasTime = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._MeasurementTime.ToString(), null));
+                _Header.szTestId = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._TestId.ToString(), null));
+                _Header.szFunctionQualifier = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._FunctionQualifier.ToString(), null));
+                _Header.szAcousticWeighting = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._AcousticWeighting.ToString(), null));
+                _Header.szEnvironment = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._Environment.ToString(), null));
+                _Header.szUserId = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._UserId.ToString(), null));
+                _Header.fOrder = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._Order.ToString(), null));
+                _Header.fRPM = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._RPM.ToString(), null));
+                _Header.fZ = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._Z.ToString(), null));
+                _Header.szZDimension = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._ZDimension.ToString(), null));
+                _Header.szZUnit = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._UnitZ.ToString(), null));
 
                 //Measurement parameters
                 byte[] byteArray = null;
-                byteArray = GetByteArray(MeasurementsColumns.ParametersBlob.ToString());
+                byteArray = GetByteArray(MeasurementsColumns._Parameters.ToString());
 
                 // An empty or absent parameters blob leaves the default empty parameter list from
                 // Init in place.
@@ -319,7 +320,7 @@ namespace lorbeVio
                 }
 
                 //Measurement signal range
-                byteArray = GetByteArray(MeasurementsColumns.SignalRangeBlob.ToString());
+                byteArray = GetByteArray(MeasurementsColumns._SignalRange.ToString());
                 // Unlike the parameters, a zero-length signal range blob is still passed to
                 // ReadBlob; only a missing value keeps the default range.
                 if (byteArray != null)
@@ -328,22 +329,22 @@ namespace lorbeVio
                     _SignalRange.ReadBlob(byteArray);
                 };
 
-                _Header.fBandwidthCorrectionFactor = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.BandwidthCorrectionFactor.ToString(), null));
-                _Header.lPower = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.Power.ToString(), null));
-                _Header.Overload = (RangeInfo)Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.RangeInfo.ToString(), null));
-                _Header.szStorageUnitX = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.XStorageUnit.ToString(), null));
-                _Header.szStorageUnitY = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.YStorageUnit.ToString(), null));
-                _Header.szClsidLoader = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.ClsidLoader.ToString(), null));
-                _Header.szChannelFileID = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.ChannelFileId.ToString(), null));
-                _Header.bIsUncompleted = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.IsUncompleted.ToString(), null));
-                _Header.bIsUsefullData = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.IsUsefullData.ToString(), null));
-                _Header.fCompressionFactor = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.CompressionFactor.ToString(), null));
-                _Header.bCheckOnUnicId = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.CheckOnUnicId.ToString(), null));
-                _Header.lFileSamples = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.FileSamples.ToString(), null));
-                _Header.Usage = (InputUsage)Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.Usage.ToString(), null));
-                _Header.szOriginWorkspace = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.OriginWorkspace.ToString(), null));
-                _Header.fdBRef = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.Bref.ToString(), null));
-                _Header.octaveType = (Octave)Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns.OctaveType.ToString(), null));
+                _Header.fBandwidthCorrectionFactor = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._BandwidthCorrectionFactor.ToString(), null));
+                _Header.lPower = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._Power.ToString(), null));
+                _Header.Overload = (RangeInfo)Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._Overload.ToString(), null));
+                _Header.szStorageUnitX = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._StorageUnitX.ToString(), null));
+                _Header.szStorageUnitY = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._StorageUnitY.ToString(), null));
+                _Header.szClsidLoader = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._ClsidLoader.ToString(), null));
+                _Header.szChannelFileID = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._ChannelFileID.ToString(), null));
+                _Header.bIsUncompleted = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._IsUncompleted.ToString(), null));
+                _Header.bIsUsefullData = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._IsUsefullData.ToString(), null));
+                _Header.fCompressionFactor = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._CompressionFactor.ToString(), null));
+                _Header.bCheckOnUnicId = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._CheckOnUnicId.ToString(), null));
+                _Header.lFileSamples = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._FileSamples.ToString(), null));
+                _Header.Usage = (InputUsage)Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._Usage.ToString(), null));
+                _Header.szOriginWorkspace = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._OriginWorkspace.ToString(), null));
+                _Header.fdBRef = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._dBRef.ToString(), null));
+                _Header.octaveType = (Octave)Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, MeasurementsColumns._OctaveType.ToString(), null));
 
                 // Rows without a file sample count fall back to the number of data points, so
                 // lFileSamples is never left at zero or below when points exist.
@@ -355,15 +356,15 @@ namespace lorbeVio
                     return;
 
                 //X Series
-                if (_Header.xAxisType != (int)AxisType.Undefined)
-                    XArray = DatabaseWrapper.GetRealArray(_dr, MeasurementsColumns.XVector.ToString());
+                if (_Header.xAxisType != (int)AxisType.AXIS_UNKNWON)
+                    XArray = DatabaseWrapper.GetRealArray(_dr, MeasurementsColumns._XArray.ToString());
 
-                YRealArray = DatabaseWrapper.GetRealArray(_dr, MeasurementsColumns.YVector.ToString());
+                YRealArray = DatabaseWrapper.GetRealArray(_dr, MeasurementsColumns._YRealArray.ToString());
 
                 // The imaginary part is loaded only for complex data, so YImagArray is null for
                 // real-valued measurements.
                 if (_Header.boolYComplex)
-                    YImagArray = DatabaseWrapper.GetRealArray(_dr, MeasurementsColumns.YVectorImag.ToString());
+                    YImagArray = DatabaseWrapper.GetRealArray(_dr, MeasurementsColumns._YImagArray.ToString());
             }
             catch (Exception ex)
             {
@@ -490,7 +491,7 @@ namespace lorbeVio
             _Header.szRefLabel = "";
             _Header.szName = "";
             _Header.fBandwidthCorrectionFactor = 1;
-            _Header.octaveType = Octave.octUnknown;
+            _Header.octaveType = Octave.OCTAVE_OFF;
             _Header.fWinParam = 1;
             _Header.fForceExponentialParameter = 0;
             _Header.fXStart = 0;
@@ -508,12 +509,12 @@ namespace lorbeVio
             _Header.fOrder = 0;
             _Header.fRPM = 0;
             _Header.fZ = 0;
-            _Header.FunctionType = (int)FunctionType.Custom;
-            _Header.xAxisType = (int)AxisType.Undefined;
-            _Header.WindowType = (int)WindowType.Rectangular;
-            _Header.AverageType = (int)AverageType.None;
-            _Header.WeightingType = WeightingType.wtLinear;
-            _Header.Overload = RangeInfo.ok;
+            _Header.FunctionType = (int)FunctionType.FTYPE_CUSTOM;
+            _Header.xAxisType = (int)AxisType.AXIS_UNKNWON;
+            _Header.WindowType = (int)WindowType.WIN_UNIFORM;
+            _Header.AverageType = (int)AverageType.AVG_UNKNOWN;
+            _Header.WeightingType = WeightingType.WEIGHTING_OFF;
+            _Header.Overload = RangeInfo.IN_RANGE;
 
             Id = DBHelper.CreateNewId();
             _Header.bIsUsefullData = true;

@@ -226,14 +226,14 @@ namespace lorbeVio
                 // For every axis type except XNONUNIFORM the X array is sized to the point count,
                 // keeping existing values where it is resized; for XNONUNIFORM it is dropped and
                 // rebuilt on demand from start and increment.
-                if(_Header.xAxisType != (int)ELSAVIO.Common.Enums.AxisType.XNONUNIFORM)
+                if(_Header.xAxisType != (int)ELSAVIO.Common.Enums.AxisType.AXIS_ARBITRARY)
                 {
                     if(_fXArray == null)
                         _fXArray = new float[_Header.lNPoints];
                     else
                         System.Array.Resize<float>(ref _fXArray, _Header.lNPoints);
                 }
-                else if(_Header.xAxisType == (int)ELSAVIO.Common.Enums.AxisType.XNONUNIFORM)
+                else if(_Header.xAxisType == (int)ELSAVIO.Common.Enums.AxisType.AXIS_ARBITRARY)
                 {
                     _fXArray = null;
                 }
@@ -250,7 +250,7 @@ namespace lorbeVio
                 _Header.fXStart = value; 
                 // Clearing the cached X array makes the next X or XArray read rebuild it from the
                 // new start value.
-                if (_Header.xAxisType == (int)ELSAVIO.Common.Enums.AxisType.XNONUNIFORM)
+                if (_Header.xAxisType == (int)ELSAVIO.Common.Enums.AxisType.AXIS_ARBITRARY)
                 {
                     _fXArray = null;
                 }
@@ -267,7 +267,7 @@ namespace lorbeVio
                 _Header.fXIncr = value;
                 // Clearing the cached X array makes the next X or XArray read rebuild it from the
                 // new increment.
-                if (_Header.xAxisType == (int)ELSAVIO.Common.Enums.AxisType.XNONUNIFORM)
+                if (_Header.xAxisType == (int)ELSAVIO.Common.Enums.AxisType.AXIS_ARBITRARY)
                 {
                     _fXArray = null;
                 }
@@ -328,7 +328,7 @@ namespace lorbeVio
 			    // For XNONUNIFORM the X values are built on demand from start and increment, e.g.
 			    // start 0, increment 2.5 and 4 points give 0, 2.5, 5, 7.5; the array is kept once
 			    // built, so XStart or XIncrement must clear it to force a rebuild.
-			    if (_Header.xAxisType == (int)AxisType.XNONUNIFORM)
+			    if (_Header.xAxisType == (int)AxisType.AXIS_ARBITRARY)
 				{
 					if(_fXArray == null)
 					{
@@ -360,7 +360,7 @@ namespace lorbeVio
         {
             get
             {
-                if(_Header.xAxisType == (int)AxisType.XNONUNIFORM)
+                if(_Header.xAxisType == (int)AxisType.AXIS_ARBITRARY)
                 {
 					if(_fXArray == null) 
 					{
@@ -632,14 +632,14 @@ namespace lorbeVio
             {
                 switch(this.FunctionType)
                 {
-                    case FunctionType.AUTO_SPECTRUM:
-                    case FunctionType.AUTO_SPECTRUM_BUFFERED:
-                    case FunctionType.IMPULSE:
-                    case FunctionType.IMAGINARY_IMPULSE:
-                    case FunctionType.RESPONSE_SN_RATIO:
-                    case FunctionType.RESPONSE_RMS_SN_RATIO:
-                    case FunctionType.COHERENT_OUTPUT_POWER:
-                    case FunctionType.OUTPUT_POWER:
+                    case FunctionType.FTYPE_AUTOPOWER:
+                    case FunctionType.FTYPE_AUTO_SPECTRUM_BUFFERED:
+                    case FunctionType.FTYPE_IMPULSE_RESP:
+                    case FunctionType.FTYPE_IMAGINARY_IMPULSE:
+                    case FunctionType.FTYPE_RESPONSE_SN_RATIO:
+                    case FunctionType.FTYPE_RESPONSE_RMS_SN_RATIO:
+                    case FunctionType.FTYPE_COHERENT_OUTPUT_POWER:
+                    case FunctionType.FTYPE_OUTPUT_POWER:
                     return Convert.ToInt32(true); // power down flag
                     default:
                     return Convert.ToInt32(false); // power down flag
@@ -663,27 +663,27 @@ namespace lorbeVio
             {
                 switch(this.FunctionType)
                 {
-                    case FunctionType.RESPONSE_VOLTAGE:
-                    case FunctionType.RESPONSE_VELOCITY:
-                    case FunctionType.REFERENCE_VOLTAGE:
-                    case FunctionType.RESPONSE_CURRENT:
-                    case FunctionType.REFERENCE_CURRENT:
-                    case FunctionType.RESPONSE_DISPLACEMENT:
-                    case FunctionType.RMS_VOLTAGE:
+                    case FunctionType.FTYPE_RESPONSE_VOLTAGE:
+                    case FunctionType.FTYPE_RESPONSE_VELOCITY:
+                    case FunctionType.FTYPE_REFERENCE_VOLTAGE:
+                    case FunctionType.FTYPE_RESPONSE_CURRENT:
+                    case FunctionType.FTYPE_REFERENCE_CURRENT:
+                    case FunctionType.FTYPE_RESPONSE_DISPLACEMENT:
+                    case FunctionType.FTYPE_RMS_VOLTAGE:
                     return Pow(this.Amplitude(0), 2);
 
-                    case FunctionType.IMPULSE:
-                    case FunctionType.IMAGINARY_IMPULSE:
-                    case FunctionType.COHERENT_OUTPUT_POWER:
+                    case FunctionType.FTYPE_IMPULSE_RESP:
+                    case FunctionType.FTYPE_IMAGINARY_IMPULSE:
+                    case FunctionType.FTYPE_COHERENT_OUTPUT_POWER:
                     return this.Amplitude(0) * (this.BandwidthCorrectionFactor * this.XIncrement * 2);
 
-                    case FunctionType.RESPONSE_SN_RATIO:
-                    case FunctionType.RESPONSE_RMS_SN_RATIO:
+                    case FunctionType.FTYPE_RESPONSE_SN_RATIO:
+                    case FunctionType.FTYPE_RESPONSE_RMS_SN_RATIO:
                     return this.Amplitude(0) * this.BandwidthCorrectionFactor;
 
-                    case FunctionType.AUTO_SPECTRUM:
-                    case FunctionType.AUTO_SPECTRUM_BUFFERED:
-                    case FunctionType.OUTPUT_POWER:
+                    case FunctionType.FTYPE_AUTOPOWER:
+                    case FunctionType.FTYPE_AUTO_SPECTRUM_BUFFERED:
+                    case FunctionType.FTYPE_OUTPUT_POWER:
                     return this.Amplitude(0);
 
                     default:
@@ -707,81 +707,81 @@ namespace lorbeVio
             {
                 switch(this.FunctionType)
                 {
-                    case FunctionType.COUNT: 
-                    case FunctionType.MAX_SPECTRUM: 
-                    case FunctionType.PEAK_MODE:
-                    case FunctionType.ORDER_AUTO:
-                    case FunctionType.FIRST_PEAK_TRACK:
-                    case FunctionType.SECOND_PEAK_TRACK:
-                    case FunctionType.THIRD_PEAK_TRACK:
-                    case FunctionType.FOURTH_PEAK_TRACK:
-                    case FunctionType.FIFTH_PEAK_TRACK:
-                    case FunctionType.ORDER_TRACK_MAGNITUDE:
-                    case FunctionType.ORDER_TRACK_MAGNITUDE_VS_RPM:
-                    case FunctionType.ORDER_TRACK_PHASE_RIPPLE:
-                    case FunctionType.ORDER_TRACK_PHASE_RIPPLE_VS_RPM:
-                    case FunctionType.ORDER_AUTO_THRESHOLDED:
+                    case FunctionType.FTYPE_COUNT: 
+                    case FunctionType.FTYPE_MAX_SPECTRUM: 
+                    case FunctionType.FTYPE_PEAK_MODE:
+                    case FunctionType.FTYPE_ORDER:
+                    case FunctionType.FTYPE_FIRST_PEAK_TRACK:
+                    case FunctionType.FTYPE_SECOND_PEAK_TRACK:
+                    case FunctionType.FTYPE_THIRD_PEAK_TRACK:
+                    case FunctionType.FTYPE_FOURTH_PEAK_TRACK:
+                    case FunctionType.FTYPE_FIFTH_PEAK_TRACK:
+                    case FunctionType.FTYPE_ORDER_TRACK_MAGNITUDE:
+                    case FunctionType.FTYPE_ORDER_TRACK_MAGNITUDE_VS_RPM:
+                    case FunctionType.FTYPE_ORDER_TRACK_PHASE_RIPPLE:
+                    case FunctionType.FTYPE_ORDER_TRACK_PHASE_RIPPLE_VS_RPM:
+                    case FunctionType.FTYPE_ORDER_AUTO_THRESHOLDED:
                     return 1f/count;
                     
-                    case FunctionType.RESPONSE_VOLTAGE:
-                    case FunctionType.RESPONSE_VELOCITY:
-                    case FunctionType.REFERENCE_VOLTAGE:
-                    case FunctionType.RESPONSE_CURRENT:
-                    case FunctionType.REFERENCE_CURRENT:
-                    case FunctionType.RESPONSE_DISPLACEMENT:
-                    case FunctionType.RMS_VOLTAGE:
+                    case FunctionType.FTYPE_RESPONSE_VOLTAGE:
+                    case FunctionType.FTYPE_RESPONSE_VELOCITY:
+                    case FunctionType.FTYPE_REFERENCE_VOLTAGE:
+                    case FunctionType.FTYPE_RESPONSE_CURRENT:
+                    case FunctionType.FTYPE_REFERENCE_CURRENT:
+                    case FunctionType.FTYPE_RESPONSE_DISPLACEMENT:
+                    case FunctionType.FTYPE_RMS_VOLTAGE:
                         // Full, half and quarter scale divide the bandwidth correction by 1, 2 and
                         // 8; any other mode uses the half-scale divisor.
                         switch(scaleMode2)
                         {
-                            case ScaleMode2.FullScale:
+                            case ScaleMode2.PeakPeak:
                             return 1f / (this.BandwidthCorrectionFactor * 1);
-                            case ScaleMode2.HalfScale:
+                            case ScaleMode2.Peak:
                             return 1f/ (this.BandwidthCorrectionFactor * 2);
-                            case ScaleMode2.QuarterScale:
+                            case ScaleMode2.Rms:
                             return 1f/ (this.BandwidthCorrectionFactor * 8);
                             default:
                             return 1f / (this.BandwidthCorrectionFactor * 2);
                         };
                     
-                    case FunctionType.IMPULSE:
-                    case FunctionType.IMAGINARY_IMPULSE:
-                    case FunctionType.COHERENT_OUTPUT_POWER:
+                    case FunctionType.FTYPE_IMPULSE_RESP:
+                    case FunctionType.FTYPE_IMAGINARY_IMPULSE:
+                    case FunctionType.FTYPE_COHERENT_OUTPUT_POWER:
                     return this.XIncrement;
                     
-                    case FunctionType.RESPONSE_SN_RATIO:
-                    case FunctionType.RESPONSE_RMS_SN_RATIO:
+                    case FunctionType.FTYPE_RESPONSE_SN_RATIO:
+                    case FunctionType.FTYPE_RESPONSE_RMS_SN_RATIO:
                     return this.XIncrement * this.XIncrement;
                     
-                    case FunctionType.AUTO_SPECTRUM:
-                    case FunctionType.AUTO_SPECTRUM_BUFFERED:
-                    case FunctionType.OUTPUT_POWER:
+                    case FunctionType.FTYPE_AUTOPOWER:
+                    case FunctionType.FTYPE_AUTO_SPECTRUM_BUFFERED:
+                    case FunctionType.FTYPE_OUTPUT_POWER:
                     int power = 0;
                     switch(scaleMode2)
                     {
-                        case ScaleMode2.FullScale: power = 1; break;
-                        case ScaleMode2.HalfScale: power = 2; break;
-                        case ScaleMode2.QuarterScale: power = 8; break;
+                        case ScaleMode2.PeakPeak: power = 1; break;
+                        case ScaleMode2.Peak: power = 2; break;
+                        case ScaleMode2.Rms: power = 8; break;
                         default: power = 2; break;
                     }
                     // On a sample-number time axis the auto-spectrum factor is 1; otherwise it is
                     // 1 / (bandwidth correction × scale divisor), e.g. 1.5 at half scale gives
                     // 1/3.
-                    return this.XAxisType != AxisType.TIME_SAMPLE_NUMBER_AXIS ? 1f / (this.BandwidthCorrectionFactor * power) : 1;
+                    return this.XAxisType != AxisType.AXIS_TIME_SAMPLE_NUMBER ? 1f / (this.BandwidthCorrectionFactor * power) : 1;
 
-                    case FunctionType.ACCELERANCE:
-                    case FunctionType.ADMITTANCE:
-                    case FunctionType.COMPLIANCE:
-                    case FunctionType.MECH_P_IMPEDANCE:
-                    case FunctionType.TRANSMISSIBILITY:
-                    case FunctionType.QUOTIENT_ABS:
-                    case FunctionType.QUOTIENT_PHASE:
-                    case FunctionType.PRODUCT_ABS:
-                    case FunctionType.PRODUCT_PHASE:
-                    case FunctionType.NUMERIC_EXPRESSION:
-                    case FunctionType.COHERENCE:
-                    case FunctionType.INTERNAL_USE_ONLY3:
-                    case FunctionType.INTERNAL_USE_ONLY4:
+                    case FunctionType.FTYPE_ACCELERANCE:
+                    case FunctionType.FTYPE_ADMITTANCE:
+                    case FunctionType.FTYPE_COMPLIANCE:
+                    case FunctionType.FTYPE_MECH_P_IMPEDANCE:
+                    case FunctionType.FTYPE_TRANSMISSIBILITY:
+                    case FunctionType.FTYPE_QUOTIENT_ABS:
+                    case FunctionType.FTYPE_QUOTIENT_PHASE:
+                    case FunctionType.FTYPE_PRODUCT_ABS:
+                    case FunctionType.FTYPE_PRODUCT_PHASE:
+                    case FunctionType.FTYPE_NUMERIC_EXPRESSION:
+                    case FunctionType.FTYPE_COHERENCE:
+                    case FunctionType.FTYPE_INTERNAL_USE_ONLY3:
+                    case FunctionType.FTYPE_INTERNAL_USE_ONLY4:
                     return 1;
 
                     default:
@@ -847,14 +847,14 @@ namespace lorbeVio
                 else
                     _fYImagArray = null;
 
-                if(_Header.xAxisType != (int)AxisType.XNONUNIFORM)
+                if(_Header.xAxisType != (int)AxisType.AXIS_ARBITRARY)
                 {
                     if(_fXArray == null)
                         _fXArray = new float[_Header.lNPoints];
                     else
                         System.Array.Resize<float>(ref _fXArray, _Header.lNPoints);
                 }
-                else if(_Header.xAxisType == (int)AxisType.XNONUNIFORM)
+                else if(_Header.xAxisType == (int)AxisType.AXIS_ARBITRARY)
                 {
                     _fXArray = null;
                 }

@@ -11,8 +11,8 @@ using MathNet.Numerics.LinearAlgebra;
 using MathNet.Numerics.LinearAlgebra.Double;
 using MathNet.Numerics.Statistics;
 using zalteNia;
-using mpCommonAssembly;
 using ELSAVIO.Common.Enums;
+using FunctionType = ELSAVIO.Common.Enums.FunctionType;
 
 namespace lorbeVio
 {
@@ -196,21 +196,21 @@ CleanUp:
         {
             switch (functionType)
             {
-                case FunctionType.eftSpectrum: //1003
-                case FunctionType.eftPower: //1004
-                case FunctionType.eftFFT: //1005
-                case FunctionType.eftPowerdB: //1006
-                case FunctionType.eftPowerFFT: //1007
-                case FunctionType.eftMagSquared: //1008
-                case FunctionType.eftPowerSpectrum: //1025
-                case FunctionType.eftRte: //1038
-                case FunctionType.eftPowerdBRms: //1044
-                case FunctionType.eftOctave: //1067
-                case FunctionType.eftOctaveAdaptive32K: //1070
-                case FunctionType.eftOctaveAdaptive65K: //1071
-                case FunctionType.eftAdaptiveOctave: //1072
-                case FunctionType.eftROUTE: //6087
-                case FunctionType.eftW96ROUTE: //6088
+                case FunctionType.FTYPE_AUTOPOWER: //1003
+                case FunctionType.FTYPE_CROSSPOWER: //1004
+                case FunctionType.FTYPE_PSD: //1005
+                case FunctionType.FTYPE_CROSSPSD: //1006
+                case FunctionType.FTYPE_ESD: //1007
+                case FunctionType.FTYPE_CROSSESD: //1008
+                case FunctionType.FTYPE_SOUND_INTENSITY: //1025
+                case FunctionType.FTYPE_SOUND_POWER: //1038
+                case FunctionType.FTYPE_SPECTRUM2: //1044
+                case FunctionType.FTYPE_CROSSHALFPOWER: //1067
+                case FunctionType.FTYPE_LOFAR: //1070
+                case FunctionType.FTYPE_DEMON: //1071
+                case FunctionType.FTYPE_ODSFRF: //1072
+                case FunctionType.FTYPE_SOUND_POWER_TIME_HISTORY: //6087
+                case FunctionType.FTYPE_SOUND_PRESSURE_TIME_HISTORY: //6088
                     return true;
             }
 
@@ -230,7 +230,7 @@ CleanUp:
         {
             get
             {
-                if (_Header.octaveType == Octave.eNone && _Header.xAxisType == (Int32)AxisType.eaFrequency)
+                if (_Header.octaveType == Octave.OCTAVE_OFF && _Header.xAxisType == (Int32)AxisType.AXIS_OCTAVES)
                 {
                     SetOctaveTypeBasedOnXValues();
                 }
@@ -250,16 +250,16 @@ CleanUp:
         /// </summary>
         static public Octave GetOctaveTypeBasedOnXValues(Octave octaveType, int size, int xAxisType, double x0, double x1)
         {
-            if (octaveType != Octave.eNone)
+            if (octaveType != Octave.OCTAVE_OFF)
                 return octaveType;
 
-            Octave octave = Octave.eNone;
-            if (xAxisType != (Int32)AxisType.eaFrequency)
-                return Octave.eNone;
+            Octave octave = Octave.OCTAVE_OFF;
+            if (xAxisType != (Int32)AxisType.AXIS_OCTAVES)
+                return Octave.OCTAVE_OFF;
 
             if (size < 2)
             {
-                return Octave.e3rd;
+                return Octave.OCTAVE_3;
             }
 
             // Tolerance is ±0.01 on the ratio. Third octave is 2^(1/3) ≈ 1.26, sixth uses
@@ -267,17 +267,17 @@ CleanUp:
             // are close enough that order matters: the first match wins.
             double ratio = x1 / x0;
             if (Math.Abs(ratio - 2.00) < .01)
-                octave = Octave.eOct;
+                octave = Octave.OCTAVE_1;
             else if (Math.Abs(ratio - Math.Pow(2.00, 1.00 / 3.00)) < .01)
-                octave = Octave.e3rd;
+                octave = Octave.OCTAVE_3;
             else if (Math.Abs(ratio - Math.Pow(10.00, 1.00 / 20.00)) < .01)
-                octave = Octave.e6th;
+                octave = Octave.OCTAVE_6;
             else if (Math.Abs(ratio - Math.Pow(10.00, 1.00 / 40.00)) < .01)
-                octave = Octave.e12th;
+                octave = Octave.OCTAVE_12;
             else if (Math.Abs(ratio - Math.Pow(10.00, 1.00 / 80.00)) < .01)
-                octave = Octave.e24th;
+                octave = Octave.OCTAVE_24;
             else
-                octave = Octave.e3rd;
+                octave = Octave.OCTAVE_3;
 
             return octave;
 
@@ -285,7 +285,7 @@ CleanUp:
 
         private void SetOctaveTypeBasedOnXValues()
         {
-            if (_Header.octaveType == Octave.eNone && _Header.xAxisType == (Int32)AxisType.eaFrequency)
+            if (_Header.octaveType == Octave.OCTAVE_OFF && _Header.xAxisType == (Int32)AxisType.AXIS_OCTAVES)
             {
                 _Header.octaveType = GetOctaveTypeBasedOnXValues(_Header.octaveType,
                     _Header.lNPoints, _Header.xAxisType, X[0], X[1]);
@@ -449,7 +449,7 @@ CleanUp:
             {
                 // An equidistant axis sends no X values; the reader rebuilds nothing for X in that
                 // case and passes null.
-                if (XAxisType != AxisType.eaEquidistant) // --> 1100
+                if (XAxisType != AxisType.AXIS_EQUIDISTANT) // --> 1100
                 {
                     writeBytes = UnManagedBusinessDataLayer.ConvertFloatToByteArray(XArray);
                     accessor.WriteArray(lTotalSizeWritten, writeBytes, 0, writeBytes.Length);

@@ -37,7 +37,7 @@ namespace lorbeVio
 
                 switch (commitType)
                 {
-                    case eCommitType.INSERT: /* insert mode */
+                    case eCommitType.Insert: /* insert mode */
                         // An insert always gets a fresh id, and it is stored back into Id so this
                         // object and the new row share the same key. An update keeps the existing
                         // Id.
@@ -46,68 +46,68 @@ namespace lorbeVio
                         break;
                 }
 
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.SoftwareRevision.ToString(),
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._SoftwareRevision.ToString(),
                     GetSoftwareRevision());
 
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.Version.ToString(),
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._VersionNumber.ToString(),
                     _DATATABLE_MEASUREMENTS_VERSION1.ToString());
 
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.Id.ToString(), id);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._Id.ToString(), id);
 
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.Flags.ToString(), DBH.FlagsDefaultValue);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.Name_ID.ToString(),
-                    (NameIds) NameIds.DBNameIDs_normal);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._Flags.ToString(), DBH.FlagsDefaultValue);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._NameId.ToString(),
+                    (NameIds) NameIds.Measurements);
 
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.WorkspaceId.ToString(), WorkspaceId);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._WorkspaceId.ToString(), WorkspaceId);
 
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.MeasurementName.ToString(), _Header.szName);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.FunctionType.ToString(), _Header.FunctionType);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.DisplayFlipSign.ToString(),
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._Name.ToString(), _Header.szName);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._FunctionType.ToString(), _Header.FunctionType);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._RespDofNegative.ToString(),
                     _Header.boolRespDofNegative);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.ResponseChannelIndex.ToString(),
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._ResponseChannel.ToString(),
                     _Header.sRespChan);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.ResponseDescription.ToString(),
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._Response.ToString(),
                     _Header.szRespLabel);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.ReferenceChannelIndex.ToString(),
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._ReferenceChannel.ToString(),
                     _Header.sRefChan);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.ReferenceDescription.ToString(),
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._Reference.ToString(),
                     _Header.szRefLabel);
 
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.XAxisType.ToString(), _Header.xAxisType);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.XStart.ToString(), _Header.fXStart);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.XIncrement.ToString(), _Header.fXIncr);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.XDimension.ToString(), _Header.szXDimension);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.XUnit.ToString(), _Header.szXUnit);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.Data_points.ToString(), _Header.lNPoints);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.YComplex.ToString(), _Header.boolYComplex);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.YDimension.ToString(), _Header.szYDimension);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.YUnit.ToString(), _Header.szYUnit);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._XAxisType.ToString(), _Header.xAxisType);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._XStart.ToString(), _Header.fXStart);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._XIncrement.ToString(), _Header.fXIncr);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._XDimension.ToString(), _Header.szXDimension);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._UnitX.ToString(), _Header.szXUnit);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._Size.ToString(), _Header.lNPoints);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._Complex.ToString(), _Header.boolYComplex);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._YDimension.ToString(), _Header.szYDimension);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._UnitY.ToString(), _Header.szYUnit);
 
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.AverageType.ToString(), _Header.AverageType);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.AverageParameter.ToString(), _Header.fAvgParam);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.AverageCount.ToString(), _Header.siAvgCount);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.AverageOverlap.ToString(), _Header.fOverlap);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.WindowType.ToString(), _Header.WindowType);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.WindowParameter.ToString(), _Header.fWinParam);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.MeasurementTime.ToString(),
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._AverageType.ToString(), _Header.AverageType);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._AveragingParameter.ToString(), _Header.fAvgParam);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._Averages.ToString(), _Header.siAvgCount);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._Overlap.ToString(), _Header.fOverlap);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._WindowType.ToString(), _Header.WindowType);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._WindowParameter.ToString(), _Header.fWinParam);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._MeasurementTime.ToString(),
                     _Header.szMeasTime);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.TestId.ToString(), _Header.szTestId);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.FunctionQualifier.ToString(),
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._TestId.ToString(), _Header.szTestId);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._FunctionQualifier.ToString(),
                     _Header.szFunctionQualifier);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.AcousticWeighting.ToString(),
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._AcousticWeighting.ToString(),
                     _Header.szAcousticWeighting);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.Environment.ToString(), _Header.szEnvironment);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.UserId.ToString(), _Header.szUserId);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.Order_ref.ToString(), _Header.fOrder);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.Speed.ToString(), _Header.fRPM);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.ZPosition.ToString(), _Header.fZ);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.ZDimension.ToString(), _Header.szZDimension);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.ZUnit.ToString(), _Header.szZUnit);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._Environment.ToString(), _Header.szEnvironment);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._UserId.ToString(), _Header.szUserId);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._Order.ToString(), _Header.fOrder);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._RPM.ToString(), _Header.fRPM);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._Z.ToString(), _Header.fZ);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._ZDimension.ToString(), _Header.szZDimension);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._UnitZ.ToString(), _Header.szZUnit);
 
                 var dataParameters = _Parameters.WriteBlob();
                 if (dataParameters != null && dataParameters.Length > 0)
                 {
-                    DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.Parameters.ToString(), dataParameters);
+                    DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._Parameters.ToString(), dataParameters);
                     // The header's parameter byte count is set to one more than the blob length,
                     // and the parameter count is updated. This only happens when the blob is
                     // non-empty, so an empty parameter set leaves both header fields as they were.
@@ -118,33 +118,33 @@ namespace lorbeVio
                 var dataSignalRange = _SignalRange.WriteBlob();
                 if (dataSignalRange != null && dataSignalRange.Length > 0)
                 {
-                    if ((dataSignalRange != null)) DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.SignalRange.ToString(), dataSignalRange);
+                    if ((dataSignalRange != null)) DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._SignalRange.ToString(), dataSignalRange);
                 }
 
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.BandwidthCorrectionFactor.ToString(),
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._BandwidthCorrectionFactor.ToString(),
                     _Header.fBandwidthCorrectionFactor);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.OctaveType.ToString(), _Header.octaveType);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.PowerFlag.ToString(), _Header.lPower);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.OverloadFlag.ToString(), _Header.Overload);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.StorageUnitX.ToString(),
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._OctaveType.ToString(), _Header.octaveType);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._Power.ToString(), _Header.lPower);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._Overload.ToString(), _Header.Overload);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._StorageUnitX.ToString(),
                     _Header.szStorageUnitX);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.StorageUnitY.ToString(),
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._StorageUnitY.ToString(),
                     _Header.szStorageUnitY);
 
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.ClsidLoader.ToString(), _Header.szClsidLoader);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.ChannelFileId.ToString(),
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._ClsidLoader.ToString(), _Header.szClsidLoader);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._ChannelFileID.ToString(),
                     _Header.szChannelFileID);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.IsUncompleted.ToString(), _Header.bIsUncompleted);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.IsUsefullData.ToString(),
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._IsUncompleted.ToString(), _Header.bIsUncompleted);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._IsUsefullData.ToString(),
                     _Header.bIsUsefullData);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.CompressionFactor.ToString(),
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._CompressionFactor.ToString(),
                     _Header.fCompressionFactor);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.CheckOnUnicId.ToString(), _Header.bCheckOnUnicId);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.LFileSamples.ToString(), _Header.lFileSamples);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.Usage.ToString(), _Header.Usage);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.SzOriginWorkspace.ToString(),
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._CheckOnUnicId.ToString(), _Header.bCheckOnUnicId);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._FileSamples.ToString(), _Header.lFileSamples);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._Usage.ToString(), _Header.Usage);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._OriginWorkspace.ToString(),
                     _Header.szOriginWorkspace);
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.FdBRef.ToString(), _Header.fdBRef);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._dBRef.ToString(), _Header.fdBRef);
 
                 //restore stored data (BLUT-286)
                 if (_dr != null)
@@ -153,33 +153,33 @@ namespace lorbeVio
                     // current origin workspace and dB reference. Only the in-memory header is then
                     // reloaded from the stored row _dr.
                     _Header.szOriginWorkspace =
-                        Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, Measurements.SzOriginWorkspace.ToString(),null));
+                        Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, Measurements._OriginWorkspace.ToString(),null));
                     _Header.fdBRef =
-                        Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, Measurements.FdBRef.ToString(), null));
+                        Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, Measurements._dBRef.ToString(), null));
                 }
                 //--------- end of restore
 
-                if (_Header.xAxisType != AxisType.AT_LINEAR)
+                if (_Header.xAxisType != (int)AxisType.AXIS_EQUIDISTANT)
                 {
 
                     //XArray is 4 bytes per value; 4 bytes for size number
                     byte[] ArrayX = GetDatabaseXArray;
                     // The x array is only written for non-linear axes. A linear axis is fully
                     // described by XStart and XIncrement, so its XArray column is left untouched.
-                    DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.XArray.ToString(),ArrayX);
+                    DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._XArray.ToString(),ArrayX);
                 }
 
 
                 //YArray is 4 bytes per value; 4 bytes for size number
                 byte[] ArrayY = GetDatabaseYRealArray;
-                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.Realdata.ToString(), ArrayY);
+                DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._YRealArray.ToString(), ArrayY);
 
                 if (_Header.boolYComplex)
                 {
                     // The imaginary column is only written for complex data. Real-only data leaves
                     // Imagdata as it was in the row.
                     byte[] ArrayY2 = GetDatabaseYImagArray;
-                    DatabaseWrapper.SetDataRowFieldValue(dr, Measurements.Imagdata.ToString(), ArrayY2);
+                    DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._YImagArray.ToString(), ArrayY2);
                 }
 
 
@@ -225,7 +225,7 @@ namespace lorbeVio
 
 
         /// <summary>
-        /// if x axis is linear (AxisType.AT_LINEAR), 
+        /// if x axis is linear (AxisType.AXIS_EQUIDISTANT), 
         /// this and some other (hopefully constantly distanced) x axis types
         /// are stored in XStart and Increment
         /// This piece of code converts array XDoubleArray (if not empty)
@@ -253,23 +253,23 @@ namespace lorbeVio
 
             switch (XAxisType)
             {
-                case AxisType.AT_LINEAR:
+                case AxisType.AXIS_EQUIDISTANT:
                     return true;
 
-                case AxisType.AT_QUADRIC:
+                case AxisType.AXIS_CATEGORIES:
                     return false;
 
-                case AxisType.AT_LOGARITHMIC:
+                case AxisType.AXIS_LOGARITHMIC:
                     return false;
 
-                case AxisType.AT_UNKNOWN:
+                case AxisType.AXIS_UNKNWON:
                     return false;
 
                 // AT_SPECTRUM has no statements of its own and falls through to the user-defined
                 // case.
-                case AxisType.AT_SPECTRUM:
+                case AxisType.AXIS_OCTAVES:
 
-                case AxisType.AT_USER_DEFINED: // XArray is filled at AxisType.AT_USER_DEFINED x axis
+                case AxisType.AXIS_ARBITRARY: // XArray is filled at AxisType.AXIS_ARBITRARY x axis
                     // calculate the average increment of x axis values
                     double averageIncr = (XDoubleArray.Last() - XDoubleArray.First())/(_Header.lNPoints - 1);
                     double currentIncr = XDoubleArray[1] - XDoubleArray[0];
@@ -321,7 +321,7 @@ namespace lorbeVio
                     {
                         // Only a fully matching axis is switched to linear. After that, XStart and
                         // XIncrement stand in for the stored x values.
-                        XAxisType = AxisType.AT_LINEAR;
+                        XAxisType = AxisType.AXIS_EQUIDISTANT;
                         XIncrement = (float) xIncr;
                         XStart = (float) xStart;
                     }
@@ -644,9 +644,9 @@ namespace lorbeVio
             // Coherence needs two auto power spectral densities. Anything else, or a null input,
             // gives null rather than a result.
             if (anAutoPSDINetMeasurementA == null
-                || anAutoPSDINetMeasurementA.FunctionType != FunctionType.FT_PSD_AUTO
+                || anAutoPSDINetMeasurementA.FunctionType != FunctionType.FTYPE_PSD
                 || anAutoPSDINetMeasurementB == null
-                || anAutoPSDINetMeasurementB.FunctionType != FunctionType.FT_PSD_AUTO)
+                || anAutoPSDINetMeasurementB.FunctionType != FunctionType.FTYPE_PSD)
             {
                 return null;
             }
@@ -662,7 +662,7 @@ namespace lorbeVio
 
             // The common header is adapted to a real cross-spectrum type. The y dimension is then
             // forced to "1", because coherence has no unit.
-            cnmThis.AdaptHeaderCommon(FunctionType.FT_CSD_REAL);
+            cnmThis.AdaptHeaderCommon(FunctionType.FTYPE_CROSSPSD);
             cnmThis.AdaptHeader4Coherence();
 
             cnmThis.AdaptDimension(Computation.Coherence, null, SumOrDifference.None);
@@ -705,7 +705,7 @@ namespace lorbeVio
         /// reducing the amount of data for each measurement
         /// from user input: Make_Displayable() sets a variable aCompressBlocksize == of RepSize / RepSize of the frame == e.g. 512 points
         /// 
-        /// if XAxisType == AxisType.AT_USER_DEFINED or similar XArray is affected as well
+        /// if XAxisType == AxisType.AXIS_ARBITRARY or similar XArray is affected as well
         /// 
         /// Return:  == this (only for consistency with nb 2)
         /// 
@@ -746,9 +746,9 @@ namespace lorbeVio
             }
             // Only linear axes are accepted, because the new x spacing is expressed by scaling
             // XIncrement alone.
-            if (XAxisType != AxisType.AT_LINEAR)
+            if (XAxisType != AxisType.AXIS_EQUIDISTANT)
             {
-                Logger.Error("Type of X axis is not {0}.", AxisType.AT_LINEAR);
+                Logger.Error("Type of X axis is not {0}.", AxisType.AXIS_EQUIDISTANT);
                 return null;
             }
             if (Size < 2)
@@ -845,10 +845,10 @@ namespace lorbeVio
 
             // Time-domain types go through CalcJWN(1). All other types use the generic difference,
             // and the clone is changed in both cases.
-            if (cnmThis.FunctionType == FunctionType.FT_TIME ||
-                cnmThis.FunctionType == FunctionType.FT_TIME_CEPSTRUM ||
-                cnmThis.FunctionType == FunctionType.FT_MULTI_SIGNAL_TIME ||
-                cnmThis.FunctionType == FunctionType.FT_MULTI_SIGNAL_TIME_STREAMED || cnmThis.FunctionType == FunctionType.FT_TEST_PROGRESS)
+            if (cnmThis.FunctionType == FunctionType.FTYPE_TIME ||
+                cnmThis.FunctionType == FunctionType.FTYPE_CEPSTRUM ||
+                cnmThis.FunctionType == FunctionType.FTYPE_TIME_HISTORY ||
+                cnmThis.FunctionType == FunctionType.FTYPE_TIMEVALUES || cnmThis.FunctionType == FunctionType.FTYPE_TEST_PROGRESS)
 
             {
                 cnmThis.CalcJWN(1);
@@ -908,7 +908,7 @@ namespace lorbeVio
             // are adapted.
             DivideSpecificsForAcoustic(inmN); // Weighting etc
 
-            AdaptHeaderCommon(FunctionType.FT_UNKNOWN);
+            AdaptHeaderCommon(FunctionType.FTYPE_UNKNOWN);
             AdaptDimension(Computation.Divide, inmN, SumOrDifference.None); // 'none' because addunit does not have an argument sumordiff because it would not make any sense
 
             ComputeOASPL();
@@ -926,7 +926,7 @@ namespace lorbeVio
         {
             // Only an acoustic divisor affects weighting. For any other divisor this measurement's
             // weighting is kept as it is.
-            if (inmN.FunctionType != FunctionType.FT_ACOUSTIC)
+            if (inmN.FunctionType != FunctionType.FTYPE_WEIGHTING)
             {
                 return;
             }

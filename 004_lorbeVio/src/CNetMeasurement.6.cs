@@ -4,13 +4,9 @@ using ELSAVIO.Common;
 using ELSAVIO.Common.Enums;
 using ELSAVIO.Common.Exceptions;
 using ELSAVIO.Common.Logging;
-using Caldaza.Xsd.XmlBush.Dna.V2;
 using zalteNia;
 using lorbeVio.DSP;
 using lorbeVio.Enums;
-using lanraVelComputationTransfer.DataWindowing.Source.DataWindowing.Source;
-using lanraVelComputationTransfer.DataWindowing.Source.DataWindowing.Source.DataWindowing;
-using lanraVelComputationTransfer.Generation;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -134,7 +130,7 @@ namespace lorbeVio
 
         private void MultiplySpecificsForAcoustic(INetMeasurement inmN)
         {
-            if (inmN.FunctionType == FunctionType.AcousticWeighting)
+            if (inmN.FunctionType == FunctionType.FTYPE_WEIGHTING)
             {
                 if (AcousticWeighting.ToLower().Equals("off"))
                     AcousticWeighting = string.Empty;
@@ -142,7 +138,7 @@ namespace lorbeVio
                 if (AcousticWeighting.Contains(inmN.AcousticWeighting).Equals(false))
                     AcousticWeighting += inmN.AcousticWeighting;
             }
-            else if (inmN.FunctionType == FunctionType.Spectrum)
+            else if (inmN.FunctionType == FunctionType.FTYPE_SPECTRUM)
             {
                 WindowType = inmN.WindowType;
                 WindowParameter = inmN.WindowParameter;
@@ -385,14 +381,14 @@ namespace lorbeVio
         private bool CheckIfMeasurementsAreValid(INetMeasurement inmN)
         {
             // valid input measurements: Level, Power, Voltage, Acceleration
-            if (((this.FunctionType == FunctionType.Level) ||
-                 (this.FunctionType == FunctionType.Power) ||
-                 (this.FunctionType == FunctionType.Voltage) ||
-                 (this.FunctionType == FunctionType.Acceleration)) &&
-                 ((inmN.FunctionType == FunctionType.Level) ||
-                 (inmN.FunctionType == FunctionType.Power) ||
-                 (inmN.FunctionType == FunctionType.Voltage) ||
-                 (inmN.FunctionType == FunctionType.Acceleration)))
+            if (((this.FunctionType == FunctionType.FTYPE_SOUND_PWR_LVL) ||
+                 (this.FunctionType == FunctionType.FTYPE_AUTOPOWER) ||
+                 (this.FunctionType == FunctionType.FTYPE_SPECTRUM) ||
+                 (this.FunctionType == FunctionType.FTYPE_SPECTRUM)) &&
+                 ((inmN.FunctionType == FunctionType.FTYPE_SOUND_PWR_LVL) ||
+                 (inmN.FunctionType == FunctionType.FTYPE_AUTOPOWER) ||
+                 (inmN.FunctionType == FunctionType.FTYPE_SPECTRUM) ||
+                 (inmN.FunctionType == FunctionType.FTYPE_SPECTRUM)))
             {
                 if ((this.XStart != 0) || (inmN.XStart != 0))
                     return false;
@@ -438,7 +434,7 @@ namespace lorbeVio
         #region AXAWE
         private void AdaptHeader4PSD(INetMeasurement inmN)
         {
-            this.FunctionType = FunctionType.AutoPowerSpectrumDensity;
+            this.FunctionType = FunctionType.FTYPE_PSD;
             this.Reference = this.Response;
             this.ReferenceChannel = this.ResponseChannel;
             this.Response = inmN.Response;
@@ -712,7 +708,7 @@ namespace lorbeVio
                 return null;
             }
 
-            FunctionType = FunctionType.AcousticWeighting;
+            FunctionType = FunctionType.FTYPE_WEIGHTING;
             AcousticWeighting = aWeightingType.ToString();
 
             GetFrequencies(isFrequencyAxis.Value);                      // klaert y-Array Frequencys als Frequency (hz)
@@ -738,14 +734,14 @@ namespace lorbeVio
                 }
             }
 
-            if (XAxisType == AxisType.Linear)
+            if (XAxisType == AxisType.AXIS_EQUIDISTANT)
             {
                 for (var i = 0; i < FileSamples; i++)
                 {
                     YRealArray[i] = factor * (XStart + i * XIncrement);
                 }
             }
-            else if (XAxisType == AxisType.Logarithmic)
+            else if (XAxisType == AxisType.AXIS_LOGARITHMIC)
             {
                 for (var i = 0; i < FileSamples; i++)
                 {
@@ -866,7 +862,7 @@ namespace lorbeVio
                                     aDesiredVrms,
                                     aBurstFraction);
 
-            helpMeasurement.AdaptHeaderCommon(FunctionType.WhiteNoise);
+            helpMeasurement.AdaptHeaderCommon(FunctionType.FTYPE_TIME);
 
             return helpMeasurement;
         }
@@ -949,7 +945,7 @@ namespace lorbeVio
         public INetMeasurement Window()
         {
             var result = (CNetMeasurement)Clone();
-            result.WindowType = Enum.IsDefined(typeof(WindowType), result.WindowType) && WindowParameters.ContainsKey(result.WindowType) ? result.WindowType : WindowType.Hanning;
+            result.WindowType = Enum.IsDefined(typeof(WindowType), result.WindowType) && WindowParameters.ContainsKey(result.WindowType) ? result.WindowType : WindowType.WIN_HANNING;
 
             float windowHeight = TheWindowHeight(result.WindowType, result.BandwidthCorrectionFactor);
             result.BandwidthCorrectionFactor = TheBandWidthCorrectionFactor(result.WindowType);
@@ -959,7 +955,7 @@ namespace lorbeVio
             bool considerForcedExpWindow = false;
             float forcedExpWindowHeight = 0f;
 
-            if (WindowType == WindowType.Uniform)
+            if (WindowType == WindowType.WIN_UNIFORM)
             {
                 overlap = Overlap;
                 considerForcedExpWindow = string.Equals(XMLUse.Current.ReadValueFromConfigSettings("Computation-New-Exponential-Force-Window-Flag", "1"), "1");
@@ -967,7 +963,7 @@ namespace lorbeVio
             }
 
             result.CalcWindow(windowHeight, windowParameter, overlap, considerForcedExpWindow, forcedExpWindowHeight);
-            result.AdaptHeaderCommon(FunctionType.Window);
+            result.AdaptHeaderCommon(FunctionType.FTYPE_WINDOW);
             result.AdaptDimension(Computation.Window, null);
 
             return result;

@@ -24,19 +24,19 @@ namespace lorbeVio
         private static readonly Dictionary<FunctionType, Tuple<FFTs, FunctionType>> FFTDirectionAndResultType =
             new Dictionary<FunctionType, Tuple<FFTs, FunctionType>>
             {
-                {FunctionType.FUNC_SPEC, new Tuple<FFTs, FunctionType>(FFTs.IDirection, FunctionType.FUNC_TIME)},
-                {FunctionType.FUNC_SPEC_REV, new Tuple<FFTs, FunctionType>(FFTs.IDirection, FunctionType.FUNC_TIME)},
-                {FunctionType.FUNC_TIMEC, new Tuple<FFTs, FunctionType>(FFTs.DDirection, FunctionType.FUNC_SPEC)},
-                {FunctionType.FUNC_TIME, new Tuple<FFTs, FunctionType>(FFTs.DDirection, FunctionType.FUNC_SPEC_REV)},
+                {FunctionType.FTYPE_SPECTRUM, new Tuple<FFTs, FunctionType>(FFTs.IDirection, FunctionType.FTYPE_TIME)},
+                {FunctionType.FTYPE_SPECTRUM2, new Tuple<FFTs, FunctionType>(FFTs.IDirection, FunctionType.FTYPE_TIME)},
+                {FunctionType.FTYPE_TIME_FFT, new Tuple<FFTs, FunctionType>(FFTs.DDirection, FunctionType.FTYPE_SPECTRUM)},
+                {FunctionType.FTYPE_TIME, new Tuple<FFTs, FunctionType>(FFTs.DDirection, FunctionType.FTYPE_SPECTRUM2)},
             };
 
         private static Dictionary<WindowType, Tuple<float, float>> WindowParameters = new Dictionary
             <WindowType, Tuple<float, float>>
         {
-            {WindowType.HAMMING, new Tuple<float, float>(.54f, .46f)},
-            {WindowType.HANNING, new Tuple<float, float>(.5f, .5f)},
-            {WindowType.RECTANGULAR, new Tuple<float, float>(1, 0)},
-            {WindowType.ROSENTHAL, new Tuple<float, float>(.355768f, .487396f)}
+            {WindowType.WIN_HAMMING, new Tuple<float, float>(.54f, .46f)},
+            {WindowType.WIN_HANNING, new Tuple<float, float>(.5f, .5f)},
+            {WindowType.WIN_UNIFORM, new Tuple<float, float>(1, 0)},
+            {WindowType.WIN_BLACKMAN, new Tuple<float, float>(.355768f, .487396f)}
         };
         #endregion Dictionaries
 
@@ -54,7 +54,7 @@ namespace lorbeVio
                     {Computation.ComplexLinearCombination, CodesAllZero},
                     {Computation.FFT, Codes4FFT},
                     {Computation.FrequencyResponseFunction, Codes4FrequencyResponseFunction},
-                    {Computation.IntegrateJW, Codes4IntegrateJWN},
+                    {Computation.IntegrateJWN, Codes4IntegrateJWN},
                     {Computation.Invert, Codes4Invert},
                     {Computation.MinMax, CodesAllZero},
                     {Computation.Sqrt, CodesAllZero},
@@ -83,14 +83,14 @@ namespace lorbeVio
             (x, y) => Math.Min(x.FileSamples, y.FileSamples);
         #region Axis Type Funcs
         private static Func<INetMeasurement, bool> IsXAxisEquidistantOrArbitrary =
-            (x) => x.XAxisType == AxisType.AXIS_EQUID || x.XAxisType == AxisType.AXIS_ARBIT;
+            (x) => x.XAxisType == AxisType.AXIS_EQUIDISTANT || x.XAxisType == AxisType.AXIS_ARBITRARY;
 
-        private static Func<INetMeasurement, bool> IsXAxisEquidistant = (x) => x.XAxisType == AxisType.AXIS_EQUID;
+        private static Func<INetMeasurement, bool> IsXAxisEquidistant = (x) => x.XAxisType == AxisType.AXIS_EQUIDISTANT;
         /// <summary>
         /// LOGAR counts as arbitrary here but not in IsXAxisEquidistantOrArbitrary.
         /// </summary>
         private static Func<INetMeasurement, bool> IsXAxisArbitrary =
-            (x) => x.XAxisType == AxisType.AXIS_ARBIT || x.XAxisType == AxisType.AXIS_LOGAR;
+            (x) => x.XAxisType == AxisType.AXIS_ARBITRARY || x.XAxisType == AxisType.AXIS_LOGARITHMIC;
         #endregion Axis Type Funcs
 
         #region FFT and Window Funcs
@@ -112,7 +112,7 @@ namespace lorbeVio
         /// is sqrt(0.25 + 0.5) ≈ 0.866. A window not in the table throws.
         /// </summary>
         private static Func<WindowType, float> TheBandWidthCorrectionFactor = (aWindowType) =>
-            (float)Math.Sqrt(aWindowType == WindowType.RECTANGULAR
+            (float)Math.Sqrt(aWindowType == WindowType.WIN_UNIFORM
                 ? 1d / WindowParameters[aWindowType].Item1
                 : (WindowParameters[aWindowType].Item1 * WindowParameters[aWindowType].Item1 +
                    2 * WindowParameters[aWindowType].Item2 * WindowParameters[aWindowType].Item2));
@@ -186,7 +186,7 @@ namespace lorbeVio
         {
             // do nothing if... 
             if ((aComputation & (Computation.ComplexConjugate | Computation.ComplexLinearCombination |
-                 Computation.FrequencyResponseFunction | Computation.IntegrateJW | Computation.Invert |
+                 Computation.FrequencyResponseFunction | Computation.IntegrateJWN | Computation.Invert |
                  Computation.Multiply | Computation.SumIntegrateDifferentiate | Computation.Divide)) == 0)
                 return;
 
@@ -580,7 +580,7 @@ namespace lorbeVio
         /// </summary>
         private void ComputeOASPL()
         {
-            if (FunctionType != FunctionType.FUNC_TIME || XAxisType != AxisType.AXIS_EQUID)
+            if (FunctionType != FunctionType.FTYPE_TIME || XAxisType != AxisType.AXIS_EQUIDISTANT)
             {
                 return;
             }
@@ -629,7 +629,7 @@ namespace lorbeVio
         private void AdaptHeaderCommon(FunctionType aFunctionType)
         {
             // FUNC_UNKNOWN is ignored so that it does not overwrite the current function type.
-            FunctionType = aFunctionType == FunctionType.FUNC_UNKNOWN ? FunctionType : aFunctionType;
+            FunctionType = aFunctionType == FunctionType.FTYPE_UNKNOWN ? FunctionType : aFunctionType;
             Size = FileSamples;
             Complex = (YImagArray != null) ? true : false;
         }
@@ -764,7 +764,7 @@ namespace lorbeVio
 		/// </remarks>
         public float Rms2(int StartIndex, int EndIndex)
         {
-            return (float)(DoComputeRms2(StartIndex, EndIndex, ScaleMode2.SM_TRUE_RMS));
+            return (float)(DoComputeRms2(StartIndex, EndIndex, ScaleMode2.Rms));
         }
 
         private double DoComputeRms2(int startIndex, int endIndex, ScaleMode2 scaleMode2)
@@ -776,25 +776,25 @@ namespace lorbeVio
                 double lReturnValue = 0;
                 if (startIndex < 0) startIndex = 0;
                 if (endIndex >= Size) endIndex = Size - 1;
-                if (XAxisType == AxisType.AXIS_EQUID)
+                if (XAxisType == AxisType.AXIS_EQUIDISTANT)
                     if (endIndex >= Size - 1) endIndex = Size - 2;
                 // A zero correction factor is replaced by 1 and stored on the measurement.
                 if (BandwidthCorrectionFactor == 0) BandwidthCorrectionFactor = 1;
-                if ((FunctionType == FunctionType.FUNC_TIME) || (FunctionType == FunctionType.FUNC_TRANSPOS_SPECMTRX) ||
-                    (FunctionType == FunctionType.FUNC_TIMCORR) || (FunctionType == FunctionType.FUNC_HISTOGRAM)
-                     || (FunctionType == FunctionType.FUNC_INDEX) || (FunctionType == FunctionType.FUNC_PROBABILITY_DENSITY))
+                if ((FunctionType == FunctionType.FTYPE_TIME) || (FunctionType == FunctionType.FTYPE_TRANSPOS_SPECMTRX) ||
+                    (FunctionType == FunctionType.FTYPE_AUTOCORR) || (FunctionType == FunctionType.FTYPE_HISTOGRAM)
+                     || (FunctionType == FunctionType.FTYPE_INDEX) || (FunctionType == FunctionType.FTYPE_PROB_DENS))
                 {
                     lReturnValue = 0;
                     // For these function types the values are summed, not RMS'd. Only FUNC_TIMCORR
                     // is averaged over the count.
                     for (int i = startIndex; i <= endIndex; i++)
                         lReturnValue += YRealArray[i];
-                    if (FunctionType == FunctionType.FUNC_TIMCORR)
+                    if (FunctionType == FunctionType.FTYPE_AUTOCORR)
                         lReturnValue /= (endIndex - startIndex + 1);
                     return lReturnValue;
                 }
 
-                if (FunctionType == FunctionType.FUNC_ORDER && IsXDimensionSpecialValue(XDimension,"Frequency"))
+                if (FunctionType == FunctionType.FTYPE_ORDER && IsXDimensionSpecialValue(XDimension,"Frequency"))
                 {
                     //For loudness dimension = sone -> only amplitude
                     if(IsXDimensionSpecialValue(YDimension,"Loudness"))
@@ -814,7 +814,7 @@ namespace lorbeVio
                 if (startIndex == 0 && lDcValue != 0 && lStartValue == 0 && IsXDimensionSpecialValue(XDimension,"Frequency"))
                 //compares with float:0 should be ok because 0.0001 could not have been written
                 {
-                    if (WindowType == WindowType.FLATTOP)
+                    if (WindowType == WindowType.WIN_FLATTOP)
                         startIndex = 4;
                     else
                         startIndex = 2;
@@ -873,8 +873,8 @@ namespace lorbeVio
             // result of 150 samples.
             target.FileSamples += inmN.FileSamples;
             target.Size = target.FileSamples;
-            if (target.XAxisType == AxisType.AXIS_ARBIT || target.XAxisType == AxisType.AXIS_LOGAR
-                || target.XAxisType == AxisType.AXIS_EQUID)
+            if (target.XAxisType == AxisType.AXIS_ARBITRARY || target.XAxisType == AxisType.AXIS_LOGARITHMIC
+                || target.XAxisType == AxisType.AXIS_EQUIDISTANT)
             {
                 // Array.Resize keeps the existing values and pads with zeros, so the old x values
                 // stay at the front and only the appended range is filled by BlockCopy.

@@ -105,7 +105,7 @@ namespace lorbeVio
                     bool ignore = true;
                     if (referenceDatabaseInvoked)
                     {
-                        string projId = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, MeasurementsColumns.Id.ToString()));
+                        string projId = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, MeasurementsColumns._Id.ToString()));
                         // A row is skipped only when reference filtering is on, the check state is
                         // not ignored, and its id is not among the checked ids; ids are compared
                         // in lower case on both sides.
@@ -142,7 +142,7 @@ namespace lorbeVio
                 string sql = null;
                 // The ids come from reference Measurements rows whose Modified column is '1'; a
                 // missing reference file gives an empty list, so every row is then skipped.
-                sql = $"select {ELSAVIO.Common.Database.ReferenceMeasurementsColumns.Id} from {Table.Measurements.ToString()} where {ReferenceWorkspacesColumns.Modified} = '1'";
+                sql = $"select {ELSAVIO.Common.Database.ReferenceMeasurementsColumns._Id} from {Table.Measurements.ToString()} where {ReferenceMeasurementsColumns._IsSelected} = '1'";
                 //参照数据库
                 if (System.IO.File.Exists(referenceDbFullName))
                 {

@@ -120,7 +120,7 @@ namespace lorbeVio
                             zalteNia.INetMenu NetMenu = GetNetMenu(iMenus, skipAddinsSection);
                             if (NetMenu != null)
                             {
-                                if (NetMenu.Type == ELSAVIO.Common.Enums.netMenuItemType.nbiMenu)
+                                if (NetMenu.Type == ELSAVIO.Common.Enums.netMenuItemType.Menu)
                                 {
                                     // Menu names from the extra files are matched
                                     // case-insensitively against the menus already loaded, so an
@@ -152,10 +152,10 @@ namespace lorbeVio
                                             NetMenu.MenuItems.Remove(NetMenuItem.Name, NetMenuItem.Type);
                                         // Only add Dynamic Menu type, it means: do not add
                                         // nbiMenuItemUserScript and MenuItemMRU* type of Menus
-                                        if (NetMenuItem.Type != ELSAVIO.Common.Enums.netMenuItemType.nbiMenuItemMRUProject
-                                            && NetMenuItem.Type != ELSAVIO.Common.Enums.netMenuItemType.nbiMenuItemMRUSetup
-                                            && NetMenuItem.Type != ELSAVIO.Common.Enums.netMenuItemType.nbiMenuItemMRULayout
-                                            && NetMenuItem.Type != ELSAVIO.Common.Enums.netMenuItemType.nbiMenuItemUserScript)
+                                        if (NetMenuItem.Type != ELSAVIO.Common.Enums.netMenuItemType.MostRecentProjectFiles
+                                            && NetMenuItem.Type != ELSAVIO.Common.Enums.netMenuItemType.MostRecentSetupFiles
+                                            && NetMenuItem.Type != ELSAVIO.Common.Enums.netMenuItemType.MostRecentLayoutFiles
+                                            && NetMenuItem.Type != ELSAVIO.Common.Enums.netMenuItemType.UserProgramList)
                                             NetMenu.MenuItems.Add(ref NetMenuItem);
                                     }
                                 }
@@ -192,7 +192,7 @@ namespace lorbeVio
                         if (oMenu != null)
                         {
                             // Only Main Menus are included other types are included as sub menus.
-                            if (oMenu.Type == ELSAVIO.Common.Enums.netMenuItemType.nbiMenu)
+                            if (oMenu.Type == ELSAVIO.Common.Enums.netMenuItemType.Menu)
                                 NetMenus.Add(ref oMenu);
                         }
                     }
@@ -234,7 +234,7 @@ namespace lorbeVio
                     if (oMenu != null)
                     {
                         // Only submenus are included other types are included as main menus.
-                        if (oMenu.Type == ELSAVIO.Common.Enums.netMenuItemType.nbiMenuItemMenu)
+                        if (oMenu.Type == ELSAVIO.Common.Enums.netMenuItemType.SubMenu)
                         {
                             // Count(false) is used as the working length; the meaning of the flag
                             // rests with CNetMenuItems.
@@ -245,9 +245,9 @@ namespace lorbeVio
                                 switch (mItem.Type)
                                 {
                                     // Build MRU menus
-                                    case ELSAVIO.Common.Enums.netMenuItemType.nbiMenuItemMRUProject:
-                                    case ELSAVIO.Common.Enums.netMenuItemType.nbiMenuItemMRUSetup:
-                                    case ELSAVIO.Common.Enums.netMenuItemType.nbiMenuItemMRULayout:
+                                    case ELSAVIO.Common.Enums.netMenuItemType.MostRecentProjectFiles:
+                                    case ELSAVIO.Common.Enums.netMenuItemType.MostRecentSetupFiles:
+                                    case ELSAVIO.Common.Enums.netMenuItemType.MostRecentLayoutFiles:
                                         {
                                             // Removing the placeholder shrinks the list, so iCount
                                             // is refreshed and i is stepped back to keep the next
@@ -266,8 +266,8 @@ namespace lorbeVio
                                             // Chooses the recent-files XML for the MRU kind; the
                                             // nested conditional falls back to an empty string,
                                             // which cannot happen inside these three cases.
-                                            string s = mItem.Type == ELSAVIO.Common.Enums.netMenuItemType.nbiMenuItemMRUProject ? 
-                                                                         ELSAVIO.Common.RegistryItem.RecentProjectFilesXmlFile : mItem.Type == ELSAVIO.Common.Enums.netMenuItemType.nbiMenuItemMRUSetup ? ELSAVIO.Common.RegistryItem.RecentSetupFilesXmlFile : mItem.Type == ELSAVIO.Common.Enums.netMenuItemType.nbiMenuItemMRULayout ? ELSAVIO.Common.RegistryItem.RecentLayoutFilesXmlFile : "";
+                                            string s = mItem.Type == ELSAVIO.Common.Enums.netMenuItemType.MostRecentProjectFiles ? 
+                                                                         ELSAVIO.Common.RegistryItem.RecentProjectFilesXmlFile : mItem.Type == ELSAVIO.Common.Enums.netMenuItemType.MostRecentSetupFiles ? ELSAVIO.Common.RegistryItem.RecentSetupFilesXmlFile : mItem.Type == ELSAVIO.Common.Enums.netMenuItemType.MostRecentLayoutFiles ? ELSAVIO.Common.RegistryItem.RecentLayoutFilesXmlFile : "";
                                             var oNetMenuItems = LoadMostRecentFilesXml(mItem.Type, s);
                                             if (oNetMenuItems != null)
                                             {
@@ -283,7 +283,7 @@ namespace lorbeVio
                                         }
                                         break;
                                     // Build Scripts menu
-                                    case ELSAVIO.Common.Enums.netMenuItemType.nbiMenuItemUserScript:
+                                    case ELSAVIO.Common.Enums.netMenuItemType.UserProgramList:
                                         {
                                             if (oMenu.MenuItems.Count(false) > i)
                                             {
@@ -352,20 +352,20 @@ namespace lorbeVio
             CNetMenu oNetMenu = new CNetMenu { Caption = sXmlMenuCaption, Name = sXmlMenuName };
 
             // Determine the TOP Level menu type
-            ELSAVIO.Common.Enums.netMenuItemType iMenuType = ELSAVIO.Common.Enums.netMenuItemType.nbiMenu;
+            ELSAVIO.Common.Enums.netMenuItemType iMenuType = ELSAVIO.Common.Enums.netMenuItemType.Menu;
 
             // The XML type text is compared case-insensitively: "menu" marks a top-level menu,
             // "submenu" a nested one, and anything else gives nbiNULL.
             switch (sXmlMenuType.ToLower())
             {
                 case "menu":
-                    iMenuType = ELSAVIO.Common.Enums.netMenuItemType.nbiMenu;
+                    iMenuType = ELSAVIO.Common.Enums.netMenuItemType.Menu;
                     break;
                 case "submenu":
-                    iMenuType = ELSAVIO.Common.Enums.netMenuItemType.nbiMenuItemMenu;
+                    iMenuType = ELSAVIO.Common.Enums.netMenuItemType.SubMenu;
                     break;
                 default:
-                    iMenuType = ELSAVIO.Common.Enums.netMenuItemType.nbiNULL;
+                    iMenuType = ELSAVIO.Common.Enums.netMenuItemType.Unknown;
                     break;
             }
             oNetMenu.Type = iMenuType;
@@ -398,7 +398,7 @@ namespace lorbeVio
                     oNetMenu.MenuItems.Add(ref oNetMenuItem);
                 }
                 // If there's an add-in section then replace the items with the add-ins.
-                if (oNetMenuItem != null && oNetMenuItem.Type == ELSAVIO.Common.Enums.netMenuItemType.MenuItemAddIns && !skipAddinsSection)
+                if (oNetMenuItem != null && oNetMenuItem.Type == ELSAVIO.Common.Enums.netMenuItemType.UserAddInsList && !skipAddinsSection)
                 {
                     // An add-in placeholder discards every item collected so far in this menu,
                     // itself included, so a menu with an add-in section shows only the add-ins.
@@ -442,7 +442,7 @@ namespace lorbeVio
             string sAction = string.Empty;
             string sImageTag = string.Empty;
             string sControlID = string.Empty;
-            ELSAVIO.Common.Enums.MICommandId iControlID = ELSAVIO.Common.Enums.MICommandId.miCmdConfHelpAbout;
+            ELSAVIO.Common.Enums.MICommandId iControlID = ELSAVIO.Common.Enums.MICommandId.Help;
             bool bVisible = false;
             string sMenuItemCaption = string.Empty;
             string sValue = string.Empty;
@@ -536,16 +536,16 @@ namespace lorbeVio
             // as a MenuList but also specifies the submenu name
             if (sXmlMenuItemType.ToLower() == "menu")
             {
-                oNetMenuItem.Type = ELSAVIO.Common.Enums.netMenuItemType.nbiMenuItemMenu;
+                oNetMenuItem.Type = ELSAVIO.Common.Enums.netMenuItemType.SubMenu;
 
                 //Get the submenu items as a menu
                 zalteNia.INetMenus oSubNetMenus = new CNetMenus();
                 zalteNia.INetMenu iNetMenu = null;
                 int i = 0;
                 if (!GetNetSubMenus(MenuItem, oSubNetMenus, skipAddinsSection))
-                    oNetMenuItem.Type = ELSAVIO.Common.Enums.netMenuItemType.nbiNULL;
+                    oNetMenuItem.Type = ELSAVIO.Common.Enums.netMenuItemType.Unknown;
                 // We only need one menu even though we can have more.
-                if (oNetMenuItem.Type == ELSAVIO.Common.Enums.netMenuItemType.nbiMenuItemMenu)
+                if (oNetMenuItem.Type == ELSAVIO.Common.Enums.netMenuItemType.SubMenu)
                 {
                     if (oSubNetMenus != null && oSubNetMenus.Count() > 0)
                     {
@@ -570,7 +570,7 @@ namespace lorbeVio
                 if (Enum.TryParse(sXmlMenuItemType, out iNetMenuItemType))
                     oNetMenuItem.Type = iNetMenuItemType;
                 else
-                    oNetMenuItem.Type = ELSAVIO.Common.Enums.netMenuItemType.nbiNULL;
+                    oNetMenuItem.Type = ELSAVIO.Common.Enums.netMenuItemType.Unknown;
             }
 
             // Only popup items take their caption, action, icon, ProgID and the other properties
@@ -579,7 +579,7 @@ namespace lorbeVio
             switch (oNetMenuItem.Type)
             {
                 // Only popup items take their properties from the XML definition
-                case ELSAVIO.Common.Enums.netMenuItemType.nbiMenuItemPopup:
+                case ELSAVIO.Common.Enums.netMenuItemType.String:
                     {
                         if (!string.IsNullOrEmpty(sMenuItemCaption))
                             oNetMenuItem.Caption = sMenuItemCaption;
@@ -666,7 +666,7 @@ namespace lorbeVio
                 if (oNetMenuItem == null)
                     break;
 
-                oNetMenuItem.Type = ELSAVIO.Common.Enums.netMenuItemType.nbiMenuItemPopup;
+                oNetMenuItem.Type = ELSAVIO.Common.Enums.netMenuItemType.String;
                 oNetMenuItem.Visible = true;
                 string sCaption = path;
                 // Long paths keep their tail and get a leading "...". For example, if the limit
@@ -688,11 +688,11 @@ namespace lorbeVio
                 // The action code depends on the MRU kind; any other kind gets an empty action.
                 switch (menuItemType)
                 {
-                    case ELSAVIO.Common.Enums.netMenuItemType.nbiMenuItemMRUProject:
+                    case ELSAVIO.Common.Enums.netMenuItemType.MostRecentProjectFiles:
                         oNetMenuItem.Action = "10"; break;
-                    case ELSAVIO.Common.Enums.netMenuItemType.nbiMenuItemMRUSetup:
+                    case ELSAVIO.Common.Enums.netMenuItemType.MostRecentSetupFiles:
                         oNetMenuItem.Action = "18"; break;
-                    case ELSAVIO.Common.Enums.netMenuItemType.nbiMenuItemMRULayout:
+                    case ELSAVIO.Common.Enums.netMenuItemType.MostRecentLayoutFiles:
                         oNetMenuItem.Action = "20"; break;
                     default:
                         oNetMenuItem.Action = ""; break;
@@ -736,7 +736,7 @@ namespace lorbeVio
                 oNetMenuItem = new CNetMenuItem();
                 if (oNetMenuItem == null)
                     break;
-                oNetMenuItem.Type = ELSAVIO.Common.Enums.netMenuItemType.nbiMenuItemPopup;
+                oNetMenuItem.Type = ELSAVIO.Common.Enums.netMenuItemType.String;
                 oNetMenuItem.Visible = true;
                 oNetMenuItem.Caption = Path.GetFileNameWithoutExtension(file.FullName);
                 oNetMenuItem.Checked = false;
@@ -799,7 +799,7 @@ namespace lorbeVio
                     // as a popup item not tied to a subfolder.
                     if (System.IO.File.Exists(sFileGroup))
                     {
-                        oNetMenuItem = new CNetMenuItem{Type = ELSAVIO.Common.Enums.netMenuItemType.nbiMenuItemPopup,
+                        oNetMenuItem = new CNetMenuItem{Type = ELSAVIO.Common.Enums.netMenuItemType.String,
                                                                Visible = true,
                                                                Caption = System.IO.Path.GetFileNameWithoutExtension(sFileGroup),
                                                                Checked = false,
@@ -825,14 +825,14 @@ namespace lorbeVio
                             if (oDLLFiles.Count() > 0)
                             {
                                 //add the subfolder name to the menu.
-                                oNetMenuItemSub = new CNetMenuItem{Type = ELSAVIO.Common.Enums.netMenuItemType.nbiMenuItemMenu,
+                                oNetMenuItemSub = new CNetMenuItem{Type = ELSAVIO.Common.Enums.netMenuItemType.SubMenu,
                                                                          Visible = true,
                                                                          Caption = oTmpDir.Name,
                                                                          Checked = false,
                                                                          Grayed = false,
                                                                          Name = "AddInFolder-" + oTmpDir.Name,
                                                                          Virtual = true};
-                                oNetMenu = new CNetMenu{Type = ELSAVIO.Common.Enums.netMenuItemType.nbiMenuItemMenu,
+                                oNetMenu = new CNetMenu{Type = ELSAVIO.Common.Enums.netMenuItemType.SubMenu,
                                                            Caption = oTmpDir.Name,
                                                            Name = oNetMenuItemSub.Caption};
 
@@ -844,7 +844,7 @@ namespace lorbeVio
                                         lstTypes = ELSAVIO.Common.CNetClassMethods.GetSubclassesOfAssembly(oTmpDLL.FullName, oReqInterface);
                                     if (lstTypes != null && lstTypes.Count > 0)
                                     {
-                                        oNetMenuItem = new CNetMenuItem{Type = ELSAVIO.Common.Enums.netMenuItemType.nbiMenuItemPopup,
+                                        oNetMenuItem = new CNetMenuItem{Type = ELSAVIO.Common.Enums.netMenuItemType.String,
                                                                                Visible = true,
                                                                                Caption = System.IO.Path.GetFileNameWithoutExtension(oTmpDLL.FullName),
                                                                                Checked = false,

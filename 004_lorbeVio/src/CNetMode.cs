@@ -13,7 +13,6 @@ using zalteNia;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Database;
 using ELSAVIO.Common.Logging;
-using mpCommonAssembly;
 using System.Data.SQLite;
 
 namespace lorbeVio
@@ -73,8 +72,8 @@ namespace lorbeVio
 		{
             Modified = false;
             Name = "Mode";
-            Type = ELSAVIO.Common.Enums.netModeType.netModeTypeUnknown;
-            Method = ELSAVIO.Common.Enums.netModeMethod.netModeMethodUnknown;
+            Type = ELSAVIO.Common.Enums.netModeType.MTYPE_UNKNOWN;
+            Method = ELSAVIO.Common.Enums.netModeMethod.MMETHOD_UNKNOWN;
             _Shape = new elreTor<CNetModeCoeff>(this);
             _Participation = new elreTor<CNetModeCoeff>(this);
             _OriginShape = new elreTor<CNetModeCoeff>(this);
@@ -109,32 +108,32 @@ namespace lorbeVio
 
                 // A missing VersionNumber column falls back to STORAGE_MODE_VERSION1. Other
                 // columns pass null as the default, which Convert turns into 0 or an empty string.
-                VersionNumber = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, ModesColumns.VersionNumber.ToString(), STORAGE_MODE_VERSION1));
-                Id = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, ModesColumns.Id.ToString(), null));
-                Name = Convert.ToString(GetDataRowFieldValue(ModesColumns.Name.ToString(), null));
-                Description = Convert.ToString(GetDataRowFieldValue(ModesColumns.Description.ToString(), null));
-                Frequency = Convert.ToSingle(GetDataRowFieldValue(ModesColumns.Frequency.ToString(), null));
-                Damping = Convert.ToSingle(GetDataRowFieldValue(ModesColumns.Damping.ToString(), null));
+                VersionNumber = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, ModesColumns._VersionNumber.ToString(), STORAGE_MODE_VERSION1));
+                Id = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, ModesColumns._Id.ToString(), null));
+                Name = Convert.ToString(GetDataRowFieldValue(ModesColumns._Name.ToString(), null));
+                Description = Convert.ToString(GetDataRowFieldValue(ModesColumns._Description.ToString(), null));
+                Frequency = Convert.ToSingle(GetDataRowFieldValue(ModesColumns._Frequency.ToString(), null));
+                Damping = Convert.ToSingle(GetDataRowFieldValue(ModesColumns._Damping.ToString(), null));
 
-                Type = (ELSAVIO.Common.Enums.netModeType)Convert.ToInt32(GetDataRowFieldValue(ModesColumns.Type.ToString(), null));
+                Type = (ELSAVIO.Common.Enums.netModeType)Convert.ToInt32(GetDataRowFieldValue(ModesColumns._Type.ToString(), null));
                 // Unlike Type, Method is unboxed directly without Convert. A column whose stored
                 // type differs from the enum's underlying type throws, and the catch below then
                 // leaves the rest of the fields at their defaults.
-                Method = (ELSAVIO.Common.Enums.netModeMethod)GetDataRowFieldValue(ModesColumns.Method.ToString(), null);
-                ModalPhaseCollinearity = Convert.ToSingle(GetDataRowFieldValue(ModesColumns.ModalPhaseCollinearity.ToString(), null));
-                MeanPhaseDeviation = Convert.ToSingle(GetDataRowFieldValue(ModesColumns.MeanPhaseDeviation.ToString(), null));
-                ModeOvercomplexityValue = Convert.ToSingle(GetDataRowFieldValue(ModesColumns.ModeOvercomplexityValue.ToString(), null));
-                Mif = Convert.ToSingle(GetDataRowFieldValue(ModesColumns.Mif.ToString(), null));
-                ModalAreal = Convert.ToSingle(GetDataRowFieldValue(ModesColumns.ModalAreal.ToString(), null));
-                ModalAimag = Convert.ToSingle(GetDataRowFieldValue(ModesColumns.ModalAimag.ToString(), null));
+                Method = (ELSAVIO.Common.Enums.netModeMethod)GetDataRowFieldValue(ModesColumns._Method.ToString(), null);
+                ModalPhaseCollinearity = Convert.ToSingle(GetDataRowFieldValue(ModesColumns._ModalPhaseCollinearity.ToString(), null));
+                MeanPhaseDeviation = Convert.ToSingle(GetDataRowFieldValue(ModesColumns._MeanPhaseDeviation.ToString(), null));
+                ModeOvercomplexityValue = Convert.ToSingle(GetDataRowFieldValue(ModesColumns._ModeOvercomplexityValue.ToString(), null));
+                Mif = Convert.ToSingle(GetDataRowFieldValue(ModesColumns._Mif.ToString(), null));
+                ModalAreal = Convert.ToSingle(GetDataRowFieldValue(ModesColumns._ModalAreal.ToString(), null));
+                ModalAimag = Convert.ToSingle(GetDataRowFieldValue(ModesColumns._ModalAimag.ToString(), null));
                 // MeasTime is stored as an ISO string. It is parsed back with the same
                 // CNetDateTime helper that ToDataRow uses to write it.
-                MeasTime = CNetDateTime.ConvertIsoStringToDateTime(Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, ModesColumns.MeasTime.ToString(), null)));
-                OriginWorkspace = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, ModesColumns.OriginWorkspace.ToString(), null));
-                SetNumber = Convert.ToInt32(GetDataRowFieldValue(ModesColumns.SetNumber.ToString(), null));
-                Flags = Convert.ToInt64(GetDataRowFieldValue(ModesColumns.Flags.ToString(), null));
+                MeasTime = CNetDateTime.ConvertIsoStringToDateTime(Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, ModesColumns._MeasTime.ToString(), null)));
+                OriginWorkspace = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, ModesColumns._OriginWorkspace.ToString(), null));
+                SetNumber = Convert.ToInt32(GetDataRowFieldValue(ModesColumns._SetNumber.ToString(), null));
+                Flags = Convert.ToInt64(GetDataRowFieldValue(ModesColumns._Flags.ToString(), null));
 
-                GroupName = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, ModesColumns.GroupName.ToString(), null));
+                GroupName = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, ModesColumns._GroupName.ToString(), null));
             }
             catch (Exception e)
             {
@@ -1317,31 +1316,31 @@ namespace lorbeVio
 				}
                 // The row always gets STORAGE_MODE_VERSION1, whatever VersionNumber holds in
                 // memory.
-                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns.VersionNumber.ToString(), STORAGE_MODE_VERSION1.ToString());
-                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns.Id.ToString(), Id);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns.WorkspaceId.ToString(), this.WorkspaceId);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns.Name.ToString(), Name);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns.Description.ToString(), Description);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns.Frequency.ToString(), Frequency);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns.Damping.ToString(), Damping);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns.Type.ToString(), Type);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns.Method.ToString(), Method);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns.ModalPhaseCollinearity.ToString(), ModalPhaseCollinearity);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns.MeanPhaseDeviation.ToString(), MeanPhaseDeviation);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns.ModeOvercomplexityValue.ToString(), ModeOvercomplexityValue);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns.Mif.ToString(), Mif);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns.ModalAreal.ToString(), ModalAreal);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns.ModalAimag.ToString(), ModalAimag);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns.MeasTime.ToString(), CNetDateTime.ConvertDateTimeToIsoString(MeasTime));
-                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns.OriginWorkspace.ToString(), OriginWorkspace);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns.SetNumber.ToString(), SetNumber);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns._VersionNumber.ToString(), STORAGE_MODE_VERSION1.ToString());
+                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns._Id.ToString(), Id);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns._WorkspaceId.ToString(), this.WorkspaceId);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns._Name.ToString(), Name);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns._Description.ToString(), Description);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns._Frequency.ToString(), Frequency);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns._Damping.ToString(), Damping);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns._Type.ToString(), Type);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns._Method.ToString(), Method);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns._ModalPhaseCollinearity.ToString(), ModalPhaseCollinearity);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns._MeanPhaseDeviation.ToString(), MeanPhaseDeviation);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns._ModeOvercomplexityValue.ToString(), ModeOvercomplexityValue);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns._Mif.ToString(), Mif);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns._ModalAreal.ToString(), ModalAreal);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns._ModalAimag.ToString(), ModalAimag);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns._MeasTime.ToString(), CNetDateTime.ConvertDateTimeToIsoString(MeasTime));
+                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns._OriginWorkspace.ToString(), OriginWorkspace);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns._SetNumber.ToString(), SetNumber);
 
 				// Flags are written as DBH.FlagsDefaultValue, not the Flags property. A value read
 				// in InitDataRow does not survive a commit.
-				DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns.Flags.ToString(), DBH.FlagsDefaultValue);
+				DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns._Flags.ToString(), DBH.FlagsDefaultValue);
                 // NameId is the constant 2 from its getter, and its setter does nothing.
-                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns.NameId.ToString(), NameId);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns.GroupName.ToString(), GroupName);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns._NameId.ToString(), NameId);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ModesColumns._GroupName.ToString(), GroupName);
 			}
 			catch (Exception e)
 			{

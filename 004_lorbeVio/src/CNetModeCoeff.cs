@@ -77,12 +77,12 @@ namespace lorbeVio
 
                 // Init runs first so any field that throws here leaves the defaults; a failure is
                 // only logged, so the remaining fields after it keep their defaults.
-                this.VersionNumber = Convert.ToInt32( DatabaseWrapper.GetDataRowFieldValue( this._dr, ModeCoeffsColumns.versionnumber.ToString(), null ) );
-                this.Id = Convert.ToString( DatabaseWrapper.GetDataRowFieldValue( this._dr, ModeCoeffsColumns.id.ToString(), null ) );
-                this.Component = Convert.ToString( DatabaseWrapper.GetDataRowFieldValue( this._dr, ModeCoeffsColumns.component.ToString(), null ) );
-                this.Node = Convert.ToString( DatabaseWrapper.GetDataRowFieldValue( this._dr, ModeCoeffsColumns.node.ToString(), null ) );
-                this.Direction = (netDirection) Convert.ToInt32( DatabaseWrapper.GetDataRowFieldValue( this._dr, ModeCoeffsColumns.direction.ToString(), null ) );
-                this.Value = new Complex( Convert.ToSingle( DatabaseWrapper.GetDataRowFieldValue( this._dr, ModeCoeffsColumns.real.ToString(), null ) ), Convert.ToSingle( DatabaseWrapper.GetDataRowFieldValue( this._dr, ModeCoeffsColumns.imaginary.ToString(), null ) ) );
+                this.VersionNumber = Convert.ToInt32( DatabaseWrapper.GetDataRowFieldValue( this._dr, ModeCoeffsColumns._VersionNumber.ToString(), null ) );
+                this.Id = Convert.ToString( DatabaseWrapper.GetDataRowFieldValue( this._dr, ModeCoeffsColumns._Id.ToString(), null ) );
+                this.Component = Convert.ToString( DatabaseWrapper.GetDataRowFieldValue( this._dr, ModeCoeffsColumns._Component.ToString(), null ) );
+                this.Node = Convert.ToString( DatabaseWrapper.GetDataRowFieldValue( this._dr, ModeCoeffsColumns._Node.ToString(), null ) );
+                this.Direction = (netDirection) Convert.ToInt32( DatabaseWrapper.GetDataRowFieldValue( this._dr, ModeCoeffsColumns._Direction.ToString(), null ) );
+                this.Value = new Complex( Convert.ToSingle( DatabaseWrapper.GetDataRowFieldValue( this._dr, ModeCoeffsColumns._Real.ToString(), null ) ), Convert.ToSingle( DatabaseWrapper.GetDataRowFieldValue( this._dr, ModeCoeffsColumns._Imag.ToString(), null ) ) );
 			}
 			catch (Exception excep)
 			{
@@ -281,25 +281,25 @@ namespace lorbeVio
             {
                 // A New commit replaces the Id assigned in Init, so the id that reaches the row is
                 // the one made here.
-                if (commitType == eCommitType.New)
+                if (commitType == eCommitType.Insert)
                     this.Id = DBHelper.CreateNewId();
 
                 // The stored version is always the current constant, not the VersionNumber read
                 // from the row, so an older row is rewritten as the current version.
-                DatabaseWrapper.SetDataRowFieldValue(dr, ModeCoeffsColumns.versionnumber.ToString(), STORAGE_MODECOEFF_VERSION1.ToString());
-                DatabaseWrapper.SetDataRowFieldValue(dr, ModeCoeffsColumns.id.ToString(), this.Id);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ModeCoeffsColumns._VersionNumber.ToString(), STORAGE_MODECOEFF_VERSION1.ToString());
+                DatabaseWrapper.SetDataRowFieldValue(dr, ModeCoeffsColumns._Id.ToString(), this.Id);
          
-                DatabaseWrapper.SetDataRowFieldValue(dr, ModeCoeffsColumns.component.ToString(), this.Component);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ModeCoeffsColumns.node.ToString(), this.Node);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ModeCoeffsColumns._Component.ToString(), this.Component);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ModeCoeffsColumns._Node.ToString(), this.Node);
 
                 // set the mode id to which this coefficient belongs
                 //	the parent of the coefficient is the mode
-                DatabaseWrapper.SetDataRowFieldValue(dr, ModeCoeffsColumns.modeId.ToString(), this.ModeId);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ModeCoeffsColumns._ModeId.ToString(), this.ModeId);
 
-                DatabaseWrapper.SetDataRowFieldValue(dr, ModeCoeffsColumns.direction.ToString(), Convert.ToInt32(this._ModeCoeff.Direction));
+                DatabaseWrapper.SetDataRowFieldValue(dr, ModeCoeffsColumns._Direction.ToString(), Convert.ToInt32(this._ModeCoeff.Direction));
                 // Read through Value so the floats, not cValue, are what is stored.
-                DatabaseWrapper.SetDataRowFieldValue(dr, ModeCoeffsColumns.real.ToString(), this.Value.Real);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ModeCoeffsColumns.imaginary.ToString(), this.Value.Imaginary);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ModeCoeffsColumns._Real.ToString(), this.Value.Real);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ModeCoeffsColumns._Imag.ToString(), this.Value.Imaginary);
 
                 success = true;
             }
@@ -310,6 +310,14 @@ namespace lorbeVio
             }
 
             return success;
+		}
+
+		/// <summary>
+		/// Commits to the mode shape table.
+		/// </summary>
+		public bool CommitToDatabase(eCommitType commitType, string projectFilename)
+		{
+			return CommitToDatabase(commitType, projectFilename, Table.Shapes);
 		}
 
 		public bool CommitToDatabase(eCommitType commitType, string projectFilename, Table table)
@@ -328,7 +336,7 @@ namespace lorbeVio
 
                     success = DatabaseWrapper.CommitRowToDatabase<CNetModeCoeff>(conn, table, this, commitType);
                     if (!success)
-                        Logger.Error("[" + Table.modecoeffs.ToString() + "]: CommitToDatabase - failed to commit modeCoeff item");
+                        Logger.Error("[" + Table.Shapes.ToString() + "]: CommitToDatabase - failed to commit modeCoeff item");
                 }
             }
             catch (System.Exception excep)

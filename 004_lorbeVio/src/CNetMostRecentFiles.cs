@@ -55,11 +55,11 @@ namespace lorbeVio
                 //set params for toolbar update
                 object vNothing = new mpNetDispatch.CEventParameter();
                 object objType = new mpNetDispatch.CEventParameter();
-                ((dynamic)objType).Type = netEventParameterType.lngValue;
+                ((dynamic)objType).Type = netEventParameterType.EVENT_LONG;
                 ((dynamic)objType).Value = menuItemType.ToString();
 
                 //tell toolbar to update
-                _NetManager.SendEvent("mpnetanalyser.application",ManagerEvent.MenuToolBar_GlobalMRUEvent, ref objType, ref vNothing, ref vNothing, ref vNothing, ref vNothing, ref vNothing, ref vNothing, ref vNothing, ref vNothing, ref vNothing);
+                _NetManager.SendEvent("mpnetanalyser.application",ManagerEvent.MM_EVENT_ADD_MRUFILE, ref objType, ref vNothing, ref vNothing, ref vNothing, ref vNothing, ref vNothing, ref vNothing, ref vNothing, ref vNothing, ref vNothing);
 
                 bResult = true;
             }

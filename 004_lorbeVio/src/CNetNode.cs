@@ -120,21 +120,21 @@ namespace lorbeVio
             try
             {
                 Init();
-                Name = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, NodesColumns.Name.ToString()));
-                VersionNumber = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(dr, NodesColumns.VersionNumber.ToString()));
-                Id = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, NodesColumns.Id.ToString()));
-                ColorIndex = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(dr, NodesColumns.ColorIndex.ToString()));
-                X = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, NodesColumns.X.ToString()));
-                Y = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, NodesColumns.Y.ToString()));
-                Z = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, NodesColumns.Z.ToString()));
-                RotationX = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, NodesColumns.RotationX.ToString()));
-                RotationY = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, NodesColumns.RotationY.ToString()));
-                RotationZ = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, NodesColumns.RotationZ.ToString()));
-                Highlight = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(dr, NodesColumns.Highlight.ToString()));
-                SlaveNode = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(dr, NodesColumns.SlaveNode.ToString()));
-                MasterNode1 = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, NodesColumns.MasterNode1.ToString()));
-                MasterNode2 = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, NodesColumns.MasterNode2.ToString()));
-                Flags = Convert.ToInt64(DatabaseWrapper.GetDataRowFieldValue(dr, NodesColumns.Flags.ToString()));
+                Name = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, NodesColumns._Name.ToString()));
+                VersionNumber = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(dr, NodesColumns._VersionNumber.ToString()));
+                Id = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, NodesColumns._Id.ToString()));
+                ColorIndex = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(dr, NodesColumns._ColorIndex.ToString()));
+                X = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, NodesColumns._X.ToString()));
+                Y = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, NodesColumns._Y.ToString()));
+                Z = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, NodesColumns._Z.ToString()));
+                RotationX = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, NodesColumns._RotX.ToString()));
+                RotationY = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, NodesColumns._RotY.ToString()));
+                RotationZ = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, NodesColumns._RotZ.ToString()));
+                Highlight = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(dr, NodesColumns._Highlight.ToString()));
+                SlaveNode = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(dr, NodesColumns._Slavenode.ToString()));
+                MasterNode1 = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, NodesColumns._MasterNode1.ToString()));
+                MasterNode2 = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, NodesColumns._MasterNode2.ToString()));
+                Flags = Convert.ToInt64(DatabaseWrapper.GetDataRowFieldValue(dr, NodesColumns._Flags.ToString()));
 
                 // Reached only when every column converted; if any conversion throws, the node
                 // keeps IsNew true and whatever fields were set before the failure.
@@ -428,7 +428,7 @@ namespace lorbeVio
                 // Only the transition to deleted touches Flags; setting Deleted back to false
                 // leaves the deleted bit set.
                 if (deleted)
-                    Flags = PBCfg.FlagsSet(Flags, PBCfg.Flags.JureliaProp_Deleted);
+                    Flags = PBCfg.FlagsSet(Flags, PBCfg.Flags.Deleted);
                 NotifyPropertyChanged("Deleted");
             }
         }
@@ -466,7 +466,7 @@ namespace lorbeVio
         /// <summary>
         /// CommitToDatabase
         /// </summary>
-        public bool CommitToDatabase(Enums.eCommitType commitType, string projectFilename)
+        public bool CommitToDatabase(ELSAVIO.Common.Enums.eCommitType commitType, string projectFilename)
         {
             // Starts true, so an exception thrown while opening or committing is logged but still
             // reported as success.
@@ -496,34 +496,34 @@ namespace lorbeVio
         /// <param name="dr"></param>
         /// <returns>bool</returns>
         /// <remarks>Observes commitType for Id</remarks> 
-        public bool ToDataRow(DataRow dr, Enums.eCommitType commitType)
+        public bool ToDataRow(DataRow dr, ELSAVIO.Common.Enums.eCommitType commitType)
         {
             try
             {
                 // An Add always writes a newly generated Id, replacing the one assigned at
                 // construction or loaded from a row.
-                if (commitType == Enums.eCommitType.Add)
+                if (commitType == ELSAVIO.Common.Enums.eCommitType.Insert)
                     Id = DBHelper.CreateNewId();
 
                 // The current storage version is always written, whatever VersionNumber the object
                 // loaded with.
-                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns.VersionNumber.ToString(), STORAGE_NODEVERSION1.ToString());
-                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns.Id.ToString(), Id);
-                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns.ComponentId.ToString(), ComponentId);
-                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns.GeometryId.ToString(), GeometryId);
-                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns.Name.ToString(), name);
-                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns.ColorIndex.ToString(), colorIndex);
-                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns.Highlight.ToString(), highlight);
-                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns.SlaveNode.ToString(), slaveNode);
-                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns.X.ToString(), x);
-                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns.Y.ToString(), y);
-                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns.Z.ToString(), z);
-                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns.RotationX.ToString(), rotationX);
-                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns.RotationY.ToString(), rotationY);
-                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns.RotationZ.ToString(), rotationZ);
-                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns.MasterNode1.ToString(), masterNode1);
-                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns.MasterNode2.ToString(), masterNode2);
-                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns.Flags.ToString(), flags);
+                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns._VersionNumber.ToString(), STORAGE_NODEVERSION1.ToString());
+                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns._Id.ToString(), Id);
+                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns._ComponentId.ToString(), ComponentId);
+                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns._GeometryId.ToString(), GeometryId);
+                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns._Name.ToString(), name);
+                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns._ColorIndex.ToString(), colorIndex);
+                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns._Highlight.ToString(), highlight);
+                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns._Slavenode.ToString(), slaveNode);
+                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns._X.ToString(), x);
+                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns._Y.ToString(), y);
+                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns._Z.ToString(), z);
+                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns._RotX.ToString(), rotationX);
+                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns._RotY.ToString(), rotationY);
+                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns._RotZ.ToString(), rotationZ);
+                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns._MasterNode1.ToString(), masterNode1);
+                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns._MasterNode2.ToString(), masterNode2);
+                DatabaseWrapper.SetDataRowFieldValue(dr, NodesColumns._Flags.ToString(), flags);
 
                 return true;
             }

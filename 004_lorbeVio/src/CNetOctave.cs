@@ -135,15 +135,15 @@ namespace lorbeVio
 
 			// Set Storage structure default values
 			_Octave.lVersionNumber = STORAGE_OCTAVE_VERSION1;
-			_Octave.Processing = Octave.None;
+			_Octave.Processing = Octave.OCTAVE_OFF;
 			// Defaults span 20 Hz to 10000 Hz.
 			_Octave.fStartFrequency = (float)20.0;
 			_Octave.fStopFrequency = (float)10000.0;
 			_Octave.fIntegrationTime = (float)0.1;
-			_Octave.Weighting = InputWeighting.Linear;
+			_Octave.Weighting = InputWeighting.WEIGHTING_NONE;
 			_Octave.iSaveInterval = 1;
 			_Octave.fComputeInterval = (float)0.1;
-			_Octave.TimeWeighting = netTimeWeighting.Custom;
+			_Octave.TimeWeighting = netTimeWeighting.TW_CUSTOM;
 			_Octave.iPeakHold = 0;
             // Each new object gets its own new id rather than sharing a default.
             _Octave.szDatabaseId = ELSAVIO.Common.DBHelper.CreateNewId();

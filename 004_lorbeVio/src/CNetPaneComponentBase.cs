@@ -30,7 +30,7 @@ namespace lorbeVio
 
         private string _Title = "TestPane";
 
-        public netCpuType Cpu { get; set; } = netCpuType.netCpuUnknown;
+        public netCpuType Cpu { get; set; } = netCpuType.xUnknown;
         public int Rows { get; set; } = -1;
         public int Columns { get; set; } = -1;
 
@@ -66,7 +66,7 @@ namespace lorbeVio
         /// </summary>
         private netCpuType GetCpuModeFromProgId(string strProgId)
         {
-            netCpuType result = netCpuType.netCpuUnknown;
+            netCpuType result = netCpuType.xUnknown;
 
             XDocument? xmlDoc = null;
             string? xmlDocFileName = string.Empty;
@@ -114,10 +114,10 @@ namespace lorbeVio
                                 switch (strCpuValue.ToLower())
                                 {
                                     case "x64":
-                                        result = netCpuType.netCpuX64;
+                                        result = netCpuType.x64;
                                         break;
                                     case "x32":
-                                        result = netCpuType.netCpuX86;
+                                        result = netCpuType.x86;
                                         break;
                                 }
                         }
@@ -150,7 +150,7 @@ namespace lorbeVio
                         // name and location. Otherwise later entries with the same ProgID keep
                         // overwriting the class name and location, while the CPU only changes when
                         // a later entry names x64 or x32.
-                        if (result != netCpuType.netCpuUnknown && !string.IsNullOrEmpty(_strClassName)
+                        if (result != netCpuType.xUnknown && !string.IsNullOrEmpty(_strClassName)
                                                                && !string.IsNullOrEmpty(_strLocation))
                         {
                             break;
@@ -169,7 +169,7 @@ namespace lorbeVio
         /// shows a message box and cleans up the hoster with the pid it reported.
         /// </summary>
         private bool CreateComponent(string progId, string strCOMProgId, string strLocation,
-            eControlType controlType = eControlType.NotSet)
+            eControlType controlType = eControlType.Unknown)
         {
             bool result = false;
 
@@ -181,7 +181,7 @@ namespace lorbeVio
             {
                 switch (Cpu)
                 {
-                    case netCpuType.netCpuX64:
+                    case netCpuType.x64:
                         // Software developer envelope code
                         envelopRequired = Convert.ToBoolean(NetEnvelopHosters.IsEnvelopRequiredFromProgId(progId));
                         if (envelopRequired)
@@ -218,7 +218,7 @@ namespace lorbeVio
                                 (IComponentInterface?)AppDomain.CurrentDomain.CreateInstanceFromAndUnwrap(strLocation,
                                     strCOMProgId);
                         break;
-                    case netCpuType.netCpuX86:
+                    case netCpuType.x86:
                         Component = CreateCOMObject(strCOMProgId);
                         break;
                 }
@@ -469,8 +469,8 @@ namespace lorbeVio
                 // Proper cast to new ComponentBase type
                 switch (Cpu)
                 {
-                    case netCpuType.netCpuX86:
-                    case netCpuType.netCpuX64:
+                    case netCpuType.x86:
+                    case netCpuType.x64:
                         // Title is reached by late binding on both CPU kinds, so the view must
                         // expose a public Title property. When Cpu is unknown the getter returns
                         // an empty string.
@@ -496,8 +496,8 @@ namespace lorbeVio
                 // Proper cast to new ComponentBase type
                 switch (Cpu)
                 {
-                    case netCpuType.netCpuX86:
-                    case netCpuType.netCpuX64:
+                    case netCpuType.x86:
+                    case netCpuType.x64:
                         // The cached title only changes when a view exists and Cpu is known. When
                         // there is no view, the value is dropped.
                         _Title = value;
@@ -581,10 +581,10 @@ namespace lorbeVio
                 // Proper cast to new ComponentBase type
                 switch (Cpu)
                 {
-                    case netCpuType.netCpuX64:
+                    case netCpuType.x64:
                         fRetVal = Component.Close();
                         break;
-                    case netCpuType.netCpuX86:
+                    case netCpuType.x86:
                         t = Component.GetType();
                         if (t != null)
                         {
@@ -671,10 +671,10 @@ namespace lorbeVio
                 {
                     // x64 views are set through the interface. x86 views fall through to late
                     // binding. For unknown Cpu the value is ignored.
-                    case netCpuType.netCpuX64:
+                    case netCpuType.x64:
                         Component.Visible = value;
                         return;
-                    case netCpuType.netCpuX86:
+                    case netCpuType.x86:
                         break;
 
                     default:
@@ -708,12 +708,12 @@ namespace lorbeVio
                 // Proper cast to new ComponentBase type
                 switch (Cpu)
                 {
-                    case netCpuType.netCpuX64:
+                    case netCpuType.x64:
                         Component.OnEvent(managerEvent, ref pvarEvent1, ref pvarEvent2, ref pvarEvent3,
                             ref pvarEvent4, ref pvarEvent5, ref pvarEvent6, ref pvarEvent7, ref pvarEvent8,
                             ref pvarEvent9, ref pvarEvent10);
                         break;
-                    case netCpuType.netCpuX86:
+                    case netCpuType.x86:
                         t = Component.GetType();
 
                         // Late binding passes a copy of the values, so changes the x86 view makes
@@ -756,10 +756,10 @@ namespace lorbeVio
                     // Proper cast to new ComponentBase type
                     switch (Cpu)
                     {
-                        case netCpuType.netCpuX64:
+                        case netCpuType.x64:
                             iReturn = Component.hWnd;
                             break;
-                        case netCpuType.netCpuX86:
+                        case netCpuType.x86:
                             Type? t = Component.GetType();
 
                             if (t != null)
@@ -793,10 +793,10 @@ namespace lorbeVio
                     // Proper cast to new ComponentBase type
                     switch (Cpu)
                     {
-                        case netCpuType.netCpuX64:
+                        case netCpuType.x64:
                             objReturn = Component.Object;
                             break;
-                        case netCpuType.netCpuX86:
+                        case netCpuType.x86:
                             Type? t = Component.GetType();
                             if (t != null)
                                 if (Component != null)
@@ -830,10 +830,10 @@ namespace lorbeVio
                     // Proper cast to new ComponentBase type
                     switch (Cpu)
                     {
-                        case netCpuType.netCpuX64:
+                        case netCpuType.x64:
                             blnReturn = Component.CanMultiInstance;
                             break;
-                        case netCpuType.netCpuX86:
+                        case netCpuType.x86:
                             Type? t = Component.GetType();
 
                             if (t != null)
@@ -894,12 +894,12 @@ namespace lorbeVio
                 // Proper cast to new ComponentBase type
                 switch (Cpu)
                 {
-                    case netCpuType.netCpuX64:
+                    case netCpuType.x64:
                         // Both CPU kinds end in a late-bound ApplyFormat call. A null storage is
                         // passed through unchanged.
                         ComponentApplyFormat(Component, netStorage);
                         break;
-                    case netCpuType.netCpuX86:
+                    case netCpuType.x86:
                         Type? t = Component.GetType();
                         if (t != null)
                             if (Component != null)
@@ -927,10 +927,10 @@ namespace lorbeVio
             // Proper cast to new ComponentBase type
             switch (Cpu)
             {
-                case netCpuType.netCpuX64:
+                case netCpuType.x64:
                     Component.ReadProperties(NetStorage, ReadOptions);
                     break;
-                case netCpuType.netCpuX86:
+                case netCpuType.x86:
                     Type? t = Component.GetType();
 
                     if (t != null)
@@ -953,10 +953,10 @@ namespace lorbeVio
             // Proper cast to new ComponentBase type
             switch (Cpu)
             {
-                case netCpuType.netCpuX64:
+                case netCpuType.x64:
                     Component.WriteProperties(NetStorage, WriteOptions);
                     break;
-                case netCpuType.netCpuX86:
+                case netCpuType.x86:
                     Type? t = Component.GetType();
 
                     if (t != null)
@@ -1156,7 +1156,7 @@ namespace lorbeVio
             // For X86 object, get it's process ID
             if ((component != null) && (_pid == -1))
             {
-                if (Cpu == netCpuType.netCpuX86)
+                if (Cpu == netCpuType.x86)
                 {
                     try
                     {
@@ -1200,10 +1200,10 @@ namespace lorbeVio
                     // Proper cast to new ComponentBase type
                     switch (Cpu)
                     {
-                        case netCpuType.netCpuX64:
+                        case netCpuType.x64:
                             DisposeComponent(Component);
                             break;
-                        case netCpuType.netCpuX86:
+                        case netCpuType.x86:
                             // The host pid is read before disposal, while the view can still
                             // answer. It is not used afterwards.
                             hosterPid = GetCompProcessHoster(Component);
@@ -1220,10 +1220,10 @@ namespace lorbeVio
                     Component = null;
                 }
                 object evt = new CEventParameter();
-                object evt1 = new CEventParameter { Type = netEventParameterType.netEventParameterValue, Value = ProgId };
+                object evt1 = new CEventParameter { Type = netEventParameterType.EVENT_STRING, Value = ProgId };
                 // The analyser is told that this ProgID has shut down. This happens even when no
                 // view existed, but only once, because of the disposed flag.
-                Manager.SendEvent(@"mpnetanalyser.application", ManagerEvent.mpEventManagerShutdown, ref evt1, ref evt, ref evt, ref evt, ref evt, ref evt, ref evt, ref evt, ref evt, ref evt);
+                Manager.SendEvent(@"mpnetanalyser.application", ManagerEvent.MM_EVENT_REMOVE_COMPONENT, ref evt1, ref evt, ref evt, ref evt, ref evt, ref evt, ref evt, ref evt, ref evt, ref evt);
             }
             catch (Exception exception)
             {
@@ -1278,7 +1278,7 @@ namespace lorbeVio
         {
             int iRetVal = 0;
 
-            if (Cpu != netCpuType.netCpuX86)
+            if (Cpu != netCpuType.x86)
                 return iRetVal;
 
             // Component is dereferenced before its null check. It is only reached for x86, from

@@ -130,7 +130,7 @@ namespace lorbeVio
                 string szSQL = string.Empty;
 
                 szSQL = string.Format("SELECT * FROM {0} WHERE {1}",
-                    Table.Parameters, szId);
+                    Table.Setups, szId);
 
                 ds = DatabaseWrapper.GetDataTable(szSQL, szConn);
                 if (ds == null || ds.Rows == null || ds.Rows.Count == 0)
@@ -141,7 +141,7 @@ namespace lorbeVio
                 }
                 DataRow dr = ds.Rows[0];
                 byte[] parametersBlob = DatabaseWrapper.ObjectToByteArray(DatabaseWrapper.GetDataRowFieldValue(dr,
-                    Convert.ToString(SetupsColumns.ParametersMT), null));
+                    Convert.ToString(SetupsColumns._Parameters), null));
                 if (parametersBlob == null || parametersBlob.Length == 0)
                 {
                     Logger.Info(string.Format("Parameters table in working db ({0}) is not valid format.", ProjectFilename));

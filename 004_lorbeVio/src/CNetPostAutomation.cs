@@ -7,8 +7,6 @@ using System.Runtime.InteropServices;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Database;
 using ELSAVIO.Common.Enums;
-using ELSAVIO.Common.Interfaces;
-using ELSAVIO.Common.LogFile;
 using ELSAVIO.Common.Logging;
 
 using zalteNia;
@@ -50,9 +48,9 @@ namespace lorbeVio
         /// </summary>
         Dictionary<long, string> m_ConditionStrings = new Dictionary<long, string>
         {
-            { (int)netPostAutomationCondition.netMeasureStopped, "Stopped by user" },
-            { (int)netPostAutomationCondition.netMeasureCompleted, "Normal completion" },
-            { (int)netPostAutomationCondition.netMeasureAlways, "Always" }
+            { (int)netPostAutomationCondition.STOPPED_BY_USER, "Stopped by user" },
+            { (int)netPostAutomationCondition.NORMAL_COMPLETION, "Normal completion" },
+            { (int)netPostAutomationCondition.ALWAYS, "Always" }
         };
 
         /// <summary>
@@ -61,9 +59,9 @@ namespace lorbeVio
         /// </summary>
         Dictionary<long, string> m_ModeStrings = new Dictionary<long, string>
         {
-            { (int)netPostAutomationMode.netModeNone, "None" },
-            { (int)netPostAutomationMode.netModeAddIn, "Add-in" },
-            { (int)netPostAutomationMode.netModeUserProgram, "User program" }
+            { (int)netPostAutomationMode.NO_POSTAUTOMATION, "None" },
+            { (int)netPostAutomationMode.ADDIN, "Add-in" },
+            { (int)netPostAutomationMode.USERPROGRAM, "User program" }
         };
 
         /// <summary>
@@ -127,9 +125,9 @@ namespace lorbeVio
 
             _PostAutomation.lVersionNumber = STORAGE_POST_AUTOMATION_VERSION1;
 
-            _PostAutomation.Mode = netPostAutomationMode.netModeNone;
+            _PostAutomation.Mode = netPostAutomationMode.NO_POSTAUTOMATION;
             _PostAutomation.strFilename = "";
-            _PostAutomation.Condition = netPostAutomationCondition.netMeasureCompleted;
+            _PostAutomation.Condition = netPostAutomationCondition.NORMAL_COMPLETION;
 
             _PostAutomation.szDatabaseId       = DBHelper.CreateNewId();
             _PostAutomation.szVirtualDatabaseName = "";

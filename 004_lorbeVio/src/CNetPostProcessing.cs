@@ -1,4 +1,3 @@
-using Common;
 using ELSAVIO.Common;
 using System;
 using System.Runtime.InteropServices;
@@ -95,7 +94,7 @@ namespace lorbeVio
             _PostProcessing.fReplayStart = 0;
             _PostProcessing.fReplayStop = 0;
             _PostProcessing.strFilename = "";
-            _PostProcessing.Location = netLocation.UPPER;
+            _PostProcessing.Location = netLocation.HOST_COMPUTER;
             _PostProcessing.szDatabaseId = DBHelper.CreateNewId();
             _PostProcessing.szVirtualDatabaseName = "";
         }

@@ -5,7 +5,6 @@ using System.Data;
 using System.Windows.Forms;
 
 using ELSAVIO.Common;
-using ELSAVIO.Common.Constants;
 using ELSAVIO.Common.Enums;
 using ELSAVIO.Common.Logging;
 using ELSAVIO.Common.Database;
@@ -31,7 +30,7 @@ namespace lorbeVio
         public bool IsBusy { get; private set; } = false;
         public List<StoredEvent> StoredEvents { get; private set; } = new List<StoredEvent>();
 
-        public WarningLevel LimitWarningLevel { get; set; } = WarningLevel.Information;
+        public WarningLevel LimitWarningLevel { get; set; } = WarningLevel.WLTYPE_MINOR;
 
         public string TriggerEventName { get; set; } = "";
 
@@ -246,17 +245,17 @@ namespace lorbeVio
         /// with the next point. The first call of a chain is marked Primary, and only that call
         /// receives the passed control.
         /// </summary>
-        private void Update(int _uStart, int _uStop = 1000, CallLevel _callLevel = CallLevel.None, System.Windows.Forms.Control _control = null)
+        private void Update(int _uStart, int _uStop = 1000, CallLevel _callLevel = CallLevel.CLTYPE_VOID, System.Windows.Forms.Control _control = null)
         {
             CallLevel primaryLocal = CheckPrimary(_callLevel);
 
             try
             {
-                if (primaryLocal > CallLevel.None)
+                if (primaryLocal > CallLevel.CLTYPE_VOID)
                 {
                     UpdateEventArgs updateEventArgs = new UpdateEventArgs(_control, _uStart, primaryLocal);
 
-                    if (primaryLocal == CallLevel.Primary) updateEventArgs.Control = PassedControl;
+                    if (primaryLocal == CallLevel.CLTYPE_INITIAL) updateEventArgs.Control = PassedControl;
                     // The passed control is cleared after the first step. Later steps get the
                     // control that the previous handler left in the event args.
                     passedControl = null;
@@ -276,7 +275,7 @@ namespace lorbeVio
             }
         }
 
-        private void CheckUpdateState(UpdateEventArgs _updateEventArgs, int _uStart, int _uStop = 1999, CallLevel _primary = CallLevel.None)
+        private void CheckUpdateState(UpdateEventArgs _updateEventArgs, int _uStart, int _uStop = 1999, CallLevel _primary = CallLevel.CLTYPE_VOID)
         {
             if (!CheckAndHandleWarningLevel(_updateEventArgs, _uStart)) return;
             
@@ -288,7 +287,7 @@ namespace lorbeVio
                 CallLevel callLevelLocal;
 
                 // hier wird neu kalkuliert, wenn vorher primär gesetzt
-                if (_primary == CallLevel.Primary) callLevelLocal = CallLevel.Secondary;
+                if (_primary == CallLevel.CLTYPE_INITIAL) callLevelLocal = CallLevel.CLTYPE_UPADTE;
                 else callLevelLocal = _primary;
 
                 Update(_uStart + 1, _uStop, callLevelLocal, _updateEventArgs.Control);
@@ -305,7 +304,7 @@ namespace lorbeVio
 
             if (primary == false)
             {
-                primaryLocal = CallLevel.Primary;
+                primaryLocal = CallLevel.CLTYPE_INITIAL;
                 primary = true;
             }
             else
@@ -316,7 +315,7 @@ namespace lorbeVio
 
         private void ResetPrimary(CallLevel _callLevel)
         {
-            if (_callLevel == CallLevel.Primary) primary = false;
+            if (_callLevel == CallLevel.CLTYPE_INITIAL) primary = false;
         }
 
         private void SetStandardDelayAfterInit()
@@ -339,9 +338,9 @@ namespace lorbeVio
                 
                 CleanupEventHandler?.Invoke(this, eventArgs);
                 
-                // Runs the range the cleanup handlers set up, with CallLevel.None. If no chain is
+                // Runs the range the cleanup handlers set up, with CallLevel.CLTYPE_VOID. If no chain is
                 // active, CheckPrimary still makes this a Primary run.
-                Update(UStart, UStop, CallLevel.None);
+                Update(UStart, UStop, CallLevel.CLTYPE_VOID);
                 Reset();
 
                 //RunCleanupEvent() aufrufen, bis keine Events mehr vorhanden sind.
@@ -367,8 +366,8 @@ namespace lorbeVio
         public bool CheckAndHandleWarningLevel(UpdateEventArgs updateEventArgs, int updatePoint)
         {
             // A false Flag is always reported as Cancel, whatever level the handler set.
-            WarningLevel warningLevel = (!updateEventArgs.Flag) ? WarningLevel.Cancel : updateEventArgs.WarningLevel;
-            if (! (warningLevel == WarningLevel.None))
+            WarningLevel warningLevel = (!updateEventArgs.Flag) ? WarningLevel.WLTYPE_BREAK : updateEventArgs.WarningLevel;
+            if (! (warningLevel == WarningLevel.WLTYPE_NONE))
             {
                 WarningEventArgs warningEventArgs = new WarningEventArgs(warningLevel, updatePoint, updateEventArgs.WarningMessage, updateEventArgs.ReplaceWaringMessage);
                 // BeginInvoke raises the warning asynchronously on a pool thread, so subscribers
@@ -411,7 +410,7 @@ namespace lorbeVio
             set { warningMessage = (string.IsNullOrEmpty(warningMessage)) ? value : warningMessage; }
         }
 
-        private WarningLevel warningLevel = WarningLevel.None;
+        private WarningLevel warningLevel = WarningLevel.WLTYPE_NONE;
         private string warningMessage = string.Empty;
 
         public System.Windows.Forms.Control Control { get; set; } = null;
@@ -446,7 +445,7 @@ namespace lorbeVio
 
     public class WarningEventArgs : EventArgs
     {
-        public WarningLevel WarningLevel { get; set; } = WarningLevel.None;
+        public WarningLevel WarningLevel { get; set; } = WarningLevel.WLTYPE_NONE;
         public int UpdatePoint { get; set; } = 0;
         public string WarningMessage { get; set; }
         public bool ReplaceWaringMessage { get; set; }

@@ -55,8 +55,8 @@ namespace lorbeVio
         private void InitDataRow(DataRow dr)
         {
             Init();
-            Id = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, ProjectsColumns.ProjectId.ToString(), null));
-            _strFullPathName = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, ProjectsColumns.ProjectFullName.ToString(), null));
+            Id = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, ProjectsColumns._Id.ToString(), null));
+            _strFullPathName = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, ProjectsColumns._FullPathName.ToString(), null));
             _szVirtualDatabaseName = _strFullPathName;
         }
         private void Init()
@@ -188,7 +188,7 @@ namespace lorbeVio
         #endregion Private Functions
         #region Public Methods
 
-        public bool CommitToDatabase(Enums.eCommitType commitType, string projectFilename)
+        public bool CommitToDatabase(ELSAVIO.Common.Enums.eCommitType commitType, string projectFilename)
         {
             bool fResult = true;
             try
@@ -196,28 +196,28 @@ namespace lorbeVio
                 using (var connection = DBH.NewSqliteConnection(projectFilename))
                 {
                     connection.Open();
-                    fResult = DatabaseWrapper.CommitRowToDatabase<CNetProject>(connection, Table.ProjectMeta, this, commitType);
+                    fResult = DatabaseWrapper.CommitRowToDatabase<CNetProject>(connection, Table.Projects, this, commitType);
                     if (!fResult)
                     {
-                        Logger.Error("[" + Table.ProjectMeta.ToString() + "]: CommitToDatabase - failed to commit project[" + this.FullPathName + "] item");
+                        Logger.Error("[" + Table.Projects.ToString() + "]: CommitToDatabase - failed to commit project[" + this.FullPathName + "] item");
                     }
 
                     else
                     {
                         if (this.Geometries.Count() > 0)
                         {
-                            fResult = DatabaseWrapper.CommitRowsToDatabase<CNetGeometry>(connection, Table.GeometryMeta, Geometries, commitType);
+                            fResult = DatabaseWrapper.CommitRowsToDatabase<CNetGeometry>(connection, Table.Geometries, Geometries, commitType);
                             if (!fResult)
                             {
-                                Logger.Error("[" + Table.GeometryMeta.ToString() + "]: CommitToDatabase - failed to commit geometry items");
+                                Logger.Error("[" + Table.Geometries.ToString() + "]: CommitToDatabase - failed to commit geometry items");
                             }
                         }
                         if (this.Workspaces.Count() > 0)
                         {
-                            fResult = DatabaseWrapper.CommitRowsToDatabase<CNetWorkspace>(connection, Table.WorkspacesMeta, Workspaces, commitType);
+                            fResult = DatabaseWrapper.CommitRowsToDatabase<CNetWorkspace>(connection, Table.Workspaces, Workspaces, commitType);
                             if (!fResult)
                             {
-                                Logger.Error("[" + Table.WorkspacesMeta.ToString() + "]: CommitToDatabase - failed to commit workspace items");
+                                Logger.Error("[" + Table.Workspaces.ToString() + "]: CommitToDatabase - failed to commit workspace items");
                             }
                         }
                     }
@@ -233,22 +233,22 @@ namespace lorbeVio
             return fResult;
         }
 
-        public bool ToDataRow(DataRow dr, Enums.eCommitType commitType)
+        public bool ToDataRow(DataRow dr, ELSAVIO.Common.Enums.eCommitType commitType)
         {
             try
             {
-                if (commitType == Enums.eCommitType.NewRow)
+                if (commitType == ELSAVIO.Common.Enums.eCommitType.Insert)
                     this.Id = DBHelper.CreateNewId();
 
-                DatabaseWrapper.SetDataRowFieldValue(dr, ProjectsColumns.Version.ToString(), _DATATABLE_PROJECTS_VERSION1.ToString());
-                DatabaseWrapper.SetDataRowFieldValue(dr, ProjectsColumns.ProjectId.ToString(), this.Id);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ProjectsColumns.ProjectFullName.ToString(), this._strFullPathName);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ProjectsColumns._VersionNumber.ToString(), _DATATABLE_PROJECTS_VERSION1.ToString());
+                DatabaseWrapper.SetDataRowFieldValue(dr, ProjectsColumns._Id.ToString(), this.Id);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ProjectsColumns._FullPathName.ToString(), this._strFullPathName);
 
-                DatabaseWrapper.SetDataRowFieldValue(dr, ProjectsColumns.Name.ToString(), GetFileName(this._strFullPathName));
+                DatabaseWrapper.SetDataRowFieldValue(dr, ProjectsColumns._Name.ToString(), GetFileName(this._strFullPathName));
 
 
-                DatabaseWrapper.SetDataRowFieldValue(dr, ProjectsColumns.VirtualOn.ToString(), 0);
-                DatabaseWrapper.SetDataRowFieldValue(dr, ProjectsColumns.Flags.ToString(), DBH.FlagsDefaultValue);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ProjectsColumns._VirtualOn.ToString(), 0);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ProjectsColumns._Flags.ToString(), DBH.FlagsDefaultValue);
                 return true;
             }
             catch (Exception ex)

@@ -66,9 +66,9 @@ namespace lorbeVio
             {
                 // Each field is read by its column enum name, so renaming an enum member breaks
                 // the mapping to the row.
-                this.Id = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, RecordersColumns.RecorderId.ToString(), null));
-                this._Filename = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, RecordersColumns.Filename.ToString(), null));
-                this.WorkspaceId = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, RecordersColumns.WorkspaceId.ToString(), null));
+                this.Id = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, RecordersColumns._Id.ToString(), null));
+                this._Filename = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, RecordersColumns._FullPathName.ToString(), null));
+                this.WorkspaceId = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, RecordersColumns._WorkspaceId.ToString(), null));
                 // This self-assignment has no visible effect here; it only runs the Id setter a
                 // second time.
                 Id = Id;

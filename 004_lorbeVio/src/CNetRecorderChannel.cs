@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Runtime.InteropServices;
 using ELSAVIO.Common;
-using ELSAVIO.Common.Constants;
 using ELSAVIO.Common.Database;
 using ELSAVIO.Common.Logging;
 
@@ -85,14 +84,14 @@ namespace lorbeVio
         {
             try
             {
-                Id = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, RecorderChannelsColumns.SQLRowID.ToString()));
+                Id = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, RecorderChannelsColumns._Id.ToString()));
                 Id = Id;
-                RecorderId = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, RecorderChannelsColumns.RecorderId.ToString()));
-                Name = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, RecorderChannelsColumns.RecorderChannelName.ToString()));
+                RecorderId = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, RecorderChannelsColumns._RecorderId.ToString()));
+                Name = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, RecorderChannelsColumns._Name.ToString()));
                 // Writes the backing fields directly, so these values bypass any override of the
                 // protected setters.
-                clsidLoader = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, RecorderChannelsColumns.CLSIDLoader.ToString()));
-                channelFileID = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, RecorderChannelsColumns.RecorderChannelFileID.ToString()));
+                clsidLoader = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, RecorderChannelsColumns._ClsidLoader.ToString()));
+                channelFileID = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, RecorderChannelsColumns._ChannelFileID.ToString()));
 
             }
             catch (Exception ex)

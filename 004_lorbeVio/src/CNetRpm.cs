@@ -8,7 +8,7 @@ using System.Xml;
 
 // base code
 using zalteNia;        // c# association for code
-using static zalteNia.Globals;
+using static lorbeVio.Globals;
 
 // external
 using ELSAVIO.Common.Enums;
@@ -74,20 +74,20 @@ namespace lorbeVio
             _Rpm.fTimeInterval = 1.0f;
             _Rpm.fRPMRange = 10.0f;
             _Rpm.fOrderResolution = 0.05f;
-            _Rpm.StartMode = RpmMode.RpmAutoIncrement;
-            _Rpm.EndMode = RpmMode.RpmAutoIncrement;
-            _Rpm.IntervalMode = RpmMode.RpmAutoIncrement;
-            _Rpm.ConditionsMode = ConditionsMode.ModeAll;
-            _Rpm.SaveRPMAction = RpmSaveMode.RpmSaveBlocks;
+            _Rpm.StartMode = RpmMode.RPM;
+            _Rpm.EndMode = RpmMode.RPM;
+            _Rpm.IntervalMode = RpmMode.RPM;
+            _Rpm.ConditionsMode = ConditionsMode.RUNUPDOWN;
+            _Rpm.SaveRPMAction = RpmSaveMode.AVERAGE_RPM;
             _Rpm.bRPMRangeEnable = true;
             _Rpm.bActivated = false;
             _Rpm.strOrders = "";
             _Rpm.iTriggerChannel = 0;
-            _Rpm.TriggerMode = TriggerMode.TriggerCrossingFirstEvent;
+            _Rpm.TriggerMode = TriggerMode.POS_SLOPE;
             _Rpm.fTriggerLevel = 1.0f;
-            _Rpm.TriggerSignal = TriggerSignal.TriggerSignalISO;
+            _Rpm.TriggerSignal = TriggerSignal.SIGNAL_SQUARE;
             _Rpm.fTriggerDelay = 0.0f;
-            _Rpm.RotateMethod = RotateMethod.Forward;
+            _Rpm.RotateMethod = RotateMethod.ROTATE;
             // Each new instance gets its own database id, so two default objects never share one
             // unless DatabaseId is assigned.
             _Rpm.szDatabaseId = DBHelper.CreateNewId();

@@ -97,7 +97,7 @@ namespace lorbeVio
             _Saving.bSaveTimeHistoryToWorkspace = false;
             _Saving.bSaveBlockDataToWorkspace = true;
             _Saving.bSaveBlockDataToDisk = false;
-            _Saving.FrfMode = FrfMode.FrfModeUseSpecified;
+            _Saving.FrfMode = FrfMode.FRF_H1;
             _Saving.fPercentile = 70.0F;
             _Saving.iMaximumOrder = 2;
             _Saving.fEnvLow = 0.0F;

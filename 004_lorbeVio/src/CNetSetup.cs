@@ -11,7 +11,7 @@ using System.Text;
 using System.Reflection;
 using System.Globalization;
 using zalteNia;
-using teldeTia;
+using mpNetDispatch;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Enums;
 using ELSAVIO.Common.Database;
@@ -146,8 +146,8 @@ namespace lorbeVio
         /// </summary>
         private List<string> m_ForbiddenPublicProperties = new List<string>()
         {
-            nameof(Database),
-            nameof(DatabaseActivity),
+            "Database",
+            "DatabaseActivity",
             nameof(VirtualDatabaseName),
             nameof(Modified),
             nameof(Id),
@@ -636,24 +636,24 @@ namespace lorbeVio
 
             // Column values are converted with Convert. A column whose value cannot be converted
             // to bool or int makes the constructor throw.
-            m_Setup.szName = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns.Name.ToString()));
-            m_Setup.szDatabaseId = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns.DatabaseId.ToString()));
-            m_Setup.szVirtualDatabaseName = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns.DBName.ToString()));
-            m_Setup.szCreator = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns.Creator.ToString()));
-            m_Setup.szWorkspacePrefixName = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns.WSName.ToString()));
-            m_Setup.bDefault = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns.DefaultSetup.ToString()));
-            m_Setup.bGroupDataInSameWs = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns.GroupDataInSameWs.ToString()));
-            m_Setup.bGroupChannels = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns.GroupChannels.ToString()));
-            m_Setup.bGroupFunctions = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns.GroupFunctions.ToString()));
-            m_Setup.bGeometry = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns.TakeGeometry.ToString()));
-            m_Setup.bAutoMetadata = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns.AutoMetadata.ToString()));
+            m_Setup.szName = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns._Name.ToString()));
+            m_Setup.szDatabaseId = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns._Id.ToString()));
+            m_Setup.szVirtualDatabaseName = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns._VirtualDatabaseName.ToString()));
+            m_Setup.szCreator = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns._Creator.ToString()));
+            m_Setup.szWorkspacePrefixName = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns._WorkspacePrefixName.ToString()));
+            m_Setup.bDefault = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns._IsDefault.ToString()));
+            m_Setup.bGroupDataInSameWs = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns._GroupDataInSameWs.ToString()));
+            m_Setup.bGroupChannels = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns._GroupChannels.ToString()));
+            m_Setup.bGroupFunctions = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns._GroupFunctions.ToString()));
+            m_Setup.bGeometry = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns._Geometry.ToString()));
+            m_Setup.bAutoMetadata = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns._AutoMetadata.ToString()));
             // Enum columns are stored as integers and cast without a range check. An unknown
             // number becomes an unnamed enum value.
-            m_Setup.Master = (SetupMaster)Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns.Master.ToString()));
-            m_Setup.DataSource = (DataSource)Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns.DataSource.ToString()));
-            m_Setup.DataMode = (netDataMode)Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns.DataMode.ToString()));
-            m_Setup.szParametersLayout = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns.ParametersLayout.ToString()));
-            m_Setup.lVersionNumber = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns.Version.ToString()));
+            m_Setup.Master = (SetupMaster)Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns._Master.ToString()));
+            m_Setup.DataSource = (DataSource)Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns._DataSource.ToString()));
+            m_Setup.DataMode = (netDataMode)Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns._DataMode.ToString()));
+            m_Setup.szParametersLayout = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns._ParametersLayout.ToString()));
+            m_Setup.lVersionNumber = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, SetupsColumns._VersionNumber.ToString()));
         }
 
         #endregion //Properties
@@ -831,11 +831,11 @@ namespace lorbeVio
             AutoMetadata = false;
             Name = @"Setup";
             Creator = "";
-            Master = SetupMaster.Realtime;
-            DataSource = ELSAVIO.Common.Enums.DataSource.Hardware;
+            Master = SetupMaster.MASTER_ON;
+            DataSource = ELSAVIO.Common.Enums.DataSource.DATA_SRC_HARDWARE;
             // "[None]" names the built-in parameters layout. It is not an empty value.
             ParametersLayout = "[None]"; //SOA built-in layout.
-            DataMode = netDataMode.Realtime;
+            DataMode = netDataMode.CONTINUOUS_MODE;
             WorkspacePrefixName = "";
             // Every initialization gets a new database id. Load replaces it only when the file
             // carries a DatabaseId element.
@@ -1399,7 +1399,7 @@ namespace lorbeVio
                     // that trigger moves into the Triggers collection.
                     if (Triggers.Count() <= 0)
                     {
-                        if (Acquisition.TriggerMode != TriggerMode.None)
+                        if (Acquisition.TriggerMode != TriggerMode.FREE_RUN)
                         {
                             // Fill Triggers collection with legacy data
 
@@ -1430,7 +1430,7 @@ namespace lorbeVio
                             // defaults, so the trigger is held only in Triggers. Its mode is also
                             // set to None, so a second load does not convert it again.
                             CNetAcquisition nAcquisition = new CNetAcquisition();
-                            Acquisition.TriggerMode = TriggerMode.None;
+                            Acquisition.TriggerMode = TriggerMode.FREE_RUN;
 
                             Acquisition.TriggerChannel = nAcquisition.TriggerChannel;
                             Acquisition.TriggerLevel = nAcquisition.TriggerLevel;
@@ -3932,7 +3932,7 @@ namespace lorbeVio
                     object event_params = new CEventParameter();
                     CEventParameter stateFilePath = new CEventParameter()
                     {
-                        Type = netEventParameterType.String,
+                        Type = netEventParameterType.EVENT_STRING,
                         Value = ""
                     };
                     object state_params = stateFilePath;
@@ -3942,7 +3942,7 @@ namespace lorbeVio
                         if (viewerProgIds.Contains(component.ProgId))
                         {
                             component.OnEvent(
-                                ManagerEvent.GetUiState,
+                                ManagerEvent.MM_EVENT_GET_VIEWER_UI_SETTINGS,
                                 ref state_params, ref event_params, ref event_params,
                                 ref event_params, ref event_params, ref event_params,
                                 ref event_params, ref event_params, ref event_params, ref event_params);
@@ -3989,7 +3989,7 @@ namespace lorbeVio
             // cleared.
             foreach (INetTachoChannel tachoChannel in TachoChannels)
             {
-                tachoChannel.Usage = netChannelUsage.netNone;
+                tachoChannel.Usage = netChannelUsage.CHANNEL_INACTIVE;
                 tachoChannel.Master = false;
             }
         }
@@ -4244,7 +4244,7 @@ namespace lorbeVio
 
                     CEventParameter stateFilePath = new CEventParameter()
                     {
-                        Type = netEventParameterType.String,
+                        Type = netEventParameterType.EVENT_STRING,
                         Value = ""
                     };
                     object state_params = stateFilePath;
@@ -4258,7 +4258,7 @@ namespace lorbeVio
                             // before the call.
                             stateFilePath.Value = uiSetting[0].Item2;
                             component.OnEvent(
-                                ManagerEvent.SetUiState,
+                                ManagerEvent.MM_EVENT_SET_VIEWER_UI_SETTINGS,
                                 ref state_params, ref event_params, ref event_params,
                                 ref event_params, ref event_params, ref event_params,
                                 ref event_params, ref event_params, ref event_params, ref event_params);

@@ -223,7 +223,7 @@ namespace lorbeVio
             // Tachos
             Dictionary<GlobalTachoMethods.FeatureTypes, bool> features = new Dictionary<GlobalTachoMethods.FeatureTypes, bool> {
             { GlobalTachoMethods.FeatureTypes.ShockCapture, iSetup.ShockCapture.Activated},
-            { GlobalTachoMethods.FeatureTypes.Srs, iSetup.SRS.Activated }
+            { GlobalTachoMethods.FeatureTypes.SRS, iSetup.SRS.Activated }
                     };
             // The tacho feature dictionary built above is not used in the decision; the tab state
             // comes only from the advanced-feature selection.

@@ -6,11 +6,9 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Xml.Linq;
 using System.IO;
-using LinqDynamic;
 using zalteNia;
 using System.Linq.Expressions;
 using lorbeVio.Extensions;
-using lorbeVio.SqlQueries;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Database;
 using ELSAVIO.Common.Logging;
@@ -143,7 +141,7 @@ namespace lorbeVio
             {
                 CNetSetup retval = null;
                 object oKey = Index;
-                retval = _Collection.Item(ref oKey);
+                retval = _Collection.Item(ref oKey) as CNetSetup;
                 return retval;
             }
         }

@@ -330,7 +330,7 @@ namespace lorbeVio
                                 {
                                     // The X array is left out for an unknown axis type, and the
                                     // reader has to skip it in the same way.
-                                    if (pMeas.XAxisType != E_NetMeasurementXType.UNKNOWN)
+                                    if (pMeas.XAxisType != AxisType.AXIS_UNKNWON)
                                     {
                                         ParameterByteArray = UnManagedBusinessDataLayer.ConvertFloatToByteArray(pMeas.XArray);
                                         accessor.WriteArray(pos, ParameterByteArray, 0, ParameterByteArray.Length);

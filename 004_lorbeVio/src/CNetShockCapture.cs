@@ -1,4 +1,3 @@
-using Common;
 using ELSAVIO.Common;
 using System;
 using System.Runtime.InteropServices;

@@ -8,7 +8,7 @@ using System.Xml;
 
 // base code
 using zalteNia;        // c# association for code
-using static zalteNia.Globals;
+using static lorbeVio.Globals;
 
 // external
 using ELSAVIO.Common.Enums;
@@ -67,20 +67,20 @@ namespace lorbeVio
             _SineRed.fEndFreq = 2000.0f;
             _SineRed.fStartTime = 0f;
             _SineRed.fEndTime = 300f;
-            _SineRed.StartMode = RpmMode.RpmAutoIncrement;
-            _SineRed.EndMode = RpmMode.RpmAutoIncrement;
-            _SineRed.IntervalMode = RpmMode.RpmAutoIncrement;
+            _SineRed.StartMode = RpmMode.RPM;
+            _SineRed.EndMode = RpmMode.RPM;
+            _SineRed.IntervalMode = RpmMode.RPM;
             _SineRed.fFreqStep = 5.0f;
             _SineRed.fTimeInterval = 1.0f;
-            _SineRed.ConditionsMode = ConditionsMode.ModeAll;
+            _SineRed.ConditionsMode = ConditionsMode.RUNUPDOWN;
             _SineRed.fOrderResolution = 0.2f;
             _SineRed.bActivated = false;
             // By default the harmonic list holds only "1".
             _SineRed.strHarmonics = "1";
             _SineRed.fTriggerLevel = 0.001f;
             _SineRed.fFreqPoints = 1024.0f;
-            _SineRed.FreqMode = FreqMode.OutNormal;
-            _SineRed.WindowType = WindowType.Hanning;
+            _SineRed.FreqMode = FreqMode.LINEAR;
+            _SineRed.WindowType = WindowType.WIN_HANNING;
             _SineRed.fWindowBandWidthLimit = 0.25f;
             _SineRed.fHysteresis = 0.1f;
             // Each new instance gets its own database id, so two default objects never share one

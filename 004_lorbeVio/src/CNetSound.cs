@@ -31,7 +31,7 @@ namespace lorbeVio
         /// it: an empty input returns -1 before the lookup.
         /// </summary>
         private Dictionary<long, string> m_SO_374x_SurfaceStrings =
-            new Dictionary<long, string>() { { (long)ISO_374x_Surface.Hemisphere_surface, "Hemisphere" }, { (long)ISO_374x_Surface.Rectangular_surface, "Rectangular" }, { (long)ISO_374x_Surface.Not_ApplyCustom, "" } };
+            new Dictionary<long, string>() { { (long)ISO_374x_Surface.SPHERICAL, "Hemisphere" }, { (long)ISO_374x_Surface.PARALLELEPIPED, "Rectangular" }, { (long)ISO_374x_Surface.NOT_APPLY_CUSTOM, "" } };
         //End Background Noise Correction
 
         [StructLayout(LayoutKind.Sequential)]
@@ -126,7 +126,7 @@ namespace lorbeVio
             _Sound.fSegmentWidth = 1.0F;
             _Sound.bActivated = false;
             _Sound.Standard = ISO_374x.ISO_3746;
-            _Sound.iSurface = (int)ISO_374x_Surface.Hemisphere_surface;
+            _Sound.iSurface = (int)ISO_374x_Surface.SPHERICAL;
             _Sound.iReflectingPlanes = 1;
             _Sound.fRadius = 3.0F;
             _Sound.fLength = 1.0F;

@@ -82,35 +82,35 @@ namespace lorbeVio
 
         private Dictionary<long, string> m_SourceModeStrings = new Dictionary<long, string>()
         {
-            {(int)SourceMode.evSMSine, "Sine"},
-            {(int)SourceMode.evSMBurstSine, "Burst Sine"},
-            {(int)SourceMode.evSMRandom, "Random"},
-            {(int)SourceMode.evSMBurstRandom, "Burst Random"},
-            {(int)SourceMode.evSMZoomedRandom, "Zoomed Random"},
-            {(int)SourceMode.evSMZoomedBurstRandom, "Zoomed Burst Random"},
-            {(int)SourceMode.evSMArbitrary, "Arbitrary"},
-            {(int)SourceMode.evSMBurstArbitrary, "Burst Arbitrary"},
-            {(int)SourceMode.evSMTriangle, "Triangle"},
-            {(int)SourceMode.evSMSquare, "Square"},
-            {(int)SourceMode.evSMChirp, "Chirp"},
-            {(int)SourceMode.evSMDC, "DC"},
-            {(int)SourceMode.evSMSteppedSine, "Stepped Sine"},
-            {(int)SourceMode.evSMPeriodicRandom, "Periodic Random"},
-            {(int)SourceMode.evSMSineSweep, "Sine Sweep"},
-            {(int)SourceMode.evSMLinear, "Linear"},
-            {(int)SourceMode.evSMLogarithmic, "Logarithmic"},
-            {(int)SourceMode.evSMSineSweepControl, "Sine Sweep Control"},
-            {(int)SourceMode.evSMRandomControl, "Random Control"},
-            {(int)SourceMode.evSMPinkNoise, "Pink Noise"},
-            {(int)SourceMode.evSMBrownNoise, "Brown Noise"},
-            {(int)SourceMode.evSMTriangleSweep, "Triangle Sweep"},
-            {(int)SourceMode.evSMSquareSweep, "Square Sweep"}
+            {(int)SourceMode.MODE_SINE, "Sine"},
+            {(int)SourceMode.MODE_BSINE, "Burst Sine"},
+            {(int)SourceMode.MODE_RAND, "Random"},
+            {(int)SourceMode.MODE_BRAND, "Burst Random"},
+            {(int)SourceMode.MODE_RANDZ, "Zoomed Random"},
+            {(int)SourceMode.MODE_BRANDZ, "Zoomed Burst Random"},
+            {(int)SourceMode.MODE_ARB, "Arbitrary"},
+            {(int)SourceMode.MODE_BARB, "Burst Arbitrary"},
+            {(int)SourceMode.MODE_TRIANGLE, "Triangle"},
+            {(int)SourceMode.MODE_SQUARE, "Square"},
+            {(int)SourceMode.MODE_CHIRP, "Chirp"},
+            {(int)SourceMode.MODE_DC, "DC"},
+            {(int)SourceMode.MODE_STEPPEDSINE, "Stepped Sine"},
+            {(int)SourceMode.MODE_PERIODICRANDOM, "Periodic Random"},
+            {(int)SourceMode.MODE_SWEEPSINE, "Sine Sweep"},
+            {(int)SourceMode.MODE_SWEEPTYPELINEAR, "Linear"},
+            {(int)SourceMode.MODE_SWEEPTYPELOGARITHMIC, "Logarithmic"},
+            {(int)SourceMode.MODE_SWEEPSINE_CTRL, "Sine Sweep Control"},
+            {(int)SourceMode.MODE_RAND_CTRL, "Random Control"},
+            {(int)SourceMode.MODE_RAND_PINK, "Pink Noise"},
+            {(int)SourceMode.MODE_RAND_BROWN, "Brown Noise"},
+            {(int)SourceMode.MODE_SWEEPTRIANGLE, "Triangle Sweep"},
+            {(int)SourceMode.MODE_SWEEPSQUARE, "Square Sweep"}
         };
 
         private Dictionary<long, string> m_SweepTypeStrings = new Dictionary<long, string>()
         {
-            {(int)SweepType.evSMLinear, "Linear"},
-            {(int)SweepType.evSMLogarithmic, "Logarithmic"}
+            {(int)SweepType.SWEEPTYPE_LINEAR, "Linear"},
+            {(int)SweepType.SWEEPTYPE_LOGARITHMIC, "Logarithmic"}
         };
 
 
@@ -145,8 +145,8 @@ namespace lorbeVio
             Modified = false;
             _SourceChannel = new stSourceChannel();
             _SourceChannel.Name = "SourceChannel";
-            _SourceChannel.Usage = SourceUsage.evSUInactive;
-            _SourceChannel.Mode = SourceMode.evSMRandom;
+            _SourceChannel.Usage = SourceUsage.SOURCE_INACTIVE;
+            _SourceChannel.Mode = SourceMode.MODE_RAND;
             _SourceChannel.fLevel = 1.0f;
             _SourceChannel.fBurstPercent = 50.0f;
             _SourceChannel.fRampTime = 0.0f;
@@ -166,7 +166,7 @@ namespace lorbeVio
             _SourceChannel.fCtrlFactor = 1.0f;
             _SourceChannel.fStartFrequency = 20;
             _SourceChannel.fEndFrequency = 2000;
-            _SourceChannel.SweepType = SweepType.evSMLinear;
+            _SourceChannel.SweepType = SweepType.SWEEPTYPE_LINEAR;
             _SourceChannel.lSweepTime = 2100;
             // Rate in Hz per minute: (2000 - 20) / (2100 / 60) = 1980 / 35, about 56.57. The 60.0f
             // keeps the division in floating point.
@@ -191,104 +191,104 @@ namespace lorbeVio
 
                 //Set the values of the data row to the values of this source channel
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    SourceChannelsColumns.Version.ToString(),
+                    SourceChannelsColumns._VersionNumber.ToString(),
                     STORAGE_SOURCECHANNEL_VERSION2.ToString());
 
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    SourceChannelsColumns.ID.ToString(),
+                    SourceChannelsColumns._Id.ToString(),
                     _SourceChannel.szDatabaseId);
 
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    SourceChannelsColumns.ParentID.ToString(),
+                    SourceChannelsColumns._SetupId.ToString(),
                     parentId);
 
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    SourceChannelsColumns.Name.ToString(),
+                    SourceChannelsColumns._Name.ToString(),
                     _SourceChannel.Name);
 
                 // Enums are stored as their integer values.
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    SourceChannelsColumns.Usage.ToString(),
+                    SourceChannelsColumns._Usage.ToString(),
                     Convert.ToInt32(_SourceChannel.Usage));
 
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    SourceChannelsColumns.Mode.ToString(),
+                    SourceChannelsColumns._Mode.ToString(),
                     Convert.ToInt32(_SourceChannel.Mode));
 
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    SourceChannelsColumns.Level.ToString(),
+                    SourceChannelsColumns._Level.ToString(),
                     _SourceChannel.fLevel);
 
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    SourceChannelsColumns.BurstPercent.ToString(),
+                    SourceChannelsColumns._BurstPercent.ToString(),
                     _SourceChannel.fBurstPercent);
 
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    SourceChannelsColumns.RampTime.ToString(),
+                    SourceChannelsColumns._RampTime.ToString(),
                     _SourceChannel.fRampTime);
 
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    SourceChannelsColumns.SineFrequency.ToString(),
+                    SourceChannelsColumns._SineFrequency.ToString(),
                     _SourceChannel.fSineFrequency);
 
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    SourceChannelsColumns.SinePhase.ToString(),
+                    SourceChannelsColumns._SinePhase.ToString(),
                     _SourceChannel.fSinePhase);
 
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    SourceChannelsColumns.Bandwidth.ToString(),
+                    SourceChannelsColumns._Bandwidth.ToString(),
                     _SourceChannel.fBandwidth);
 
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    SourceChannelsColumns.EndFrequency.ToString(),
+                    SourceChannelsColumns._EndFrequency.ToString(),
                     _SourceChannel.fEndFrequency);
 
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    SourceChannelsColumns.SweepType.ToString(),
+                    SourceChannelsColumns._SweepType.ToString(),
                     Convert.ToInt32(_SourceChannel.SweepType));
 
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    SourceChannelsColumns.StartFrequency.ToString(),
+                    SourceChannelsColumns._StartFrequency.ToString(),
                     _SourceChannel.fStartFrequency);
 
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    SourceChannelsColumns.StartPhase.ToString(),
+                    SourceChannelsColumns._StartPhase.ToString(),
                     _SourceChannel.fStartPhase);
 
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    SourceChannelsColumns.FileName.ToString(),
+                    SourceChannelsColumns._Filename.ToString(),
                     _SourceChannel.Filename);
 
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    SourceChannelsColumns.SweepRate.ToString(),
+                    SourceChannelsColumns._SweepRate.ToString(),
                     _SourceChannel.fSweepRate);
 
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    SourceChannelsColumns.SweepTime.ToString(),
+                    SourceChannelsColumns._SweepTime.ToString(),
                     _SourceChannel.lSweepTime);
 
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    SourceChannelsColumns.CtrlChannel.ToString(),
+                    SourceChannelsColumns._CtrlChannel.ToString(),
                     _SourceChannel.lCtrlChannel);
 
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    SourceChannelsColumns.CtrlDamping.ToString(),
+                    SourceChannelsColumns._CtrlDamping.ToString(),
                     _SourceChannel.fCtrlDamping);
 
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    SourceChannelsColumns.CtrlStart.ToString(),
+                    SourceChannelsColumns._CtrlStart.ToString(),
                     _SourceChannel.fCtrlStart);
 
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    SourceChannelsColumns.CtrlMin.ToString(),
+                    SourceChannelsColumns._CtrlMin.ToString(),
                     _SourceChannel.fCtrlMin);
 
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    SourceChannelsColumns.CtrlMax.ToString(),
+                    SourceChannelsColumns._CtrlMax.ToString(),
                     _SourceChannel.fCtrlMax);
 
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    SourceChannelsColumns.CtrlFactor.ToString(),
+                    SourceChannelsColumns._CtrlFactor.ToString(),
                     _SourceChannel.fCtrlFactor);
 
                 return true;

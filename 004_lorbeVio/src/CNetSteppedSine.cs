@@ -81,8 +81,8 @@ namespace lorbeVio
         /// map, so any new enum member needs an entry here.
         /// </summary>
         private Dictionary<long, string> m_SteppedTypeStrings = new Dictionary<long, string>() {
-                                                                                                   { Convert.ToInt64(SteppedType.Linear), "Linear" }, 
-                                                                                                   { Convert.ToInt64(SteppedType.Logarithmic), "Logarithmic" }};
+                                                                                                   { Convert.ToInt64(SteppedType.STEPTYPE_LINEAR), "Linear" }, 
+                                                                                                   { Convert.ToInt64(SteppedType.STEPTYPE_LOGARITHMIC), "Logarithmic" }};
 
         /// <summary>
         /// Names excluded from the Properties listing and from the comparison in Equals.
@@ -128,7 +128,7 @@ namespace lorbeVio
             _SteppedSine.fFreqIncr = 5F;
             _SteppedSine.fDelay = 1F;
             _SteppedSine.fAveraging = 4F;
-            _SteppedSine.Type = SteppedType.Linear;
+            _SteppedSine.Type = SteppedType.STEPTYPE_LINEAR;
             _SteppedSine.bActivated = false;
             _SteppedSine.bNmtActivated = false;
             _SteppedSine.fNmtBandwith = 3F; 
@@ -238,7 +238,7 @@ namespace lorbeVio
             if (PropType == typeof(SteppedType))
             {
                 // A value with no entry in the map throws KeyNotFoundException. For example,
-                // SteppedType.Logarithmic converted to long returns "Logarithmic".
+                // SteppedType.STEPTYPE_LOGARITHMIC converted to long returns "Logarithmic".
                 szStr = m_SteppedTypeStrings[t];
             }
             

@@ -35,13 +35,13 @@ namespace lorbeVio
         private Dictionary<long, string> m_StrainGageBridgeTypeStrings = new Dictionary<long, string>()
         {
             { -1, "" },
-            { (long)ELSAVIO.Common.Enums.netStrainGageBridgeType.netStrainGageBridgeFullBendingOnly, "Full Bridge Bending" },
-            { (long)ELSAVIO.Common.Enums.netStrainGageBridgeType.netStrainGageBridgeFullBendingPoisson, "Full Bridge Bending/Poisson" },
-            { (long)ELSAVIO.Common.Enums.netStrainGageBridgeType.netStrainGageBridgeFullPoissonOnly, "Full Bridge Poisson" },
-            { (long)ELSAVIO.Common.Enums.netStrainGageBridgeType.netStrainGageBridgeHalfBendingPoisson, "Half Bridge Poisson" },
-            { (long)ELSAVIO.Common.Enums.netStrainGageBridgeType.netStrainGageBridgeHalfBendingOnly, "Half Bridge Bending" },
-            { (long)ELSAVIO.Common.Enums.netStrainGageBridgeType.netStrainGageBridgeQuarterGage, "Quarter Bridge" },
-            { (long)ELSAVIO.Common.Enums.netStrainGageBridgeType.netStrainGageBridgeQuarterGageDummyGage, "Quarter Bridge + Dummy Gauge" }
+            { (long)ELSAVIO.Common.Enums.netStrainGageBridgeType.DAQmx_Val_FullBridgeI, "Full Bridge Bending" },
+            { (long)ELSAVIO.Common.Enums.netStrainGageBridgeType.DAQmx_Val_FullBridgeII, "Full Bridge Bending/Poisson" },
+            { (long)ELSAVIO.Common.Enums.netStrainGageBridgeType.DAQmx_Val_FullBridgeIII, "Full Bridge Poisson" },
+            { (long)ELSAVIO.Common.Enums.netStrainGageBridgeType.DAQmx_Val_HalfBridgeI, "Half Bridge Poisson" },
+            { (long)ELSAVIO.Common.Enums.netStrainGageBridgeType.DAQmx_Val_HalfBridgeII, "Half Bridge Bending" },
+            { (long)ELSAVIO.Common.Enums.netStrainGageBridgeType.DAQmx_Val_QuarterBridgeI, "Quarter Bridge" },
+            { (long)ELSAVIO.Common.Enums.netStrainGageBridgeType.DAQmx_Val_QuarterBridgeII, "Quarter Bridge + Dummy Gauge" }
         };
         /// <summary>
         /// The -1 entry maps an unset value to empty text for the choice lists, and empty text maps
@@ -50,8 +50,8 @@ namespace lorbeVio
         private Dictionary<long, string> m_StrainVexSourceTypeStrings = new Dictionary<long, string>()
         {
             { -1, "" },
-            { (long)ELSAVIO.Common.Enums.netStrainVexSourceType.netStrainVexInternalSource, "Internal" },
-            { (long)ELSAVIO.Common.Enums.netStrainVexSourceType.netStrainVexExternalSource, "External" }
+            { (long)ELSAVIO.Common.Enums.netStrainVexSourceType.DAQmx_Val_Internal, "Internal" },
+            { (long)ELSAVIO.Common.Enums.netStrainVexSourceType.DAQmx_Val_External, "External" }
         };
 
         //
@@ -143,28 +143,28 @@ namespace lorbeVio
             Init();
             // Each value goes through its property setter, so Modified ends up true after loading
             // from a row even though nothing was edited.
-            DatabaseId = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns.ID.ToString(), null));
-            MinRange = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns.MIN_RANGE.ToString(), null));
-            MaxRange = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns.MAX_RANGE.ToString(), null));
+            DatabaseId = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns._Id.ToString(), null));
+            MinRange = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns._MinRange.ToString(), null));
+            MaxRange = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns._MaxRange.ToString(), null));
             // Integer columns are cast straight to the enum with no range check, so an unknown
             // code is stored as is and Translate returns empty text for it.
-            Config = (netStrainGageBridgeType)Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns.CONFIG.ToString(), null));
-            VexSource = (netStrainVexSourceType)Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns.VEXSOURCE.ToString(), null));
-            VexValue = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns.VEX.ToString(), null));
-            GageFactor = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns.GAGEFACTOR.ToString(), null));
-            InitBridgeVoltage = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns.INITBRIDGEVOLT.ToString(), null));
-            GageResistance = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns.GAGERESIST.ToString(), null));
-            PoissonRatio = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns.POISSONRATIO.ToString(), null));
-            LeadWireResistance = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns.LEADWIRERESIST.ToString(), null));
-            SenseLines = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns.SENSELINES.ToString(), null));
-            Gain = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns.GAIN.ToString(), null));
-            LowPassFilter = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns.LPF.ToString(), null));
-            Offset = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns.OFFSET.ToString(), null));
-            CalibrationType = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns.CALIBRATIONTYPE.ToString(), null));
-            Comment = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns.COMMENT.ToString(), null));
+            Config = (netStrainGageBridgeType)Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns._Config.ToString(), null));
+            VexSource = (netStrainVexSourceType)Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns._VexSource.ToString(), null));
+            VexValue = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns._VexValue.ToString(), null));
+            GageFactor = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns._GageFactor.ToString(), null));
+            InitBridgeVoltage = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns._InitBridgeVoltage.ToString(), null));
+            GageResistance = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns._GageResistance.ToString(), null));
+            PoissonRatio = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns._PoissonRatio.ToString(), null));
+            LeadWireResistance = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns._LeadWireResistance.ToString(), null));
+            SenseLines = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns._SenseLines.ToString(), null));
+            Gain = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns._Gain.ToString(), null));
+            LowPassFilter = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns._LowPassFilter.ToString(), null));
+            Offset = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns._Offset.ToString(), null));
+            CalibrationType = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns._CalibrationType.ToString(), null));
+            Comment = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns._Comment.ToString(), null));
             // The row holds the date as an ISO string; it is parsed here and reformatted by the
             // setter.
-            CalibrationDate = CNetDateTime.ConvertIsoStringToDateTime(Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns.CALIBRATIONDATE.ToString(), null)));
+            CalibrationDate = CNetDateTime.ConvertIsoStringToDateTime(Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, StrainChannelsColumns._CalibrationDate.ToString(), null)));
         }
         //
         // init method to set default values...
@@ -182,8 +182,8 @@ namespace lorbeVio
             // Default range is -0.25 to 0.25, symmetric about zero.
             _StrainChannel.fMinRange = -0.25f;
             _StrainChannel.fMaxRange = 0.25f;
-            _StrainChannel.Config = netStrainGageBridgeType.netStrainGageBridgeFullBendingOnly;
-            _StrainChannel.VexSource = netStrainVexSourceType.netStrainVexInternalSource;
+            _StrainChannel.Config = netStrainGageBridgeType.DAQmx_Val_FullBridgeI;
+            _StrainChannel.VexSource = netStrainVexSourceType.DAQmx_Val_Internal;
             _StrainChannel.fVexValue = 2.5f;
             _StrainChannel.fGageFactor = 2.0f;
             _StrainChannel.fInitBridgeVoltage = 0.0f;

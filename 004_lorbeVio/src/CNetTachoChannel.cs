@@ -68,8 +68,8 @@ namespace lorbeVio
         /// </summary>
         static Dictionary<long, string> m_ChannelUsageStrings = new Dictionary<long, string>()
                                                                     {
-                                                                        {(long)netChannelUsage.INACTIVE, "Inactive"},
-                                                                        {(long)netChannelUsage.ACTIVE, "Active"},
+                                                                        {(long)netChannelUsage.CHANNEL_INACTIVE, "Inactive"},
+                                                                        {(long)netChannelUsage.CHANNEL_ACTIVE, "Active"},
                                                                     };
 
         /// <summary>
@@ -78,10 +78,10 @@ namespace lorbeVio
         /// </summary>
         static Dictionary<long, string> m_ChannelModeStrings = new Dictionary<long, string>()
                                                                    {
-                                                                        {(long)netChannelMode.NONE,"Unknown"},
-                                                                        {(long)netChannelMode.ONLINE_ZERO,"Online Tacho"},
-                                                                        {(long)netChannelMode.PULSE_FULL,"Generated Tacho"},
-                                                                        {(long)netChannelMode.DAQ,"Input"},
+                                                                        {(long)netChannelMode.CHANNEL_UNKNOWN,"Unknown"},
+                                                                        {(long)netChannelMode.CHANNEL_RPM_ONLINE,"Online Tacho"},
+                                                                        {(long)netChannelMode.CHANNEL_RPM_GENERATED,"Generated Tacho"},
+                                                                        {(long)netChannelMode.CHANNEL_INPUT,"Input"},
                                                                    };
 
         public CNetTachoChannel()
@@ -109,23 +109,23 @@ namespace lorbeVio
             Init();
 
             // Set tacho channel values
-            _TachoChannel.szName = Convert.ToString(GetDataRowFieldValue(TachoChannelsColumns.TachoChannelName.ToString()));
+            _TachoChannel.szName = Convert.ToString(GetDataRowFieldValue(TachoChannelsColumns._Name.ToString()));
             // The enum columns are cast from their stored integers without checking that the value
             // is a defined member; any integer in the row is accepted.
-            _TachoChannel.Usage = (netChannelUsage)Convert.ToInt32(GetDataRowFieldValue(TachoChannelsColumns.TachoChannelUsage.ToString()));
-            _TachoChannel.Mode = (netChannelMode)Convert.ToInt32(GetDataRowFieldValue(TachoChannelsColumns.TachoChannelMode.ToString()));
-            _TachoChannel.Channel = Convert.ToInt32(GetDataRowFieldValue(TachoChannelsColumns.TachoChannelChannel.ToString()));
+            _TachoChannel.Usage = (netChannelUsage)Convert.ToInt32(GetDataRowFieldValue(TachoChannelsColumns._Usage.ToString()));
+            _TachoChannel.Mode = (netChannelMode)Convert.ToInt32(GetDataRowFieldValue(TachoChannelsColumns._Mode.ToString()));
+            _TachoChannel.Channel = Convert.ToInt32(GetDataRowFieldValue(TachoChannelsColumns._Channel.ToString()));
             // Convert.ToBoolean accepts bool, numeric values (non-zero is true) and the strings
             // "True"/"False"; a DBNull value throws, and the exception is not caught here.
-            _TachoChannel.Master = Convert.ToBoolean(GetDataRowFieldValue(TachoChannelsColumns.TachoChannelMaster.ToString()));
-            _TachoChannel.fPulses = Convert.ToSingle(GetDataRowFieldValue(TachoChannelsColumns.TachoChannelPulses.ToString()));
-            _TachoChannel.fLevel = Convert.ToSingle(GetDataRowFieldValue(TachoChannelsColumns.TachoChannelLevel.ToString()));
-            _TachoChannel.fHysteresis = Convert.ToSingle(GetDataRowFieldValue(TachoChannelsColumns.TachoChannelHysteresis.ToString()));
-            _TachoChannel.szUnit = Convert.ToString(GetDataRowFieldValue(TachoChannelsColumns.TachoChannelUnit.ToString()));
+            _TachoChannel.Master = Convert.ToBoolean(GetDataRowFieldValue(TachoChannelsColumns._Master.ToString()));
+            _TachoChannel.fPulses = Convert.ToSingle(GetDataRowFieldValue(TachoChannelsColumns._Pulses.ToString()));
+            _TachoChannel.fLevel = Convert.ToSingle(GetDataRowFieldValue(TachoChannelsColumns._Level.ToString()));
+            _TachoChannel.fHysteresis = Convert.ToSingle(GetDataRowFieldValue(TachoChannelsColumns._Hysteresis.ToString()));
+            _TachoChannel.szUnit = Convert.ToString(GetDataRowFieldValue(TachoChannelsColumns._Unit.ToString()));
             // A stored id replaces the new id from Init, so a loaded channel keeps its database
             // identity; VirtualDatabaseName is never loaded from the row.
-            _TachoChannel.szDatabaseId = Convert.ToString(GetDataRowFieldValue(TachoChannelsColumns.TachoChannelId.ToString()));
-            _TachoChannel.TriggerMode = (TriggerMode)Convert.ToInt32(GetDataRowFieldValue(TachoChannelsColumns.TachoChannelTriggerMode.ToString()));
+            _TachoChannel.szDatabaseId = Convert.ToString(GetDataRowFieldValue(TachoChannelsColumns._Id.ToString()));
+            _TachoChannel.TriggerMode = (TriggerMode)Convert.ToInt32(GetDataRowFieldValue(TachoChannelsColumns._TriggerMode.ToString()));
         }
 
 
@@ -144,27 +144,27 @@ namespace lorbeVio
             try
             {
                 // store values into datarow
-                DatabaseWrapper.SetDataRowFieldValue(dr, TachoChannelsColumns.StorageVersion.ToString(), STORAGE_TACHOCHANNEL_VERSION1.ToString());
+                DatabaseWrapper.SetDataRowFieldValue(dr, TachoChannelsColumns._VersionNumber.ToString(), STORAGE_TACHOCHANNEL_VERSION1.ToString());
                 // Every stored row carries STORAGE_TACHOCHANNEL_VERSION1 so readers can tell which
                 // row layout was written.
-                DatabaseWrapper.SetDataRowFieldValue(dr, TachoChannelsColumns.TachoChannelId.ToString(), _TachoChannel.szDatabaseId);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TachoChannelsColumns._Id.ToString(), _TachoChannel.szDatabaseId);
                 // The parent id is written to the row but not kept in the object, so it must be
                 // passed on every store.
-                DatabaseWrapper.SetDataRowFieldValue(dr, TachoChannelsColumns.TachoChannelAcquisitionId.ToString(), parentId);
-                DatabaseWrapper.SetDataRowFieldValue(dr, TachoChannelsColumns.TachoChannelName.ToString(), _TachoChannel.szName);
-                DatabaseWrapper.SetDataRowFieldValue(dr, TachoChannelsColumns.TachoChannelUsage.ToString(), System.Convert.ToInt32(_TachoChannel.Usage));
-                DatabaseWrapper.SetDataRowFieldValue(dr, TachoChannelsColumns.TachoChannelMode.ToString(), System.Convert.ToInt32(_TachoChannel.Mode));
-                DatabaseWrapper.SetDataRowFieldValue(dr, TachoChannelsColumns.TachoChannelChannel.ToString(), System.Convert.ToInt32(_TachoChannel.Channel));
+                DatabaseWrapper.SetDataRowFieldValue(dr, TachoChannelsColumns._SetupId.ToString(), parentId);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TachoChannelsColumns._Name.ToString(), _TachoChannel.szName);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TachoChannelsColumns._Usage.ToString(), System.Convert.ToInt32(_TachoChannel.Usage));
+                DatabaseWrapper.SetDataRowFieldValue(dr, TachoChannelsColumns._Mode.ToString(), System.Convert.ToInt32(_TachoChannel.Mode));
+                DatabaseWrapper.SetDataRowFieldValue(dr, TachoChannelsColumns._Channel.ToString(), System.Convert.ToInt32(_TachoChannel.Channel));
                 // Enums go out as integers and the master flag as a bool, matching the conversions
                 // used in InitDataRow.
-                DatabaseWrapper.SetDataRowFieldValue(dr, TachoChannelsColumns.TachoChannelMaster.ToString(), System.Convert.ToBoolean(_TachoChannel.Master));
-                DatabaseWrapper.SetDataRowFieldValue(dr, TachoChannelsColumns.TachoChannelPulses.ToString(), _TachoChannel.fPulses);
-                DatabaseWrapper.SetDataRowFieldValue(dr, TachoChannelsColumns.TachoChannelLevel.ToString(), _TachoChannel.fLevel);
-                DatabaseWrapper.SetDataRowFieldValue(dr, TachoChannelsColumns.TachoChannelHysteresis.ToString(), _TachoChannel.fHysteresis);
-                DatabaseWrapper.SetDataRowFieldValue(dr, TachoChannelsColumns.TachoChannelUnit.ToString(), _TachoChannel.szUnit);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TachoChannelsColumns._Master.ToString(), System.Convert.ToBoolean(_TachoChannel.Master));
+                DatabaseWrapper.SetDataRowFieldValue(dr, TachoChannelsColumns._Pulses.ToString(), _TachoChannel.fPulses);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TachoChannelsColumns._Level.ToString(), _TachoChannel.fLevel);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TachoChannelsColumns._Hysteresis.ToString(), _TachoChannel.fHysteresis);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TachoChannelsColumns._Unit.ToString(), _TachoChannel.szUnit);
                 // The trigger mode goes into its own column; a row without that column makes
                 // InitDataRow read null, and Convert.ToInt32(null) gives 0.
-                DatabaseWrapper.SetDataRowFieldValue(dr, TachoChannelsColumns.TachoChannelTriggerMode.ToString(), Convert.ToInt32(_TachoChannel.TriggerMode));
+                DatabaseWrapper.SetDataRowFieldValue(dr, TachoChannelsColumns._TriggerMode.ToString(), Convert.ToInt32(_TachoChannel.TriggerMode));
                 
                 return true;
             }
@@ -229,9 +229,9 @@ namespace lorbeVio
             // Defaults for a new tacho channel: inactive, mode NONE, triggering disabled, no
             // channel (-1), not master, one pulse, level 1.0 V with hysteresis 0.1.
             _TachoChannel.szName = "TachoChannel";
-            _TachoChannel.Usage = netChannelUsage.INACTIVE;
-            _TachoChannel.Mode = netChannelMode.NONE;
-            _TachoChannel.TriggerMode = TriggerMode.Disabled;
+            _TachoChannel.Usage = netChannelUsage.CHANNEL_INACTIVE;
+            _TachoChannel.Mode = netChannelMode.CHANNEL_UNKNOWN;
+            _TachoChannel.TriggerMode = TriggerMode.FREE_RUN;
             _TachoChannel.Channel = -1;
             _TachoChannel.Master = false;
             _TachoChannel.fPulses = 1;
@@ -567,7 +567,7 @@ namespace lorbeVio
                 if (m_ChannelUsageStrings.Keys.Contains(t))
                     retVal = m_ChannelUsageStrings[t];
                 else
-                    retVal = m_ChannelUsageStrings[(long)netChannelUsage.INACTIVE];
+                    retVal = m_ChannelUsageStrings[(long)netChannelUsage.CHANNEL_INACTIVE];
             }
             else if (PropType == typeof(netChannelMode))
             {
@@ -575,7 +575,7 @@ namespace lorbeVio
                 if (m_ChannelModeStrings.Keys.Contains(t))
                     retVal = m_ChannelModeStrings[t];
                 else
-                    retVal = m_ChannelModeStrings[(long)netChannelMode.NONE];
+                    retVal = m_ChannelModeStrings[(long)netChannelMode.CHANNEL_UNKNOWN];
             }
             else if (PropType == typeof(TriggerMode))
             {
@@ -622,7 +622,7 @@ namespace lorbeVio
                 }
                 catch (Exception)
                 {
-                    retVal = (int) netChannelUsage.INACTIVE;
+                    retVal = (int) netChannelUsage.CHANNEL_INACTIVE;
                 }
             }
             else if (PropType == typeof(netChannelMode))
@@ -640,7 +640,7 @@ namespace lorbeVio
                 }
                 catch (Exception)
                 {
-                    retVal = (int) netChannelMode.NONE;
+                    retVal = (int) netChannelMode.CHANNEL_UNKNOWN;
                 }
             }
 

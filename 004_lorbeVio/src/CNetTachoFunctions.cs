@@ -24,7 +24,7 @@ namespace lorbeVio
 
                 foreach (INetTachoChannel tachoChannel in setup.TachoChannels)
                 {
-                    if (tachoChannel.Usage == netChannelUsage.chUsageTachoChannel && tachoChannel.Mode == netChannelMode.chModeOnline)
+                    if (tachoChannel.Usage == netChannelUsage.CHANNEL_ACTIVE && tachoChannel.Mode == netChannelMode.CHANNEL_RPM_ONLINE)
                     {
                         // The name always uses the position number, e.g. "T3:Shaft", even when
                         // Channel gets the hardware channel below.
@@ -37,10 +37,10 @@ namespace lorbeVio
                         if (!postProcessingIsActive) trueChannelNo = tachoChannel.Channel;
                         else trueChannelNo = channelNumberInc;
 
-                        netTachoChannel2.Usage = netChannelUsage.chUsageTachoChannel;
+                        netTachoChannel2.Usage = netChannelUsage.CHANNEL_ACTIVE;
                         netTachoChannel2.Name = name;
                         netTachoChannel2.Channel = trueChannelNo;
-                        netTachoChannel2.Mode = netChannelMode.chModeOnline;
+                        netTachoChannel2.Mode = netChannelMode.CHANNEL_RPM_ONLINE;
                         netTachoChannel2.Master = tachoChannel.Master;
                         netTachoChannel2.Pulses = tachoChannel.Pulses;
                         netTachoChannel2.Hysteresis = tachoChannel.Hysteresis;
@@ -77,12 +77,12 @@ namespace lorbeVio
                 for (long ii = 0; ii < setup.InputChannels.Count(); ii++)
                 {
                     var ch = setup.InputChannels[ii];
-                    if (ch.Usage != netChannelUsage.chUsageNone)
+                    if (ch.Usage != InputUsage.INPUT_INACTIVE)
                     {
                         // Counted before the Tacho check, so used inputs that already have a tacho
                         // still use up a channel number.
                         numChannelsUsed++;
-                        if (ch.Tacho != netChannelTacho.chTachoExists)
+                        if (ch.Tacho != netChannelUsage.CHANNEL_ACTIVE)
                         {
                             // Input numbering is 1-based: index 0 becomes "1:Name".
                             int trueChannelNo = (int)(ii + 1);
@@ -90,12 +90,12 @@ namespace lorbeVio
 
                             var netTachoChannel = new CNetTachoChannel();
 
-                            netTachoChannel.Usage = netChannelUsage.chUsageTachoChannel;
+                            netTachoChannel.Usage = netChannelUsage.CHANNEL_ACTIVE;
                             netTachoChannel.Name = name;
                             // Generated channels are numbered after the existing tacho channels;
                             // with 2 tacho channels, the third used input gets channel 5.
                             netTachoChannel.Channel = setup.TachoChannels.Count() + numChannelsUsed;
-                            netTachoChannel.Mode = netChannelMode.chModeGenerated;
+                            netTachoChannel.Mode = netChannelMode.CHANNEL_RPM_GENERATED;
                             netTachoChannel.Master = ch.TachoMaster;
                             netTachoChannel.Pulses = ch.TachoPulses;
                             netTachoChannel.Hysteresis = ch.Hysteresis;

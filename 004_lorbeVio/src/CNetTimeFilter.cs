@@ -109,7 +109,7 @@ namespace lorbeVio
 			// Set Storage structure default values
 
 			_TimeFilter.lVersionNumber = STORAGE_TIMEFILTER_VERSION1;
-			_TimeFilter.Type = TimeFilter.None;
+			_TimeFilter.Type = TimeFilter.NONE;
 			_TimeFilter.fStartFrequency = (float)0.0;
 			_TimeFilter.fStopFrequency = (float)0.0;
 			// Matches the replacement value ValidateRippleValue uses, so the default already

@@ -16,7 +16,7 @@ namespace lorbeVio
         /// Trailing bytes beyond a multiple of four are left out of the result length, for example
         /// 10 bytes give 2 floats.
         /// </summary>
-        public static float[] ConvertByteToFloat(byte[] array)
+        public static float[] ConvertByteToFloat(this byte[] array)
         {
             // The copy below still asks for every source byte, so a length that is not a multiple
             // of four throws ArgumentException.
@@ -33,7 +33,7 @@ namespace lorbeVio
         /// <typeparam name="T"> Type of the structure</typeparam>
         /// <param name="bytearray"> byte array.</param>
         /// <returns>The structure read from the bytes.</returns>
-        public static T ByteArrayToStructure<T>(byte[] bytearray)
+        public static T ByteArrayToStructure<T>(this byte[] bytearray)
         {
             // The array must hold at least this many bytes, otherwise Marshal.Copy throws.
             int objsize = Marshal.SizeOf(typeof(T));
@@ -57,7 +57,7 @@ namespace lorbeVio
         /// <param name="ParamName">        Name of the parameter.</param>
         /// <param name="ParamValue">       The parameter value.</param>
         /// <returns>True:succeeded, False:failed</returns>
-        public static bool GetBytesParameter(Byte[] ParameterBytes, int Parameter, int lParameters,
+        public static bool GetBytesParameter(this Byte[] ParameterBytes, int Parameter, int lParameters,
                                                     out string ParamName, out string ParamValue)
         {
             // Result

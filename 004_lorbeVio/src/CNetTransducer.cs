@@ -57,27 +57,27 @@ namespace lorbeVio
             // default. Serial number and virtual database name are never read from the row, so
             // they always stay empty here. The version column is not read either, so rows of
             // either storage version load the same way.
-            _Transducer.szModel = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns.model.ToString(), null));
+            _Transducer.szModel = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns._Model.ToString(), null));
             // The stored integer is cast to InputMode without a range check. A value outside the
             // enum's defined members is kept as it is.
-            _Transducer.InputMode = (InputMode)Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns.type.ToString(), null));
-            _Transducer.fSensitivity = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns.sensitivity.ToString(), null));
-            _Transducer.szUnit = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns.unit.ToString(), null));
-            _Transducer.szCalibrationType = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns.calibration_type.ToString(), null));
-            _Transducer.szComment = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns.comment.ToString(), null));
-            _Transducer.fCalibrationValue = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns.calibration_value.ToString(), null));
-            _Transducer.fCalibrationBlocksize = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns.calibration_blocksize.ToString(), null));
-            _Transducer.fCalibrationSampleFrequency = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns.calibration_sample_frequency.ToString(), null));
-            _Transducer.fMasterCalSensitivity = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns.master_calibration_sensitivity.ToString(), null));
-            _Transducer.szMasterCalComment = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns.master_calibration_comment.ToString(), null));
-            _Transducer.szCalibrationComment = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns.calibration_comment.ToString(), null));
-            _Transducer.szCalibrationDate = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns.calibration_date.ToString(), null));
-            _Transducer.szCalibrationDue = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns.calibration_due.ToString(), null));
-            _Transducer.szMasterCalDate = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns.master_calibration_date.ToString(), null));
-            _Transducer.szMasterCalDue = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns.master_calibration_due.ToString(), null));
+            _Transducer.InputMode = (InputMode)Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns._InputMode.ToString(), null));
+            _Transducer.fSensitivity = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns._Sensitivity.ToString(), null));
+            _Transducer.szUnit = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns._Unit.ToString(), null));
+            _Transducer.szCalibrationType = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns._CalibrationType.ToString(), null));
+            _Transducer.szComment = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns._Comment.ToString(), null));
+            _Transducer.fCalibrationValue = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns._CalibrationValue.ToString(), null));
+            _Transducer.fCalibrationBlocksize = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns._CalibrationBlocksize.ToString(), null));
+            _Transducer.fCalibrationSampleFrequency = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns._CalibrationSampleFrequency.ToString(), null));
+            _Transducer.fMasterCalSensitivity = Convert.ToSingle(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns._MasterCalSensitivity.ToString(), null));
+            _Transducer.szMasterCalComment = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns._MasterCalComment.ToString(), null));
+            _Transducer.szCalibrationComment = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns._CalibrationComment.ToString(), null));
+            _Transducer.szCalibrationDate = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns._CalibrationDate.ToString(), null));
+            _Transducer.szCalibrationDue = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns._CalibrationDue.ToString(), null));
+            _Transducer.szMasterCalDate = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns._MasterCalDate.ToString(), null));
+            _Transducer.szMasterCalDue = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns._MasterCalDue.ToString(), null));
             // The row's id replaces the fresh id that Init generated. Without this, every load
             // would produce an object with a new identity.
-            _Transducer.szDatabaseId = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns.id.ToString(), null));
+            _Transducer.szDatabaseId = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(_dr, TransducersColumns._Id.ToString(), null));
         }
 
         public bool ToDataRow(DataRow dr, eCommitType commitType, string parentId)
@@ -87,27 +87,27 @@ namespace lorbeVio
             {
                 // Every save stamps the row with the newer storage version, whatever version the
                 // row was loaded with.
-                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns.version.ToString(), STORAGE_TRANSDUCER_VERSION2.ToString()); //CORE-27299
+                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns._VersionNumber.ToString(), STORAGE_TRANSDUCER_VERSION2.ToString()); //CORE-27299
                 // The serial number and virtual database name have no column and are not written.
                 // They do not survive a save-and-load round trip.
-                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns.id.ToString(), _Transducer.szDatabaseId);
-                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns.parent_id.ToString(), parentId);
-                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns.model.ToString(), _Transducer.szModel);
-                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns.type.ToString(), Convert.ToInt32(_Transducer.InputMode));
-                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns.sensitivity.ToString(), _Transducer.fSensitivity);
-                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns.unit.ToString(), _Transducer.szUnit);
-                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns.calibration_type.ToString(), _Transducer.szCalibrationType);
-                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns.comment.ToString(), _Transducer.szComment);
-                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns.calibration_value.ToString(), _Transducer.fCalibrationValue);
-                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns.calibration_blocksize.ToString(), _Transducer.fCalibrationBlocksize);
-                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns.calibration_sample_frequency.ToString(), _Transducer.fCalibrationSampleFrequency);
-                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns.master_calibration_sensitivity.ToString(), _Transducer.fMasterCalSensitivity);
-                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns.master_calibration_comment.ToString(), _Transducer.szMasterCalComment);
-                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns.calibration_comment.ToString(), _Transducer.szCalibrationComment);
-                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns.calibration_date.ToString(), _Transducer.szCalibrationDate);
-                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns.calibration_due.ToString(), _Transducer.szCalibrationDue);
-                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns.master_calibration_date.ToString(), _Transducer.szMasterCalDate);
-                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns.master_calibration_due.ToString(), _Transducer.szMasterCalDue);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns._Id.ToString(), _Transducer.szDatabaseId);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns._SetupId.ToString(), parentId);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns._Model.ToString(), _Transducer.szModel);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns._InputMode.ToString(), Convert.ToInt32(_Transducer.InputMode));
+                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns._Sensitivity.ToString(), _Transducer.fSensitivity);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns._Unit.ToString(), _Transducer.szUnit);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns._CalibrationType.ToString(), _Transducer.szCalibrationType);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns._Comment.ToString(), _Transducer.szComment);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns._CalibrationValue.ToString(), _Transducer.fCalibrationValue);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns._CalibrationBlocksize.ToString(), _Transducer.fCalibrationBlocksize);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns._CalibrationSampleFrequency.ToString(), _Transducer.fCalibrationSampleFrequency);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns._MasterCalSensitivity.ToString(), _Transducer.fMasterCalSensitivity);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns._MasterCalComment.ToString(), _Transducer.szMasterCalComment);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns._CalibrationComment.ToString(), _Transducer.szCalibrationComment);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns._CalibrationDate.ToString(), _Transducer.szCalibrationDate);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns._CalibrationDue.ToString(), _Transducer.szCalibrationDue);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns._MasterCalDate.ToString(), _Transducer.szMasterCalDate);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns._MasterCalDue.ToString(), _Transducer.szMasterCalDue);
                 ret = true;
             }
             catch (Exception e)
@@ -128,7 +128,7 @@ namespace lorbeVio
             Modified = false;
             _Transducer.szSerialNumber = "";
             _Transducer.szModel = "";
-            _Transducer.InputMode = InputMode.INPUT_MODE_ICP;
+            _Transducer.InputMode = InputMode.INPUTMODE_ICP;
             // These are the defaults for a new transducer. The sensitivity of 1000 is read in the
             // "mV/EU" calibration type, with "g" as the unit.
             _Transducer.fSensitivity = 1000f;

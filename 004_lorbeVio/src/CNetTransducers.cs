@@ -7,7 +7,6 @@ using System.Runtime.InteropServices;
 using System.Linq.Expressions;
 using ELSAVIO.Common.Database;
 using ELSAVIO.Common.Logging;
-using LinqDynamic;
 using zalteNia;
 
 namespace lorbeVio

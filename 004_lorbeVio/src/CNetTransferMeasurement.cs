@@ -409,7 +409,7 @@ namespace lorbeVio
                 // points on a non-discrete axis take 1000*4*2 + 1000*4 = 12000 bytes.
                 lDataSize = _stNetMeasurementHeader.lNPoints * Marshal.SizeOf(typeof(float));
                 if (_stNetMeasurementHeader.boolYComplex) lDataSize = lDataSize * 2;
-                if (_stNetMeasurementHeader.szxAxisType != EnumTranslate.Translate((long)ELSAVIO.Common.Enums.AxisType.DiscreteX, typeof(ELSAVIO.Common.Enums.AxisType)))
+                if (_stNetMeasurementHeader.szxAxisType != EnumTranslate.Translate((long)ELSAVIO.Common.Enums.AxisType.AXIS_EQUIDISTANT, typeof(ELSAVIO.Common.Enums.AxisType)))
                     lDataSize = lDataSize + _stNetMeasurementHeader.lNPoints * Marshal.SizeOf(typeof(float));
                 lMemorySize += lDataSize;
                 return lMemorySize;

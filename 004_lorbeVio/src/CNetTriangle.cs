@@ -92,14 +92,14 @@ namespace lorbeVio
 		{
 			try
 			{
-				VersionNumber = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(dr, TrianglesColumns.VersionNumber.ToString()));
-				Id = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, TrianglesColumns.Id.ToString()));
-				ColorIndex = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(dr, TrianglesColumns.ColorIndex.ToString()));
-				Visibility = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(dr, TrianglesColumns.Visibility.ToString()));
-				Node1 = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, TrianglesColumns.Node1.ToString()));
-				Node2 = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, TrianglesColumns.Node2.ToString()));
-				Node3 = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, TrianglesColumns.Node3.ToString()));
-				Flags = Convert.ToInt64(DatabaseWrapper.GetDataRowFieldValue(dr, TrianglesColumns.Flags.ToString()));
+				VersionNumber = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(dr, TrianglesColumns._VersionNumber.ToString()));
+				Id = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, TrianglesColumns._Id.ToString()));
+				ColorIndex = Convert.ToInt32(DatabaseWrapper.GetDataRowFieldValue(dr, TrianglesColumns._ColorIndex.ToString()));
+				Visibility = Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(dr, TrianglesColumns._Visibility.ToString()));
+				Node1 = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, TrianglesColumns._Node1.ToString()));
+				Node2 = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, TrianglesColumns._Node2.ToString()));
+				Node3 = Convert.ToString(DatabaseWrapper.GetDataRowFieldValue(dr, TrianglesColumns._Node3.ToString()));
+				Flags = Convert.ToInt64(DatabaseWrapper.GetDataRowFieldValue(dr, TrianglesColumns._Flags.ToString()));
 				IsNew = false;
 
 			}
@@ -234,7 +234,7 @@ namespace lorbeVio
 
 				// Only setting Deleted to true touches Flags; clearing it leaves the bit set.
 				if (deleted)
-					Flags = PBCfg.FlagsSet(Flags, PBCfg.Flags.JureliaProp_Deleted);
+					Flags = PBCfg.FlagsSet(Flags, PBCfg.Flags.Deleted);
 
 				NotifyPropertyChanged("Deleted");
 			}
@@ -266,28 +266,28 @@ namespace lorbeVio
         /// <param name="dr"></param>
         /// <returns>bool</returns>
         /// <remarks>Sets Id property for added items</remarks> 
-        public bool ToDataRow(DataRow dr, Enums.eCommitType commitType)
+        public bool ToDataRow(DataRow dr, ELSAVIO.Common.Enums.eCommitType commitType)
         {
             try
             {
-                if (commitType == Enums.eCommitType.Add)
+                if (commitType == ELSAVIO.Common.Enums.eCommitType.Insert)
                     Id = DBHelper.CreateNewId();
 
-                DatabaseWrapper.SetDataRowFieldValue(dr, TrianglesColumns.VersionNumber.ToString(), STORAGE_TRIANGLEVERSION1.ToString());
-                DatabaseWrapper.SetDataRowFieldValue(dr, TrianglesColumns.Id.ToString(), Id);
-                DatabaseWrapper.SetDataRowFieldValue(dr, TrianglesColumns.ComponentId.ToString(), ComponentId);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TrianglesColumns._VersionNumber.ToString(), STORAGE_TRIANGLEVERSION1.ToString());
+                DatabaseWrapper.SetDataRowFieldValue(dr, TrianglesColumns._Id.ToString(), Id);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TrianglesColumns._ComponentId.ToString(), ComponentId);
 
-                DatabaseWrapper.SetDataRowFieldValue(dr, TrianglesColumns.GeometryId.ToString(), GeometryId);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TrianglesColumns._GeometryId.ToString(), GeometryId);
 
-                DatabaseWrapper.SetDataRowFieldValue(dr, TrianglesColumns.ColorIndex.ToString(), colorIndex);
-                DatabaseWrapper.SetDataRowFieldValue(dr, TrianglesColumns.Visibility.ToString(), visibility);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TrianglesColumns._ColorIndex.ToString(), colorIndex);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TrianglesColumns._Visibility.ToString(), visibility);
 
                 // Raw fields are written, so an unset node is stored as null rather than as an
                 // empty string.
-                DatabaseWrapper.SetDataRowFieldValue(dr, TrianglesColumns.Node1.ToString(), node1);
-                DatabaseWrapper.SetDataRowFieldValue(dr, TrianglesColumns.Node2.ToString(), node2);
-                DatabaseWrapper.SetDataRowFieldValue(dr, TrianglesColumns.Node3.ToString(), node3);
-                DatabaseWrapper.SetDataRowFieldValue(dr, TrianglesColumns.Flags.ToString(), flags);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TrianglesColumns._Node1.ToString(), node1);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TrianglesColumns._Node2.ToString(), node2);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TrianglesColumns._Node3.ToString(), node3);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TrianglesColumns._Flags.ToString(), flags);
                 return true;
             }
             catch (Exception e)
@@ -300,7 +300,7 @@ namespace lorbeVio
         /// <summary>
         /// CommitToDatabase
         /// </summary>
-        public bool CommitToDatabase(Enums.eCommitType commitType, string projectFilename)
+        public bool CommitToDatabase(ELSAVIO.Common.Enums.eCommitType commitType, string projectFilename)
         {
             // Starts true, so an exception is logged yet the commit is reported as successful.
             var result = true;

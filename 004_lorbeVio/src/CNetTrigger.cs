@@ -95,20 +95,20 @@ namespace lorbeVio
             Init();
 
             // Set trigger values
-            _Trigger.Mode = (TriggerMode)Convert.ToInt32(GetDataRowFieldValue(TriggersColumns.ChannelTriggerMode.ToString()));
+            _Trigger.Mode = (TriggerMode)Convert.ToInt32(GetDataRowFieldValue(TriggersColumns._Mode.ToString()));
             // Channel, Level, Pretrigger, Hysteresis, Unit and the id are read straight from the
             // row; a DBNull value makes Convert.ToInt32 or Convert.ToSingle throw, and nothing
             // here catches that, so the constructor fails rather than keeping the defaults set by
             // Init.
-            _Trigger.Channel = Convert.ToInt32(GetDataRowFieldValue(TriggersColumns.ChannelTriggerChannelID.ToString()));
-            _Trigger.Level = Convert.ToSingle(GetDataRowFieldValue(TriggersColumns.ChannelTriggerLevel.ToString()));
-            _Trigger.Pretrigger = Convert.ToSingle(GetDataRowFieldValue(TriggersColumns.ChannelTriggerPretrigger.ToString()));
-            _Trigger.Hysteresis = Convert.ToSingle(GetDataRowFieldValue(TriggersColumns.ChannelTriggerHysteresis.ToString()));
-            _Trigger.Unit = Convert.ToString(GetDataRowFieldValue(TriggersColumns.ChannelTriggerUnit.ToString()));
+            _Trigger.Channel = Convert.ToInt32(GetDataRowFieldValue(TriggersColumns._Channel.ToString()));
+            _Trigger.Level = Convert.ToSingle(GetDataRowFieldValue(TriggersColumns._Level.ToString()));
+            _Trigger.Pretrigger = Convert.ToSingle(GetDataRowFieldValue(TriggersColumns._Pretrigger.ToString()));
+            _Trigger.Hysteresis = Convert.ToSingle(GetDataRowFieldValue(TriggersColumns._Hysteresis.ToString()));
+            _Trigger.Unit = Convert.ToString(GetDataRowFieldValue(TriggersColumns._Unit.ToString()));
             // When the row holds an id, it replaces the fresh id that Init created, so a loaded
             // trigger keeps its database identity; Usage and VirtualDatabaseName are never read
             // from the row and keep their Init values.
-            _Trigger.DatabaseId = Convert.ToString(GetDataRowFieldValue(TriggersColumns.ChannelTriggerID.ToString()));
+            _Trigger.DatabaseId = Convert.ToString(GetDataRowFieldValue(TriggersColumns._Id.ToString()));
         }
 
 
@@ -127,21 +127,21 @@ namespace lorbeVio
             try
             {
                 // store values into datarow
-                DatabaseWrapper.SetDataRowFieldValue(dr, TriggersColumns.StorageVersion.ToString(), STORAGE_TRIGGERCHANNEL_VERSION1.ToString());
+                DatabaseWrapper.SetDataRowFieldValue(dr, TriggersColumns._VersionNumber.ToString(), STORAGE_TRIGGERCHANNEL_VERSION1.ToString());
 
                 // store values from object into new datarow (update with commit changes!)
-                DatabaseWrapper.SetDataRowFieldValue(dr, TriggersColumns.ChannelTriggerID.ToString(), _Trigger.DatabaseId);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TriggersColumns._Id.ToString(), _Trigger.DatabaseId);
                 // The parent id is written to the row but is not kept in the object, so a parent
                 // id is needed on every store.
-                DatabaseWrapper.SetDataRowFieldValue(dr, TriggersColumns.ChannelTriggerTestID.ToString(), parentId);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TriggersColumns._SetupId.ToString(), parentId);
                 // Enums are stored as their integer values; InitDataRow casts those integers back,
                 // so renumbering TriggerMode members changes what stored rows mean.
-                DatabaseWrapper.SetDataRowFieldValue(dr, TriggersColumns.ChannelTriggerMode.ToString(), System.Convert.ToInt32(_Trigger.Mode));
-                DatabaseWrapper.SetDataRowFieldValue(dr, TriggersColumns.ChannelTriggerChannelID.ToString(), System.Convert.ToInt32(_Trigger.Channel));
-                DatabaseWrapper.SetDataRowFieldValue(dr, TriggersColumns.ChannelTriggerLevel.ToString(), _Trigger.Level);
-                DatabaseWrapper.SetDataRowFieldValue(dr, TriggersColumns.ChannelTriggerPretrigger.ToString(), _Trigger.Pretrigger);
-                DatabaseWrapper.SetDataRowFieldValue(dr, TriggersColumns.ChannelTriggerHysteresis.ToString(), _Trigger.Hysteresis);
-                DatabaseWrapper.SetDataRowFieldValue(dr, TriggersColumns.ChannelTriggerUnit.ToString(), _Trigger.Unit);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TriggersColumns._Mode.ToString(), System.Convert.ToInt32(_Trigger.Mode));
+                DatabaseWrapper.SetDataRowFieldValue(dr, TriggersColumns._Channel.ToString(), System.Convert.ToInt32(_Trigger.Channel));
+                DatabaseWrapper.SetDataRowFieldValue(dr, TriggersColumns._Level.ToString(), _Trigger.Level);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TriggersColumns._Pretrigger.ToString(), _Trigger.Pretrigger);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TriggersColumns._Hysteresis.ToString(), _Trigger.Hysteresis);
+                DatabaseWrapper.SetDataRowFieldValue(dr, TriggersColumns._Unit.ToString(), _Trigger.Unit);
 
                 // Usage and VirtualDatabaseName are not written, so they do not survive a store
                 // and reload.
@@ -204,8 +204,8 @@ namespace lorbeVio
 
             // Defaults for a new trigger: inactive, disabled, no channel (-1), level 1.0 V with no
             // hysteresis and no pretrigger.
-            _Trigger.Usage = netChannelUsage.INACTIVE;
-            _Trigger.Mode = TriggerMode.Disabled;
+            _Trigger.Usage = netChannelUsage.CHANNEL_INACTIVE;
+            _Trigger.Mode = TriggerMode.FREE_RUN;
             _Trigger.Channel = -1;
             _Trigger.Level = 1.0f;
             _Trigger.Hysteresis = 0.0f;

@@ -125,31 +125,31 @@ namespace lorbeVio
 
             //get property values - use DatabaseWrapper function 
             lVersionNumber = Convert.ToInt32(
-                DatabaseWrapper.GetDataRowFieldValue(_dr, WorkspacesColumns.VersionInteger.ToString()));
+                DatabaseWrapper.GetDataRowFieldValue(_dr, WorkspacesColumns._VersionNumber.ToString()));
 
             Id = Convert.ToString(
-                DatabaseWrapper.GetDataRowFieldValue(_dr, WorkspacesColumns.Id.ToString()));
+                DatabaseWrapper.GetDataRowFieldValue(_dr, WorkspacesColumns._Id.ToString()));
 
             _strName = Convert.ToString(
-                DatabaseWrapper.GetDataRowFieldValue(_dr, WorkspacesColumns.Name.ToString()));
+                DatabaseWrapper.GetDataRowFieldValue(_dr, WorkspacesColumns._Name.ToString()));
 
             _strFullPathName = Convert.ToString(
-                DatabaseWrapper.GetDataRowFieldValue(_dr, WorkspacesColumns.Path.ToString()));
+                DatabaseWrapper.GetDataRowFieldValue(_dr, WorkspacesColumns._FullPathName.ToString()));
 
             _strOriginFile = Convert.ToString(
-                DatabaseWrapper.GetDataRowFieldValue(_dr, WorkspacesColumns.OriginFile.ToString()));
+                DatabaseWrapper.GetDataRowFieldValue(_dr, WorkspacesColumns._OriginFile.ToString()));
 
             _OriginTime = Convert.ToString(
-                DatabaseWrapper.GetDataRowFieldValue(_dr, WorkspacesColumns.OriginTime.ToString()));
+                DatabaseWrapper.GetDataRowFieldValue(_dr, WorkspacesColumns._OriginTime.ToString()));
 
             _bDefault = Convert.ToBoolean(
-                DatabaseWrapper.GetDataRowFieldValue(_dr, WorkspacesColumns.Default.ToString()));
+                DatabaseWrapper.GetDataRowFieldValue(_dr, WorkspacesColumns._Default.ToString()));
 
             // Setting CreationTime through the property marks the object Modified right after
             // loading. Call sites that test Modified should expect a freshly loaded workspace to
             // read as changed.
             CreationTime = Convert.ToDateTime(
-                DatabaseWrapper.GetDataRowFieldValue(_dr, WorkspacesColumns.CreationTime.ToString()));
+                DatabaseWrapper.GetDataRowFieldValue(_dr, WorkspacesColumns._CreationTimeUtc.ToString()));
         }
 
         // local Init method
@@ -612,46 +612,46 @@ namespace lorbeVio
             try
             {
                 // since this is a new object, then we need to get a new Id..
-                if (commitType == eCommitType.Add)
+                if (commitType == eCommitType.Insert)
                     Id = DBHelper.CreateNewId();
                 
                 // Set the values in the record from the properties
                 //dataset rows will always be created by the version of MTU: 20131115
                 DatabaseWrapper.SetDataRowFieldValue(dr, 
-                    WorkspacesColumns.VersionInteger.ToString(), _DATATABLE_WORKSPACES_VERSION1.ToString());
+                    WorkspacesColumns._VersionNumber.ToString(), _DATATABLE_WORKSPACES_VERSION1.ToString());
                
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    WorkspacesColumns.Id.ToString(), Id);
+                    WorkspacesColumns._Id.ToString(), Id);
 
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    WorkspacesColumns.ProjectId.ToString(), ProjectId);
+                    WorkspacesColumns._ProjectId.ToString(), ProjectId);
 
                 DatabaseWrapper.SetDataRowFieldValue(dr, 
-                    WorkspacesColumns.Name.ToString(), _strName);
+                    WorkspacesColumns._Name.ToString(), _strName);
 
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    WorkspacesColumns.Path.ToString(), _strFullPathName);
+                    WorkspacesColumns._FullPathName.ToString(), _strFullPathName);
 
                 DatabaseWrapper.SetDataRowFieldValue(dr, 
-                    WorkspacesColumns.OriginFile.ToString(), _strOriginFile);
+                    WorkspacesColumns._OriginFile.ToString(), _strOriginFile);
 
                 DatabaseWrapper.SetDataRowFieldValue(dr, 
-                    WorkspacesColumns.OriginTime.ToString(), _OriginTime);
+                    WorkspacesColumns._OriginTime.ToString(), _OriginTime);
 
                 DatabaseWrapper.SetDataRowFieldValue(dr, 
-                    WorkspacesColumns.Default.ToString(), _bDefault.ToString());
+                    WorkspacesColumns._Default.ToString(), _bDefault.ToString());
 
                 // Flags are always written as the default value, not the Flags property.
                 DatabaseWrapper.SetDataRowFieldValue(dr, 
-                    WorkspacesColumns.Flags.ToString(), DBH.FlagsDefaultValue);
+                    WorkspacesColumns._Flags.ToString(), DBH.FlagsDefaultValue);
 
                 int iDes = 0;
                 // LocalModifiedDegree is always written as 0.
                 DatabaseWrapper.SetDataRowFieldValue(dr, 
-                    WorkspacesColumns.LocalModifiedDegree.ToString(), iDes.ToString());
+                    WorkspacesColumns._LocalModifiedDegree.ToString(), iDes.ToString());
 
                 DatabaseWrapper.SetDataRowFieldValue(dr,
-                    WorkspacesColumns.CreationTime.ToString(), CreationTime);
+                    WorkspacesColumns._CreationTimeUtc.ToString(), CreationTime);
 
                 return true;
             }

@@ -96,13 +96,13 @@ namespace lorbeVio
             {
                 Logger.Debug($"{ProgId}, Event: {managerEvent.ToString()}, {Events.GetParametersString(pvarEvent1, pvarEvent2, pvarEvent3, pvarEvent4, pvarEvent5, pvarEvent6, pvarEvent7, pvarEvent8, pvarEvent9, pvarEvent10)}");
 
-                if (managerEvent == ManagerEvent.evtGlobalAction)
+                if (managerEvent == ManagerEvent.MM_EVENT_ACTION)
                 {
                     // For a global action the component answers through the first parameter object
                     // with the boolean value true.
                     if (pvarEvent1 != null)
                     {
-                        ((dynamic)pvarEvent1).Type = netEventParameterType.chTypeBool;
+                        ((dynamic)pvarEvent1).Type = netEventParameterType.EVENT_BOOLEAN;
                         ((dynamic)pvarEvent1).Value = true;
                     }
                     //Ensure that the form is not minimized

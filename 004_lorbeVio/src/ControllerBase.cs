@@ -8,8 +8,7 @@ using MathNet.Numerics.Distributions;
 using MathNet.Numerics.LinearAlgebra;
 using ELSAVIO.Common.Logging;
 using zalteNia;
-using mpNETComputationTransfer;
-using mpNETDispatch;
+using mpNetDispatch;
 
 namespace lorbeVio
 {

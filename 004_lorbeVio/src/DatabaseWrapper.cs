@@ -100,7 +100,7 @@ namespace lorbeVio
             {
                 if (dr == null) return false;
 
-                if (propertyName == MeasurementsColumns.Sample.ToString())
+                if (propertyName == MeasurementsColumns._Sample.ToString())
                 {
                     // The Sample column is the only one rounded, to 8 decimals; the value must
                     // already be a boxed float, because unboxing a double or decimal here throws
@@ -146,7 +146,7 @@ namespace lorbeVio
                     // The row set is narrowed to the items' ids only for ReadOnly and eDeleteOnly.
                     // Each item must expose a string Id, or the dynamic cast throws and the whole
                     // commit fails.
-                    if ((commitType == eCommitType.ReadOnly) || (commitType == eCommitType.eDeleteOnly))
+                    if ((commitType == eCommitType.Update) || (commitType == eCommitType.Delete))
                     {
                         var sqlParameter = ELSAVIO.Common.DBH.CreateParameterForWhereInOrNotInCondition(items.ToList().Select(x => (string)((dynamic)x).Id).ToList());
                         sql += $" WHERE _Id IN {sqlParameter}";
@@ -163,7 +163,7 @@ namespace lorbeVio
                         // CreateOnly never reads existing rows, so every item becomes an insert.
                         // Items that are not INetDatabaseElreTorBusinessObject are skipped
                         // silently.
-                        if (commitType == eCommitType.CreateOnly)
+                        if (commitType == eCommitType.Insert)
                         {
                             foreach (var item in items)
                             {
@@ -181,7 +181,7 @@ namespace lorbeVio
                             // Every mode except CreateOnly loads the selected rows, so changes
                             // apply to rows as they are stored now.
                             adapter.Fill(dtable);
-                            if (commitType == eCommitType.eDeleteOnly)
+                            if (commitType == eCommitType.Delete)
                             {
                                 // Every loaded row is marked deleted. These are exactly the rows
                                 // whose _Id is in the item list, because of the narrowed SELECT.
@@ -259,7 +259,7 @@ namespace lorbeVio
                 using (SQLiteTransaction transaction = connection.BeginTransaction())
                 {
                     string sql = $"SELECT * FROM {table.ToString()}";
-                    if ((commitType == eCommitType.ReadOnly) || (commitType == eCommitType.eDeleteOnly))
+                    if ((commitType == eCommitType.Update) || (commitType == eCommitType.Delete))
                     {
                         // The id is embedded as a literal, with single quotes doubled so an id
                         // containing a quote cannot end the string.
@@ -276,7 +276,7 @@ namespace lorbeVio
 
                         // CreateOnly adds the row even when the item is not a row-mapping object.
                         // In that case the inserted row holds only default values.
-                        if (commitType == eCommitType.CreateOnly)
+                        if (commitType == eCommitType.Insert)
                         {
                             dr = dtable.NewRow();
                             if (item is INetDatabaseElreTorBusinessObject item_)
@@ -288,7 +288,7 @@ namespace lorbeVio
                         else
                         {
                             adapter.Fill(dtable);
-                            if (commitType == eCommitType.eDeleteOnly)
+                            if (commitType == eCommitType.Delete)
                             {
                                 dtable.Rows.OfType<DataRow>().ToList().ForEach(x => x.Delete());
                             }
@@ -501,7 +501,7 @@ namespace lorbeVio
                 List<string> nodeIds = new List<string>();
                 string sql = default;
 
-                sql = $"select {ReferenceMeasurementsColumns._Id} from {Table.Geometries} where {ReferenceWorkspacesColumns.Checked} = '1'";
+                sql = $"select {ReferenceMeasurementsColumns._Id} from {Table.Geometries} where {ReferenceWorkspacesColumns._IsChecked} = '1'";
 
                 if (File.Exists(databasePathRefrenceDatabase))
                 {
@@ -609,7 +609,7 @@ namespace lorbeVio
                 Dictionary<string, KeyValuePair<string, string>> projectIds = new Dictionary<string, KeyValuePair<string, string>>();
                 string sql = default;
 
-                sql = $"select {Table.Projects}.{ReferenceProjectsColumns._Id}, {Table.Projects}.{ReferenceProjectsColumns.DatabasePath} from {Table.Projects} where {Table.Projects}.{ReferenceWorkspacesColumns.Checked} = '1'";
+                sql = $"select {Table.Projects}.{ReferenceProjectsColumns._Id}, {Table.Projects}.{ReferenceProjectsColumns._FullPathName} from {Table.Projects} where {Table.Projects}.{ReferenceWorkspacesColumns._IsChecked} = '1'";
 
                 if (File.Exists(databasePathRefrenceDatabase))
                 {
@@ -647,7 +647,7 @@ namespace lorbeVio
         public static elreTor<CNetProject> QueryProjects(System.Linq.Expressions.Expression<Func<CNetProject, bool>> predicate = null,
                                                         bool headerOnly = false, List<Table> excludeChildren = null)
         {
-            elreTor<CNetProject> result = new elreTor<CNetProject>();
+            elreTor<CNetProject> result = new elreTor<CNetProject>(null);
             Dictionary<KeyValuePair<string, string>, List<string>> projectIds_Grouped = null;
             Dictionary<string, KeyValuePair<string, string>> projectIds = null;
             string query = predicate == null ? string.Empty : predicate.ToSqlString();
@@ -787,7 +787,7 @@ namespace lorbeVio
                                 var testParams = CNetMeasurements.Query(projectFilename, x => x.WorkspaceId == item.Id,
                                                                         false, true, ignoreCheckState);
 
-                                foreach (var tp in testParams)
+                                foreach (CNetMeasurement tp in testParams)
                                 {
                                     item.Measurements.Add(tp);
                                 }
@@ -888,8 +888,8 @@ namespace lorbeVio
                     for what we have map project database to project id (technically our folder). Because sqlite operates
                     at one file at a times
                  */
-                sql = $"select {Table.Workspaces}.{ReferenceWorkspacesColumns._Id}, {Table.Projects}.{ReferenceProjectsColumns._Id}, {Table.Projects}.{ReferenceProjectsColumns.DatabasePath} " +
-                      $"from {Table.Workspaces}, {Table.Projects} where {Table.Workspaces}.{ReferenceWorkspacesColumns.Checked} = '1' AND {Table.Projects}.{ReferenceProjectsColumns._Id} = {Table.Workspaces}.{ReferenceWorkspacesColumns.DatabasePath}";
+                sql = $"select {Table.Workspaces}.{ReferenceWorkspacesColumns._Id}, {Table.Projects}.{ReferenceProjectsColumns._Id}, {Table.Projects}.{ReferenceProjectsColumns._FullPathName} " +
+                      $"from {Table.Workspaces}, {Table.Projects} where {Table.Workspaces}.{ReferenceWorkspacesColumns._IsChecked} = '1' AND {Table.Projects}.{ReferenceProjectsColumns._Id} = {Table.Workspaces}.{ReferenceWorkspacesColumns._ProjectId}";
 
                 if (File.Exists(databasePathRefrenceDatabase))
                 {
@@ -963,16 +963,16 @@ namespace lorbeVio
 
                     CNetMode item = new CNetMode(dr);      // Reads the properties from the data row
 
-                    var originParticipation = QueryModeCoeffs(projectFilename, Table.ModeOriginParticipation, x => x.ModeId == item.Id);
+                    var originParticipation = QueryModeCoeffs(projectFilename, Table.OriginParticipations, x => x.ModeId == item.Id);
                     foreach (var coeff in originParticipation) item.OriginParticipation.Add(coeff);
 
-                    var originShape = QueryModeCoeffs(projectFilename, Table.ModeOriginShape, x => x.ModeId == item.Id);
+                    var originShape = QueryModeCoeffs(projectFilename, Table.OriginShapes, x => x.ModeId == item.Id);
                     foreach (var coeff in originShape) item.OriginShape.Add(coeff);
 
-                    var participation = QueryModeCoeffs(projectFilename, Table.ModeParticipation, x => x.ModeId == item.Id);
+                    var participation = QueryModeCoeffs(projectFilename, Table.Participations, x => x.ModeId == item.Id);
                     foreach (var coeff in participation) item.Participation.Add(coeff);
 
-                    var shape = QueryModeCoeffs(projectFilename, Table.ModeShape, x => x.ModeId == item.Id);
+                    var shape = QueryModeCoeffs(projectFilename, Table.Shapes, x => x.ModeId == item.Id);
                     foreach (var coeff in shape)
                     {
                         // Only shape coefficients get their parent set. The other three
@@ -1003,7 +1003,7 @@ namespace lorbeVio
                 List<string> modeIds = new List<string>();
                 string sql = default;
 
-                sql = $"select {ReferenceModesColumns._Id} from {Table.Modes} where {ReferenceWorkspacesColumns.Checked} = '1'";
+                sql = $"select {ReferenceModesColumns._Id} from {Table.Modes} where {ReferenceWorkspacesColumns._IsChecked} = '1'";
 
                 if (File.Exists(databasePathRefrenceDatabase))
                 {
@@ -1033,7 +1033,7 @@ namespace lorbeVio
 
         public static elreTor<CNetModeCoeff> QueryModeCoeffs(string projectFilename, ELSAVIO.Common.Database.Table table, System.Linq.Expressions.Expression<Func<CNetModeCoeff, bool>> predicate)
         {
-            elreTor<CNetModeCoeff> result = new elreTor<CNetModeCoeff>();
+            elreTor<CNetModeCoeff> result = new elreTor<CNetModeCoeff>(null);
 
             try
             {
@@ -1232,7 +1232,7 @@ namespace lorbeVio
             QueryMeasurements(string projectFilename,
                               System.Linq.Expressions.Expression<Func<CNetMeasurement, bool>> predicate, bool headerOnly = false)
         {
-            (string RecordedBy, elreTor<CNetMeasurement> Result) result = (string.Empty, new elreTor<CNetMeasurement>());
+            (string RecordedBy, elreTor<CNetMeasurement> Result) result = (string.Empty, new elreTor<CNetMeasurement>(null));
 
             try
             {
@@ -1242,7 +1242,7 @@ namespace lorbeVio
                 foreach (var dr in list) result.Result.Add(new CNetMeasurement(dr, headerOnly));
                 // RecordedBy is taken from the first returned row only, and it stays empty when
                 // there are no rows.
-                if (list.Count > 0) result.RecordedBy = Convert.ToString(GetDataRowFieldValue(list[0], MeasurementsColumns.RecorderId.ToString()));
+                if (list.Count > 0) result.RecordedBy = Convert.ToString(GetDataRowFieldValue(list[0], ColumnsCommonlyUsed._RecorderId.ToString()));
             }
             catch(Exception e)
             {
@@ -1398,7 +1398,7 @@ namespace lorbeVio
                 List<string> nodeIds = new List<string>();
                 string sql = default;
 
-                sql = $"select {ReferenceMeasurementsColumns._Id} from {Table.Measurements} where {ReferenceWorkspacesColumns.Checked} = '1'";
+                sql = $"select {ReferenceMeasurementsColumns._Id} from {Table.Measurements} where {ReferenceWorkspacesColumns._IsChecked} = '1'";
 
                 if (File.Exists(databasePathRefrenceDatabase))
                 {
@@ -1439,7 +1439,7 @@ namespace lorbeVio
                 List<string> nodeIds = new List<string>();
                 string sql = default;
 
-                sql = $"select {ReferenceMeasurementsColumns._Id} from {Table.GPSTracks} where {ReferenceWorkspacesColumns.Checked} = '1'";
+                sql = $"select {ReferenceMeasurementsColumns._Id} from {Table.GPSTracks} where {ReferenceWorkspacesColumns._IsChecked} = '1'";
 
                 if (File.Exists(databasePathRefrenceDatabase))
                 {

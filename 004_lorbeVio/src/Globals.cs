@@ -537,7 +537,7 @@ namespace lorbeVio
                             {
                                 zalteNia.INetSetup vSetup = Manager.DefaultSetup;
 
-                                CNetPaneComponent netcomp = new CNetPaneComponent(ref Manager, 1, 1, ELSAVIO.Common.Enums.eControlType.efctNetPane, classname, strProgId, "Not set");
+                                CNetPaneComponent netcomp = new CNetPaneComponent(ref Manager, 1, 1, ELSAVIO.Common.Enums.eControlType.eComponent, classname, strProgId, "Not set");
 
                                 if (netcomp != null)
                                 {
@@ -554,7 +554,7 @@ namespace lorbeVio
                         {
                             zalteNia.INetSetup vSetup = Manager.DefaultSetup;
 
-                            CNetPaneComponent netcomp = new CNetPaneComponent(ref Manager, 1, 1, ELSAVIO.Common.Enums.eControlType.efctNetPane, classname, strProgId, "Not set");
+                            CNetPaneComponent netcomp = new CNetPaneComponent(ref Manager, 1, 1, ELSAVIO.Common.Enums.eControlType.eComponent, classname, strProgId, "Not set");
                             netcomp.Manager = Manager;
 
                             if (!netcomp.Create())

@@ -174,34 +174,34 @@ public class InputChannelWithTransducer : INotifyPropertyChanged,INetBusinessObj
             switch (value)
             {
                 case "200 V Microphone":
-                    Transducer.InputMode = ELSAVIO.Common.Enums.InputMode.InputMode_Microphone200V;
+                    Transducer.InputMode = ELSAVIO.Common.Enums.InputMode.INPUTMODE_200VMICROPHONE;
                     break;
                 case "Charge":
-                    Transducer.InputMode = ELSAVIO.Common.Enums.InputMode.InputMode_Charge;
+                    Transducer.InputMode = ELSAVIO.Common.Enums.InputMode.INPUTMODE_CHARGE;
                     break;
                 case "ICP":
-                    Transducer.InputMode = ELSAVIO.Common.Enums.InputMode.InputMode_ICP;
+                    Transducer.InputMode = ELSAVIO.Common.Enums.InputMode.INPUTMODE_ICP;
                     break;
                 case "Microphone":
-                    Transducer.InputMode = ELSAVIO.Common.Enums.InputMode.InputMode_Microphone;
+                    Transducer.InputMode = ELSAVIO.Common.Enums.InputMode.INPUTMODE_MICROPHONE;
                     break;
                 case "Strain":
-                    Transducer.InputMode = ELSAVIO.Common.Enums.InputMode.InputMode_Strain;
+                    Transducer.InputMode = ELSAVIO.Common.Enums.InputMode.INPUTMODE_STRAIN;
                     break;
                 case "Tacho":
-                    Transducer.InputMode = ELSAVIO.Common.Enums.InputMode.InputMode_Tacho;
+                    Transducer.InputMode = ELSAVIO.Common.Enums.InputMode.INPUTMODE_TACHO;
                     break;
                 case "Temperature":
-                    Transducer.InputMode = ELSAVIO.Common.Enums.InputMode.InputMode_Temperature;
+                    Transducer.InputMode = ELSAVIO.Common.Enums.InputMode.INPUTMODE_TEMPERATURE;
                     break;
                 case "Voltage":
-                    Transducer.InputMode = ELSAVIO.Common.Enums.InputMode.InputMode_Voltage;
+                    Transducer.InputMode = ELSAVIO.Common.Enums.InputMode.INPUTMODE_VOLTAGE;
                     break;
                 case "Bridge":
-                    Transducer.InputMode = ELSAVIO.Common.Enums.InputMode.InputMode_Bridge;
+                    Transducer.InputMode = ELSAVIO.Common.Enums.InputMode.INPUTMODE_BRIDGE;
                     break;
                 default:
-                    Transducer.InputMode = ELSAVIO.Common.Enums.InputMode.InputMode_Off;
+                    Transducer.InputMode = ELSAVIO.Common.Enums.InputMode.INPUTMODE_UNKNOWN;
                     break;
             }
             NotifyPropertyChanged("InputMode");
@@ -226,13 +226,13 @@ public class InputChannelWithTransducer : INotifyPropertyChanged,INetBusinessObj
         {
             switch (InputChannel.Coupling)
             {
-                case ELSAVIO.Common.Enums.Coupling.Coupling_AC:
-                    if (InputChannel.Differential == ELSAVIO.Common.Enums.Differential.Differential_Float) return "AC Flt";
+                case ELSAVIO.Common.Enums.Coupling.COUPLING_AC:
+                    if (InputChannel.Differential == ELSAVIO.Common.Enums.Differential.ACQ_DIFFERENTIAL) return "AC Flt";
                     else return "AC Gnd";
-                case ELSAVIO.Common.Enums.Coupling.Coupling_DC:
-                    if (InputChannel.Differential == ELSAVIO.Common.Enums.Differential.Differential_Float) return "DC Flt";
+                case ELSAVIO.Common.Enums.Coupling.COUPLING_DC:
+                    if (InputChannel.Differential == ELSAVIO.Common.Enums.Differential.ACQ_DIFFERENTIAL) return "DC Flt";
                     else return "DC Gnd";
-                case ELSAVIO.Common.Enums.Coupling.Coupling_Off:
+                case ELSAVIO.Common.Enums.Coupling.COUPLING_UNKNOWN:
                     return string.Empty;
             }
             return string.Empty;
@@ -244,20 +244,20 @@ public class InputChannelWithTransducer : INotifyPropertyChanged,INetBusinessObj
             switch (value)
             {
                 case "AC Flt":
-                    InputChannel.Coupling = ELSAVIO.Common.Enums.Coupling.Coupling_AC;
-                    InputChannel.Differential = ELSAVIO.Common.Enums.Differential.Differential_Float;
+                    InputChannel.Coupling = ELSAVIO.Common.Enums.Coupling.COUPLING_AC;
+                    InputChannel.Differential = ELSAVIO.Common.Enums.Differential.ACQ_DIFFERENTIAL;
                     break;
                 case "DC Flt":
-                    InputChannel.Coupling = ELSAVIO.Common.Enums.Coupling.Coupling_DC;
-                    InputChannel.Differential = ELSAVIO.Common.Enums.Differential.Differential_Float;
+                    InputChannel.Coupling = ELSAVIO.Common.Enums.Coupling.COUPLING_DC;
+                    InputChannel.Differential = ELSAVIO.Common.Enums.Differential.ACQ_DIFFERENTIAL;
                     break;
                 case "AC Gnd":
-                    InputChannel.Coupling = ELSAVIO.Common.Enums.Coupling.Coupling_AC;
-                    InputChannel.Differential = ELSAVIO.Common.Enums.Differential.Differential_Ground;
+                    InputChannel.Coupling = ELSAVIO.Common.Enums.Coupling.COUPLING_AC;
+                    InputChannel.Differential = ELSAVIO.Common.Enums.Differential.ACQ_SINGLE_ENDED;
                     break;
                 case "DC Gnd":
-                    InputChannel.Coupling = ELSAVIO.Common.Enums.Coupling.Coupling_DC;
-                    InputChannel.Differential = ELSAVIO.Common.Enums.Differential.Differential_Ground;
+                    InputChannel.Coupling = ELSAVIO.Common.Enums.Coupling.COUPLING_DC;
+                    InputChannel.Differential = ELSAVIO.Common.Enums.Differential.ACQ_SINGLE_ENDED;
                     break;
             }
         }
@@ -304,7 +304,7 @@ public class InputChannelWithTransducer : INotifyPropertyChanged,INetBusinessObj
         {
             // Reports "Master" only when the tacho is TTL and marked master; every other mix reads
             // as "Off".
-            if (InputChannel.Tacho == ELSAVIO.Common.Enums.Tacho.Tacho_TTL && InputChannel.TachoMaster)
+            if (InputChannel.Tacho == ELSAVIO.Common.Enums.netChannelUsage.CHANNEL_ACTIVE && InputChannel.TachoMaster)
                 return "Master";
             return "Off";
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows.Input;
 using System.Windows.Forms;
 using ELSAVIO.Common;
 using zalteNia;
@@ -50,8 +49,8 @@ namespace lorbeVio
                     case WM_KEYDOWN:
                         {
                             var ctrl = (Control.ModifierKeys & Keys.Control) != 0;
-                            var alt = (Keyboard.IsKeyDown(Key.LeftAlt) || Keyboard.IsKeyDown(Key.RightAlt));
-                            var shift = (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift));
+                            var alt = (Control.ModifierKeys & Keys.Alt) != 0;
+                            var shift = (Control.ModifierKeys & Keys.Shift) != 0;
                             // For WM_KEYDOWN the WParam holds the virtual-key code, which the
                             // Forms Keys values share.
                             var key = m.WParam.ToInt32();

@@ -127,10 +127,10 @@ namespace lorbeVio
         /// </summary>
         private Dictionary<long, string> m_OverloadActionStrings = new Dictionary<long, string>()
         {
-            { (long)OverloadAction.Ignore, "Ignore" },
-            { (long)OverloadAction.Retry, "Retry" },
-            { (long)OverloadAction.Break, "Break" },
-            { (long)OverloadAction.RangeUp, "Range up" }
+            { (long)OverloadAction.OVL_IGNORE, "Ignore" },
+            { (long)OverloadAction.OVL_RETRY, "Retry" },
+            { (long)OverloadAction.OVL_BREAK, "Break" },
+            { (long)OverloadAction.OVL_RANGEUP, "Range up" }
         };
         /// <summary>
         /// Every ExtremalClass value that can reach Translate(long) needs an entry here, otherwise
@@ -138,21 +138,21 @@ namespace lorbeVio
         /// </summary>
         private Dictionary<long, string> m_ExtremalClassStrings = new Dictionary<long, string>()
         {
-            { (long)ExtremalClass.A, "Input Range" },
-            { (long)ExtremalClass.B, "Maximal Input Range" },
-            { (long)ExtremalClass.C, "10V" },
-            { (long)ExtremalClass.D, "5V" },
-            { (long)ExtremalClass.E, "1V" },
-            { (long)ExtremalClass.F, "100mV" },
-            { (long)ExtremalClass.G, "10mV" }
+            { (long)ExtremalClass.INPUT_RANGE, "Input Range" },
+            { (long)ExtremalClass.MAXIMAL_INPUT_RANGE, "Maximal Input Range" },
+            { (long)ExtremalClass.EXTREMAL_10V, "10V" },
+            { (long)ExtremalClass.EXTREMAL_5V, "5V" },
+            { (long)ExtremalClass.EXTREMAL_1V, "1V" },
+            { (long)ExtremalClass.EXTREMAL_100mV, "100mV" },
+            { (long)ExtremalClass.EXTREMAL_10mV, "10mV" }
         };
         /// <summary>
         /// Only two roving modes have text; any other RovingMode value makes Translate(long) throw.
         /// </summary>
         private Dictionary<long, string> m_RovingModeStrings = new Dictionary<long, string>()
         {
-            { (long)RovingMode.RovingHammer, "Roving Hammer" },
-            { (long)RovingMode.RovingAccelerometer, "Roving Accelerators" }            
+            { (long)RovingMode.ROVING_HAMMER, "Roving Hammer" },
+            { (long)RovingMode.ROVING_ACCELERATORS, "Roving Accelerators" }            
         };
         #endregion constant
 
@@ -580,8 +580,8 @@ namespace lorbeVio
 
             _Processing.lVersionNumber = STORAGE_PROCESSING_VERSION1;
 
-            _Processing.MeasurementFunction = FunctionType.Fourrier;
-            _Processing.AverageType = AverageType.Linear;
+            _Processing.MeasurementFunction = FunctionType.FTYPE_SPECTRUM;
+            _Processing.AverageType = AverageType.AVG_LINEAR;
             _Processing.AverageNumber = 100;
             _Processing.AverageParameter = 10;
             _Processing.fOverlapPercent = 0.0f;
@@ -589,15 +589,15 @@ namespace lorbeVio
             // An odd class count, e.g. 101 classes, leaves one class centred on the middle of the
             // range.
             _Processing.iNbClasses = 101;
-            _Processing.ExtremalClass = ExtremalClass.A;
-            _Processing.ResponseWindowType = WindowType.Exponential;
+            _Processing.ExtremalClass = ExtremalClass.INPUT_RANGE;
+            _Processing.ResponseWindowType = WindowType.WIN_EXPONENTIAL;
             _Processing.fResponseWindowParameter = 10f;
-            _Processing.ExcitationWindowType = WindowType.Exponential;
+            _Processing.ExcitationWindowType = WindowType.WIN_EXPONENTIAL;
             _Processing.fExcitationWindowParameter = 10f;
-            _Processing.OverloadAction = OverloadAction.Ignore;
+            _Processing.OverloadAction = OverloadAction.OVL_IGNORE;
             _Processing.iOverloadRetryCount = 5;
             _Processing.iDisplayRefreshCount = 1;
-            _Processing.RovingMode = RovingMode.RovingHammer;
+            _Processing.RovingMode = RovingMode.ROVING_HAMMER;
             _Processing.ListMode = 0;
             _Processing.bDoubleHitDetectionEnabled = false;
             _Processing.bDoubleHitAutoCorrect = false;

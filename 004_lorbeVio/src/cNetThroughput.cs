@@ -321,7 +321,7 @@ namespace lorbeVio
             _Throughput.iPeriod = 0;
             _Throughput.iInterval = 0;
             _Throughput.bSequencingActivated = false;
-            _Throughput.Location = netLocation.NONE;
+            _Throughput.Location = netLocation.UNKNOWN;
             _Throughput.bFake = false;
             // Fresh id per instance; a clone or loaded object must overwrite it to keep its
             // identity.

@@ -31,7 +31,7 @@ namespace lorbeVio
             {
                 for (int i = 0; i < cnmQ.FileSamples; i++)
                 {
-                    Complex r = Complex.Divide(aComplex, new Complex(inmN.YRealArray[i], 0.0));
+                    Complex r = System.Numerics.Complex.Divide(aComplex, new Complex(inmN.YRealArray[i], 0.0));
                     cnmQ.YRealArray[i] = (float)r.Real;
                     cnmQ.YImagArray[i] = (float)r.Imaginary;
                 }
@@ -40,13 +40,13 @@ namespace lorbeVio
             {
                 for (int i = 0; i < cnmQ.FileSamples; i++)
                 {
-                    Complex r = Complex.Divide(aComplex, new Complex(inmN.YRealArray[i], inmN.YImagArray[i]));
+                    Complex r = System.Numerics.Complex.Divide(aComplex, new Complex(inmN.YRealArray[i], inmN.YImagArray[i]));
                     cnmQ.YRealArray[i] = (float)r.Real;
                     cnmQ.YImagArray[i] = (float)r.Imaginary;
                 }
             }
             // The result is headed as an inverse measurement with the inverted dimension.
-            cnmQ.AdaptHeaderCommon(FunctionType.ComputationInverse);
+            cnmQ.AdaptHeaderCommon(FunctionType.FTYPE_CUSTOM);
             cnmQ.AdaptDimension(Computation.Invert, null, SumOrDifference.None);
             return cnmQ;
         }
@@ -67,7 +67,7 @@ namespace lorbeVio
             {
                 for (int i = 0; i < FileSamples; i++)
                 {
-                    Complex result = Complex.Divide(new Complex(this.YRealArray[i], 0.0), aComplexScalar);
+                    Complex result = System.Numerics.Complex.Divide(new Complex(this.YRealArray[i], 0.0), aComplexScalar);
                     this.YRealArray[i] = (float)result.Real;
                     this.YImagArray[i] = (float)result.Imaginary;
                 }
@@ -76,7 +76,7 @@ namespace lorbeVio
             {
                 for (int i = 0; i < FileSamples; i++)
                 {
-                    Complex result = Complex.Divide(new Complex(YRealArray[i], YImagArray[i]), aComplexScalar);
+                    Complex result = System.Numerics.Complex.Divide(new Complex(YRealArray[i], YImagArray[i]), aComplexScalar);
                     YRealArray[i] = (float)result.Real;
                     YImagArray[i] = (float)result.Imaginary;
                 }
@@ -101,7 +101,7 @@ namespace lorbeVio
             {
                 for (int i = 0; i < cnmQ.FileSamples; i++)
                 {
-                    Complex r = Complex.Divide(new Complex(inmN.YRealArray[i], 0.0), aComplex);
+                    Complex r = System.Numerics.Complex.Divide(new Complex(inmN.YRealArray[i], 0.0), aComplex);
                     cnmQ.YRealArray[i] = (float)r.Real;
                     cnmQ.YImagArray[i] = (float)r.Imaginary;
                 }
@@ -110,7 +110,7 @@ namespace lorbeVio
             {
                 for (int i = 0; i < cnmQ.FileSamples; i++)
                 {
-                    Complex r = Complex.Divide(new Complex(inmN.YRealArray[i], inmN.YImagArray[i]), aComplex);
+                    Complex r = System.Numerics.Complex.Divide(new Complex(inmN.YRealArray[i], inmN.YImagArray[i]), aComplex);
                     cnmQ.YRealArray[i] = (float)r.Real;
                     cnmQ.YImagArray[i] = (float)r.Imaginary;
                 }
@@ -132,12 +132,12 @@ namespace lorbeVio
             {
                 for (int i = 0; i < cnmQ.FileSamples; i++)
                 {
-                    Complex r = Complex.Divide(new Complex(inmA.YRealArray[i], inmA.YImagArray[i]), new Complex(inmB.YRealArray[i], inmB.YImagArray[i]));
+                    Complex r = System.Numerics.Complex.Divide(new Complex(inmA.YRealArray[i], inmA.YImagArray[i]), new Complex(inmB.YRealArray[i], inmB.YImagArray[i]));
                     cnmQ.YRealArray[i] = (float)r.Real;
                     cnmQ.YImagArray[i] = (float)r.Imaginary;
                 }
             }
-            cnmQ.AdaptHeaderCommon(FunctionType.ComputationInverse);
+            cnmQ.AdaptHeaderCommon(FunctionType.FTYPE_CUSTOM);
             cnmQ.AdaptDimension(Computation.Divide, inmB, SumOrDifference.None);
             return cnmQ;
         }
@@ -266,13 +266,13 @@ namespace lorbeVio
                 // The transform output is evenly spaced, so the clone's arbitrary x array no
                 // longer applies.
                 if (IsXAxisArbitrary(inmResult))
-                    inmResult.XAxisType = AxisType.Equidistant;
+                    inmResult.XAxisType = AxisType.AXIS_EQUIDISTANT;
 
                 var directionAndTargetType = GetFFTDirectionAndResultType(this.FunctionType);
                 var fftDirection = directionAndTargetType.Item1;
                 var resultFunctionType = directionAndTargetType.Item2;
 
-                if (this.FunctionType == FunctionType.Impulse)
+                if (this.FunctionType == FunctionType.FTYPE_IMPULSE_RESP)
                     inmResult.XStart = 0f;
 
                 //calculate fft
@@ -401,14 +401,14 @@ namespace lorbeVio
 
         public INetMeasurement FRF(INetMeasurement anAutoPSDINetMeasurement, FrfMode aFRFMode)
         {
-            if (anAutoPSDINetMeasurement == null || anAutoPSDINetMeasurement.FunctionType != FunctionType.AutoPowerSpectrum)
+            if (anAutoPSDINetMeasurement == null || anAutoPSDINetMeasurement.FunctionType != FunctionType.FTYPE_AUTOPOWER)
                 return null;
             const float eps = 1e-30f;
             CNetMeasurement inmFRF = (CNetMeasurement)Clone();
             // The loop indexes both series, so it runs only over the shorter of the two.
             inmFRF.FileSamples = MinimumFileSamples(inmFRF, anAutoPSDINetMeasurement);
             inmFRF.CalcFrequencyResponseFunction(anAutoPSDINetMeasurement, aFRFMode, eps);
-            inmFRF.AdaptHeaderCommon(FunctionType.FrequencyResponseFunction);
+            inmFRF.AdaptHeaderCommon(FunctionType.FTYPE_FRF);
             inmFRF.AdaptDimension(Computation.FrequencyResponseFunction, anAutoPSDINetMeasurement, SumOrDifference.None);
             return inmFRF;
         }
@@ -420,7 +420,7 @@ namespace lorbeVio
         /// </summary>
         private void CalcFrequencyResponseFunction(INetMeasurement anAutoPSDINetMeasurement, ELSAVIO.Common.Enums.FrfMode aFRFMode, float anEpsilon)
         {
-            bool v1 = aFRFMode == FrfMode.V1;
+            bool v1 = aFRFMode == FrfMode.FRF_HV;
 
             for (int i = 0; i < FileSamples; i++)
             {
@@ -538,8 +538,8 @@ namespace lorbeVio
             // Counts are real, so the imaginary part is discarded.
             Complex = false;
             YImagArray = null;
-            XAxisType = AxisType.Equidistant;
-            FunctionType = FunctionType.Histogram;
+            XAxisType = AxisType.AXIS_EQUIDISTANT;
+            FunctionType = FunctionType.FTYPE_HISTOGRAM;
             // X
             XStart = minimimValue;
             // The class width is the inverse of the factor used in CalcHistogram, so the axis
@@ -562,7 +562,7 @@ namespace lorbeVio
             float maximumValue = 0.0f;
             // A first histogram uses 101 classes.
             int numberOfClasses = 101;
-            if (this.FunctionType == FunctionType.Histogram)
+            if (this.FunctionType == FunctionType.FTYPE_HISTOGRAM)
             {
                 // for the Add we take the information of the previously calculated histogram
                 minimimValue = this.XStart;
@@ -596,11 +596,11 @@ namespace lorbeVio
         /// </summary>
         public INetMeasurement Integrate()
         {
-            if (((this.FunctionType == FunctionType.Spectrum) ||
-                (this.FunctionType == FunctionType.AmplitudeGain) ||
-                (this.FunctionType == FunctionType.RealPartTransFct) ||
-                (this.FunctionType == FunctionType.ImaginaryPartTransFct)) ||
-                (this.FunctionType == FunctionType.FrequencyResponseFunction))
+            if (((this.FunctionType == FunctionType.FTYPE_SPECTRUM) ||
+                (this.FunctionType == FunctionType.FTYPE_FRF) ||
+                (this.FunctionType == FunctionType.FTYPE_FRF) ||
+                (this.FunctionType == FunctionType.FTYPE_FRF)) ||
+                (this.FunctionType == FunctionType.FTYPE_FRF))
                 CalcJWN(-1);
             else
                 CalcSumIntegrateDifferentiate(SumOrDifference.Sum);
@@ -614,11 +614,11 @@ namespace lorbeVio
         {
             CNetMeasurement iNM = (CNetMeasurement)inM.Clone();
 
-            if (((iNM.FunctionType == FunctionType.Spectrum) ||
-                (iNM.FunctionType == FunctionType.AmplitudeGain) ||
-                (iNM.FunctionType == FunctionType.RealPartTransFct) ||
-                (iNM.FunctionType == FunctionType.ImaginaryPartTransFct)) ||
-                (iNM.FunctionType == FunctionType.FrequencyResponseFunction))
+            if (((iNM.FunctionType == FunctionType.FTYPE_SPECTRUM) ||
+                (iNM.FunctionType == FunctionType.FTYPE_FRF) ||
+                (iNM.FunctionType == FunctionType.FTYPE_FRF) ||
+                (iNM.FunctionType == FunctionType.FTYPE_FRF)) ||
+                (iNM.FunctionType == FunctionType.FTYPE_FRF))
                 iNM.CalcJWN(-1);
             else
                 iNM.CalcSumIntegrateDifferentiate(SumOrDifference.Sum);
@@ -632,7 +632,7 @@ namespace lorbeVio
                 return;
 
             // Histograms and norms are summed or differenced without scaling by the x step.
-            if ((this.FunctionType == FunctionType.Histogram) || (this.FunctionType == FunctionType.Norm))
+            if ((this.FunctionType == FunctionType.FTYPE_HISTOGRAM) || (this.FunctionType == FunctionType.FTYPE_PROB_DIST))
             {
                 if (aSumOrDifference == SumOrDifference.Sum)
                 {
@@ -643,7 +643,7 @@ namespace lorbeVio
                     CalcDifference();
                 }
             }
-            else if (this.XAxisType == AxisType.Equidistant)
+            else if (this.XAxisType == AxisType.AXIS_EQUIDISTANT)
             {
                 if (aSumOrDifference == SumOrDifference.Sum)
                 {
@@ -728,26 +728,26 @@ namespace lorbeVio
                 return fX;
             switch (this.XAxisType)
             {
-                case AxisType.Equidistant:
+                case AxisType.AXIS_EQUIDISTANT:
                     fX = this.XStart + this.XIncrement * anIndex;
                     break;
 
-                case AxisType.Logarithmic:
+                case AxisType.AXIS_LOGARITHMIC:
                     // On a logarithmic axis XIncrement is a ratio. For example, a start of 10 with
                     // ratio 2 gives 10, 20, 40.
                     fX = this.XStart * (float)System.Math.Pow(this.XIncrement, anIndex);
                     break;
 
-                case AxisType.Arbitrary:
-                case AxisType.EquidistantWithGap:
-                case AxisType.LogarithmicGeneralization:
+                case AxisType.AXIS_ARBITRARY:
+                case AxisType.AXIS_CATEGORIES:
+                case AxisType.AXIS_OCTAVES:
                     // When the x array is missing or too short, the value is computed from start
                     // and increment according to the axis type.
                     if ((this.XArray != null) && (this.XArray.Length >= anIndex + 1))
                         fX = this.XArray[anIndex];
                     else
                     {
-                        if (this.XAxisType == AxisType.LogarithmicGeneralization)
+                        if (this.XAxisType == AxisType.AXIS_OCTAVES)
                             fX = (float)(this.XStart * (float)System.Math.Pow(this.XIncrement, anIndex));
                         else
                             fX = this.XStart + this.XIncrement * anIndex;
@@ -803,12 +803,12 @@ namespace lorbeVio
             // Its imaginary part is not used.
             INetMeasurement inmTemp = this.Clone();
             float fHzFactor = this.GetFactor2Hz();
-            if (this.XAxisType == AxisType.Equidistant)
+            if (this.XAxisType == AxisType.AXIS_EQUIDISTANT)
             {
                 for (int i = 0; i < this.FileSamples; i++)
                     inmTemp.YRealArray[i] = fHzFactor * (this.XStart + i * this.XIncrement);
             }
-            else if (this.XAxisType == AxisType.Logarithmic)
+            else if (this.XAxisType == AxisType.AXIS_LOGARITHMIC)
             {
                 for (int i = 0; i < this.FileSamples; i++)
                     inmTemp.YRealArray[i] = (float)
@@ -845,7 +845,7 @@ namespace lorbeVio
                     aNewUnitString = "s" + System.Math.Abs(anExponent).ToString();
             }
 
-            AdaptHeaderCommon(FunctionType.ComputationMultiplication);
+            AdaptHeaderCommon(FunctionType.FTYPE_CUSTOM);
             AdaptYDimension(lorbeVio.Enums.Computation.Multiply, aNewUnitString, SumOrDifference.None);
         }
 

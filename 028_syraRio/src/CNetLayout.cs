@@ -98,7 +98,7 @@ namespace syraRio
                     }
 
                     //docking panes
-                    if(Flags.HasFlag(ELSAVIO.Common.Enums.eLayoutFlags.DockingPanes) || 
+                    if(Flags.HasFlag(ELSAVIO.Common.Enums.eLayoutFlags.Panes) || 
                        Flags.HasFlag(ELSAVIO.Common.Enums.eLayoutFlags.Default))
                     {
                         XElement xDockingPanes = DockingPanes.Serialize();

@@ -155,7 +155,7 @@ namespace syraRio
 
             if (!string.IsNullOrEmpty(Name) && Value != null && IsPrimitiveType(Value.GetType()))
             {
-                bStorageItem.Type = ELSAVIO.Common.Enums.eStorageItemType.attr;
+                bStorageItem.Type = ELSAVIO.Common.Enums.eStorageItemType.eAttribute;
                 bStorageItem.Name = Name;
                 bStorageItem.Value = Value;
                 _Attributes.Add(bStorageItem);
@@ -183,7 +183,7 @@ namespace syraRio
             {
                 if (!string.IsNullOrEmpty(Name))
                 {
-                    bStorageItem.Type = ELSAVIO.Common.Enums.eStorageItemType.elem;
+                    bStorageItem.Type = ELSAVIO.Common.Enums.eStorageItemType.eElement;
                     bStorageItem.Name = Name;
                     bStorageItem.Value = Value;
                     _Elements.Add(bStorageItem);
@@ -242,7 +242,7 @@ namespace syraRio
             {
                 // Contains matches names exactly, but the indexer matches them ignoring case.
                 if (_Attributes.Contains(Name)) bItem = _Attributes[Name];
-                if (bItem != null && bItem.Type == ELSAVIO.Common.Enums.eStorageItemType.elem)
+                if (bItem != null && bItem.Type == ELSAVIO.Common.Enums.eStorageItemType.eElement)
                 {
                     bResult = bItem.Value;
                 }
@@ -267,7 +267,7 @@ namespace syraRio
             if (!string.IsNullOrEmpty(Name))
             {
                 if (_Attributes.Contains(Name)) bItem = _Attributes[Name];
-                if (bItem != null && bItem.Type == ELSAVIO.Common.Enums.eStorageItemType.attr)
+                if (bItem != null && bItem.Type == ELSAVIO.Common.Enums.eStorageItemType.eAttribute)
                 {
                     bResult = bItem.Value;
                 }
@@ -304,7 +304,7 @@ namespace syraRio
                 if (bItem != null)
                 {
                     oResult = bItem.Value;
-                    if (oResult != null && bItem.Type == ELSAVIO.Common.Enums.eStorageItemType.attr)
+                    if (oResult != null && bItem.Type == ELSAVIO.Common.Enums.eStorageItemType.eAttribute)
                     {
                         xAttr = new XAttribute(bItem.Name, oResult);
                         if (xAttr != null) xResult.Add(xAttr);
@@ -321,7 +321,7 @@ namespace syraRio
                 {
                     try
                     {
-                        if (bItem.Type == ELSAVIO.Common.Enums.eStorageItemType.elem)
+                        if (bItem.Type == ELSAVIO.Common.Enums.eStorageItemType.eElement)
                         {
                             if (IsSerializable(oResult))
                             {
@@ -452,7 +452,7 @@ namespace syraRio
                     foreach (XAttribute xResult in xSettings.Attributes())
                     {
                         xStorageItem = new CNetStorageItem();
-                        xStorageItem.Type = ELSAVIO.Common.Enums.eStorageItemType.attr;
+                        xStorageItem.Type = ELSAVIO.Common.Enums.eStorageItemType.eAttribute;
                         xStorageItem.Name = xResult.Name.ToString();
                         // Attribute values come back as strings whatever type was written.
                         xStorageItem.Value = xResult.Value;
@@ -481,7 +481,7 @@ namespace syraRio
                             {
                                 this.Storages.TopElement = "";
                                 xStorageItem = new CNetStorageItem();
-                                xStorageItem.Type = ELSAVIO.Common.Enums.eStorageItemType.elem;
+                                xStorageItem.Type = ELSAVIO.Common.Enums.eStorageItemType.eElement;
                                 xStorageItem.Name = xResult.Name.ToString();
                                 xStorageItem.Value = xResult;
                                 _Elements.Add(xStorageItem);
@@ -493,7 +493,7 @@ namespace syraRio
                             xStorageItem = new CNetStorageItem();
                             // The binary text is kept as a string item so ReadElement can pass it
                             // back to an ActiveX control.
-                            xStorageItem.Type = ELSAVIO.Common.Enums.eStorageItemType.ser;
+                            xStorageItem.Type = ELSAVIO.Common.Enums.eStorageItemType.eBinary;
                             xStorageItem.Name = xResult.Name.ToString();
                             string sSerBin = string.Empty;
                             if (!string.IsNullOrEmpty(xResult.Value))

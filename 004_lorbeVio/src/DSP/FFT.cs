@@ -126,7 +126,7 @@ namespace lorbeVio.DSP
 			}
 
 			cData.SetValue(new Complex(Input.YReal[0], Input.YImag[0]), 0);
-			Fourier.Inverse(cData, FourierOptions.Matlab);
+			Fourier.Inverse(cData, FourierOptions.NoScaling);
 
 			// The full complex result is returned, so the output has iTime points.
 			float[] fYReal = new float[iTime];

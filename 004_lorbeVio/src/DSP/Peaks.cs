@@ -54,7 +54,7 @@ namespace lorbeVio.DSP
 
                 // Frequency axes are rebuilt from start and increment, e.g. start 10, increment
                 // 2.5 gives 10, 12.5, 15; other axis types use the stored x array as is.
-                if (measurement.XAxisType == eDataTypes.GBL_ET_FREQ)
+                if (measurement.XAxisType == ELSAVIO.Common.Enums.AxisType.AXIS_EQUIDISTANT)
                 {
                     for (var i = 0; i < measurement.Size; i++)
                     {

@@ -28,7 +28,7 @@ namespace lorbeVio.DSP
                         yArray[i] = Convert.ToSingle(Math.Sqrt(Math.Pow(measurement.YRealArray[i], 2) + Math.Pow(measurement.YImagArray[i], 2)));
                 }
 
-                if (measurement.XAxisType == eDataTypes.GBL_ET_FREQ)
+                if (measurement.XAxisType == ELSAVIO.Common.Enums.AxisType.AXIS_EQUIDISTANT)
                 {
                     for (var i = 0; i < measurement.Size; i++)
                         xArray[i] = measurement.XStart + measurement.XIncrement * i;

@@ -29,7 +29,12 @@ namespace lorbeVio.Enums
         /// <summary>
         /// Shares the value 2048 with FFT, so the two cannot be told apart.
         /// </summary>
-        AdaptXDimension             = FFT
+        AdaptXDimension             = FFT,
+        Concatenation               = 4096,
+        ComplexConjugate            = 8192,
+        ComplexLinearCombination    = 16384,
+        MinMax                      = 32768,
+        Sqrt                        = 65536
     }
 
     /// <summary> 

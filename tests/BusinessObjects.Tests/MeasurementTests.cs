@@ -1,0 +1,81 @@
+using System;
+using System.Linq;
+using ELSAVIO.Common.Enums;
+using lorbeVio;
+using zalteNia;
+using Xunit;
+
+namespace BusinessObjects.Tests
+{
+    public class MeasurementTests
+    {
+        public MeasurementTests()
+        {
+            Assert.NotNull(Install.CommonUserPath);
+        }
+
+        private static CNetMeasurement Signal(float[] y, float xIncrement, string xDimension = "s")
+        {
+            var m = new CNetMeasurement();
+            m.Size = y.Length;
+            m.FunctionType = FunctionType.FTYPE_TIME;
+            m.XAxisType = AxisType.AXIS_EQUIDISTANT;
+            m.XStart = 0;
+            m.XIncrement = xIncrement;
+            m.XDimension = xDimension;
+            m.YRealArray = y;
+            return m;
+        }
+
+        [Fact]
+        public void Measurements_add_and_subtract_point_by_point()
+        {
+            var a = Signal(new float[] { 1, 2, 3, 4 }, 0.5f);
+            var b = Signal(new float[] { 10, 20, 30, 40 }, 0.5f);
+
+            Assert.Equal(new float[] { 11, 22, 33, 44 }, (a + b).YRealArray);
+            Assert.Equal(new float[] { 9, 18, 27, 36 }, (b - a).YRealArray);
+        }
+
+        [Fact]
+        public void Fft_of_a_sine_and_back_gives_the_sine()
+        {
+            const int n = 64;
+            var sine = Enumerable.Range(0, n).Select(i => (float)Math.Sin(2 * Math.PI * 4 * i / n)).ToArray();
+            var time = Signal(sine, 1f / n);
+
+            INetMeasurement spectrum = time.FFT();
+            Assert.NotNull(spectrum);
+            INetMeasurement back = ((CNetMeasurement)spectrum).FFT();
+
+            Assert.NotNull(back);
+            Assert.Equal(FunctionType.FTYPE_TIME, back.FunctionType);
+            for (int i = 0; i < n; i++)
+                Assert.Equal(sine[i], back.YRealArray[i], 3);
+        }
+
+        [Fact]
+        public void A_weighting_is_0_dB_at_1_kHz_and_minus_19_dB_at_100_Hz()
+        {
+            var spectrum = Signal(new float[11], 100f, "1/s");
+            spectrum.FunctionType = FunctionType.FTYPE_SPECTRUM;
+
+            INetMeasurement weighting = spectrum.WeightingFunction(WeightingType.WEIGHTING_A);
+
+            Assert.NotNull(weighting);
+            Assert.Equal(0.0, 20 * Math.Log10(weighting.YRealArray[10]), 1);
+            Assert.Equal(-19.1, 20 * Math.Log10(weighting.YRealArray[1]), 1);
+        }
+
+        [Fact]
+        public void Integrating_a_constant_gives_a_ramp()
+        {
+            var constant = Signal(new float[] { 2, 2, 2, 2 }, 0.25f);
+
+            INetMeasurement ramp = CNetMeasurement.Integrate(constant);
+
+            Assert.Equal(new float[] { 0.5f, 1f, 1.5f, 2f }, ramp.YRealArray);
+            Assert.Equal(new float[] { 2, 2, 2, 2 }, constant.YRealArray);
+        }
+    }
+}
