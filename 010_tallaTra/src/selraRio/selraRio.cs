@@ -9,12 +9,10 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Threading;
-using ELSAVIO.Common.EventArguments;
-using ELSAVIO.Common.Classes;
 
 namespace tallaTra.selraRio
 {
-    public class selraRio : DataGridView
+    public class selraRio : System.Windows.Forms.DataGridView
     {
         private const int WM_SETREDRAW = 0x000B;
 
@@ -3148,7 +3146,7 @@ namespace tallaTra.selraRio
                 return;
             }
 
-            DataGridView dgv = (DataGridView)sender;
+            System.Windows.Forms.DataGridView dgv = (System.Windows.Forms.DataGridView)sender;
             string rowLabel = string.Empty;
 
             if (!string.IsNullOrEmpty(_useRowHeaderDataBinding))

@@ -4,10 +4,8 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
-using mpCommonUtilities.DataTypes;
 using zalteNia;
 using lorbeVio;
-using Typist.Controls;
 
 #endregion Using
 

@@ -82,7 +82,7 @@ namespace tallaTra.DataGridView.Warning
                            advancedBorderStyle,
                            paintParts & ~DataGridViewPaintParts.ContentForeground);
 
-                Image image = GetWarningImage(warningValue != null ? warningValue.LightColor : WarningLightColor.None);
+                Image image = GetWarningImage(warningValue != null ? warningValue.LightColor : WarningLightColor.Invisible);
 
                 // The light is placed 2 pixels from the right edge, using the off light's width
                 // whatever image is drawn, e.g. an 80-wide cell and a 16-wide light give an offset
