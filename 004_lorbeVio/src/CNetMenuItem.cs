@@ -5,7 +5,8 @@ using ELSAVIO.Common.Enums;
 namespace lorbeVio
 {
     /// <summary>
-    /// One menu entry; an entry of type menu holds its submenu in Menus.
+    /// One menu entry; an entry of type menu holds its submenu in Menus. Texts start empty, as a
+    /// separator only sets its type.
     /// </summary>
     [ClassInterface(ClassInterfaceType.AutoDual), ComVisible(true)]
     public class CNetMenuItem : INetMenuItem
@@ -15,9 +16,9 @@ namespace lorbeVio
 
         public bool Virtual { get; set; }
 
-        public string Caption { get; set; }
+        public string Caption { get; set; } = "";
 
-        public string Name { get; set; }
+        public string Name { get; set; } = "";
 
         public netMenuItemType Type { get; set; }
 
@@ -25,15 +26,15 @@ namespace lorbeVio
 
         public bool Checked { get; set; }
 
-        public string Icon { get; set; }
+        public string Icon { get; set; } = "";
 
-        public string ShortCut { get; set; }
+        public string ShortCut { get; set; } = "";
 
-        public string ProgId { get; set; }
+        public string ProgId { get; set; } = "";
 
-        public string Action { get; set; }
+        public string Action { get; set; } = "";
 
-        public string ToolbarImageTag { get; set; }
+        public string ToolbarImageTag { get; set; } = "";
 
         public MICommandId CommandId { get; set; }
 

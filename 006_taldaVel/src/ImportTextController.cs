@@ -14,7 +14,6 @@ using zalteNia;
 using lorbeVio;
 using CALDAZA.Common.Services.UnitTableSvc;
 using CALDAZA.Common.UnitTableLibrary;
-using CALDAZA.MediaPlayer.Moris.Common.Ui.Models;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Enums;
 using ELSAVIO.Common.Logging;
@@ -177,7 +176,7 @@ namespace taldaVel
                 };
                 workspace.Parent = project;
 
-                workspace.CommitToDatabase(eCommitType.Complete, fullPathName);
+                workspace.CommitToDatabase(eCommitType.Insert, fullPathName);
             }
             catch (Exception ex)
             {
@@ -422,7 +421,7 @@ namespace taldaVel
                     measurement.Averages = 0;
                     measurement.IsUsefullData = true;
                     measurement.CompressionFactor = 1.0F;
-                    measurement.Usage = InputUsage.Measurement;
+                    measurement.Usage = InputUsage.INPUT_RESPONSE;
                     measurement.Complex = numberOfSubsequentColumns == 2;
                     reference++;
 
@@ -580,7 +579,7 @@ namespace taldaVel
                     {
                         measurement.ReferenceChannel = measurement.ResponseChannel;
                         measurement.Reference = measurement.Response;
-                        measurement.WindowType = WindowType.Rectangle;
+                        measurement.WindowType = WindowType.WIN_UNIFORM;
                         measurement.BandwidthCorrectionFactor = 1.0f;
                     }
                     else
@@ -622,11 +621,11 @@ namespace taldaVel
 
                     if ((int)measurement.FunctionType == 1023)
                     {
-                        measurement.XAxisType = AxisType.xIsIndex;
+                        measurement.XAxisType = AxisType.AXIS_CATEGORIES;
                     }
                     else
                     {
-                        measurement.XAxisType = AxisType.xIsNormalNumeric;
+                        measurement.XAxisType = AxisType.AXIS_ARBITRARY;
                     }
 
                     // Size counts every detected data line, including rows that later prove too
@@ -852,7 +851,7 @@ namespace taldaVel
 
                         if (makeEquidistant)
                         {
-                            measurements[columnIndex].XAxisType = AxisType.xIsEquiDistant;
+                            measurements[columnIndex].XAxisType = AxisType.AXIS_EQUIDISTANT;
                             measurements[columnIndex].XStart = measurements[0].XStart;
                             measurements[columnIndex].XIncrement = measurements[0].XIncrement;
                         }
@@ -915,7 +914,7 @@ namespace taldaVel
                 cNetMeasurement.Averages = 0;
                 cNetMeasurement.IsUsefullData = true;
                 cNetMeasurement.CompressionFactor = 1.0F;
-                cNetMeasurement.Usage = InputUsage.Measurement;
+                cNetMeasurement.Usage = InputUsage.INPUT_RESPONSE;
                 cNetMeasurement.Complex = false;
                 cNetMeasurement.MeasurementTime = DateTime.Now;
                 cNetMeasurement.ResponseChannel = -1;
@@ -958,11 +957,11 @@ namespace taldaVel
 
                 if ((int)cNetMeasurement.FunctionType == 1023)
                 {
-                    cNetMeasurement.XAxisType = AxisType.xIsIndex;
+                    cNetMeasurement.XAxisType = AxisType.AXIS_CATEGORIES;
                 }
                 else
                 {
-                    cNetMeasurement.XAxisType = AxisType.xIsNormalNumeric;
+                    cNetMeasurement.XAxisType = AxisType.AXIS_ARBITRARY;
                 }
 
                 cNetMeasurements.Add(cNetMeasurement);
@@ -987,7 +986,7 @@ namespace taldaVel
                     {
                         measurement.XStart = 0.0F;
                         measurement.XIncrement = (float)xstepWidth;
-                        measurement.XAxisType = AxisType.xIsEquiDistant;
+                        measurement.XAxisType = AxisType.AXIS_EQUIDISTANT;
                     }
                 }
 
@@ -1020,7 +1019,7 @@ namespace taldaVel
                     {
                         cNetMeasurements[0].XStart = (float)xstart;
                         cNetMeasurements[0].XIncrement = (float)xstepWidth;
-                        cNetMeasurements[0].XAxisType = AxisType.xIsEquiDistant;
+                        cNetMeasurements[0].XAxisType = AxisType.AXIS_EQUIDISTANT;
                     }
 
                     var fYRealvalue = this.ParseToDouble(line);

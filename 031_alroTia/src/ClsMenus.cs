@@ -86,7 +86,7 @@ namespace alroTia
 		{
 			bool bReturn = false;
 
-			Microsoft.Win32.RegistryKey objRegKey = My.MyProject.Computer.Registry.CurrentUser.OpenSubKey(KeyPath);
+			Microsoft.Win32.RegistryKey objRegKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(KeyPath);
 
 			if (objRegKey != null)
 			{
@@ -195,6 +195,8 @@ namespace alroTia
 			        oCommandBarControlMenu = (Xtreme.CommandBarPopup) GetActiveMenuBar(MainCommandBars).Controls.Add(Xtreme.XTPControlType.xtpControlPopup, 0, oMenu.Caption, Type.Missing, Type.Missing);
 			        if (oCommandBarControlMenu != null)
 			        {
+				        // GetMenuControl finds the popup by the menu's name kept here.
+				        oCommandBarControlMenu.TooltipText = oMenu.Name;
 				        if (CreateMenuItems(oCommandBarControlMenu, oMenu, bFlagSeparator, lBeginMenuID, ref MainImageList, ref ChartSizePickerCancelHandler, ref ChartSizePickerSelectionHandler) == false)
 				        {
 					        return functionReturnValue;
@@ -1140,7 +1142,7 @@ namespace alroTia
 						// A "SUB_MENU" name or a Popup type becomes a popup. Only the first
 						// INetMenu in its Menus list (index 0) is shown, and its items nest one
 						// level further at most.
-						if (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(oNetMenuItem.Name, "SUB_MENU", false) == 0 | oNetMenuItem.Type == netMenuItemType.Popup)
+						if (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(oNetMenuItem.Name, "SUB_MENU", false) == 0 | oNetMenuItem.Type == netMenuItemType.SubMenu)
 						{
 							if (oNetMenuItem.Menus.Count() > 0)
 							{
@@ -1174,7 +1176,7 @@ namespace alroTia
 										if (oNetMenuItemL2 != null)
 										{
 											// show Sub-Menu or show Menu Item
-											if (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(oNetMenuItemL2.Name, "SUB_MENU", false) == 0 | oNetMenuItemL2.Type == netMenuItemType.Popup)
+											if (Microsoft.VisualBasic.CompilerServices.Operators.CompareString(oNetMenuItemL2.Name, "SUB_MENU", false) == 0 | oNetMenuItemL2.Type == netMenuItemType.SubMenu)
 											{
 												// This level tests MenuItems, not Menus, so a popup
 												// entry here is built only when it carries items
@@ -1446,12 +1448,12 @@ namespace alroTia
 			bool functionReturnValue = false;
 			strValue = "";
 
-			strValue = Microsoft.VisualBasic.CompilerServices.Conversions.ToString(My.MyProject.Computer.Registry.GetValue("HKEY_CURRENT_USER\\" + strKey, strItem, ""));
+			strValue = Microsoft.VisualBasic.CompilerServices.Conversions.ToString(Microsoft.Win32.Registry.GetValue("HKEY_CURRENT_USER\\" + strKey, strItem, ""));
 			strValue = Microsoft.VisualBasic.Strings.Trim(strValue);
 
 			if (strValue.Length <= 0)
 			{
-				strValue = Microsoft.VisualBasic.CompilerServices.Conversions.ToString(My.MyProject.Computer.Registry.GetValue("HKEY_LOCAL_MACHINE\\" + strKey, strItem, ""));
+				strValue = Microsoft.VisualBasic.CompilerServices.Conversions.ToString(Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\" + strKey, strItem, ""));
 				strValue = Microsoft.VisualBasic.Strings.Trim(strValue);
 			}
 			if (strValue.Length > 0)
@@ -1758,7 +1760,7 @@ namespace alroTia
 					i = i + 1;
 					strValue = "Software\\brinolin\\SmartOffice\\CurrentVersion\\Settings\\Menu\\Menu" + Microsoft.VisualBasic.CompilerServices.Conversions.ToString(i);
 					strShow = "Menu";
-					if (Microsoft.VisualBasic.Strings.InStr(Microsoft.VisualBasic.Strings.LCase(Microsoft.VisualBasic.Strings.Trim(Microsoft.VisualBasic.CompilerServices.Conversions.ToString(My.MyProject.Computer.Registry.GetValue("HKEY_CURRENT_USER\\" + strValue, strShow, "")))), Microsoft.VisualBasic.Strings.LCase(strCaption), Microsoft.VisualBasic.CompareMethod.Binary) != 0)
+					if (Microsoft.VisualBasic.Strings.InStr(Microsoft.VisualBasic.Strings.LCase(Microsoft.VisualBasic.Strings.Trim(Microsoft.VisualBasic.CompilerServices.Conversions.ToString(Microsoft.Win32.Registry.GetValue("HKEY_CURRENT_USER\\" + strValue, strShow, "")))), Microsoft.VisualBasic.Strings.LCase(strCaption), Microsoft.VisualBasic.CompareMethod.Binary) != 0)
 					{
 						functionReturnValue = i;
 						bFound = true;

@@ -3,7 +3,6 @@ using Microsoft.VisualBasic.CompilerServices;
 using zalteNia;
 using renveNia;
 using lorbeVio;
-using ELSAVIO.Common.XMLUse;
 using ELSAVIO.Common.Hardware;
 using ELSAVIO.Common.Logging;
 using ELSAVIO.Common.Enums;
@@ -302,9 +301,9 @@ namespace alroTia
                     }
                     hardwareType = (short)FrontendConfiguration.GetHardwareType(FrontendConfiguration.ReadFrontendArrayFromFile(FrontendConfiguration.strCurrentFrontendConfigFilePath));
 
-                    if (hardwareType == (short)eHardwareType.acqVibPilot) {
+                    if (hardwareType == (short)Hardware.HardwareType.VibPilot) {
                         hardware += "obnero VibPilot/VibRunner/VibMobile";
-                    } else if (hardwareType == (short)eHardwareType.acqFieldPoint) {
+                    } else if (hardwareType == (short)Hardware.HardwareType.Spectrum) {
                         hardware += "Spectrum";
                     }
                 }
@@ -956,7 +955,7 @@ namespace alroTia
                                 {
 									return aMenu;
                                 }
-								if (subMenuItem.Type == netMenuItemType.netMenuTypePopup)
+								if (subMenuItem.Type == netMenuItemType.SubMenu)
 								{
 									long lCtr4_Total = subMenuItem.MenuItems.Count();
 
@@ -1553,7 +1552,7 @@ namespace alroTia
 
 					// On a disk target, reaching the maximum time shows "Closing File." instead of
 					// the counts.
-					if (DefaultSetup != null && DefaultSetup.Throughput.Activated && DefaultSetup.Throughput.Location == netLocation.netLocationDisk && Operators.ConditionalCompareObjectGreaterEqual(lValue, lMaxVal, false))
+					if (DefaultSetup != null && DefaultSetup.Throughput.Activated && DefaultSetup.Throughput.Location == netLocation.N2116_DISK && Operators.ConditionalCompareObjectGreaterEqual(lValue, lMaxVal, false))
                     {
 						statusBarPane.Text = statusBarPane.Text + "Closing File.";
                     }

@@ -121,26 +121,26 @@ namespace alroTia
 				int iThreadID = Environment.TickCount;
 
 				// The same tick value is passed both as the tick and as the ref thread argument of
-				// every LicensedForFeature call.
-				gbPostProcessingLicensed =  Licensing.LicensedForFeature(FEATURE_POSTPROCESSING_ENABLED, "2001", iTickReturned, ref iThreadID);
-				gbSteppedSineLicensed =  Licensing.LicensedForFeature(FEATURE_STEPPEDSINE_ENABLED, "2001", iTickReturned, ref iThreadID);
-				gbNormalModeTuningLicensed =  Licensing.LicensedForFeature(FEATURE_NORMALMODESTEPPEDSINE_ENABLED, "2001", iTickReturned, ref iThreadID);
-				gbShockCaptureLicensed =  Licensing.LicensedForFeature(FEATURE_SHOCK_CAPTURE, "2001", iTickReturned, ref iThreadID);
-				gbSRSLicensed =  Licensing.LicensedForFeature(FEATURE_SRS_ENABLED, "2001", iTickReturned, ref iThreadID);
-				gbSinRedLicensed =  Licensing.LicensedForFeature(FEATURE_SINRED_ENABLED, "2001", iTickReturned, ref iThreadID);
-				gbRotateLicensed =  Licensing.LicensedForFeature(FEATURE_ROTATE_ENABLED, "2001", iTickReturned, ref iThreadID);
-				gbThroughputLicensed =  Licensing.LicensedForFeature(FEATURE_THROUGHPUT, "2001", iTickReturned, ref iThreadID);
-				gbAcousticLicensed =  Licensing.LicensedForFeature(FEATURE_ACOUSTIC, "2001", iTickReturned, ref iThreadID);
-				gbImpactLicensed =  Licensing.LicensedForFeature(FEATURE_IMPACT, "2001", iTickReturned, ref iThreadID);
-				gbSoundQualityLicensed =  Licensing.LicensedForFeature(FEATURE_SOUNDQUALITY, "2001", iTickReturned, ref iThreadID);
-				gbSoundLicensed =  Licensing.LicensedForFeature(FEATURE_SOUND_ENABLED, "2001", iTickReturned, ref iThreadID);
-				gbSoundPowerLicensed =  Licensing.LicensedForFeature(FEATURE_SOUNDPOWER, "2001", iTickReturned, ref iThreadID);
-				gbAgilentLicensed =  Licensing.LicensedForFeature(FEATURE_AGILENT, "2001", iTickReturned, ref iThreadID);
-				gbSpectrumInstrLicensed =  Licensing.LicensedForFeature(FEATURE_SPECTRUM, "2001", iTickReturned, ref iThreadID);
-				gbTeacLicensed =  Licensing.LicensedForFeature(FEATURE_TEAC, "2001", iTickReturned, ref iThreadID);
-				gbNiLicensed =  Licensing.LicensedForFeature(FEATURE_SigTools, "2001", iTickReturned, ref iThreadID);
-				gbAudioLicensed =  Licensing.LicensedForFeature(FEATURE_AUDIO, "2001", iTickReturned, ref iThreadID);
-				gbVibPilotLicensed =  Licensing.LicensedForFeature(FEATURE_VIBPILOT, "2001", iTickReturned, ref iThreadID);
+				// every licence query (Method22).
+				gbPostProcessingLicensed =  Licensing.Method22(FEATURE_POSTPROCESSING_ENABLED, "2001", iTickReturned, ref iThreadID);
+				gbSteppedSineLicensed =  Licensing.Method22(FEATURE_STEPPEDSINE_ENABLED, "2001", iTickReturned, ref iThreadID);
+				gbNormalModeTuningLicensed =  Licensing.Method22(FEATURE_NORMALMODESTEPPEDSINE_ENABLED, "2001", iTickReturned, ref iThreadID);
+				gbShockCaptureLicensed =  Licensing.Method22(FEATURE_SHOCK_CAPTURE, "2001", iTickReturned, ref iThreadID);
+				gbSRSLicensed =  Licensing.Method22(FEATURE_SRS_ENABLED, "2001", iTickReturned, ref iThreadID);
+				gbSinRedLicensed =  Licensing.Method22(FEATURE_SINRED_ENABLED, "2001", iTickReturned, ref iThreadID);
+				gbRotateLicensed =  Licensing.Method22(FEATURE_ROTATE_ENABLED, "2001", iTickReturned, ref iThreadID);
+				gbThroughputLicensed =  Licensing.Method22(FEATURE_THROUGHPUT, "2001", iTickReturned, ref iThreadID);
+				gbAcousticLicensed =  Licensing.Method22(FEATURE_ACOUSTIC, "2001", iTickReturned, ref iThreadID);
+				gbImpactLicensed =  Licensing.Method22(FEATURE_IMPACT, "2001", iTickReturned, ref iThreadID);
+				gbSoundQualityLicensed =  Licensing.Method22(FEATURE_SOUNDQUALITY, "2001", iTickReturned, ref iThreadID);
+				gbSoundLicensed =  Licensing.Method22(FEATURE_SOUND_ENABLED, "2001", iTickReturned, ref iThreadID);
+				gbSoundPowerLicensed =  Licensing.Method22(FEATURE_SOUNDPOWER, "2001", iTickReturned, ref iThreadID);
+				gbAgilentLicensed =  Licensing.Method22(FEATURE_AGILENT, "2001", iTickReturned, ref iThreadID);
+				gbSpectrumInstrLicensed =  Licensing.Method22(FEATURE_SPECTRUM, "2001", iTickReturned, ref iThreadID);
+				gbTeacLicensed =  Licensing.Method22(FEATURE_TEAC, "2001", iTickReturned, ref iThreadID);
+				gbNiLicensed =  Licensing.Method22(FEATURE_SigTools, "2001", iTickReturned, ref iThreadID);
+				gbAudioLicensed =  Licensing.Method22(FEATURE_AUDIO, "2001", iTickReturned, ref iThreadID);
+				gbVibPilotLicensed =  Licensing.Method22(FEATURE_VIBPILOT, "2001", iTickReturned, ref iThreadID);
 
 				bReturn = true;
 			}
@@ -875,15 +875,15 @@ namespace alroTia
 			// sends nothing.
 			if (!(m_EoManager == null))
 			{
-				pIn.Type = ELSAVIO.Common.Enums.netEventParameterType.netGeneric;
+				pIn.Type = ELSAVIO.Common.Enums.netEventParameterType.EVENT_OBJECT;
 				pIn.Value = bVisible;
-				pEventMsg.Type = ELSAVIO.Common.Enums.netEventParameterType.netGeneric;
+				pEventMsg.Type = ELSAVIO.Common.Enums.netEventParameterType.EVENT_OBJECT;
 				//GLOG : 7755
 				//Remove the GetNetMsg parameter from the interface here.
 				object oEventMsg = pEventMsg;
 				object oIn = pIn;
 				object oReturn = pReturn;
-				m_EoManager.SendEvent("mpnetanalyser.application", ELSAVIO.Common.Enums.ManagerEvent.mpGetDisplaySetupTabToolbarHandler, ref oEventMsg, ref oIn, ref oReturn, ref oReturn, ref oReturn, ref oReturn, ref oReturn, ref oReturn, ref oReturn, ref oReturn);
+				m_EoManager.SendEvent("mpnetanalyser.application", ELSAVIO.Common.Enums.ManagerEvent.MM_EVENT_ACTIVATE_SETUP_TAB, ref oEventMsg, ref oIn, ref oReturn, ref oReturn, ref oReturn, ref oReturn, ref oReturn, ref oReturn, ref oReturn, ref oReturn);
 				pIn = (mpNetDispatch.CEventParameter)oIn;
 				pEventMsg = (mpNetDispatch.CEventParameter)oEventMsg;
 				bReturn = Conversions.ToBoolean(pEventMsg.Value);
@@ -1207,21 +1207,21 @@ namespace alroTia
 			// Before CreateTabbedToolbars has stored a manager, this always returns false.
 			if (!(m_EoManager == null))
 			{
-				pEventMsg.Type = ELSAVIO.Common.Enums.netEventParameterType.netString;
+				pEventMsg.Type = ELSAVIO.Common.Enums.netEventParameterType.EVENT_STRING;
 				pEventMsg.Value = strFeature;
 				//GLOG : 7755
 				//Remove the GetNetMsg parameter from the interface here.
 				object oEventMsg = pEventMsg;
 				object oIn = pIn;
 				object oRet = pRet;
-				m_EoManager.SendEvent("mp_soa_ui_newacqconfig.application", ELSAVIO.Common.Enums.ManagerEvent.mpConfigureFeature, ref oEventMsg, ref oIn, ref oRet, ref oRet, ref oRet, ref oRet, ref oRet, ref oRet, ref oRet, ref oRet);
+				m_EoManager.SendEvent("mp_soa_ui_newacqconfig.application", ELSAVIO.Common.Enums.ManagerEvent.MM_EVENT_IS_SPECIFIC_CONFIG_FEATURE_SELECTED, ref oEventMsg, ref oIn, ref oRet, ref oRet, ref oRet, ref oRet, ref oRet, ref oRet, ref oRet, ref oRet);
 				pIn = (mpNetDispatch.CEventParameter)oIn;
 				pEventMsg = (mpNetDispatch.CEventParameter)oEventMsg;
-				// The answer comes back in pIn and is trusted only when it is typed netGeneric.
+				// The answer comes back in pIn and is trusted only when it is typed EVENT_OBJECT.
 				// Otherwise the feature is reported as disabled.
 				if (!(pIn == null))
 				{
-					if (pIn.Type == ELSAVIO.Common.Enums.netEventParameterType.netGeneric)
+					if (pIn.Type == ELSAVIO.Common.Enums.netEventParameterType.EVENT_OBJECT)
 					{
 						lReturn = Conversions.ToBoolean(pIn.Value);
 					}

@@ -6,12 +6,11 @@ using System.Runtime.InteropServices;
 namespace LibWorkspace
 {
 	/// <summary>
-	/// Type-equivalence (TypeIdentifier) import of the COM collection interface. The Guid and
+	/// Import of the COM collection interface. The Guid and
 	/// DispIds must match the registered type library, or late-bound calls reach the wrong members.
 	/// </summary>
 	[ComImport]
 	[Guid("08EF2439-6D39-45B2-BC80-A722CD8C3482")]
-	[TypeIdentifier]
 	public interface ICollection : IEnumerable
 	{
 		[DispId(1610743808)]

@@ -9,7 +9,6 @@ namespace LibWorkspace
     /// The default member Item lets a C# indexer or late-bound call reach elements; the declaring
     /// ICollection interface supplies it.
     /// </summary>
-    [TypeIdentifier]
     [Guid("EDC9362A-390C-4060-9A80-A13898470BF6")]
     [DefaultMember("Item")]
     [ComImport]

@@ -9,7 +9,6 @@ namespace LibWorkspace
     /// Mirrors a COM type so the wrapper compiles against it without shipping its interop assembly;
     /// the Guid is what binds it to the workspace type, so it must not change.
     /// </summary>
-    [TypeIdentifier]
     [Guid("633B60F5-D9FC-4EC4-B813-01F17DA7B9A9")]
     [ComImport]
     public interface IMode

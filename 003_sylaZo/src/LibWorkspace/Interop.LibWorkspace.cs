@@ -12,7 +12,6 @@ namespace LibWorkspace
     /// </summary>
     [ComImport]
     [Guid("3322A2C8-1124-4309-851C-84FA2938578B")]
-    [TypeIdentifier]
     public interface IMeasurement
     {
         /// <summary>

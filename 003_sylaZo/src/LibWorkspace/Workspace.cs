@@ -11,7 +11,6 @@ namespace LibWorkspace
 	/// never be renumbered or reused, only added.
 	/// </summary>
 	[Guid("3896B637-962D-4DBB-8510-3A735F2904FD")]
-	[TypeIdentifier("73BC91E0-4EAF-427C-A075-6AE604A31A16", "LibWorkspace.mmFunctionType")]
 	public enum mmFunctionType
 	{
 		FTYPE_UNKNOWN = 1000,
@@ -120,7 +119,6 @@ namespace LibWorkspace
 	/// INPUT_INACTIVE is 0, so a channel whose usage was never set reads as inactive.
 	/// </summary>
 	[Guid("3E85AF96-23F6-4541-9901-887EF649FBB3")]
-	[TypeIdentifier("73BC91E0-4EAF-427C-A075-6AE604A31A16", "LibWorkspace.mmInputUsage")]
 	public enum mmInputUsage
 	{
 		INPUT_INACTIVE = 0,
@@ -129,7 +127,6 @@ namespace LibWorkspace
 	}
 	
 	[Guid("A7992339-3727-40C2-BF60-1FEEB4B57609")]
-	[TypeIdentifier("73BC91E0-4EAF-427C-A075-6AE604A31A16", "LibWorkspace.mmRangeInfo")]
 	public enum mmRangeInfo
 	{
 		IN_RANGE = 0,
@@ -142,7 +139,6 @@ namespace LibWorkspace
 	/// cannot be used as the number of bands per octave.
 	/// </summary>
 	[Guid("9EC1A363-FE02-49D3-9EFF-CB5BCE8F6E3F")]
-	[TypeIdentifier("73BC91E0-4EAF-427C-A075-6AE604A31A16", "LibWorkspace.mmOctave")]
 	public enum mmOctave
 	{
 		OCTAVE_OFF = 0,
@@ -158,7 +154,6 @@ namespace LibWorkspace
 	/// wrong enum kind is distinguishable.
 	/// </summary>
 	[Guid("CA292F82-45E3-46F8-BB3C-325E98035510")]
-	[TypeIdentifier("73BC91E0-4EAF-427C-A075-6AE604A31A16", "LibWorkspace.mmAxisType")]
 	public enum mmAxisType
 	{
 		AXIS_EQUIDISTANT = 1100,
@@ -173,7 +168,6 @@ namespace LibWorkspace
 	/// as they are to match the library.
 	/// </summary>
 	[Guid("5558565A-F6CD-40A5-A5B3-28C901FE9597")]
-	[TypeIdentifier("73BC91E0-4EAF-427C-A075-6AE604A31A16", "LibWorkspace.mmDatabaseActivity")]
 	public enum mmDatabaseActivity
 	{
 		UNCHANGED = 0,
@@ -188,7 +182,7 @@ namespace LibWorkspace
     /// enumerator so foreach works over the COM object.
     /// </summary>
     [ComImport, Guid("928AE48B-489E-4E94-A69F-40E5BE724670"),
-DefaultMember("Item"), TypeIdentifier]
+DefaultMember("Item")]
     public interface ITriangles : ICollection
     {
         /// <summary>

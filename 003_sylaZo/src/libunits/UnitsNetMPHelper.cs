@@ -1,6 +1,5 @@
 namespace libunits
 {
-	using lorbeVio.Shared;
 	using System;
 	using System.Reflection;
 	using System.Runtime.InteropServices;
@@ -11,7 +10,7 @@ namespace libunits
 	/// calls are dispatched by these numbers, not by member names.
 	/// </summary>
 	[ComImport, Guid("E00C9C60-2773-45E6-A43A-DBFDFC819B9B"),
-	DefaultMember("Name"), TypeIdentifier]
+	DefaultMember("Name")]
 	public interface IDimension
 	{
 		[DispId(0)]
@@ -168,7 +167,7 @@ namespace libunits
 	/// 0x6002000e, and these gaps must be kept, not filled by renumbering.
 	/// </summary>
 	[ComImport, Guid("4343C358-7D8E-4E4B-8B4B-B3E984A5B10E"),
-	DefaultMember("Name"), TypeIdentifier]
+	DefaultMember("Name")]
 	public interface IUnit
 	{
 		[DispId(0)]

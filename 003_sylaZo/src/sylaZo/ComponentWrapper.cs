@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using ELSAVIO.API;
 using LibWorkspace;
 using lorbeVio;
 
@@ -9,7 +8,7 @@ namespace sylaZo
   [Guid("b0dba5d7-1e04-4fbe-b6a5-0a471959637a")]
   [ComVisible(true)]
   [ClassInterface(ClassInterfaceType.AutoDispatch)]
-  public class ComponentWrapper : CNetComponent, IComponent
+  public class ComponentWrapper : CNetComponent, IComponent, CComponent
   {
     public ComponentWrapper()
     {

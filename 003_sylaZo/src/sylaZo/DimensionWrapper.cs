@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using libunits;
 using CALDAZA.Common.UnitTableLibrary;
-using MpUnitTableWrapper;
 using ELSAVIO.Common.Logging;
 
 namespace sylaZo
@@ -10,7 +9,7 @@ namespace sylaZo
   [Guid("A09C55FE-9219-4B80-83D7-AFF24A74149E")]
   [ComVisible(true)]
   [ClassInterface(ClassInterfaceType.AutoDispatch)]
-  public class DimensionWrapper : IDimension
+  public class DimensionWrapper : libunits.IDimension
   {
     #region no wrapper
     public int DatabaseId { get => (int)dimension.Id; set => dimension.Id = value; }
@@ -41,7 +40,7 @@ namespace sylaZo
 
 
     CALDAZA.Common.UnitTableLibrary.Dimension dimension;
-    IUnit libUnit;
+    libunits.IUnit libUnit;
     private string lastPrefUnit;
     private string lastStorageUnit;
 
@@ -293,7 +292,7 @@ namespace sylaZo
       if (lastPrefUnit == bstrPrefUnit && lastStorageUnit == brstStorageUnit && libUnit != null) return libUnit;
 
       // Creates the COM unit object by its CLSID; this throws if the class is not registered.
-      libUnit = (IUnit)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("34DA2032-E67F-4970-96A5-BEB404902327")));
+      libUnit = (libunits.IUnit)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("34DA2032-E67F-4970-96A5-BEB404902327")));
       var unit = dimension.PreferredUnit(bstrPrefUnit, brstStorageUnit);
       libUnit.DbRef = unit.DbRef;
       libUnit.Default = unit.Default;
@@ -320,7 +319,7 @@ namespace sylaZo
       throw new NotImplementedException();
     }
 
-    CDimension IDimension.Clone()
+    CDimension libunits.IDimension.Clone()
     {
       throw new NotImplementedException();
     }

@@ -6,7 +6,6 @@ using ELSAVIO.Common.Enums;
 using ELSAVIO.Common.Logging;
 using System;
 using System.Runtime.InteropServices;
-using Stream = LibWorkspace.Stream;
 
 namespace sylaZo
 {
@@ -16,7 +15,7 @@ namespace sylaZo
     [Guid("93ec3771-b1bc-4186-b2f9-6909a2ee0e7b")]
     [ClassInterface(ClassInterfaceType.AutoDispatch)]
     [ComVisible(true)]
-    public class GeometryWrapper : CNetGeometry, IGeometry
+    public class GeometryWrapper : CNetGeometry, IGeometry, CGeometry
     {
         /// <summary>
         /// Backing store for Fields. It stays null until the first read or an explicit set, so the
@@ -51,6 +50,15 @@ namespace sylaZo
             VirtualDatabaseName = dataBaseFileName;
         }
 
+        public GeometryWrapper(CGeometry cGeometry)
+        {
+            Name = cGeometry.Name;
+            Id = cGeometry.DatabaseId;
+            MODIFIED = cGeometry.MODIFIED;
+            VirtualDatabaseName = cGeometry.VirtualDatabaseName;
+            Components = new ObjectListWrapper().ConvertList(cGeometry.Components, this);
+        }
+
         /// <summary>
         /// Clones this instance.
         /// </summary>
@@ -73,11 +81,8 @@ namespace sylaZo
             {
                 if (fields == null)
                 {
-                    // The ProgID lookup returns null when the component is not registered. Fields
-                    // then stays null, and the next read tries again.
-                    var typeFields = Type.GetTypeFromProgID("mm_office.Geometry");
-                    if (typeFields != null)
-                        fields = ((dynamic)Activator.CreateInstance(typeFields)).Fields;
+                    // Created by its ProgID, which throws when the component is not registered.
+                    fields = ((dynamic)Microsoft.VisualBasic.Interaction.CreateObject("mm_office.Geometry")).Fields;
                 }
 
                 // The value comes through dynamic binding, so the conversion to CFields happens at

@@ -12,7 +12,7 @@ namespace sylaZo
     [Guid("944fc224-bddd-4828-a144-9fc4620178ad")]
     [ClassInterface(ClassInterfaceType.AutoDispatch)]
     [ComVisible(true)]
-    public class LineWrapper : CNetLine,ILine
+    public class LineWrapper : CNetLine,ILine, CLine
     {
         #region public Properties
 
@@ -32,6 +32,16 @@ namespace sylaZo
            // Copied through MODIFIED, which writes Modified.
            MODIFIED = netLine.Modified;
             IsNew = netLine.IsNew;
+        }
+
+        public LineWrapper(CLine cLine)
+        {
+            Id = cLine.DatabaseId;
+            ColorIndex = cLine.ColorIndex;
+            Visibility = cLine.Visibility;
+            Node1 = cLine.Node1;
+            Node2 = cLine.Node2;
+            MODIFIED = cLine.MODIFIED;
         }
         #endregion public Properties
 

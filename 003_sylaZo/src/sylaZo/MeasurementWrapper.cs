@@ -18,7 +18,7 @@ namespace sylaZo
     [Guid("9BC1C0EE-66F0-4F16-838B-BE4FC8F0A75D")]
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.AutoDispatch)]
-    public class MeasurementWrapper : CNetMeasurement, IMeasurement
+    public class MeasurementWrapper : CNetMeasurement, IMeasurement, CMeasurement
     {
         private dynamic fields;
         private dynamic parameters;
@@ -90,7 +90,7 @@ namespace sylaZo
                 XAxisType = cMeasurement.XAxisType;
 
                 // Only copy the XArray data if the measurement is not an equidistant axis type
-                if (XAxisType != mmAxisType.AXIS_EQUIDISTANT)
+                if ((mmAxisType)XAxisType != mmAxisType.AXIS_EQUIDISTANT)
                 {
                     // For equidistant axes, X values are defined by XStart and XIncrement, so no X
                     // array is copied.
@@ -202,7 +202,7 @@ namespace sylaZo
                 this.UnitX = netMeasurement.UnitX;
                 this.UnitY = netMeasurement.UnitY;
                 this.UnitZ = netMeasurement.UnitZ;
-                this.Usage = netMeasurement.Usage;
+                this.Usage = (mmInputUsage)netMeasurement.Usage;
                 this.UserId = netMeasurement.UserId;
                 this.VersionNumber = netMeasurement.VersionNumber;
                 this.VirtualDatabaseName = netMeasurement.VirtualDatabaseName;
@@ -241,6 +241,77 @@ namespace sylaZo
         public LibWorkspace.IMeasurement ToIMeasurement()
         {
             return ToCMeasurement();
+        }
+
+        /// <summary>
+        /// A new workspace measurement (mm_office.measurement) holding this measurement's header
+        /// and data, for the CMeasurement methods the wrapper hands on.
+        /// </summary>
+        public CMeasurement ToCMeasurement()
+        {
+            var cMeasurement = (CMeasurement)Microsoft.VisualBasic.Interaction.CreateObject("mm_office.measurement");
+
+            cMeasurement.Name = Name;
+            object functionType = (mmFunctionType)base.FunctionType;
+            cMeasurement.set_FunctionType(ref functionType);
+            cMeasurement.AcousticWeighting = AcousticWeighting;
+            cMeasurement.Averages = Averages;
+            cMeasurement.AveragingType = base.AverageType;
+            cMeasurement.AveragingParameter = AveragingParameter;
+            cMeasurement.BandwidthCorrectionFactor = BandwidthCorrectionFactor;
+            cMeasurement.octaveType = octaveType;
+            cMeasurement.ChannelFileID = ChannelFileID;
+            cMeasurement.CheckOnUnicId = CheckOnUnicId;
+            cMeasurement.Complex = Complex;
+            cMeasurement.CompressionFactor = CompressionFactor;
+            cMeasurement.Id = Id;
+            cMeasurement.dBRef = dBRef;
+            cMeasurement.Environment = Environment;
+            cMeasurement.FileSamples = FileSamples;
+            cMeasurement.ForceExponentialParameter = ForceExponentialParameter;
+            cMeasurement.FunctionQualifier = FunctionQualifier;
+            cMeasurement.IsUncompleted = IsUncompleted;
+            cMeasurement.IsUsefullData = IsUsefullData;
+            cMeasurement.MeasurementTime = MeasurementTime;
+            cMeasurement.OVERLOAD = OVERLOAD;
+            cMeasurement.Power = Power;
+            cMeasurement.Reference = Reference;
+            cMeasurement.ReferenceChannel = ReferenceChannel;
+            cMeasurement.Response = Response;
+            cMeasurement.ResponseChannel = ResponseChannel;
+            cMeasurement.RPM = RPM;
+            cMeasurement.SoftwareRevision = SoftwareRevision;
+            cMeasurement.StorageUnitX = StorageUnitX;
+            cMeasurement.StorageUnitY = StorageUnitY;
+            cMeasurement.TestId = TestId;
+            cMeasurement.UnitZ = UnitZ;
+            cMeasurement.UserId = UserId;
+            cMeasurement.VirtualDatabaseName = VirtualDatabaseName;
+            cMeasurement.WindowParameter = WindowParameter;
+            cMeasurement.WindowType = base.WindowType;
+            cMeasurement.XAxisType = (mmAxisType)base.XAxisType;
+            cMeasurement.XDimension = XDimension;
+            cMeasurement.YDimension = YDimension;
+            cMeasurement.ZDimension = ZDimension;
+            cMeasurement.XStart = XStart;
+            cMeasurement.XIncrement = XIncrement;
+            cMeasurement.Z = Z;
+            cMeasurement.OriginWorkspace = OriginWorkspace;
+            cMeasurement.Usage = Usage;
+            cMeasurement.Size = Size;
+            if ((mmAxisType)XAxisType != mmAxisType.AXIS_EQUIDISTANT)
+            {
+                cMeasurement.XArray = base.XArray;
+            }
+            if (Size > 0)
+            {
+                object realValues = base.YRealArray;
+                object imagValues = Complex ? base.YImagArray : null;
+                cMeasurement.YArray(ref realValues, Size, ref imagValues, YDimension);
+            }
+            cMeasurement.MODIFIED = MODIFIED;
+
+            return cMeasurement;
         }
 
         public string XDimension
@@ -956,25 +1027,25 @@ namespace sylaZo
         }
 
         /// <summary>
-        /// The string is compared case-sensitively with the enum member names WTG_A, WTG_C and
-        /// WTG_Z. Anything else gives WTG_NONE.
+        /// The string is compared case-sensitively with the enum member names WEIGHTING_A,
+        /// WEIGHTING_C and WEIGHTING_Z. Anything else gives WEIGHTING_OFF.
         /// </summary>
         public CMeasurement WeightingFunction(string bstrWeightingType)
         {
-            WeightingType mmWtgType = WeightingType.WTG_NONE;
+            WeightingType mmWtgType = WeightingType.WEIGHTING_OFF;
 
-            if (WeightingType.WTG_A.ToString() == bstrWeightingType)
+            if (WeightingType.WEIGHTING_A.ToString() == bstrWeightingType)
             {
-                mmWtgType = WeightingType.WTG_A;
+                mmWtgType = WeightingType.WEIGHTING_A;
             }
-            else if (WeightingType.WTG_C.ToString() == bstrWeightingType)
+            else if (WeightingType.WEIGHTING_C.ToString() == bstrWeightingType)
             {
-                mmWtgType = WeightingType.WTG_C;
+                mmWtgType = WeightingType.WEIGHTING_C;
             }
 
-            if (WeightingType.WTG_Z.ToString() == bstrWeightingType)
+            if (WeightingType.WEIGHTING_Z.ToString() == bstrWeightingType)
             {
-                mmWtgType = WeightingType.WTG_Z;
+                mmWtgType = WeightingType.WEIGHTING_Z;
             }
 
 
@@ -1023,6 +1094,12 @@ namespace sylaZo
             }
         }
 
+        object IMeasurement.AveragingType
+        {
+            get { return base.AverageType; }
+            set { AveragingType = value; }
+        }
+
         public bool DataAvailable
         {
             get
@@ -1056,16 +1133,12 @@ namespace sylaZo
         public CFields Fields
         {
             // Created lazily, using the Fields collection of a new "mm_office.measurement" COM
-            // object. This stays null when that ProgID is not registered.
+            // object. This throws when that ProgID is not registered.
             get
             {
                 if (this.fields == null)
                 {
-                    Type programIdType = Type.GetTypeFromProgID("mm_office.measurement");
-                    if (programIdType != null)
-                    {
-                        this.fields = ((dynamic)Activator.CreateInstance(programIdType)).Fields;
-                    }
+                    this.fields = ((dynamic)Microsoft.VisualBasic.Interaction.CreateObject("mm_office.measurement")).Fields;
                 }
 
                 return this.fields;
@@ -1109,16 +1182,11 @@ namespace sylaZo
                 // Power and auto-Power measurements need unit y based upon the unity squared
                 switch (this.FunctionType)
                 {
-                    case ELSAVIO.Common.Enums.FunctionType.FT_AUTO_POWER_SPECTRUM:
-                    case ELSAVIO.Common.Enums.FunctionType.FT_AUTO_POWER_TIME:
-                    case ELSAVIO.Common.Enums.FunctionType.FT_APS_AVERAGE:
+                    case ELSAVIO.Common.Enums.FunctionType.FTYPE_AUTOPOWER:
                         powerFunction = true;
                         break;
 
-                    case ELSAVIO.Common.Enums.FunctionType.FT_PSD_AVERAGE:
-                    case ELSAVIO.Common.Enums.FunctionType.FT_PSD_SPECTRUM:
-                    case ELSAVIO.Common.Enums.FunctionType.FT_PSD_TIME:
-                    case ELSAVIO.Common.Enums.FunctionType.FT_PSD_ORDER:
+                    case ELSAVIO.Common.Enums.FunctionType.FTYPE_PSD:
                         powerFunction = true;
                         psdFunction = true;
                         break;
@@ -1431,11 +1499,11 @@ namespace sylaZo
         {
             set
             {
-                this.Overload = value;
+                this.Overload = (RangeInfo)value;
             }
             get
             {
-                return this.Overload;
+                return (mmRangeInfo)this.Overload;
             }
         }
 
@@ -1461,16 +1529,11 @@ namespace sylaZo
                 }
             }
             get {
-                // Lazily creates an empty COM Parameters collection from "mm_office.measurement".
-                // If the ProgID is missing, parameters stays null and the Count check below
-                // throws.
+                // Lazily creates an empty COM Parameters collection from "mm_office.measurement",
+                // which throws if the ProgID is missing.
                 if (parameters == null)
                 {
-                    Type programIdType = Type.GetTypeFromProgID("mm_office.measurement");
-                    if (programIdType != null)
-                    {
-                        this.parameters = ((dynamic)Activator.CreateInstance(programIdType)).Parameters;
-                    }
+                    this.parameters = ((dynamic)Microsoft.VisualBasic.Interaction.CreateObject("mm_office.measurement")).Parameters;
                 }
 
                 // The collection is filled from base.Parameters only while it is empty. Later
@@ -1481,7 +1544,7 @@ namespace sylaZo
                     {
                         try
                         {
-                            LibWorkspace.CParameter parameterTmp = (dynamic)Activator.CreateInstance(Type.GetTypeFromProgID("mm_office.parameter"));
+                            LibWorkspace.CParameter parameterTmp = (dynamic)Microsoft.VisualBasic.Interaction.CreateObject("mm_office.parameter");
                             // Parameters with a null Value are skipped, not copied.
                             if (parameter.Value != null)
                             {
@@ -1623,6 +1686,12 @@ namespace sylaZo
             }
         }
 
+        object IMeasurement.WindowType
+        {
+            get { return base.WindowType; }
+            set { WindowType = value; }
+        }
+
         /// <summary>
         /// This one is easy too.
         /// We shoud know by now that ala citation 97031, the object may be based around a float array.
@@ -1658,11 +1727,11 @@ namespace sylaZo
         {
             set
             {
-                base.Usage = value;
+                base.Usage = (InputUsage)value;
             }
             get
             {
-                return base.Usage;
+                return (mmInputUsage)base.Usage;
             }
         }
 
@@ -1746,11 +1815,11 @@ namespace sylaZo
         {
             set
             {
-                base.OctaveType = value;
+                base.OctaveType = (Octave)value;
             }
             get
             {
-                return base.OctaveType;
+                return (mmOctave)base.OctaveType;
             }
         }
 
@@ -1788,9 +1857,10 @@ namespace sylaZo
         /// In the wrapper, this is undefined. Set to base.
         /// </summary>
         /// <param name="pbstrWorkspaceId"></param>
-        void IMeasurement.set_WorkspaceId(string pbstrWorkspaceId)
+        string IMeasurement.WorkspaceId
         {
-            WorkspaceId = pbstrWorkspaceId;
+            get { return WorkspaceId; }
+            set { WorkspaceId = value; }
         }
     }
 }

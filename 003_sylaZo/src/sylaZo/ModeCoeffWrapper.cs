@@ -13,7 +13,7 @@ namespace sylaZo
   [Guid("7d4cd86a-4da1-4908-a6c5-9b3cb011fe9d")]
   [ComVisible(true)]
   [ClassInterface(ClassInterfaceType.AutoDispatch)]
-  public class ModeCoeffWrapper : CNetModeCoeff, IModeCoeff
+  public class ModeCoeffWrapper : CNetModeCoeff, IModeCoeff, CModeCoeff
   {
     public ModeCoeffWrapper()
     {
@@ -116,6 +116,10 @@ namespace sylaZo
 
     dynamic IModeCoeff.Direction
     {
+      get
+      {
+        return base.Direction;
+      }
       set
       {
         base.Direction = (netDirection)value;

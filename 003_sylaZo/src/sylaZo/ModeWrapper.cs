@@ -16,7 +16,7 @@ namespace sylaZo
   [Guid("8e7effae-1986-4d07-a223-9642b35fa618")]
   [ComVisible(true)]
   [ClassInterface(ClassInterfaceType.AutoDispatch)]
-  public class ModeWrapper : CNetMode, IMode
+  public class ModeWrapper : CNetMode, IMode, CMode
   {
     /// <summary>
     /// Cached lazily by Fields, so the COM object is created only on first access.
@@ -223,6 +223,18 @@ namespace sylaZo
       }
     }
 
+    object IMode.Type
+    {
+      get { return base.Type; }
+      set { Type = value; }
+    }
+
+    object IMode.Method
+    {
+      get { return base.Method; }
+      set { Method = value; }
+    }
+
     /// <summary>
     /// Each read builds a new COM collection from the base list, so changes made to the returned
     /// collection do not reach this mode.
@@ -291,8 +303,7 @@ namespace sylaZo
     }
 
     /// <summary>
-    /// Created through the mm_office.mode ProgID. If that ProgID is not registered, Fields stays
-    /// null and creation is tried again on the next read.
+    /// Created through the mm_office.mode ProgID, which throws if that ProgID is not registered.
     /// </summary>
     public CFields Fields
     {
@@ -300,9 +311,7 @@ namespace sylaZo
       {
         if (fields == null)
         {
-          Type type = System.Type.GetTypeFromProgID("mm_office.mode");
-          if (type != null)
-            fields = ((dynamic)Activator.CreateInstance(type)).Fields;
+          fields = ((dynamic)Microsoft.VisualBasic.Interaction.CreateObject("mm_office.mode")).Fields;
         }
         
         return fields;

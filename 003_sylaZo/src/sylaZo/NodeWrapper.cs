@@ -13,7 +13,7 @@ namespace sylaZo
     [Guid("ba20888a-f50e-4204-8e8b-42c027b08f8f")]
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.AutoDispatch)]
-    public class NodeWrapper : CNetNode, INode
+    public class NodeWrapper : CNetNode, INode, CNode
     {
         /// <summary>
         /// Copies the source node field by field, so later changes to netNode are not seen here.
@@ -40,6 +40,62 @@ namespace sylaZo
             // IsNew is copied last, after every other field, so the wrapper carries the same
             // new-or-stored state as the source.
             IsNew = netNode.IsNew;
+        }
+
+        public NodeWrapper(CNode cNode)
+        {
+            Name = cNode.Name;
+            Id = cNode.DatabaseId;
+            ColorIndex = cNode.ColorIndex;
+            X = cNode.X;
+            Y = cNode.Y;
+            Z = cNode.Z;
+            RotationX = cNode.RotationX;
+            RotationY = cNode.RotationY;
+            RotationZ = cNode.RotationZ;
+            CoordinateSystemIndex = cNode.CoordinateSystemIndex;
+            Highlight = cNode.Highlight;
+            SlaveNode = cNode.SlaveNode;
+            MasterNode1 = cNode.MasterNode1;
+            MasterNode2 = cNode.MasterNode2;
+            Selected = cNode.Selected;
+            MODIFIED = cNode.MODIFIED;
+        }
+
+        public void Coordinate(float X_, float Y_, float Z_)
+        {
+            XYZ(X_, Y_, Z_);
+        }
+
+        public void Orientation(float X_, float Y_, float Z_)
+        {
+            RotationXYZ(X_, Y_, Z_);
+        }
+
+        public int CoordinateSystemIndex { get; set; }
+
+        public bool Selected { get; set; }
+
+        public CNode Clone()
+        {
+            return new NodeWrapper(this);
+        }
+
+        public string FullName { get { throw new NotImplementedException(); } }
+
+        public string Property(string bstrName)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string Translate(int lID)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string Clip(string Format)
+        {
+            throw new NotImplementedException();
         }
 
         /// <summary>

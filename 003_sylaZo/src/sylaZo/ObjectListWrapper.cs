@@ -162,11 +162,10 @@ namespace sylaZo
             internal CComponents ReturnComponentsWrappedToCComponents()
             {
                 // The collection is created from its registered CLSID, so the native library must
-                // be registered on the machine. If it is not, CreateInstance throws rather than
-                // returning null. The cast throws if the registered class does not implement
-                // CComponents.
+                // be registered on the machine. If it is not, the creation throws rather than
+                // returning null.
                 var components =
-                    (CComponents)System.Activator.CreateInstance(System.Type.GetTypeFromCLSID(new System.Guid("B6A55FBB-9F8D-49DB-8E6F-769D4D5F633A")));
+                    new CComponents();
 
                 // The order of the .NET list becomes the order of the COM collection. An empty
                 // list gives an empty collection, and a null list throws here.
@@ -227,7 +226,7 @@ namespace sylaZo
                 // This creation depends on COM registration by CLSID in the same way as the
                 // components collection.
                 var geometries =
-                    (CGeometries)System.Activator.CreateInstance(System.Type.GetTypeFromCLSID(new System.Guid("99CB9AF0-1D7C-476B-9A4F-13D2E1304A2D")));
+                    new CGeometries();
 
                 foreach (var netGeometry in WrappedGeometrieList)
                 {
@@ -278,7 +277,7 @@ namespace sylaZo
                 // The lines collection class is created from its registered CLSID and must be
                 // available in the registry.
                 var lines =
-                    (CLines)System.Activator.CreateInstance(System.Type.GetTypeFromCLSID(new System.Guid("E670E003-2097-4469-B43D-E1B6193B6031")));
+                    new CLines();
 
                 foreach (var netLine in WrappedLineList)
                 {
@@ -329,7 +328,7 @@ namespace sylaZo
                 // The concrete CMeasurements is created, but the method returns it only as
                 // IMeasurements.
                 var measurements =
-                    (CMeasurements)System.Activator.CreateInstance(System.Type.GetTypeFromCLSID(new System.Guid("500A77D4-8BCD-458A-B057-8482C71C3C1F")));
+                    new CMeasurements();
 
                 foreach (var netMeasurement in WrappedMeasurementList)
                 {
@@ -380,7 +379,7 @@ namespace sylaZo
             internal CModeCoeffs ReturnModeCoeffsWrappedToCModeCoeffs()
             {
                 var modeCoeffs =
-                    (CModeCoeffs)System.Activator.CreateInstance(System.Type.GetTypeFromCLSID(new System.Guid("A9A61D1C-A295-4052-895B-497F1F62EE74")));
+                    new CModeCoeffs();
 
                 foreach (var netModeCoeff in WrappedModeCoeffList)
                 {
@@ -429,7 +428,7 @@ namespace sylaZo
             internal CModes ReturnModesWrappedToCModes()
             {
                 var modes =
-                    (CModes)System.Activator.CreateInstance(System.Type.GetTypeFromCLSID(new System.Guid("D866AA57-B095-4F83-A936-E57E777B024D")));
+                    new CModes();
 
                 foreach (var netMode in WrappedModeList)
                 {
@@ -477,7 +476,7 @@ namespace sylaZo
             internal CNodes ReturnNodesWrappedToCNodes()
             {
                 var nodes =
-                    (CNodes)System.Activator.CreateInstance(System.Type.GetTypeFromCLSID(new System.Guid("E8852A4A-EC77-433B-8C09-9C7864A40F21")));
+                    new CNodes();
 
                 foreach (var netNode in WrappedNodeList)
                 {
@@ -526,7 +525,7 @@ namespace sylaZo
             internal CParameters ReturnParametersWrappedToCParameters()
             {
                 var parameters =
-                    (CParameters)System.Activator.CreateInstance(System.Type.GetTypeFromCLSID(new System.Guid("31432A40-B6CE-4067-ACA3-09E52C33E344")));
+                    new CParameters();
 
                 foreach (var netParameter in WrappedParameterList)
                 {
@@ -577,7 +576,7 @@ namespace sylaZo
                 // Although the variable is named for measurements, this builds the triangles
                 // collection from its own CLSID.
                 var measurements =
-                    (CTriangles)System.Activator.CreateInstance(System.Type.GetTypeFromCLSID(new System.Guid("0CEA2E7D-1D3C-4A8B-BEFB-519A9A78A2FB")));
+                    new CTriangles();
 
                 foreach (var netMeasurement in WrappedTriangleList)
                 {

@@ -12,7 +12,7 @@ namespace sylaZo
     [Guid("d395b2e8-56f9-46ae-8e09-ec8b5123427e")]
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.AutoDispatch)]
-    public class ParameterWrapper : CNetParameter, IParameter
+    public class ParameterWrapper : CNetParameter, IParameter, CParameter
     {
         public ParameterWrapper(CNetParameter parameter)
         {
@@ -23,6 +23,25 @@ namespace sylaZo
             Id = parameter.Id;
 
             IsNew = parameter.IsNew;
+        }
+
+        public ParameterWrapper(CParameter cParameter)
+        {
+            Name = cParameter.Name;
+            Value = cParameter.Value;
+            DatabaseId = cParameter.DatabaseId;
+            Id = cParameter.Database;
+            MODIFIED = cParameter.MODIFIED;
+        }
+
+        CParameter IParameter.Clone()
+        {
+            return new ParameterWrapper((CNetParameter)this);
+        }
+
+        public void UpdateAttributes(ref int plData)
+        {
+            throw new NotImplementedException();
         }
 
         /// <summary>

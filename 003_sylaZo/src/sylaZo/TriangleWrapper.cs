@@ -12,7 +12,7 @@ namespace sylaZo
     [Guid("5dc90223-ee9e-4c00-973f-d3682cf8f574")]
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.AutoDispatch)]
-    public class TriangleWrapper : CNetTriangle, ITriangle
+    public class TriangleWrapper : CNetTriangle, ITriangle, CTriangle
     {
         /// <summary>
         /// Copies the source triangle, including its three corner node ids and IsNew.
@@ -30,6 +30,25 @@ namespace sylaZo
             Flags = netTriangle.Flags;
 
             IsNew = netTriangle.IsNew;
+        }
+
+        public TriangleWrapper(CTriangle cTriangle)
+        {
+            Id = cTriangle.DatabaseId;
+            ColorIndex = cTriangle.ColorIndex;
+            Visibility = cTriangle.Visibility;
+            Node123(cTriangle.Node1, cTriangle.Node2, cTriangle.Node3);
+            MODIFIED = cTriangle.MODIFIED;
+        }
+
+        public CTriangle Clone()
+        {
+            return new TriangleWrapper(this);
+        }
+
+        public string Clip(string bstrFormat)
+        {
+            throw new NotImplementedException();
         }
 
         /// <summary>

@@ -12,7 +12,6 @@ namespace LibWorkspace
     [CompilerGenerated]
     [Guid("406328F2-F181-4F27-A028-5DA467630BA9")]
     [DefaultMember("Name")]
-    [TypeIdentifier]
     [ComImport]
     public interface IRecorder
     {
