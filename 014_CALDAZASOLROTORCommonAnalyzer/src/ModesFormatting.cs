@@ -1,5 +1,5 @@
 using ELSAVIO.Common.Enums;
-using ELSAVIO.Common.PBCfg;
+using static ELSAVIO.Common.PBCfg;
 using System;
 using System.Collections.Generic;
 
@@ -33,16 +33,16 @@ namespace CALDAZA.SOLROTOR.CommonAnalyzer
 				TabPagePanel.mpcaPanelModesFile,
 				new Dictionary<string, string>
 				{
-					{ SOA.Common.Database.ModesColumns.Coefficient.ToString(), "{0:0.0000}" },
-					{ SOA.Common.Database.ModesColumns.Uncertainty.ToString(), "{0:0.0000}" },
+					{ ELSAVIO.Common.Database.ModesColumns._Coefficient.ToString(), "{0:0.0000}" },
+					{ ELSAVIO.Common.Database.ModesColumns._Uncertainty.ToString(), "{0:0.0000}" },
 
-					{ SOA.Common.Database.ModesColumns.Frequency.ToString(), "{0:#.000e+00}" },
-					{ SOA.Common.Database.ModesColumns.FrequencyOriginal.ToString(), "{0:#.000e+00}" },
+					{ ELSAVIO.Common.Database.ModesColumns._Frequency.ToString(), "{0:#.000e+00}" },
+					{ ELSAVIO.Common.Database.ModesColumns._FrequencyOriginal.ToString(), "{0:#.000e+00}" },
 
-					{ SOA.Common.Database.ModesColumns.X.ToString(), "{0:0.00}" },
-					{ SOA.Common.Database.ModesColumns.Y.ToString(), "{0:0.00}" },
-					{ SOA.Common.Database.ModesColumns.Width.ToString(), "{0:0.00}" },
-					{ SOA.Common.Database.ModesColumns.Height.ToString(), "{0:0.00}" },
+					{ ELSAVIO.Common.Database.ModesColumns._X.ToString(), "{0:0.00}" },
+					{ ELSAVIO.Common.Database.ModesColumns._Y.ToString(), "{0:0.00}" },
+					{ ELSAVIO.Common.Database.ModesColumns._Width.ToString(), "{0:0.00}" },
+					{ ELSAVIO.Common.Database.ModesColumns._Height.ToString(), "{0:0.00}" },
 				}
 			}
 		};

@@ -150,7 +150,7 @@ namespace CALDAZA.SOLROTOR.CommonAnalyzer
 		{
 			// Throws KeyNotFoundException if the function type column is ever removed from
 			// MappingConfiguration.
-			var type = MappingConfiguration[MeasurementsColumns.FunctionType.ToString()].FirstOrDefault(x => x.Value == aFunctionTypeMapped);
+			var type = MappingConfiguration[MeasurementsColumns._FunctionType.ToString()].FirstOrDefault(x => x.Value == aFunctionTypeMapped);
 			
 			return type.Value == null ? EnumTranslate.FunctionTypeMapping.First().Key : type.Key;
 		}
@@ -163,7 +163,7 @@ namespace CALDAZA.SOLROTOR.CommonAnalyzer
 		/// <returns>String representing enum</returns>
 		private static string FunctionTypeAspectToStringConverter(object x)
 		{
-			return TypeToText(SOA.Common.Database.MeasurementsColumns.FunctionType.ToString(), x);
+			return TypeToText(ELSAVIO.Common.Database.MeasurementsColumns._FunctionType.ToString(), x);
 		}
 
 		/// <summary>
@@ -174,7 +174,7 @@ namespace CALDAZA.SOLROTOR.CommonAnalyzer
 		/// <returns>String representing enum</returns>
 		public static string XAxisTypeAspectToStringConverter(object x)
 		{
-			return TypeToText(SOA.Common.Database.MeasurementsColumns.XAxisType.ToString(), x);
+			return TypeToText(ELSAVIO.Common.Database.MeasurementsColumns._XAxisType.ToString(), x);
 		}
 
 		/// <summary>
@@ -185,7 +185,7 @@ namespace CALDAZA.SOLROTOR.CommonAnalyzer
 		/// <returns>String representing enum</returns>
 		public static string AverageTypeAspectToStringConverter(object x)
 		{
-			return TypeToText(SOA.Common.Database.MeasurementsColumns.AverageType.ToString(), x);
+			return TypeToText(ELSAVIO.Common.Database.MeasurementsColumns._AverageType.ToString(), x);
 		}
 
 		/// <summary>
@@ -196,7 +196,7 @@ namespace CALDAZA.SOLROTOR.CommonAnalyzer
 		/// <returns>String representing enum</returns>
 		public static string WindowTypeAspectToStringConverter(object x)
 		{
-			return TypeToText(SOA.Common.Database.MeasurementsColumns.WindowType.ToString(), x);
+			return TypeToText(ELSAVIO.Common.Database.MeasurementsColumns._WindowType.ToString(), x);
 		}
 
 		/// <summary>
@@ -207,7 +207,7 @@ namespace CALDAZA.SOLROTOR.CommonAnalyzer
 		/// <returns>String representing enum</returns>
 		public static string AcousticWeightingAspectToStringConverter(object x)
 		{
-			return TypeToText(SOA.Common.Database.MeasurementsColumns.AcousticWeighting.ToString(), x);
+			return TypeToText(ELSAVIO.Common.Database.MeasurementsColumns._AcousticWeighting.ToString(), x);
 		}
 
 		/// <summary>
@@ -218,7 +218,7 @@ namespace CALDAZA.SOLROTOR.CommonAnalyzer
 		/// <returns>String representing enum</returns>
 		public static string TypeAspectToStringConverter(object x)
 		{
-			return TypeToText(ModesColumns.Type.ToString(), x);
+			return TypeToText(ModesColumns._Type.ToString(), x);
 		}
 
 		/// <summary>
@@ -229,7 +229,7 @@ namespace CALDAZA.SOLROTOR.CommonAnalyzer
 		/// <returns>String representing enum</returns>
 		public static string MethodAspectToStringConverter(object x)
 		{
-			return TypeToText(ModesColumns.Method.ToString(), x);
+			return TypeToText(ModesColumns._Method.ToString(), x);
 		}
 
 		/// <summary>
@@ -240,7 +240,7 @@ namespace CALDAZA.SOLROTOR.CommonAnalyzer
 		/// <returns>String representing enum</returns>
 		public static string DirectionAspectToStringConverter(object x)
 		{
-			return TypeToText(ShapesColumns.Direction.ToString(), x);
+			return TypeToText(ShapesColumns._Direction.ToString(), x);
 		}
 
 		/// <summary>
@@ -251,7 +251,7 @@ namespace CALDAZA.SOLROTOR.CommonAnalyzer
 		/// <returns>String representing enum</returns>
 		public static string MasterAspectToStringConverter(object x)
 		{
-			return TypeToText(SetupsColumns.Master.ToString(), x);
+			return TypeToText(SetupsColumns._Master.ToString(), x);
 		}
 
 		/// <summary>
@@ -262,7 +262,7 @@ namespace CALDAZA.SOLROTOR.CommonAnalyzer
 		/// <returns>String representing enum</returns>
 		public static string DataSourceAspectToStringConverter(object x)
 		{
-			return TypeToText(SetupsColumns.DataSource.ToString(), x);
+			return TypeToText(SetupsColumns._DataSource.ToString(), x);
 		}
 
 		/// <summary>
@@ -273,7 +273,7 @@ namespace CALDAZA.SOLROTOR.CommonAnalyzer
 		/// <returns>String representing enum</returns>
 		public static string DataModeAspectToStringConverter(object x)
 		{
-			return TypeToText(SetupsColumns.DataMode.ToString(), x);
+			return TypeToText(SetupsColumns._DataMode.ToString(), x);
 		}
 
 		/// <summary>
@@ -284,7 +284,7 @@ namespace CALDAZA.SOLROTOR.CommonAnalyzer
 		/// <returns>String representing enum</returns>
 		public static string ColumnCoordinateTypeAspectToStringConverter(object x)
 		{
-			return TypeToText(GeometriesColumns.CoordinateType.ToString(), x);
+			return TypeToText(GeometriesColumns._CoordinateType.ToString(), x);
 		}
 
 		/// <summary>
@@ -292,20 +292,20 @@ namespace CALDAZA.SOLROTOR.CommonAnalyzer
 		/// </summary>
 		private static Dictionary<string, Dictionary<long, string>> MappingConfiguration = new Dictionary<string, Dictionary<long, string>>
 		{
-			{ SOA.Common.Database.MeasurementsColumns.FunctionType.ToString(), EnumTranslate.FunctionTypeMapping },
-			{ SOA.Common.Database.MeasurementsColumns.OctaveType.ToString(), EnumTranslate.OctaveTypeMapping },
-			{ SOA.Common.Database.MeasurementsColumns.XAxisType.ToString(), EnumTranslate.AxisTypeMapping },
-			{ SOA.Common.Database.MeasurementsColumns.AverageType.ToString(), EnumTranslate.AverageTypeMapping },
-			{ SOA.Common.Database.MeasurementsColumns.WindowType.ToString(), EnumTranslate.WindowTypeMapping },
-			{ SOA.Common.Database.MeasurementsColumns.AcousticWeighting.ToString(), EnumTranslate.InputWeightingMapping },
-			{ SOA.Common.Database.MeasurementsColumns.IrfAcousticWeighting.ToString(), EnumTranslate.InputWeightingMapping },
-			{ SOA.Common.Database.ModesColumns.Type.ToString(), EnumTranslate.ModeTypeStringsMapping },
-			{ SOA.Common.Database.ModesColumns.Method.ToString(), EnumTranslate.ModeMethodStringsMapping },
-			{ SOA.Common.Database.ShapesColumns.Direction.ToString(), EnumTranslate.DirectionStringsMapping },
-			{ SOA.Common.Database.SetupsColumns.Master.ToString(), EnumTranslate.SetupMasterMapping },
-			{ SOA.Common.Database.SetupsColumns.DataSource.ToString(), EnumTranslate.DataSourceMapping },
-			{ SOA.Common.Database.SetupsColumns.DataMode.ToString(), EnumTranslate.DataModeMapping },
-			{ SOA.Common.Database.GeometriesColumns.CoordinateType.ToString(), EnumTranslate.CoordinateTypeMapping }
+			{ ELSAVIO.Common.Database.MeasurementsColumns._FunctionType.ToString(), EnumTranslate.FunctionTypeMapping },
+			{ ELSAVIO.Common.Database.MeasurementsColumns._OctaveType.ToString(), EnumTranslate.OctaveTypeMapping },
+			{ ELSAVIO.Common.Database.MeasurementsColumns._XAxisType.ToString(), EnumTranslate.AxisTypeMapping },
+			{ ELSAVIO.Common.Database.MeasurementsColumns._AverageType.ToString(), EnumTranslate.AverageTypeMapping },
+			{ ELSAVIO.Common.Database.MeasurementsColumns._WindowType.ToString(), EnumTranslate.WindowTypeMapping },
+			{ ELSAVIO.Common.Database.MeasurementsColumns._AcousticWeighting.ToString(), EnumTranslate.InputWeightingMapping },
+			{ ELSAVIO.Common.Database.MeasurementsColumns._IrfAcousticWeighting.ToString(), EnumTranslate.InputWeightingMapping },
+			{ ELSAVIO.Common.Database.ModesColumns._Type.ToString(), EnumTranslate.ModeTypeStringsMapping },
+			{ ELSAVIO.Common.Database.ModesColumns._Method.ToString(), EnumTranslate.ModeMethodStringsMapping },
+			{ ELSAVIO.Common.Database.ShapesColumns._Direction.ToString(), EnumTranslate.DirectionStringsMapping },
+			{ ELSAVIO.Common.Database.SetupsColumns._Master.ToString(), EnumTranslate.SetupMasterMapping },
+			{ ELSAVIO.Common.Database.SetupsColumns._DataSource.ToString(), EnumTranslate.DataSourceMapping },
+			{ ELSAVIO.Common.Database.SetupsColumns._DataMode.ToString(), EnumTranslate.DataModeMapping },
+			{ ELSAVIO.Common.Database.GeometriesColumns._CoordinateType.ToString(), EnumTranslate.CoordinateTypeMapping }
 		};
 
 		/// <summary>
@@ -315,55 +315,55 @@ namespace CALDAZA.SOLROTOR.CommonAnalyzer
 		public static IReadOnlyDictionary<string, BrightIdeasSoftware.AspectToStringConverterDelegate> AspectConverter = new Dictionary<string, BrightIdeasSoftware.AspectToStringConverterDelegate>
 		{
 			{
-				SOA.Common.Database.MeasurementsColumns.FunctionType.ToString(),
+				ELSAVIO.Common.Database.MeasurementsColumns._FunctionType.ToString(),
 				FunctionTypeAspectToStringConverter
 			},
 			{
-				SOA.Common.Database.MeasurementsColumns.XAxisType.ToString(),
+				ELSAVIO.Common.Database.MeasurementsColumns._XAxisType.ToString(),
 				XAxisTypeAspectToStringConverter
 			},
 			{
-				SOA.Common.Database.MeasurementsColumns.AverageType.ToString(),
+				ELSAVIO.Common.Database.MeasurementsColumns._AverageType.ToString(),
 				AverageTypeAspectToStringConverter
 			},
 			{
-				SOA.Common.Database.MeasurementsColumns.WindowType.ToString(),
+				ELSAVIO.Common.Database.MeasurementsColumns._WindowType.ToString(),
 				WindowTypeAspectToStringConverter
 			},
 			{
-				SOA.Common.Database.MeasurementsColumns.AcousticWeighting.ToString(),
+				ELSAVIO.Common.Database.MeasurementsColumns._AcousticWeighting.ToString(),
 				AcousticWeightingAspectToStringConverter
 			},
 			{
-				SOA.Common.Database.MeasurementsColumns.IrfAcousticWeighting.ToString(),
+				ELSAVIO.Common.Database.MeasurementsColumns._IrfAcousticWeighting.ToString(),
 				AcousticWeightingAspectToStringConverter
 			},
 			{
-				SOA.Common.Database.ModesColumns.Type.ToString(),
+				ELSAVIO.Common.Database.ModesColumns._Type.ToString(),
 				TypeAspectToStringConverter
 			},
 			{
-				SOA.Common.Database.ModesColumns.Method.ToString(),
+				ELSAVIO.Common.Database.ModesColumns._Method.ToString(),
 				MethodAspectToStringConverter
 			},
 			{
-				SOA.Common.Database.ShapesColumns.Direction.ToString(),
+				ELSAVIO.Common.Database.ShapesColumns._Direction.ToString(),
 				DirectionAspectToStringConverter
 			},
 			{
-                SOA.Common.Database.SetupsColumns.Master.ToString(),
+                ELSAVIO.Common.Database.SetupsColumns._Master.ToString(),
                 MasterAspectToStringConverter
             },
             {
-                SOA.Common.Database.SetupsColumns.DataSource.ToString(),
+                ELSAVIO.Common.Database.SetupsColumns._DataSource.ToString(),
                 DataSourceAspectToStringConverter
             },
             {
-                SOA.Common.Database.SetupsColumns.DataMode.ToString(),
+                ELSAVIO.Common.Database.SetupsColumns._DataMode.ToString(),
                 DataModeAspectToStringConverter
             },
 			{
-				SOA.Common.Database.GeometriesColumns.CoordinateType.ToString(),
+				ELSAVIO.Common.Database.GeometriesColumns._CoordinateType.ToString(),
 				ColumnCoordinateTypeAspectToStringConverter
 			}
 		};

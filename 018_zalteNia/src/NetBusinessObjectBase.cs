@@ -59,7 +59,7 @@ namespace zalteNia
         }
     }
 
-    public static class LicenseDefinitions
+    public static partial class LicenseDefinitions
     {
         public const string MM_VERSION = "2001";
 

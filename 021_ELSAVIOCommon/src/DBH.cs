@@ -1229,7 +1229,7 @@ namespace ELSAVIO.Common
             return new SQLiteConnection(CreateSqliteConnectionString(pathDatabase), true);
         }
 
-        public static string CreateParameterForWhereInOrNotInCondition(IList<string> aList)
+        public static string CreateParameterForWhereInOrNotInCondition(this IList<string> aList)
         {
             // For ["a","b"] the result is " ('a','b')". An empty list gives " ('')", which matches
             // only empty strings.

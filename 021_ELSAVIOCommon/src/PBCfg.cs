@@ -783,7 +783,7 @@ namespace ELSAVIO.Common
             return (Flags)(ulong)(long)dataRow[ColumnOrdinalFlags(dataRow)];
         }
 
-        public static void FlagsSet(DataRow dataRow, ulong flags)
+        public static void FlagsSet(this DataRow dataRow, ulong flags)
         {
             try
             {

@@ -15,7 +15,7 @@ namespace CALDAZA.SOLROTOR.Common.Sorting
 
         public SortableBindingList() { }
 
-        public SortableBindingList(IList<T> list) : base(list) { }
+        public SortableBindingList(IEnumerable<T> items) : base(new List<T>(items)) { }
 
         protected override bool SupportsSortingCore => true;
         protected override bool IsSortedCore => isSorted;
@@ -37,6 +37,22 @@ namespace CALDAZA.SOLROTOR.Common.Sorting
         {
             isSorted = false;
             sortProperty = null;
+        }
+    }
+}
+
+namespace ELSAVIO.Common
+{
+    /// <summary>
+    /// The owner window for the project browser's message boxes: the active form, else the
+    /// program's first open form.
+    /// </summary>
+    public static class MainWin32Window
+    {
+        public static System.Windows.Forms.IWin32Window Get()
+        {
+            if (System.Windows.Forms.Form.ActiveForm != null) return System.Windows.Forms.Form.ActiveForm;
+            return System.Windows.Forms.Application.OpenForms.Count > 0 ? System.Windows.Forms.Application.OpenForms[0] : null;
         }
     }
 }

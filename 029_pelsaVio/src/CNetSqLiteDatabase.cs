@@ -11,6 +11,7 @@ using ELSAVIO.Common.Logging;
 using System.Runtime.InteropServices;
 using static ELSAVIO.Common.Dialogs.DialogsForm;
 using System.Diagnostics;
+using Dapper;
 
 namespace pelsaVio
 {
@@ -840,7 +841,7 @@ namespace pelsaVio
         /// <summary>
         /// Returns the reflection helper for a managed row type. Unknown types and null give null.
         /// </summary>
-        public object GetObjectSetters(Type oType)
+        public dynamic GetObjectSetters(Type oType)
         {
             object oRtn = null;
             if (oType != null)
@@ -1285,7 +1286,7 @@ namespace pelsaVio
             // taken from the first such group. \p{N} also matches non-ASCII numerals that
             // long.Parse may reject, and a run too long for a long overflows in Parse.
             List<long> layoutNames = Session
-                .Query<string>($"select {ColumnsCommonlyUsed.Name} from {aTable} where {ColumnsCommonlyUsed._ProjectId} == @projectId and {ColumnsCommonlyUsed.Name} like @name", new { projectId = projectId, name = $"{aNameColumnValue} (%)" })
+                .Query<string>($"select {ColumnsCommonlyUsed._Name} from {aTable} where {ColumnsCommonlyUsed._ProjectId} == @projectId and {ColumnsCommonlyUsed._Name} like @name", new { projectId = projectId, name = $"{aNameColumnValue} (%)" })
                 .ToList()
                 .FindAll(x => Regex.Match(x, PatternExistingName, RegexOptions.Singleline).Value.Any())
                 .Select(x => Regex.Match(Regex.Match(x, PatternExistingName, RegexOptions.Singleline).Value, PatternExistingNameNumber, RegexOptions.Singleline).Value)
@@ -1579,8 +1580,7 @@ namespace pelsaVio
                         dataRowLists.ForEach(x => x.SetAdded());
                     }
 
-                    // The copy is always writable and never the default, whatever the source was.
-                    setupRow[SetupsColumns._IsReadOnly.ToString()] = false;
+                    // The copy is never the default, whatever the source was.
                     setupRow[SetupsColumns._IsDefault.ToString()] = false;
                     setupRow[SetupsColumns._Id.ToString()] = setupNew;
                     strSetupId = setupNew;
@@ -1702,7 +1702,7 @@ namespace pelsaVio
                         // Unlike CopySetups, this leaves _IsReadOnly as it was in the master.
                         setupRow[SetupsColumns._IsDefault.ToString()] = false;
                         setupRow[SetupsColumns._Id.ToString()] = setupNew;
-                        setupRow[SetupsColumns._Project_Id.ToString()] = targetProjectId;
+                        setupRow[SetupsColumns._ProjectId.ToString()] = targetProjectId;
                         if (!string.IsNullOrWhiteSpace(setupName))
                         {
                             setupRow[SetupsColumns._Name.ToString()] = setupName;

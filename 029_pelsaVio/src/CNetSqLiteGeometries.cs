@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using ELSAVIO.CAD;
 using System.Data.SQLite;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
@@ -169,7 +168,7 @@ namespace pelsaVio
                 // New geometries get the current version (_VERSION2). The other record types still
                 // start at their own _VERSION1.
                 _lVersionNumber = _VERSION;
-                _Flags = ELSAVIO.Common.ProjectBrowserHelper.FlagsDefaultValue;
+                _Flags = ProjectBrowserHelper.FlagsDefaultValue;
                 _NameId = 3;// 3 is ""
             }
             #endregion
@@ -318,7 +317,7 @@ namespace pelsaVio
                 _fRotZ = 0;
                 _CoordinateType = 1401;
                 _lVersionNumber = _VERSION1;
-                _Flags = ELSAVIO.Common.ProjectBrowserHelper.FlagsDefaultValue;
+                _Flags = ProjectBrowserHelper.FlagsDefaultValue;
             }
             #endregion
         }
@@ -462,7 +461,7 @@ namespace pelsaVio
                 _szMasterNode1 = "";
                 _szMasterNode2 = "";
                 _lVersionNumber = _VERSION1;
-                _Flags = ELSAVIO.Common.ProjectBrowserHelper.FlagsDefaultValue;
+                _Flags = ProjectBrowserHelper.FlagsDefaultValue;
             }
             #endregion
         }
@@ -550,7 +549,7 @@ namespace pelsaVio
                 _bVisibility = false;
                 _ColorIndex = 0;
                 _lVersionNumber = _VERSION1;
-                _Flags = ELSAVIO.Common.ProjectBrowserHelper.FlagsDefaultValue;
+                _Flags = ProjectBrowserHelper.FlagsDefaultValue;
             }
             #endregion
         }
@@ -645,7 +644,7 @@ namespace pelsaVio
                 _bVisibility = false;
                 _ColorIndex = 0;
                 _lVersionNumber = _VERSION1;
-                _Flags = ELSAVIO.Common.ProjectBrowserHelper.FlagsDefaultValue;
+                _Flags = ProjectBrowserHelper.FlagsDefaultValue;
             }
             #endregion
         }
@@ -1367,7 +1366,7 @@ namespace pelsaVio
                                     szSubJoin = string.Format(" from {0}.{1}, {2}.{3}, main.{4} where {5}.{6}.{12} = {7}.{8}._Id and {9}.{10}._Id = main.{11}._Id", cItem.Key, ComponentsTableName, cItem.Key,
                                         GeometriesTableName, GeometriesTableName, cItem.Key,
                                        ComponentsTableName, cItem.Key, GeometriesTableName, cItem.Key, GeometriesTableName, GeometriesTableName,
-                                       ELSAVIO.Common.Database.ComponentsColumns.GeometryId.ToString());
+                                       ELSAVIO.Common.Database.ComponentsColumns._GeometryId.ToString());
                                 }
                                 else
                                 {
@@ -1376,7 +1375,7 @@ namespace pelsaVio
                                     // P.Components.<col> = P.Geometries._Id".
                                     szSubJoin = string.Format(" from {0}.{1}, {2}.{3} where {4}.{5}.{8} = {6}.{7}._Id", cItem.Key, ComponentsTableName, cItem.Key, GeometriesTableName,
                                       cItem.Key, ComponentsTableName, cItem.Key, GeometriesTableName,
-                                      ELSAVIO.Common.Database.ComponentsColumns.GeometryId.ToString());
+                                      ELSAVIO.Common.Database.ComponentsColumns._GeometryId.ToString());
                                 }
                                 stRequest = CNetSqLiteWrapper.BuildSqlQuery(CNetSqLiteWrapper.DefaultDatabaseName(), GeometriesTableName, szSubQueryKeys, cQueryValues, szFieldNames,
                                     ComponentsTableName, cItem.Key, szSubJoin);
@@ -1396,13 +1395,13 @@ namespace pelsaVio
                                     // main.Geometries, but adds no condition on it here.
                                     szSubJoin = string.Format(" from {0}.{1}, {2}.{3}, {4}.{5}, main.{6} where {7}.{8}._ComponentId = {9}.{10}._Id and {11}.{12}.{15} = {13}.{14}._Id", cItem.Key, NodesTableName, cItem.Key,
                                         ComponentsTableName, cItem.Key, GeometriesTableName, GeometriesTableName, cItem.Key, NodesTableName, cItem.Key,
-                                       ComponentsTableName, cItem.Key, ComponentsTableName, cItem.Key, GeometriesTableName, ELSAVIO.Common.Database.ComponentsColumns.GeometryId.ToString());
+                                       ComponentsTableName, cItem.Key, ComponentsTableName, cItem.Key, GeometriesTableName, ELSAVIO.Common.Database.ComponentsColumns._GeometryId.ToString());
                                 }
                                 else
                                 {
                                     szSubJoin = string.Format(" from {0}.{1}, {2}.{3} , {4}.{5} where {6}.{7}._ComponentId = {8}.{9}._Id and {10}.{11}.{14} = {12}.{13}._Id", cItem.Key, NodesTableName, cItem.Key,
                                          ComponentsTableName, cItem.Key, GeometriesTableName, cItem.Key, NodesTableName, cItem.Key,
-                                      ComponentsTableName, cItem.Key, ComponentsTableName, cItem.Key, GeometriesTableName, ELSAVIO.Common.Database.ComponentsColumns.GeometryId.ToString());
+                                      ComponentsTableName, cItem.Key, ComponentsTableName, cItem.Key, GeometriesTableName, ELSAVIO.Common.Database.ComponentsColumns._GeometryId.ToString());
                                 }
                                 stRequest = CNetSqLiteWrapper.BuildSqlQuery(CNetSqLiteWrapper.DefaultDatabaseName(), GeometriesTableName, szSubQueryKeys, cQueryValues, szFieldNames, NodesTableName, cItem.Key, szSubJoin);
                                 if (stRequest != null)
@@ -1417,13 +1416,13 @@ namespace pelsaVio
                                 {
                                     szSubJoin = string.Format(" from {0}.{1}, {2}.{3}, {4}.{5}, main.{6} where {7}.{8}._ComponentId = {9}.{10}._Id and {11}.{12}.{15} = {13}.{14}._Id", cItem.Key, LinesTableName, cItem.Key,
                                         ComponentsTableName, cItem.Key, GeometriesTableName, GeometriesTableName, cItem.Key, LinesTableName, cItem.Key,
-                                       ComponentsTableName, cItem.Key, ComponentsTableName, cItem.Key, GeometriesTableName, ELSAVIO.Common.Database.ComponentsColumns.GeometryId.ToString());
+                                       ComponentsTableName, cItem.Key, ComponentsTableName, cItem.Key, GeometriesTableName, ELSAVIO.Common.Database.ComponentsColumns._GeometryId.ToString());
                                 }
                                 else
                                 {
                                     szSubJoin = string.Format(" from {0}.{1}, {2}.{3}, {4}.{5} where {6}.{7}._ComponentId = {8}.{9}._Id and {10}.{11}.{14} = {12}.{13}._Id", cItem.Key, LinesTableName, cItem.Key,
                                          ComponentsTableName, cItem.Key, GeometriesTableName, cItem.Key, LinesTableName, cItem.Key,
-                                      ComponentsTableName, cItem.Key, ComponentsTableName, cItem.Key, GeometriesTableName, ELSAVIO.Common.Database.ComponentsColumns.GeometryId.ToString());
+                                      ComponentsTableName, cItem.Key, ComponentsTableName, cItem.Key, GeometriesTableName, ELSAVIO.Common.Database.ComponentsColumns._GeometryId.ToString());
                                 }
                                 stRequest = CNetSqLiteWrapper.BuildSqlQuery(CNetSqLiteWrapper.DefaultDatabaseName(), GeometriesTableName, szSubQueryKeys, cQueryValues, szFieldNames, LinesTableName, cItem.Key,
                                     szSubJoin);
@@ -1439,13 +1438,13 @@ namespace pelsaVio
                                 {
                                     szSubJoin = string.Format(" from {0}.{1}, {2}.{3}, {4}.{5}, main.{6} where {7}.{8}._ComponentId = {9}.{10}._Id and {11}.{12}.{15} = {13}.{14}._Id", cItem.Key, TrianglesTableName, cItem.Key,
                                         ComponentsTableName, cItem.Key, GeometriesTableName, GeometriesTableName, cItem.Key, TrianglesTableName, cItem.Key,
-                                       ComponentsTableName, cItem.Key, ComponentsTableName, cItem.Key, GeometriesTableName, ELSAVIO.Common.Database.ComponentsColumns.GeometryId.ToString());
+                                       ComponentsTableName, cItem.Key, ComponentsTableName, cItem.Key, GeometriesTableName, ELSAVIO.Common.Database.ComponentsColumns._GeometryId.ToString());
                                 }
                                 else
                                 {
                                     szSubJoin = string.Format(" from {0}.{1}, {2}.{3}, {4}.{5} where {6}.{7}._ComponentId = {8}.{9}._Id and {10}.{11}.{14} = {12}.{13}._Id", cItem.Key, TrianglesTableName, cItem.Key,
                                          ComponentsTableName, cItem.Key, GeometriesTableName, cItem.Key, TrianglesTableName, cItem.Key,
-                                      ComponentsTableName, cItem.Key, ComponentsTableName, cItem.Key, GeometriesTableName, ELSAVIO.Common.Database.ComponentsColumns.GeometryId.ToString());
+                                      ComponentsTableName, cItem.Key, ComponentsTableName, cItem.Key, GeometriesTableName, ELSAVIO.Common.Database.ComponentsColumns._GeometryId.ToString());
                                 }
                                 stRequest = CNetSqLiteWrapper.BuildSqlQuery(CNetSqLiteWrapper.DefaultDatabaseName(), GeometriesTableName, szSubQueryKeys, cQueryValues, szFieldNames,
                                     TrianglesTableName, cItem.Key, szSubJoin);

@@ -18,7 +18,6 @@ using System.Xml;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Logging;
 
-using ELSAVIO.Data.Business;
 
 namespace pelsaVio
 {

@@ -986,7 +986,7 @@ namespace pelsaVio
 
 	        // The X array is only stored for non-numeric axis types; for AxisType.Number the axis
 	        // is implied by XStart and XIncrement.
-	        if (Measurement.XAxisType != (int)AxisType.Number)
+	        if (Measurement.XAxisType != (int)AxisType.AXIS_EQUIDISTANT)
 	        {
 		        cNames.Add("XArray");
 		        cValues.Add(CNetSqLiteWrapper.ConvertFloatToByteArray(Measurement.XArray));
@@ -1040,7 +1040,7 @@ namespace pelsaVio
 					StringBuilder sbSqlRequest = CNetSqLiteWrapper.BuildUpdateRequest(strTable,
 					                                                                  cNames,
 					                                                                  cValues,
-					                                                                  ColumnsCommonlyUsed.Id.ToString(),
+					                                                                  ColumnsCommonlyUsed._Id.ToString(),
 					                                                                  Measurement.Id,
 					                                                                  sqLiteCommand.Parameters);
 					if (sbSqlRequest != null)
@@ -1158,7 +1158,7 @@ namespace pelsaVio
 
                         cMeasurement.Id = ManagedMeasurement.Id;
                         cMeasurement.Name = ManagedMeasurement.Name;
-                        cMeasurement.FunctionType = (FunctionType)ManagedMeasurement.FunctionType;
+                        cMeasurement.FunctionType = (ELSAVIO.Common.Enums.FunctionType)ManagedMeasurement.FunctionType;
                         cMeasurement.RespDofNegative = ManagedMeasurement.RespDofNegative;
                         cMeasurement.ResponseChannel = ManagedMeasurement.ResponseChannel;
                         cMeasurement.Response = ManagedMeasurement.Response;
@@ -2818,13 +2818,13 @@ namespace pelsaVio
                 _szName = "";
                 // Defaults mirror the column defaults where they exist: NameId 1, GroupName DBNull
                 // for a NULL group name.
-                _FunctionType = (int)ELSAVIO.Common.Enums.FunctionType.Unknown;
+                _FunctionType = (int)ELSAVIO.Common.Enums.FunctionType.FTYPE_UNKNOWN;
                 _boolRespDofNegative = false;
                 _sResponseChannel = -1;
                 _szResponse = "";
                 _sReferenceChannel = -1;
                 _szReference = "";
-                _XAxisType = (int)AxisType.Number;
+                _XAxisType = (int)AxisType.AXIS_EQUIDISTANT;
                 _fXStart = 0.0F;
                 _fXIncrement = 1.0F;
                 _szXDimension = "";
@@ -2833,11 +2833,11 @@ namespace pelsaVio
                 _bComplex = false;
                 _szYDimension = "";
                 _szUnitY = "";
-                _AverageType = (int)ELSAVIO.Common.Enums.AverageType.Off;
+                _AverageType = (int)ELSAVIO.Common.Enums.AverageType.AVG_UNKNOWN;
                 _fAveragingParameter = 0.0F;
                 _siAverages = 0;
                 _fOverlap = 0.0F;
-                _WindowType = (int)ELSAVIO.Common.Enums.WindowType.RectangularLinear;
+                _WindowType = (int)ELSAVIO.Common.Enums.WindowType.WIN_UNIFORM;
                 _fWindowParameter = 1.0F;
                 _szMeasurementTime = "";
                 _szTestId = "";
@@ -2854,9 +2854,9 @@ namespace pelsaVio
                 _szUnitZ = "";
                 _fwinForceExponentialParameter = 0.0F;
                 _fBandwidthCorrectionFactor = 1.0F;
-                _lOctaveType = (int)Octave.None;
+                _lOctaveType = (int)Octave.OCTAVE_OFF;
                 _lPower = 1;
-                _Overload = (int)RangeInfo.NoOverload;
+                _Overload = (int)RangeInfo.IN_RANGE;
                 _szStorageUnitX = "";
                 _szStorageUnitY = "";
                 _szClsidLoader = "";
@@ -2866,11 +2866,11 @@ namespace pelsaVio
                 _fCompressionFactor = 1.0F;
                 _bCheckOnUnicId = false;
                 _lFileSamples = 0;
-                _Usage = (int)InputUsage.NotUsed;
+                _Usage = (int)InputUsage.INPUT_INACTIVE;
                 _szSoftwareRevision = "";
                 _szOriginWorkspace = "";
                 _fdBRef = 0.0F;
-                _WeightingType= (int)ELSAVIO.Common.Enums.WeightingType.Off;
+                _WeightingType= (int)ELSAVIO.Common.Enums.WeightingType.WEIGHTING_OFF;
                 _fForceExponentialParameter = 0.0F;
                 _cSignalRange.Clear();
                 // The parameter list instance is kept and emptied, so references held to

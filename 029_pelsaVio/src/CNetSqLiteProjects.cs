@@ -384,7 +384,7 @@ namespace pelsaVio
                                     if (szSqlRequest != null)
                                     {
                                         szQuery = szSqlRequest.ToString();
-                                        cQueries.Add(szQuery, (int)ELSAVIO.Common.Database.ColumnsCommonlyUsed.projectid);
+                                        cQueries.Add(szQuery, (int)ELSAVIO.Common.Database.ColumnsCommonlyUsed._ProjectId);
                                         // The local-only path still fills a one-entry map keyed by
                                         // the session's database name, but it is not used again in
                                         // this method.
@@ -409,7 +409,7 @@ namespace pelsaVio
                                         if (szSqlRequest != null)
                                         {
                                             szQuery = szSqlRequest.ToString();
-                                            cQueries.Add(szQuery, (int)ELSAVIO.Common.Database.ColumnsCommonlyUsed.projectid);
+                                            cQueries.Add(szQuery, (int)ELSAVIO.Common.Database.ColumnsCommonlyUsed._ProjectId);
                                         }
                                         else
                                         {
@@ -590,7 +590,7 @@ namespace pelsaVio
                                 // Rows are matched on the projectid column name against
                                 // Project.Id, and values go into the command's parameters rather
                                 // than into the SQL text.
-                                cInsertStatement = CNetSqLiteWrapper.BuildUpdateRequest(strTable, cNames, cValues, ELSAVIO.Common.Database.ColumnsCommonlyUsed.projectid.ToString(), Project.Id, dbCommand.Parameters);
+                                cInsertStatement = CNetSqLiteWrapper.BuildUpdateRequest(strTable, cNames, cValues, ELSAVIO.Common.Database.ColumnsCommonlyUsed._Id.ToString(), Project.Id, dbCommand.Parameters);
                                 if (cInsertStatement != null)
                                 {
                                     strInsertStatement = cInsertStatement.ToString();

@@ -75,10 +75,9 @@ namespace pelsaVio
             // is always false, so it cannot signal that a table was created.
             if ((_Database != null) && (_Database.Session != null) && (CNetSqLiteWrapper.IsTableExists(_Database.Session, _strProjectsTable) == false))
             {
-                // The stored flag column is _Default. The queries below use _IsMaster and
-                // _IsChecked, which this statement does not create.
+                // The flag columns are the _IsMaster and _IsChecked the queries below read.
                 strQuery = "CREATE TABLE Projects" +
-                    " ( [_Id] TEXT, [_Default] BOOL(1,1) DEFAULT '0', " +
+                    " ( [_Id] TEXT, [_IsMaster] BOOL(1,1) DEFAULT '0', [_IsChecked] BOOL(1,1) DEFAULT '0', " +
                     "[_FullPathName] TEXT NOT NULL ON CONFLICT FAIL, CONSTRAINT [] PRIMARY KEY ([_Id]) ON CONFLICT FAIL)";
                 cCommand = new SQLiteCommand(strQuery, _Database.Session);
                 if (cCommand != null)

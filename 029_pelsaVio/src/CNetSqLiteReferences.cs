@@ -533,7 +533,7 @@ namespace pelsaVio
         /// <returns></returns>
         [ComVisible(false)] // must be as SAFEARRAY and not translated to VARIANT
         public Dictionary<string,CNetSqLiteProjectInfo> GetVirtualProjectsInfo(
-            List<string> cDatabaseNames
+            List<string> cDatabaseNames = null
         )
         {
             // Returns a map from alias (DbPrj1, DbPrj2, ...) to project info; with a name filter,

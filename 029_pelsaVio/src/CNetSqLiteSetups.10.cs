@@ -35,7 +35,7 @@ namespace pelsaVio
             cSetup.Creator = TT("Post Process");
             cSetup.Name = TT("Post Process");
             cSetup.WorkspacePrefixName = TT("MeasureData");
-            cSetup.NameId = (long)ProjectBrowserNameCodeEnum.POSTPROCESS;
+            cSetup.NameId = (long)ELSAVIO.Common.Database.NameIds.Post_Process;
             // The setup is passed by ref and its Id is read afterwards, so the id used for the
             // child rows is the one the setup holds after insertion.
             AddSqLiteSetup(ref cSetup, this.SetupsTableName);
@@ -47,7 +47,7 @@ namespace pelsaVio
             CManagedSqLiteAcquisition cAcquisition = new CManagedSqLiteAcquisition(szSetupId);
             cAcquisition.TriggerDelay = 0.0f;
             cAcquisition.GapFree = true;
-            cAcquisition.DataFormat = (long)AcquisitionFormat.ACQUISITION_INTEGER;
+            cAcquisition.DataFormat = (int)AcquisitionFormat.ACQUISITION_INTEGER;
             AddSqLiteAcquisition(ref cAcquisition, this.AcquisitionsTableName);
             //
             // Impacts
@@ -68,13 +68,13 @@ namespace pelsaVio
                 switch (i)
                 {
                     case 0:
-                        cInput.Usage = Convert.ToInt32(InputUsage.INPUT_MEASURE);
+                        cInput.Usage = Convert.ToInt32(InputUsage.INPUT_RESPONSE);
                         break;
                     case 1:
-                        cInput.Usage = Convert.ToInt32(InputUsage.INPUT_REFERENCE);
+                        cInput.Usage = Convert.ToInt32(InputUsage.INPUT_EXCITATION);
                         break;
                     default:
-                        cInput.Usage = Convert.ToInt32(InputUsage.INPUT_NOT_USED_FOR_MEASURE);
+                        cInput.Usage = Convert.ToInt32(InputUsage.INPUT_INACTIVE);
                         break;
                 }
                 AddSqLiteInputChannel(ref cInput, InputChannelsTableName);
@@ -97,7 +97,7 @@ namespace pelsaVio
             //  Processing
             //
             CManagedSqLiteProcessing cProcess = new CManagedSqLiteProcessing(szSetupId);
-            cProcess.MeasurementFunction = (long)FunctionType.FUNCTION_TIMESIG;
+            cProcess.MeasurementFunction = (int)FunctionType.FTYPE_TIME;
             // The average count and the compute average count are both set to 50, so the two stay
             // equal in this setup.
             cProcess.AverageNumber = 50;
@@ -141,7 +141,7 @@ namespace pelsaVio
             // so the same translation has to be used wherever this entry is matched.
             CManagedSqLiteSavingFunction cFunction
                 = new CManagedSqLiteSavingFunction(
-                    ELSAVIO.Common.Enums.EnumTranslate.Translate((long)FunctionType.FUNCTION_TIMESIG,  typeof(FunctionType)));
+                    ELSAVIO.Common.Enums.EnumTranslate.Translate((long)FunctionType.FTYPE_TIME,  typeof(FunctionType)));
             cSaving.MeasFunctions.Items.Add(cFunction);
             AddSqLiteSaving(ref cSaving, this.SavingsTableName);
             //ShockCapture
@@ -151,12 +151,12 @@ namespace pelsaVio
             //SineRed
             CManagedSqLiteSineRed cSineRed = new CManagedSqLiteSineRed(szSetupId);
             cSineRed.Name = TT("SinRed");
-            cSineRed.WindowType = (long)EnumWindowType.BlackmanHarris;
+            cSineRed.WindowType = (int)EnumWindowType.BlackmanHarris;
             AddSqLiteSineRed(ref cSineRed, this.SinRedsTableName);
             //Sound
             CManagedSqLiteSound cSound = new CManagedSqLiteSound(szSetupId);
             cSound.Name = TT("Sound");
-            cSound.MikePos = (long)EnumMikPos.LIN;
+            cSound.MikePos = (int)EnumMikPos.LIN;
             AddSqLiteSound(ref cSound, this.SoundsTableName);
             //Srs
             CManagedSqLiteSrs cSrs = new CManagedSqLiteSrs(szSetupId);
@@ -593,7 +593,7 @@ namespace pelsaVio
                 _bGeometry = false;
                 _bAutoMetadata = false;
                 _Master = (int)MeasMaster.MEASMASTER_MANUAL;
-                _DataSource = (int)ELSAVIO.Common.Enums.DataSource.DATASOURCE_INPUT;
+                _DataSource = (int)ELSAVIO.Common.Enums.DataSource.DATA_SRC_HARDWARE;
                 _DataMode = (int)MeasDataMode.MEASDATAMODE_ALL;
                 // The existing Parameters instance is emptied rather than replaced, so any
                 // reference to it that is held elsewhere stays valid.
@@ -603,7 +603,7 @@ namespace pelsaVio
                 _IsDefault = false;
                 _IsCreatorDefault = false;
                 _Flags = ProjectBrowserHelper.FlagsDefaultValue;
-                _NameId = (Int64)ProjectBrowserNameCodeEnum.NONE;
+                _NameId = (Int64)ELSAVIO.Common.Database.NameIds.None;
             }
         }
 
@@ -1096,7 +1096,7 @@ namespace pelsaVio
                 _szVirtualDatabaseName = "";
                 _szSerialNumber = "";
                 _szModel = "";
-                _InputMode = (int)ELSAVIO.Common.Enums.InputMode.INPUT_VOLTAGE;
+                _InputMode = (int)ELSAVIO.Common.Enums.InputMode.INPUTMODE_VOLTAGE;
                 // The default sensitivity of 1000 is read with calibration type "mV/EU" and unit
                 // "g", which means 1000 mV per g.
                 _fSensitivity = 1000.0f;

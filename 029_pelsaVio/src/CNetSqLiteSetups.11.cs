@@ -3,13 +3,8 @@ using System.Data.SQLite;
 using System.Data.Linq;
 using System.Windows.Forms;
 
-using mpNetBase;
-using mpNetBase.UI;
-using static mpNetBase.CManagedFunctions;
-using mpNetBase.CELSAVIO;
 using ELSAVIO.Common;
 using velleNo;
-using static velleNo.CCommonSqLite;
 
 namespace pelsaVio
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Diagnostics;
 
-using ELSAVIO;
 
 namespace pelsaVio
 {

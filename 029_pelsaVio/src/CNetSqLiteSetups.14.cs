@@ -5,7 +5,6 @@ using System.Xml.Linq;
 using System.Data.Linq.Mapping;
 using System.Xml.Serialization;
 
-using NfInterfaceRouting;
 using ELSAVIO.Common;
 using System.Data;
 

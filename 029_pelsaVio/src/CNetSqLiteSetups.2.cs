@@ -4,7 +4,6 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using mpCommonAssembly;
 using lorbeVio;
 
 namespace pelsaVio

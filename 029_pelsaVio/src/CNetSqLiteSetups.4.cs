@@ -1,7 +1,5 @@
 namespace pelsaVio
 {
-    using velleNo.SqLite;
-    using velleNo.SqLite.Setups;
     using ELSAVIO.Common.Logging;
     using System;
     using System.Collections.Generic;

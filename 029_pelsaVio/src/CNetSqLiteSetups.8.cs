@@ -1,6 +1,5 @@
 using System;
 using System.Data.SQLite;
-using ELSAVIO.Common.DataManagement;
 using ELSAVIO.Common.Logging;
 
 namespace pelsaVio
@@ -179,7 +178,7 @@ namespace pelsaVio
                             // Fields assigned before the failing one keep their values, and the
                             // rest stay at their defaults. The caller still gets a non-null,
                             // partly filled object and cannot tell it from a complete one.
-                            Logger.Error(ex, 17410u, "GetSqLiteShockCapture");
+                            Logger.Error(ex, 17410, "GetSqLiteShockCapture");
                         }
                     }
                 }
@@ -403,7 +402,7 @@ namespace pelsaVio
                         {
                             // The partly filled object is still returned after the error is
                             // logged.
-                            Logger.Error(ex, 17558u, "GetSqLiteRpm");
+                            Logger.Error(ex, 17558, "GetSqLiteRpm");
                         }
                     }
                 }
@@ -488,7 +487,7 @@ namespace pelsaVio
                         {
                             // The object is returned with whatever fields were set before the
                             // failure.
-                            Logger.Error(ex, 17615u, "GetSqLiteResampling");
+                            Logger.Error(ex, 17615, "GetSqLiteResampling");
                         }
                     }
                 }
@@ -570,7 +569,7 @@ namespace pelsaVio
                         catch (Exception ex)
                         {
                             // The partly filled result is still returned.
-                            Logger.Error(ex, 17671u, "GetSqLitePostAutomation");
+                            Logger.Error(ex, 17671, "GetSqLitePostAutomation");
                         }
                     }
                 }
@@ -801,7 +800,7 @@ namespace pelsaVio
                         catch (Exception ex)
                         {
                             // The partial result is returned after logging.
-                            Logger.Error(ex, 17830u, "GetSqLiteProcessing");
+                            Logger.Error(ex, 17830, "GetSqLiteProcessing");
                         }
                     }
                 }
@@ -895,7 +894,7 @@ namespace pelsaVio
                         catch (Exception ex)
                         {
                             // The partly filled object is returned after logging.
-                            Logger.Error(ex, 17895u, "GetSqLitePostProcessing");
+                            Logger.Error(ex, 17895, "GetSqLitePostProcessing");
                         }
                     }
                 }
@@ -1016,7 +1015,7 @@ namespace pelsaVio
                         catch (Exception ex)
                         {
                             // The partial result is returned after logging.
-                            Logger.Error(ex, 17975u, "GetSqLiteOctave");
+                            Logger.Error(ex, 17975, "GetSqLiteOctave");
                         }
                     }
                 }
@@ -1192,7 +1191,7 @@ namespace pelsaVio
                         catch (Exception ex)
                         {
                             // The partly filled channel is returned after logging.
-                            Logger.Error(ex, 18092u, "GetSqLiteInputChannel");
+                            Logger.Error(ex, 18092, "GetSqLiteInputChannel");
                         }
                     }
                 }
@@ -1318,7 +1317,7 @@ namespace pelsaVio
                         catch (Exception ex)
                         {
                             // The partial result is returned after logging.
-                            Logger.Error(ex, 18175u, "GetSqLiteTachoChannel");
+                            Logger.Error(ex, 18175, "GetSqLiteTachoChannel");
                         }
                     }
                 }

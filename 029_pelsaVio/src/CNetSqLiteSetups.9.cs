@@ -512,7 +512,7 @@ namespace pelsaVio
             // strWhat is inserted into the SQL text as part of a column name, not as a parameter,
             // so it must be one of the known column names. The default flag is compared against
             // the text '1'.
-            string strRequest = string.Format("select _{0} from {1} where {2} = '1'", strWhat, ELSAVIO.Common.Database.Table.Setups.ToString(), ELSAVIO.Common.Database.SetupsColumns.IsDefault.ToString());
+            string strRequest = string.Format("select _{0} from {1} where {2} = '1'", strWhat, ELSAVIO.Common.Database.Table.Setups.ToString(), ELSAVIO.Common.Database.SetupsColumns._IsDefault.ToString());
             if (_Database != null)
             {
                 session = _Database.Session;
@@ -605,11 +605,11 @@ namespace pelsaVio
                 // inputs keep the constructor's usage.
                 if (inputChannelNr == 0)
                 {
-                    _cSqLiteInputChannel.Usage = System.Convert.ToInt32(ELSAVIO.Common.Enums.InputUsage.LeftEar);
+                    _cSqLiteInputChannel.Usage = System.Convert.ToInt32(ELSAVIO.Common.Enums.InputUsage.INPUT_LEFT_EAR);
                 }
                 if (inputChannelNr == 1)
                 {
-                    _cSqLiteInputChannel.Usage = System.Convert.ToInt32(ELSAVIO.Common.Enums.InputUsage.RightEar);
+                    _cSqLiteInputChannel.Usage = System.Convert.ToInt32(ELSAVIO.Common.Enums.InputUsage.INPUT_RIGHT_EAR);
                 }
                 this.AddSqLiteInputChannel(ref _cSqLiteInputChannel, this.InputChannelsTableName);
 
@@ -662,10 +662,10 @@ namespace pelsaVio
             CNetSqLiteSetups.CManagedSqLiteProcessing cProcessing =
             new CNetSqLiteSetups.CManagedSqLiteProcessing(setupId)
             {
-                AverageType = Convert.ToInt32(ELSAVIO.Common.Enums.AverageType.Series),
+                AverageType = Convert.ToInt32(ELSAVIO.Common.Enums.AverageType.AVG_LINEAR),
                 AverageNumber = 50,
                 ComputeAverageNumber = 50,
-                MeasurementFunction = Convert.ToInt32(ELSAVIO.Common.Enums.FunctionType.Autospectrum),
+                MeasurementFunction = Convert.ToInt32(ELSAVIO.Common.Enums.FunctionType.FTYPE_AUTOPOWER),
                 RealTime = true,
             };
             this.AddSqLiteProcessing(ref cProcessing, this.ProcessingsTableName);
@@ -697,7 +697,7 @@ namespace pelsaVio
             };
             // The saving record lists the autospectrum by its translated function name. This
             // matches the measurement function that the processing record sets above.
-            cSaving.MeasFunctions.Items.Add(new CNetSqLiteSetups.CManagedSqLiteSavingFunction(ELSAVIO.Common.Enums.EnumTranslate.Translate((long)ELSAVIO.Common.Enums.FunctionType.Autospectrum, typeof(ELSAVIO.Common.Enums.FunctionType))));
+            cSaving.MeasFunctions.Items.Add(new CNetSqLiteSetups.CManagedSqLiteSavingFunction(ELSAVIO.Common.Enums.EnumTranslate.Translate((long)ELSAVIO.Common.Enums.FunctionType.FTYPE_AUTOPOWER, typeof(ELSAVIO.Common.Enums.FunctionType))));
             this.AddSqLiteSaving(ref cSaving, this.SavingsTableName);
 
             // 18. <ShockCapture />

@@ -6,11 +6,6 @@ using System.Windows.Forms;
 using SQLiteConnection = System.Data.SQLite.SQLiteConnection;
 using SQLiteCommand = System.Data.SQLite.SQLiteCommand;
 
-using fenvaRel;
-using mimeRo;
-using elroFen;
-using garveNia;
-using jalteRo;
 using zalteNia;
 using lorbeVio;
 using velleNo;

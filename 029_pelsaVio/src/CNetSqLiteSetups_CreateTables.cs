@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MPLibrary;
 using System.Text;
 using System.Data.SQLite;
 using System.Windows.Forms;
@@ -113,7 +112,7 @@ namespace pelsaVio
                         strFields = strFields.Replace("_Id TEXT", "_Id TEXT NOT NULL PRIMARY KEY");
 
                         // Replace the _NameId field with default SPECTRUM value version
-                        strFields = strFields.Replace("_NameId INT64", "_NameId INT64 NOT NULL DEFAULT " + ((int)enumNameId.SPECTRUM).ToString());
+                        strFields = strFields.Replace("_NameId INT64", "_NameId INT64 NOT NULL DEFAULT " + ((int)ELSAVIO.Common.Database.NameIds.GPSTracks).ToString());
 
                         // Add forign key on Workspace table
                         strFields += ", FOREIGN KEY (_WorkspaceId) REFERENCES Workspaces(_Id) on delete cascade on update cascade";
@@ -372,7 +371,7 @@ namespace pelsaVio
                             strFields = strFields.Replace("_ProjectId TEXT", "_ProjectId TEXT NOT NULL");
 
                             // Replace the _NameId field with default CREATOR value version
-                            strFields = strFields.Replace("_NameId INT64", "_NameId INT64 NOT NULL DEFAULT " + ((int)enumNameId.CREATOR).ToString());
+                            strFields = strFields.Replace("_NameId INT64", "_NameId INT64 NOT NULL DEFAULT " + ((int)ELSAVIO.Common.Database.NameIds.Setups).ToString());
 
                             strRequest += strFields;
                             // With bChildProject set to false, no reference to Projects is
@@ -509,7 +508,7 @@ namespace pelsaVio
                 // This must run after the Creator conversion above, because NameId is derived from
                 // the stored Creator. Only a NameId still equal to CREATOR is replaced; any other
                 // value is stored unchanged and also written back through ref.
-                if (Setup.NameId == (long)enumNameId.CREATOR)
+                if (Setup.NameId == (long)ELSAVIO.Common.Database.NameIds.Setups)
                     Setup.NameId = ProjectBrowserHelper.GetNameIdFromCreator(Setup.Creator);
                 lstValues.Add(Setup.NameId);
 

@@ -64,7 +64,7 @@ namespace pelsaVio
             public long Flags { get { return _Flags; } set { _Flags = value; } }
             [Column(Name = "_GroupBy")]
             public long GroupBy { get { return _GroupBy; } set { _GroupBy = value; } }
-            [Column(Name = "_DateTime")]
+            [Column(Name = "_CreationTimeUtc")]
             public DateTime CreationTimeUtc { get { return _CreationTimeUtc; } set { _CreationTimeUtc = value; } }
 
             /// <summary>
@@ -546,7 +546,7 @@ namespace pelsaVio
                         StringBuilder SqlBuilder = CNetSqLiteWrapper.BuildUpdateRequest(strTable,
                                                                              cNames,
                                                                              cValues,
-                                                                             ELSAVIO.Common.Database.ColumnsCommonlyUsed.Id.ToString(),
+                                                                             ELSAVIO.Common.Database.ColumnsCommonlyUsed._Id.ToString(),
                                                                              Workspace.Id,
                                                                              Command.Parameters);
                         if (SqlBuilder != null)

@@ -6,11 +6,8 @@ using System.Linq;
 using System.Windows.Forms;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Database;
-using ELSAVIO.Common.Database.Mapping;
 using ELSAVIO.Common.Enums;
 using ELSAVIO.Common.Logging;
-using ELSAVIO.Common.SignalObjects;
-using ELSAVIO.Common.Workspaces;
 using zalteNia;
 using velleNo;
 
@@ -57,16 +54,16 @@ namespace pelsaVio
             { FileDialogsType.ProjectOpen, _ofd },
             { FileDialogsType.ProjectOpenTemplate, _otfd },
             { FileDialogsType.ProjectAdd, _ofd },
-            { FileDialogsType.ProjectOpenView, _ofd },
+            { FileDialogsType.ProjectOpenViewer, _ofd },
             { FileDialogsType.ProjectSave, _sfd },
             { FileDialogsType.DataExImportWS, _ifd },
             { FileDialogsType.DataExExportWS,  _efd },
             { FileDialogsType.LoadSetup,  _lsfd },
             { FileDialogsType.SaveSetup,  _ssfd },
-            { FileDialogsType.LoadFormat, _lffd },
-            { FileDialogsType.SaveFormat, _sffd },
-            { FileDialogsType.LoadRecording,  _lrfd },
-            { FileDialogsType.SaveFilter, _sfilterfd }            
+            { FileDialogsType.LoadFormatBrowser, _lffd },
+            { FileDialogsType.SaveFormatBrowser, _sffd },
+            { FileDialogsType.AddLinkToRecording,  _lrfd },
+            { FileDialogsType.FilterSave, _sfilterfd }            
             #endregion
         };
 
@@ -79,17 +76,17 @@ namespace pelsaVio
             #region PROPERTIES WITH FILTERS
             { FileDialogsType.ProjectOpen, ProjectOpenFileDialogProperties }, 
             { FileDialogsType.ProjectOpenTemplate, ProjectOpenTemplateFileDialogProperties }, 
-            { FileDialogsType.ProjectOpenView, ProjectOpenFileDialogPropertiesViewer }, 
+            { FileDialogsType.ProjectOpenViewer, ProjectOpenFileDialogPropertiesViewer }, 
             { FileDialogsType.ProjectAdd, ProjectAddFileDialogProperties },
             { FileDialogsType.ProjectSave, ProjectSaveFileDialogProperties }, 
             { FileDialogsType.DataExImportWS, DataExImportWSFileDialogProperties }, 
             { FileDialogsType.DataExExportWS, DataExExportWSFileDialogProperties }, 
             { FileDialogsType.LoadSetup, LoadSetupFileDialogProperties }, 
             { FileDialogsType.SaveSetup, SaveSetupFileDialogProperties }, 
-            { FileDialogsType.LoadFormat, LoadFormatFileDialogProperties }, 
-            { FileDialogsType.SaveFormat, SaveFormatFileDialogProperties }, 
-            { FileDialogsType.LoadRecording, LoadRecordingFileDialogProperties },
-            { FileDialogsType.SaveFilter, SaveFilterFileDialogProperties }
+            { FileDialogsType.LoadFormatBrowser, LoadFormatFileDialogProperties }, 
+            { FileDialogsType.SaveFormatBrowser, SaveFormatFileDialogProperties }, 
+            { FileDialogsType.AddLinkToRecording, LoadRecordingFileDialogProperties },
+            { FileDialogsType.FilterSave, SaveFilterFileDialogProperties }
             #endregion
         };
 
@@ -604,7 +601,7 @@ namespace pelsaVio
             // later, and it stays as set by whichever of the shared-dialog users ran first.
             if (string.IsNullOrEmpty(_ofd.Filter))
             {
-                _ofd.Filter = FilterFunctions.CreateFilterString(FilterType.ProjectOpen, ref filterLoadersAll);
+                _ofd.Filter = FilterFunctions.CreateFilterString(FilterType.Open, ref filterLoadersAll);
             }
         }
 
@@ -631,7 +628,7 @@ namespace pelsaVio
             _ofd.Multiselect = true;
             if (string.IsNullOrEmpty(_ofd.Filter))
             {
-                _ofd.Filter = FilterFunctions.CreateFilterString(FilterType.ProjectOpen, ref filterLoadersAll);
+                _ofd.Filter = FilterFunctions.CreateFilterString(FilterType.Open, ref filterLoadersAll);
             }
         }
 
@@ -710,7 +707,7 @@ namespace pelsaVio
             _ofd.Multiselect = false;
             // Always replaces the shared _ofd filter with the viewer list. Later Open or Add
             // requests reuse that filter, because they only fill an empty one.
-            _ofd.Filter = FilterFunctions.CreateFilterString(FilterType.ProjectOpenViewer, ref filterLoadersAll);
+            _ofd.Filter = FilterFunctions.CreateFilterString(FilterType.Open, ref filterLoadersAll);
         }
 
         static void DataExExportWSFileDialogProperties()

@@ -5,9 +5,7 @@ using System.Data.SQLite;
 using System.Runtime.InteropServices;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Database;
-using ELSAVIO.Common.Database.Mapping;
 using ELSAVIO.Common.Logging;
-using ELSAVIO.Common.Workspaces;
 
 namespace pelsaVio
 {
@@ -131,7 +129,7 @@ namespace pelsaVio
             get
             {
                 // Name comes from the Table enum member, which must match the mapped table name.
-                return ((Table.Groups).ToString());
+                return ((Table._Groups).ToString());
             }
         }
 

@@ -25,14 +25,14 @@ namespace pelsaVio
 
         public enum measurementType
         {
-            Measurement,
-            Recorder
+            msChartMeasurementType,
+            msChartRecorderType
         }
 
         private static Dictionary<measurementType, string> measurementTypeStrings = new Dictionary<measurementType, string>()
         {
-            { measurementType.Measurement, "Measurement" },
-            { measurementType.Recorder, "RecorderChannel" }
+            { measurementType.msChartMeasurementType, "Measurement" },
+            { measurementType.msChartRecorderType, "RecorderChannel" }
         };
 
         /// <summary>
@@ -110,7 +110,7 @@ namespace pelsaVio
                 Close();
 
                 // Create XML
-                string idString = (measType == measurementType.Measurement) ? "MeasurementId" : "Id";
+                string idString = (measType == measurementType.msChartMeasurementType) ? "MeasurementId" : "Id";
                 
                 using (StringWriter txtWriter = new StringWriter())
                 {

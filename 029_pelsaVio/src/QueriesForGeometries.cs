@@ -1,4 +1,3 @@
-using mpCommonAssembly;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Database;
 using ELSAVIO.Common.Logging;
@@ -18,10 +17,10 @@ namespace pelsaVio
     public class QueriesForGeometries
     {
         // Geometries
-        private static readonly string SelectQuerySelectedGeometries = $"SELECT {Table.ReferenceProjects}.{ReferenceProjectsColumns.FullPathName}, {Table.ReferenceGeometries}.{ReferenceGeometriesColumns.Id} FROM {Table.ReferenceProjects}, {Table.ReferenceGeometries} WHERE {Table.ReferenceGeometries}.{ReferenceGeometriesColumns.IsSelected} = '1' AND {Table.ReferenceGeometries}.{ReferenceGeometriesColumns.ProjectId} = {Table.ReferenceProjects}.{ReferenceProjectsColumns.Id}";
-        private static readonly string SelectQueryCheckedGeometries = $"SELECT {Table.ReferenceGeometries}.{ReferenceGeometriesColumns.Id} FROM {Table.ReferenceGeometries} WHERE {Table.ReferenceGeometries}.{ReferenceGeometriesColumns.IsChecked} = '1'";
-        private static readonly string InsertQueryGeometry = $"INSERT INTO {Table.Geometries} ({GeometriesColumns.VersionNumber}, {GeometriesColumns.Id}, {GeometriesColumns.ProjectId}, {GeometriesColumns.Name}, {GeometriesColumns.CoordinateType}, {GeometriesColumns.MeasureModeCoordinates}, {GeometriesColumns.NameId}) VALUES (@{GeometriesColumns.VersionNumber}, @{GeometriesColumns.Id}, @{GeometriesColumns.ProjectId}, @{GeometriesColumns.Name}, @{GeometriesColumns.CoordinateType}, @{GeometriesColumns.MeasureModeCoordinates}, @{GeometriesColumns.NameId})";
-        private static readonly string UpdateQueryGeometry = $"UPDATE {Table.Geometries} SET {GeometriesColumns.VersionNumber}=@{GeometriesColumns.VersionNumber}, {GeometriesColumns.ProjectId}=@{GeometriesColumns.ProjectId}, {GeometriesColumns.Name}=@{GeometriesColumns.Name}, {GeometriesColumns.CoordinateType}=@{GeometriesColumns.CoordinateType}, {GeometriesColumns.MeasureModeCoordinates}=@{GeometriesColumns.MeasureModeCoordinates}, {GeometriesColumns.NameId}=@{GeometriesColumns.NameId} WHERE {GeometriesColumns.Id}=@{GeometriesColumns.Id}";
+        private static readonly string SelectQuerySelectedGeometries = $"SELECT {Table.Projects}.{ReferenceProjectsColumns._FullPathName}, {Table.Geometries}.{ReferenceGeometriesColumns._Id} FROM {Table.Projects}, {Table.Geometries} WHERE {Table.Geometries}.{ReferenceGeometriesColumns._IsSelected} = '1' AND {Table.Geometries}.{ReferenceGeometriesColumns._ProjectId} = {Table.Projects}.{ReferenceProjectsColumns._Id}";
+        private static readonly string SelectQueryCheckedGeometries = $"SELECT {Table.Geometries}.{ReferenceGeometriesColumns._Id} FROM {Table.Geometries} WHERE {Table.Geometries}.{ReferenceGeometriesColumns._IsChecked} = '1'";
+        private static readonly string InsertQueryGeometry = $"INSERT INTO {Table.Geometries} ({GeometriesColumns._VersionNumber}, {GeometriesColumns._Id}, {GeometriesColumns._ProjectId}, {GeometriesColumns._Name}, {GeometriesColumns._CoordinateType}, {GeometriesColumns._Flags}, {GeometriesColumns._NameId}) VALUES (@{GeometriesColumns._VersionNumber}, @{GeometriesColumns._Id}, @{GeometriesColumns._ProjectId}, @{GeometriesColumns._Name}, @{GeometriesColumns._CoordinateType}, @{GeometriesColumns._Flags}, @{GeometriesColumns._NameId})";
+        private static readonly string UpdateQueryGeometry = $"UPDATE {Table.Geometries} SET {GeometriesColumns._VersionNumber}=@{GeometriesColumns._VersionNumber}, {GeometriesColumns._ProjectId}=@{GeometriesColumns._ProjectId}, {GeometriesColumns._Name}=@{GeometriesColumns._Name}, {GeometriesColumns._CoordinateType}=@{GeometriesColumns._CoordinateType}, {GeometriesColumns._Flags}=@{GeometriesColumns._Flags}, {GeometriesColumns._NameId}=@{GeometriesColumns._NameId} WHERE {GeometriesColumns._Id}=@{GeometriesColumns._Id}";
 
         /// <summary>
         /// Inserts the geometry when it is new and not deleted, otherwise updates the row with the
@@ -37,24 +36,24 @@ namespace pelsaVio
                     command.CommandText = InsertQueryGeometry;
                     // The Flags parameter has no placeholder in either statement, so its value
                     // does not reach the row.
-                    command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns.Flags.ToString(), ProjectBrowserHelper.FlagsDefaultValue));
+                    command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns._Flags.ToString(), ProjectBrowserHelper.FlagsDefaultValue));
                     // New rows get the fixed NameId 3 and CoordinateType 1401 instead of the
                     // geometry's own values.
-                    command.Parameters.Add(new SQLiteParameter("@" + GeometriesColumns.NameId.ToString(), 3));
-                    command.Parameters.Add(new SQLiteParameter("@" + GeometriesColumns.CoordinateType.ToString(), 1401));
+                    command.Parameters.Add(new SQLiteParameter("@" + GeometriesColumns._NameId.ToString(), 3));
+                    command.Parameters.Add(new SQLiteParameter("@" + GeometriesColumns._CoordinateType.ToString(), 1401));
                 }
                 else
                 {
                     // Update
                     command.CommandText = UpdateQueryGeometry;
-                    command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns.Flags.ToString(), geometry.Flags));
-                    command.Parameters.Add(new SQLiteParameter("@" + GeometriesColumns.NameId.ToString(), geometry.NameId));
-                    command.Parameters.Add(new SQLiteParameter("@" + GeometriesColumns.CoordinateType.ToString(), (int)geometry.CoordinateType));
+                    command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns._Flags.ToString(), geometry.Flags));
+                    command.Parameters.Add(new SQLiteParameter("@" + GeometriesColumns._NameId.ToString(), geometry.NameId));
+                    command.Parameters.Add(new SQLiteParameter("@" + GeometriesColumns._CoordinateType.ToString(), (int)geometry.CoordinateType));
                 }
-                command.Parameters.Add(new SQLiteParameter("@" + GeometriesColumns.VersionNumber.ToString(), geometry.VersionNumber));
-                command.Parameters.Add(new SQLiteParameter("@" + GeometriesColumns.Id.ToString(), geometry.Id));
-                command.Parameters.Add(new SQLiteParameter("@" + GeometriesColumns.ProjectId.ToString(), projectId));
-                command.Parameters.Add(new SQLiteParameter("@" + GeometriesColumns.Name.ToString(), geometry.Name));
+                command.Parameters.Add(new SQLiteParameter("@" + GeometriesColumns._VersionNumber.ToString(), geometry.VersionNumber));
+                command.Parameters.Add(new SQLiteParameter("@" + GeometriesColumns._Id.ToString(), geometry.Id));
+                command.Parameters.Add(new SQLiteParameter("@" + GeometriesColumns._ProjectId.ToString(), projectId));
+                command.Parameters.Add(new SQLiteParameter("@" + GeometriesColumns._Name.ToString(), geometry.Name));
                 command.ExecuteNonQuery();
                 return true;
             }
@@ -78,21 +77,21 @@ namespace pelsaVio
                 List<string> geoList = new List<string>();
                 List<string> ffList = new List<string>();
                 // Quotes are doubled because the id is put into the SQL text directly.
-                var queryMode = $"SELECT {ShapesColumns.GeometryId.ToString()}, {ShapesColumns.FarfieldId.ToString()} from {Table.Shapes.ToString()} WHERE {ShapesColumns.ModeId.ToString()} = '{modeId?.Replace("'", "''")}'";
+                var queryMode = $"SELECT {ShapesColumns._Component.ToString()}, {ShapesColumns._Node.ToString()} from {Table.Shapes.ToString()} WHERE {ShapesColumns._ModeId.ToString()} = '{modeId?.Replace("'", "''")}'";
                 using (DataTable modesTable = DBH.GetDataTable(queryMode, modesDbConnectionString))
                 {
                     if ((modesTable != null) && (modesTable.Rows != null) && (modesTable.Rows.Count > 0))
                     {
                         foreach (DataRow row in modesTable.Rows)
                         {
-                            var id1 = row[ShapesColumns.GeometryId.ToString()].ToString();
+                            var id1 = row[ShapesColumns._Component.ToString()].ToString();
                             // Duplicates are skipped so each geometry file and each far-field id
                             // is listed once.
                             if (!geoList.Contains(id1))
                             {
                                 geoList.Add(id1);
                             }
-                            var id2 = row[ShapesColumns.FarfieldId.ToString()].ToString();
+                            var id2 = row[ShapesColumns._Node.ToString()].ToString();
                             if (!ffList.Contains(id2))
                             {
                                 ffList.Add(id2);
@@ -114,7 +113,7 @@ namespace pelsaVio
                 {
                     // The shape's geometry reference is matched to a component by filename with
                     // LIKE, so '%' or '_' in a name act as wildcards.
-                    selectQueryGeometriesOfMode = $"SELECT {ComponentsColumns.Id.ToString()} from {Table.Components.ToString()} WHERE {ComponentsColumns.Filename.ToString()} like '{geoList[0].Replace("'", "''")}'";
+                    selectQueryGeometriesOfMode = $"SELECT {ComponentsColumns._Id.ToString()} from {Table.Components.ToString()} WHERE {ComponentsColumns._Name.ToString()} like '{geoList[0].Replace("'", "''")}'";
                 }
                 else
                 {
@@ -122,12 +121,12 @@ namespace pelsaVio
                     {
                         if (string.IsNullOrWhiteSpace(selectQueryGeometriesOfMode))
                         {
-                            selectQueryGeometriesOfMode = $"SELECT {ComponentsColumns.Id.ToString()} from {Table.Components.ToString()} WHERE {ComponentsColumns.Filename.ToString()} like '{id.Replace("'", "''")}'";
+                            selectQueryGeometriesOfMode = $"SELECT {ComponentsColumns._Id.ToString()} from {Table.Components.ToString()} WHERE {ComponentsColumns._Name.ToString()} like '{id.Replace("'", "''")}'";
                         }
                         else
                         {
                             // Several geometry files are combined into one query joined by OR.
-                            selectQueryGeometriesOfMode += $" OR {ComponentsColumns.Filename.ToString()} like '{id.Replace("'", "''")}'";
+                            selectQueryGeometriesOfMode += $" OR {ComponentsColumns._Name.ToString()} like '{id.Replace("'", "''")}'";
                         }
                     }
                 }
@@ -143,7 +142,7 @@ namespace pelsaVio
                     {
                         foreach (DataRow row in modesTable.Rows)
                         {
-                            var id = row[ComponentsColumns.Id.ToString()].ToString();
+                            var id = row[ComponentsColumns._Id.ToString()].ToString();
                             if (ignoreChecked)
                             {
                                 if (!geometriesIds.Contains(id))
@@ -193,14 +192,14 @@ namespace pelsaVio
                     foreach (var id in geometriesIds)
                     {
                         List<string> geoNodesList = new List<string>();
-                        string queryGeoNodes = $"SELECT {NodesColumns.Pos_Id.ToString()} from {Table.GeometryNodes.ToString()} WHERE {NodesColumns.GeometryId.ToString()} = '{id.Replace("'", "''")}'";
+                        string queryGeoNodes = $"SELECT {NodesColumns._Name.ToString()} from {Table.Nodes.ToString()} WHERE {NodesColumns._GeometryId.ToString()} = '{id.Replace("'", "''")}'";
                         using (DataTable geoNodesTable = DBH.GetDataTable(queryGeoNodes, modesDbConnectionString))
                         {
                             if ((geoNodesTable != null) && (geoNodesTable.Rows != null) && (geoNodesTable.Rows.Count > 0))
                             {
                                 foreach (DataRow row in geoNodesTable.Rows)
                                 {
-                                    var nodeId = row[NodesColumns.Pos_Id.ToString()].ToString();
+                                    var nodeId = row[NodesColumns._Name.ToString()].ToString();
                                     geoNodesList.Add(nodeId);
                                 }
                             }
@@ -250,8 +249,8 @@ namespace pelsaVio
 
                     foreach (DataRow row in geoProjectsTable.Rows)
                     {
-                        var dbFilename = row[ReferenceProjectsColumns.FullPathName.ToString()].ToString();
-                        var geoId = row[ReferenceGeometriesColumns.Id.ToString()].ToString();
+                        var dbFilename = row[ReferenceProjectsColumns._FullPathName.ToString()].ToString();
+                        var geoId = row[ReferenceGeometriesColumns._Id.ToString()].ToString();
                         geometries.Add(dbFilename, geoId);
                     }
                 }
@@ -286,7 +285,7 @@ namespace pelsaVio
 
                     foreach (DataRow row in geoTable.Rows)
                     {
-                        var geoId = row[ReferenceGeometriesColumns.Id.ToString()].ToString();
+                        var geoId = row[ReferenceGeometriesColumns._Id.ToString()].ToString();
                         geometries.Add(geoId);
                     }
                 }

@@ -21,7 +21,7 @@ namespace pelsaVio
             CNetSqLiteCollection measurements = new CNetSqLiteCollection();
             try
             {
-                string query = $"select {Table.ReferenceProjects}.{ReferenceProjectsColumns.FullPathName}, {Table.ReferenceMeasurements}.{ReferenceMeasurementsColumns.Id} from {Table.ReferenceProjects}, {Table.ReferenceWorkspaces}, {Table.ReferenceMeasurements} where {Table.ReferenceMeasurements}.{ReferenceMeasurementsColumns.IsSelected} = '1' and {Table.ReferenceMeasurements}.{ReferenceMeasurementsColumns.WorkspaceId} = {Table.ReferenceWorkspaces}._Id and {Table.ReferenceWorkspaces}.{ReferenceWorkspacesColumns.ProjectId} = {Table.ReferenceProjects}.{ReferenceProjectsColumns.Id}";
+                string query = $"select {Table.Projects}.{ReferenceProjectsColumns._FullPathName}, {Table.Measurements}.{ReferenceMeasurementsColumns._Id} from {Table.Projects}, {Table.Workspaces}, {Table.Measurements} where {Table.Measurements}.{ReferenceMeasurementsColumns._IsSelected} = '1' and {Table.Measurements}.{ReferenceMeasurementsColumns._WorkspaceId} = {Table.Workspaces}._Id and {Table.Workspaces}.{ReferenceWorkspacesColumns._ProjectId} = {Table.Projects}.{ReferenceProjectsColumns._Id}";
 
                 using (SQLiteConnection connection = new SQLiteConnection(DBH.GetReferenceDatabaseConnectionString(), true))
                 {
@@ -38,10 +38,10 @@ namespace pelsaVio
                                 {
                                     object currentDb = new object();
                                     // Rows missing either column are skipped.
-                                    if (row.TryGetValue(ReferenceProjectsColumns.FullPathName.ToString(), out currentDb))
+                                    if (row.TryGetValue(ReferenceProjectsColumns._FullPathName.ToString(), out currentDb))
                                     {
                                         object currentId = new object();
-                                        if (row.TryGetValue(ReferenceMeasurementsColumns.Id.ToString(), out currentId))
+                                        if (row.TryGetValue(ReferenceMeasurementsColumns._Id.ToString(), out currentId))
                                         {
                                             measurements.Add(Convert.ToString(currentDb), Convert.ToString(currentId));
                                         }

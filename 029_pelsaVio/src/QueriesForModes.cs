@@ -22,7 +22,7 @@ namespace pelsaVio
             CNetSqLiteCollection modes = new CNetSqLiteCollection();
             try
             {
-                string query = $"select {Table.ReferenceProjects}.{ReferenceProjectsColumns.FullPathName}, {Table.ReferenceModes}.{ReferenceModesColumns.Id} from {Table.ReferenceProjects}, {Table.ReferenceModes}, {Table.ReferenceWorkspaces} where {Table.ReferenceModes}.{ReferenceModesColumns.IsSelected} = '1' and {Table.ReferenceModes}.{ReferenceModesColumns.WorkspaceId} = {Table.ReferenceWorkspaces}.{ReferenceWorkspacesColumns.Id} and {Table.ReferenceWorkspaces}.{ReferenceWorkspacesColumns.ProjectId} = {Table.ReferenceProjects}.{ReferenceProjectsColumns.Id}";
+                string query = $"select {Table.Projects}.{ReferenceProjectsColumns._FullPathName}, {Table.Modes}.{ReferenceModesColumns._Id} from {Table.Projects}, {Table.Modes}, {Table.Workspaces} where {Table.Modes}.{ReferenceModesColumns._IsSelected} = '1' and {Table.Modes}.{ReferenceModesColumns._WorkspaceId} = {Table.Workspaces}.{ReferenceWorkspacesColumns._Id} and {Table.Workspaces}.{ReferenceWorkspacesColumns._ProjectId} = {Table.Projects}.{ReferenceProjectsColumns._Id}";
                 using (SQLiteConnection connection = new SQLiteConnection(DBH.GetReferenceDatabaseConnectionString(), true))
                 {
                     connection.Open();
@@ -37,10 +37,10 @@ namespace pelsaVio
                                 foreach (CNetSqLiteMapper.DapperRow row in rows)
                                 {
                                     object currentDb = new object();
-                                    if (row.TryGetValue(ReferenceProjectsColumns.FullPathName.ToString(), out currentDb))
+                                    if (row.TryGetValue(ReferenceProjectsColumns._FullPathName.ToString(), out currentDb))
                                     {
                                         object currentId = new object();
-                                        if (row.TryGetValue(ReferenceModesColumns.Id.ToString(), out currentId))
+                                        if (row.TryGetValue(ReferenceModesColumns._Id.ToString(), out currentId))
                                         {
                                             modes.Add(Convert.ToString(currentDb), Convert.ToString(currentId));
                                         }
@@ -64,7 +64,7 @@ namespace pelsaVio
         /// it. Returns false for rows from other tables, an empty id, no matching project or an
         /// error.
         /// </summary>
-        public static bool GetModeInformation(DataRow mode, out string modeId, out string modeFilename)
+        public static bool GetModeInformation(DataRow mode, ref string modeId, ref string modeFilename)
         {
             bool res = false;
             modeId = string.Empty;
@@ -77,7 +77,7 @@ namespace pelsaVio
                     return res;
                 }
 
-                modeId = Convert.ToString(mode[ModesColumns.Id.ToString()]);
+                modeId = Convert.ToString(mode[ModesColumns._Id.ToString()]);
                 if (string.IsNullOrEmpty(modeId))
                 {
                     return res;
@@ -100,7 +100,7 @@ namespace pelsaVio
                                 foreach (CNetSqLiteMapper.DapperRow row in rows)
                                 {
                                     object currentDb = new object();
-                                    if (row.TryGetValue(ReferenceProjectsColumns.FullPathName.ToString(), out currentDb))
+                                    if (row.TryGetValue(ReferenceProjectsColumns._FullPathName.ToString(), out currentDb))
                                     {
                                         modeFilename = Convert.ToString(currentDb);
                                         res = true;

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text;
-using ELSAVIO.Common.Framework;
 using System.Data.SQLite;
 
 namespace pelsaVio

@@ -5,8 +5,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Logging;
-using CALDAZA.Tools.Common.MessageBox;
-using CALDAZA.Tools.Common.Precondition;
 
 namespace pelsaVio
 {
@@ -23,7 +21,7 @@ namespace pelsaVio
 			
 			// Matches only backups named after FileName plus two underscore-separated stamp
 			// fields, so other files in the folder are never touched.
-			string[] filesBackup = Directory.GetFiles(FileDialogs.CWF, FileName + "_????????_??????.SOP5_Backup");
+			string[] filesBackup = Directory.GetFiles(FileDialogs.CWF, FileName + "_????????_??????.sop5_Backup");
 			int count = filesBackup.Count();
 			if (count > optionNumKeptBackupFiles)
 			{

@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
-using ELSAVIO.Common.Framework;
 using ELSAVIO.Common.Database;
 using System.Data.SQLite;
 
@@ -205,6 +204,7 @@ namespace pelsaVio
                             }
 
                             strQuery = sbQuery.ToString();
+                            cQueries.Add(strQuery, 1);
 
                             cVirtualProjects = new Dictionary<string, CNetSqLiteProjectInfo>();
                             cVirtualProjects.Add(database.Database, new CNetSqLiteProjectInfo());
@@ -226,6 +226,7 @@ namespace pelsaVio
                                 }
 
                                 strUnion = sbQuery.ToString();
+                                cQueries.Add(strUnion, 1);
                             }
 
                             #region header and channels
@@ -264,6 +265,7 @@ namespace pelsaVio
                                 }
 
                                 strQuery = sbQuery.ToString();
+                                cQueries.Add(strQuery, 2);
                                 #endregion
                             }
                             #endregion

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Logging;
+using Database = ELSAVIO.Common.Database;
 using lorbeVio;
 
 namespace pelsaVio
@@ -21,17 +22,17 @@ public class SQLiteMeasurement
             string selectClauses = string.Format("{0}.*, {1}.{2} AS _WorkspaceName",
                                                  Database.Table.Measurements,
 					                             Database.Table.Workspaces,
-                                                 Database.WorkspacesColumns.Name);
+                                                 Database.WorkspacesColumns._Name);
 
             // The id is put into the SQL text, so single quotes are doubled. A null id becomes an
             // empty string and matches no row.
             string query = string.Format("SELECT {6} FROM {0}, {1} WHERE {0}.{4} = {1}.{5} AND {0}.{2} = '{3}' ",
                                          Database.Table.Measurements,
 		                                 Database.Table.Workspaces,
-		                                 Database.MeasurementsColumns.Id,
+		                                 Database.MeasurementsColumns._Id,
                                          (measurementId ?? string.Empty).Replace("'", "''"),
 		                                 Database.MeasurementsColumns.Workspace,
-		                                 Database.WorkspacesColumns.Id,
+		                                 Database.WorkspacesColumns._Id,
                                          selectClauses);
 
             Logger.Info(query);
@@ -96,7 +97,7 @@ public class SQLiteMeasurement
                 }
 
                 // Id is always taken from the row, even if the reflection copy could not set it.
-                measurement.Id = mRow[Database.MeasurementsColumns.Id.ToString()].ToString();
+                measurement.Id = mRow[Database.MeasurementsColumns._Id.ToString()].ToString();
             }
 
             return measurement;

@@ -6,6 +6,7 @@ using System.Linq;
 using lorbeVio;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Logging;
+using Database = ELSAVIO.Common.Database;
 using Logger = ELSAVIO.Common.Logging.Logger;
 
 namespace pelsaVio
@@ -19,13 +20,13 @@ public class SQLiteQueriesCalibrationTool
     /// Parameter names equal the column names, so "@" + column binds to these placeholders.
     /// </summary>
     private static readonly string UpdateQuerySensitivity = string.Format("UPDATE {2} SET {0}=@{0} WHERE {1}=@{1}",
-                                                                Database.TransducersColumns.Sensitivity,
-                                                                Database.TransducersColumns.Id,
+                                                                Database.TransducersColumns._Sensitivity,
+                                                                Database.TransducersColumns._Id,
 								                                Database.Table.Transducers);
 
     private static readonly string UpdateQueryOffset = string.Format("UPDATE {2} SET {0}=@{0} WHERE {1}=@{1}",
-                                                                Database.InputChannelsColumns.Offset,
-                                                                Database.InputChannelsColumns.Id,
+                                                                Database.InputChannelsColumns._Offset,
+                                                                Database.InputChannelsColumns._Id,
 								                                Database.Table.InputChannels);
 
     /// <summary>
@@ -52,8 +53,8 @@ public class SQLiteQueriesCalibrationTool
                         cmd.Transaction = trans;
                         cmd.CommandText = UpdateQuerySensitivity;
                         // The value is stored as given, in mV/Pa according to the summary.
-                        cmd.Parameters.Add(new SQLiteParameter("@" + Database.TransducersColumns.Sensitivity, sensitivity));
-                        cmd.Parameters.Add(new SQLiteParameter("@" + Database.TransducersColumns.Id, transducerId));
+                        cmd.Parameters.Add(new SQLiteParameter("@" + Database.TransducersColumns._Sensitivity, sensitivity));
+                        cmd.Parameters.Add(new SQLiteParameter("@" + Database.TransducersColumns._Id, transducerId));
                         cmd.ExecuteNonQuery();
                     }
                     trans.Commit();
@@ -86,8 +87,8 @@ public class SQLiteQueriesCalibrationTool
                         Logger.Debug(string.Format("Set offset = {0} for input channel with id {1}", offset, inputChannelId));
                         cmd.Transaction = trans;
                         cmd.CommandText = UpdateQueryOffset;
-                        cmd.Parameters.Add(new SQLiteParameter("@" + Database.InputChannelsColumns.Offset, offset));
-                        cmd.Parameters.Add(new SQLiteParameter("@" + Database.InputChannelsColumns.Id, inputChannelId));
+                        cmd.Parameters.Add(new SQLiteParameter("@" + Database.InputChannelsColumns._Offset, offset));
+                        cmd.Parameters.Add(new SQLiteParameter("@" + Database.InputChannelsColumns._Id, inputChannelId));
                         cmd.ExecuteNonQuery();
                     }
                     trans.Commit();
@@ -130,8 +131,8 @@ public class SQLiteQueriesCalibrationTool
                             Logger.Debug(string.Format("Set offset = {0} for input channel with id {1}", offset, inputChannelId));
                             cmd.Transaction = trans;
                             cmd.CommandText = UpdateQueryOffset;
-                            cmd.Parameters.Add(new SQLiteParameter("@" + Database.InputChannelsColumns.Offset, offset));
-                            cmd.Parameters.Add(new SQLiteParameter("@" + Database.InputChannelsColumns.Id, inputChannelId));
+                            cmd.Parameters.Add(new SQLiteParameter("@" + Database.InputChannelsColumns._Offset, offset));
+                            cmd.Parameters.Add(new SQLiteParameter("@" + Database.InputChannelsColumns._Id, inputChannelId));
                             cmd.ExecuteNonQuery();
                         }
                     }
@@ -165,8 +166,8 @@ public class SQLiteQueriesCalibrationTool
                             Logger.Debug(string.Format("Set offset = {0} for input channel with id {1}", offset, inputChannelId));
                             cmd.Transaction = trans;
                             cmd.CommandText = UpdateQueryOffset;
-                            cmd.Parameters.Add(new SQLiteParameter("@" + Database.InputChannelsColumns.Offset, offset));
-                            cmd.Parameters.Add(new SQLiteParameter("@" + Database.InputChannelsColumns.Id, inputChannelId));
+                            cmd.Parameters.Add(new SQLiteParameter("@" + Database.InputChannelsColumns._Offset, offset));
+                            cmd.Parameters.Add(new SQLiteParameter("@" + Database.InputChannelsColumns._Id, inputChannelId));
                             cmd.ExecuteNonQuery();
                         }
                     }

@@ -11,93 +11,93 @@ namespace pelsaVio
     public static class SQLiteQueriesGeometryEditor
     {
         internal static readonly string DeleteQueryComponent =
-            $"DELETE FROM {Table.Components} WHERE {ComponentsColumns.Id}=@{ComponentsColumns.Id}";
+            $"DELETE FROM {Table.Components} WHERE {ComponentsColumns._Id}=@{ComponentsColumns._Id}";
 
         internal static readonly string DeleteQueryNodes =
-            $"DELETE FROM {Table.Nodes} WHERE {NodesColumns.Id}=@{NodesColumns.Id}";
+            $"DELETE FROM {Table.Nodes} WHERE {NodesColumns._Id}=@{NodesColumns._Id}";
 
         internal static readonly string DeleteQueryLines =
-            $"DELETE FROM {Table.Lines} WHERE {LinesColumns.Id}=@{LinesColumns.Id}";
+            $"DELETE FROM {Table.Lines} WHERE {LinesColumns._Id}=@{LinesColumns._Id}";
 
         internal static readonly string DeleteQueryTriangles =
-            $"DELETE FROM {Table.Triangles} WHERE {TrianglesColumns.Id}=@{TrianglesColumns.Id}";
+            $"DELETE FROM {Table.Triangles} WHERE {TrianglesColumns._Id}=@{TrianglesColumns._Id}";
 
         private static readonly string InsertQueryComponent =
-            $"INSERT INTO {Table.Components} ({ComponentsColumns.VersionNumber}, {ComponentsColumns.Id}, " +
-            $"{ComponentsColumns.GeometryId}, {ComponentsColumns.Name}, {ComponentsColumns.ChildCount}, " +
-            $"{ComponentsColumns.ColorIndex}, {ComponentsColumns.ShowLabel}, {ComponentsColumns.X}, " +
-            $"{ComponentsColumns.Y}, {ComponentsColumns.Z}, {ComponentsColumns.RotationX}, " +
-            $"{ComponentsColumns.RotationY}, {ComponentsColumns.RotationZ}, {ComponentsColumns.CoordinateType}, " +
-            $"{ComponentsColumns.Flags}) " +
-            $"VALUES (@{ComponentsColumns.VersionNumber}, @{ComponentsColumns.Id}, @{ComponentsColumns.GeometryId}, " +
-            $"@{ComponentsColumns.Name}, @{ComponentsColumns.ChildCount}, @{ComponentsColumns.ColorIndex}, " +
-            $"@{ComponentsColumns.ShowLabel}, @{ComponentsColumns.X}, @{ComponentsColumns.Y}, @{ComponentsColumns.Z}, " +
-            $"@{ComponentsColumns.RotationX}, @{ComponentsColumns.RotationY}, @{ComponentsColumns.RotationZ}, " +
-            $"@{ComponentsColumns.CoordinateType}, @{ComponentsColumns.Flags})";
+            $"INSERT INTO {Table.Components} ({ComponentsColumns._VersionNumber}, {ComponentsColumns._Id}, " +
+            $"{ComponentsColumns._GeometryId}, {ComponentsColumns._Name}, {ComponentsColumns._Visibility}, " +
+            $"{ComponentsColumns._ColorIndex}, {ComponentsColumns._ShowLabel}, {ComponentsColumns._X}, " +
+            $"{ComponentsColumns._Y}, {ComponentsColumns._Z}, {ComponentsColumns._RotX}, " +
+            $"{ComponentsColumns._RotY}, {ComponentsColumns._RotZ}, {ComponentsColumns._CoordinateType}, " +
+            $"{ComponentsColumns._Flags}) " +
+            $"VALUES (@{ComponentsColumns._VersionNumber}, @{ComponentsColumns._Id}, @{ComponentsColumns._GeometryId}, " +
+            $"@{ComponentsColumns._Name}, @{ComponentsColumns._Visibility}, @{ComponentsColumns._ColorIndex}, " +
+            $"@{ComponentsColumns._ShowLabel}, @{ComponentsColumns._X}, @{ComponentsColumns._Y}, @{ComponentsColumns._Z}, " +
+            $"@{ComponentsColumns._RotX}, @{ComponentsColumns._RotY}, @{ComponentsColumns._RotZ}, " +
+            $"@{ComponentsColumns._CoordinateType}, @{ComponentsColumns._Flags})";
 
         private static readonly string UpdateQueryComponent =
-            $"UPDATE {Table.Components} SET {ComponentsColumns.VersionNumber}=@{ComponentsColumns.VersionNumber}, " +
-            $"{ComponentsColumns.GeometryId}=@{ComponentsColumns.GeometryId}, " +
-            $"{ComponentsColumns.Name}=@{ComponentsColumns.Name}, {ComponentsColumns.ChildCount}=@{ComponentsColumns.ChildCount}, " +
-            $"{ComponentsColumns.ColorIndex}=@{ComponentsColumns.ColorIndex}, " +
-            $"{ComponentsColumns.ShowLabel}=@{ComponentsColumns.ShowLabel}, {ComponentsColumns.X}=@{ComponentsColumns.X}, " +
-            $"{ComponentsColumns.Y}=@{ComponentsColumns.Y}, {ComponentsColumns.Z}=@{ComponentsColumns.Z}, " +
-            $"{ComponentsColumns.RotationX}=@{ComponentsColumns.RotationX}, {ComponentsColumns.RotationY}=@{ComponentsColumns.RotationY}, " +
-            $"{ComponentsColumns.RotationZ}=@{ComponentsColumns.RotationZ}, {ComponentsColumns.CoordinateType}=@{ComponentsColumns.CoordinateType}, " +
-            $"{ComponentsColumns.Flags}=@{ComponentsColumns.Flags} " +
-            $"WHERE {ComponentsColumns.Id}=@{ComponentsColumns.Id}";
+            $"UPDATE {Table.Components} SET {ComponentsColumns._VersionNumber}=@{ComponentsColumns._VersionNumber}, " +
+            $"{ComponentsColumns._GeometryId}=@{ComponentsColumns._GeometryId}, " +
+            $"{ComponentsColumns._Name}=@{ComponentsColumns._Name}, {ComponentsColumns._Visibility}=@{ComponentsColumns._Visibility}, " +
+            $"{ComponentsColumns._ColorIndex}=@{ComponentsColumns._ColorIndex}, " +
+            $"{ComponentsColumns._ShowLabel}=@{ComponentsColumns._ShowLabel}, {ComponentsColumns._X}=@{ComponentsColumns._X}, " +
+            $"{ComponentsColumns._Y}=@{ComponentsColumns._Y}, {ComponentsColumns._Z}=@{ComponentsColumns._Z}, " +
+            $"{ComponentsColumns._RotX}=@{ComponentsColumns._RotX}, {ComponentsColumns._RotY}=@{ComponentsColumns._RotY}, " +
+            $"{ComponentsColumns._RotZ}=@{ComponentsColumns._RotZ}, {ComponentsColumns._CoordinateType}=@{ComponentsColumns._CoordinateType}, " +
+            $"{ComponentsColumns._Flags}=@{ComponentsColumns._Flags} " +
+            $"WHERE {ComponentsColumns._Id}=@{ComponentsColumns._Id}";
 
         private static readonly string InsertQueryNodes =
-            $"INSERT INTO {Table.Nodes} ({NodesColumns.VersionNumber}, {NodesColumns.Id}, {NodesColumns.GeometryId}, " +
-            $"{NodesColumns.ComponentId}, {NodesColumns.Name}, {NodesColumns.X}, {NodesColumns.Y}, {NodesColumns.Z}, " +
-            $"{NodesColumns.RotationX}, {NodesColumns.RotationY}, {NodesColumns.RotationZ}, {NodesColumns.ColorIndex}, " +
-            $"{NodesColumns.Highlight}, {NodesColumns.SlaveNode}, {NodesColumns.MasterNode1}, {NodesColumns.MasterNode2}, " +
-            $"{NodesColumns.Flags}) " +
-            $"VALUES (@{NodesColumns.VersionNumber}, @{NodesColumns.Id}, @{NodesColumns.GeometryId}, " +
-            $"@{NodesColumns.ComponentId}, @{NodesColumns.Name}, @{NodesColumns.X}, " +
-            $"@{NodesColumns.Y}, @{NodesColumns.Z}, @{NodesColumns.RotationX}, @{NodesColumns.RotationY}, " +
-            $"@{NodesColumns.RotationZ}, @{NodesColumns.ColorIndex}, @{NodesColumns.Highlight}, " +
-            $"@{NodesColumns.SlaveNode}, @{NodesColumns.MasterNode1}, @{NodesColumns.MasterNode2}, @{NodesColumns.Flags})";
+            $"INSERT INTO {Table.Nodes} ({NodesColumns._VersionNumber}, {NodesColumns._Id}, {NodesColumns._GeometryId}, " +
+            $"{NodesColumns._ComponentId}, {NodesColumns._Name}, {NodesColumns._X}, {NodesColumns._Y}, {NodesColumns._Z}, " +
+            $"{NodesColumns._RotX}, {NodesColumns._RotY}, {NodesColumns._RotZ}, {NodesColumns._ColorIndex}, " +
+            $"{NodesColumns._Highlight}, {NodesColumns._Slavenode}, {NodesColumns._MasterNode1}, {NodesColumns._MasterNode2}, " +
+            $"{NodesColumns._Flags}) " +
+            $"VALUES (@{NodesColumns._VersionNumber}, @{NodesColumns._Id}, @{NodesColumns._GeometryId}, " +
+            $"@{NodesColumns._ComponentId}, @{NodesColumns._Name}, @{NodesColumns._X}, " +
+            $"@{NodesColumns._Y}, @{NodesColumns._Z}, @{NodesColumns._RotX}, @{NodesColumns._RotY}, " +
+            $"@{NodesColumns._RotZ}, @{NodesColumns._ColorIndex}, @{NodesColumns._Highlight}, " +
+            $"@{NodesColumns._Slavenode}, @{NodesColumns._MasterNode1}, @{NodesColumns._MasterNode2}, @{NodesColumns._Flags})";
 
         private static readonly string UpdateQueryNodes =
-            $"UPDATE {Table.Nodes} SET {NodesColumns.VersionNumber}=@{NodesColumns.VersionNumber}, {NodesColumns.GeometryId}=@{NodesColumns.GeometryId}, " +
-            $"{NodesColumns.ComponentId}=@{NodesColumns.ComponentId}, " +
-            $"{NodesColumns.Name}=@{NodesColumns.Name}, {NodesColumns.X}=@{NodesColumns.X}, {NodesColumns.Y}=@{NodesColumns.Y}, " +
-            $"{NodesColumns.Z}=@{NodesColumns.Z}, {NodesColumns.RotationX}=@{NodesColumns.RotationX}, {NodesColumns.RotationY}=@{NodesColumns.RotationY}, " +
-            $"{NodesColumns.RotationZ}=@{NodesColumns.RotationZ}, {NodesColumns.ColorIndex}=@{NodesColumns.ColorIndex}, " +
-            $"{NodesColumns.Highlight}=@{NodesColumns.Highlight}, {NodesColumns.SlaveNode}=@{NodesColumns.SlaveNode}, " +
-            $"{NodesColumns.MasterNode1}=@{NodesColumns.MasterNode1}, {NodesColumns.MasterNode2}=@{NodesColumns.MasterNode2}, " +
-            $"{NodesColumns.Flags}=@{NodesColumns.Flags}" +
-            $" WHERE {NodesColumns.Id}=@{NodesColumns.Id}";
+            $"UPDATE {Table.Nodes} SET {NodesColumns._VersionNumber}=@{NodesColumns._VersionNumber}, {NodesColumns._GeometryId}=@{NodesColumns._GeometryId}, " +
+            $"{NodesColumns._ComponentId}=@{NodesColumns._ComponentId}, " +
+            $"{NodesColumns._Name}=@{NodesColumns._Name}, {NodesColumns._X}=@{NodesColumns._X}, {NodesColumns._Y}=@{NodesColumns._Y}, " +
+            $"{NodesColumns._Z}=@{NodesColumns._Z}, {NodesColumns._RotX}=@{NodesColumns._RotX}, {NodesColumns._RotY}=@{NodesColumns._RotY}, " +
+            $"{NodesColumns._RotZ}=@{NodesColumns._RotZ}, {NodesColumns._ColorIndex}=@{NodesColumns._ColorIndex}, " +
+            $"{NodesColumns._Highlight}=@{NodesColumns._Highlight}, {NodesColumns._Slavenode}=@{NodesColumns._Slavenode}, " +
+            $"{NodesColumns._MasterNode1}=@{NodesColumns._MasterNode1}, {NodesColumns._MasterNode2}=@{NodesColumns._MasterNode2}, " +
+            $"{NodesColumns._Flags}=@{NodesColumns._Flags}" +
+            $" WHERE {NodesColumns._Id}=@{NodesColumns._Id}";
 
         private static readonly string InsertQueryLines =
-            $"INSERT INTO {Table.Lines} ({LinesColumns.VersionNumber}, {LinesColumns.Id}, {LinesColumns.GeometryId}, " +
-            $"{LinesColumns.ComponentId}, {LinesColumns.Node1}, {LinesColumns.Node2}, {LinesColumns.Visibility}, " +
-            $"{LinesColumns.ColorIndex}, {LinesColumns.Flags}) " +
-            $"VALUES (@{LinesColumns.VersionNumber}, @{LinesColumns.Id}, @{LinesColumns.GeometryId}, " +
-            $"@{LinesColumns.ComponentId}, @{LinesColumns.Node1}, " +
-            $"@{LinesColumns.Node2}, @{LinesColumns.Visibility}, @{LinesColumns.ColorIndex}, @{LinesColumns.Flags})";
+            $"INSERT INTO {Table.Lines} ({LinesColumns._VersionNumber}, {LinesColumns._Id}, {LinesColumns._GeometryId}, " +
+            $"{LinesColumns._ComponentId}, {LinesColumns._Node1}, {LinesColumns._Node2}, {LinesColumns._Visibility}, " +
+            $"{LinesColumns._ColorIndex}, {LinesColumns._Flags}) " +
+            $"VALUES (@{LinesColumns._VersionNumber}, @{LinesColumns._Id}, @{LinesColumns._GeometryId}, " +
+            $"@{LinesColumns._ComponentId}, @{LinesColumns._Node1}, " +
+            $"@{LinesColumns._Node2}, @{LinesColumns._Visibility}, @{LinesColumns._ColorIndex}, @{LinesColumns._Flags})";
 
         private static readonly string UpdateQueryLines =
-            $"UPDATE {Table.Lines} SET {LinesColumns.VersionNumber}=@{LinesColumns.VersionNumber}, {LinesColumns.GeometryId}=@{LinesColumns.GeometryId}, {LinesColumns.ComponentId}=@{LinesColumns.ComponentId}, " +
-            $"{LinesColumns.Node1}=@{LinesColumns.Node1}, {LinesColumns.Node2}=@{LinesColumns.Node2}, " +
-            $"{LinesColumns.Visibility}=@{LinesColumns.Visibility}, {LinesColumns.ColorIndex}=@{LinesColumns.ColorIndex}, {LinesColumns.Flags}=@{LinesColumns.Flags}" +
-            $" WHERE {LinesColumns.Id}=@{LinesColumns.Id}";
+            $"UPDATE {Table.Lines} SET {LinesColumns._VersionNumber}=@{LinesColumns._VersionNumber}, {LinesColumns._GeometryId}=@{LinesColumns._GeometryId}, {LinesColumns._ComponentId}=@{LinesColumns._ComponentId}, " +
+            $"{LinesColumns._Node1}=@{LinesColumns._Node1}, {LinesColumns._Node2}=@{LinesColumns._Node2}, " +
+            $"{LinesColumns._Visibility}=@{LinesColumns._Visibility}, {LinesColumns._ColorIndex}=@{LinesColumns._ColorIndex}, {LinesColumns._Flags}=@{LinesColumns._Flags}" +
+            $" WHERE {LinesColumns._Id}=@{LinesColumns._Id}";
 
         private static readonly string InsertQueryTriangles =
-            $"INSERT INTO {Table.Triangles} ({TrianglesColumns.VersionNumber}, {TrianglesColumns.Id}, {TrianglesColumns.GeometryId}, {TrianglesColumns.ComponentId}, {TrianglesColumns.Node1}, " +
-            $"{TrianglesColumns.Node2}, {TrianglesColumns.Node3}, {TrianglesColumns.Visibility}, " +
-            $"{TrianglesColumns.ColorIndex}, {TrianglesColumns.Flags}) " +
-            $"VALUES (@{TrianglesColumns.VersionNumber}, @{TrianglesColumns.Id}, @{TrianglesColumns.GeometryId}, @{TrianglesColumns.ComponentId}, @{TrianglesColumns.Node1}, " +
-            $"@{TrianglesColumns.Node2}, @{TrianglesColumns.Node3}, @{TrianglesColumns.Visibility}, " +
-            $"@{TrianglesColumns.ColorIndex}, @{TrianglesColumns.Flags})";
+            $"INSERT INTO {Table.Triangles} ({TrianglesColumns._VersionNumber}, {TrianglesColumns._Id}, {TrianglesColumns._GeometryId}, {TrianglesColumns._ComponentId}, {TrianglesColumns._Node1}, " +
+            $"{TrianglesColumns._Node2}, {TrianglesColumns._Node3}, {TrianglesColumns._Visibility}, " +
+            $"{TrianglesColumns._ColorIndex}, {TrianglesColumns._Flags}) " +
+            $"VALUES (@{TrianglesColumns._VersionNumber}, @{TrianglesColumns._Id}, @{TrianglesColumns._GeometryId}, @{TrianglesColumns._ComponentId}, @{TrianglesColumns._Node1}, " +
+            $"@{TrianglesColumns._Node2}, @{TrianglesColumns._Node3}, @{TrianglesColumns._Visibility}, " +
+            $"@{TrianglesColumns._ColorIndex}, @{TrianglesColumns._Flags})";
 
         private static readonly string UpdateQueryTriangles =
-            $"UPDATE {Table.Triangles} SET {TrianglesColumns.VersionNumber}=@{TrianglesColumns.VersionNumber}, {TrianglesColumns.GeometryId}=@{TrianglesColumns.GeometryId}, {TrianglesColumns.ComponentId}=@{TrianglesColumns.ComponentId}, " +
-            $"{TrianglesColumns.Node1}=@{TrianglesColumns.Node1}, {TrianglesColumns.Node2}=@{TrianglesColumns.Node2}, " +
-            $"{TrianglesColumns.Node3}=@{TrianglesColumns.Node3}, {TrianglesColumns.Visibility}=@{TrianglesColumns.Visibility}, " +
-            $"{TrianglesColumns.ColorIndex}=@{TrianglesColumns.ColorIndex}, {TrianglesColumns.Flags}=@{TrianglesColumns.Flags}" +
-            $" WHERE {TrianglesColumns.Id}=@{TrianglesColumns.Id}";
+            $"UPDATE {Table.Triangles} SET {TrianglesColumns._VersionNumber}=@{TrianglesColumns._VersionNumber}, {TrianglesColumns._GeometryId}=@{TrianglesColumns._GeometryId}, {TrianglesColumns._ComponentId}=@{TrianglesColumns._ComponentId}, " +
+            $"{TrianglesColumns._Node1}=@{TrianglesColumns._Node1}, {TrianglesColumns._Node2}=@{TrianglesColumns._Node2}, " +
+            $"{TrianglesColumns._Node3}=@{TrianglesColumns._Node3}, {TrianglesColumns._Visibility}=@{TrianglesColumns._Visibility}, " +
+            $"{TrianglesColumns._ColorIndex}=@{TrianglesColumns._ColorIndex}, {TrianglesColumns._Flags}=@{TrianglesColumns._Flags}" +
+            $" WHERE {TrianglesColumns._Id}=@{TrianglesColumns._Id}";
 
         public static bool SaveGeometryDataInWorkingDb(List<CNetGeometry> geometries, string projectId,
             string fullPathName)
@@ -222,46 +222,46 @@ namespace pelsaVio
                 if (component.IsNew && !component.Deleted)
                 {
                     command.CommandText = InsertQueryComponent;
-                    command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns.Flags,
+                    command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns._Flags,
                         ProjectBrowserHelper.FlagsDefaultValue));
                 }
                 else
                 {
                     command.CommandText = UpdateQueryComponent;
-                    command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns.Flags, component.Flags));
+                    command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns._Flags, component.Flags));
                 }
 
-                command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns.VersionNumber,
+                command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns._VersionNumber,
                     component.VersionNumber));
-                command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns.Id,
+                command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns._Id,
                     component.Id));
-                command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns.GeometryId,
+                command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns._GeometryId,
                     geometryId));
-                command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns.Name,
+                command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns._Name,
                     component.Name));
                 // ChildCount holds the inverse of Hide, stored as an integer. For example, Hide =
                 // true stores 0 and Hide = false stores 1.
-                command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns.ChildCount,
+                command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns._Visibility,
                     Convert.ToInt32(!component.Hide)));
-                command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns.ColorIndex,
+                command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns._ColorIndex,
                     component.ColorIndex));
-                command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns.ShowLabel,
+                command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns._ShowLabel,
                     Convert.ToInt32(component.ShowLabel)));
-                command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns.X,
+                command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns._X,
                     component.X));
-                command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns.Y,
+                command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns._Y,
                     component.Y));
-                command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns.Z,
+                command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns._Z,
                     component.Z));
-                command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns.RotationX,
+                command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns._RotX,
                     component.RotationX));
-                command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns.RotationY,
+                command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns._RotY,
                     component.RotationY));
-                command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns.RotationZ,
+                command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns._RotZ,
                     component.RotationZ));
                 // CoordinateType is stored as the underlying integer of the enum, so reordering
                 // the enum members changes how existing rows read back.
-                command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns.CoordinateType,
+                command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns._CoordinateType,
                     (int)component.CoordinateType));
 
                 // The parameter names must match the @-placeholders built from the same column
@@ -292,52 +292,52 @@ namespace pelsaVio
                 if (node.IsNew && !node.Deleted)
                 {
                     command.CommandText = InsertQueryNodes;
-                    command.Parameters.Add(new SQLiteParameter("@" + NodesColumns.Flags,
+                    command.Parameters.Add(new SQLiteParameter("@" + NodesColumns._Flags,
                         ProjectBrowserHelper.FlagsDefaultValue));
                     // The value is passed as the string "0", not the integer 0; its stored form
                     // depends on the column's type affinity.
-                    command.Parameters.Add(new SQLiteParameter("@" + NodesColumns.ColorIndex, "0"));
+                    command.Parameters.Add(new SQLiteParameter("@" + NodesColumns._ColorIndex, "0"));
                 }
                 else
                 {
                     command.CommandText = UpdateQueryNodes;
-                    command.Parameters.Add(new SQLiteParameter("@" + NodesColumns.Flags,
+                    command.Parameters.Add(new SQLiteParameter("@" + NodesColumns._Flags,
                         node.Flags));
-                    command.Parameters.Add(new SQLiteParameter("@" + NodesColumns.ColorIndex, node.ColorIndex));
+                    command.Parameters.Add(new SQLiteParameter("@" + NodesColumns._ColorIndex, node.ColorIndex));
                 }
 
-                command.Parameters.Add(new SQLiteParameter("@" + NodesColumns.VersionNumber,
+                command.Parameters.Add(new SQLiteParameter("@" + NodesColumns._VersionNumber,
                     node.VersionNumber));
-                command.Parameters.Add(new SQLiteParameter("@" + NodesColumns.Id,
+                command.Parameters.Add(new SQLiteParameter("@" + NodesColumns._Id,
                     node.Id));
-                command.Parameters.Add(new SQLiteParameter("@" + NodesColumns.GeometryId,
+                command.Parameters.Add(new SQLiteParameter("@" + NodesColumns._GeometryId,
                     geometryId));
-                command.Parameters.Add(new SQLiteParameter("@" + NodesColumns.ComponentId,
+                command.Parameters.Add(new SQLiteParameter("@" + NodesColumns._ComponentId,
                     componentId));
-                command.Parameters.Add(new SQLiteParameter("@" + NodesColumns.Name,
+                command.Parameters.Add(new SQLiteParameter("@" + NodesColumns._Name,
                     node.Name));
-                command.Parameters.Add(new SQLiteParameter("@" + NodesColumns.X,
+                command.Parameters.Add(new SQLiteParameter("@" + NodesColumns._X,
                     node.X));
-                command.Parameters.Add(new SQLiteParameter("@" + NodesColumns.Y,
+                command.Parameters.Add(new SQLiteParameter("@" + NodesColumns._Y,
                     node.Y));
-                command.Parameters.Add(new SQLiteParameter("@" + NodesColumns.Z,
+                command.Parameters.Add(new SQLiteParameter("@" + NodesColumns._Z,
                     node.Z));
-                command.Parameters.Add(new SQLiteParameter("@" + NodesColumns.RotationX,
+                command.Parameters.Add(new SQLiteParameter("@" + NodesColumns._RotX,
                     node.RotationX));
-                command.Parameters.Add(new SQLiteParameter("@" + NodesColumns.RotationY,
+                command.Parameters.Add(new SQLiteParameter("@" + NodesColumns._RotY,
                     node.RotationY));
-                command.Parameters.Add(new SQLiteParameter("@" + NodesColumns.RotationZ,
+                command.Parameters.Add(new SQLiteParameter("@" + NodesColumns._RotZ,
                     node.RotationZ));
                 // Highlight and SlaveNode are booleans stored as 0 or 1.
-                command.Parameters.Add(new SQLiteParameter("@" + NodesColumns.Highlight,
+                command.Parameters.Add(new SQLiteParameter("@" + NodesColumns._Highlight,
                     Convert.ToInt32(node.Highlight)));
-                command.Parameters.Add(new SQLiteParameter("@" + NodesColumns.SlaveNode,
+                command.Parameters.Add(new SQLiteParameter("@" + NodesColumns._Slavenode,
                     Convert.ToInt32(node.SlaveNode)));
                 // MasterNode1 and MasterNode2 are written as they are, in both the insert and the
                 // update path.
-                command.Parameters.Add(new SQLiteParameter("@" + NodesColumns.MasterNode1,
+                command.Parameters.Add(new SQLiteParameter("@" + NodesColumns._MasterNode1,
                     node.MasterNode1));
-                command.Parameters.Add(new SQLiteParameter("@" + NodesColumns.MasterNode2,
+                command.Parameters.Add(new SQLiteParameter("@" + NodesColumns._MasterNode2,
                     node.MasterNode2));
 
                 command.ExecuteNonQuery();
@@ -364,11 +364,11 @@ namespace pelsaVio
                 if (line.IsNew && !line.Deleted)
                 {
                     command.CommandText = InsertQueryLines;
-                    command.Parameters.Add(new SQLiteParameter("@" + LinesColumns.Visibility,
+                    command.Parameters.Add(new SQLiteParameter("@" + LinesColumns._Visibility,
                         1));
-                    command.Parameters.Add(new SQLiteParameter("@" + LinesColumns.Flags,
+                    command.Parameters.Add(new SQLiteParameter("@" + LinesColumns._Flags,
                         ProjectBrowserHelper.FlagsDefaultValue));
-                    command.Parameters.Add(new SQLiteParameter("@" + LinesColumns.ColorIndex,
+                    command.Parameters.Add(new SQLiteParameter("@" + LinesColumns._ColorIndex,
                         1));
                 }
                 else
@@ -376,25 +376,25 @@ namespace pelsaVio
                     command.CommandText = UpdateQueryLines;
                     // Visibility is converted to 0 or 1 here, whereas the triangle update binds
                     // its Visibility value without conversion.
-                    command.Parameters.Add(new SQLiteParameter("@" + LinesColumns.Visibility,
+                    command.Parameters.Add(new SQLiteParameter("@" + LinesColumns._Visibility,
                         Convert.ToInt32(line.Visibility)));
-                    command.Parameters.Add(new SQLiteParameter("@" + LinesColumns.Flags,
+                    command.Parameters.Add(new SQLiteParameter("@" + LinesColumns._Flags,
                         line.Flags));
-                    command.Parameters.Add(new SQLiteParameter("@" + LinesColumns.ColorIndex,
+                    command.Parameters.Add(new SQLiteParameter("@" + LinesColumns._ColorIndex,
                         line.ColorIndex));
                 }
 
-                command.Parameters.Add(new SQLiteParameter("@" + LinesColumns.VersionNumber,
+                command.Parameters.Add(new SQLiteParameter("@" + LinesColumns._VersionNumber,
                     line.VersionNumber));
-                command.Parameters.Add(new SQLiteParameter("@" + LinesColumns.Id,
+                command.Parameters.Add(new SQLiteParameter("@" + LinesColumns._Id,
                     line.Id));
-                command.Parameters.Add(new SQLiteParameter("@" + LinesColumns.GeometryId,
+                command.Parameters.Add(new SQLiteParameter("@" + LinesColumns._GeometryId,
                        geometryId));
-                command.Parameters.Add(new SQLiteParameter("@" + LinesColumns.ComponentId,
+                command.Parameters.Add(new SQLiteParameter("@" + LinesColumns._ComponentId,
                     componentId));
-                command.Parameters.Add(new SQLiteParameter("@" + LinesColumns.Node1,
+                command.Parameters.Add(new SQLiteParameter("@" + LinesColumns._Node1,
                     line.Node1));
-                command.Parameters.Add(new SQLiteParameter("@" + LinesColumns.Node2,
+                command.Parameters.Add(new SQLiteParameter("@" + LinesColumns._Node2,
                     line.Node2));
 
                 command.ExecuteNonQuery();
@@ -419,11 +419,11 @@ namespace pelsaVio
                 if (triangle.IsNew && !triangle.Deleted)
                 {
                     command.CommandText = InsertQueryTriangles;
-                    command.Parameters.Add(new SQLiteParameter("@" + TrianglesColumns.Visibility,
+                    command.Parameters.Add(new SQLiteParameter("@" + TrianglesColumns._Visibility,
                         1));
-                    command.Parameters.Add(new SQLiteParameter("@" + TrianglesColumns.Flags,
+                    command.Parameters.Add(new SQLiteParameter("@" + TrianglesColumns._Flags,
                         ProjectBrowserHelper.FlagsDefaultValue));
-                    command.Parameters.Add(new SQLiteParameter("@" + TrianglesColumns.ColorIndex,
+                    command.Parameters.Add(new SQLiteParameter("@" + TrianglesColumns._ColorIndex,
                         1));
                 }
                 else
@@ -431,27 +431,27 @@ namespace pelsaVio
                     command.CommandText = UpdateQueryTriangles;
                     // Visibility is bound as the object's own value here, while new triangles
                     // always get the integer 1.
-                    command.Parameters.Add(new SQLiteParameter("@" + TrianglesColumns.Visibility,
+                    command.Parameters.Add(new SQLiteParameter("@" + TrianglesColumns._Visibility,
                         triangle.Visibility));
-                    command.Parameters.Add(new SQLiteParameter("@" + TrianglesColumns.Flags,
+                    command.Parameters.Add(new SQLiteParameter("@" + TrianglesColumns._Flags,
                         triangle.Flags));
-                    command.Parameters.Add(new SQLiteParameter("@" + TrianglesColumns.ColorIndex,
+                    command.Parameters.Add(new SQLiteParameter("@" + TrianglesColumns._ColorIndex,
                         triangle.ColorIndex));
                 }
 
-                command.Parameters.Add(new SQLiteParameter("@" + TrianglesColumns.VersionNumber,
+                command.Parameters.Add(new SQLiteParameter("@" + TrianglesColumns._VersionNumber,
                     triangle.VersionNumber));
-                command.Parameters.Add(new SQLiteParameter("@" + TrianglesColumns.Id,
+                command.Parameters.Add(new SQLiteParameter("@" + TrianglesColumns._Id,
                     triangle.Id));
-                command.Parameters.Add(new SQLiteParameter("@" + TrianglesColumns.GeometryId,
+                command.Parameters.Add(new SQLiteParameter("@" + TrianglesColumns._GeometryId,
                     geometryId));
-                command.Parameters.Add(new SQLiteParameter("@" + TrianglesColumns.ComponentId,
+                command.Parameters.Add(new SQLiteParameter("@" + TrianglesColumns._ComponentId,
                     componentId));
-                command.Parameters.Add(new SQLiteParameter("@" + TrianglesColumns.Node1,
+                command.Parameters.Add(new SQLiteParameter("@" + TrianglesColumns._Node1,
                     triangle.Node1));
-                command.Parameters.Add(new SQLiteParameter("@" + TrianglesColumns.Node2,
+                command.Parameters.Add(new SQLiteParameter("@" + TrianglesColumns._Node2,
                     triangle.Node2));
-                command.Parameters.Add(new SQLiteParameter("@" + TrianglesColumns.Node3,
+                command.Parameters.Add(new SQLiteParameter("@" + TrianglesColumns._Node3,
                     triangle.Node3));
 
                 // On an update, an Id with no matching row changes nothing and raises no error, so

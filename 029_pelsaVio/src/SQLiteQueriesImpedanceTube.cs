@@ -4,6 +4,7 @@ using System.Data.SQLite;
 using System.Diagnostics;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Logging;
+using Database = ELSAVIO.Common.Database;
 using lorbeVio;
 
 namespace pelsaVio
@@ -17,13 +18,13 @@ public class SQLiteQueriesImpedanceTube
     /// Parameter names equal the column names, so "@" + column binds to these placeholders.
     /// </summary>
     private static readonly string UpdateQueryName = string.Format("UPDATE {2} SET {0}=@{0} WHERE {1}=@{1}",
-                                                                Database.MeasurementsColumns.Name,
-                                                                Database.MeasurementsColumns.Id,
+                                                                Database.MeasurementsColumns._Name,
+                                                                Database.MeasurementsColumns._Id,
 								                                Database.Table.Measurements);
 
     private static readonly string DeleteQueryMeasurements = string.Format("DELETE FROM {0} WHERE {1}=@{1}",
 								                                    Database.Table.Measurements,
-                                                                    Database.MeasurementsColumns.Id);
+                                                                    Database.MeasurementsColumns._Id);
 
     /// <summary>
     /// Executes the SQL query to modify the name of a measurement
@@ -46,8 +47,8 @@ public class SQLiteQueriesImpedanceTube
                         Logger.Debug(string.Format("Set name = {0} for measurement with id {1}", name, measurementId));
                         cmd.Transaction = trans;
                         cmd.CommandText = UpdateQueryName;
-                        cmd.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.Name, name));
-                        cmd.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.Id, measurementId));
+                        cmd.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._Name, name));
+                        cmd.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._Id, measurementId));
                         cmd.ExecuteNonQuery();
                     }
                     trans.Commit();
@@ -98,76 +99,76 @@ public class SQLiteQueriesImpedanceTube
             // The insert statement is defined elsewhere; every placeholder it contains must be
             // bound below.
             command.CommandText = SQLiteQueriesImportText.InsertQueryMeasurement;
-            command.Parameters.Add(new SQLiteParameter("@" + Database.ComponentsColumns.Flags, ProjectBrowserHelper.FlagsDefaultValue));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.ComponentsColumns._Flags, ProjectBrowserHelper.FlagsDefaultValue));
 
 
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.Version, measurement.VersionNumber));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.Id, measurement.Id));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._VersionNumber, measurement.VersionNumber));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._Id, measurement.Id));
             command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.Workspace, workspaceId));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.Name, measurement.Name));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.MeasurementFunctionType, (int)measurement.FunctionType));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.RespDofNegative, measurement.RespDofNegative));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.ResponseChannel, measurement.ResponseChannel));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.Response, measurement.Response));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.ReferenceChannel, measurement.ReferenceChannel));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.Reference, measurement.Reference));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.XAxisType, (int)measurement.XAxisType));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.XStart, measurement.XStart));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.XIncrement, measurement.XIncrement));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.XDimension, measurement.XDimension));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.Unit, measurement.UnitX));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.Size, measurement.Size));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.Complex, measurement.Complex));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.YDimension, measurement.YDimension));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.UnitY, measurement.UnitY));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.AverageType, (int)measurement.AverageType));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.AveragingParameter, measurement.AveragingParameter));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.Averages, measurement.Averages));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.Overlap, measurement.Overlap));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.WindowType, (int)measurement.WindowType));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.WindowParameter, measurement.WindowParameter));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._Name, measurement.Name));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._FunctionType, (int)measurement.FunctionType));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._RespDofNegative, measurement.RespDofNegative));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._ResponseChannel, measurement.ResponseChannel));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._Response, measurement.Response));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._ReferenceChannel, measurement.ReferenceChannel));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._Reference, measurement.Reference));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._XAxisType, (int)measurement.XAxisType));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._XStart, measurement.XStart));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._XIncrement, measurement.XIncrement));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._XDimension, measurement.XDimension));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._UnitX, measurement.UnitX));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._Size, measurement.Size));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._Complex, measurement.Complex));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._YDimension, measurement.YDimension));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._UnitY, measurement.UnitY));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._AverageType, (int)measurement.AverageType));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._AveragingParameter, measurement.AveragingParameter));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._Averages, measurement.Averages));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._Overlap, measurement.Overlap));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._WindowType, (int)measurement.WindowType));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._WindowParameter, measurement.WindowParameter));
             // Time is stored as text in sortable year-first form, without fractional seconds or
             // time zone.
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.MeasurementTime, measurement.MeasurementTime.ToString("yyyy-MM-dd HH:mm:ss")));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.TestId, measurement.TestId));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.FunctionQualifier, measurement.FunctionQualifier));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.AcousticWeighting, measurement.AcousticWeighting));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.Environment, measurement.Environment));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.UserId, measurement.UserId));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.FuncOrder, measurement.Order));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.Rpm, measurement.RPM));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.Z, measurement.Z));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.ZDimension, measurement.ZDimension));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.UnitZ, measurement.UnitZ));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.ForceExponentialParameter, measurement.ForceExponentialParameter));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.BandwidthCorrectionFactor, measurement.BandwidthCorrectionFactor));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.OctaveDecimation, measurement.OctaveType));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.Power, measurement.Power));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.Overload, (int)measurement.Overload));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.StorageUnitX, measurement.StorageUnitX));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.StorageUnitY, measurement.StorageUnitY));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.ClsidLoader, measurement.ClsidLoader));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.ChannelFileID, measurement.ChannelFileID));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.IsUncompleted, measurement.IsUncompleted));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.IsUsefullData, measurement.IsUsefullData));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.CompressionFactor, measurement.CompressionFactor));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.CheckOnUnicId, measurement.CheckOnUnicId));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.FileSamples, measurement.FileSamples));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.MeasurementUsage, (int)measurement.Usage));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.SoftwareRevision, measurement.SoftwareRevision));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.OriginWorkspace, measurement.OriginWorkspace));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.DBRef, measurement.dBRef));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.WeightingType, (int)measurement.WeightingType));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.WeightingParam, measurement.ForceExponentialParameter));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._MeasurementTime, measurement.MeasurementTime.ToString("yyyy-MM-dd HH:mm:ss")));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._TestId, measurement.TestId));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._FunctionQualifier, measurement.FunctionQualifier));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._AcousticWeighting, measurement.AcousticWeighting));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._Environment, measurement.Environment));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._UserId, measurement.UserId));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._Order, measurement.Order));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._RPM, measurement.RPM));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._Z, measurement.Z));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._ZDimension, measurement.ZDimension));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._UnitZ, measurement.UnitZ));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._winForceExponentialParameter, measurement.ForceExponentialParameter));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._BandwidthCorrectionFactor, measurement.BandwidthCorrectionFactor));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._OctaveType, measurement.OctaveType));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._Power, measurement.Power));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._Overload, (int)measurement.Overload));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._StorageUnitX, measurement.StorageUnitX));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._StorageUnitY, measurement.StorageUnitY));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._ClsidLoader, measurement.ClsidLoader));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._ChannelFileID, measurement.ChannelFileID));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._IsUncompleted, measurement.IsUncompleted));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._IsUsefullData, measurement.IsUsefullData));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._CompressionFactor, measurement.CompressionFactor));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._CheckOnUnicId, measurement.CheckOnUnicId));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._FileSamples, measurement.FileSamples));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._Usage, (int)measurement.Usage));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._SoftwareRevision, measurement.SoftwareRevision));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._OriginWorkspace, measurement.OriginWorkspace));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._dBRef, measurement.dBRef));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._WeightingType, (int)measurement.WeightingType));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._ForceExponentialParameter, measurement.ForceExponentialParameter));
             // Throws if SignalRange is not a CNetSignalRange; the outer catch then logs it and
             // returns false.
             byte[] blob = ((CNetSignalRange)measurement.SignalRange).WriteBlob();
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.SignalRange, blob));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._SignalRange, blob));
             // The Parameters column is always written empty.
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.Parameters, string.Empty));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.XArray, measurement.GetDatabaseXArray));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.YRealArray, measurement.GetDatabaseYRealArray));
-            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.YImagArray, measurement.GetDatabaseYImagArray));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._Parameters, string.Empty));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._XArray, measurement.GetDatabaseXArray));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._YRealArray, measurement.GetDatabaseYRealArray));
+            command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._YImagArray, measurement.GetDatabaseYImagArray));
             try
             {
                 command.ExecuteNonQuery();
@@ -179,13 +180,12 @@ public class SQLiteQueriesImpedanceTube
                 using (SQLiteCommand cmdWorkspace = command.Connection.CreateCommand())
                 {
                     cmdWorkspace.CommandText = SQLiteWorkspace.insertWorkspace;
-                    cmdWorkspace.Parameters.Add(new SQLiteParameter("@" + Database.WorkspacesColumns.Version, DBH.VersionWorkspace));
-                    cmdWorkspace.Parameters.Add(new SQLiteParameter("@" + Database.WorkspacesColumns.Id, workspaceId));
+                    cmdWorkspace.Parameters.Add(new SQLiteParameter("@" + Database.WorkspacesColumns._VersionNumber, DBH.VersionWorkspace));
+                    cmdWorkspace.Parameters.Add(new SQLiteParameter("@" + Database.WorkspacesColumns._Id, workspaceId));
                     // The project id comes from the reference database, not from the file at
                     // fullPathName.
-                    cmdWorkspace.Parameters.Add(new SQLiteParameter("@" + Database.WorkspacesColumns.Project, DBH.GetDatabaseProjectIdFromReferenceDB()));
-                    cmdWorkspace.Parameters.Add(new SQLiteParameter("@" + Database.WorkspacesColumns.Name, workspaceName));
-                    cmdWorkspace.Parameters.Add(new SQLiteParameter("@" + Database.WorkspacesColumns.Description, workspaceName));
+                    cmdWorkspace.Parameters.Add(new SQLiteParameter("@" + Database.WorkspacesColumns._ProjectId, DBH.GetDatabaseProjectIdFromReferenceDB()));
+                    cmdWorkspace.Parameters.Add(new SQLiteParameter("@" + Database.WorkspacesColumns._Name, workspaceName));
                     cmdWorkspace.ExecuteNonQuery();
                     cmdWorkspace.Transaction = command.Transaction;
                 }
@@ -226,7 +226,7 @@ public class SQLiteQueriesImpedanceTube
                         Logger.Debug(string.Format("Delete measurement with id {0}", measurementId));
                         command.Transaction = transaction;
                         command.CommandText = DeleteQueryMeasurements;
-                        command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns.Id, measurementId));
+                        command.Parameters.Add(new SQLiteParameter("@" + Database.MeasurementsColumns._Id, measurementId));
                         command.ExecuteNonQuery();
                     }
                     transaction.Commit();

@@ -21,8 +21,8 @@ namespace pelsaVio
         /// </summary>
         static readonly string UpdateQueryParameters = String.Format(
                 "UPDATE {2} SET {0}=@{0} WHERE {1}=@{1}",
-                SetupsColumns.Parameters,
-                SetupsColumns.Id,
+                SetupsColumns._Parameters,
+                SetupsColumns._Id,
                 Table.Setups);
 
         /// <summary>
@@ -30,8 +30,8 @@ namespace pelsaVio
         /// </summary>
         static readonly string UpdateQueryParametersLayout = String.Format(
                 "UPDATE {2} SET {0}=@{0} WHERE {1}=@{1}",
-                SetupsColumns.ParametersSelectedLayout,
-                SetupsColumns.Id,
+                SetupsColumns._ParametersLayout,
+                SetupsColumns._Id,
                 Table.Setups);
 
         /// <summary>
@@ -63,8 +63,8 @@ namespace pelsaVio
                             // Parameter names are built from the same column enums as the UPDATE
                             // text, so renaming a column keeps "@name" and the SQL placeholder
                             // matched.
-                            command.Parameters.Add(new SQLiteParameter("@" + SetupsColumns.Parameters, parametersAsByteArray));
-                            command.Parameters.Add(new SQLiteParameter("@" + SetupsColumns.Id, setupId));
+                            command.Parameters.Add(new SQLiteParameter("@" + SetupsColumns._Parameters, parametersAsByteArray));
+                            command.Parameters.Add(new SQLiteParameter("@" + SetupsColumns._Id, setupId));
 
                             // An id that matches no row updates nothing and raises no error.
                             command.ExecuteNonQuery();
@@ -102,8 +102,8 @@ namespace pelsaVio
                             Logger.Debug(String.Format("Set parameters layout = {0} for setup with id {1}", selectedParameterLayout, setupId));
                             command.Transaction = transaction;
                             command.CommandText = UpdateQueryParametersLayout;
-                            command.Parameters.Add(new SQLiteParameter("@" + SetupsColumns.ParametersSelectedLayout, selectedParameterLayout));
-                            command.Parameters.Add(new SQLiteParameter("@" + SetupsColumns.Id, setupId));
+                            command.Parameters.Add(new SQLiteParameter("@" + SetupsColumns._ParametersLayout, selectedParameterLayout));
+                            command.Parameters.Add(new SQLiteParameter("@" + SetupsColumns._Id, setupId));
 
                             // Only the selected layout column is written; the stored parameters
                             // blob is left unchanged.

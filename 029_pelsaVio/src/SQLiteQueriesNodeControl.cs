@@ -4,7 +4,8 @@ using System.Linq;
 using System.Data.SQLite;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Logging;
-using CNetSqLiteSetups;
+using static pelsaVio.CNetSqLiteSetups;
+using Database = ELSAVIO.Common.Database;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Data;
@@ -126,9 +127,9 @@ namespace pelsaVio
                 var safeSetupId = setupId?.Replace("'", "''");
                 var sqlString = string.Format(@"SELECT {0}.{1}, {0}.{6}, {2}.{3}, {2}.{4} FROM {0}, {2} WHERE {0}.{1}={2}.{4} AND {2}.{3}= '{5}'", Database.Table.Points,
                                           Database.PointsColumns._Id, Database.Table.Impacts,
-                                          Database.ImpactsColumns.SetupId,
-                                          Database.ImpactsColumns.ListId, safeSetupId,
-                                          Database.ImpactsColumns._Name);
+                                          Database.ImpactsColumns._SetupId,
+                                          Database.ImpactsColumns._ListId, safeSetupId,
+                                          Database.PointsColumns._Name);
                 var dt = Common.DBH.GetDataTable(sqlString);
                 if (dt != null && dt.Rows != null && dt.Rows.Count > 0)
                 {
@@ -296,7 +297,7 @@ namespace pelsaVio
                         using (var cmd = conn.CreateCommand())
                         {
                             cmd.CommandText = insertQueryList;
-                            cmd.Parameters.Add(new SQLiteParameter("@" + Database.PointsColumns.VersionNumber,
+                            cmd.Parameters.Add(new SQLiteParameter("@" + Database.PointsColumns._VersionNumber,
                                 managedSqLiteImpact.VersionNumber.ToString()));
                             cmd.Parameters.Add(new SQLiteParameter("@" + Database.PointsColumns._Id, strNewList.Id));
                             cmd.Parameters.Add(new SQLiteParameter("@" + Database.PointsColumns._Name, strNewList.Value));
@@ -371,7 +372,7 @@ namespace pelsaVio
                         using (var cmd = conn.CreateCommand())
                         {
                             cmd.CommandText = insertQueryList;
-                            cmd.Parameters.Add(new SQLiteParameter("@" + Database.PointsColumns.VersionNumber,
+                            cmd.Parameters.Add(new SQLiteParameter("@" + Database.PointsColumns._VersionNumber,
                                 managedSqLiteImpact.VersionNumber.ToString()));
                             cmd.Parameters.Add(new SQLiteParameter("@" + Database.PointsColumns._Id, strNewListId));
                             cmd.Parameters.Add(new SQLiteParameter("@" + Database.PointsColumns._Name, manualListName));
@@ -458,8 +459,8 @@ namespace pelsaVio
                         using (var cmd = conn.CreateCommand())
                         {
                             cmd.CommandText = updateQueryImpacts;
-                            cmd.Parameters.Add(new SQLiteParameter("@" + Database.ImpactsColumns.ListId, strList.Value));
-                            cmd.Parameters.Add(new SQLiteParameter("@" + Database.ImpactsColumns.SetupId, strSetupId));
+                            cmd.Parameters.Add(new SQLiteParameter("@" + Database.ImpactsColumns._ListId, strList.Value));
+                            cmd.Parameters.Add(new SQLiteParameter("@" + Database.ImpactsColumns._SetupId, strSetupId));
                             cmd.ExecuteNonQuery();
                             cmd.Transaction = tr;
 
@@ -759,14 +760,14 @@ namespace pelsaVio
         /// Parameter names match the column names, so callers add parameters as "@" plus the column
         /// name.
         /// </summary>
-        private static string insertQueryList = $"INSERT INTO {Database.Table.Points} ({Database.PointsColumns.VersionNumber}, {Database.PointsColumns._Id}, {Database.PointsColumns._Name}, {Database.PointsColumns._SetupId}, {Database.PointsColumns._Dofs}) VALUES (@{Database.PointsColumns.VersionNumber}, @{Database.PointsColumns._Id}, @{Database.PointsColumns._Name}, @{Database.PointsColumns._SetupId}, @{Database.PointsColumns._Dofs})";
+        private static string insertQueryList = $"INSERT INTO {Database.Table.Points} ({Database.PointsColumns._VersionNumber}, {Database.PointsColumns._Id}, {Database.PointsColumns._Name}, {Database.PointsColumns._SetupId}, {Database.PointsColumns._Dofs}) VALUES (@{Database.PointsColumns._VersionNumber}, @{Database.PointsColumns._Id}, @{Database.PointsColumns._Name}, @{Database.PointsColumns._SetupId}, @{Database.PointsColumns._Dofs})";
         private static string deleteQueryPoints = $"DELETE FROM {Database.Table.Points} WHERE {Database.PointsColumns._Id}=@{Database.PointsColumns._Id}";
         /// <summary>
         /// Deletes by name and setup rather than by Id, because the manual list gets a new Id on
         /// every save.
         /// </summary>
         private static string deleteQueryManualPoints = $"DELETE FROM {Database.Table.Points} WHERE {Database.PointsColumns._Name}=@{Database.PointsColumns._Name} AND {Database.PointsColumns._SetupId}=@{Database.PointsColumns._SetupId}";
-        private static string updateQueryImpacts = $"UPDATE {Database.Table.Impacts} SET {Database.ImpactsColumns.ListId} = @{Database.ImpactsColumns.ListId} WHERE {Database.ImpactsColumns.SetupId} = @{Database.ImpactsColumns.SetupId}";
+        private static string updateQueryImpacts = $"UPDATE {Database.Table.Impacts} SET {Database.ImpactsColumns._ListId} = @{Database.ImpactsColumns._ListId} WHERE {Database.ImpactsColumns._SetupId} = @{Database.ImpactsColumns._SetupId}";
         private static string updateQueryDofs = $"UPDATE {Database.Table.Points} SET {Database.PointsColumns._Dofs} = @{Database.PointsColumns._Dofs} WHERE {Database.PointsColumns._Id} = @{Database.PointsColumns._Id}";
         private static string updateQueryName = $"UPDATE {Database.Table.Points} SET {Database.PointsColumns._Name} = @{Database.PointsColumns._Name} where {Database.PointsColumns._Id} = @{Database.PointsColumns._Id}";
     }

@@ -14,7 +14,7 @@ namespace pelsaVio
     {
 
         #region Queries
-        private static readonly string DeleteAll = string.Format("DELETE FROM {0}", Table.ShakerQualificationResults);
+        private static readonly string DeleteAll = string.Format("DELETE FROM {0}", Table.ShakerQualification);
         #endregion
 
         #region Commands
@@ -23,7 +23,7 @@ namespace pelsaVio
         /// under exactly those names.
         /// </summary>
         private static readonly string InsertShakerQualificationTestResult =
-            $"INSERT INTO {Table.ShakerQualificationResults} ({ShakerQualificationColumns.UnionId}, {ShakerQualificationColumns.PreviousTestAnnualMeasTime}, {ShakerQualificationColumns.StandardMeanCPMHourly}, {ShakerQualificationColumns.TestMeanCPM}) " +
+            $"INSERT INTO {Table.ShakerQualification} ({ShakerQualificationColumns.UnionId}, {ShakerQualificationColumns.PreviousTestAnnualMeasTime}, {ShakerQualificationColumns.StandardMeanCPMHourly}, {ShakerQualificationColumns.TestMeanCPM}) " +
             $"VALUES (@{ShakerQualificationColumns.UnionId}, @{ShakerQualificationColumns.PreviousTestAnnualMeasTime}, @{ShakerQualificationColumns.StandardMeanCPMHourly}, @{ShakerQualificationColumns.TestMeanCPM})";
 
         #endregion

@@ -16,13 +16,12 @@ namespace pelsaVio
         /// Column order here must match the parameters added in AddNewWorkspace.
         /// </summary>
         internal static readonly string insertWorkspace = String.Format(
-            "INSERT INTO {0} ({1}, {2}, {3}, {4}, {5}) VALUES (@{1}, @{2}, @{3}, @{4}, @{5})",
+            "INSERT INTO {0} ({1}, {2}, {3}, {4}) VALUES (@{1}, @{2}, @{3}, @{4})",
             Table.Workspaces,
-            WorkspacesColumns.Version,
-            WorkspacesColumns.Id,
-            WorkspacesColumns.ProjectId,
-            WorkspacesColumns.Name,
-            WorkspacesColumns.UniqueName);
+            WorkspacesColumns._VersionNumber,
+            WorkspacesColumns._Id,
+            WorkspacesColumns._ProjectId,
+            WorkspacesColumns._Name);
 
     #region add new workspace
         /// <summary>
@@ -47,8 +46,8 @@ namespace pelsaVio
             // A caller-supplied id is used as is, so passing an id that already exists makes the
             // insert fail.
             string newWorkspaceId = String.IsNullOrWhiteSpace(workspaceId) ? DBHelper.CreateNewId() : workspaceId;
-            // The unique name is worked out before the connection opens, and it is written to both
-            // the Name and UniqueName columns.
+            // The unique name is worked out before the connection opens, and it is written to the
+            // Name column.
             string uniqueName = DBH.CreateUniqueName(strDB, Table.Workspaces.ToString(), strName);
 
             using (SQLiteConnection connection = new SQLiteConnection(strConnection, true))
@@ -60,11 +59,10 @@ namespace pelsaVio
                     {
                         command.CommandText = insertWorkspace;
                         command.Parameters.Add(
-                            new SQLiteParameter("@" + WorkspacesColumns.Version, DBH.VersionWorkspace));
-                        command.Parameters.Add(new SQLiteParameter("@" + WorkspacesColumns.Id, newWorkspaceId));
-                        command.Parameters.Add(new SQLiteParameter("@" + WorkspacesColumns.ProjectId, strProjectId));
-                        command.Parameters.Add(new SQLiteParameter("@" + WorkspacesColumns.Name, uniqueName));
-                        command.Parameters.Add(new SQLiteParameter("@" + WorkspacesColumns.UniqueName, uniqueName));
+                            new SQLiteParameter("@" + WorkspacesColumns._VersionNumber, DBH.VersionWorkspace));
+                        command.Parameters.Add(new SQLiteParameter("@" + WorkspacesColumns._Id, newWorkspaceId));
+                        command.Parameters.Add(new SQLiteParameter("@" + WorkspacesColumns._ProjectId, strProjectId));
+                        command.Parameters.Add(new SQLiteParameter("@" + WorkspacesColumns._Name, uniqueName));
                         // The insert runs before command.Transaction is assigned.
                         command.ExecuteNonQuery();
 

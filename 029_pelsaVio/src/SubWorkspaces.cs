@@ -4,7 +4,6 @@ using System.Data.Linq.Mapping;
 using System.Runtime.InteropServices;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Database;
-using galreRio;
 
 namespace pelsaVio
 {
@@ -79,7 +78,7 @@ namespace pelsaVio
         /// <summary>
         /// Returns the name of the sub workspace table
         /// </summary>
-        public static string TableName { get { return Table.SubWorkspace.ToString(); } }
+        public static string TableName { get { return Table._SubWorkspace.ToString(); } }
         /// <summary>
         /// Returns the name of the assigned session
         /// </summary>

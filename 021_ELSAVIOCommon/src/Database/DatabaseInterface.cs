@@ -33,7 +33,12 @@ namespace ELSAVIO.Common.Database
     /// rowid and dbid keep their lowercase names as used in the database.
     /// </summary>
     rowid,
-    dbid
+    dbid,
+    _Caption,
+    _ParentId,
+    Project,
+    _Request,
+    _SubjectId,
   }
 
   /// <summary>

@@ -83,7 +83,8 @@ namespace ELSAVIO.Common.Database
     _CoordinateType,
     //Flags
     _Flags,
-    rowid
+    rowid,
+    _ParentId,
   }
 
   /// <summary>
@@ -109,7 +110,17 @@ namespace ELSAVIO.Common.Database
     _Triangles,
     _Nodes,
     dbid,
-    rowid
+    rowid,
+    _Comment,
+    _Filename,
+    _Identifier,
+    _Normals,
+    _ODSPoints,
+    _Path,
+    _Points,
+    _Schema,
+    _Selector,
+    _Splines,
   }
 
   /// <summary>
@@ -126,7 +137,8 @@ namespace ELSAVIO.Common.Database
     _Flags,
     _NameId,
     dbid,
-    rowid
+    rowid,
+    _Selector,
   }
 
   /// <summary>

@@ -14,5 +14,9 @@ namespace ELSAVIO.Common.Database
 		_Flags, 
 		dbid, 
 		rowid, 
+		_Comment,
+		_Identifier,
+		_Schema,
+		_Selector,
     }
 }

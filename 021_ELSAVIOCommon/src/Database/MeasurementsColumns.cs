@@ -81,5 +81,15 @@ namespace ELSAVIO.Common.Database
         rowid, 
         _Sample, 
         _IrfAcousticWeighting, 
+		_Calibrated,
+		_Coherence,
+		_Comment,
+		_DataFile,
+		_Integrity,
+		_IsGroup,
+		_ReferenceDofDirection,
+		_ResponseDofDirection,
+		_Selector,
+		_TargetProjectName,
 	}
 }

@@ -8,5 +8,6 @@ namespace ELSAVIO.Common.Database
         _Index,
         _Property,
         _Value,
+        _MeasurementsID,
     }
 }

@@ -39,5 +39,7 @@ namespace ELSAVIO.Common.Database
 		_Y,
 		_Width,
 		_Height,
+		_Selector,
+		_SubWorkspaceId,
     }
 }

@@ -15,5 +15,7 @@ namespace ELSAVIO.Common.Database
         dbid,  // reseved for database functions, here just a placeholder for list editor
         rowid, // reseved for database functions, here just a placeholder for list editor
         _VirtualOn,
+        ProjectType,
+        Version,
     }
 }

@@ -76,5 +76,7 @@ namespace ELSAVIO.Common.Database
 		_GroupName,
 		dbid,
 		rowid,	
+		_RecorderSerialNo,
+		_Selector,
     }
 }

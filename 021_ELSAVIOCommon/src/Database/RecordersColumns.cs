@@ -20,5 +20,9 @@ namespace ELSAVIO.Common.Database
         _Flags, 
         dbid, 
         rowid, 
+        _BytesInPostBuffer,
+        _BytesInPreBuffer,
+        _Reference,
+        _Selector,
     }
 }

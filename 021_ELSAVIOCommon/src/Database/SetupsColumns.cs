@@ -30,6 +30,11 @@ namespace ELSAVIO.Common.Database
         _Flags, 
         _NameId, 
         dbid,  // reseved for database functions, here just a placeholder for list editor
-        rowid, // reseved for database functions, here just a placeholder for list editor
+        rowid, // reseved for database functions, here just a placeholder for list editor,
+		_Comment,
+		_Identifier,
+		_Selector,
+		_Setup,
+		_Type,
     }
 }

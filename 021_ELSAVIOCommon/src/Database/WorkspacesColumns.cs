@@ -19,5 +19,6 @@ namespace ELSAVIO.Common.Database
 		dbid, 
 		rowid, 
 		_LocalModifiedDegree, 
+		Workspace,
     }
 }

@@ -16,5 +16,11 @@ namespace ELSAVIO.Common.Database
         _NameId,
         dbid, 
         rowid,
+        _FOREIGN_KEY,
+        _FOREIGN_TABLE,
+        _GroupChildCount,
+        _GroupType,
+        _Owner,
+        _SortOrder,
     }
 }

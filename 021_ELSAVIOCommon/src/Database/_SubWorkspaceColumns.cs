@@ -14,5 +14,8 @@ namespace ELSAVIO.Common.Database
         _Flags,
         dbid, 
         rowid,
+        _ModelId,
+        _SubModelId,
+        _Type,
     }
 }

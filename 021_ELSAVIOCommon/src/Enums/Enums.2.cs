@@ -414,7 +414,9 @@ namespace ELSAVIO.Common.Enums
         eScalar = 7,
         eScalarVB6 = 8,
         eComponent = 9,
-        eGPSViewer = 10
+        eGPSViewer = 10,
+        eGridAnalyzer = 11,
+        eGridPlot = 12,
     }
 
     [ComVisible(true), Guid("34117F26-4E50-4031-B5C6-BC9C9BD5D3A5")]
@@ -779,7 +781,8 @@ namespace ELSAVIO.Common.Enums
         UNKNOWN = 0,
         CHANGED = 1,
         CREATED = 2,
-        DELETED = 3
+        DELETED = 3,
+        SUPPRESSED = 4,
     }
 
     public enum netRTDType

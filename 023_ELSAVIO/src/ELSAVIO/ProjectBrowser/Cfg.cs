@@ -9,11 +9,12 @@ using System.Xml.Linq;
 namespace ELSAVIO.ProjectBrowser
 {
   using ELSAVIO.Common;
+  using static ELSAVIO.Common.PBCfg;
   using ELSAVIO.Common.Logging;
 
   using BrightIdeasSoftware;
 
-  public class Cfg : PBCfg
+  public static class Cfg
   {
 
     private static Dictionary<TabPagePanel, int> TreeListViewsRequireExpandOnShow = new ()
@@ -65,7 +66,7 @@ namespace ELSAVIO.ProjectBrowser
         new Dictionary<Common.Database.Table,List<TabPagePanel>>()
         {
           {
-            Common.Database.Table.Project,
+            Common.Database.Table.Projects,
             new List<TabPagePanel>()
             {
               TabPagePanel.Project_ListView,
@@ -109,7 +110,7 @@ namespace ELSAVIO.ProjectBrowser
           new Dictionary<Common.Database.Table,List<TabPagePanel>>()
           {
             {
-              Common.Database.Table.Project,
+              Common.Database.Table.Projects,
               new List<TabPagePanel>()
               {
                 TabPagePanel.Project_ListView,
@@ -153,7 +154,7 @@ namespace ELSAVIO.ProjectBrowser
           TabPagePanel.WireListView_TreeListView,
           new Dictionary<Common.Database.Table,List<TabPagePanel>>()
           {
-            { Common.Database.Table.Project , new List<TabPagePanel>() { TabPagePanel.Wire_ListView } },
+            { Common.Database.Table.Projects , new List<TabPagePanel>() { TabPagePanel.Wire_ListView } },
             { Common.Database.Table.Cable , new List<TabPagePanel>() { TabPagePanel.Wire_ListView } }
           }
         },
@@ -287,8 +288,8 @@ namespace ELSAVIO.ProjectBrowser
 
         ExpandNode(treeListView, modelExpand as DataRow);
 
-        Logger.Debug(String.Format("modelExpand: {0}.{1}", (modelExpand as DataRow).Table.TableName, ColumnValueName(modelExpand as DataRow)));
-        Logger.Debug(String.Format("modelSelect: {0}.{1}", (modelSelect == null ? null : (modelSelect as DataRow).Table.TableName), (modelSelect == null ? null : ColumnValueName(modelSelect as DataRow))));
+        Logger.Debug(String.Format("modelExpand: {0}.{1}", (modelExpand as DataRow).Table.TableName, PBCfg.ColumnValueName(modelExpand as DataRow)));
+        Logger.Debug(String.Format("modelSelect: {0}.{1}", (modelSelect == null ? null : (modelSelect as DataRow).Table.TableName), (modelSelect == null ? null : PBCfg.ColumnValueName(modelSelect as DataRow))));
 
         if (modelSelect != null)
         {
@@ -350,7 +351,7 @@ namespace ELSAVIO.ProjectBrowser
           {
             foreach (DataRow row in table.Rows)
             {
-              if ((IsVisible(row) && IsExpanded(row) && !treeListView.IsExpanded(row)))
+              if ((PBCfg.IsVisible(row) && IsExpanded(row) && !treeListView.IsExpanded(row)))
               {
                 treeListView.Expand(row);
               }

@@ -85,7 +85,7 @@ namespace ELSAVIO.ProjectBrowser
                             // blocks the application from closing.
                             if (varEvent1 != null)
                             {
-                                varEvent1.Type = netEventParameterType.ntBoolean;
+                                varEvent1.Type = netEventParameterType.EVENT_BOOLEAN;
                                 varEvent1.Value = true;
                             }
                             break;
@@ -120,25 +120,25 @@ namespace ELSAVIO.ProjectBrowser
                                     // whose value is a string.
                                     if (varEvent2.Value != null)
                                     {
-                                        if (((section == ProjectBrowserSectionType.Workspaces) && (action == ProjectBrowserActionType.Update)))
+                                        if (((section == ProjectBrowserSectionType.eWorkspaces) && (action == ProjectBrowserActionType.Update)))
                                         {
                                             strId = (String)varEvent2.Value;
                                         }
 
-                                        else if (((section == ProjectBrowserSectionType.Workspaces) && (action == ProjectBrowserActionType.Refresh)))
+                                        else if (((section == ProjectBrowserSectionType.eWorkspaces) && (action == ProjectBrowserActionType.Refresh)))
                                         {
                                             strItemId = (String)varEvent2.Value;
                                         }
 
-                                        else if ((section == ProjectBrowserSectionType.Recorders) && (action == ProjectBrowserActionType.Refresh))
+                                        else if ((section == ProjectBrowserSectionType.eRecorders) && (action == ProjectBrowserActionType.Refresh))
                                         {
                                             // both ids stay empty
                                         }
 
-                                        else if (((section == ProjectBrowserSectionType.Reports) && (action == ProjectBrowserActionType.SelectNode)) ||
-                                                 ((section == ProjectBrowserSectionType.Measurements) && (action == ProjectBrowserActionType.SelectNode)) ||
-                                                 ((section == ProjectBrowserSectionType.Channels) && (action == ProjectBrowserActionType.Refresh)) ||
-                                                 ((section == ProjectBrowserSectionType.Channels) && (action == ProjectBrowserActionType.Add)))
+                                        else if (((section == ProjectBrowserSectionType.eReports) && (action == ProjectBrowserActionType.SelectNode)) ||
+                                                 ((section == ProjectBrowserSectionType.eMeasurements) && (action == ProjectBrowserActionType.SelectNode)) ||
+                                                 ((section == ProjectBrowserSectionType.eChannels) && (action == ProjectBrowserActionType.Refresh)) ||
+                                                 ((section == ProjectBrowserSectionType.eChannels) && (action == ProjectBrowserActionType.Add)))
                                         {
                                             // RefreshBrowser passes the same empty parameter in
                                             // Event4, so for these pairs strItemId is null when
@@ -146,9 +146,9 @@ namespace ELSAVIO.ProjectBrowser
                                             strItemId = (String)varEvent4.Value;
                                         }
 
-                                        else if (((section == ProjectBrowserSectionType.Workspaces) && (action == ProjectBrowserActionType.SelectNode)) ||
-                                                 ((section == ProjectBrowserSectionType.Layouts) && (action == ProjectBrowserActionType.Expand)) ||
-                                                 ((section == ProjectBrowserSectionType.Requests) && (action == ProjectBrowserActionType.SelectNode)))
+                                        else if (((section == ProjectBrowserSectionType.eWorkspaces) && (action == ProjectBrowserActionType.SelectNode)) ||
+                                                 ((section == ProjectBrowserSectionType.eLayouts) && (action == ProjectBrowserActionType.Expand)) ||
+                                                 ((section == ProjectBrowserSectionType.eRequests) && (action == ProjectBrowserActionType.SelectNode)))
                                         {
                                             strItemId = (String)varEvent2.Value;
                                         }
@@ -197,7 +197,7 @@ namespace ELSAVIO.ProjectBrowser
                         {
                             if (projectBrowserForm != null)
                             {
-                                var section = ProjectBrowserSectionType.Setups;
+                                var section = ProjectBrowserSectionType.eSetups;
                                 var action = ProjectBrowserActionType.Refresh;
 
                                 Logger.Trace(String.Format("vvvvvvvvvvv MM_EVENT_REFRESH_BROWSERSETUPS vvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvvv"));
@@ -230,9 +230,9 @@ namespace ELSAVIO.ProjectBrowser
                             }
                             // Values of any type other than ntString leave the id empty, and the
                             // event is then rejected by the check below.
-                            if (varEvent1.Type == netEventParameterType.ntString) // workspace id
+                            if (varEvent1.Type == netEventParameterType.EVENT_STRING) // workspace id
                                 workspaceId = varEvent1.Value.ToString();
-                            if (varEvent2.Type == netEventParameterType.ntString) // recorder filename
+                            if (varEvent2.Type == netEventParameterType.EVENT_STRING) // recorder filename
                                 strDatabaseKeyProject = varEvent2.Value.ToString();
                             if (string.IsNullOrEmpty(workspaceId) || string.IsNullOrEmpty(strDatabaseKeyProject))
                             {
@@ -244,7 +244,7 @@ namespace ELSAVIO.ProjectBrowser
 
                             // The result goes back to the caller in varEvent3, which has to be a
                             // CEventParameter; this case does not check it.
-                            varEvent3.Type = netEventParameterType.ntBoolean;
+                            varEvent3.Type = netEventParameterType.EVENT_BOOLEAN;
                             varEvent3.Value = AddRecorderLink(workspaceId, RecorderFiles);
                         }
                         break;
@@ -328,7 +328,7 @@ namespace ELSAVIO.ProjectBrowser
                 return;
 
             // Nothing is written unless the options include OnlyProperties or FullLayout.
-            if (WriteOptions.HasFlag(eLayoutOptions.OnlyProperties) || WriteOptions.HasFlag(eLayoutOptions.FullLayout))
+            if (WriteOptions.HasFlag(eLayoutOptions.Settings) || WriteOptions.HasFlag(eLayoutOptions.All))
             {
                 // Write object attributes
                 NetStorage.WriteAttribute("ProgId", ProgId);
@@ -363,7 +363,7 @@ namespace ELSAVIO.ProjectBrowser
                 return rv;
 
             // update browser
-            RefreshBrowser(ProjectBrowserSectionType.Setups, ProjectBrowserActionType.Update, VMPDB.DatabaseMaster);
+            RefreshBrowser(ProjectBrowserSectionType.eSetups, ProjectBrowserActionType.Update, VMPDB.DatabaseMaster);
 
             // ConfigureDefaultSetup can replace strSetupId through ref, and the activation below
             // uses the replaced value.
@@ -391,7 +391,7 @@ namespace ELSAVIO.ProjectBrowser
 
             base.Manager.LoadLayoutFromCurrentProject(databaseKey, strLayoutName);
 
-            var layoutOptions = eLayoutOptions.FullLayout;
+            var layoutOptions = eLayoutOptions.All;
 
             var layoutFlags = eLayoutFlags.MdiLayout
                                 | eLayoutFlags.AddToHistory;
@@ -426,7 +426,7 @@ namespace ELSAVIO.ProjectBrowser
         /// Refresh browser content
         /// </summary>
         public void RefreshBrowser(
-            ProjectBrowserSectionType Section = ProjectBrowserSectionType.Overview,
+            ProjectBrowserSectionType Section = ProjectBrowserSectionType.eAll,
             ProjectBrowserActionType Action = ProjectBrowserActionType.Refresh,
             String strWorkingCopy = "")
         {
@@ -439,13 +439,13 @@ namespace ELSAVIO.ProjectBrowser
             Event3 = new mpNetDispatch.CEventParameter();
             Event4 = new mpNetDispatch.CEventParameter();
 
-            ((dynamic)Event1).Type = netEventParameterType.ntLong;
+            ((dynamic)Event1).Type = netEventParameterType.EVENT_LONG;
             ((dynamic)Event1).Value = (int)Section;
 
-            ((dynamic)Event2).Type = netEventParameterType.ntString;
+            ((dynamic)Event2).Type = netEventParameterType.EVENT_STRING;
             ((dynamic)Event2).Value = strWorkingCopy;
 
-            ((dynamic)Event3).Type = netEventParameterType.ntLong;
+            ((dynamic)Event3).Type = netEventParameterType.EVENT_LONG;
             ((dynamic)Event3).Value = (int)Action;
 
             // Event4 fills every parameter slot from 4 through 10, so the receiving cases see one
@@ -521,13 +521,13 @@ namespace ELSAVIO.ProjectBrowser
                     objManagerType.InvokeMember("IMMComponent_Manager", BindingFlags.SetProperty, null, objComponent, new object[] { base.Manager });
 
                     // Empty event parameter
-                    object eventParameterEmpty = new CEventParameter() { Type = netEventParameterType.ntInteger };
-                    object eventParameterString = new CEventParameter() { Type = netEventParameterType.ntString, Value = pathRecorderFile } ;
+                    object eventParameterEmpty = new CEventParameter() { Type = netEventParameterType.EVENT_INTEGER };
+                    object eventParameterString = new CEventParameter() { Type = netEventParameterType.EVENT_STRING, Value = pathRecorderFile } ;
 
                     // Do message
                     objManagerType.InvokeMember("IMMComponent_OnEvent", BindingFlags.InvokeMethod, null, objComponent,
                         new object[] {
-                            ManagerEvent.MM_EVENT_RECORDERS_PROCESSSETUP,
+                            ManagerEvent.MM_EVENT_RECORDER_PROCESS_SETUP,
                             eventParameterString,
                             eventParameterEmpty, eventParameterEmpty, eventParameterEmpty, eventParameterEmpty, eventParameterEmpty, eventParameterEmpty, eventParameterEmpty, eventParameterEmpty, eventParameterEmpty
                         });
@@ -563,10 +563,10 @@ namespace ELSAVIO.ProjectBrowser
                 if (nmComponent != null)
                 {
                     // Empty event parameter
-                    object eventParameterEmpty = new CEventParameter { Type = netEventParameterType.ntInteger };
-                    object eventParameterString = new CEventParameter() { Type = netEventParameterType.ntString, Value = pathRecorderFile };
+                    object eventParameterEmpty = new CEventParameter { Type = netEventParameterType.EVENT_INTEGER };
+                    object eventParameterString = new CEventParameter() { Type = netEventParameterType.EVENT_STRING, Value = pathRecorderFile };
 
-                    nmComponent.OnEvent(ManagerEvent.MM_EVENT_RECORDERS_PROCESSSETUP,
+                    nmComponent.OnEvent(ManagerEvent.MM_EVENT_RECORDER_PROCESS_SETUP,
                                         ref eventParameterString,
                                         ref eventParameterEmpty, ref eventParameterEmpty, ref eventParameterEmpty, ref eventParameterEmpty, ref eventParameterEmpty, ref eventParameterEmpty, ref eventParameterEmpty, ref eventParameterEmpty, ref eventParameterEmpty);
 
@@ -635,13 +635,13 @@ namespace ELSAVIO.ProjectBrowser
                     objManagerType.InvokeMember("IMMComponent_Manager", BindingFlags.SetProperty, null, objComponent, new object[] { base.Manager });
 
                     // Empty event parameter
-                    object eventParameterEmpty = new mpNetDispatch.CEventParameter() { Type = netEventParameterType.ntInteger };
-                    object eventParameterString = new mpNetDispatch.CEventParameter() { Type = netEventParameterType.ntString, Value = strOpcodeRecorderFilename };
+                    object eventParameterEmpty = new mpNetDispatch.CEventParameter() { Type = netEventParameterType.EVENT_INTEGER };
+                    object eventParameterString = new mpNetDispatch.CEventParameter() { Type = netEventParameterType.EVENT_STRING, Value = strOpcodeRecorderFilename };
 
                     // Do message
                     objManagerType.InvokeMember("IMMComponent_OnEvent", BindingFlags.InvokeMethod, null, objComponent,
                         new object[] {
-                            ManagerEvent.MM_EVENT_RECORDERS_PROCESSEXECUTE,
+                            ManagerEvent.MM_EVENT_RECORDER_PROCESS_EXECUTE,
                             eventParameterString,
                             eventParameterEmpty, eventParameterEmpty, eventParameterEmpty, eventParameterEmpty, eventParameterEmpty, eventParameterEmpty, eventParameterEmpty, eventParameterEmpty, eventParameterEmpty
                         });
@@ -675,10 +675,10 @@ namespace ELSAVIO.ProjectBrowser
                 if (nmComponent != null)
                 {
                     // Empty event parameter
-                    object eventParameterEmpty = new mpNetDispatch.CEventParameter { Type = netEventParameterType.ntInteger };
-                    object eventParameterString = new mpNetDispatch.CEventParameter() { Type = netEventParameterType.ntString, Value = strOpcodeRecorderFilename };
+                    object eventParameterEmpty = new mpNetDispatch.CEventParameter { Type = netEventParameterType.EVENT_INTEGER };
+                    object eventParameterString = new mpNetDispatch.CEventParameter() { Type = netEventParameterType.EVENT_STRING, Value = strOpcodeRecorderFilename };
 
-                    nmComponent.OnEvent(ManagerEvent.MM_EVENT_RECORDERS_PROCESSEXECUTE,
+                    nmComponent.OnEvent(ManagerEvent.MM_EVENT_RECORDER_PROCESS_EXECUTE,
                                         ref eventParameterString,
                                         ref eventParameterEmpty, ref eventParameterEmpty, ref eventParameterEmpty, ref eventParameterEmpty, ref eventParameterEmpty, ref eventParameterEmpty, ref eventParameterEmpty, ref eventParameterEmpty, ref eventParameterEmpty);
 
@@ -767,7 +767,7 @@ namespace ELSAVIO.ProjectBrowser
                     var dataTableEx = myDataTable.Rows.OfType<DataRow>();
                     if (dataTableEx != null)
                     {
-                        Dataset = dataTableEx.Where(x => x[RecordersColumns.workspaceid.ToString()].ToString() == workspaceId).ToList();
+                        Dataset = dataTableEx.Where(x => x[RecordersColumns._WorkspaceId.ToString()].ToString() == workspaceId).ToList();
                     }
                 }
 
@@ -787,13 +787,13 @@ namespace ELSAVIO.ProjectBrowser
                         // and Any on it would then throw into the catch below, which reports the
                         // file as invalid. The rows are read once before the loop, so the rows for
                         // a file are deleted before its import and never while the query runs.
-                        if (Dataset.Any(x => x[RecordersColumns.filepath.ToString()].ToString() == RecorderFile))
+                        if (Dataset.Any(x => x[RecordersColumns._FullPathName.ToString()].ToString() == RecorderFile))
                         {
                             // Get Recorder Keys
-                            var RecorderKeys = Dataset.Where(x => x[RecordersColumns.filepath.ToString()].ToString() == RecorderFile).ToList();
+                            var RecorderKeys = Dataset.Where(x => x[RecordersColumns._FullPathName.ToString()].ToString() == RecorderFile).ToList();
 
                             var opMoveRestoreDelete = new OpMoveRestoreDelete();
-                            opMoveRestoreDelete.DoTask(ProjectBrowserForm.Instance, VMPDB.DatabaseMaster, Operations.Delete, Table.Recorders, RecorderKeys);
+                            opMoveRestoreDelete.DoTask(ProjectBrowserForm.Instance, VMPDB.DatabaseMaster, Enums.Operations.Delete, Table.Recorders, RecorderKeys);
                         }
 
                         filePath = RecorderFile;
@@ -829,7 +829,7 @@ namespace ELSAVIO.ProjectBrowser
                 if (rv)
                 {
                     var EA = new ProjectBrowserForm.ActionEventArgs(
-                        ProjectBrowserSectionType.Recorders,
+                        ProjectBrowserSectionType.eRecorders,
                         ProjectBrowserActionType.Insert,
                         null,
                         workspaceId);
@@ -865,7 +865,7 @@ namespace ELSAVIO.ProjectBrowser
 
                     // Release InvokeMember method library object
                     if (UnManagedRecorderLayer != null)
-                        ELSAVIO.Common.CNetComFunctions.ReleaseX86ComLibrary(typeof(ELSAVIO.Common.CNetComFunctions), UnManagedRecorderLayer);
+                        ELSAVIO.Common.CNetComFunctions.ReleaseX86ComLibrary(UnManagedRecorderLayer);
                     UnManagedRecorderLayer = null;
 
                     // DEBUG

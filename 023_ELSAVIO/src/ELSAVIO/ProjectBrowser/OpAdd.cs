@@ -91,18 +91,18 @@ namespace ELSAVIO.ProjectBrowser
         #region private members
         private static void OperationUpdateSubWorkspaceTable()
         {
-            var table  = Table.SubWorkspace;
+            var table  = Table._SubWorkspace;
             var key    = table.ToString();
-            var where  = DBH.WhereClause(_SubWorkspaceColumns.IdWorkspace.ToString(), new List<string>(){ (string)DataRowWorkspacesProjectBrowser[WorkspacesColumns.Id.ToString()] });
+            var where  = DBH.WhereClause(_SubWorkspaceColumns._WorkspaceId.ToString(), new List<string>(){ (string)DataRowWorkspacesProjectBrowser[WorkspacesColumns._Id.ToString()] });
             DataAdapterAny = DBH.CreateSqliteDataAdapterCompletely(VMPDB.Instance[key], Session, where);
             DataAdapterAny.Fill(DataTableWorkspacesProjectBrowser.DataSet, key);
             PBCfg.VisibleIfCanHaveChildrenAndHasChildren(DataTableWorkspacesProjectBrowser.DataSet);
         }
         private static void OperationUpdateGroupsTable()
         {
-            var table  = Table.Groups;
+            var table  = Table._Groups;
             var key    = table.ToString();
-            var where  = DBH.WhereClause(_GroupsColumns.IdWorkspace.ToString(), new List<string>(){ (string)DataRowWorkspacesProjectBrowser[WorkspacesColumns.Id.ToString()] });
+            var where  = DBH.WhereClause(_GroupsColumns._WorkspaceId.ToString(), new List<string>(){ (string)DataRowWorkspacesProjectBrowser[WorkspacesColumns._Id.ToString()] });
             DataAdapterAny = DBH.CreateSqliteDataAdapterCompletely(VMPDB.Instance[key], Session, where);
             DataAdapterAny.Fill(DataTableWorkspacesProjectBrowser.DataSet, key);
             PBCfg.NonGroupingGroupRowsSetInvisible(DataTableWorkspacesProjectBrowser.DataSet.Tables[key]);
@@ -191,21 +191,20 @@ namespace ELSAVIO.ProjectBrowser
       private static void DoAdd(string workspaceName, string projectId)
         {
             var newRow  = DataTableWorkspaces.NewRow();
-            newRow[WorkspacesColumns.Version.ToString()]               = pelsaVio.CNetSqLiteWorkspaces.CManagedSqLiteWorkspace.Version;
-            newRow[WorkspacesColumns.Id.ToString()]                    = DBHelper.CreateNewId();
-            newRow[WorkspacesColumns.IdProject.ToString()]             = projectId;
-            newRow[WorkspacesColumns.Name.ToString()]                  = workspaceName;
-            newRow[WorkspacesColumns.NameTemplate.ToString()]          = workspaceName;
-            newRow[WorkspacesColumns.Freetext.ToString()]              = DBNull.Value;
-            newRow[WorkspacesColumns.Comment.ToString()]               = DBNull.Value;
-            newRow[WorkspacesColumns.Read.ToString()]                  = true;
-            newRow[WorkspacesColumns.Flags.ToString()]                 = PBCfg.FlagsDefaultPatternAsLong(Table.Workspaces);
-            newRow[WorkspacesColumns.Folder.ToString()]                = 0;
-            newRow[WorkspacesColumns.AsOf.ToString()]                  = DateTime.UtcNow;
-            newRow[WorkspacesColumns.Master.ToString()]                = 0;
+            newRow[WorkspacesColumns._VersionNumber.ToString()]               = pelsaVio.CNetSqLiteWorkspaces.CManagedSqLiteWorkspace.Version;
+            newRow[WorkspacesColumns._Id.ToString()]                    = DBHelper.CreateNewId();
+            newRow[WorkspacesColumns._ProjectId.ToString()]             = projectId;
+            newRow[WorkspacesColumns._Name.ToString()]                  = workspaceName;
+            newRow[WorkspacesColumns._Name.ToString()]                  = workspaceName;
+            newRow[WorkspacesColumns._OriginFile.ToString()]            = DBNull.Value;
+            newRow[WorkspacesColumns._OriginTime.ToString()]            = DBNull.Value;
+            newRow[WorkspacesColumns._Flags.ToString()]                 = PBCfg.FlagsDefaultPatternAsLong(Table.Workspaces, true);
+            newRow[WorkspacesColumns._GroupBy.ToString()]               = 0;
+            newRow[WorkspacesColumns._CreationTimeUtc.ToString()]       = DateTime.UtcNow;
+            newRow[WorkspacesColumns._Default.ToString()]               = 0;
             // The Rowid is the view-model row count plus one. It is not a maximum, so gaps left by
             // deleted rows can make it equal an existing Rowid.
-            newRow[WorkspacesColumns.Rowid.ToString()]                 = DataTableWorkspacesProjectBrowser.Rows.Count + 1;
+            newRow[WorkspacesColumns.rowid.ToString()]                 = DataTableWorkspacesProjectBrowser.Rows.Count + 1;
             DataTableWorkspaces.Rows.Add(newRow);
             // The same values are added as a separate row to the view-model table, and the method
             // returns that row.
@@ -219,12 +218,12 @@ namespace ELSAVIO.ProjectBrowser
                 // Starts from every column of the source row, and then the identity and ownership
                 // columns below are overwritten.
                 newRow.ItemArray            = aWorkspaceDataRow.ItemArray.Clone() as object[];
-                newRow[WorkspacesColumns.Id.ToString()]                    = DBHelper.CreateNewId();
-                newRow[WorkspacesColumns.IdProject.ToString()]             = ProjectId;
-                newRow[WorkspacesColumns.Master.ToString()]                = 0;
+                newRow[WorkspacesColumns._Id.ToString()]                    = DBHelper.CreateNewId();
+                newRow[WorkspacesColumns._ProjectId.ToString()]             = ProjectId;
+                newRow[WorkspacesColumns._Default.ToString()]               = 0;
                 // Here the maximum existing Rowid plus one is used, unlike the count in the other
                 // overload.
-                newRow[WorkspacesColumns.Rowid.ToString()]                 = DBH.MaxRowid(DataTableWorkspacesProjectBrowser) + 1;
+                newRow[WorkspacesColumns.rowid.ToString()]                 = DBH.MaxRowid(DataTableWorkspacesProjectBrowser) + 1;
                 PBCfg.MasterSet(newRow);
                 PBCfg.ToRefereneceDatabaseSet(newRow);
                 DataTableWorkspaces.Rows.Add(newRow);

@@ -83,8 +83,8 @@ namespace ELSAVIO.ProjectBrowser {
                 DataTable targetTable = VMPDB.ViewModel.Tables[type.Key];
                 // The source clause selects only the dragged ids; the target clause is used to
                 // select the matching rows from the in-memory tree table.
-                string sourceWhereClause = DBH.WhereClause(ColumnsCommonlyUsed.Id.ToString(), type.ToList(), false);
-                string targetWhereClause = DBH.WhereClause(ColumnsCommonlyUsed.Id.ToString(), type.ToList(), false, true);
+                string sourceWhereClause = DBH.WhereClause(ColumnsCommonlyUsed._Id.ToString(), type.ToList(), false);
+                string targetWhereClause = DBH.WhereClause(ColumnsCommonlyUsed._Id.ToString(), type.ToList(), false, true);
                 using (var dataAdapter_1 = DBH.CreateSqliteDataAdapterCompletely(selectStatement, SessionSource, sourceWhereClause)) {
                     using (var dataAdapter_2 = DBH.CreateSqliteDataAdapterCompletely(selectStatement, SessionTarget)) {
                         dataAdapter_1.Fill(sourceDataSet, type.Key);
@@ -123,16 +123,16 @@ namespace ELSAVIO.ProjectBrowser {
                                 targetTable.Merge(sourceDataTable, false, MissingSchemaAction.Ignore);
                                 // After a link, measurement rows whose group flag is 0 are deleted
                                 // from the master database through its own transaction.
-                                DBH.ExecuteDatabaseWithTransaction(VMPDB.DatabaseMaster, $"delete from {Table.Measurements} where {MeasurementsColumns.IsGroup} = 0");
+                                DBH.ExecuteDatabaseWithTransaction(VMPDB.DatabaseMaster, $"delete from {Table.Measurements} where {MeasurementsColumns._IsGroup} = 0");
                             } else {
                                 // This works on the rows already in the tree that match the
                                 // dragged ids, so the tree follows the database change made above.
                                 List<DataRow> aListOfInternalRows = targetTable.Select(targetWhereClause).ToList();
                                 if (!PBCfg.IsARecordersDataTable(targetTable)) {
                                     var aGroupsDataTable = VMPDB.ViewModel.Tables[Table._Groups.ToString()];
-                                    int aGroupNameOrdinal = PBCfg.ColumnOrdinal(MeasurementsColumns.GroupName.ToString(), targetTable);
+                                    int aGroupNameOrdinal = PBCfg.ColumnOrdinal(MeasurementsColumns._GroupName.ToString(), targetTable);
                                     if (aGroupNameOrdinal >= 0) {
-                                        int aGroupsNameOrdinal = PBCfg.ColumnOrdinal(_GroupsColumns.Name.ToString(), aGroupsDataTable);
+                                        int aGroupsNameOrdinal = PBCfg.ColumnOrdinal(_GroupsColumns._Name.ToString(), aGroupsDataTable);
                                         // The first test checks whether any moved row carries a
                                         // group name; the second checks whether the target
                                         // workspace already has any named group.
@@ -157,9 +157,9 @@ namespace ELSAVIO.ProjectBrowser {
                                     string targetWorkspaceName = DBH.GetWorkspaceNameById(targetWorkspaceId);
                                     //Set the workspace name to hold the new name
                                     if (type.Key == Table.Measurements.ToString()) {
-                                        aListOfInternalRows.ForEach(a => a[MeasurementsColumns.WorkspaceName.ToString()] = targetWorkspaceName);
+                                        aListOfInternalRows.ForEach(a => a[MeasurementsColumns.Workspace.ToString()] = targetWorkspaceName);
                                     } else if (type.Key == Table.Modes.ToString()) {
-                                        aListOfInternalRows.ForEach(a => a[ModesColumns.WorkspaceName.ToString()] = targetWorkspaceName);
+                                        aListOfInternalRows.ForEach(a => a[ModesColumns.Workspace.ToString()] = targetWorkspaceName);
                                     }
                                 }
                             }
@@ -180,8 +180,8 @@ namespace ELSAVIO.ProjectBrowser {
                             // First throws when no source row had a tree counterpart, for example
                             // on an empty selection; the exception is then caught and logged by
                             // the public entry point, which returns false.
-                            if (aListOfInternalRows.First().Table.Columns.Contains(MeasurementsColumns.GroupName.ToString())) {
-                                int aGroupNameOrdinal = VMPDB.ViewModel.Tables[Table.Measurements.ToString()].Columns[MeasurementsColumns.GroupName.ToString()].Ordinal;
+                            if (aListOfInternalRows.First().Table.Columns.Contains(MeasurementsColumns._GroupName.ToString())) {
+                                int aGroupNameOrdinal = VMPDB.ViewModel.Tables[Table.Measurements.ToString()].Columns[MeasurementsColumns._GroupName.ToString()].Ordinal;
                                 aListOfInternalRows.Cast<DataRow>().ToList().ForEach(a => a[aGroupNameOrdinal] = DBNull.Value);
                             }
                             // Every source row must have a counterpart in the tree table, because
@@ -212,8 +212,8 @@ namespace ELSAVIO.ProjectBrowser {
                                 aListOfSourceRows[i][sourceOrdinalPrimaryKey] = newId;
                                 aListOfInternalRows[i][targetOrdinalPrimaryKey] = newId;
                                 aListOfInternalRows[i][targetOrdinalRowid] = maxRowId;
-                                int sourceOrdinalIdSubject = aListOfSourceRows[i].Table.Columns.Contains(ColumnsCommonlyUsed.SubjectId.ToString()) ? aListOfSourceRows[i].Table.Columns[ColumnsCommonlyUsed.SubjectId.ToString()].Ordinal : -1;
-                                int targetOrdinalSubjectId = aListOfInternalRows[i].Table.Columns.Contains(ColumnsCommonlyUsed.SubjectId.ToString()) ? aListOfInternalRows[i].Table.Columns[ColumnsCommonlyUsed.SubjectId.ToString()].Ordinal : -1;
+                                int sourceOrdinalIdSubject = aListOfSourceRows[i].Table.Columns.Contains(ColumnsCommonlyUsed._SubjectId.ToString()) ? aListOfSourceRows[i].Table.Columns[ColumnsCommonlyUsed._SubjectId.ToString()].Ordinal : -1;
+                                int targetOrdinalSubjectId = aListOfInternalRows[i].Table.Columns.Contains(ColumnsCommonlyUsed._SubjectId.ToString()) ? aListOfInternalRows[i].Table.Columns[ColumnsCommonlyUsed._SubjectId.ToString()].Ordinal : -1;
                                 if (sourceOrdinalIdSubject != -1 && targetOrdinalSubjectId != -1) {
                                     aListOfInternalRows[i][targetOrdinalSubjectId] = aListOfSourceRows[i][sourceOrdinalIdSubject];
                                 }
@@ -253,11 +253,11 @@ namespace ELSAVIO.ProjectBrowser {
                                 string targetProjectName = DBH.GetMasterProjectName();
                                 //Set the workspace and project name to hold the new names
                                 if (type.Key == Table.Measurements.ToString()) {
-                                    aListOfInternalRows.ForEach(a => a[MeasurementsColumns.WorkspaceName.ToString()] = targetWorkspaceName);
-                                    aListOfInternalRows.ForEach(a => a[MeasurementsColumns.ProjectName.ToString()] = targetProjectName);
+                                    aListOfInternalRows.ForEach(a => a[MeasurementsColumns.Workspace.ToString()] = targetWorkspaceName);
+                                    aListOfInternalRows.ForEach(a => a[MeasurementsColumns.Project.ToString()] = targetProjectName);
                                 } else if (type.Key == Table.Modes.ToString()) {
-                                    aListOfInternalRows.ForEach(a => a[ModesColumns.WorkspaceName.ToString()] = targetWorkspaceName);
-                                    aListOfInternalRows.ForEach(a => a[ModesColumns.ProjectName.ToString()] = targetProjectName);
+                                    aListOfInternalRows.ForEach(a => a[ModesColumns.Workspace.ToString()] = targetWorkspaceName);
+                                    aListOfInternalRows.ForEach(a => a[ModesColumns.Project.ToString()] = targetProjectName);
                                 }
                             }
 
@@ -281,13 +281,13 @@ namespace ELSAVIO.ProjectBrowser {
 
         private static void CopyModeRelatedData(SQLiteConnection sessionSource, SQLiteConnection sessionTarget, List<(string sourceId, string targetId)> listModesSourceIdToTargetId) {
             List<Table> aListOftypesWhereModeIdIsKey = new List<Table>();
-            aListOftypesWhereModeIdIsKey.Add(Table.Shape);
+            aListOftypesWhereModeIdIsKey.Add(Table.Shapes);
             aListOftypesWhereModeIdIsKey.Add(Table.ReducedTarget);
             aListOftypesWhereModeIdIsKey.Add(Table.ReducedNonTarget);
             aListOftypesWhereModeIdIsKey.Add(Table.ReducedResponse);
             // The format placeholder is escaped so the table name can be filled in for each
             // related table in the loop below, while the set of mode ids stays the same.
-            string selectStatement0 = $"select * from {{0}} where {ShapesColumns.ModeId} in {DBH.CreateParameterForWhereInOrNotInCondition(listModesSourceIdToTargetId.Select(x => x.sourceId).ToList())}";
+            string selectStatement0 = $"select * from {{0}} where {ShapesColumns._ModeId} in {DBH.CreateParameterForWhereInOrNotInCondition(listModesSourceIdToTargetId.Select(x => x.sourceId).ToList())}";
             DataSet dataSetSource = new DataSet();
             foreach (Table aTable in aListOftypesWhereModeIdIsKey) {
                 string aTableName = aTable.ToString();
@@ -297,7 +297,7 @@ namespace ELSAVIO.ProjectBrowser {
                         dataAdapter_1.Fill(dataSetSource, aTableName);
                         DataTable aDataTable = dataSetSource.Tables[aTableName];
                         int tableSourceOrdinalPrimaryKey = PBCfg.ColumnOrdinalId(aDataTable);
-                        int ordinalModeId = PBCfg.ColumnOrdinal(ShapesColumns.ModeId.ToString(), aDataTable);
+                        int ordinalModeId = PBCfg.ColumnOrdinal(ShapesColumns._ModeId.ToString(), aDataTable);
                         foreach (var anModeSourceIdToTargetIdMap in listModesSourceIdToTargetId) {
                             // Each related row gets a fresh id and the new mode id, and is marked
                             // Added so the update inserts it into the target as a new row.
@@ -324,7 +324,7 @@ namespace ELSAVIO.ProjectBrowser {
         /// detached target table.
         /// </summary>
         public static DataRow CopyAWorkspaceDataRow(string aSourceDatabase, string aSourceId, string aTargetDatabase, string aTargetId, string aTargetProjectId) {
-            string aTableName = Table.WorkspacesData.ToString();
+            string aTableName = Table.Workspaces.ToString();
             DataRow aTargetDataRow = null;
             using (SQLiteConnection lDatabaseSource = DBH.NewSqliteConnection(aSourceDatabase)) {
                 OpDragAndDrop.SessionSource = lDatabaseSource;
@@ -336,7 +336,7 @@ namespace ELSAVIO.ProjectBrowser {
                     DataSet sourceDataSet = new DataSet();
                     new SQLiteCommand("attach '' as source", SessionTarget).ExecuteNonQuery();
                     string select1 = "select * from " + aTableName;
-                    string sourceWhereClause = DBH.WhereClause(ColumnsCommonlyUsed.Id.ToString(), aSourceId, false);
+                    string sourceWhereClause = DBH.WhereClause(ColumnsCommonlyUsed._Id.ToString(), aSourceId, false);
                     using (var dataAdapter_1 = DBH.CreateSqliteDataAdapterCompletely(select1, SessionSource, sourceWhereClause)) {
                         using (var dataAdapter_2 = DBH.CreateSqliteDataAdapterCompletely(select1, SessionTarget)) {
                             dataAdapter_1.Fill(sourceDataSet, aTableName);
@@ -347,13 +347,13 @@ namespace ELSAVIO.ProjectBrowser {
                             DataRow aSourceDataRow = sourceDataTable.Rows.Cast<DataRow>().First();
 
                             //Fix changed values
-                            aSourceDataRow[WorkspacesColumns.Id.ToString()] = aTargetId;
-                            aSourceDataRow[WorkspacesColumns.ProjectId.ToString()] = aTargetProjectId;
-                            long flags = DBH.FlagsColumnValueSettings(PBCfg.TableEnum(aSourceDataRow), true, (long)aSourceDataRow[WorkspacesColumns.Flags.ToString()]);
-                            aSourceDataRow[WorkspacesColumns.Flags.ToString()] = flags;
+                            aSourceDataRow[WorkspacesColumns._Id.ToString()] = aTargetId;
+                            aSourceDataRow[WorkspacesColumns._ProjectId.ToString()] = aTargetProjectId;
+                            long flags = DBH.FlagsColumnValueSettings(PBCfg.TableEnum(aSourceDataRow), true, (long)aSourceDataRow[WorkspacesColumns._Flags.ToString()]);
+                            aSourceDataRow[WorkspacesColumns._Flags.ToString()] = flags;
                             // The rowid continues after the highest rowid in the tree table, not
                             // in the target file.
-                            aSourceDataRow[WorkspacesColumns.Rowid.ToString()] = DBH.MaxRowid(VMPDB.ViewModel.Tables[aTableName]) + 1;
+                            aSourceDataRow[WorkspacesColumns.rowid.ToString()] = DBH.MaxRowid(VMPDB.ViewModel.Tables[aTableName]) + 1;
                             aTargetDataRow = targetDataTable.Rows.Add(aSourceDataRow.ItemArray);
                             // The source table is only a template here; rejecting the edits means
                             // its row is never written back to the source database.
@@ -362,7 +362,7 @@ namespace ELSAVIO.ProjectBrowser {
                                 dataAdapter_2.Update(targetDataSet.Tables[aTableName]);
                                 transaction.Commit();
                             }
-                            sourceWhereClause = DBH.WhereClause(_SubWorkspaceColumns.WorkspaceId.ToString(), aTargetId, false); // Update target file
+                            sourceWhereClause = DBH.WhereClause(_SubWorkspaceColumns._WorkspaceId.ToString(), aTargetId, false); // Update target file
                             var dataAdapter_1_Too = DBH.CreateSqliteDataAdapterCompletely(VMPDB.DataTableSelectStatements[Table._SubWorkspace.ToString()], SessionTarget, sourceWhereClause);
                             // The target adapter is reused to load the sub-workspace rows of the
                             // new workspace from the target file, so they can be merged into the
@@ -370,7 +370,7 @@ namespace ELSAVIO.ProjectBrowser {
                             dataAdapter_2.SelectCommand.CommandText = dataAdapter_1_Too.SelectCommand.CommandText;
                             dataAdapter_2.Fill(targetDataSet, Table._SubWorkspace.ToString());
                             VMPDB.ViewModel.Merge(targetDataSet);
-                            ProjectBrowserForm.Instance.ToReferenceDatabaseSingleDataRow(VMPDB.ViewModel.Tables[Table.WorkspacesData.ToString()].Rows.Cast<DataRow>().Where(x => PBCfg.ColumnValuePrimaryKey(x) == aTargetId).First(), true, nameof(CopyAWorkspaceDataRow));
+                            ProjectBrowserForm.Instance.ToReferenceDatabaseSingleDataRow(VMPDB.ViewModel.Tables[Table.Workspaces.ToString()].Rows.Cast<DataRow>().Where(x => PBCfg.ColumnValuePrimaryKey(x) == aTargetId).First(), true, nameof(CopyAWorkspaceDataRow));
                             PBCfg.VisibleIfCanHaveChildrenAndHasChildren(VMPDB.ViewModel, false);
                         }
                     }

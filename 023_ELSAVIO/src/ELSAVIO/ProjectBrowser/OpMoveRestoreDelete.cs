@@ -189,7 +189,7 @@ namespace ELSAVIO.ProjectBrowser
 			if (theDataRowSelected != null && PBCfg.IsASubWorkspaceDataTable(theDataRowSelected))
 				{
 				var aTable = PBCfg.ColumnValueNameOfBaseTable(theDataRowSelected);
-				if (aTable == Database.Table.RecorderChannels.ToString())
+				if (aTable == Common.Database.Table.RecorderChannels.ToString())
 					{
 					// After a sub-workspace whose base table is RecorderChannels, channel rows
 					// that no recorder channel refers to are cleared out of memory.
@@ -274,7 +274,7 @@ namespace ELSAVIO.ProjectBrowser
 			using (SQLiteDataAdapter SqlDataAdapter = DBH.CreateSqliteDataAdapterCompletely(
 					VMPDB.Instance[dataTable.TableName],
 					Session,
-					DBH.WhereClause(ColumnsCommonlyUsed._ID.ToString(), IDs, false, false),
+					DBH.WhereClause(ColumnsCommonlyUsed._Id.ToString(), IDs, false, false),
 					false,
 					true,
 					0))
@@ -284,7 +284,7 @@ namespace ELSAVIO.ProjectBrowser
 				// e.g. IDs a, b, c give one statement for all three.
 				SqlDataAdapter.DeleteCommand.CommandText = string.Format("delete from {0} where {1} in {2}",
 					dataTable,
-					ColumnsCommonlyUsed._ID,
+					ColumnsCommonlyUsed._Id,
 					DBH.CreateParameterForWhereInOrNotInCondition(IDs));
 
 				// The deleted flag and the reference copy are taken before Delete(), which makes
@@ -317,7 +317,7 @@ namespace ELSAVIO.ProjectBrowser
 		/// </summary>
 		private bool DeleteGroup(DataRow aDataRow)
 			{
-			if (aDataRow.Table.TableName != Database.Table.Groups.ToString())
+			if (aDataRow.Table.TableName != Common.Database.Table._Groups.ToString())
 				return false;
 
 			DataTable dataTable = PBCfg.GetBaseDataTableOfGroupTable(aDataRow);
@@ -345,7 +345,7 @@ namespace ELSAVIO.ProjectBrowser
 			using (SQLiteDataAdapter SqlDataAdapter = DBH.CreateSqliteDataAdapterCompletely(
 					VMPDB.Instance[dataTable.TableName],
 					Session,
-					DBH.WhereClause(ColumnsCommonlyUsed._ID.ToString(), IDs, false, false),
+					DBH.WhereClause(ColumnsCommonlyUsed._Id.ToString(), IDs, false, false),
 					false,
 					true,
 					0))
@@ -353,7 +353,7 @@ namespace ELSAVIO.ProjectBrowser
 				SqlDataAdapter.ContinueUpdateOnError = true;
 				SqlDataAdapter.DeleteCommand.CommandText = string.Format("delete from {0} where {1} in {2}",
 					dataTable,
-					ColumnsCommonlyUsed._ID,
+					ColumnsCommonlyUsed._Id,
 					DBH.CreateParameterForWhereInOrNotInCondition(IDs));
 
 				using (SQLiteTransaction sqlTransaction = Session.BeginTransaction())
@@ -380,7 +380,7 @@ namespace ELSAVIO.ProjectBrowser
 
 
 			// Example Query that may be used: DELETE FROM Games WHERE Platform NOT IN ('PC','XBox360') AND IsDefault = '0';
-			string whereClauseAdditionForIsDefault = string.Format(" and {0} == '0'", ColumnsCommonlyUsed.IsDefault);
+			string whereClauseAdditionForIsDefault = string.Format(" and {0} == '0'", ColumnsCommonlyUsed._IsDefault);
 
 			DataTable dataTable = aDataTable;
 
@@ -396,14 +396,14 @@ namespace ELSAVIO.ProjectBrowser
 				using (SQLiteDataAdapter SqlDataAdapter = DBH.CreateSqliteDataAdapterCompletely(
 					VMPDB.Instance[dataTable.TableName],
 					Session,
-					DBH.WhereClause(ColumnsCommonlyUsed._ID.ToString(), IDs, false, false) + whereClauseAdditionForIsDefault,
+					DBH.WhereClause(ColumnsCommonlyUsed._Id.ToString(), IDs, false, false) + whereClauseAdditionForIsDefault,
 					false,
 					true,
 					0))
 					{
 					SqlDataAdapter.DeleteCommand.CommandText = string.Format("delete from {0} where {1} in {2}{3}",
 						dataTable,
-						ColumnsCommonlyUsed._ID,
+						ColumnsCommonlyUsed._Id,
 						DBH.CreateParameterForWhereInOrNotInCondition(IDs),
 						whereClauseAdditionForIsDefault);
 
@@ -442,7 +442,7 @@ namespace ELSAVIO.ProjectBrowser
 		private void DeleteDataRowsOfTableRecorderChannels()
 			{
 			var dataTableRecorderChannels = DataSet.Tables[Table.RecorderChannels.ToString()];
-			var dataTableChannels = DataSet.Tables[Table.Channels.ToString()];
+			var dataTableChannels = DataSet.Tables[Common.Database.Table.Channels.ToString()];
 
 			// Channels are accepted first so rows already pending deletion are gone and can be
 			// read without a deleted-row error.
@@ -525,11 +525,11 @@ namespace ELSAVIO.ProjectBrowser
 
 			if (DeleteFromRecycleBin(DataTable, DataRowsSelected))
 				{
-				UpdateDatabase(DataSet.Tables[Database.Table.DeletedLog.ToString()]);
+				UpdateDatabase(DataSet.Tables[Common.Database.Table.DeletedLog.ToString()]);
 
 				OnDeleteFromRecycleBinSetDeletedChildrenFlagForParentsOfSelectedDataRows(theDataRowSelected);
 
-				UpdateDatabase(DataSet.Tables[Database.Table.DeletedLog.ToString()]);
+				UpdateDatabase(DataSet.Tables[Common.Database.Table.DeletedLog.ToString()]);
 				}
 
 			return true;
@@ -611,10 +611,10 @@ namespace ELSAVIO.ProjectBrowser
 				{
 				foreach (DataRow dataRow in aListOfDataRows.ToList())
 					{
-					if (dataRow.Table.TableName == Database.Table.Groups.ToString())
+					if (dataRow.Table.TableName == Common.Database.Table._Groups.ToString())
 						{
-						// Groups rows with no Name4 value are skipped, which leaves them in place.
-						if (dataRow[Database._GroupsColumns.Name4.ToString()] == System.DBNull.Value)
+						// Groups rows with no name are skipped, which leaves them in place.
+						if (dataRow[Common.Database._GroupsColumns._Name.ToString()] == System.DBNull.Value)
 							{
 							continue;
 							}
@@ -646,12 +646,12 @@ namespace ELSAVIO.ProjectBrowser
 							.Where(x => !(x.RowState == DataRowState.Deleted))
 							.Any(x => PBCfg.IsDeleted(x));
 
-						if (localDataRelation.ChildTable.TableName == Database.Table.Groups.ToString())
+						if (localDataRelation.ChildTable.TableName == Common.Database.Table._Groups.ToString())
 							{
 							isNonGroupGroupsChild |= dataRow
 										.GetChildRows(localDataRelation)
 										.Where(x => !(x.RowState == DataRowState.Deleted))
-										.Where(x => !(x[Database._GroupsColumns.Name4.ToString()] == System.DBNull.Value))
+										.Where(x => !(x[Common.Database._GroupsColumns._Name.ToString()] == System.DBNull.Value))
 										.Any(x => PBCfg.IsNotDeleted(x));
 							}
 						else
@@ -1026,7 +1026,7 @@ namespace ELSAVIO.ProjectBrowser
 		private static void IfInvalidOperationThrowException(Enums.Operations operation, Table aTable)
 			{
 			if (!Enum.IsDefined(typeof(Enums.Operations), operation)
-				|| operation == Enums.Operations.Undefined
+				|| operation == Enums.Operations.None
 				)
 				{
 				throw new InvalidEnumArgumentException(

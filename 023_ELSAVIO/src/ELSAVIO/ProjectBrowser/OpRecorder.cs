@@ -1,5 +1,5 @@
 using pelsaVio;
-using pelsaVio.Recorders;
+using static pelsaVio.Recorders;
 using CALDAZA.SOLROTOR.Data.Recording;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Database;
@@ -104,19 +104,19 @@ namespace ELSAVIO.ProjectBrowser
         private static void SetExternalColumnValues()
         {
             foreach (DataRow aRow in DataTableRecorders.Rows) {
-                RecordersColumns aColumn  = RecordersColumns.Version;
+                RecordersColumns aColumn  = RecordersColumns._VersionNumber;
                 aRow[aColumn.ToString()] = ExternalColumnValues.Version;
-                ColumnsCommonlyUsed aCommonlyUsed  = ColumnsCommonlyUsed.Name;
+                ColumnsCommonlyUsed aCommonlyUsed  = ColumnsCommonlyUsed._Name;
                 aRow[aCommonlyUsed.ToString()] = ExternalColumnValues.NameId;
-                aCommonlyUsed  = ColumnsCommonlyUsed.Flags;
+                aCommonlyUsed  = ColumnsCommonlyUsed._Flags;
                 aRow[aCommonlyUsed.ToString()] = ExternalColumnValues.Flags;
             }
             foreach (DataRow aRow in DataTableRecorderChannels.Rows) {
-                RecorderChannelsColumns aColumn  = RecorderChannelsColumns.Version;
+                RecorderChannelsColumns aColumn  = RecorderChannelsColumns._VersionNumber;
                 aRow[aColumn.ToString()] = ExternalColumnValues.Version;
-                ColumnsCommonlyUsed aCommonlyUsed  = ColumnsCommonlyUsed.Name;
+                ColumnsCommonlyUsed aCommonlyUsed  = ColumnsCommonlyUsed._Name;
                 aRow[aCommonlyUsed.ToString()] = ExternalColumnValues.NameId;
-                aCommonlyUsed  = ColumnsCommonlyUsed.Flags;
+                aCommonlyUsed  = ColumnsCommonlyUsed._Flags;
                 aRow[aCommonlyUsed.ToString()] = ExternalColumnValues.Flags;
             }
         }
@@ -140,7 +140,7 @@ namespace ELSAVIO.ProjectBrowser
         /// </summary>
         private static bool IsOperationAddRecorderRequired(string pathRecorder, string workspaceId)
         {
-            using (var command  = new SQLiteCommand($"select count(*) from {Table.Recorders.ToString()} where {RecordersColumns.Reference.ToString()} = @reference and {RecordersColumns.IdWorkspace.ToString()} = @idWorkspace", Session)) {
+            using (var command  = new SQLiteCommand($"select count(*) from {Table.Recorders.ToString()} where {RecordersColumns._Reference.ToString()} = @reference and {RecordersColumns._WorkspaceId.ToString()} = @idWorkspace", Session)) {
                 command.Parameters.AddWithValue("@reference", pathRecorder ?? string.Empty);
                 command.Parameters.AddWithValue("@idWorkspace", workspaceId ?? string.Empty);
                 using (var sqliteDataReader  = command.ExecuteReader()) {

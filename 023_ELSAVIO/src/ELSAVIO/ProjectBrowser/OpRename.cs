@@ -22,7 +22,7 @@ namespace ELSAVIO.ProjectBrowser
     /// </summary>
     public class OpRename
     {
-        private static readonly string ColumnNameName = WorkspacesColumns.Name.ToString();
+        private static readonly string ColumnNameName = WorkspacesColumns._Name.ToString();
         private static DataSet DataSet { get; set; }
         private static DataTable DataTableAny { get; set; }
         private static DataTable DataTableAnyProjectBrowser { get; set; }
@@ -41,7 +41,7 @@ namespace ELSAVIO.ProjectBrowser
             var result = OperationState.Failure;
             // The connection is opened per call and closed by the using block even when the rename
             // throws, so no session outlives the operation.
-            using (Session = new SQLiteConnection(DBH.CreateSqliteConnectionString(pathDatabase, ensureOperationBusy: true), true))
+            using (Session = new SQLiteConnection(DBH.CreateSqliteConnectionString(pathDatabase), true))
             {
                 Session.Open();
                 OperationRenameInit();
@@ -96,7 +96,7 @@ namespace ELSAVIO.ProjectBrowser
             {
                 case nameof(Table.Workspaces):
                     {
-                        string columnName = WorkspacesColumns.Name.ToString();
+                        string columnName = WorkspacesColumns._Name.ToString();
                         DataRowAnyProjectBrowser[columnName] = aNewName;
                         dataRowAnyTable[columnName] = aNewName;
                         break;
@@ -105,15 +105,15 @@ namespace ELSAVIO.ProjectBrowser
                     {
                         try
                         {
-                            string aSOTpath = dataRowAnyTable[RecordersColumns.Filename.ToString()].ToString();
+                            string aSOTpath = dataRowAnyTable[RecordersColumns._Name.ToString()].ToString();
                             string aSOTDirectory = Path.GetDirectoryName(aSOTpath);
                             // Recorder names always carry the .sot extension, so "Run1" becomes
                             // "Run1.sot" in both rows and on disk.
                             if (!aNewName.EndsWith(".sot"))
                             {
                                 aNewName += ".sot";
-                                DataRowAnyProjectBrowser[RecordersColumns.Name.ToString()] = aNewName;
-                                dataRowAnyTable[RecordersColumns.Name.ToString()] = aNewName;
+                                DataRowAnyProjectBrowser[RecordersColumns._Name.ToString()] = aNewName;
+                                dataRowAnyTable[RecordersColumns._Name.ToString()] = aNewName;
                             }
                             string aSOTNew = Path.Combine(aSOTDirectory, aNewName);
                             // The check runs before any file is moved, so a taken name leaves both
@@ -142,8 +142,8 @@ namespace ELSAVIO.ProjectBrowser
                             File.Move(aSOTpath, aSOTNew);
                             // The stored Filename is updated only after both moves succeed, so the
                             // database keeps pointing at the file that exists.
-                            DataRowAnyProjectBrowser[RecordersColumns.Filename.ToString()] = aSOTNew;
-                            dataRowAnyTable[RecordersColumns.Filename.ToString()] = aSOTNew;
+                            DataRowAnyProjectBrowser[RecordersColumns._Name.ToString()] = aSOTNew;
+                            dataRowAnyTable[RecordersColumns._Name.ToString()] = aSOTNew;
                             var progIds = new List<String>
                             {
                                 "mp_soa_ui_chart.application",
@@ -224,7 +224,7 @@ namespace ELSAVIO.ProjectBrowser
             DataSet = new DataSet();
             // The adapter loads only the row whose Id matches the item being renamed, so Update
             // writes back that single row.
-            DataAdapterAny = DBH.CreateSqliteDataAdapterCompletely(VMPDB.Instance[DataTableAnyProjectBrowser.TableName], Session, DBH.WhereClause(ColumnsCommonlyUsed.Id.ToString(), Id));
+            DataAdapterAny = DBH.CreateSqliteDataAdapterCompletely(VMPDB.Instance[DataTableAnyProjectBrowser.TableName], Session, DBH.WhereClause(ColumnsCommonlyUsed._Id.ToString(), Id));
             DataAdapterAny.Fill(DataSet, DataTableName);
             DataTableAny = DataSet.Tables[DataTableName];
         }

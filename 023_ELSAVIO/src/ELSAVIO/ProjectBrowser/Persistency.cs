@@ -20,6 +20,7 @@ using ELSAVIO.Common.Logging;
 using ELSAVIO.Common.Database;
 using ELSAVIO.ProjectBrowser.Enums;
 using CALDAZA.SOLROTOR.Common.Sorting;
+using Dapper;
 
 using DBNS = ELSAVIO.Common.Database;
 
@@ -35,35 +36,35 @@ namespace ELSAVIO.ProjectBrowser
 
         private static readonly Dictionary<Table, Dictionary<PerformTask, DelegateTable>> _TasksSetup =
             new Dictionary<Table, Dictionary<PerformTask, DelegateTable>>() {
-                { Table.TablePersistTables, new Dictionary<PerformTask, DelegateTable>() {
+                { Table._PersistTables, new Dictionary<PerformTask, DelegateTable>() {
                     { PerformTask.Prepare, PrepareTable_PersistTables } 
                 }},
-                { Table.TablePersistColumns, new Dictionary<PerformTask, DelegateTable>() {
+                { Table._PersistColumns, new Dictionary<PerformTask, DelegateTable>() {
                     { PerformTask.Prepare, PrepareTable_PersistColumns } 
                 }}
             };
 
         private static readonly Dictionary<Table, Dictionary<PerformTask, DelegateTable>> _TasksSave =
             new Dictionary<Table, Dictionary<PerformTask, DelegateTable>>() {
-                { Table.TablePersistColumns, new Dictionary<PerformTask, DelegateTable>() {
+                { Table._PersistColumns, new Dictionary<PerformTask, DelegateTable>() {
                     { PerformTask.Update, UpdateTable_PersistColumns } 
                 }}
             };
 
         private static readonly Dictionary<Table, Dictionary<PerformTask, string>> _Stmts = new Dictionary<Table, Dictionary<PerformTask, string>>() {
-                { Table.TablePersistTables, new Dictionary<PerformTask, string>() {
-                    { PerformTask.Count, string.Format("select count(*) from {0}", Table.TablePersistTables) },
-                    { PerformTask.SelectId, string.Format("select TableName from {0}", Table.TablePersistTables) },
-                    { PerformTask.Insert, string.Format("insert into {0} values (@TableName)", Table.TablePersistTables) },
-                    { PerformTask.Delete, string.Format("delete from {0} where TableName = @TableName", Table.TablePersistTables) }
+                { Table._PersistTables, new Dictionary<PerformTask, string>() {
+                    { PerformTask.Count, string.Format("select count(*) from {0}", Table._PersistTables) },
+                    { PerformTask.SelectId, string.Format("select TableName from {0}", Table._PersistTables) },
+                    { PerformTask.Insert, string.Format("insert into {0} values (@TableName)", Table._PersistTables) },
+                    { PerformTask.Delete, string.Format("delete from {0} where TableName = @TableName", Table._PersistTables) }
                 }},
-                { Table.TablePersistColumns, new Dictionary<PerformTask, string>() {
-                    { PerformTask.Count, string.Format("select count(*) from {0}", Table.TablePersistColumns) },
-                    { PerformTask.SelectId, string.Format("select ColumnName, TableName from {0}", Table.TablePersistColumns) },
-                    { PerformTask.Select, string.Format("select * from {0} where TableName = @TableName", Table.TablePersistColumns) },
-                    { PerformTask.Insert, string.Format("insert into {0} values (@ColumnName, @TableName, @Flags, @Position, @ColumnText, @ColumnWidth)", Table.TablePersistColumns) },
-                    { PerformTask.Delete, string.Format("delete from {0} where ColumnName = @ColumnName and TableName = @TableName", Table.TablePersistColumns) },
-                    { PerformTask.Update, string.Format("update {0} set Position = @Position, ColumnText = @ColumnText, ColumnWidth = @ColumnWidth, Flags = @Flags where TableName = @TableName and ColumnName = @ColumnName", Table.TablePersistColumns) }
+                { Table._PersistColumns, new Dictionary<PerformTask, string>() {
+                    { PerformTask.Count, string.Format("select count(*) from {0}", Table._PersistColumns) },
+                    { PerformTask.SelectId, string.Format("select ColumnName, TableName from {0}", Table._PersistColumns) },
+                    { PerformTask.Select, string.Format("select * from {0} where TableName = @TableName", Table._PersistColumns) },
+                    { PerformTask.Insert, string.Format("insert into {0} values (@ColumnName, @TableName, @Flags, @Position, @ColumnText, @ColumnWidth)", Table._PersistColumns) },
+                    { PerformTask.Delete, string.Format("delete from {0} where ColumnName = @ColumnName and TableName = @TableName", Table._PersistColumns) },
+                    { PerformTask.Update, string.Format("update {0} set Position = @Position, ColumnText = @ColumnText, ColumnWidth = @ColumnWidth, Flags = @Flags where TableName = @TableName and ColumnName = @ColumnName", Table._PersistColumns) }
                 }}
             };
 
@@ -93,14 +94,14 @@ namespace ELSAVIO.ProjectBrowser
             }
         }
         private static readonly Dictionary<Table, PersistTables> PersistTablesDefaults = new Dictionary<Table, PersistTables>() {
-            { DBNS.Table.TableMeasurements, new PersistTables(Table.TableMeasurements)},
-            { DBNS.Table.TableModes, new PersistTables(Table.TableModes)},
-            { DBNS.Table.TableGeometries, new PersistTables(Table.TableGeometries)},
-            { DBNS.Table.TableSetups, new PersistTables(Table.TableSetups)},
-            { DBNS.Table.TableLayouts, new PersistTables(Table.TableLayouts)},
-            { DBNS.Table.TableRecorders, new PersistTables(Table.TableRecorders)},
-            { DBNS.Table.TableRecorderChannels, new PersistTables(Table.TableRecorderChannels)},
-            { DBNS.Table.TableGPSTracks, new PersistTables(Table.TableGPSTracks)}
+            { DBNS.Table.Measurements, new PersistTables(Table.Measurements)},
+            { DBNS.Table.Modes, new PersistTables(Table.Modes)},
+            { DBNS.Table.Geometries, new PersistTables(Table.Geometries)},
+            { DBNS.Table.Setups, new PersistTables(Table.Setups)},
+            { DBNS.Table.Layouts, new PersistTables(Table.Layouts)},
+            { DBNS.Table.Recorders, new PersistTables(Table.Recorders)},
+            { DBNS.Table.RecorderChannels, new PersistTables(Table.RecorderChannels)},
+            { DBNS.Table.GPSTracks, new PersistTables(Table.GPSTracks)}
         };
 
         private static Dictionary<KeyValuePair<Table, string>, PersistColumn> CurrentColumnsProperties = new Dictionary<KeyValuePair<Table, string>, PersistColumn>();
@@ -110,255 +111,255 @@ namespace ELSAVIO.ProjectBrowser
         private static Dictionary<Table, SortableBindingList<PersistColumn>> TableBindingLists = new Dictionary<Table, SortableBindingList<PersistColumn>>();
         private static Dictionary<Table, IDictionary<string, Tuple<ColumnFlags, int, string, int>>> ColumnsDefaultProperties =
             new Dictionary<Table, IDictionary<string, Tuple<ColumnFlags, int, string, int>>>() {
-                { DBNS.Table.TableMeasurements, new Dictionary <string, Tuple<ColumnFlags, int, string, int>>() {
-                    { MeasurementsColumns.Selector.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Visible, 1, string.Empty, 55) },
-                    { MeasurementsColumns.Name.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVE, -1, "Name", 200) },
-                    { MeasurementsColumns.ResponseChannel.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "ResponseChannel", 100) },
-                    { MeasurementsColumns.Response.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Response", 100) },
-                    { MeasurementsColumns.RespDofNegative.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "RespDofNegative", 100) },
-                    { MeasurementsColumns.ReferenceChannel.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "ReferenceChannel", 100) },
-                    { MeasurementsColumns.Reference.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Reference", 100) },
-                    { MeasurementsColumns.FunctionType.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "FunctionType", 100) },
-                    { MeasurementsColumns.OctaveType.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "OctaveType", 75) },
-                    { MeasurementsColumns.Size.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Size", 60) },
-                    { MeasurementsColumns.XAxisType.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "XAxisType", 75) },
-                    { MeasurementsColumns.XStart.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "XStart", 75) },
-                    { MeasurementsColumns.XIncrement.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "XIncrement", 100) },
-                    { MeasurementsColumns.XDimension.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "XDimension", 100) },
-                    { MeasurementsColumns.StorageUnitX.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "StorageUnitX", 100) },
-                    { MeasurementsColumns.UnitX.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "UnitX", 75) },
-                    { MeasurementsColumns.Complex.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Complex", 75) },
-                    { MeasurementsColumns.YDimension.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "YDimension", 100) },
-                    { MeasurementsColumns.StorageUnitY.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "StorageUnitY", 100) },
-                    { MeasurementsColumns.UnitY.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "UnitY", 75) },
-                    { MeasurementsColumns.AverageType.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "AverageType", 75) },
-                    { MeasurementsColumns.AveragingParameter.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "AveragingParameter", 75) },
-                    { MeasurementsColumns.Averages.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Averages", 60) },
-                    { MeasurementsColumns.Overlap.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Overlap", 75) },
-                    { MeasurementsColumns.WindowType.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "WindowType", 75) },
-                    { MeasurementsColumns.WindowParameter.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "WindowParameter", 75) },
-                    { MeasurementsColumns.MeasurementTime.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "MeasurementTime", 125) },
-                    { MeasurementsColumns.TestId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "TestId", 75) },
-                    { MeasurementsColumns.FunctionQualifier.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "FunctionQualifier", 75) },
-                    { MeasurementsColumns.AcousticWeighting.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "AcousticWeighting", 75) },
-                    { MeasurementsColumns.Environment.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "Environment", 75) },
-                    { MeasurementsColumns.UserId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "UserId", 75) },
-                    { MeasurementsColumns.Order.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Order", 75) },
-                    { MeasurementsColumns.RPM.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "RPM", 75) },
-                    { MeasurementsColumns.Z.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Z", 75) },
-                    { MeasurementsColumns.ZDimension.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "ZDimension", 75) },
-                    { MeasurementsColumns.UnitZ.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "UnitZ", 75) },
-                    { MeasurementsColumns.winForceExponentialParameter.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "winForceExponentialParameter", 75) },
-                    { MeasurementsColumns.BandwidthCorrectionFactor.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "BandwidthCorrectionFactor", 75) },
-                    { MeasurementsColumns.Power.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "Power", 75) },
-                    { MeasurementsColumns.Overload.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Overload", 75) },
-                    { MeasurementsColumns.ClsidLoader.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "ClsidLoader", 75) },
-                    { MeasurementsColumns.ChannelFileID.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "ChannelFileID", 75) },
-                    { MeasurementsColumns.IsUncompleted.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "IsUncompleted", 75) },
-                    { MeasurementsColumns.IsUsefullData.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "IsUsefullData", 75) },
-                    { MeasurementsColumns.CompressionFactor.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "CompressionFactor", 75) },
-                    { MeasurementsColumns.CheckOnUnicId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "CheckOnUnicId", 75) },
-                    { MeasurementsColumns.FileSamples.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "FileSamples", 75) },
-                    { MeasurementsColumns.Usage.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Usage", 75) },
-                    { MeasurementsColumns.SoftwareRevision.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "SoftwareRevision", 75) },
-                    { MeasurementsColumns.OriginWorkspace.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "OriginWorkspace", 75) },
-                    { MeasurementsColumns.dBRef.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "dBRef", 75) },
-                    { MeasurementsColumns.WeightingType.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "WeightingType", 75) },
-                    { MeasurementsColumns.ForceExponentialParameter.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "ForceExponentialParameter", 75) },
-                    { MeasurementsColumns.SignalRange.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "SignalRange", 75) },
-                    { MeasurementsColumns.Parameters.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "Parameters", 75) },
-                    { MeasurementsColumns.XArray.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "XArray", 75) },
-                    { MeasurementsColumns.YRealArray.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "YRealArray", 75) },
-                    { MeasurementsColumns.YImagArray.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "YImagArray", 75) },
-                    { MeasurementsColumns.NameId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "NameId", 75) },
-                    { MeasurementsColumns.VersionNumber.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "VersionNumber", 75) },
-                    { MeasurementsColumns.Id.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "Id", 75) },
-                    { MeasurementsColumns.WorkspaceId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "WorkspaceId", 75) },
-                    { MeasurementsColumns.GroupName.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "GroupName", 75) },
+                { DBNS.Table.Measurements, new Dictionary <string, Tuple<ColumnFlags, int, string, int>>() {
+                    { MeasurementsColumns._Selector.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Visible, 1, string.Empty, 55) },
+                    { MeasurementsColumns._Name.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVE, -1, "Name", 200) },
+                    { MeasurementsColumns._ResponseChannel.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "ResponseChannel", 100) },
+                    { MeasurementsColumns._Response.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Response", 100) },
+                    { MeasurementsColumns._RespDofNegative.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "RespDofNegative", 100) },
+                    { MeasurementsColumns._ReferenceChannel.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "ReferenceChannel", 100) },
+                    { MeasurementsColumns._Reference.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Reference", 100) },
+                    { MeasurementsColumns._FunctionType.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "FunctionType", 100) },
+                    { MeasurementsColumns._OctaveType.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "OctaveType", 75) },
+                    { MeasurementsColumns._Size.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Size", 60) },
+                    { MeasurementsColumns._XAxisType.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "XAxisType", 75) },
+                    { MeasurementsColumns._XStart.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "XStart", 75) },
+                    { MeasurementsColumns._XIncrement.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "XIncrement", 100) },
+                    { MeasurementsColumns._XDimension.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "XDimension", 100) },
+                    { MeasurementsColumns._StorageUnitX.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "StorageUnitX", 100) },
+                    { MeasurementsColumns._UnitX.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "UnitX", 75) },
+                    { MeasurementsColumns._Complex.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Complex", 75) },
+                    { MeasurementsColumns._YDimension.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "YDimension", 100) },
+                    { MeasurementsColumns._StorageUnitY.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "StorageUnitY", 100) },
+                    { MeasurementsColumns._UnitY.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "UnitY", 75) },
+                    { MeasurementsColumns._AverageType.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "AverageType", 75) },
+                    { MeasurementsColumns._AveragingParameter.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "AveragingParameter", 75) },
+                    { MeasurementsColumns._Averages.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Averages", 60) },
+                    { MeasurementsColumns._Overlap.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Overlap", 75) },
+                    { MeasurementsColumns._WindowType.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "WindowType", 75) },
+                    { MeasurementsColumns._WindowParameter.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "WindowParameter", 75) },
+                    { MeasurementsColumns._MeasurementTime.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "MeasurementTime", 125) },
+                    { MeasurementsColumns._TestId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "TestId", 75) },
+                    { MeasurementsColumns._FunctionQualifier.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "FunctionQualifier", 75) },
+                    { MeasurementsColumns._AcousticWeighting.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "AcousticWeighting", 75) },
+                    { MeasurementsColumns._Environment.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "Environment", 75) },
+                    { MeasurementsColumns._UserId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "UserId", 75) },
+                    { MeasurementsColumns._Order.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Order", 75) },
+                    { MeasurementsColumns._RPM.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "RPM", 75) },
+                    { MeasurementsColumns._Z.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Z", 75) },
+                    { MeasurementsColumns._ZDimension.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "ZDimension", 75) },
+                    { MeasurementsColumns._UnitZ.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "UnitZ", 75) },
+                    { MeasurementsColumns._winForceExponentialParameter.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "winForceExponentialParameter", 75) },
+                    { MeasurementsColumns._BandwidthCorrectionFactor.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "BandwidthCorrectionFactor", 75) },
+                    { MeasurementsColumns._Power.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "Power", 75) },
+                    { MeasurementsColumns._Overload.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Overload", 75) },
+                    { MeasurementsColumns._ClsidLoader.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "ClsidLoader", 75) },
+                    { MeasurementsColumns._ChannelFileID.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "ChannelFileID", 75) },
+                    { MeasurementsColumns._IsUncompleted.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "IsUncompleted", 75) },
+                    { MeasurementsColumns._IsUsefullData.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "IsUsefullData", 75) },
+                    { MeasurementsColumns._CompressionFactor.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "CompressionFactor", 75) },
+                    { MeasurementsColumns._CheckOnUnicId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "CheckOnUnicId", 75) },
+                    { MeasurementsColumns._FileSamples.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "FileSamples", 75) },
+                    { MeasurementsColumns._Usage.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Usage", 75) },
+                    { MeasurementsColumns._SoftwareRevision.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "SoftwareRevision", 75) },
+                    { MeasurementsColumns._OriginWorkspace.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "OriginWorkspace", 75) },
+                    { MeasurementsColumns._dBRef.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "dBRef", 75) },
+                    { MeasurementsColumns._WeightingType.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "WeightingType", 75) },
+                    { MeasurementsColumns._ForceExponentialParameter.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "ForceExponentialParameter", 75) },
+                    { MeasurementsColumns._SignalRange.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "SignalRange", 75) },
+                    { MeasurementsColumns._Parameters.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "Parameters", 75) },
+                    { MeasurementsColumns._XArray.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "XArray", 75) },
+                    { MeasurementsColumns._YRealArray.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "YRealArray", 75) },
+                    { MeasurementsColumns._YImagArray.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "YImagArray", 75) },
+                    { MeasurementsColumns._NameId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "NameId", 75) },
+                    { MeasurementsColumns._VersionNumber.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "VersionNumber", 75) },
+                    { MeasurementsColumns._Id.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "Id", 75) },
+                    { MeasurementsColumns._WorkspaceId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "WorkspaceId", 75) },
+                    { MeasurementsColumns._GroupName.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "GroupName", 75) },
                     { MeasurementsColumns.Project.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldMEI, -1, "Project", 75) },
                     { MeasurementsColumns.Workspace.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldMEI, -1, "Workspace", 75) },
                     { MeasurementsColumns.dbid.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Hide, -1, "dbid", 0) },
                     { MeasurementsColumns.rowid.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Hide, -1, "rowid", 0) }
                 }},
-                { DBNS.Table.TableModes, new Dictionary <string, Tuple<ColumnFlags, int, string, int>>() {
-                    { ModesColumns.Selector.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Visible, 1, string.Empty, 55) },
-                    { ModesColumns.Name.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVE, -1, "Name", 200) },
-                    { ModesColumns.Frequency.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Frequency", 75) },
-                    { ModesColumns.Damping.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Damping", 75) },
-                    { ModesColumns.Type.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Type", 75) },
-                    { ModesColumns.Method.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Method", 75) },
-                    { ModesColumns.MPC.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "MPC", 75) },
-                    { ModesColumns.MPD.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "MPD", 75) },
-                    { ModesColumns.MOV.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "MOV", 75) },
-                    { ModesColumns.MIF.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "MIF", 75) },
-                    { ModesColumns.ModalAreal.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "ModalAreal", 100) },
-                    { ModesColumns.ModalAimag.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "ModalAimag", 100) },
-                    { ModesColumns.Description.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Description", 200) },
-                    { ModesColumns.SoftwareRevision.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "SoftwareRevision", 75) },
-                    { ModesColumns.MeasurementTime.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "MeasurementTime", 125) },
-                    { ModesColumns.OriginWorkspace.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "OriginWorkspace", 75) },
-                    { ModesColumns.SetNumber.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "SetNumber", 75) },
-                    { ModesColumns.NameId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "NameId", 75) },
-                    { ModesColumns.VersionNumber.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "VersionNumber", 75) },
-                    { ModesColumns.Id.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "Id", 75) },
-                    { ModesColumns.WorkspaceId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "WorkspaceId", 75) },
+                { DBNS.Table.Modes, new Dictionary <string, Tuple<ColumnFlags, int, string, int>>() {
+                    { ModesColumns._Selector.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Visible, 1, string.Empty, 55) },
+                    { ModesColumns._Name.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVE, -1, "Name", 200) },
+                    { ModesColumns._Frequency.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Frequency", 75) },
+                    { ModesColumns._Damping.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Damping", 75) },
+                    { ModesColumns._Type.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Type", 75) },
+                    { ModesColumns._Method.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Method", 75) },
+                    { ModesColumns._ModalPhaseCollinearity.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "MPC", 75) },
+                    { ModesColumns._MeanPhaseDeviation.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "MPD", 75) },
+                    { ModesColumns._ModeOvercomplexityValue.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "MOV", 75) },
+                    { ModesColumns._Mif.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "MIF", 75) },
+                    { ModesColumns._ModalAreal.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "ModalAreal", 100) },
+                    { ModesColumns._ModalAimag.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "ModalAimag", 100) },
+                    { ModesColumns._Description.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Description", 200) },
+                    { ModesColumns._SoftwareRevision.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "SoftwareRevision", 75) },
+                    { ModesColumns._MeasTime.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "MeasurementTime", 125) },
+                    { ModesColumns._OriginWorkspace.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "OriginWorkspace", 75) },
+                    { ModesColumns._SetNumber.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "SetNumber", 75) },
+                    { ModesColumns._NameId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "NameId", 75) },
+                    { ModesColumns._VersionNumber.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "VersionNumber", 75) },
+                    { ModesColumns._Id.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "Id", 75) },
+                    { ModesColumns._WorkspaceId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "WorkspaceId", 75) },
                     { ModesColumns.Project.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldMEI, -1, "Project", 75) },
                     { ModesColumns.Workspace.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldMEI, -1, "Workspace", 75) },
                     { ModesColumns.dbid.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Hide, -1, "dbid", 0) },
                     { ModesColumns.rowid.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Hide, -1, "rowid", 0) }
                 }},
-                { DBNS.Table.TableGeometries, new Dictionary <string, Tuple<ColumnFlags, int, string, int>>() {
-                    { GeometriesColumns.Selector.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Visible, 1, string.Empty, 55) },
-                    { GeometriesColumns.NameGeo.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVE, -1, "NameGeo", 200) },
-                    { GeometriesColumns.CoordinateType.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Coordinate Type", 100) },
-                    { GeometriesColumns.NameId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "NameId", 75) },
-                    { GeometriesColumns.Components.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Components", 75) },
-                    { GeometriesColumns.Lines.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Lines", 75) },
-                    { GeometriesColumns.Triangles.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Triangles", 75) },
-                    { GeometriesColumns.Nodes.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Nodes", 75) },
-                    { GeometriesColumns.VersionNumber.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "VersionNumber", 75) },
-                    { GeometriesColumns.Id.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "Id", 75) },
-                    { GeometriesColumns.ProjectId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "ProjectId", 75) },
+                { DBNS.Table.Geometries, new Dictionary <string, Tuple<ColumnFlags, int, string, int>>() {
+                    { GeometriesColumns._Selector.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Visible, 1, string.Empty, 55) },
+                    { GeometriesColumns._Name.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVE, -1, "NameGeo", 200) },
+                    { GeometriesColumns._CoordinateType.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Coordinate Type", 100) },
+                    { GeometriesColumns._NameId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "NameId", 75) },
+                    { GeometriesColumns._Components.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Components", 75) },
+                    { GeometriesColumns._Lines.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Lines", 75) },
+                    { GeometriesColumns._Triangles.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Triangles", 75) },
+                    { GeometriesColumns._Nodes.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Nodes", 75) },
+                    { GeometriesColumns._VersionNumber.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "VersionNumber", 75) },
+                    { GeometriesColumns._Id.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "Id", 75) },
+                    { GeometriesColumns._ProjectId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "ProjectId", 75) },
                     { GeometriesColumns.dbid.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Hide, -1, "dbid", 0) },
                     { GeometriesColumns.rowid.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Hide, -1, "rowid", 0) }
                 }},
-                { DBNS.Table.TableSetups, new Dictionary <string, Tuple<ColumnFlags, int, string, int>>() {
-                    { SetupsColumns.Selector.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Visible, 1, string.Empty, 55) },
-                    { SetupsColumns.Name.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVE, -1, "Name", 200) },
-                    { SetupsColumns.Type.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Type", 100) },
-                    { SetupsColumns.Active.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Active", 100) },
-                    { SetupsColumns.TypeDefault.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Type Default", 75) },
-                    { SetupsColumns.WorkspacePrefixName.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Workspace Prefix Name", 75) },
-                    { SetupsColumns.ParametersLayout.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Parameters Layout", 75) },
-                    { SetupsColumns.GroupDataSameWorkspace.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Group Data in same WS", 75) },
-                    { SetupsColumns.GroupChannels.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Group Channels", 75) },
-                    { SetupsColumns.GroupFunctions.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Group Functions", 75) },
-                    { SetupsColumns.Geometry.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Geometry", 75) },
-                    { SetupsColumns.AutoMetadata.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "AutoMetadata", 75) },
-                    { SetupsColumns.Master.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Master", 75) },
-                    { SetupsColumns.DataSource.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Data Source", 75) },
-                    { SetupsColumns.DataMode.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Data Mode", 75) },
-                    { SetupsColumns.Parameters.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "Parameters", 75) },
-                    { SetupsColumns.NameId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "NameId", 75) },
-                    { SetupsColumns.VersionNumber.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "VersionNumber", 75) },
-                    { SetupsColumns.Id.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "Id", 75) },
-                    { SetupsColumns.ProjectId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "ProjectId", 75) },
+                { DBNS.Table.Setups, new Dictionary <string, Tuple<ColumnFlags, int, string, int>>() {
+                    { SetupsColumns._Selector.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Visible, 1, string.Empty, 55) },
+                    { SetupsColumns._Name.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVE, -1, "Name", 200) },
+                    { SetupsColumns._Type.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Type", 100) },
+                    { SetupsColumns._IsDefault.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Active", 100) },
+                    { SetupsColumns._IsDefault.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Type Default", 75) },
+                    { SetupsColumns._WorkspacePrefixName.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Workspace Prefix Name", 75) },
+                    { SetupsColumns._ParametersLayout.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Parameters Layout", 75) },
+                    { SetupsColumns._GroupDataInSameWs.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Group Data in same WS", 75) },
+                    { SetupsColumns._GroupChannels.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Group Channels", 75) },
+                    { SetupsColumns._GroupFunctions.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Group Functions", 75) },
+                    { SetupsColumns._Geometry.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Geometry", 75) },
+                    { SetupsColumns._AutoMetadata.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "AutoMetadata", 75) },
+                    { SetupsColumns._Master.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Master", 75) },
+                    { SetupsColumns._DataSource.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Data Source", 75) },
+                    { SetupsColumns._DataMode.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Data Mode", 75) },
+                    { SetupsColumns._Parameters.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "Parameters", 75) },
+                    { SetupsColumns._NameId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "NameId", 75) },
+                    { SetupsColumns._VersionNumber.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "VersionNumber", 75) },
+                    { SetupsColumns._Id.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "Id", 75) },
+                    { SetupsColumns._ProjectId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "ProjectId", 75) },
                     { SetupsColumns.dbid.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Hide, -1, "dbid", 0) },
                     { SetupsColumns.rowid.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Hide, -1, "rowid", 0) }
                 }},
-                { DBNS.Table.TableLayouts, new Dictionary <string, Tuple<ColumnFlags, int, string, int>>() {
-                    { LayoutsColumns.Selector.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Visible, 1, string.Empty, 55) },
-                    { LayoutsColumns.Name.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVE, -1, "Name", 200) },
-                    { LayoutsColumns.NameId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "NameId", 75) },
-                    { LayoutsColumns.VersionNumber.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "VersionNumber", 75) },
-                    { LayoutsColumns.Id.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "Id", 75) },
-                    { LayoutsColumns.ProjectId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "ProjectId", 75) },
+                { DBNS.Table.Layouts, new Dictionary <string, Tuple<ColumnFlags, int, string, int>>() {
+                    { LayoutsColumns._Selector.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Visible, 1, string.Empty, 55) },
+                    { LayoutsColumns._Name.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVE, -1, "Name", 200) },
+                    { LayoutsColumns._NameId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "NameId", 75) },
+                    { LayoutsColumns._VersionNumber.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "VersionNumber", 75) },
+                    { LayoutsColumns._Id.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "Id", 75) },
+                    { LayoutsColumns._ProjectId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "ProjectId", 75) },
                     { LayoutsColumns.dbid.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Hide, -1, "dbid", 0) },
                     { LayoutsColumns.rowid.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Hide, -1, "rowid", 0) }
                 }},
-                { DBNS.Table.TableRecorders, new Dictionary <string, Tuple<ColumnFlags, int, string, int>>() {
-                    { RecordersColumns.Selector.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Visible, 1, string.Empty, 55) },
-                    { RecordersColumns.Name.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVE, -1, "Name", 200) },
-                    { RecordersColumns.Measurements.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Measurements", 100) },
-                    { RecordersColumns.Blocksize.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Blocksize", 75) },
-                    { RecordersColumns.RecordingTime.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Time of Measurement", 125) },
-                    { RecordersColumns.FullPathname.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Full Pathname", 400) },
-                    { RecordersColumns.FileSize.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "File Size", 75) },
-                    { RecordersColumns.OverviewFileSize.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Overview File Size", 110) },
-                    { RecordersColumns.VersionNumber.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "VersionNumber", 75) },
-                    { RecordersColumns.NameId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "NameId", 75) },
-                    { RecordersColumns.Id.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "Id", 75) },
-                    { RecordersColumns.WorkspaceId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "WorkspaceId", 75) },
+                { DBNS.Table.Recorders, new Dictionary <string, Tuple<ColumnFlags, int, string, int>>() {
+                    { RecordersColumns._Selector.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Visible, 1, string.Empty, 55) },
+                    { RecordersColumns._Name.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVE, -1, "Name", 200) },
+                    { RecordersColumns._NumberOfMeasurements.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Measurements", 100) },
+                    { RecordersColumns._BlockSizeOfMeasurement.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Blocksize", 75) },
+                    { RecordersColumns._TimeOfMeasurement.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Time of Measurement", 125) },
+                    { RecordersColumns._FullPathName.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Full Pathname", 400) },
+                    { RecordersColumns._FileSize.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "File Size", 75) },
+                    { RecordersColumns._OverviewFileSize.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Overview File Size", 110) },
+                    { RecordersColumns._VersionNumber.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "VersionNumber", 75) },
+                    { RecordersColumns._NameId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "NameId", 75) },
+                    { RecordersColumns._Id.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "Id", 75) },
+                    { RecordersColumns._WorkspaceId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "WorkspaceId", 75) },
                     { RecordersColumns.dbid.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Hide, -1, "dbid", 0) },
                     { RecordersColumns.rowid.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Hide, -1, "rowid", 0) }
                 }},
-                { DBNS.Table.TableRecorderChannels, new Dictionary <string, Tuple<ColumnFlags, int, string, int>>() {
-                    { RecorderChannelsColumns.Selector.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Visible, 1, string.Empty, 55) },
-                    { RecorderChannelsColumns.Name.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVE, -1, "Name", 200) },
-                    { RecorderChannelsColumns.ResponseChannel.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "ResponseChannel", 100) },
-                    { RecorderChannelsColumns.Response.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Response", 100) },
-                    { RecorderChannelsColumns.RespDofNegative.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "RespDofNegative", 75) },
-                    { RecorderChannelsColumns.ReferenceChannel.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "ReferenceChannel", 100) },
-                    { RecorderChannelsColumns.Reference.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Reference", 100) },
-                    { RecorderChannelsColumns.FunctionType.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "FunctionType", 100) },
-                    { RecorderChannelsColumns.OctaveType.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "OctaveType", 75) },
-                    { RecorderChannelsColumns.Size.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Size", 60) },
-                    { RecorderChannelsColumns.XAxisType.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "XAxisType", 75) },
-                    { RecorderChannelsColumns.XStart.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "XStart", 75) },
-                    { RecorderChannelsColumns.XIncrement.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "XIncrement", 75) },
-                    { RecorderChannelsColumns.XDimension.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "XDimension", 100) },
-                    { RecorderChannelsColumns.StorageUnitX.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "StorageUnitX", 100) },
-                    { RecorderChannelsColumns.UnitX.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "UnitX", 75) },
-                    { RecorderChannelsColumns.Complex.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Complex", 75) },
-                    { RecorderChannelsColumns.YDimension.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "YDimension", 100) },
-                    { RecorderChannelsColumns.StorageUnitY.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "StorageUnitY", 100) },
-                    { RecorderChannelsColumns.UnitY.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "UnitY", 75) },
-                    { RecorderChannelsColumns.AverageType.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "AverageType", 75) },
-                    { RecorderChannelsColumns.AveragingParameter.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "AveragingParameter", 75) },
-                    { RecorderChannelsColumns.Averages.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Averages", 60) },
-                    { RecorderChannelsColumns.Overlap.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Overlap", 75) },
-                    { RecorderChannelsColumns.WindowType.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "WindowType", 75) },
-                    { RecorderChannelsColumns.WindowParameter.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "WindowParameter", 75) },
-                    { RecorderChannelsColumns.MeasurementTime.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "MeasurementTime", 125) },
-                    { RecorderChannelsColumns.TestId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "TestId", 75) },
-                    { RecorderChannelsColumns.FunctionQualifier.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "FunctionQualifier", 75) },
-                    { RecorderChannelsColumns.AcousticWeighting.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "AcousticWeighting", 75) },
-                    { RecorderChannelsColumns.Environment.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "Environment", 75) },
-                    { RecorderChannelsColumns.UserId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "UserId", 75) },
-                    { RecorderChannelsColumns.Order.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Order", 75) },
-                    { RecorderChannelsColumns.RPM.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "RPM", 75) },
-                    { RecorderChannelsColumns.Z.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Z", 75) },
-                    { RecorderChannelsColumns.ZDimension.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "ZDimension", 75) },
-                    { RecorderChannelsColumns.UnitZ.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "UnitZ", 75) },
-                    { RecorderChannelsColumns.winForceExponentialParameter.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "winForceExponentialParameter", 75) },
-                    { RecorderChannelsColumns.BandwidthCorrectionFactor.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "BandwidthCorrectionFactor", 75) },
-                    { RecorderChannelsColumns.Power.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "Power", 75) },
-                    { RecorderChannelsColumns.Overload.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Overload", 75) },
-                    { RecorderChannelsColumns.ClsidLoader.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "ClsidLoader", 75) },
-                    { RecorderChannelsColumns.ChannelFileId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "ChannelFileID", 75) },
-                    { RecorderChannelsColumns.IsUncompleted.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "IsUncompleted", 75) },
-                    { RecorderChannelsColumns.IsUsefullData.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "IsUsefullData", 75) },
-                    { RecorderChannelsColumns.CompressionFactor.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "CompressionFactor", 75) },
-                    { RecorderChannelsColumns.CheckOnUniqueId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "CheckOnUnicId", 75) },
-                    { RecorderChannelsColumns.FileSamples.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "FileSamples", 75) },
-                    { RecorderChannelsColumns.Usage.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Usage", 75) },
-                    { RecorderChannelsColumns.SoftwareRevision.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "SoftwareRevision", 75) },
-                    { RecorderChannelsColumns.OriginWorkspace.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "OriginWorkspace", 75) },
-                    { RecorderChannelsColumns.dBRef.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "dBRef", 75) },
-                    { RecorderChannelsColumns.WeightingType.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "WeightingType", 75) },
-                    { RecorderChannelsColumns.ForceExponentialParameter.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "ForceExponentialParameter", 75) },
-                    { RecorderChannelsColumns.SignalRange.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "SignalRange", 75) },
-                    { RecorderChannelsColumns.Parameters.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "Parameters", 75) },
-                    { RecorderChannelsColumns.XArray.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "XArray", 75) },
-                    { RecorderChannelsColumns.YRealArray.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "YRealArray", 75) },
-                    { RecorderChannelsColumns.YImagArray.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "YImagArray", 75) },
-                    { RecorderChannelsColumns.VersionNumber.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "VersionNumber", 75) },
-                    { RecorderChannelsColumns.NameId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "NameId", 75) },
-                    { RecorderChannelsColumns.Id.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "Id", 75) },
-                    { RecorderChannelsColumns.RecorderId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "RecorderId", 75) },
+                { DBNS.Table.RecorderChannels, new Dictionary <string, Tuple<ColumnFlags, int, string, int>>() {
+                    { RecorderChannelsColumns._Selector.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Visible, 1, string.Empty, 55) },
+                    { RecorderChannelsColumns._Name.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVE, -1, "Name", 200) },
+                    { RecorderChannelsColumns._ResponseChannel.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "ResponseChannel", 100) },
+                    { RecorderChannelsColumns._Response.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Response", 100) },
+                    { RecorderChannelsColumns._RespDofNegative.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "RespDofNegative", 75) },
+                    { RecorderChannelsColumns._ReferenceChannel.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "ReferenceChannel", 100) },
+                    { RecorderChannelsColumns._Reference.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Reference", 100) },
+                    { RecorderChannelsColumns._FunctionType.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "FunctionType", 100) },
+                    { RecorderChannelsColumns._OctaveType.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "OctaveType", 75) },
+                    { RecorderChannelsColumns._Size.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Size", 60) },
+                    { RecorderChannelsColumns._XAxisType.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "XAxisType", 75) },
+                    { RecorderChannelsColumns._XStart.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "XStart", 75) },
+                    { RecorderChannelsColumns._XIncrement.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "XIncrement", 75) },
+                    { RecorderChannelsColumns._XDimension.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "XDimension", 100) },
+                    { RecorderChannelsColumns._StorageUnitX.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "StorageUnitX", 100) },
+                    { RecorderChannelsColumns._UnitX.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "UnitX", 75) },
+                    { RecorderChannelsColumns._Complex.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Complex", 75) },
+                    { RecorderChannelsColumns._YDimension.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "YDimension", 100) },
+                    { RecorderChannelsColumns._StorageUnitY.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "StorageUnitY", 100) },
+                    { RecorderChannelsColumns._UnitY.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "UnitY", 75) },
+                    { RecorderChannelsColumns._AverageType.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "AverageType", 75) },
+                    { RecorderChannelsColumns._AveragingParameter.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "AveragingParameter", 75) },
+                    { RecorderChannelsColumns._Averages.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Averages", 60) },
+                    { RecorderChannelsColumns._Overlap.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Overlap", 75) },
+                    { RecorderChannelsColumns._WindowType.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "WindowType", 75) },
+                    { RecorderChannelsColumns._WindowParameter.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "WindowParameter", 75) },
+                    { RecorderChannelsColumns._MeasurementTime.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "MeasurementTime", 125) },
+                    { RecorderChannelsColumns._TestId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "TestId", 75) },
+                    { RecorderChannelsColumns._FunctionQualifier.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "FunctionQualifier", 75) },
+                    { RecorderChannelsColumns._AcousticWeighting.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "AcousticWeighting", 75) },
+                    { RecorderChannelsColumns._Environment.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "Environment", 75) },
+                    { RecorderChannelsColumns._UserId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "UserId", 75) },
+                    { RecorderChannelsColumns._Order.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Order", 75) },
+                    { RecorderChannelsColumns._RPM.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "RPM", 75) },
+                    { RecorderChannelsColumns._Z.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Z", 75) },
+                    { RecorderChannelsColumns._ZDimension.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "ZDimension", 75) },
+                    { RecorderChannelsColumns._UnitZ.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "UnitZ", 75) },
+                    { RecorderChannelsColumns._winForceExponentialParameter.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "winForceExponentialParameter", 75) },
+                    { RecorderChannelsColumns._BandwidthCorrectionFactor.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "BandwidthCorrectionFactor", 75) },
+                    { RecorderChannelsColumns._Power.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "Power", 75) },
+                    { RecorderChannelsColumns._Overload.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Overload", 75) },
+                    { RecorderChannelsColumns._ClsidLoader.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "ClsidLoader", 75) },
+                    { RecorderChannelsColumns._ChannelFileID.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "ChannelFileID", 75) },
+                    { RecorderChannelsColumns._IsUncompleted.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "IsUncompleted", 75) },
+                    { RecorderChannelsColumns._IsUsefullData.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "IsUsefullData", 75) },
+                    { RecorderChannelsColumns._CompressionFactor.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "CompressionFactor", 75) },
+                    { RecorderChannelsColumns._CheckOnUnicId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "CheckOnUnicId", 75) },
+                    { RecorderChannelsColumns._FileSamples.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "FileSamples", 75) },
+                    { RecorderChannelsColumns._Usage.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Usage", 75) },
+                    { RecorderChannelsColumns._SoftwareRevision.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "SoftwareRevision", 75) },
+                    { RecorderChannelsColumns._OriginWorkspace.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "OriginWorkspace", 75) },
+                    { RecorderChannelsColumns._dBRef.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "dBRef", 75) },
+                    { RecorderChannelsColumns._WeightingType.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "WeightingType", 75) },
+                    { RecorderChannelsColumns._ForceExponentialParameter.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "ForceExponentialParameter", 75) },
+                    { RecorderChannelsColumns._SignalRange.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "SignalRange", 75) },
+                    { RecorderChannelsColumns._Parameters.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "Parameters", 75) },
+                    { RecorderChannelsColumns._XArray.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "XArray", 75) },
+                    { RecorderChannelsColumns._YRealArray.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "YRealArray", 75) },
+                    { RecorderChannelsColumns._YImagArray.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "YImagArray", 75) },
+                    { RecorderChannelsColumns._VersionNumber.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "VersionNumber", 75) },
+                    { RecorderChannelsColumns._NameId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "NameId", 75) },
+                    { RecorderChannelsColumns._Id.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "Id", 75) },
+                    { RecorderChannelsColumns._RecorderId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "RecorderId", 75) },
                     { RecorderChannelsColumns.dbid.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Hide, -1, "dbid", 0) },
                     { RecorderChannelsColumns.rowid.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Hide, -1, "rowid", 0) }
                 }},
-                { DBNS.Table.TableGPSTracks, new Dictionary <string, Tuple<ColumnFlags, int, string, int>>() {
-                    { GPSTracksColumns.Name.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVE, -1, "Name", 200) },
-                    { GPSTracksColumns.VersionNumber.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "VersionNumber", 75) },
-                    { GPSTracksColumns.Id.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "Id", 75) },
-                    { GPSTracksColumns.WorkspaceId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "WorkspaceId", 75) },
-                    { GPSTracksColumns.TrackPositions.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Visible, -1, "TrackPositions", 200) },
-                    { GPSTracksColumns.Selector.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, 1, string.Empty, 55) },
-                    { GPSTracksColumns.NameId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "NameId", 75) },
+                { DBNS.Table.GPSTracks, new Dictionary <string, Tuple<ColumnFlags, int, string, int>>() {
+                    { GPSTracksColumns._Name.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVE, -1, "Name", 200) },
+                    { GPSTracksColumns._VersionNumber.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "VersionNumber", 75) },
+                    { GPSTracksColumns._Id.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "Id", 75) },
+                    { GPSTracksColumns._WorkspaceId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "WorkspaceId", 75) },
+                    { GPSTracksColumns._TrackPositions.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Visible, -1, "TrackPositions", 200) },
+                    { GPSTracksColumns._Selector.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, 1, string.Empty, 55) },
+                    { GPSTracksColumns._NameId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "NameId", 75) },
                     { GPSTracksColumns.dbid.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Hide, -1, "dbid", 0) },
                     { GPSTracksColumns.rowid.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Hide, -1, "rowid", 0) }
                 }},
 
-                { DBNS.Table._SubWorkspaceTable, new Dictionary <string, Tuple<ColumnFlags, int, string, int>>() {
-                    { _SubWorkspaceColumns.Id.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, 1, "Id", 75) },
-                    { _SubWorkspaceColumns.WorkspaceId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "WorkspaceId", 75) },
-                    { _SubWorkspaceColumns.NameId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "NameId", 75) },
-                    { _SubWorkspaceColumns.Name.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "Name", 200) },
-                    { _SubWorkspaceColumns.NameOfBaseTable.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "NameOfBaseTable", 75) },
-                    { _SubWorkspaceColumns.NameOfRelatedTable.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "NameOfRelatedTable", 75) },
-                    { _SubWorkspaceColumns.Flags.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "Flags", 75) },
+                { DBNS.Table._SubWorkspace, new Dictionary <string, Tuple<ColumnFlags, int, string, int>>() {
+                    { _SubWorkspaceColumns._Id.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, 1, "Id", 75) },
+                    { _SubWorkspaceColumns._WorkspaceId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "WorkspaceId", 75) },
+                    { _SubWorkspaceColumns._NameId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "NameId", 75) },
+                    { _SubWorkspaceColumns._Name.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "Name", 200) },
+                    { _SubWorkspaceColumns._NameOfBaseTable.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "NameOfBaseTable", 75) },
+                    { _SubWorkspaceColumns._NameOfRelatedTable.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "NameOfRelatedTable", 75) },
+                    { _SubWorkspaceColumns._Flags.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "Flags", 75) },
                     { _SubWorkspaceColumns.dbid.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Hide, -1, "dbid", 0) },
                     { _SubWorkspaceColumns.rowid.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Hide, -1, "rowid", 0) }
                 }}
@@ -407,7 +408,7 @@ namespace ELSAVIO.ProjectBrowser
                 set {
                     if(value != this._position) {
                         if(value == 1) {
-                            if(this.ColumnName != ColumnsCommonlyUsed.Request.ToString()) {
+                            if(this.ColumnName != ColumnsCommonlyUsed._Request.ToString()) {
                                 value = this._position;
                             }
                         }
@@ -419,7 +420,7 @@ namespace ELSAVIO.ProjectBrowser
             }
             private void PositionReorder(int currPosition, int newPosition) {
                 int aNewPosition;
-                if(TagSelectedTable == Table.TableNone || 
+                if(TagSelectedTable == Table.None || 
                     !TableBindingLists.ContainsKey(TagSelectedTable)
                     || !TableBindingLists[TagSelectedTable].Any()
                 ) {
@@ -536,31 +537,31 @@ namespace ELSAVIO.ProjectBrowser
                 Version = _Version;
             }
             private static bool IsAnEnumValue(string aTableName, string aColumnName) {
-                if(aTableName == Table.TableMeasurements.ToString() ||
-                   aTableName == Table.TableRecorderChannels.ToString()) {
-                    if(aColumnName == MeasurementsColumns.FunctionType.ToString() ||
-                       aColumnName == MeasurementsColumns.XAxisType.ToString() ||
-                       aColumnName == MeasurementsColumns.AverageType.ToString() ||
-                       aColumnName == MeasurementsColumns.WindowType.ToString() ||
-                       aColumnName == MeasurementsColumns.WeightingType.ToString()) {
+                if(aTableName == Table.Measurements.ToString() ||
+                   aTableName == Table.RecorderChannels.ToString()) {
+                    if(aColumnName == MeasurementsColumns._FunctionType.ToString() ||
+                       aColumnName == MeasurementsColumns._XAxisType.ToString() ||
+                       aColumnName == MeasurementsColumns._AverageType.ToString() ||
+                       aColumnName == MeasurementsColumns._WindowType.ToString() ||
+                       aColumnName == MeasurementsColumns._WeightingType.ToString()) {
                         return true;
                     }
                 }
-                else if(aTableName == Table.TableSetups.ToString()) {
-                    if(aColumnName == SetupsColumns.Master.ToString() ||
-                       aColumnName == SetupsColumns.DataSource.ToString() ||
-                       aColumnName == SetupsColumns.DataMode.ToString()) {
+                else if(aTableName == Table.Setups.ToString()) {
+                    if(aColumnName == SetupsColumns._Master.ToString() ||
+                       aColumnName == SetupsColumns._DataSource.ToString() ||
+                       aColumnName == SetupsColumns._DataMode.ToString()) {
                         return true;
                     }
                 }
-                else if(aTableName == Table.TableModes.ToString()) {
-                    if(aColumnName == ModesColumns.Method.ToString() ||
-                       aColumnName == ModesColumns.Type.ToString()) {
+                else if(aTableName == Table.Modes.ToString()) {
+                    if(aColumnName == ModesColumns._Method.ToString() ||
+                       aColumnName == ModesColumns._Type.ToString()) {
                         return true;
                     }
                 }
-                else if(aTableName == Table.TableGeometries.ToString()) {
-                    if(aColumnName == GeometriesColumns.CoordinateType.ToString()) {
+                else if(aTableName == Table.Geometries.ToString()) {
+                    if(aColumnName == GeometriesColumns._CoordinateType.ToString()) {
                         return true;
                     }
                 }
@@ -614,7 +615,7 @@ namespace ELSAVIO.ProjectBrowser
         #endregion
 
         public static Dictionary<string, string> GetNameTextMappingOfVisibleColumns(Table aTable) {
-            if(aTable != Table.TableMeasurements && aTable != Table.TableModes) {
+            if(aTable != Table.Measurements && aTable != Table.Modes) {
                 return(null);
             }
             return ( 
@@ -638,27 +639,27 @@ namespace ELSAVIO.ProjectBrowser
         }
 
         public bool IsMeasurementColumnVisible(string columnName) {
-            var aKvp = new KeyValuePair<Table, string>(Table.TableMeasurements, columnName);
-            if (columnName == MeasurementsColumns.NameId.ToString() ||
-                columnName == MeasurementsColumns.Name.ToString() ||
-                columnName == MeasurementsColumns.Selector.ToString() ||
-                columnName == MeasurementsColumns.WorkspaceId.ToString() ||
-                columnName == MeasurementsColumns.VersionNumber.ToString() ||
-                columnName == MeasurementsColumns.FunctionType.ToString() ||
-                columnName == MeasurementsColumns.Reference.ToString() ||
-                columnName == MeasurementsColumns.ReferenceChannel.ToString() ||
-                columnName == MeasurementsColumns.Response.ToString() ||
-                columnName == MeasurementsColumns.ResponseChannel.ToString() ||
-                columnName == MeasurementsColumns.MeasurementTime.ToString() ||
-                columnName == MeasurementsColumns.Id.ToString() ||
-                columnName == MeasurementsColumns.UserId.ToString() ||
-                columnName == MeasurementsColumns.Z.ToString() ||
-                columnName == MeasurementsColumns.YDimension.ToString() ||
-                columnName == MeasurementsColumns.Size.ToString() ||
-                columnName == MeasurementsColumns.Complex.ToString() ||
-                columnName == MeasurementsColumns.XAxisType.ToString() ||
-                columnName == MeasurementsColumns.Parameters.ToString() ||
-                columnName == MeasurementsColumns.GroupName.ToString()
+            var aKvp = new KeyValuePair<Table, string>(Table.Measurements, columnName);
+            if (columnName == MeasurementsColumns._NameId.ToString() ||
+                columnName == MeasurementsColumns._Name.ToString() ||
+                columnName == MeasurementsColumns._Selector.ToString() ||
+                columnName == MeasurementsColumns._WorkspaceId.ToString() ||
+                columnName == MeasurementsColumns._VersionNumber.ToString() ||
+                columnName == MeasurementsColumns._FunctionType.ToString() ||
+                columnName == MeasurementsColumns._Reference.ToString() ||
+                columnName == MeasurementsColumns._ReferenceChannel.ToString() ||
+                columnName == MeasurementsColumns._Response.ToString() ||
+                columnName == MeasurementsColumns._ResponseChannel.ToString() ||
+                columnName == MeasurementsColumns._MeasurementTime.ToString() ||
+                columnName == MeasurementsColumns._Id.ToString() ||
+                columnName == MeasurementsColumns._UserId.ToString() ||
+                columnName == MeasurementsColumns._Z.ToString() ||
+                columnName == MeasurementsColumns._YDimension.ToString() ||
+                columnName == MeasurementsColumns._Size.ToString() ||
+                columnName == MeasurementsColumns._Complex.ToString() ||
+                columnName == MeasurementsColumns._XAxisType.ToString() ||
+                columnName == MeasurementsColumns._Parameters.ToString() ||
+                columnName == MeasurementsColumns._GroupName.ToString()
             )
             {
                 return true;
@@ -834,7 +835,7 @@ namespace ELSAVIO.ProjectBrowser
         private static string UseFormatFile() {
             string aPathPreferences = string.Empty;
             switch (XMLUse.Current.OptionDefaultBrowserFormatStatus) {
-                case XMLUse.Status.Default: {
+                case XMLUse.Status.UserDefault: {
                         aPathPreferences = RegistryItem.UserDefaultsBrowserFormatsFile;
                         break;
                     }
@@ -842,7 +843,7 @@ namespace ELSAVIO.ProjectBrowser
                         aPathPreferences = XMLUse.Current.OptionUserDefinedBrowserFormatFile;
                         break;
                     }
-                case XMLUse.Status.LatestUsed: {
+                case XMLUse.Status.Latest: {
                         aPathPreferences = RegistryItem.LatestBrowserFormatFile;
                         break;
                     }
@@ -928,66 +929,66 @@ namespace ELSAVIO.ProjectBrowser
         }
         private static KeyValuePair<Table, string> NewKeyValuePair(string tableName, string columnName, long flags) {
             if (IsMeasurementParameterColumn(flags)) {
-                return (new KeyValuePair<Table, string>(Table.TableMeasurements, columnName));
+                return (new KeyValuePair<Table, string>(Table.Measurements, columnName));
             }
             Table aTable;
             if (Enum.TryParse(tableName, true, out aTable)) {
                 return (NewKeyValuePair(aTable, columnName));
             }
-            return (new KeyValuePair<Table,string>(Table.TableNone,string.Empty));
+            return (new KeyValuePair<Table,string>(Table.None,string.Empty));
         }
         private static KeyValuePair<Table, string> NewKeyValuePair(Table table, string columnName) {
             switch (table) {
-                case Table.TableMeasurements: {
+                case Table.Measurements: {
                         MeasurementsColumns aTestEnumValue;
                         if (Enum.TryParse(columnName, true, out aTestEnumValue)) {
                             return (new KeyValuePair<Table, string>(table, columnName));
                         }
                         break;
                     }
-                case Table.TableModes: {
+                case Table.Modes: {
                         ModesColumns aTestEnumValue;
                         if (Enum.TryParse(columnName, true, out aTestEnumValue)) {
                             return (new KeyValuePair<Table, string>(table, columnName));
                         }
                         break;
                     }
-                case Table.TableGeometries: {
+                case Table.Geometries: {
                         GeometriesColumns aTestEnumValue;
                         if (Enum.TryParse(columnName, true, out aTestEnumValue)) {
                             return (new KeyValuePair<Table, string>(table, columnName));
                         }
                         break;
                     }
-                case Table.TableSetups: {
+                case Table.Setups: {
                         SetupsColumns aTestEnumValue;
                         if (Enum.TryParse(columnName, true, out aTestEnumValue)) {
                             return (new KeyValuePair<Table, string>(table, columnName));
                         }
                         break;
                     }
-                case Table.TableLayouts: {
+                case Table.Layouts: {
                         LayoutsColumns aTestEnumValue;
                         if (Enum.TryParse(columnName, true, out aTestEnumValue)) {
                             return (new KeyValuePair<Table, string>(table, columnName));
                         }
                         break;
                     }
-                case Table.TableRecorders: {
+                case Table.Recorders: {
                         RecordersColumns aTestEnumValue;
                         if (Enum.TryParse(columnName, true, out aTestEnumValue)) {
                             return (new KeyValuePair<Table, string>(table, columnName));
                         }
                         break;
                     }
-                case Table.TableRecorderChannels: {
+                case Table.RecorderChannels: {
                         RecorderChannelsColumns aTestEnumValue;
                         if (Enum.TryParse(columnName, true, out aTestEnumValue)) {
                             return (new KeyValuePair<Table, string>(table, columnName));
                         }
                         break;
                     }
-                case Table.TableGPSTracks: {
+                case Table.GPSTracks: {
                         GPSTracksColumns aTestEnumValue;
                         if (Enum.TryParse(columnName, true, out aTestEnumValue)) {
                             return (new KeyValuePair<Table, string>(table, columnName));
@@ -995,7 +996,7 @@ namespace ELSAVIO.ProjectBrowser
                         break;
                     }
             }
-            return(new KeyValuePair<Table,string>(Table.TableNone,string.Empty));
+            return(new KeyValuePair<Table,string>(Table.None,string.Empty));
         }
         public static bool HasTableColumnSpecifications(Table table) {
             return(TableBindingLists.ContainsKey(table));
@@ -1034,7 +1035,7 @@ namespace ELSAVIO.ProjectBrowser
             List<string> columnNames = new List<string>();
             if (Instance.MPC_Available) {
                 columnNames = CurrentColumnsProperties
-                    .Where(x => x.Key.Key == Table.TableMeasurements)
+                    .Where(x => x.Key.Key == Table.Measurements)
                     .Where(x => (x.Value.Flags & 16L) != 0)
                     .Select(x => x.Value.ColumnName).ToList();
             }
@@ -1050,9 +1051,9 @@ namespace ELSAVIO.ProjectBrowser
 
         public bool MPC_Add(DataTable aDataTable) {
             if (
-                aDataTable.TableName != Table.TableMeasurements.ToString()
-                || !ColumnsDefaultProperties.ContainsKey(Table.TableMeasurements)
-                || !TableBindingLists[Table.TableMeasurements].Any()
+                aDataTable.TableName != Table.Measurements.ToString()
+                || !ColumnsDefaultProperties.ContainsKey(Table.Measurements)
+                || !TableBindingLists[Table.Measurements].Any()
             ) {
                  return(false);
             }
@@ -1062,7 +1063,7 @@ namespace ELSAVIO.ProjectBrowser
                     CurrentColumnsProperties[aKvp.Key] = aKvp.Value;
                 }
             }
-            int anIdx_LBody = PBCfg.ColumnOrdinal(MeasurementsColumns.Parameters.ToString(), aDataTable);
+            int anIdx_LBody = PBCfg.ColumnOrdinal(MeasurementsColumns._Parameters.ToString(), aDataTable);
             List<string> aMPC_Names = new List<string>();
             MPC_NewDataRows = (from x in aDataTable.Rows.OfType<DataRow>() where !PBCfg.IsMetaDataRead(x) select x).ToList();
             foreach (DataRow aDataRow in MPC_NewDataRows) {
@@ -1078,17 +1079,17 @@ namespace ELSAVIO.ProjectBrowser
                 }
             }
             MPC_Available = aMPC_Names.Any();
-            int aMaxPosition = TableBindingLists[Table.TableMeasurements].Max(x => x.Position) + 1;
+            int aMaxPosition = TableBindingLists[Table.Measurements].Max(x => x.Position) + 1;
              var aMPC_PersistColumns = new Dictionary<KeyValuePair<Table, String>, PersistColumn>();
             foreach (string aName in aMPC_Names) {
                 string aMetaName = string.Format("{0}{1}", PrefixMetaData,aName);
-                KeyValuePair<Table, string> anId = new KeyValuePair<Table, string>(Table.TableMeasurements, aMetaName);
+                KeyValuePair<Table, string> anId = new KeyValuePair<Table, string>(Table.Measurements, aMetaName);
                 if (!CurrentColumnsProperties.ContainsKey(anId)) {
-                    PersistColumn aPersistColumn = new PersistColumn(Table.TableMeasurements, aMetaName,
+                    PersistColumn aPersistColumn = new PersistColumn(Table.Measurements, aMetaName,
                         ColumnFlags.Modifiable | ColumnFlags.Editable | ColumnFlags.ParametersBlobColumn,
                         aMaxPosition++, aName, 75 );
                     CurrentColumnsProperties[anId] = aPersistColumn;
-                    TableBindingLists[Table.TableMeasurements].Add(aPersistColumn);
+                    TableBindingLists[Table.Measurements].Add(aPersistColumn);
                     aMPC_PersistColumns[anId] = aPersistColumn;
                 }
             }
@@ -1105,7 +1106,7 @@ namespace ELSAVIO.ProjectBrowser
                     )) {
                     Session.Open();
                     using (var myTransaction = Session.BeginTransaction()) {
-                        Session.Execute(_Stmts[Table.TablePersistColumns][PerformTask.Insert], newColumnProperties.Values);
+                        Session.Execute(_Stmts[Table._PersistColumns][PerformTask.Insert], newColumnProperties.Values);
                         myTransaction.Commit();
                     }
                     Session.Close();
@@ -1129,7 +1130,7 @@ namespace ELSAVIO.ProjectBrowser
             int aNewPosition = newPositionIndex + 1;
             aPersistColumn = CurrentColumnsProperties[(KeyValuePair<Table, string>)columnTagSource];
             if(aNewPosition == 1) {
-                if(((KeyValuePair<Table, string>)columnTagTarget).Value == ColumnsCommonlyUsed.Request.ToString()) {
+                if(((KeyValuePair<Table, string>)columnTagTarget).Value == ColumnsCommonlyUsed._Request.ToString()) {
                     return true;
                 }
             }
@@ -1151,38 +1152,38 @@ namespace ELSAVIO.ProjectBrowser
 
         private static void PrepareTable_PersistTables() {
             var aRes = (
-                from x in Session.Query<long>(_Stmts[Table.TablePersistTables][PerformTask.Count], transaction: null, buffered: true)
+                from x in Session.Query<long>(_Stmts[Table._PersistTables][PerformTask.Count], transaction: null, buffered: true)
                 select x
                 ).Single();
             if(aRes == 0) {
-                Session.Execute(_Stmts[Table.TablePersistTables][PerformTask.Insert], PersistTablesDefaults.Values);
+                Session.Execute(_Stmts[Table._PersistTables][PerformTask.Insert], PersistTablesDefaults.Values);
                 return;
             }
             var anExistingIds = (
-                from x in Session.Query<string>(_Stmts[Table.TablePersistTables][PerformTask.SelectId], transaction: null, buffered: true)
+                from x in Session.Query<string>(_Stmts[Table._PersistTables][PerformTask.SelectId], transaction: null, buffered: true)
                 select x).ToList();
             // match persistent data with default settings
             foreach(var anExistingId in PersistTablesDefaults) {
                 string anExistingEnumId = anExistingId.Key.ToString();
                 if(!anExistingIds.Contains(anExistingEnumId)) {
-                    Session.Execute(_Stmts[Table.TablePersistTables][PerformTask.Insert], PersistTablesDefaults[anExistingId.Key]);
+                    Session.Execute(_Stmts[Table._PersistTables][PerformTask.Insert], PersistTablesDefaults[anExistingId.Key]);
                 }
                 anExistingIds.Remove(anExistingEnumId);
             }
             // remove expired ids
             foreach(var anExpiredId in anExistingIds) {
-                Session.Execute(_Stmts[Table.TablePersistTables][PerformTask.Delete], new { TableName = anExpiredId });
+                Session.Execute(_Stmts[Table._PersistTables][PerformTask.Delete], new { TableName = anExpiredId });
             }
         }
 
         private static void PrepareTable_PersistColumns() {
             var aRes = (
-                from x in Session.Query<long>(_Stmts[Table.TablePersistColumns][PerformTask.Count], transaction: null, buffered: true)
+                from x in Session.Query<long>(_Stmts[Table._PersistColumns][PerformTask.Count], transaction: null, buffered: true)
                 select x
                 ).Single();
             if(aRes == 0) {
                 try {
-                    Session.Execute(_Stmts[Table.TablePersistColumns][PerformTask.Insert],
+                    Session.Execute(_Stmts[Table._PersistColumns][PerformTask.Insert],
                         from x in CurrentColumnsProperties.Values
                         where !IgnoreOrNoneOrHide(x.Flags)
                         select x);
@@ -1196,7 +1197,7 @@ namespace ELSAVIO.ProjectBrowser
             foreach(var aTableProperty in PersistTablesDefaults) {
                 try {
                     var aListOfStoredColumnProperties = (
-                        from x in Session.Query<PersistColumn>(_Stmts[Table.TablePersistColumns][PerformTask.Select], new { TableName = aTableProperty.Value.TableName })
+                        from x in Session.Query<PersistColumn>(_Stmts[Table._PersistColumns][PerformTask.Select], new { TableName = aTableProperty.Value.TableName })
                         select x
                         );
 
@@ -1219,7 +1220,7 @@ namespace ELSAVIO.ProjectBrowser
                                     anExistingIdAtTable.Remove(anStoredId);
                                 }
                                 else {
-                                    Session.Execute(_Stmts[Table.TablePersistColumns][PerformTask.Delete],
+                                    Session.Execute(_Stmts[Table._PersistColumns][PerformTask.Delete],
                                         new { ColumnName = anStoredId.Value, TableName = anStoredId.Key });
                                 }
                             }
@@ -1232,7 +1233,7 @@ namespace ELSAVIO.ProjectBrowser
                     foreach (var anExistingIdAtTableItem in anExistingIdAtTable) {
                         try {
                             TagSelectedTable    = anExistingIdAtTableItem.Key;
-                            if (anExistingIdAtTableItem.Value == ColumnsCommonlyUsed.Request.ToString()) {
+                            if (anExistingIdAtTableItem.Value == ColumnsCommonlyUsed._Request.ToString()) {
                                 int aPosition    = 1;
                                 CurrentColumnsProperties[anExistingIdAtTableItem].PositionWithoutReorder    = aPosition;
                                 CurrentColumnsProperties
@@ -1243,7 +1244,7 @@ namespace ELSAVIO.ProjectBrowser
                             else {
                                 CurrentColumnsProperties[anExistingIdAtTableItem].Position  = ++idxPosition;
                             }
-                            Session.Execute(_Stmts[Table.TablePersistColumns][PerformTask.Insert],
+                            Session.Execute(_Stmts[Table._PersistColumns][PerformTask.Insert],
                                 anExistingId[anExistingIdAtTableItem]);
                             UpdateTable_PersistColumns();
                         }
@@ -1251,7 +1252,7 @@ namespace ELSAVIO.ProjectBrowser
                             Logger.Error(ex);
                         }
                     }
-                    if (aTableProperty.Key == Table.TableMeasurements) {
+                    if (aTableProperty.Key == Table.Measurements) {
                         MPC_FromDatabase(aListOfStoredColumnProperties);
                     }
                 }
@@ -1274,7 +1275,7 @@ namespace ELSAVIO.ProjectBrowser
 
         private static void UpdateTable_PersistColumns() {
             foreach(var aCurrentColumnProperty in CurrentColumnsProperties) {
-                Session.Execute(_Stmts[Table.TablePersistColumns][PerformTask.Update],
+                Session.Execute(_Stmts[Table._PersistColumns][PerformTask.Update],
                     new
                         {
                             Position = aCurrentColumnProperty.Value.Position,
@@ -1424,7 +1425,7 @@ namespace ELSAVIO.ProjectBrowser
                 }
             }
             foreach (Table aTable in (from x in CurrentColumnsProperties.Keys select x.Key).Distinct()) {
-                if (aTable != Table._SubWorkspaceTable) {
+                if (aTable != Table._SubWorkspace) {
                     var anExistingProperties = (from x in CurrentColumnsProperties where x.Key.Key == aTable && x.Value.Flags != 0 select x).ToList();
                     var anExistingPositions = (from x in anExistingProperties select x.Value.Position).Distinct().ToList();
                     if (anExistingPositions.Count != anExistingPositions.Max()) {

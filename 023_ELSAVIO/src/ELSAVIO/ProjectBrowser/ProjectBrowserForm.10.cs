@@ -1,18 +1,11 @@
 using BrightIdeasSoftware;
-using mpMVVM;
 using lorbeVio;
 using mpQuickReport;
 using CALDAZA.SOLROTOR.CommonAnalyzer;
-using ELSAVIO.Common.Database.Reference;
-using ELSAVIO.Common.Interface;
 using ELSAVIO.Common.Logging;
-using ELSAVIO.ProjectBrowser.Classes;
 using ELSAVIO.ProjectBrowser.Enums;
 using zalteNia;
 using mpNetDispatch;
-using SnmpSoA.ProjectBrowser._DataSets;
-using SnmpSoA.ProjectBrowser._DataSets.SntVisuDataSetTableAdapters;
-using SnmpSoA.ProjectBrowser._DataSets.SntVisu2DataSetTableAdapters;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -22,12 +15,10 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
-using BE = SOA.SQLite.SqlBackend;
 using zalteNia;
 using ELSAVIO.Common.Enums; // because of netProjectWatcher(Supress|Discard)Event
 using PBCfg = ELSAVIO.Common.PBCfg;
 using static ELSAVIO.Common.PBCfg;
-using DBProperties = ELSAVIO.Common.Database.Properties;
 using ELSAVIO.Common.Database;
 
 namespace ELSAVIO.ProjectBrowser
@@ -72,7 +63,7 @@ namespace ELSAVIO.ProjectBrowser
                         // A persisted column with no list view column yet is created as a
                         // recorders column on the Measurements list view, whatever aTable is. When
                         // no column is created, it is skipped and does not use up a display index.
-                        var lOLVColumn = ListViewMeasurementsDataAddColumn(new KeyValuePair<Table, string>(Table.recorders, lPersistColumn.ColumnName), lPersistColumn);
+                        var lOLVColumn = ListViewMeasurementsDataAddColumn(new KeyValuePair<Table, string>(Table.Recorders, lPersistColumn.ColumnName), lPersistColumn);
 
                         if (lOLVColumn == null) continue;
 
@@ -185,8 +176,8 @@ namespace ELSAVIO.ProjectBrowser
                 }
             }
 
-            if (lOLVColumn.Name == RecordersColumns.Size.ToString() ||
-                lOLVColumn.Name == RecordersColumns.SizeInDB.ToString())
+            if (lOLVColumn.Name == RecordersColumns._FileSize.ToString() ||
+                lOLVColumn.Name == RecordersColumns._OverviewFileSize.ToString())
             {
                 lOLVColumn.Renderer = RendererObjectListView.FileSizeListRenderer;
             }
@@ -194,7 +185,7 @@ namespace ELSAVIO.ProjectBrowser
             // The Flags column routes its value through VMPDB. It shows a header check box that
             // does not tick rows by itself, because row checking is done in
             // ListViewHeaderCheckBoxChanging. Its width is fixed at the persisted width.
-            if (aTag.Value == ColumnsCommonlyUsed.Flags.ToString())
+            if (aTag.Value == ColumnsCommonlyUsed._Flags.ToString())
             {
                 lOLVColumn.AspectGetter = VMPDB.ListViewColumnFlagsAspectGetter;
                 lOLVColumn.AspectPutter = VMPDB.ListViewColumnFlagsAspectPutter;
@@ -233,11 +224,11 @@ namespace ELSAVIO.ProjectBrowser
         {
             BrightIdeasSoftware.OLVColumn lOLVColumnMeasurements = null;
 
-            if (aTag.Key == Table.recorders)
+            if (aTag.Key == Table.Recorders)
             {
                 var lListViewTabPageMeasurements = Cfg.TabPagePanelFastDataListView(PBCfg.TabPagePanel.Measurements);
 
-                if (Persistency.HasTableColumnSpecifications(Table.recorders))
+                if (Persistency.HasTableColumnSpecifications(Table.Recorders))
                 {
                     lListViewTabPageMeasurements.BeginUpdate();
 
@@ -371,7 +362,7 @@ namespace ELSAVIO.ProjectBrowser
         #region DirtyMasterProjectFile
         void DirtyMasterProjectFile() // all events raised will be discarded raised by the event IsNot Supressed
         {
-            Component.Manager.WorkingProject.SetDirty(netProjectWatcherStatus.netProject_Currently_Supressed);
+            Component.Manager.WorkingProject.SetDirty(netProjectWatcherStatus.SUPPRESSED);
 
         }
 
@@ -384,7 +375,7 @@ namespace ELSAVIO.ProjectBrowser
             // With onlyIfGrouped, the reset is skipped unless some grouping is active.
             if (onlyIfGrouped && !IsAnyGroupingActive) return;
 
-            Component.RefreshBrowser(ProjectBrowserSectionType.WorkingProjectDataSet, ProjectBrowserActionType.Reset, VMPDB.DatabaseMaster);
+            Component.RefreshBrowser(ProjectBrowserSectionType.eWorkingProjectDataSet, ProjectBrowserActionType.Reset, VMPDB.DatabaseMaster);
         }
 
         #endregion ProjectBrowserSaveAndReset
@@ -404,7 +395,7 @@ namespace ELSAVIO.ProjectBrowser
 
                     // in case Tables are available the master row will be available too
                     var lDataRow =
-                    VMPDB.ViewModel.Tables[Table.mlmProjects.ToString()].Rows.
+                    VMPDB.ViewModel.Tables[Table.Projects.ToString()].Rows.
                     OfType<DataRow>().Where(x => PBCfg.IsMaster(x)).FirstOrDefault();
                     // Master Row - correct version(s)
 
@@ -447,7 +438,7 @@ namespace ELSAVIO.ProjectBrowser
             // An index of -1 means no real row was dragged, so the drag box is cleared instead.
             if (lDragItem.Index != -1)
             {
-                DragAndDropExchange.Reset(saveSelected: true);
+                DragAndDropExchange.Reset(forceReset: true);
 
                 // Only rows that are both selected and checked are dragged. DragSourceDataRow is
                 // still the row under the mouse, even if it is unchecked.
@@ -475,14 +466,14 @@ namespace ELSAVIO.ProjectBrowser
             if (e.Action == DragAction.Drop)
             {
                 // The exchange state is reset on drop, without keeping the selection.
-                DragAndDropExchange.Reset(saveSelected: false);
+                DragAndDropExchange.Reset(forceReset: false);
             }
         }
 
         void ListViewHeaderCheckBoxChanging(object sender, HeaderCheckBoxChangingEventArgs e)
         {
             // Only the Flags column's header check box drives row checking.
-            if (e.Column.AspectName != ColumnsCommonlyUsed.Flags.ToString()) return;
+            if (e.Column.AspectName != ColumnsCommonlyUsed._Flags.ToString()) return;
 
             var l_ListViewEvaluations = sender as FastDataListView4ProjectBrowser;
 
@@ -608,7 +599,7 @@ namespace ELSAVIO.ProjectBrowser
 
             string lDataTableName =lFirstDataRow.Table.TableName;
 
-            bool lIsDataRowInTableRecorders = (lDataTableName == Table.recorders.ToString());
+            bool lIsDataRowInTableRecorders = (lDataTableName == Table.Recorders.ToString());
 
             // id, primary key or measurementsid
             int lIdOrdinal = -1;
@@ -627,7 +618,7 @@ namespace ELSAVIO.ProjectBrowser
             {
                 // Workspaces, probes and setups rows carry their own id. Rows of any other table
                 // are matched to their parent through the workspace, recorder or setup id column.
-                lIdOrdinal = ((lDataTableName == Table.workspaces.ToString()) | (lDataTableName == Table.probes.ToString()) | (lDataTableName == Table.setups.ToString()))
+                lIdOrdinal = ((lDataTableName == Table.Workspaces.ToString()) | (lDataTableName == Table.probes.ToString()) | (lDataTableName == Table.Setups.ToString()))
                                  ? PBCfg.ColumnOrdinalId(lFirstDataRow)
                                  : PBCfg.ColumnOrdinalOfWorkspaceIdOrRecorderIdOrSetupId(lFirstDataRow);
 
@@ -696,7 +687,7 @@ namespace ELSAVIO.ProjectBrowser
                         {
                             var ldataRowsGroupMembers =
                                     lDataRow.GetChildRows(lDataRelationGroupMembers)
-                                    .Where(x => (x.ColumnValueAsObject(_GroupsColumns.GroupId.ToString()) != System.DBNull.Value))
+                                    .Where(x => (x.ColumnValueAsObject(_GroupsColumns._Id.ToString()) != System.DBNull.Value))
                                     .ToList();
 
                             // A recorder that has group members with a non-null GroupId is

@@ -14,17 +14,13 @@ using ELSAVIO.Common;
 using static ELSAVIO.Common.PBCfg;
 using ELSAVIO.Common.Database;
 using ELSAVIO.Common.Logging;
-using ELSAVIO.Common.Config;
 using System.Data.OleDb;
 using System.Xml.Linq;
 using System.Reflection.Emit;
 using ELSAVIO.ProjectBrowser.Properties;
-using CALDAZA.NetSqLite;
 using System.Data.SqlTypes;
 using ELSAVIO.Common.Enums;
-using ELSAVIO.ProjectBrowser.Dialogs;
 using CALDAZA.SOLROTOR.CommonAnalyzer;
-using ELSAVIO.ProjectBrowser.UserActionPostprocessing;
 
 namespace ELSAVIO.ProjectBrowser
 {
@@ -203,11 +199,11 @@ namespace ELSAVIO.ProjectBrowser
                                                                 new List<eControlType> { eControlType.eGridAnalyzer });
                         }
                     }
-                    else if (selectedDataRow.Table.TableName == Table.LayoutsData.ToString())
+                    else if (selectedDataRow.Table.TableName == Table.Layouts.ToString())
                     {
                         ActionImportLayouts(selectedDataRow);
                     }
-                    else if (selectedDataRow.Table.TableName == Table.SetupsData.ToString())
+                    else if (selectedDataRow.Table.TableName == Table.Setups.ToString())
                     {
                         /// In the ProjectBrowserForm/TabPageViewer, the setups are in their own tab page. TagSelectedTable == 0 does not work.
                         ActionActivateSetups(selectedDataRow);
@@ -357,7 +353,7 @@ namespace ELSAVIO.ProjectBrowser
 
             // Persistency decides whether the reorder is allowed, and the project is only marked
             // dirty when it is not cancelled.
-            e.Cancel = Persistency.Instance.Position(((ColumnHeader)lAFastDataListView.ColumnsInDisplayOrder[e.NewDisplayIndex]).Tag, e.Header.Tag, e.NewDisplayIndex, this.TagSelectedTable);
+            e.Cancel = Persistency.Instance.Position(((ColumnHeader)lAFastDataListView.ColumnsInDisplayOrder[e.NewDisplayIndex]).Tag, e.Header.Tag, e.NewDisplayIndex, TagSelectedTable);
             
             if (!e.Cancel) { DirtyMasterProjectFile(); }
         }
@@ -388,7 +384,7 @@ namespace ELSAVIO.ProjectBrowser
 
             // Only the name column can be edited, and read-only, project, sub-workspace and
             // recorder rows never can.
-            if (e.Column.AspectName != ColumnsCommonlyUsed.Name.ToString() ||
+            if (e.Column.AspectName != ColumnsCommonlyUsed._Name.ToString() ||
                 PBCfg.IsReadOnly(aDataRow) ||
                 PBCfg.IsAProjectsDataTable(aDataRow) ||
                 PBCfg.IsASubWorkspaceDataTable(aDataRow) ||
@@ -450,13 +446,13 @@ namespace ELSAVIO.ProjectBrowser
         private void ListViewFormatCell(object sender, FormatCellEventArgs e)
         {
             // Caption cells are always shown blank.
-            if (string.Equals(e.Column.AspectName, ColumnsCommonlyUsed.Caption.ToString()))
+            if (string.Equals(e.Column.AspectName, ColumnsCommonlyUsed._Caption.ToString()))
             {
                 e.Item.Text = string.Empty;
                 return;
             }
 
-            if (this.TagSelectedList != TabPagePanel.ListViewSetups)
+            if (TagSelectedList != TabPagePanel.ListViewSetups)
             {
                 return;
             }
@@ -485,20 +481,20 @@ namespace ELSAVIO.ProjectBrowser
         {
             Logger.Debug(e.TabPage.Name);
 
-            this.TagSelectedTree = (PBCfg.TabPagePanel)(sender as TabControl).SelectedTab.Tag;
+            TagSelectedTree = (PBCfg.TabPagePanel)(sender as TabControl).SelectedTab.Tag;
 
-            TreeListView lAExpandingTreeListView = Cfg.TabPagePanelTreeListView(this.TagSelectedTree);
+            TreeListView lAExpandingTreeListView = Cfg.TabPagePanelTreeListView(TagSelectedTree);
             // Without licenses the viewer data relations are used instead of the full ones.
             if (Component.Manager.Licenses == null)
             {
-                SetDataRelationsForTabsPageViewer(VMPDB.ViewModel, this.TagSelectedTree);
+                SetDataRelationsForTabsPageViewer(VMPDB.ViewModel, TagSelectedTree);
             }
             else
             {
-                SetDataRelationsForTabsPage(VMPDB.ViewModel, this.TagSelectedTree);
+                SetDataRelationsForTabsPage(VMPDB.ViewModel, TagSelectedTree);
             }
 
-            VisibleIfCanHaveChildrenAndHasChildren(VMPDB.ViewModel, this.TagSelectedTree.IsARecycleBinTab());
+            PBCfg.VisibleIfCanHaveChildrenAndHasChildren(VMPDB.ViewModel, TagSelectedTree.IsARecycleBinTab());
 
             // The roots are replaced and sorted inside one update block so the tree draws once.
             lAExpandingTreeListView.BeginUpdate();
@@ -507,10 +503,10 @@ namespace ELSAVIO.ProjectBrowser
             lAExpandingTreeListView.Sort();
             lAExpandingTreeListView.EndUpdate();
 
-            Cfg.TabPagePanelTreeListViewExpandIfConfigured(this.TagSelectedTree);
+            Cfg.TabPagePanelTreeListViewExpandIfConfigured(TagSelectedTree);
 
             Cfg.TabPagePanelsListViewShow(this.tabControlListViews,
-                        this.TagSelectedTree, 
+                        TagSelectedTree, 
                         Table.None, 
                         ListViewSetCheckStateOfHeaderCheckBox);
         }
@@ -598,7 +594,7 @@ namespace ELSAVIO.ProjectBrowser
                 ListViewDataViewRowFilter(lTreeListView, lListOfFilteredSelectedDataRows);
 
                 /// Enforce out-of focus recognition in the tlvWorkspaces. The system otherwise preserves the focus in the tlvWorkspaces.
-                Cfg.TabPagePanelTreeListView(this.TagSelectedTree).Focus();
+                Cfg.TabPagePanelTreeListView(TagSelectedTree).Focus();
             }
             #endregion
             catch (Exception exc)
@@ -630,7 +626,7 @@ namespace ELSAVIO.ProjectBrowser
 
             ListViewDataViewRowFilter(lTreeListView, new List<DataRow>() { lClickedNode });
 
-            Cfg.TabPagePanelTreeListView(this.TagSelectedTree).Focus();
+            Cfg.TabPagePanelTreeListView(TagSelectedTree).Focus();
         }
 
         #endregion
@@ -678,7 +674,7 @@ namespace ELSAVIO.ProjectBrowser
 
             // For recorder views the selection is narrowed further to rows sharing the first row's
             // base table name, so the filter built later covers one base table only.
-            if (TreeViewWorkspacesAllowedMultiSelection == Table.RecordersView.ToString() && aListOfFilteredrows.Count > 0)
+            if (TreeViewWorkspacesAllowedMultiSelection == Table.Recorders.ToString() && aListOfFilteredrows.Count > 0)
             {
                 string aNameOfBaseTable = aListOfFilteredrows.First().ColumnValueNameOfBaseTable();
 

@@ -32,11 +32,11 @@ namespace ELSAVIO.ProjectBrowser
                 {
                     aFastDataListView_.UpdateColumnFiltering();
                 }
-                if (this.TagSelectedTree != PBCfg.TabPagePanel.None)
+                if (TagSelectedTree != PBCfg.TabPagePanel.None)
                 {
                     // Only runs when a tree tab is selected. The current method name is passed
                     // along as the caller tag for the database write.
-                    this.ToReferenceDatabaseAddedOrModifiedDataRows(this.TagSelectedTree, System.Reflection.MethodInfo.GetCurrentMethod().Name);
+                    this.ToReferenceDatabaseAddedOrModifiedDataRows(TagSelectedTree, System.Reflection.MethodInfo.GetCurrentMethod().Name);
                 }
             }
             catch (Exception ex)
@@ -176,7 +176,7 @@ namespace ELSAVIO.ProjectBrowser
             bool selected = false;
             // When the tree becomes visible, the first setups or layout row is selected if one
             // exists. Otherwise the master project row is chosen.
-            if (this.TagSelectedTree == PBCfg.TabPagePanel.Setups)
+            if (TagSelectedTree == PBCfg.TabPagePanel.Setups)
             {
                 if (VMPDB.ViewModel.Tables[ELSAVIO.Common.Database.Table.Setups.ToString()].Rows.Count > 0)
                 {
@@ -184,11 +184,11 @@ namespace ELSAVIO.ProjectBrowser
                     selected = true;
                 }
             }
-            else if (this.TagSelectedTree == PBCfg.TabPagePanel.Layouts)
+            else if (TagSelectedTree == PBCfg.TabPagePanel.Layouts)
             {
-                if (VMPDB.ViewModel.Tables[ELSAVIO.Common.Database.Table.Layout.ToString()].Rows.Count > 0)
+                if (VMPDB.ViewModel.Tables[ELSAVIO.Common.Database.Table.Layouts.ToString()].Rows.Count > 0)
                 {
-                    (sender as TreeListView).SelectedObject = VMPDB.ViewModel.Tables[ELSAVIO.Common.Database.Table.Layout.ToString()].Rows[0];
+                    (sender as TreeListView).SelectedObject = VMPDB.ViewModel.Tables[ELSAVIO.Common.Database.Table.Layouts.ToString()].Rows[0];
                     selected = true;
                 }
             }
@@ -196,11 +196,11 @@ namespace ELSAVIO.ProjectBrowser
             {
                 Instance.IfNoSelectionSelectMasterProjectRow(sender as TreeListView);
             }
-            if (this.TagSelectedTree == PBCfg.TabPagePanel.Workspaces)
+            if (TagSelectedTree == PBCfg.TabPagePanel.Workspaces)
             {
                 // The list view is filtered to the first master workspace. If there is none, null
                 // is passed.
-                DataRow[] workspaces = VMPDB.ViewModel.Tables[ELSAVIO.Common.Database.Table.Workspace.ToString()].Rows.OfType<DataRow>().Where(x => PBCfg.IsMaster(x)).ToArray();
+                DataRow[] workspaces = VMPDB.ViewModel.Tables[ELSAVIO.Common.Database.Table.Workspaces.ToString()].Rows.OfType<DataRow>().Where(x => PBCfg.IsMaster(x)).ToArray();
                 ListViewDataViewRowFilter(Cfg.TabPagePanelTreeListView(PBCfg.TabPagePanel.Workspaces), workspaces.FirstOrDefault());
             }
         }
@@ -267,7 +267,7 @@ namespace ELSAVIO.ProjectBrowser
                 // which may differ from the typed text.
                 if ((e.RowObject as DataRow).Table.TableName == ELSAVIO.Common.Database.Table.Recorders.ToString())
                 {
-                    e.NewValue = (e.RowObject as DataRow)[ELSAVIO.Common.Database.RecordersColumns.Name.ToString()];
+                    e.NewValue = (e.RowObject as DataRow)[ELSAVIO.Common.Database.RecordersColumns._Name.ToString()];
                 }
                 if (operationState == Enums.OperationState.Cancel)
                 {
@@ -328,7 +328,7 @@ namespace ELSAVIO.ProjectBrowser
 
             if (aDataRow != null)
             {
-                if (aDataRow.Table.TableName == ELSAVIO.Common.Database.Table.Layout.ToString())
+                if (aDataRow.Table.TableName == ELSAVIO.Common.Database.Table.Layouts.ToString())
                 {
                     ActionImportLayouts(aDataRow);
                 }
@@ -351,8 +351,8 @@ namespace ELSAVIO.ProjectBrowser
             TabControl tabControl = sender as TabControl;
 
             // A null selected tab maps to None. Otherwise the tab's Tag must hold a TabPagePanel.
-            this.TagSelectedList = tabControl.SelectedTab == null ? PBCfg.TabPagePanel.None : (PBCfg.TabPagePanel)tabControl.SelectedTab.Tag;
-            this.TagSelectedTable = PBCfg.GetDataSourceOfListView(this.TagSelectedList);
+            TagSelectedList = tabControl.SelectedTab == null ? PBCfg.TabPagePanel.None : (PBCfg.TabPagePanel)tabControl.SelectedTab.Tag;
+            TagSelectedTable = PBCfg.GetDataSourceOfListView(TagSelectedList);
         }
 
         private void TabControlListViewsVisibleChanged(object sender, EventArgs e)
@@ -363,8 +363,8 @@ namespace ELSAVIO.ProjectBrowser
             // overwritten from a page that isn't shown.
             if (tabControl.SelectedTab == null || !tabControl.SelectedTab.Visible) return;
 
-            this.TagSelectedList = (PBCfg.TabPagePanel)tabControl.SelectedTab.Tag;
-            this.TagSelectedTable = PBCfg.GetDataSourceOfListView(this.TagSelectedList);
+            TagSelectedList = (PBCfg.TabPagePanel)tabControl.SelectedTab.Tag;
+            TagSelectedTable = PBCfg.GetDataSourceOfListView(TagSelectedList);
         }
 
         private void ProjectBrowserFormLoad(object sender, EventArgs e)

@@ -220,26 +220,26 @@ namespace ELSAVIO.ProjectBrowser
 		/// <param name="aDataSet">should contain 'Mode' and 'ModeData' tables</param>
 		public static void ActionAddModes(DataSet aDataSet)
 		{
-			var dtMode = aDataSet?.Tables[Table.Mode.ToString()];
+			var dtMode = aDataSet?.Tables[Table.Modes.ToString()];
 			if (aDataSet == null || dtMode == null || dtMode.Rows == null)
 				return;
 
 			// Every table except Mode, such as ModeData, is passed for upsert alongside the Mode
 			// table.
-			var dt4Upsert = aDataSet.Tables.OfType<DataTable>().Where(x => x.TableName != Table.Mode.ToString()).ToList();
+			var dt4Upsert = aDataSet.Tables.OfType<DataTable>().Where(x => x.TableName != Table.Modes.ToString()).ToList();
 			Instance.VMPDB.AddModesToActiveWorkingProjectDatabase(dtMode, dt4Upsert);
 			// The workspace to refresh is taken from the first Mode row only, so this requires at
 			// least one row. All added modes are expected to share that SubWorkspace id.
 			var wsId1 = (string)dtMode.Rows[0][ModesColumns._SubWorkspaceId.ToString()];
-			Instance.RefreshTabsPagesAddingModes(TabPagePanel.Workspace, wsId1);
+			Instance.RefreshTabsPagesAddingModes(TabPagePanel.ProjectWorkspaces, wsId1);
 			// The new mode node is selected only when the Workspace tree is the one currently
 			// shown.
-			if (TagSelectedTree == TabPagePanel.Workspace)
+			if (TagSelectedTree == TabPagePanel.ProjectWorkspaces)
 			{
-				var treeView = Cfg.TabPagePanelTreeListView(TabPagePanel.Workspace);
+				var treeView = Cfg.TabPagePanelTreeListView(TabPagePanel.ProjectWorkspaces);
 				// This finds the SubWorkspace node of type Mode whose Id matches the workspace the
 				// modes were added to.
-				var dataRow = treeView.ObjectsForClustering.OfType<DataRow>().Where(x => x.Table.TableName == Table.SubWorkspace.ToString()).Where(x => (string)x[_SubWorkspaceColumns.Type.ToString()] == Table.Mode.ToString()).Where(x => (string)x[_SubWorkspaceColumns.Id.ToString()] == wsId1).FirstOrDefault();
+				var dataRow = treeView.ObjectsForClustering.OfType<DataRow>().Where(x => x.Table.TableName == Table._SubWorkspace.ToString()).Where(x => (string)x[_SubWorkspaceColumns._Type.ToString()] == Table.Modes.ToString()).Where(x => (string)x[_SubWorkspaceColumns._Id.ToString()] == wsId1).FirstOrDefault();
 				if (dataRow != null)
 					treeView.SelectObject(dataRow);
 			}
@@ -250,7 +250,7 @@ namespace ELSAVIO.ProjectBrowser
 			// that measurements were added.
 			if (Instance.VMPDB.AddMeasurementsToActiveWorkingProjectDatabase(aSharedMemoryName, aWorkspace))
 			{
-				Instance.RefreshTabsPagesAddingMeasurements(TabPagePanel.Workspace, aWorkspace.Id);
+				Instance.RefreshTabsPagesAddingMeasurements(TabPagePanel.ProjectWorkspaces, aWorkspace.Id);
 				// Raising the selection handler by hand rebuilds the views that depend on the
 				// current workspace selection.
 				Instance.TreeViewSelectionChanged(Instance.tlvWorkspaces, new EventArgs());
@@ -355,7 +355,7 @@ namespace ELSAVIO.ProjectBrowser
 			ListViewsClearFilter();
 			ListViewsCreateColumnsAssignAspects();
 			ListViewsSetDataSource();
-			Cfg.TabPagePanelsListViewShow(tabControlListViews, TagSelectedTree, Table.Project, ListViewSetCheckStateOfHeaderCheckBox);
+			Cfg.TabPagePanelsListViewShow(tabControlListViews, TagSelectedTree, Table.Projects, ListViewSetCheckStateOfHeaderCheckBox);
 			ListViewsRatioSelectedToAllRows();
 			IfNoSelectionSelectMasterProjectRow(Cfg.TabPagePanelTreeListView(TagSelectedTree));
 			TreeViewSort();
@@ -390,7 +390,7 @@ namespace ELSAVIO.ProjectBrowser
 			TreeViewsToReferenceDatabaseAddedOrModifiedDataRows();
 			TreeViewSelectedUpdate();
 			ListViewsSetDataSource();
-			Cfg.TabPagePanelsListViewShow(tabControlListViews, TagSelectedTree, Table.Project, ListViewSetCheckStateOfHeaderCheckBox);
+			Cfg.TabPagePanelsListViewShow(tabControlListViews, TagSelectedTree, Table.Projects, ListViewSetCheckStateOfHeaderCheckBox);
 		}
 
 		private static void ProjectOpenError(string fileName, Exception exception)
@@ -402,7 +402,7 @@ namespace ELSAVIO.ProjectBrowser
 		private void CloseMasterProject()
 		{
 			ELSAVIO.ProjectBrowser.VMPDB.ProjectUnregister(ELSAVIO.ProjectBrowser.VMPDB.DatabaseMaster);
-			var dataRow = ELSAVIO.ProjectBrowser.VMPDB.GetMasterProjectDataRow(TabPagePanel.Workspace);
+			var dataRow = ELSAVIO.ProjectBrowser.VMPDB.GetMasterProjectDataRow(TabPagePanel.ProjectWorkspaces);
 			if (dataRow != null)
 				ProjectClose(dataRow);
 		}
@@ -448,7 +448,7 @@ namespace ELSAVIO.ProjectBrowser
 		}
 		private static void ActionProjectCloseAllButMaster(string fileName, bool isNewProject, bool isRefresh = false, DataRow dataRow = null)
 		{
-			var lstDataRow = ELSAVIO.ProjectBrowser.VMPDB.GetReadOnlyProjectDataRows(TabPagePanel.Workspace);
+			var lstDataRow = ELSAVIO.ProjectBrowser.VMPDB.GetReadOnlyProjectDataRows(TabPagePanel.ProjectWorkspaces);
 			// With no read-only projects open, the views are left untouched.
 			if (!lstDataRow.Any())
 				return;
@@ -473,7 +473,7 @@ namespace ELSAVIO.ProjectBrowser
 			// and removed.
 			if (dataRow == null || !Equals(dataRow.Table.TableName, Table._MasterReadOnly.ToString()))
 				return;
-			ELSAVIO.ProjectBrowser.VMPDB.ProjectUnregister(ColumnValueAsString(dataRow, ColumnsCommonlyUsed.Project.ToString()));
+			ELSAVIO.ProjectBrowser.VMPDB.ProjectUnregister(PBCfg.ColumnValueAsString(dataRow, ColumnsCommonlyUsed.Project.ToString()));
 			GroupingReset(dataRow);
 			Instance.ToReferenceDatabaseSingleDataRow(dataRow, false);
 			RemoveDataRowsOfOneProject(dataRow);
@@ -492,23 +492,23 @@ namespace ELSAVIO.ProjectBrowser
 			}
 			catch (Exception e)
 			{
-				Logger.Error($"table {Table._MasterReadOnly}: _Id {ColumnValuePrimaryKey(aProjectDataRow)}", e);
+				Logger.Error($"table {Table._MasterReadOnly}: _Id {PBCfg.ColumnValuePrimaryKey(aProjectDataRow)}", e);
 			}
 		}
 
 		private void DeleteDataNotEffectedByCascading(DataRow aProjectDataRow)
 		{
-			var projectId = ColumnValuePrimaryKey(aProjectDataRow);
+			var projectId = PBCfg.ColumnValuePrimaryKey(aProjectDataRow);
 			// This collects the primary keys of the Workspace rows that belong to the project
 			// being closed. Geometry, Mode and Layout rows whose _Id is among them are the rows
 			// deleted below.
 			var @in = DBH.CreateParameterForWhereInOrNotInCondition(
-				ELSAVIO.ProjectBrowser.VMPDB.ViewModel.Tables[Table.Workspace.ToString()].Rows.OfType<DataRow>().Where(x => ColumnValueProjectId(x) == projectId).Select(x => ColumnValuePrimaryKey(x)).ToList());
+				ELSAVIO.ProjectBrowser.VMPDB.ViewModel.Tables[Table.Workspaces.ToString()].Rows.OfType<DataRow>().Where(x => ColumnValueProjectId(x) == projectId).Select(x => PBCfg.ColumnValuePrimaryKey(x)).ToList());
 
 			var tables = new List<Table>();
-			tables.Add(Table.Geometry);
-			tables.Add(Table.Mode);
-			tables.Add(Table.Layout);
+			tables.Add(Table.Geometries);
+			tables.Add(Table.Modes);
+			tables.Add(Table.Layouts);
 
 			var filterExpression = string.Format("{0} in {1}", ColumnsCommonlyUsed._Id, @in);
 			foreach (var i in tables)
@@ -526,18 +526,18 @@ namespace ELSAVIO.ProjectBrowser
 			object argOld = new CEventParameter();
 			object argNew = new CEventParameter();
 
-			((dynamic)argNew).Type = netEventParameterType.ptProgId;
+			((dynamic)argNew).Type = netEventParameterType.EVENT_STRING;
 			((dynamic)argNew).Value = true;
-			Component.Manager.SendEvent("mpods.application", ManagerEvent.TerminateApplicationProgId, ref argNew, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld);
-			Component.Manager.SendEvent("mpsdofanalysis.application", ManagerEvent.TerminateApplicationProgId, ref argNew, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld);
-			Component.Manager.SendEvent("mpmdofanalysis.application", ManagerEvent.TerminateApplicationProgId, ref argNew, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld);
+			Component.Manager.SendEvent("mpods.application", ManagerEvent.MM_EVENT_TERMINATE_APPLICATION_PROG_ID, ref argNew, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld);
+			Component.Manager.SendEvent("mpsdofanalysis.application", ManagerEvent.MM_EVENT_TERMINATE_APPLICATION_PROG_ID, ref argNew, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld);
+			Component.Manager.SendEvent("mpmdofanalysis.application", ManagerEvent.MM_EVENT_TERMINATE_APPLICATION_PROG_ID, ref argNew, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld);
 			// Persisted values are saved first, so the reopened file holds the current state.
 			ActionProjectNewOpenMaster(fileName, isNewProject);
 
 			((dynamic)argNew).Value = false;
-			Component.Manager.SendEvent("mpods.application", ManagerEvent.TerminateApplicationProgId, ref argNew, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld);
-			Component.Manager.SendEvent("mpsdofanalysis.application", ManagerEvent.TerminateApplicationProgId, ref argNew, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld);
-			Component.Manager.SendEvent("mpmdofanalysis.application", ManagerEvent.TerminateApplicationProgId, ref argNew, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld);
+			Component.Manager.SendEvent("mpods.application", ManagerEvent.MM_EVENT_TERMINATE_APPLICATION_PROG_ID, ref argNew, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld);
+			Component.Manager.SendEvent("mpsdofanalysis.application", ManagerEvent.MM_EVENT_TERMINATE_APPLICATION_PROG_ID, ref argNew, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld);
+			Component.Manager.SendEvent("mpmdofanalysis.application", ManagerEvent.MM_EVENT_TERMINATE_APPLICATION_PROG_ID, ref argNew, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld, ref argOld);
 		}
 		private static void ActionProjectImport(string fileName, bool isNewProject = false, bool isRefresh = false, DataRow dataRow = null)
 		{

@@ -16,37 +16,13 @@ using System.Xml.Linq;
 using BrightIdeasSoftware;
 using CALDAZA.SOLROTOR.Common.IPCM;
 using ELSAVIO.Common;
+using static ELSAVIO.Common.PBCfg;
 using ELSAVIO.Common.Database;
 using ELSAVIO.Common.Logging;
-using ELSAVIO.Common.PBCfg;
-using ELSAVIO.Common.PBCfg.TowerOfHanoi;
-using ELSAVIO.Common.Recent;
 using ELSAVIO.ProjectBrowser.Enums;
-using mpNETDragDrop;
-using ELSAVIO.Common.Buffer;
-using ELSAVIO.Common.D1OperationLogging;
-using Tuner = ELSAVIO.Common.ToggleView.Tuner;
-using ArrowBack = ELSAVIO.Common.ToggleView.ArrowBack;
 using CALDAZA.SOLROTOR.Common.IPCM.Data;
 using Ipcm = CALDAZA.SOLROTOR.Common.IPCM;
-using CALDAZA.SOLROTOR.Common.IPCM.Server;
-using ELSAVIO.Common.Interfaces;
-using ELSAVIO.Common.PBCfg.Dispatch2RecListview;
-using ELSAVIO.Common.PBCfg.SectionColumnsRows;
-using ELSAVIO.Common.PBCfg.SectionColumns;
-using ELSAVIO.Common.PBCfg.SplitContainerLeftAndRight;
-using ELSAVIO.Common.TabPages.D1SummaryLog;
-using ELSAVIO.Common.TabPages.D3Exchange;
-using ELSAVIO.Common.TabPages.D2PublicSink;
-using ELSAVIO.Common.ToggleView;
-using ELSAVIO.Common.UTCTools;
-using ELSAVIO.ProjectBrowser.ContextMenu.Item;
-using ELSAVIO.ProjectBrowser.Operation.TabPage.CommonImplementation;
-using ELSAVIO.ProjectBrowser.ContextMenu;
-using ELSAVIO.Common.PBCfg.CreateRemoveOrOpenProject;
 using syraRio;
-using ELSAVIO.NETBusiness;
-using ELSAVIO.ProjectBrowser.Operation.FindReplace;
 
 namespace ELSAVIO.ProjectBrowser
 {
@@ -292,25 +268,25 @@ namespace ELSAVIO.ProjectBrowser
 
                 if (tableName == Table.RecorderChannels.ToString())
                 {
-                    aListOfIds = aListOfDataRows.Select(x => (string)x[RecorderChannelsColumns.IdOfRecorderRow.ToString()]).Distinct().ToList();
-                    List<DataRow> recorders = dataSet.Tables[Table.Recorders.ToString()].Rows.OfType<DataRow>().Where(x => (aListOfIds.Contains((string)x[RecordersColumns.Id.ToString()]))).ToList();
+                    aListOfIds = aListOfDataRows.Select(x => (string)x[RecorderChannelsColumns._RecorderId.ToString()]).Distinct().ToList();
+                    List<DataRow> recorders = dataSet.Tables[Table.Recorders.ToString()].Rows.OfType<DataRow>().Where(x => (aListOfIds.Contains((string)x[RecordersColumns._Id.ToString()]))).ToList();
                     // Recorder names are read through the ProjectsColumns.Name column name. First
                     // throws when no parent row is found.
-                    recorderName = (recorders.Count > 1 ) ? MultipleNames : (string)recorders.First()[ProjectsColumns.Name.ToString()];
+                    recorderName = (recorders.Count > 1 ) ? MultipleNames : (string)recorders.First()[ProjectsColumns._Name.ToString()];
 
-                    aListOfIds = recorders.Select(x => (string)x[ColumnsCommonlyUsed.IdOfWorkspaceRowOrProjectRow.ToString()]).Distinct().ToList();
-                    workspaces = dataSet.Tables[Table.Workspaces.ToString()].Rows.OfType<DataRow>().Where(x => aListOfIds.Contains((string)x[WorkspacesColumns.Id.ToString()])).ToList();
+                    aListOfIds = recorders.Select(x => (string)x[ColumnsCommonlyUsed._WorkspaceId.ToString()]).Distinct().ToList();
+                    workspaces = dataSet.Tables[Table.Workspaces.ToString()].Rows.OfType<DataRow>().Where(x => aListOfIds.Contains((string)x[WorkspacesColumns._Id.ToString()])).ToList();
                 }
                 else
                 {
-                    aListOfIds = aListOfDataRows.Select(x => (string)x[ColumnsCommonlyUsed.IdOfWorkspaceRowOrProjectRow.ToString()]).Distinct().ToList();
-                    workspaces = dataSet.Tables[Table.Workspaces.ToString()].Rows.OfType<DataRow>().Where(x => aListOfIds.Contains((string)x[WorkspacesColumns.Id.ToString()])).ToList();
+                    aListOfIds = aListOfDataRows.Select(x => (string)x[ColumnsCommonlyUsed._WorkspaceId.ToString()]).Distinct().ToList();
+                    workspaces = dataSet.Tables[Table.Workspaces.ToString()].Rows.OfType<DataRow>().Where(x => aListOfIds.Contains((string)x[WorkspacesColumns._Id.ToString()])).ToList();
                 }
-                workspaceName = (workspaces.Count > 1 ) ? MultipleNames : (string)workspaces.First()[WorkspacesColumns.Name.ToString()];
+                workspaceName = (workspaces.Count > 1 ) ? MultipleNames : (string)workspaces.First()[WorkspacesColumns._Name.ToString()];
 
-                aListOfIds = workspaces.Select(x => (string)x[WorkspacesColumns.IdOfProject.ToString()]).Distinct().ToList();
-                List<DataRow> projects = dataSet.Tables[Table.Projects.ToString()].Rows.OfType<DataRow>().Where(x => aListOfIds.Contains((string)x[ProjectsColumns.Id.ToString()])).ToList();
-                projectName = (projects.Count > 1 ) ? MultipleNames : (string)projects.First()[ProjectsColumns.Name.ToString()];
+                aListOfIds = workspaces.Select(x => (string)x[WorkspacesColumns._ProjectId.ToString()]).Distinct().ToList();
+                List<DataRow> projects = dataSet.Tables[Table.Projects.ToString()].Rows.OfType<DataRow>().Where(x => aListOfIds.Contains((string)x[ProjectsColumns._Id.ToString()])).ToList();
+                projectName = (projects.Count > 1 ) ? MultipleNames : (string)projects.First()[ProjectsColumns._Name.ToString()];
 
                 int count = aListOfDataRows.Count;
                 string valuesList;
@@ -318,15 +294,15 @@ namespace ELSAVIO.ProjectBrowser
                 // ..., 'z' for three or more rows.
                 if (count == 2)
                 {
-                    valuesList = string.Format($"'{aListOfDataRows.First()[ColumnsCommonlyUsed.Id.ToString()]}', '{aListOfDataRows.Last()[ColumnsCommonlyUsed.Id.ToString()]}'");
+                    valuesList = string.Format($"'{aListOfDataRows.First()[ColumnsCommonlyUsed._Id.ToString()]}', '{aListOfDataRows.Last()[ColumnsCommonlyUsed._Id.ToString()]}'");
                 }
                 else if (count > 2)
                 {
-                    valuesList = string.Format($"'{aListOfDataRows.First()[ColumnsCommonlyUsed.Id.ToString()]}', ..., '{aListOfDataRows.Last()[ColumnsCommonlyUsed.Id.ToString()]}'");
+                    valuesList = string.Format($"'{aListOfDataRows.First()[ColumnsCommonlyUsed._Id.ToString()]}', ..., '{aListOfDataRows.Last()[ColumnsCommonlyUsed._Id.ToString()]}'");
                 }
                 else
                 {
-                    valuesList = string.Format($"'{aListOfDataRows.First()[ColumnsCommonlyUsed.Id.ToString()]}'");
+                    valuesList = string.Format($"'{aListOfDataRows.First()[ColumnsCommonlyUsed._Id.ToString()]}'");
                 }
 
                 return string.Format("{0} [Project '{1}': Workspace '{2}': {3} {4}]",
@@ -401,14 +377,14 @@ namespace ELSAVIO.ProjectBrowser
 
             string aRecorderPath = Path.ChangeExtension(anOverviewPath, ".sot");
             Dictionary<DataRow, DataRowState> recorders = VMPDB.ViewModel.Tables[Table.Recorders.ToString()].Rows.OfType<DataRow>()
-                .Where(x => (object.Equals(aRecorderPath, (string)x[RecordersColumns.Path.ToString()])))
+                .Where(x => (object.Equals(aRecorderPath, (string)x[RecordersColumns._FullPathName.ToString()])))
                 .ToDictionary(x => x, x => x.RowState);
             try
             {
                 // FileSize is written to every recorder row whose Path matches the overview path
                 // with its extension swapped to ".sot", for example "C:\\data\\run1.ovw" matches a
                 // recorder stored as "C:\\data\\run1.sot".
-                recorders.ToList().ForEach(x => x.Key[RecordersColumns.FileSize.ToString()] = fileSize);
+                recorders.ToList().ForEach(x => x.Key[RecordersColumns._FileSize.ToString()] = fileSize);
             }
             catch (Exception ex)
             {
@@ -422,7 +398,7 @@ namespace ELSAVIO.ProjectBrowser
                 using (SQLiteConnection connection = DBH.NewSqliteConnection(VMPDB.DatabaseMaster))
                 {
                     connection.Open();
-                    using (SQLiteDataAdapter adapter = DBH.CreateSqliteDataAdapter($"select {RecordersColumns.Id}, {RecordersColumns.Path}, {RecordersColumns.FileSize} from [{Table.Recorders}]", connection))
+                    using (SQLiteDataAdapter adapter = DBH.CreateSqliteDataAdapter($"select {RecordersColumns._Id}, {RecordersColumns._FullPathName}, {RecordersColumns._FileSize} from [{Table.Recorders}]", connection))
                     {
                         using (SQLiteTransaction transaction = connection.BeginTransaction())
                         {
@@ -474,11 +450,11 @@ namespace ELSAVIO.ProjectBrowser
                 // Events stay blocked while rows change, so selection and item handlers do not run
                 // on half-updated data. The finally block always unblocks them and closes the
                 // update, even after the early return for a missing row.
-                saveStates = this.BlockEvents();
+                saveStates = BlockEvents();
                 if (isMeasurementId)
                 {
                     DataTable table = VMPDB.ViewModel.Tables[Table.Measurements.ToString()];
-                    int uniqueIdColumnIndex = table.Columns[MeasurementsColumns.UniqueId.ToString()].Ordinal;
+                    int uniqueIdColumnIndex = table.Columns[MeasurementsColumns._Id.ToString()].Ordinal;
                     DataRow dataRowToHandle = table.Rows.OfType<DataRow>().Where(x => (string)x[uniqueIdColumnIndex] == anId).FirstOrDefault();
                     if (dataRowToHandle == null)
                     {
@@ -505,7 +481,7 @@ namespace ELSAVIO.ProjectBrowser
             }
             finally
             {
-                this.UnblockEvents(saveStates);
+                UnblockEvents(saveStates);
                 fdlvMeasurements.EndUpdate();
                 TreeViewForceRedraw();
             }
@@ -527,8 +503,8 @@ namespace ELSAVIO.ProjectBrowser
 
         internal static void UpdateOneMeasurement(DataRow aDataRow)
         {
-            string anId = (string)aDataRow[MeasurementsColumns.UniqueId.ToString()];
-            DataTable recentTableMeasurements = GetDataRowsFromDataTableMeasurements((string)aDataRow[MeasurementsColumns.UniqueId.ToString()], true);
+            string anId = (string)aDataRow[MeasurementsColumns._Id.ToString()];
+            DataTable recentTableMeasurements = GetDataRowsFromDataTableMeasurements((string)aDataRow[MeasurementsColumns._Id.ToString()], true);
             // Exactly one matching row is required; zero or several only log a warning.
             if (recentTableMeasurements.Rows.Count == 1)
             {
@@ -537,9 +513,9 @@ namespace ELSAVIO.ProjectBrowser
                 // Only the Calibrated column is taken from the database; other local edits of the
                 // row stay untouched. The operator compares object references, so boxed values
                 // that are equal but separate still count as different and get reassigned.
-                if (aDataRow[MeasurementsColumns.Calibrated.ToString()] != aDataRowFromDatabase[MeasurementsColumns.Calibrated.ToString()])
+                if (aDataRow[MeasurementsColumns._Calibrated.ToString()] != aDataRowFromDatabase[MeasurementsColumns._Calibrated.ToString()])
                 {
-                    aDataRow[MeasurementsColumns.Calibrated.ToString()] = aDataRowFromDatabase[MeasurementsColumns.Calibrated.ToString()];
+                    aDataRow[MeasurementsColumns._Calibrated.ToString()] = aDataRowFromDatabase[MeasurementsColumns._Calibrated.ToString()];
                 }
             }
             else
@@ -555,7 +531,7 @@ namespace ELSAVIO.ProjectBrowser
             {
                 // DataFile is removed before the merge, so Merge never copies that column into the
                 // view model table and the view model keeps its own values there.
-                recentTable.Columns.Remove(MeasurementsColumns.DataFile.ToString());
+                recentTable.Columns.Remove(MeasurementsColumns._DataFile.ToString());
 
                 // Merge with preserveChanges false lets the freshly read database values overwrite
                 // local values of rows with the same primary key.
@@ -578,7 +554,7 @@ namespace ELSAVIO.ProjectBrowser
             {
                 // The column name comes from the enum and is built into the SQL text, while the id
                 // is passed as the @id parameter.
-                using (SQLiteDataAdapter adapter = DBH.CreateSqliteDataAdapterBase($"{VMPDB.DataTableSelectStatements[Table.Measurements.ToString()]} where {(isMeasurementsId ? MeasurementsColumns.UniqueId : MeasurementsColumns.IdOfWorkspaceRowOrProjectRow)} = @id", connection))
+                using (SQLiteDataAdapter adapter = DBH.CreateSqliteDataAdapterBase($"{VMPDB.DataTableSelectStatements[Table.Measurements.ToString()]} where {(isMeasurementsId ? MeasurementsColumns._Id : MeasurementsColumns._WorkspaceId)} = @id", connection))
                 {
                     _ = adapter.SelectCommand.Parameters.AddWithValue("@id", anId);
                     _ = adapter.Fill(dt);

@@ -61,6 +61,19 @@ namespace ELSAVIO.ProjectBrowser
                 // Starts at a count of one, so a Wait on it blocks until a single Signal arrives.
                 CountdownEvent = new CountdownEvent(1);
             }
+            public ActionEventArgs(ProjectBrowserSectionType section, ProjectBrowserActionType action)
+                : this(section, action, null, null, null)
+            {
+            }
+
+            /// <summary>
+            /// The host names the target (a file, workspace, measurement, ...) and may name an item
+            /// in it; the handlers that take one id get the item, else the target.
+            /// </summary>
+            public ActionEventArgs(ProjectBrowserSectionType section, ProjectBrowserActionType action, string id, string itemId)
+                : this(section, action, id, string.IsNullOrEmpty(itemId) ? id : itemId, null)
+            {
+            }
             #endregion Constructors
 
             #region Delegate Methods
@@ -197,7 +210,7 @@ namespace ELSAVIO.ProjectBrowser
 
                 // Finds the project row whose primary key equals the workspace id; with duplicate
                 // keys the first match wins.
-                var row = cEnumerable.FirstOrDefault(cEnumerable.OfType<DataRow>(VMPDB.ViewModel.Tables[Common.Database.Table.Project.ToString()].Rows), x => sPBCfg.ColumnValuePrimaryKey(x) == aWorkspaceId);
+                var row = cEnumerable.FirstOrDefault(cEnumerable.OfType<DataRow>(VMPDB.ViewModel.Tables[Common.Database.Table.Projects.ToString()].Rows), x => sPBCfg.ColumnValuePrimaryKey(x) == aWorkspaceId);
                 // With no matching row, a workspace is built with only Id and ProjectFilename set,
                 // so the external data still has a target tied to the master database.
                 Workspace = row == null ? new CNetWorkspace()

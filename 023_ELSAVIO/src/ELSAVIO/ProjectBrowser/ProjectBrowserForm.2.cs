@@ -16,18 +16,13 @@ using pelsaVio;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Database;
 using ELSAVIO.Common.Enums;
-using ELSAVIO.Common.GUI;
 using ELSAVIO.Common.Logging;
 using static ELSAVIO.Common.PBCfg;
 using ELSAVIO.ProjectBrowser.Enums;
-using ELSAVIO.ProjectBrowser.NDataTable;
-using ELSAVIO.ProjectBrowser.OlvEditing;
-using ELSAVIO.ProjectBrowser.OlvFiltering;
 #endregion Using directives
 
 namespace ELSAVIO.ProjectBrowser
 {
-    [Guid("34394C68-6565-4486-B5F8-D837A33D19F7")]
     public partial class ProjectBrowserForm : Form
     {
         #region local methods
@@ -43,7 +38,7 @@ namespace ELSAVIO.ProjectBrowser
                 if (DataRowCurr.Table.TableName == Table.Setups.ToString())
                 {
                     // Casting to bool throws if the Setup column holds DBNull.
-                    if (((bool)DataRowCurr[SetupsColumns.Setup.ToString()]))
+                    if (((bool)DataRowCurr[SetupsColumns._Setup.ToString()]))
                         MenuItemsVisible[TabsPage][Table.Setups][IdxToUseWithMenuItemsVisible] = XCMIFlags[XTarget.SetupsSetupActive] & XCMIFlags[XTarget.NotImplementedItemsInvisible];
                     else
                         MenuItemsVisible[TabsPage][Table.Setups][IdxToUseWithMenuItemsVisible] = XCMIFlags[XTarget.SetupsSetup] & XCMIFlags[XTarget.NotImplementedItemsInvisible];
@@ -60,7 +55,7 @@ namespace ELSAVIO.ProjectBrowser
                 {
                     // Any function that is not listed falls to the default set. Only the
                     // acceleration variants below get the time-recording menu set.
-                    switch ((int)DataRowCurr[MeasurementsColumns.Function.ToString()])
+                    switch ((int)DataRowCurr[MeasurementsColumns._FunctionType.ToString()])
                     {
                         default:
                             bTimeRecording = false;
@@ -81,42 +76,42 @@ namespace ELSAVIO.ProjectBrowser
             // A SubWorkspace row borrows the mask of the table its base-table column names. This
             // assumes that table's entry already exists for the current tab page, since the
             // indexer throws KeyNotFoundException otherwise.
-            if (MenuItemsVisible.ContainsKey(TabsPage) && MenuItemsVisible[TabsPage].ContainsKey(Table.SubWorkspace) && PBCfg.IsSubWorkspaceTable(DataRowCurr.Table))
+            if (MenuItemsVisible.ContainsKey(TabsPage) && MenuItemsVisible[TabsPage].ContainsKey(Table._SubWorkspace) && PBCfg.IsSubWorkspaceTable(DataRowCurr.Table))
             {
                 if (PBCfg.ColumnValueNameOfBaseTable(DataRowCurr) == Table.Measurements.ToString())
-                    MenuItemsVisible[TabsPage][Table.SubWorkspace][IdxToUseWithMenuItemsVisible] = MenuItemsVisible[TabsPage][Table.Measurements][IdxToUseWithMenuItemsVisible];
+                    MenuItemsVisible[TabsPage][Table._SubWorkspace][IdxToUseWithMenuItemsVisible] = MenuItemsVisible[TabsPage][Table.Measurements][IdxToUseWithMenuItemsVisible];
                 else
                     if (PBCfg.ColumnValueNameOfBaseTable(DataRowCurr) == Table.Modes.ToString())
-                    MenuItemsVisible[TabsPage][Table.SubWorkspace][IdxToUseWithMenuItemsVisible] = MenuItemsVisible[TabsPage][Table.Modes][IdxToUseWithMenuItemsVisible];
+                    MenuItemsVisible[TabsPage][Table._SubWorkspace][IdxToUseWithMenuItemsVisible] = MenuItemsVisible[TabsPage][Table.Modes][IdxToUseWithMenuItemsVisible];
                 else
                         if (PBCfg.ColumnValueNameOfBaseTable(DataRowCurr) == Table.Geometries.ToString())
-                    MenuItemsVisible[TabsPage][Table.SubWorkspace][IdxToUseWithMenuItemsVisible] = MenuItemsVisible[TabsPage][Table.Geometries][IdxToUseWithMenuItemsVisible];
+                    MenuItemsVisible[TabsPage][Table._SubWorkspace][IdxToUseWithMenuItemsVisible] = MenuItemsVisible[TabsPage][Table.Geometries][IdxToUseWithMenuItemsVisible];
                 else
-                                if (PBCfg.ColumnValueNameOfBaseTable(DataRowCurr) == Table.GpsTracks.ToString())
-                    MenuItemsVisible[TabsPage][Table.SubWorkspace][IdxToUseWithMenuItemsVisible] = MenuItemsVisible[TabsPage][Table.GpsTracks][IdxToUseWithMenuItemsVisible];
+                                if (PBCfg.ColumnValueNameOfBaseTable(DataRowCurr) == Table.GPSTracks.ToString())
+                    MenuItemsVisible[TabsPage][Table._SubWorkspace][IdxToUseWithMenuItemsVisible] = MenuItemsVisible[TabsPage][Table.GPSTracks][IdxToUseWithMenuItemsVisible];
                 else
-                                    MenuItemsVisible[TabsPage][Table.SubWorkspace][IdxToUseWithMenuItemsVisible] = MenuItemsVisible[TabsPage][Table.SubWorkspace][IdxToUseWithMenuItemsVisible]
+                                    MenuItemsVisible[TabsPage][Table._SubWorkspace][IdxToUseWithMenuItemsVisible] = MenuItemsVisible[TabsPage][Table._SubWorkspace][IdxToUseWithMenuItemsVisible]
                                                                                                                  | keyGroupBy | keyUngroup;
             }
-            if (MenuItemsVisible.ContainsKey(TabsPage) && MenuItemsVisible[TabsPage].ContainsKey(Table.ProjectConfiguration) && PBCfg.IsAProjectsDataTable(DataRowCurr))
+            if (MenuItemsVisible.ContainsKey(TabsPage) && MenuItemsVisible[TabsPage].ContainsKey(Table.Projects) && PBCfg.IsAProjectsDataTable(DataRowCurr))
             {
                 // Once any row in MasterWorkspaces counts as a master-workspaces row, the entry is
                 // cleared; otherwise it is set. The result depends only on that, whatever the mask
                 // held before.
-                if (DataSetCurr.Tables[Table.MasterWorkspaces.ToString()].Rows.OfType<DataRow>().Any(x => PBCfg.IsMasterWorkspacesRow(x)))
+                if (DataSetCurr.Tables[Table.Workspaces.ToString()].Rows.OfType<DataRow>().Any(x => PBCfg.IsMasterWorkspacesRow(x)))
                 {
                     // remove "Add link to recording"
-                    MenuItemsVisible[TabsPage][Table.ProjectConfiguration][IdxToUseWithMenuItemsVisible] = MenuItemsVisible[TabsPage][Table.ProjectConfiguration][IdxToUseWithMenuItemsVisible] & ~keyAddLinkToRecording;
+                    MenuItemsVisible[TabsPage][Table.Projects][IdxToUseWithMenuItemsVisible] = MenuItemsVisible[TabsPage][Table.Projects][IdxToUseWithMenuItemsVisible] & ~keyAddLinkToRecording;
                 }
                 else
                 {
                     // add "Add link to recording"
-                    MenuItemsVisible[TabsPage][Table.ProjectConfiguration][IdxToUseWithMenuItemsVisible] = MenuItemsVisible[TabsPage][Table.ProjectConfiguration][IdxToUseWithMenuItemsVisible] | keyAddLinkToRecording;
+                    MenuItemsVisible[TabsPage][Table.Projects][IdxToUseWithMenuItemsVisible] = MenuItemsVisible[TabsPage][Table.Projects][IdxToUseWithMenuItemsVisible] | keyAddLinkToRecording;
                 }
             }
             if (MenuItemsVisible.ContainsKey(TabsPage) && IsListViewTriggeredAction)
             {
-                Table t = TableEnum(DataTableCurr);
+                Table t = PBCfg.TableEnum(DataTableCurr);
                 // The Measurements mask is rebuilt here after the Setups and row checks above.
                 // Without licenses only the viewer set applies. Otherwise bTimeRecording, set in
                 // the Measurements branch above, picks the time-recording set.
@@ -129,7 +124,7 @@ namespace ELSAVIO.ProjectBrowser
                 {
                     MenuItemsVisible[PBCfg.TabPagePanel.Modes][Table.Modes][IdxToUseWithMenuItemsVisible]
                         = XCMIFlags[XTarget.ListViewModes] & XCMIFlags[XTarget.NotImplementedItemsInvisible];
-                    MenuItemsVisible[PBCfg.TabPagePanel.GpsTracks][Table.GpsTracks][IdxToUseWithMenuItemsVisible]
+                    MenuItemsVisible[PBCfg.TabPagePanel.GpsTracks][Table.GPSTracks][IdxToUseWithMenuItemsVisible]
                         = XCMIFlags[XTarget.ListViewGpsTracks] & XCMIFlags[XTarget.NotImplementedItemsInvisible];
                     // Narrows the current table's mask with &=, so the other flags computed above
                     // stay as they are. One of two removal-flag masks is kept, chosen by comparing
@@ -153,14 +148,14 @@ namespace ELSAVIO.ProjectBrowser
                 return aObjectListView.SelectedObjects.OfType<DataRowView>().
                                                  Where(x => PBCfg.IsMaster(x.Row)).
                                                  Where(x => x.Row.Table.TableName != Table.ApplicationConfiguration.ToString()).
-                                                 Where(x => x.Row.Table.TableName != Table.ProjectConfiguration.ToString()).
+                                                 Where(x => x.Row.Table.TableName != Table.Projects.ToString()).
                                                  Select(x => x.Row).
                                                  ToList();
             else
                 return aObjectListView.SelectedObjects.OfType<DataRow>().
                                                  Where(x => PBCfg.IsMaster(x)).
                                                  Where(x => x.Table.TableName != Table.ApplicationConfiguration.ToString()).
-                                                 Where(x => x.Table.TableName != Table.ProjectConfiguration.ToString()).
+                                                 Where(x => x.Table.TableName != Table.Projects.ToString()).
                                                  ToList();
         }
         /// <summary>
@@ -174,9 +169,9 @@ namespace ELSAVIO.ProjectBrowser
             {
                 switch (dataRow.Table.TableName)
                 {
-                    case nameof(Table.ProjectConfiguration):
-                    case nameof(Table.MasterWorkspaces):
-                    case nameof(Table.SubWorkspace):
+                    case nameof(Table.Projects):
+                    case nameof(Table.Workspaces):
+                    case nameof(Table._SubWorkspace):
                         break;
                     default:
                         if (dataRow.Table.ParentRelations.Count > 0)
@@ -381,8 +376,8 @@ namespace ELSAVIO.ProjectBrowser
                     // nothing.
                     if (DataRowCurr.Table.TableName == Table.Setups.ToString())
                     {
-                        string aName = DataRowCurr[SetupsColumns.Name.ToString()] as string;
-                        string aComment = DataRowCurr[SetupsColumns.Comment.ToString()] as string;
+                        string aName = DataRowCurr[SetupsColumns._Name.ToString()] as string;
+                        string aComment = DataRowCurr[SetupsColumns._Comment.ToString()] as string;
                         string name = sqLiteDatabase.Duplicate(Table.Setups, aName, aComment);
 
                         // An empty name from Duplicate means nothing was created, so no refresh
@@ -396,8 +391,8 @@ namespace ELSAVIO.ProjectBrowser
                     else
                     if (DataRowCurr.Table.TableName == Table.Geometries.ToString())
                     {
-                        string aSchemaName = DataRowCurr[GeometriesColumns.Schema.ToString()] as string;
-                        string aComment = DataRowCurr[GeometriesColumns.Comment.ToString()] as string;
+                        string aSchemaName = DataRowCurr[GeometriesColumns._Schema.ToString()] as string;
+                        string aComment = DataRowCurr[GeometriesColumns._Comment.ToString()] as string;
                         string name = sqLiteDatabase.Duplicate(Table.Geometries, aSchemaName, aComment);
 
                         if (name != string.Empty)
@@ -409,8 +404,8 @@ namespace ELSAVIO.ProjectBrowser
                     else
                     if (DataRowCurr.Table.TableName == Table.Layouts.ToString())
                     {
-                        string schema = DataRowCurr[LayoutsColumns.Schema.ToString()] as string;
-                        string aComment = DataRowCurr[LayoutsColumns.Comment.ToString()] as string;
+                        string schema = DataRowCurr[LayoutsColumns._Schema.ToString()] as string;
+                        string aComment = DataRowCurr[LayoutsColumns._Comment.ToString()] as string;
                         string name = sqLiteDatabase.Duplicate(Table.Layouts, schema, aComment);
 
                         if (name != string.Empty)
@@ -437,9 +432,9 @@ namespace ELSAVIO.ProjectBrowser
                 {
                     if (DataRowCurr.Table.TableName == Table.Setups.ToString())
                     {
-                        string readOnlyIdentifier = DataRowCurr[SetupsColumns.Identifier.ToString()] as string;
-                        string aName = DataRowCurr[SetupsColumns.Name.ToString()] as string;
-                        string aComment = DataRowCurr[SetupsColumns.Comment.ToString()] as string;
+                        string readOnlyIdentifier = DataRowCurr[SetupsColumns._Identifier.ToString()] as string;
+                        string aName = DataRowCurr[SetupsColumns._Name.ToString()] as string;
+                        string aComment = DataRowCurr[SetupsColumns._Comment.ToString()] as string;
 
                         sqLiteDatabase.CopyReadOnlyPasteMaster(NameIds.Setups, aName, aComment, readOnlyIdentifier);
 
@@ -451,11 +446,11 @@ namespace ELSAVIO.ProjectBrowser
                     else
                     if (DataRowCurr.Table.TableName == Table.Geometries.ToString())
                     {
-                        string readOnlyIdentifier = DataRowCurr[GeometriesColumns.Identifier.ToString()] as string;
-                        string aSchemaName = DataRowCurr[GeometriesColumns.Schema.ToString()] as string;
-                        string aComment = DataRowCurr[GeometriesColumns.Comment.ToString()] as string;
+                        string readOnlyIdentifier = DataRowCurr[GeometriesColumns._Identifier.ToString()] as string;
+                        string aSchemaName = DataRowCurr[GeometriesColumns._Schema.ToString()] as string;
+                        string aComment = DataRowCurr[GeometriesColumns._Comment.ToString()] as string;
 
-                        sqLiteDatabase.CopyReadOnlyPasteMaster(NameIds.Geometry, aSchemaName, aComment, readOnlyIdentifier);
+                        sqLiteDatabase.CopyReadOnlyPasteMaster(NameIds.Geometries, aSchemaName, aComment, readOnlyIdentifier);
 
                         VMPDB.UpdateOneTableWithDatabaseValues(Table.Geometries.ToString(), PBCfg.GetIdOfMasterProject(VMPDB.ViewModel));
                         Instance.RefreshTabsPage(PBCfg.TabPagePanel.Geometries);
@@ -463,9 +458,9 @@ namespace ELSAVIO.ProjectBrowser
                     else
                     if (DataRowCurr.Table.TableName == Table.Layouts.ToString())
                     {
-                        string readOnlyIdentifier = DataRowCurr[LayoutsColumns.Identifier.ToString()] as string;
-                        string schema = DataRowCurr[LayoutsColumns.Schema.ToString()] as string;
-                        string aComment = DataRowCurr[LayoutsColumns.Comment.ToString()] as string;
+                        string readOnlyIdentifier = DataRowCurr[LayoutsColumns._Identifier.ToString()] as string;
+                        string schema = DataRowCurr[LayoutsColumns._Schema.ToString()] as string;
+                        string aComment = DataRowCurr[LayoutsColumns._Comment.ToString()] as string;
 
                         sqLiteDatabase.CopyReadOnlyPasteMaster(NameIds.Layouts, schema, aComment, readOnlyIdentifier);
 
@@ -567,7 +562,7 @@ namespace ELSAVIO.ProjectBrowser
         #region ActionLoad or SaveFormat
         private static void ActionLoadFormat()
         {
-            pelsaVio.FileDialogs.OpenFileDialog(FileDialogsType.PersistencyLoad, new CancelEventHandler(OpenFileDialogFileOK));
+            pelsaVio.FileDialogs.OpenFileDialog(FileDialogsType.LoadFormatBrowser, new CancelEventHandler(OpenFileDialogFileOK));
             // Either flag requests one silent save and refresh. Both flags are then cleared and
             // the master project is marked dirty.
             if (Persistency.Instance.RefreshProjectBrowser || Instance.RefreshProjectBrowser)
@@ -581,7 +576,7 @@ namespace ELSAVIO.ProjectBrowser
 
         private static void ActionSaveFormat()
         {
-            pelsaVio.FileDialogs.SaveFileDialog(FileDialogsType.PersistencySave, new CancelEventHandler(SaveFileDialogFileOK));
+            pelsaVio.FileDialogs.SaveFileDialog(FileDialogsType.SaveFormatBrowser, new CancelEventHandler(SaveFileDialogFileOK));
         }
 
         private static void OpenFileDialogFileOK(object sender, CancelEventArgs e)

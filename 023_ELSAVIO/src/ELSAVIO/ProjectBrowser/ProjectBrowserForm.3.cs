@@ -1,9 +1,6 @@
 using BrightIdeasSoftware;
-using JR.Utils.GUI.Forms;
-using CALDAZA.Recording.ChartViewer;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Logging;
-using ELSAVIO.Common.ToolStrip;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -48,7 +45,7 @@ namespace ELSAVIO.ProjectBrowser
         {
             foreach (DataRow workspace in aWorkspaceDataTable.Rows)
             {
-                var value = (long)PBCfg.ColumnValueAsObject(workspace, Common.Database.WorkspacesColumns.GroupBy.ToString());
+                var value = (long)PBCfg.ColumnValueAsObject(workspace, Common.Database.WorkspacesColumns._GroupBy.ToString());
                 // Stored GroupBy values are mapped first, so older project files get a current
                 // value; 0 then falls back to the configured default.
                 long groupBy = Instance.MapOldGroupByValues(value);
@@ -200,7 +197,7 @@ namespace ELSAVIO.ProjectBrowser
         /// </summary>
         private static void GroupDataRowMayHaveDeletedChildren(DataRow aGroupDataRow)
         {
-            if (aGroupDataRow.Table.TableName != Common.Database.Table.Groups.ToString())
+            if (aGroupDataRow.Table.TableName != Common.Database.Table._Groups.ToString())
             {
                 return;
             }
@@ -249,7 +246,7 @@ namespace ELSAVIO.ProjectBrowser
             // Takes the first relation whose parent is the Groups table; null means none exists
             // and nothing is removed.
             var aRelationCurr = DataSetCurr.Relations.OfType<DataRelation>().Where(
-                x => x.ParentTable.TableName == Common.Database.Table.Groups.ToString()
+                x => x.ParentTable.TableName == Common.Database.Table._Groups.ToString()
                 ).DefaultIfEmpty(null).FirstOrDefault();
 
             if (aRelationCurr != null)
@@ -289,14 +286,14 @@ namespace ELSAVIO.ProjectBrowser
         /// </summary>
         private static void GroupRowSetRealCheckState(DataRow aGroupDataRow)
         {
-            if (aGroupDataRow.Table.TableName != Common.Database.Table.Groups.ToString())
+            if (aGroupDataRow.Table.TableName != Common.Database.Table._Groups.ToString())
             {
                 return;
             }
 
-            // The check state is derived from the related rows, read differently when the Project
-            // tree is selected.
-            var vCheckState = PBCfg.GetCheckStateOfRelatedTable(aGroupDataRow, TagSelectedTree == Common.PBCfg.CtrlSelectedTree.Project);
+            // The check state is derived from the related rows, read differently when the recycle
+            // bin tree is selected.
+            var vCheckState = PBCfg.GetCheckStateOfRelatedTable(aGroupDataRow, TagSelectedTree == PBCfg.TabPagePanel.RecycleBin);
 
             PBCfg.CheckStateSet(aGroupDataRow, vCheckState);
         }
@@ -324,7 +321,7 @@ namespace ELSAVIO.ProjectBrowser
         {
             // The GroupBy value is written before the master count, so the row being changed
             // already counts toward vMasterCountGroupBy.
-            aWorkspaceDataRow[Common.Database.WorkspacesColumns.GroupBy.ToString()] = aGroupBy;
+            aWorkspaceDataRow[Common.Database.WorkspacesColumns._GroupBy.ToString()] = aGroupBy;
 
             if (PBCfg.IsMaster(aWorkspaceDataRow))
             {
@@ -336,7 +333,7 @@ namespace ELSAVIO.ProjectBrowser
                 {
                     // The cast to long requires every master row to hold a non-null GroupBy; a
                     // DBNull there throws.
-                    vMasterCountGroupBy = aWorkspaceDataRow.Table.Rows.OfType<DataRow>().Where(x => PBCfg.IsMaster(x) && aGroupBy == (long)PBCfg.ColumnValueAsObject(x, Common.Database.WorkspacesColumns.GroupBy.ToString())).Count();
+                    vMasterCountGroupBy = aWorkspaceDataRow.Table.Rows.OfType<DataRow>().Where(x => PBCfg.IsMaster(x) && aGroupBy == (long)PBCfg.ColumnValueAsObject(x, Common.Database.WorkspacesColumns._GroupBy.ToString())).Count();
                 }
 
                 // The shared column is remembered only when every master workspace now has this
@@ -370,14 +367,14 @@ namespace ELSAVIO.ProjectBrowser
         private static DataRow GroupRowAdd(DataTable baseDataTable, string groupByColumnName, string groupByColumnValue, string aWorkspaceId)
         {
             // add an entry to TableGroups
-            var vGroupsTable = VMPDB.ViewModel.Tables[Common.Database.Table.Groups.ToString()];
+            var vGroupsTable = VMPDB.ViewModel.Tables[Common.Database.Table._Groups.ToString()];
             // A copy of the item array of a fresh row gives column defaults while building the
             // values by ordinal.
             var vNewRow = vGroupsTable.NewRow().ItemArray.ToArray();
-            vNewRow[vGroupsTable.Columns[Common.Database._GroupsColumns.Id.ToString()].Ordinal] = DBHelper.CreateNewId();
-            vNewRow[vGroupsTable.Columns[Common.Database._GroupsColumns.Name.ToString()].Ordinal] = groupByColumnValue;      // Name
+            vNewRow[vGroupsTable.Columns[Common.Database._GroupsColumns._Id.ToString()].Ordinal] = DBHelper.CreateNewId();
+            vNewRow[vGroupsTable.Columns[Common.Database._GroupsColumns._Name.ToString()].Ordinal] = groupByColumnValue;      // Name
             DataRow tableSubWorkspacesWithinWorkspaceDataRow =
-                VMPDB.ViewModel.Tables[Common.Database.Table.SubWorkspaces.ToString()]
+                VMPDB.ViewModel.Tables[Common.Database.Table._SubWorkspace.ToString()]
                 .Rows.OfType<DataRow>()
                 .Where(x => PBCfg.ColumnValueWorkspaceId(x) == aWorkspaceId)
                 .Where(x => PBCfg.ColumnValueNameOfBaseTable(x) == baseDataTable.TableName).First();
@@ -388,24 +385,24 @@ namespace ELSAVIO.ProjectBrowser
             PBCfg.GroupingSet(tableSubWorkspacesWithinWorkspaceDataRow);
 
             // associated subworkspace id
-            vNewRow[vGroupsTable.Columns[Common.Database._GroupsColumns.SubWorkspaceId.ToString()].Ordinal] = tableSubWorkspacesWithinWorkspaceId;
+            vNewRow[vGroupsTable.Columns[Common.Database._GroupsColumns._SubWorkspaceId.ToString()].Ordinal] = tableSubWorkspacesWithinWorkspaceId;
 
-            vNewRow[vGroupsTable.Columns[Common.Database._GroupsColumns.WorkspaceId.ToString()].Ordinal] = aWorkspaceId;
-            vNewRow[vGroupsTable.Columns[Common.Database._GroupsColumns.GroupByColumnName.ToString()].Ordinal] = groupByColumnName;
-            vNewRow[vGroupsTable.Columns[Common.Database._GroupsColumns.NameOfBaseTable.ToString()].Ordinal] = Common.Database.Table.Measurements.ToString();
-            vNewRow[vGroupsTable.Columns[Common.Database._GroupsColumns.NameId.ToString()].Ordinal] = Common.Database.NameIds.Layout;
+            vNewRow[vGroupsTable.Columns[Common.Database._GroupsColumns._WorkspaceId.ToString()].Ordinal] = aWorkspaceId;
+            vNewRow[vGroupsTable.Columns[Common.Database._GroupsColumns._ColumnName.ToString()].Ordinal] = groupByColumnName;
+            vNewRow[vGroupsTable.Columns[Common.Database._GroupsColumns._TableName.ToString()].Ordinal] = Common.Database.Table.Measurements.ToString();
+            vNewRow[vGroupsTable.Columns[Common.Database._GroupsColumns._NameId.ToString()].Ordinal] = Common.Database.NameIds.Layouts;
 
             // Copy the id of the master workspace providing all measurements
-            ulong masterFlags = (ulong)PBCfg.GetTableVisibleInTabsPages(Common.Database.Table.Groups);
+            ulong masterFlags = (ulong)PBCfg.GetTableVisibleInTabsPages(Common.Database.Table._Groups);
             masterFlags = PBCfg.MasterTakeFromDataRow(masterFlags, tableSubWorkspacesWithinWorkspaceDataRow);
             masterFlags = PBCfg.CheckStateChecked(masterFlags);
             masterFlags = PBCfg.Grouping(masterFlags);
-            vNewRow[vGroupsTable.Columns[Common.Database._GroupsColumns.Flags.ToString()].Ordinal] = masterFlags;
-            vNewRow[vGroupsTable.Columns[Common.Database._GroupsColumns.GroupId.ToString()].Ordinal] = tableSubWorkspacesWithinWorkspaceDataRow[Common.Database._SubWorkspaceColumns.GroupId.ToString()]; // the real group id
+            vNewRow[vGroupsTable.Columns[Common.Database._GroupsColumns._Flags.ToString()].Ordinal] = masterFlags;
+            vNewRow[vGroupsTable.Columns[Common.Database._GroupsColumns._Id.ToString()].Ordinal] = tableSubWorkspacesWithinWorkspaceDataRow[Common.Database._SubWorkspaceColumns._Id.ToString()]; // the real group id
 
             // SortOrder is one past the largest present, 0 for an empty table; e.g. values 0, 4, 2
             // give 5. Every row needs a non-null SortOrder for the long cast.
-            vNewRow[vGroupsTable.Columns[Common.Database._GroupsColumns.SortOrder.ToString()].Ordinal] = vGroupsTable.Rows.Count == 0 ? 0 : vGroupsTable.Rows.OfType<DataRow>().Select(x => (long)x[Common.Database._GroupsColumns.SortOrder.ToString()]).Max() + 1;
+            vNewRow[vGroupsTable.Columns[Common.Database._GroupsColumns._SortOrder.ToString()].Ordinal] = vGroupsTable.Rows.Count == 0 ? 0 : vGroupsTable.Rows.OfType<DataRow>().Select(x => (long)x[Common.Database._GroupsColumns._SortOrder.ToString()]).Max() + 1;
 
             return vGroupsTable.Rows.Add(vNewRow);
         }
@@ -430,7 +427,7 @@ namespace ELSAVIO.ProjectBrowser
             // a) Detect indices
             var xWorkspaceId = PBCfg.ColumnOrdinalWorkspaceId(aDataTable);
             var xGroupByColumnName = PBCfg.ColumnOrdinal(aGroupByColumnName, aDataTable);
-            var xGroupName = PBCfg.ColumnOrdinal(Common.Database.MeasurementsColumns.GroupName.ToString(), aDataTable);
+            var xGroupName = PBCfg.ColumnOrdinal(Common.Database.MeasurementsColumns._GroupName.ToString(), aDataTable);
 
             // b) Modify layouts table
             aDataTable.Rows
@@ -453,7 +450,7 @@ namespace ELSAVIO.ProjectBrowser
 
             // a) Detect indices
             var xWorkspaceId = PBCfg.ColumnOrdinalWorkspaceId(aDataTable);
-            var xGroupName = PBCfg.ColumnOrdinal(Common.Database.MeasurementsColumns.GroupName.ToString(), aDataTable);
+            var xGroupName = PBCfg.ColumnOrdinal(Common.Database.MeasurementsColumns._GroupName.ToString(), aDataTable);
 
             // b) Modify layouts table
             aDataTable.Rows
@@ -482,7 +479,7 @@ namespace ELSAVIO.ProjectBrowser
             // alters GroupsPresent.
             foreach (var workspaceId in aDataTableCollection[Common.Database.Table.Workspaces.ToString()]
                 .Rows.OfType<DataRow>()
-                .Where(x => DBHelper.ExtractGuid(PBCfg.ColumnValueParentId(x)) == PBCfg.ColumnValuePrimaryKey(aDataRow))
+                .Where(x => DBHelper.ExtractGuid(PBCfg.ColumnValueProjectId(x)) == PBCfg.ColumnValuePrimaryKey(aDataRow))
                 .Select(x => PBCfg.ColumnValuePrimaryKey(x))
                 .ToList())
             {
@@ -509,17 +506,17 @@ namespace ELSAVIO.ProjectBrowser
             {
                 // The key is quoted straight into a DataTable.Select expression, so it must not
                 // contain a single quote.
-                selectionCriteria = string.Format("{0} = '{1}'", Common.Database.ColumnsCommonlyUsed.ParentId, PBCfg.ColumnValuePrimaryKey(DataRowCurr));
+                selectionCriteria = string.Format("{0} = '{1}'", Common.Database.ColumnsCommonlyUsed._ParentId, PBCfg.ColumnValuePrimaryKey(DataRowCurr));
             }
             // Workspaces table
             else if (PBCfg.IsAWorkspacesDataTable(DataRowCurr))
             {
-                selectionCriteria = string.Format("{0} = '{1}'", Common.Database.ColumnsCommonlyUsed.Id, PBCfg.ColumnValuePrimaryKey(DataRowCurr));
+                selectionCriteria = string.Format("{0} = '{1}'", Common.Database.ColumnsCommonlyUsed._Id, PBCfg.ColumnValuePrimaryKey(DataRowCurr));
             }
             // SubWorkspaces table
             else if (PBCfg.IsASubWorkspaceDataTable(DataRowCurr))
             {
-                selectionCriteria = string.Format("{0} = '{1}'", Common.Database.ColumnsCommonlyUsed.Id, PBCfg.ColumnValueWorkspaceId(DataRowCurr));
+                selectionCriteria = string.Format("{0} = '{1}'", Common.Database.ColumnsCommonlyUsed._Id, PBCfg.ColumnValueWorkspaceId(DataRowCurr));
             }
 
             var vDataRows = aWorkspacesDataTable.Select(selectionCriteria);
@@ -599,10 +596,10 @@ namespace ELSAVIO.ProjectBrowser
                     return;
                 }
 
-                string vSubWorkspaceId = PBCfg.ColumnValueAsString(GroupsPresent[kvpWhatToGroup].First(), Common.Database._GroupsColumns.SubWorkspaceId.ToString());
+                string vSubWorkspaceId = PBCfg.ColumnValueAsString(GroupsPresent[kvpWhatToGroup].First(), Common.Database._GroupsColumns._SubWorkspaceId.ToString());
 
                 // clear SubWorkspaceTable flag
-                PBCfg.GroupingClear(VMPDB.ViewModel.Tables[Common.Database.Table.SubWorkspaces.ToString()].Rows.OfType<DataRow>().Where(x => string.Equals(PBCfg.ColumnValuePrimaryKey(x), vSubWorkspaceId)).First());
+                PBCfg.GroupingClear(VMPDB.ViewModel.Tables[Common.Database.Table._SubWorkspace.ToString()].Rows.OfType<DataRow>().Where(x => string.Equals(PBCfg.ColumnValuePrimaryKey(x), vSubWorkspaceId)).First());
 
                 GroupNameReset(VMPDB.ViewModel.Tables[Common.Database.Table.Measurements.ToString()], aWorkspaceId);
                 // clear Table Groups
@@ -614,7 +611,7 @@ namespace ELSAVIO.ProjectBrowser
 
                 // Accepting the Groups table commits the Delete calls, so the group rows leave the
                 // table instead of lingering as Deleted rows.
-                VMPDB.ViewModel.Tables[Common.Database.Table.Groups.ToString()].AcceptChanges();
+                VMPDB.ViewModel.Tables[Common.Database.Table._Groups.ToString()].AcceptChanges();
             }
             finally
             {

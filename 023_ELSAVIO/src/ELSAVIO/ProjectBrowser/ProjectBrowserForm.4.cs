@@ -1,9 +1,6 @@
 using BrightIdeasSoftware;
 using CALDAZA.SOLROTOR.Common;
 using ELSAVIO.Common;
-using ELSAVIO.Common.Base;
-using ELSAVIO.Common.DataGridViewUtilities;
-using ELSAVIO.Common.DerivedClasses;
 using ELSAVIO.Common.Enums;
 using ELSAVIO.ProjectBrowser.Enums;
 using System;
@@ -11,7 +8,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using static ELSAVIO.Common.Database;
+using ELSAVIO.Common.Database;
 using static ELSAVIO.Common.PBCfg;
 
 namespace ELSAVIO.ProjectBrowser
@@ -71,7 +68,7 @@ namespace ELSAVIO.ProjectBrowser
                     // rows.
                     if (anOperation.Value.Any())
                     {
-                        new OpMoveRestoreDelete().DoTask(Instance, VMPDB.DatabaseMaster, anOperation.Key, TableEnum(DataTableCurr), anOperation.Value);
+                        new OpMoveRestoreDelete().DoTask(Instance, VMPDB.DatabaseMaster, anOperation.Key, PBCfg.TableEnum(DataTableCurr), anOperation.Value);
                     }
                 }
                 Instance.VMPDB.SavePersistDatabaseValues();
@@ -96,7 +93,7 @@ namespace ELSAVIO.ProjectBrowser
                     ListViewOrTreeView.SelectedIndex = 0;
                     ListViewOrTreeView.EnsureVisible(0);
                 }
-                Cfg.TabPagePanelsListViewShow(Instance.tabControlListViews, TagSelectedTree, Database.Table.None, null);
+                Cfg.TabPagePanelsListViewShow(Instance.tabControlListViews, TagSelectedTree, Common.Database.Table.None, null);
                 Instance.IfNoSelectionSelectMasterProjectRow(ListViewOrTreeView as TreeListView);
             }
         }
@@ -132,7 +129,7 @@ namespace ELSAVIO.ProjectBrowser
                 aTuple = BlockEvents();
                 // Inside the recycle bin this is a final delete; from any other tab the rows are
                 // deleted directly with Delete.
-                var anOperation = (TagSelectedTree == TabPagePanel.RecycleBin) ? Operations.DeletePermanent : Operations.Delete;
+                var anOperation = (TagSelectedTree == TabPagePanel.RecycleBin) ? Operations.Delete : Operations.Delete;
                 var aCountSelected = DataRowsOfSelectedTopLevelType.Count;
                 var aCaption = $"Delete item{((aCountSelected > 1) ? "s" : string.Empty)}";
                 var aText = $"Are you sure you want to permanently delete {((aCountSelected > 1) ? "these items" : "this item")}.";
@@ -146,7 +143,7 @@ namespace ELSAVIO.ProjectBrowser
                 if (isDeleteOk)
                 {
                     var aDataRowList = DataRowsOfSelectedTopLevelType;
-                    new OpMoveRestoreDelete().DoTask(Instance, VMPDB.DatabaseMaster, anOperation, TableEnum(aDataRowList.FirstOrDefault()), aDataRowList);
+                    new OpMoveRestoreDelete().DoTask(Instance, VMPDB.DatabaseMaster, anOperation, PBCfg.TableEnum(aDataRowList.FirstOrDefault()), aDataRowList);
                     Instance.DirtyMasterProjectFile();
                 }
             }
@@ -165,7 +162,7 @@ namespace ELSAVIO.ProjectBrowser
                     ListViewOrTreeView.EnsureVisible(0);
                 }
                 ListViewOrTreeView.EndUpdate();
-                Cfg.TabPagePanelsListViewShow(Instance.tabControlListViews, TagSelectedTree, Database.Table.None, null);
+                Cfg.TabPagePanelsListViewShow(Instance.tabControlListViews, TagSelectedTree, Common.Database.Table.None, null);
                 Instance.IfNoSelectionSelectMasterProjectRow(ListViewOrTreeView as TreeListView);
             }
         }
@@ -177,18 +174,18 @@ namespace ELSAVIO.ProjectBrowser
             // Selected items are unselected by DataModelId before their rows are removed.
             UnselectItems(DataRowsOfSelectedTopLevelType
                 .OfType<DataRow>()
-                .Select(x => (string)x[Database.ColumnsCommonlyUsed.DataModelId.ToString()]).ToList()
+                .Select(x => (string)x[Common.Database.ColumnsCommonlyUsed._Id.ToString()]).ToList()
                 );
-            if (TagSelectedTree == TabPagePanel.MasterWorkspaces)
+            if (TagSelectedTree == TabPagePanel.ProjectWorkspaces)
             {
                 ActionMoveToRecycleBin();
-                Instance.ToReferenceDatabaseAddedOrModifiedDataRows(TabPagePanel.MasterWorkspaces, System.Reflection.MethodBase.GetCurrentMethod().Name, 191);
+                Instance.ToReferenceDatabaseAddedOrModifiedDataRows(TabPagePanel.ProjectWorkspaces, System.Reflection.MethodBase.GetCurrentMethod().Name, 191);
             }
             else
             {
                 ActionDeletePermanent();
             }
-            PBCfg.CurrentWorkspaceSetAny(VMPDB.ViewModel.Tables[Database.Table.MasterWorkspaces.ToString()]);
+            PBCfg.CurrentWorkspaceSetAny(VMPDB.ViewModel.Tables[Common.Database.Table.Workspaces.ToString()]);
             Instance.ToReferenceDatabaseAddedOrModifiedDataRows(TagSelectedTree, System.Reflection.MethodBase.GetCurrentMethod().Name, 200);
         }
 
@@ -199,14 +196,14 @@ namespace ELSAVIO.ProjectBrowser
             // every master workspace row that is deleted or has deleted children.
             if (TagSelectedTree == TabPagePanel.RecycleBin)
             {
-                DataRowsOfSelectedTopLevelType = DataRowCurr.Table.DataSet.Tables[Database.Table.MasterWorkspaces.ToString()].Rows
+                DataRowsOfSelectedTopLevelType = DataRowCurr.Table.DataSet.Tables[Common.Database.Table.Workspaces.ToString()].Rows
                     .OfType<DataRow>()
-                    .Where(x => IsDeletedOrHasDeletedChildren(x))
-                    .Where(x => IsMasterWorkspacesRow(x))
+                    .Where(x => PBCfg.IsDeletedOrHasDeletedChildren(x))
+                    .Where(x => PBCfg.IsMasterWorkspacesRow(x))
                     .ToList();
                 UnselectItems(DataRowsOfSelectedTopLevelType
                     .OfType<DataRow>()
-                    .Select(x => (string)x[Database.ColumnsCommonlyUsed.DataModelId.ToString()]).ToList()
+                    .Select(x => (string)x[Common.Database.ColumnsCommonlyUsed._Id.ToString()]).ToList()
                     );
                 ActionDeletePermanent();
             }
@@ -215,16 +212,16 @@ namespace ELSAVIO.ProjectBrowser
         private static void ActionRestore()
         {
             // Outside the recycle bin the operation is None.
-            var anOperations = (TagSelectedTree == TabPagePanel.RecycleBin) ? Operations.Restore : Operations.None;
-            new OpMoveRestoreDelete().DoTask(Instance, VMPDB.DatabaseMaster, anOperations, TableEnum(DataTableCurr), DataRowsOfSelectedTopLevelType);
-            Instance.ToReferenceDatabaseAddedOrModifiedDataRows(TabPagePanel.MasterWorkspaces, System.Reflection.MethodBase.GetCurrentMethod().Name, 229);
+            var anOperations = (TagSelectedTree == TabPagePanel.RecycleBin) ? Operations.RestoreFromRecyleBin : Operations.None;
+            new OpMoveRestoreDelete().DoTask(Instance, VMPDB.DatabaseMaster, anOperations, PBCfg.TableEnum(DataTableCurr), DataRowsOfSelectedTopLevelType);
+            Instance.ToReferenceDatabaseAddedOrModifiedDataRows(TabPagePanel.ProjectWorkspaces, System.Reflection.MethodBase.GetCurrentMethod().Name, 229);
             Instance.DirtyMasterProjectFile();
-            Cfg.TabPagePanelsListViewShow(Instance.tabControlListViews, TagSelectedTree, Database.Table.None, null);
+            Cfg.TabPagePanelsListViewShow(Instance.tabControlListViews, TagSelectedTree, Common.Database.Table.None, null);
             Instance.IfNoSelectionSelectMasterProjectRow(ListViewOrTreeView as TreeListView);
             DataRowsOfSelectedTopLevelType.ForEach(x =>
             {
                 // First() throws if the dataset holds no master project row.
-                var aMasterProjectPathName = x.Table.DataSet.Tables[Database.Table.Projects.ToString()].Rows
+                var aMasterProjectPathName = x.Table.DataSet.Tables[Common.Database.Table.Projects.ToString()].Rows
                     .OfType<DataRow>()
                     .Where(dr => PBCfg.IsMaster(dr))
                     .Select(dr => PBCfg.GetProjectFullPathName(dr))
@@ -248,7 +245,7 @@ namespace ELSAVIO.ProjectBrowser
                     }
                 }
             });
-            Component.RefreshBrowser(ProjectBrowserSectionType.Workstation, ProjectBrowserActionType.Restore, VMPDB.DatabaseMaster);
+            Component.RefreshBrowser(ProjectBrowserSectionType.eWorkstation, ProjectBrowserActionType.Restore, VMPDB.DatabaseMaster);
         }
         #endregion ActionDelete
 

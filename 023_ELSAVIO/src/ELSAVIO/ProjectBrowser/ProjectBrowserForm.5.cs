@@ -16,9 +16,7 @@ using ELSAVIO.Common;
 using ELSAVIO.Common.Database;
 using ELSAVIO.Common.Logging;
 using static ELSAVIO.Common.PBCfg;
-using ELSAVIO.Common.Tasks;
 using ELSAVIO.ProjectBrowser.Enums;
-using ELSAVIO.ProjectBrowser.Interface;
 using ELSAVIO.ProjectBrowser.Properties;
 
 namespace ELSAVIO.ProjectBrowser
@@ -534,7 +532,7 @@ namespace ELSAVIO.ProjectBrowser
         {
             // Starts in-place editing of the Name column on the focused item. If the view has no
             // such column, the method does nothing.
-            var col = ListViewOrTreeView.Columns.OfType<OLVColumn>().ToList().Where(x => x.AspectName == ColumnsCommonlyUsed.Name.ToString()).FirstOrDefault();
+            var col = ListViewOrTreeView.Columns.OfType<OLVColumn>().ToList().Where(x => x.AspectName == ColumnsCommonlyUsed._Name.ToString()).FirstOrDefault();
             if (col == null)
                 return;
 

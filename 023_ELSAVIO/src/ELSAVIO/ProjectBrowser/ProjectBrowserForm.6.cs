@@ -18,11 +18,8 @@ using ELSAVIO.Common.Database;
 
 using CALDAZA.SOLROTOR.DragAndDropXCOM;
 
-using CALDAZA.SOLROTOR.XCOM;
 
 using ELSAVIO;
-using ELSAVIO.Common.ATA;
-using ELSAVIO.Common.CV;
 using ELSAVIO.Common.Enums;
 
 using static ELSAVIO.Common.PBCfg;
@@ -118,17 +115,17 @@ namespace ELSAVIO.ProjectBrowser
     }
     private static void ActionShowChart()
     {
-      GridSendSelectedItemsToChart(SelectedObjectsToArrayListOfDataRows(ListViewOrTreeView), Component, new List<eControlType>(new [] { eControlType.Chart }));
+      GridSendSelectedItemsToChart(SelectedObjectsToArrayListOfDataRows(ListViewOrTreeView), Component, new List<eControlType>(new [] { eControlType.eChart }));
     }
 
     private static void ActionShowWaterfall()
     {
-      GridSendSelectedItemsToChart(SelectedObjectsToArrayListOfDataRows(ListViewOrTreeView), Component, new List<eControlType>(new [] { eControlType.Waterfall }));
+      GridSendSelectedItemsToChart(SelectedObjectsToArrayListOfDataRows(ListViewOrTreeView), Component, new List<eControlType>(new [] { eControlType.eWaterfall }));
     }
 
     private static void ActionShowColorMapping()
     {
-      GridSendSelectedItemsToChart(SelectedObjectsToArrayListOfDataRows(ListViewOrTreeView), Component, new List<eControlType>(new [] { eControlType.ColorMapping }));
+      GridSendSelectedItemsToChart(SelectedObjectsToArrayListOfDataRows(ListViewOrTreeView), Component, new List<eControlType>(new [] { eControlType.eSpectrogram }));
     }
 
     private static void ActionShowModes()
@@ -138,16 +135,16 @@ namespace ELSAVIO.ProjectBrowser
 
     private static void ActionShowAnimation()
     {
-      VMPDB.GridSendSelectedItemsToChart(SelectedObjectsToArrayListOfDataRows(ListViewOrTreeView), Component, new List<eControlType>(new[] { eControlType.Animator }));
+      VMPDB.GridSendSelectedItemsToChart(SelectedObjectsToArrayListOfDataRows(ListViewOrTreeView), Component, new List<eControlType>(new[] { eControlType.eAnimation }));
     }
 
     private static void ActionShowGpsTracks()
     {
-      GridSendSelectedItemsToChart(SelectedObjectsToArrayListOfDataRows(ListViewOrTreeView), Component, new List<eControlType>(new [] { eControlType.GpsTracks }));
+      GridSendSelectedItemsToChart(SelectedObjectsToArrayListOfDataRows(ListViewOrTreeView), Component, new List<eControlType>(new [] { eControlType.eGPSViewer }));
     }
     private static void ActionShowGpsPositions()
     {
-      GridSendSelectedItemsToChart(SelectedObjectsToArrayListOfDataRows(ListViewOrTreeView), Component, new List<eControlType>(new [] { eControlType.GpsTracks }));
+      GridSendSelectedItemsToChart(SelectedObjectsToArrayListOfDataRows(ListViewOrTreeView), Component, new List<eControlType>(new [] { eControlType.eGPSViewer }));
     }
 
     /// <summary>
@@ -173,13 +170,13 @@ namespace ELSAVIO.ProjectBrowser
       var existed = false;
       if (!TabControlProjects.ContainsKey("mpmeasurementseditor.application"))
         TabControlProjects["mpmeasurementseditor.application"] = null;
-      var formMeasurementsEditor = TabControlProjects["mpmeasurementseditor.application"] as MPA.MeasurementsEditor.MeasurementsEditorForm;
+      var formMeasurementsEditor = TabControlProjects["mpmeasurementseditor.application"] as CALDAZA.SOLROTOR.MeasurementsEditor.MeasurementsEditorForm;
       // A form closed by the user stays in the dictionary but is disposed, so it is built again
       // instead of being reused.
       if (formMeasurementsEditor == null || formMeasurementsEditor.IsDisposed)
       {
         existed = true;
-        formMeasurementsEditor = new MPA.MeasurementsEditor.MeasurementsEditorForm(Component.Manager, new List<ListView>(){Instance.fdlvMeasurements, Instance.fdlvRecorderChannels});
+        formMeasurementsEditor = new CALDAZA.SOLROTOR.MeasurementsEditor.MeasurementsEditorForm(Component.Manager, new List<ListView>(){Instance.fdlvMeasurements, Instance.fdlvRecorderChannels});
         TabControlProjects["mpmeasurementseditor.application"] = formMeasurementsEditor;
       }
       object emp = new CEventParameter();
@@ -190,17 +187,17 @@ namespace ELSAVIO.ProjectBrowser
         // In analyzer viewer mode the form is embedded as a child control, so it must not be a
         // top-level window.
         formMeasurementsEditor.TopLevel = false;
-        cp = new CEventParameter { Type = netEventParameterType.cStringPtr, Value = TagSelectedList == TabPagePanel.PageMeasurements ? "SelectView" : "mpmeasurementseditor.application" };
-        cp1 = new CEventParameter { Type = netEventParameterType.cCardinal, Value = formMeasurementsEditor.TabControlBig.Handle.ToInt32() };
+        cp = new CEventParameter { Type = netEventParameterType.EVENT_STRING, Value = TagSelectedList == TabPagePanel.PageMeasurements ? "SelectView" : "mpmeasurementseditor.application" };
+        cp1 = new CEventParameter { Type = netEventParameterType.EVENT_INTEGER, Value = formMeasurementsEditor.TabControlBig.Handle.ToInt32() };
       }
       else
       {
-        cp = new CEventParameter { Type = netEventParameterType.cStringPtr, Value = Component.Manager.Licenses == null && !existed ? "SelectView" : "mpmeasurementseditor.application" };
+        cp = new CEventParameter { Type = netEventParameterType.EVENT_STRING, Value = Component.Manager.Licenses == null && !existed ? "SelectView" : "mpmeasurementseditor.application" };
         // Without licenses the component is hosted in the editor's big tab control; otherwise it
         // is hosted in the form itself.
-        cp1 = new CEventParameter { Type = netEventParameterType.cCardinal, Value = Component.Manager.Licenses == null ? formMeasurementsEditor.TabControlBig.Handle.ToInt32() : formMeasurementsEditor.Handle.ToInt32() };
+        cp1 = new CEventParameter { Type = netEventParameterType.EVENT_INTEGER, Value = Component.Manager.Licenses == null ? formMeasurementsEditor.TabControlBig.Handle.ToInt32() : formMeasurementsEditor.Handle.ToInt32() };
       }
-      Component.Manager.SendEvent("mpnetanalyser.application", ManagerEvent.cmeCreateComponent, ref cp, ref cp1, ref emp, ref emp, ref emp, ref emp, ref emp, ref emp, ref emp, ref emp);
+      Component.Manager.SendEvent("mpnetanalyser.application", ManagerEvent.MM_EVENT_CREATE_COMPONENT, ref cp, ref cp1, ref emp, ref emp, ref emp, ref emp, ref emp, ref emp, ref emp, ref emp);
       // The editor is fed the list that matches the active page, measurements or recorder
       // channels, so its selection follows the browser.
       formMeasurementsEditor.ItemSelectionChanged(TagSelectedList == TabPagePanel.PageMeasurements ? Instance.fdlvMeasurements : Instance.fdlvRecorderChannels, null);
@@ -213,7 +210,7 @@ namespace ELSAVIO.ProjectBrowser
         // before the second event arrives.
         Application.DoEvents();
         ((dynamic)cp).Value = "SelectView"; // aktivieren view mode
-        Component.Manager.SendEvent("mpnetanalyser.application", ManagerEvent.cmeCreateComponent, ref cp, ref cp1, ref emp, ref emp, ref emp, ref emp, ref emp, ref emp, ref emp, ref emp);
+        Component.Manager.SendEvent("mpnetanalyser.application", ManagerEvent.MM_EVENT_CREATE_COMPONENT, ref cp, ref cp1, ref emp, ref emp, ref emp, ref emp, ref emp, ref emp, ref emp, ref emp);
       }
     }
 
@@ -221,17 +218,17 @@ namespace ELSAVIO.ProjectBrowser
     {
       if (!TabControlProjects.ContainsKey("mpmodepropertiesviewer.application"))
         TabControlProjects["mpmodepropertiesviewer.application"] = null;
-      var formModePropertiesViewerForm = TabControlProjects["mpmodepropertiesviewer.application"] as MPA.GUI.ModeProperties.ModePropertiesViewerForm;
+      var formModePropertiesViewerForm = TabControlProjects["mpmodepropertiesviewer.application"] as CALDAZA.SOLROTOR.GUI.ModeProperties.ModePropertiesViewerForm;
       // As with the measurements editor, a disposed viewer is replaced rather than reused.
       if (formModePropertiesViewerForm == null || formModePropertiesViewerForm.IsDisposed)
       {
-        formModePropertiesViewerForm = new MPA.GUI.ModeProperties.ModePropertiesViewerForm(Component.Manager, new List<ListView>(){ Instance.fdlvModes });
+        formModePropertiesViewerForm = new CALDAZA.SOLROTOR.GUI.ModeProperties.ModePropertiesViewerForm(Component.Manager, new List<ListView>(){ Instance.fdlvModes });
         TabControlProjects["mpmodepropertiesviewer.application"] = formModePropertiesViewerForm;
       }
       object emp = new CEventParameter();
-      object cp = new CEventParameter { Type = netEventParameterType.cStringPtr, Value = "mpmodepropertiesviewer.application" };
-      object cp1 = new CEventParameter { Type = netEventParameterType.cCardinal, Value = formModePropertiesViewerForm.Handle.ToInt32() };
-      Component.Manager.SendEvent("mpnetanalyser.application", ManagerEvent.cmeCreateComponent, ref  cp, ref  cp1, ref  emp, ref  emp, ref  emp, ref  emp, ref  emp, ref  emp, ref  emp, ref   emp);
+      object cp = new CEventParameter { Type = netEventParameterType.EVENT_STRING, Value = "mpmodepropertiesviewer.application" };
+      object cp1 = new CEventParameter { Type = netEventParameterType.EVENT_INTEGER, Value = formModePropertiesViewerForm.Handle.ToInt32() };
+      Component.Manager.SendEvent("mpnetanalyser.application", ManagerEvent.MM_EVENT_CREATE_COMPONENT, ref  cp, ref  cp1, ref  emp, ref  emp, ref  emp, ref  emp, ref  emp, ref  emp, ref  emp, ref   emp);
       // A simulated left mouse-up makes the viewer load the current mode selection as if the user
       // had clicked the list.
       formModePropertiesViewerForm.OnLeftMouseButtonUpUpdate(Instance.fdlvModes, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
@@ -256,13 +253,13 @@ namespace ELSAVIO.ProjectBrowser
 
         if (dataRow != null)
         {
-          geometryPath = dataRow[GeometriesColumns.Path.ToString()].ToString();
+          geometryPath = dataRow[GeometriesColumns._Path.ToString()].ToString();
         }
 
         object cp0 = new CEventParameter();
         CEventParameter cp = new CEventParameter();
         CEventParameter cp1 = new CEventParameter();
-        cp.Type = netEventParameterType.cStringPtr;
+        cp.Type = netEventParameterType.EVENT_STRING;
         cp.Value = "mp_lanvatia_editor_geometry.application";
         // The geometry editor component is created only when its tab is not already open, so
         // repeated calls reuse one editor.
@@ -277,9 +274,9 @@ namespace ELSAVIO.ProjectBrowser
         if (!string.IsNullOrEmpty(geometryPath))
         {
           object cpar = new CEventParameter();
-          ((dynamic)cpar).Type = netEventParameterType.cStringPtr;
+          ((dynamic)cpar).Type = netEventParameterType.EVENT_STRING;
           ((dynamic)cpar).Value = geometryPath;
-          Component.Manager.SendEvent("mp_lanvatia_editor_geometry.application", ManagerEvent.cmeUpdateView, ref cpar, ref cp0, ref cp0, ref cp0, ref cp0, ref cp0, ref cp0, ref cp0, ref cp0, ref cp0);
+          Component.Manager.SendEvent("mp_lanvatia_editor_geometry.application", ManagerEvent.MM_EVENT_UPDATE_VIEW, ref cpar, ref cp0, ref cp0, ref cp0, ref cp0, ref cp0, ref cp0, ref cp0, ref cp0, ref cp0);
         }
       }
       catch (Exception ex)
@@ -293,7 +290,7 @@ namespace ELSAVIO.ProjectBrowser
       // When the current group table is Groups, column settings are edited for the regular table
       // instead.
       var form = new PersistencyForm
-                   (TableGroup == Table.Groups ? TableRegular : TableGroup);
+                   (TableGroup == Table._Groups ? TableRegular : TableGroup);
       form.ShowDialog(Instance);
       // initialize boolean
       if (Persistency.Instance.RefreshProjectBrowser||Instance.RefreshProjectBrowser)
@@ -356,7 +353,7 @@ namespace ELSAVIO.ProjectBrowser
 
     public static void ActionCloseReadOnlyProject()
     {
-      Instance.Action = new ActionEventArgs(ProjectBrowserSectionType.WorkspaceReadOnly, ProjectBrowserActionType.Close, null, null, DataRowCurr);
+      Instance.Action = new ActionEventArgs(ProjectBrowserSectionType.eWorkspaceReadOnly, ProjectBrowserActionType.Close, null, null, DataRowCurr);
     }
 
     public static void ActionCloseAllReadOnlyProjects()
@@ -433,7 +430,7 @@ namespace ELSAVIO.ProjectBrowser
             case 3:
                 // The workspace ID is read from the current row, so a setup row must be current
                 // when a setup report is requested.
-                workspaceid = System.Convert.ToString(DataRowCurr[ColumnsCommonlyUsed.WorkspaceID.ToString()]);
+                workspaceid = System.Convert.ToString(DataRowCurr[ColumnsCommonlyUsed._WorkspaceId.ToString()]);
                 externalAccess.CreateReportForSetup(workspaceid, Component.Manager);
                 break;
         }
@@ -477,8 +474,8 @@ namespace ELSAVIO.ProjectBrowser
         // Only the first selected track is exported; an empty selection throws here and is logged
         // by the catch below.
         DataRow dataRow = (DataRow)gridSelectedItems[0];
-        string gpsTrackid = Convert.ToString(dataRow[GPSTracksColumns.GPSTrackID.ToString()]);
-        string wsid = Convert.ToString(dataRow[GPSTracksColumns.WorkspaceID.ToString()]);
+        string gpsTrackid = Convert.ToString(dataRow[GPSTracksColumns._Id.ToString()]);
+        string wsid = Convert.ToString(dataRow[GPSTracksColumns._WorkspaceId.ToString()]);
         // The GPX export needs the project file that owns the track's workspace, not only the
         // track ID.
         string prjfile = DBH.GetProjectPathForWorkspaceId(wsid);

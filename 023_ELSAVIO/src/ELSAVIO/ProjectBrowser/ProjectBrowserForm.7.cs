@@ -1,28 +1,18 @@
 #region Project NameSpaces
 using BrightIdeasSoftware;
-using CALDAZA.SOLROTOR.COM.DragAndDrop;
 using CALDAZA.SOLROTOR.DragAndDropXCOM;
-using CALDAZA.SOLROTOR.Services.Export;
 using ELSAVIO.Common;
-using ELSAVIO.Common.Attributes;
 using ELSAVIO.Common.Database;
-using ELSAVIO.Common.Defaults;
 using ELSAVIO.Common.Enums;
 using ELSAVIO.Common.Logging;
-using ELSAVIO.ProjectBrowser.Config;
-using ELSAVIO.ProjectBrowser.Common.Utilities;
 using ELSAVIO.ProjectBrowser.Enums;
-using ELSAVIO.ProjectBrowser.Extensions;
 using ELSAVIO.ProjectBrowser.Services.VibMeasApplication;
-using ELSAVIO.ProjectBrowser.ToolStrip;
-using ELSAVIO.ProjectBrowser.Win32;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using Toolbar = ELSAVIO.ProjectBrowser.ToolStrip.Toolbar;
 
 #endregion NameSpaces
 
@@ -96,7 +86,7 @@ namespace ELSAVIO.ProjectBrowser
                     }
                     else
                     {
-                        DataTable aGroupsDataTable = aDataSet.Tables[nameof(Table.Groups)];
+                        DataTable aGroupsDataTable = aDataSet.Tables[nameof(Table._Groups)];
                         bool referencesMasterWorkspaces = aGroupsDataTable.Rows.OfType<DataRow>().Any(x => PBCfg.IsMaster(x));
                         bool referencesNotMasterWorkspaces = aGroupsDataTable.Rows.OfType<DataRow>().Any(x => PBCfg.IsNotMaster(x));
                         // Copy|Move is offered only when the Groups table holds both master and
@@ -315,7 +305,7 @@ namespace ELSAVIO.ProjectBrowser
             {
                 // Single quotes are doubled so the id can sit inside the quoted DataTable.Select
                 // filter.
-                List<DataRow> anEmptyWorkspaceDataRow = aWorkspaceDataTable.Select($"{nameof(WorkspacesColumns.GlobalId)} = '{workspaceId.Replace("'", "''")}'").ToList();
+                List<DataRow> anEmptyWorkspaceDataRow = aWorkspaceDataTable.Select($"{nameof(WorkspacesColumns._Id)} = '{workspaceId.Replace("'", "''")}'").ToList();
                 new OpMoveRestoreDelete().DoTask(Instance, VMPDB.DatabaseMaster, Operations.Delete, Table.Workspaces, anEmptyWorkspaceDataRow);
             }
         }
@@ -324,7 +314,7 @@ namespace ELSAVIO.ProjectBrowser
         {
             Logger.Trace("--> Trigger 'ActionAddExternalMeasurements'");
 
-            var msg = new KeyValuePair<ProjectBrowserSectionType, ProjectBrowserActionType>(ProjectBrowserSectionType.None,ProjectBrowserActionType.DragAndDropExtern);
+            var msg = new KeyValuePair<ProjectBrowserSectionType, ProjectBrowserActionType>(ProjectBrowserSectionType.eAll,ProjectBrowserActionType.DragAndDropExtern);
             Instance.ActionAddExternalData = new ActionAddExternalDataEventArgs(msg, aSharedMemoryName, aWorkspaceId);
         }
 
@@ -347,7 +337,7 @@ namespace ELSAVIO.ProjectBrowser
                     int columnIndexOfProfileId;
                     // Profile rows are found through the source row's own TableName value and its
                     // first child relation, not through a workspace id column.
-                    DataTable aProfilesDataTable = VMPDB.ViewModel.Tables[(string)dragAndDropSourceDataRow[nameof(_GroupsColumns.TableName)]];
+                    DataTable aProfilesDataTable = VMPDB.ViewModel.Tables[(string)dragAndDropSourceDataRow[nameof(_GroupsColumns._TableName)]];
                     columnIndexOfProfileId = aProfilesDataTable.ColumnOrdinalPrimaryKey();
                     aDictionary[aProfilesDataTable.TableName] = DragAndDropExchange.DragSourceDataRow.GetChildRows(PBCfg.GetChildDataRelation(DragAndDropExchange.DragSourceDataRow, 0)).
                         Select(x => (string)x[columnIndexOfProfileId]).
@@ -412,7 +402,7 @@ namespace ELSAVIO.ProjectBrowser
             TreeListView tlv = Cfg.TabPagePanelTreeListView(TagSelectedTree);
             // The ids are cast to object so Contains can compare them with the boxed GlobalId cell
             // values.
-            tlv.SelectedObjects = tlv.SelectedObjects.OfType<DataRow>().Where(x => !aListOfIds.Cast<object>().Contains(x[nameof(ColumnsCommonlyUsed.GlobalId)])).ToList();
+            tlv.SelectedObjects = tlv.SelectedObjects.OfType<DataRow>().Where(x => !aListOfIds.Cast<object>().Contains(x[nameof(ColumnsCommonlyUsed._Id)])).ToList();
         }
 
         public void OperationDragAndDropOnProjectDatabaseContent(DragDropEffects operation, Dictionary<string, ILookup<string, string>> source, KeyValuePair<string, string> target, string sourceWorkspaceId = "")

@@ -27,7 +27,7 @@ namespace ELSAVIO.ProjectBrowser {
         /// </summary>
         void ListViewSetCheckStateOfHeaderCheckBox(FastDataListView aFastDataListView, bool doNothingIfChecked = false) {
             OLVColumn olvColumn = ((IEnumerable)((ObjectListView)aFastDataListView).Columns).OfType<OLVColumn>().Where(delegate (OLVColumn x) {
-                return x.Name == Flags.ToString();
+                return x.Name == _Flags.ToString();
             }).FirstOrDefault();
             // A list without a Flags column or without a data source keeps its header unchanged.
             if (olvColumn == null || aFastDataListView.DataSource == null)
@@ -155,13 +155,13 @@ namespace ELSAVIO.ProjectBrowser {
             List<string> workspaceIdsOfProjects = PBCfg.GetWorkspaceIdsOfProjects(aListOfDataRow);
             List<string> projectsOfProjects = PBCfg.GetRecorderIdsOfProjects(aListOfDataRow);
             string f = workspaceIdsOfProjects.Any() ? string.Format("{0} in {1} and {2}", (object)WorkspaceId, (object)workspaceIdsOfProjects.CreateParameterForWhereInOrNotInCondition(), (object)FilterFlagsDeleted) : FilterMatchingNothing;
-            string s = projectsOfProjects.Any() ? string.Format("{0} in {1} and {2}", (object)RecorderId, (object)projectsOfProjects.CreateParameterForWhereInOrNotInCondition(), (object)FilterFlagsDeleted) : FilterMatchingNothing;
+            string s = projectsOfProjects.Any() ? string.Format("{0} in {1} and {2}", (object)_RecorderId, (object)projectsOfProjects.CreateParameterForWhereInOrNotInCondition(), (object)FilterFlagsDeleted) : FilterMatchingNothing;
             return new Tuple<string, string>(f, s);
         }
         static Tuple<string, string> FilterProjectGeometries(List<DataRow> aListOfDataRow) {
             // Only the first row's project is used, so the list must not be empty.
             string idOfProject = PBCfg.GetIdOfProject(aListOfDataRow.First());
-            string firstPart = idOfProject != null ? string.Format("{0} = '{1}' and {2}", (object)ProjectId, (object)idOfProject, (object)FilterFlagsDeleted) : FilterMatchingNothing;
+            string firstPart = idOfProject != null ? string.Format("{0} = '{1}' and {2}", (object)_ProjectId, (object)idOfProject, (object)FilterFlagsDeleted) : FilterMatchingNothing;
             return new Tuple<string, string>(firstPart, null);
         }
 
@@ -170,7 +170,7 @@ namespace ELSAVIO.ProjectBrowser {
             List<string> recorderIdsOfWorkspaces = PBCfg.GetRecorderIdsOfWorkspaces(aListOfDataRow);
             // The workspace part is always built from the id list, even when that list is empty.
             string f = string.Format("{0} in {1} and {2}", (object)WorkspaceId, (object)workspaceIds.CreateParameterForWhereInOrNotInCondition(), (object)FilterFlagsDeleted);
-            string s = recorderIdsOfWorkspaces.Any() ? string.Format("{0} in {1} and {2}", (object)RecorderId, (object)recorderIdsOfWorkspaces.CreateParameterForWhereInOrNotInCondition(), (object)FilterFlagsDeleted) : FilterMatchingNothing;
+            string s = recorderIdsOfWorkspaces.Any() ? string.Format("{0} in {1} and {2}", (object)_RecorderId, (object)recorderIdsOfWorkspaces.CreateParameterForWhereInOrNotInCondition(), (object)FilterFlagsDeleted) : FilterMatchingNothing;
             return new Tuple<string, string>(f, s);
         }
 
@@ -181,7 +181,7 @@ namespace ELSAVIO.ProjectBrowser {
         /// clear.
         /// </summary>
         static string FilterFlags(ulong aFlag, bool ifFlagSetThenTrue = true) {
-            return string.Format("Convert(({0} - {0} % {1}) / {1}, 'System.Int64') % 2 = {2}", (object)Flags, (object)aFlag, ifFlagSetThenTrue ? (object)1 : (object)0);
+            return string.Format("Convert(({0} - {0} % {1}) / {1}, 'System.Int64') % 2 = {2}", (object)_Flags, (object)aFlag, ifFlagSetThenTrue ? (object)1 : (object)0);
         }
 
         static Tuple<string, string> FilterSubWorkspaces(List<DataRow> aListOfDataRow) {
@@ -196,7 +196,7 @@ namespace ELSAVIO.ProjectBrowser {
             Tuple<string, string> workspaceIds = FilterWorkspaces(PBCfg.GetWorkspaceDataRows(aListOfDataRoww));
             List<string> recorderIds = PBCfg.GetRecorderIds(aListOfDataRoww);
             string item = workspaceIds.Item1;
-            string f = string.Format("{0} in {1} and {2}", (object)RecorderId, (object)recorderIds.CreateParameterForWhereInOrNotInCondition(), (object)FilterFlagsDeleted);
+            string f = string.Format("{0} in {1} and {2}", (object)_RecorderId, (object)recorderIds.CreateParameterForWhereInOrNotInCondition(), (object)FilterFlagsDeleted);
             return new Tuple<string, string>(item, f);
         }
 
@@ -207,11 +207,11 @@ namespace ELSAVIO.ProjectBrowser {
         internal static Tuple<string, string> FilterGroups(List<DataRow> aListOfDataRow) {
             DataTableCollection tables = aListOfDataRow.First().Table.DataSet.Tables;
 
-            DataTable dataTable = tables[Table.Groups.ToString()];
+            DataTable dataTable = tables[Table._Groups.ToString()];
             // Only the first distinct FOREIGN_KEY value is used, so all group rows are expected to
             // share the same grouped column.
-            string str1 = aListOfDataRow.Select(x => PBCfg.ColumnValueAsString(x, _GroupsColumns.FOREIGN_KEY.ToString())).Distinct().First();
-            List<string> aListOfSubWorkspaceIds = aListOfDataRow.Select(x => PBCfg.ColumnValueAsString(x, _GroupsColumns.WorkspaceId.ToString())).Distinct().ToList();
+            string str1 = aListOfDataRow.Select(x => PBCfg.ColumnValueAsString(x, _GroupsColumns._FOREIGN_KEY.ToString())).Distinct().First();
+            List<string> aListOfSubWorkspaceIds = aListOfDataRow.Select(x => PBCfg.ColumnValueAsString(x, _GroupsColumns._WorkspaceId.ToString())).Distinct().ToList();
             // The group rows' WorkspaceId values are looked up as primary keys in the Groups table
             // and mapped to that table's workspace ids.
             List<string> listOfWorkspaceIds = ((IEnumerable)dataTable.Rows).OfType<DataRow>().Where(x => aListOfSubWorkspaceIds.Contains(PBCfg.ColumnValuePrimaryKey(x))).Select(x => PBCfg.ColumnValueWorkspaceId(x)).ToList();
@@ -235,7 +235,7 @@ namespace ELSAVIO.ProjectBrowser {
         /// </summary>
         static string FilterMatchingNothing {
             get {
-                return string.Format("{0} % 2 = 1", (object)ProjectId);
+                return string.Format("{0} % 2 = 1", (object)_ProjectId);
             }
         }
 
@@ -281,7 +281,7 @@ namespace ELSAVIO.ProjectBrowser {
                 tableEnum = PBCfg.TableEnum(PBCfg.ColumnValueNameOfBaseTable(aListOfDataRow1));
             }
             else if (PBCfg.IsAGroupDataTable(aListOfDataRow1)) {
-                tableEnum = PBCfg.TableEnum(PBCfg.ColumnValueAsString(aListOfDataRow1, _GroupsColumns.FOREIGN_TABLE.ToString()));
+                tableEnum = PBCfg.TableEnum(PBCfg.ColumnValueAsString(aListOfDataRow1, _GroupsColumns._FOREIGN_TABLE.ToString()));
             }
             else if (PBCfg.IsARecordersDataTable(aListOfDataRow1)) {
                 tableEnum = Recorders;
@@ -373,7 +373,7 @@ namespace ELSAVIO.ProjectBrowser {
           DragAndDropExchange.DropSinkIdOfWorkspaceRowOrProjectRow
         }).Distinct().ToList().Any() || (DragAndDropExchange.DragDropEffect & DragDropEffects.Copy) == DragDropEffects.Copy;
             }
-            if (PBCfg.HasAColumn(aListOfDataRow, ProjectId) && PBCfg.IsAProjectsDataTable(table)) {
+            if (PBCfg.HasAColumn(aListOfDataRow, _ProjectId) && PBCfg.IsAProjectsDataTable(table)) {
                 Logger.Warn("Not Implemnented");
                 return false;
             }
@@ -382,7 +382,7 @@ namespace ELSAVIO.ProjectBrowser {
 
         private List<DataRow> MakeListOfSourceDataRowsCompatibleWithDropSink(DataRow aGroupDataRow, List<DataRow> aListOfDataRows) {
             int oGroupName = PBCfg.ColumnOrdinalName(aGroupDataRow);
-            int oGroupColumn = PBCfg.ColumnOrdinal(PBCfg.ColumnValueAsString(aGroupDataRow, _GroupsColumns.FOREIGN_KEY.ToString()), aListOfDataRows.First());
+            int oGroupColumn = PBCfg.ColumnOrdinal(PBCfg.ColumnValueAsString(aGroupDataRow, _GroupsColumns._FOREIGN_KEY.ToString()), aListOfDataRows.First());
             return aListOfDataRows.Where(x => {
                 if (x[oGroupColumn].ToString() == aGroupDataRow[oGroupName].ToString())
                     return true;
@@ -399,7 +399,7 @@ namespace ELSAVIO.ProjectBrowser {
             if (PBCfg.IsASubWorkspaceDataTable(aDataRow))
                 return PBCfg.ColumnValueNameOfBaseTable(aDataRow);
             if (PBCfg.IsAGroupDataTable(aDataRow))
-                return PBCfg.ColumnValueAsString(aDataRow, _GroupsColumns.FOREIGN_TABLE.ToString());
+                return PBCfg.ColumnValueAsString(aDataRow, _GroupsColumns._FOREIGN_TABLE.ToString());
             return aDataRow.Table.TableName;
         }
 

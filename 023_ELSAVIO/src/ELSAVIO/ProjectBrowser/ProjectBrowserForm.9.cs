@@ -40,36 +40,36 @@ namespace ELSAVIO.ProjectBrowser
                 {
                     PBCfg.TabPagePanel.ProjectWorkspaces, new Dictionary<Common.Database.Table, Func<List<DataRow>, Tuple<string, string>>>
                     {
-                        { Common.Database.Table.Root, FilterRemove },
+                        { Common.Database.Table.RootOfProjects, FilterRemove },
                         { Common.Database.Table.Projects, FilterProjects },
                         { Common.Database.Table.Workspaces, FilterWorkspaces },
                         { Common.Database.Table.Recorders, FilterRecorderChannels },
-                        { Common.Database.Table.SubWorkspaces, FilterSubWorkspaces },
-                        { Common.Database.Table.Groups, FilterGroups }
+                        { Common.Database.Table._SubWorkspace, FilterSubWorkspaces },
+                        { Common.Database.Table._Groups, FilterGroups }
                     }
                 },
                 {
                     PBCfg.TabPagePanel.ProjectGeometries, new Dictionary<Common.Database.Table, Func<List<DataRow>, Tuple<string, string>>>
                     {
-                        { Common.Database.Table.Root, FilterRemove },
+                        { Common.Database.Table.RootOfProjects, FilterRemove },
                         { Common.Database.Table.Projects, FilterProjectGeometries }
                     }
                 },
                 {
                     PBCfg.TabPagePanel.RecycleBin, new Dictionary<Common.Database.Table, Func<List<DataRow>, Tuple<string, string>>>
                     {
-                        { Common.Database.Table.Root, FilterRemove },
+                        { Common.Database.Table.RootOfProjects, FilterRemove },
                         { Common.Database.Table.Projects, FilterProjects },
                         { Common.Database.Table.Workspaces, FilterWorkspaces },
                         { Common.Database.Table.Recorders, FilterRecorderChannels },
-                        { Common.Database.Table.SubWorkspaces, FilterSubWorkspaces },
-                        { Common.Database.Table.Groups, FilterGroups }
+                        { Common.Database.Table._SubWorkspace, FilterSubWorkspaces },
+                        { Common.Database.Table._Groups, FilterGroups }
                     }
                 }
             };
 
         public VMPDB VMPDB { get; } = VMPDB.Instance;
-        private SOA.Database.Reference.ReferenceDatabase ReferenceDatabase_ = ReferenceDatabase.Instance;
+        private ELSAVIO.Database.Reference.ReferenceDatabase ReferenceDatabase_ = ReferenceDatabase.Instance;
 
         private Dictionary<TreeListView, DataRow> TreeViewSelection = new Dictionary<TreeListView, DataRow>();
         private List<DataRow> TreeViewWorkspacesSelection = new List<DataRow>();
@@ -106,7 +106,7 @@ namespace ELSAVIO.ProjectBrowser
 
             // NONE marks that no column settings are bound yet, so the first PersistencyBinding
             // call has no handler to detach.
-            LastPersistencyBindingTable = Common.Database.Table.NONE;
+            LastPersistencyBindingTable = Common.Database.Table.None;
 
             // Without licenses, the layouts, setups and recycle bin trees and every list view tab
             // are removed, and the matching menu entries are hidden.
@@ -351,7 +351,7 @@ namespace ELSAVIO.ProjectBrowser
             // Only one table's column settings are listened to at a time: the handler is detached
             // from the previously bound table before being attached to the new one, so switching
             // tables never leaves duplicate or stale subscriptions.
-            if (LastPersistencyBindingTable != Common.Database.Table.NONE)
+            if (LastPersistencyBindingTable != Common.Database.Table.None)
             {
                 Persistency.Instance[LastPersistencyBindingTable].ListChanged -= BindingListListChanged;
             }

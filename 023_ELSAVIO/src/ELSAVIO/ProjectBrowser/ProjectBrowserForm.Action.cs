@@ -56,7 +56,7 @@ namespace ELSAVIO.ProjectBrowser
 
                             // A projects row uses its primary key as the workspace id; any other
                             // row supplies its workspace id column.
-                            string workspaceId = DataRowCurr.Table.TableName == Table.SOAProjects.ToString() ?
+                            string workspaceId = DataRowCurr.Table.TableName == Table.Projects.ToString() ?
                                                     PBCfg.ColumnValuePrimaryKey(DataRowCurr) : // projects table
                                                     PBCfg.ColumnValueWorkspaceId(DataRowCurr); // workspaces table
 
@@ -129,7 +129,7 @@ namespace ELSAVIO.ProjectBrowser
                 }
             }
 
-            FileDialogs.OpenFileDialog(FileDialogsType.RECORDER, AddRecorderOK);
+            FileDialogs.OpenFileDialog(FileDialogsType.AddLinkToRecording, AddRecorderOK);
         }
 
         /// <summary>
@@ -141,7 +141,7 @@ namespace ELSAVIO.ProjectBrowser
             OpenFileDialog dialog = sender as OpenFileDialog;
             Logger.Debug($"Adding recorder file(s): {string.Join(", ", dialog.FileNames)}");
 
-            string workspaceId = DataRowCurr.Table.TableName == Table.SOAProjects.ToString() ?
+            string workspaceId = DataRowCurr.Table.TableName == Table.Projects.ToString() ?
                                     PBCfg.ColumnValuePrimaryKey(DataRowCurr) : // projects table
                                     PBCfg.ColumnValueWorkspaceId(DataRowCurr); // workspaces table
 

@@ -19,9 +19,10 @@ using static ELSAVIO.Common.PBCfg;
 
 namespace ELSAVIO.ProjectBrowser
 {
-    [Guid("34394C68-6565-4486-B5F8-D837A33D19F7")]
+    [Guid(FORM_GUID_STRING)]
     public partial class ProjectBrowserForm : Form
     {
+        public const string FORM_GUID_STRING = "34394C68-6565-4486-B5F8-D837A33D19F7";
         private static BigInteger aBigIntegerOne;
         private static BigInteger keyMain;
         private static BigInteger keyNew;
@@ -264,14 +265,14 @@ namespace ELSAVIO.ProjectBrowser
                 // been made current and flagged as master.
                 dataRow.AcceptChanges();
 
-                string workspaceId = (string)dataRow[WorkspacesColumns.WorkspaceId.ToString()];
+                string workspaceId = (string)dataRow[WorkspacesColumns._Id.ToString()];
 
-                DataTable subWorkspaces = dataRow.Table.DataSet.Tables[Table.SubWorkspace.ToString()];
+                DataTable subWorkspaces = dataRow.Table.DataSet.Tables[Table._SubWorkspace.ToString()];
 
                 // Every sub-workspace row that belongs to the new workspace gets the master flag
                 // as well. Matching uses object.Equals, so a DBNull or differently typed id never
                 // matches the string id.
-                subWorkspaces.Rows.OfType<DataRow>().Where(x => object.Equals(workspaceId, x[_SubWorkspaceColumns.WorkspaceId.ToString()])).ToList().ForEach(x =>
+                subWorkspaces.Rows.OfType<DataRow>().Where(x => object.Equals(workspaceId, x[_SubWorkspaceColumns._WorkspaceId.ToString()])).ToList().ForEach(x =>
                 {
                     ELSAVIO.Common.PBCfg.MasterSet(x);
                 });
@@ -448,7 +449,7 @@ namespace ELSAVIO.ProjectBrowser
 
             // Index 0 selects the visibility set for master rows and index 1 the set for all other
             // rows. It must be set before ModifyCollectionMenuItemsVisible reads it.
-            IdxToUseWithMenuItemsVisible = IsMaster(DataRowCurr) ? 0 : 1;
+            IdxToUseWithMenuItemsVisible = PBCfg.IsMaster(DataRowCurr) ? 0 : 1;
 
             ModifyCollectionMenuItemsVisible();
 
@@ -456,11 +457,11 @@ namespace ELSAVIO.ProjectBrowser
             // menu tables. On other panels the table stays unchanged.
             if (IsSubWorkspaceTable(DataRowCurr.Table))
             {
-                if (ColumnValueNameOfBaseTable(DataRowCurr) == ELSAVIO.Common.Database.Table.Workspaces.ToString())
+                if (PBCfg.ColumnValueNameOfBaseTable(DataRowCurr) == ELSAVIO.Common.Database.Table.Workspaces.ToString())
                 {
                     if (tabPagePanel == TabPagePanel.ProjectWorkspaces)
                     {
-                        table = Table.XWorkspaces;
+                        table = Table.Workspaces;
                     }
                     else if (tabPagePanel == TabPagePanel.ProjectRecycleBin)
                     {

@@ -2,11 +2,8 @@ using BrightIdeasSoftware;
 using CALDAZA.SOLROTOR.Common;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Database;
-using ELSAVIO.Common.FileAgent;
-using ELSAVIO.Common.Layouts;
 using ELSAVIO.Common.Logging;
 using static ELSAVIO.Common.PBCfg;
-using ELSAVIO.Common.RecordingProcess;
 using tallaTra;
 using System;
 using System.Collections.Generic;
@@ -102,10 +99,10 @@ namespace ELSAVIO.ProjectBrowser
         {
             foreach (KeyValuePair<TabPagePanel, FastDataListView> kvp in Cfg.TabPagePanelFastDataListView())
             {
-                Table tableName = GetDataSourceOfListView(kvp.Key);
+                Table tableName = PBCfg.GetDataSourceOfListView(kvp.Key);
 
                 // Panels mapped to Table.Null keep their current data source.
-                if (tableName != Table.Null)
+                if (tableName != Table.None)
                 {
                     // Binding to the table's DefaultView makes the list follow the view model's
                     // rows; sorting and column filtering are reapplied after each rebinding.
@@ -169,7 +166,7 @@ namespace ELSAVIO.ProjectBrowser
             {
                 if (kvp.Key == TabPagePanel.TreeListViewWorkspaces)
                 {
-                    this.AutoGroupOnProjectOpen(VMPDB.ViewModel.Tables[Table.Workspaces.ToString()], kvp.Key, kvp.Value);
+                    AutoGroupOnProjectOpen(VMPDB.ViewModel.Tables[Table.Workspaces.ToString()], kvp.Key, kvp.Value);
                 }
 
                 // This sort comes after auto-grouping, so it also orders the groups that were just
@@ -182,7 +179,7 @@ namespace ELSAVIO.ProjectBrowser
         {
             foreach (var item in Cfg.TabPagePanelFastDataListView())
             {
-                Table dataSource = GetDataSourceOfListView(item.Key);
+                Table dataSource = PBCfg.GetDataSourceOfListView(item.Key);
                 ListViewCreateColumns(item.Value, dataSource, true);
             }
         }
@@ -204,7 +201,7 @@ namespace ELSAVIO.ProjectBrowser
         private void SetAndSelectCurrentWorkspace()
         {
              DataTable workspaces = VMPDB.ViewModel.Tables[Table.Workspaces.ToString()];
-             DataTable downloads  = VMPDB.ViewModel.Tables[Table.Downloads.ToString()];
+             DataTable downloads  = VMPDB.ViewModel.Tables[Table._SubWorkspace.ToString()];
             
              DataRow defaultWorkspace = PBCfg.GetDefaultWorkspaceDataRow(workspaces);
 
@@ -216,7 +213,7 @@ namespace ELSAVIO.ProjectBrowser
                 {
                     // Flags the first workspace as default in the view model so the lookup above
                     // finds it on the next call.
-                    defaultWorkspace[WorkspacesColumns.isDefault.ToString()] = true;
+                    defaultWorkspace[WorkspacesColumns._Default.ToString()] = true;
                 }
                 // 18_03_2011 ]
             }
@@ -324,7 +321,7 @@ namespace ELSAVIO.ProjectBrowser
                         // The cast to long assumes the groupingType column holds a non-null Int64;
                         // a DBNull or another numeric type throws here and ends up in the catch
                         // below.
-                        workspaceGroupingType = (long) existingWorkspace[WorkspacesColumns.groupingType.ToString()];
+                        workspaceGroupingType = (long) existingWorkspace[WorkspacesColumns._GroupBy.ToString()];
 
                         // The workspace is ungrouped before its child rows are reloaded so that
                         // new rows are added to the ungrouped structure; grouping is reapplied
@@ -374,7 +371,7 @@ namespace ELSAVIO.ProjectBrowser
 
                     // 2010_02_28 [ nach hinzufüge von LaborMT werden die Kindknoten der grünen Einträge nicht angezeigt
                     var workspace3 = VMPDB.ViewModel.Tables[Table.Workspaces.ToString()].Rows.OfType<DataRow>().First(x => Object.Equals(workspaceId, PBCfg.ColumnValuePrimaryKey(x)));
-                    var download3  = VMPDB.ViewModel.Tables[Table.Downloads.ToString()].Rows.OfType<DataRow>().FirstOrDefault(x => Object.Equals(workspaceId, PBCfg.ColumnValueWorkspaceId(x)) && PBCfg.IsVisible(x));
+                    var download3  = VMPDB.ViewModel.Tables[Table._SubWorkspace.ToString()].Rows.OfType<DataRow>().FirstOrDefault(x => Object.Equals(workspaceId, PBCfg.ColumnValueWorkspaceId(x)) && PBCfg.IsVisible(x));
 
                     Cfg.TabPagePanelTreeListViewExpandToCertainLevelIfConfigured(aTabsPage, workspace3, download3);
                     // 2010_02_28 ]
@@ -383,7 +380,7 @@ namespace ELSAVIO.ProjectBrowser
                     ChangeCurrentWorkspace(tlv, existingWorkspace);
 
                     //Die Objekte der rechten Seite anzeigen, die sich auf die selektierte Zeile beziehen
-                    Cfg.TabPagePanelsListViewShow(tabControlListViews, TagSelectedTree, Table.Null, ListViewSetCheckStateOfHeaderCheckBox);
+                    Cfg.TabPagePanelsListViewShow(tabControlListViews, TagSelectedTree, Table.None, ListViewSetCheckStateOfHeaderCheckBox);
 
                     FastDataListView fdlv = Cfg.TabPagePanelFastDataListView(TagSelectedList);
 
@@ -420,7 +417,7 @@ namespace ELSAVIO.ProjectBrowser
                 RefreshTabsPage(aTabsPage);
 
                 //Die Objekte der rechten Seite anzeigen, die sich auf die selektierte Zeile beziehen
-                Cfg.TabPagePanelsListViewShow(tabControlListViews, TagSelectedTree, Table.Null, ListViewSetCheckStateOfHeaderCheckBox);
+                Cfg.TabPagePanelsListViewShow(tabControlListViews, TagSelectedTree, Table.None, ListViewSetCheckStateOfHeaderCheckBox);
             }
             catch (Exception error)
             {
@@ -524,13 +521,13 @@ namespace ELSAVIO.ProjectBrowser
                 tlv.SelectedObjects = selectedObjects;
 
                 // Die Ebene "Measurements" expanden,...
-                var workspace6 = VMPDB.ViewModel.Tables[Table.Downloads.ToString()].Rows.OfType<DataRow>().Where(x => Object.Equals(aWorkspaceId, PBCfg.ColumnValueWorkspaceId(x)) && PBCfg.IsVisible(x) && x[_SubWorkspaceColumns.typeOfRelatedTable.ToString()].ToString() == Table.Recorders.ToString()).FirstOrDefault();
-                // Expands to the visible Downloads entry of this workspace whose related table is
+                var workspace6 = VMPDB.ViewModel.Tables[Table._SubWorkspace.ToString()].Rows.OfType<DataRow>().Where(x => Object.Equals(aWorkspaceId, PBCfg.ColumnValueWorkspaceId(x)) && PBCfg.IsVisible(x) && x[_SubWorkspaceColumns._NameOfRelatedTable.ToString()].ToString() == Table.Recorders.ToString()).FirstOrDefault();
+                // Expands to the visible sub-workspace entry of this workspace whose related table is
                 // Recorders, and to the recorder row just added.
                 Cfg.TabPagePanelTreeListViewExpandToCertainLevelIfConfigured(tabsPage, workspace6, tempRow);
 
                 //damit der neue recorder online beschrieben wird (ACHTUNG: Problem für fremde Messungen, wo die Recorder nur lesbar sind!)
-                RecorderOverviewFilesWatcherAddToAndCreateIfConfigured((string)tempRow[RecordersColumns.nameOfRecorderOverviewFile.ToString()]);
+                RecorderOverviewFilesWatcherAddToAndCreateIfConfigured((string)tempRow[RecordersColumns._FullPathName.ToString()]);
             }
             catch (Exception error)
             {
@@ -550,7 +547,7 @@ namespace ELSAVIO.ProjectBrowser
 
                 PBCfg.VisibleIfCanHaveChildrenAndHasChildren(VMPDB.ViewModel);
 
-                DataRow temp = VMPDB.ViewModel.Tables[Table.Downloads.ToString()].Rows.OfType<DataRow>().Where(x => Object.Equals(x[_SubWorkspaceColumns.workspaceId.ToString()], aWorkspaceId)).Where(y => Object.Equals(Table.Modes.ToString(), PBCfg.ColumnValueNameOfRelatedTable(y))).FirstOrDefault();
+                DataRow temp = VMPDB.ViewModel.Tables[Table._SubWorkspace.ToString()].Rows.OfType<DataRow>().Where(x => Object.Equals(x[_SubWorkspaceColumns._WorkspaceId.ToString()], aWorkspaceId)).Where(y => Object.Equals(Table.Modes.ToString(), PBCfg.ColumnValueNameOfRelatedTable(y))).FirstOrDefault();
                 // The deleted mark is cleared only when the Modes entry now has children; without
                 // a matching entry nothing is cleared.
                 if (temp != null && PBCfg.HasChildren(temp))
@@ -567,7 +564,7 @@ namespace ELSAVIO.ProjectBrowser
                 tlv.Roots = VMPDB.TreeGetRoot();
 
                 // Modes are sorted by the name column instead of the default sort column.
-                tlv.Sort(ModesColumns.name.ToString());
+                tlv.Sort(ModesColumns._Name.ToString());
             }
             catch (Exception error)
             {
@@ -592,7 +589,7 @@ namespace ELSAVIO.ProjectBrowser
 
                 // First throws when the workspace has no Measurements entry; the exception is only
                 // logged and the tree stays inside BeginUpdate.
-                DataRow temp = VMPDB.ViewModel.Tables[Table.Downloads.ToString()].Rows.OfType<DataRow>().Where(x => Object.Equals(x[_SubWorkspaceColumns.workspaceId.ToString()], aWorkspaceId)).Where(y => Object.Equals(Table.Measurements.ToString(), PBCfg.ColumnValueNameOfBaseTable(y))).First();
+                DataRow temp = VMPDB.ViewModel.Tables[Table._SubWorkspace.ToString()].Rows.OfType<DataRow>().Where(x => Object.Equals(x[_SubWorkspaceColumns._WorkspaceId.ToString()], aWorkspaceId)).Where(y => Object.Equals(Table.Measurements.ToString(), PBCfg.ColumnValueNameOfBaseTable(y))).First();
                 if (PBCfg.HasChildren(temp))
                 {
                     temp.DeletedClear();

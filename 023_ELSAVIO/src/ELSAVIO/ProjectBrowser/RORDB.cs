@@ -55,10 +55,10 @@ namespace ELSAVIO.ProjectBrowser
                 var tbl1 = VMPDB.ViewModel.Tables[Table.Measurements.ToString()];
 
                 var colOrdinalWorkspaceId = tbl1.ColumnOrdinalWorkspaceId();
-                var colOrdinalFunctionType = PBCfg.ColumnOrdinal(MeasurementsColumns.FunctionType.ToString(), tbl1);
-                var colOrdinalReference = PBCfg.ColumnOrdinal(MeasurementsColumns.ReferenceDofDirection.ToString(), tbl1);
-                var colOrdinalResponse = PBCfg.ColumnOrdinal(MeasurementsColumns.ResponseDofDirection.ToString(), tbl1);
-                var colOrdinalXAxisType = PBCfg.ColumnOrdinal(MeasurementsColumns.XAxisType.ToString(), tbl1);
+                var colOrdinalFunctionType = PBCfg.ColumnOrdinal(MeasurementsColumns._FunctionType.ToString(), tbl1);
+                var colOrdinalReference = PBCfg.ColumnOrdinal(MeasurementsColumns._ReferenceDofDirection.ToString(), tbl1);
+                var colOrdinalResponse = PBCfg.ColumnOrdinal(MeasurementsColumns._ResponseDofDirection.ToString(), tbl1);
+                var colOrdinalXAxisType = PBCfg.ColumnOrdinal(MeasurementsColumns._XAxisType.ToString(), tbl1);
 
                 foreach (var workspaceRow in gg)
                 {
@@ -68,8 +68,8 @@ namespace ELSAVIO.ProjectBrowser
 
                     var aWorkspaceId = workspaceRow.ColumnValuePrimaryKey();
 
-                    if (mcRows.Where(x => ((string)x[colOrdinalWorkspaceId]) == aWorkspaceId).Where(x => isODS || (int)x[colOrdinalXAxisType] == (int)XAxisTypes.Frequency)
-                        .Where(x => isValidDirection.Invoke((string)x[colOrdinalReference]) || (isODS && (int)x[colOrdinalFunctionType] == (int)ODSFunctionTypes.ShapeTrace))
+                    if (mcRows.Where(x => ((string)x[colOrdinalWorkspaceId]) == aWorkspaceId).Where(x => isODS || (int)x[colOrdinalXAxisType] == (int)AxisType.AXIS_EQUIDISTANT)
+                        .Where(x => isValidDirection.Invoke((string)x[colOrdinalReference]) || (isODS && (int)x[colOrdinalFunctionType] == (int)ODSFunctionTypes.FTYPE_ODSFRF))
 
                         .Where(x => isValidDirection.Invoke((string)x[colOrdinalResponse]))
                         .Where(x => isODS || isDrivePoint.Invoke(x[colOrdinalReference].ToString(), x[colOrdinalResponse].ToString()))
@@ -106,19 +106,19 @@ namespace ELSAVIO.ProjectBrowser
                     var tbl1 = VMPDB.ViewModel.Tables[Table.Measurements.ToString()];
                     var colOrdinalId = tbl1.ColumnOrdinalId();
                     var colOrdinalWorkspaceId = tbl1.ColumnOrdinalWorkspaceId();
-                    var colOrdinalReference = PBCfg.ColumnOrdinal(MeasurementsColumns.ReferenceDofDirection.ToString(), tbl1);
-                    var colOrdinalResponse = PBCfg.ColumnOrdinal(MeasurementsColumns.ResponseDofDirection.ToString(), tbl1);
-                    var colOrdinalCoherence = PBCfg.ColumnOrdinal(MeasurementsColumns.Coherence.ToString(), tbl1);
-                    var colOrdinalIntegrity = PBCfg.ColumnOrdinal(MeasurementsColumns.Integrity.ToString(), tbl1);
-                    var colOrdinalFunctionType = PBCfg.ColumnOrdinal(MeasurementsColumns.FunctionType.ToString(), tbl1);
-                    var colOrdinalMeasurementTime = PBCfg.ColumnOrdinal(MeasurementsColumns.MeasurementTime.ToString(), tbl1);
-                    var colOrdinalXAxisType = PBCfg.ColumnOrdinal(MeasurementsColumns.XAxisType.ToString(), tbl1);
-                    var colOrdinalName = PBCfg.ColumnOrdinal(MeasurementsColumns.Name.ToString(), tbl1);
+                    var colOrdinalReference = PBCfg.ColumnOrdinal(MeasurementsColumns._ReferenceDofDirection.ToString(), tbl1);
+                    var colOrdinalResponse = PBCfg.ColumnOrdinal(MeasurementsColumns._ResponseDofDirection.ToString(), tbl1);
+                    var colOrdinalCoherence = PBCfg.ColumnOrdinal(MeasurementsColumns._Coherence.ToString(), tbl1);
+                    var colOrdinalIntegrity = PBCfg.ColumnOrdinal(MeasurementsColumns._Integrity.ToString(), tbl1);
+                    var colOrdinalFunctionType = PBCfg.ColumnOrdinal(MeasurementsColumns._FunctionType.ToString(), tbl1);
+                    var colOrdinalMeasurementTime = PBCfg.ColumnOrdinal(MeasurementsColumns._MeasurementTime.ToString(), tbl1);
+                    var colOrdinalXAxisType = PBCfg.ColumnOrdinal(MeasurementsColumns._XAxisType.ToString(), tbl1);
+                    var colOrdinalName = PBCfg.ColumnOrdinal(MeasurementsColumns._Name.ToString(), tbl1);
 
                     var koMeasurementRows = VMPDB.ViewModel.Tables[Table.Measurements.ToString()].Rows.OfType<DataRow>()
                         .Where(x => x.IsNotDetachedOrDeleted() && (onlyMaster ? x.IsMaster() : true) && x.IsCheckStateChecked() && x.IsNotDeleted())
-                        .Where(x => (string)x[colOrdinalWorkspaceId] == aWorkspaceId).Where(x => isODS || (int)x[colOrdinalXAxisType] == (int)XAxisTypes.Frequency)
-                        .Where(x => isValidDirection.Invoke((string)x[colOrdinalReference]) || (isODS && (int)x[colOrdinalFunctionType] == (int)ODSFunctionTypes.ShapeTrace))
+                        .Where(x => (string)x[colOrdinalWorkspaceId] == aWorkspaceId).Where(x => isODS || (int)x[colOrdinalXAxisType] == (int)AxisType.AXIS_EQUIDISTANT)
+                        .Where(x => isValidDirection.Invoke((string)x[colOrdinalReference]) || (isODS && (int)x[colOrdinalFunctionType] == (int)ODSFunctionTypes.FTYPE_ODSFRF))
                         .Where(x => isValidDirection.Invoke((string)x[colOrdinalResponse]))
                         .Where(x => ListsOfModalFunctionTypes[modalType].Contains((int)x[colOrdinalFunctionType]));
 
@@ -127,7 +127,7 @@ namespace ELSAVIO.ProjectBrowser
                         foreach (var dr in koMeasurementRows)
                         {
                             long functionType = (int)dr[colOrdinalFunctionType];
-                            var row = (id: (string)dr[colOrdinalId], functionType: functionType, functionTypeText: MPA.CommonAnalyzer.TypeMapping.TypeToText(MeasurementsColumns.FunctionType.ToString(), functionType),
+                            var row = (id: (string)dr[colOrdinalId], functionType: functionType, functionTypeText: CALDAZA.SOLROTOR.CommonAnalyzer.TypeMapping.TypeToText(MeasurementsColumns._FunctionType.ToString(), functionType),
                                     reference: (string)dr[colOrdinalReference], response: (string)dr[colOrdinalResponse],
                                     coherence: (string)dr[colOrdinalCoherence], integrity: ((int)dr[colOrdinalIntegrity]).ToString(),
                                     names: ((string)dr[colOrdinalMeasurementTime], (string)dr[colOrdinalName])
@@ -153,13 +153,13 @@ namespace ELSAVIO.ProjectBrowser
                 string result = string.Empty;
                 if (kvMeasurementsRow != null)
                 {
-                    var referenceDof = kvMeasurementsRow.ColumnValueAsString(MeasurementsColumns.ReferenceDofDirection.ToString());
-                    var responseDof = kvMeasurementsRow.ColumnValueAsString(MeasurementsColumns.ResponseDofDirection.ToString());
-                    var measurementTime = kvMeasurementsRow.ColumnValueAsString(MeasurementsColumns.MeasurementTime.ToString());
+                    var referenceDof = kvMeasurementsRow.ColumnValueAsString(MeasurementsColumns._ReferenceDofDirection.ToString());
+                    var responseDof = kvMeasurementsRow.ColumnValueAsString(MeasurementsColumns._ResponseDofDirection.ToString());
+                    var measurementTime = kvMeasurementsRow.ColumnValueAsString(MeasurementsColumns._MeasurementTime.ToString());
                     result = measurementsTable.Rows.OfType<DataRow>().Where(x => x.ColumnValueWorkspaceId() == aWorkspaceId)
-                        .Where(x => x.ColumnValueAsString(MeasurementsColumns.ReferenceDofDirection.ToString()) == referenceDof)
-                        .Where(x => x.ColumnValueAsString(MeasurementsColumns.ResponseDofDirection.ToString()) == responseDof)
-                        .Where(x => x.ColumnValueAsString(MeasurementsColumns.MeasurementTime.ToString()) == measurementTime)
+                        .Where(x => x.ColumnValueAsString(MeasurementsColumns._ReferenceDofDirection.ToString()) == referenceDof)
+                        .Where(x => x.ColumnValueAsString(MeasurementsColumns._ResponseDofDirection.ToString()) == responseDof)
+                        .Where(x => x.ColumnValueAsString(MeasurementsColumns._MeasurementTime.ToString()) == measurementTime)
                         .Select(x => x.ColumnValuePrimaryKey())
                         .FirstOrDefault();
                 }
@@ -180,7 +180,7 @@ namespace ELSAVIO.ProjectBrowser
                 {
                     var koMeasurementRows = measurementsTable.Rows.OfType<DataRow>()
                         .Where(x => (onlyMaster ? x.IsMaster() : true)).Where(x => x.IsCheckStateChecked()).Where(x => x.IsNotDeleted())
-                        .Where(x => x.IsFunctionType((int)MDOFFunctionTypes.Frf)).Where(x => x.IsAveragesGreaterThan(0))
+                        .Where(x => x.IsFunctionType((int)MDOFFunctionTypes.FTYPE_FRF)).Where(x => x.IsAveragesGreaterThan(0))
                         .Where(x => x.Table.Columns.Contains(ColumnNamePN) && x.Table.Columns.Contains(ColumnNameSN))
                         .Where(x => x[ColumnNamePN] != DBNull.Value && x[ColumnNameSN] != DBNull.Value)
                         .ToLookup(x => x.ColumnValueWorkspaceId(), y => y);
@@ -189,7 +189,7 @@ namespace ELSAVIO.ProjectBrowser
                         .Where(x => x.IsCheckStateChecked()).Where(x => x.IsNotDeleted())
                         .Where(x => x.IsCurrentWorkspace()).ToList();
                     koWorkspaceAndChildren.AddRange(VMPDB.ViewModel.Tables[Table.Workspaces.ToString()].Rows.OfType<DataRow>().Where(x => (onlyMaster ? x.IsMaster() : true))
-                        .Where(x => x.IsCheckStateChecked()).Where(x => x.IsNotDeleted()).Where(x => !x.IsCurrentWorkspace()).OrderByDescending(x => (DateTime)x[WorkspacesColumns.TimeStamp.ToString()]).ToList());
+                        .Where(x => x.IsCheckStateChecked()).Where(x => x.IsNotDeleted()).Where(x => !x.IsCurrentWorkspace()).OrderByDescending(x => (DateTime)x[WorkspacesColumns._CreationTimeUtc.ToString()]).ToList());
 
                     foreach (var aWorkspaceRow in koWorkspaceAndChildren)
                     {
@@ -216,7 +216,7 @@ namespace ELSAVIO.ProjectBrowser
                 var dbPath = DatabaseMaster;
 
                 // Returns the master project's id, or empty when no master row exists.
-                var dir = VMPDB.ViewModel.Tables[Table.Projects.ToString()].Rows.OfType<DataRow>().Where(x => PBCfg.IsMaster((ulong)((long)x[ProjectsColumns.Flags.ToString()]))).Select(x => (string)x[ProjectsColumns.Id.ToString()]).DefaultIfEmpty(string.Empty).FirstOrDefault();
+                var dir = VMPDB.ViewModel.Tables[Table.Projects.ToString()].Rows.OfType<DataRow>().Where(x => PBCfg.IsMaster((ulong)((long)x[ProjectsColumns._Flags.ToString()]))).Select(x => (string)x[ProjectsColumns._Id.ToString()]).DefaultIfEmpty(string.Empty).FirstOrDefault();
 
                 return (dbPath, dir);
             }

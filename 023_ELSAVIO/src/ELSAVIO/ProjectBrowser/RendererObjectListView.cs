@@ -41,7 +41,7 @@ namespace ELSAVIO.ProjectBrowser
                 // it is passed to IsAGroupDataTable.
                 var aRow = ListItem.RowObject as DataRow;
                 if (PBCfg.IsAGroupDataTable(aRow)) {
-                    return RendererObjectListView.GetText(PBCfg.ColumnValueAsString(aRow, _GroupsColumns.Owner.ToString()), aValue);
+                    return RendererObjectListView.GetText(PBCfg.ColumnValueAsString(aRow, _GroupsColumns._Owner.ToString()), aValue);
                 }
                 return aValue;
             }
@@ -74,7 +74,7 @@ namespace ELSAVIO.ProjectBrowser
             }
             #region private
             private static List<RecordersColumns> FileSizeAspectColumns = new List<RecordersColumns>(){
-                RecordersColumns.BytesInPreBuffer, RecordersColumns.BytesInPostBuffer
+                RecordersColumns._BytesInPreBuffer, RecordersColumns._BytesInPostBuffer
             };
             #endregion private
         }

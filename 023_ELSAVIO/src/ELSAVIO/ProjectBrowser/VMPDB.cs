@@ -14,6 +14,7 @@ using ELSAVIO.Common.Enums;
 using ELSAVIO.Common.Logging;
 using static ELSAVIO.Common.PBCfg;
 using System.Data.SQLite;
+using Dapper;
 using pelsaVio;
 using zalteNia;
 using lorbeVio;
@@ -164,13 +165,13 @@ namespace ELSAVIO.ProjectBrowser
             // If no project row has this path, projectId is null and only rows with a null project
             // id match below.
             var projectId = (string)ViewModel.Tables[Table.Projects.ToString()].Rows.OfType<DataRow>()
-                .Where(x => Equals((string) x[ProjectsColumns.PathToDatabaseFile.ToString()], aDatabasePath))
-                .Select(x => x[ProjectsColumns.Id.ToString()]).FirstOrDefault();
+                .Where(x => Equals((string) x[ProjectsColumns._FullPathName.ToString()], aDatabasePath))
+                .Select(x => x[ProjectsColumns._Id.ToString()]).FirstOrDefault();
 
             foreach (var kv in LastCheckStateOfProjectRow)
             {
                 var rows = ViewModel.Tables[kv.Key.Item2.ToString()].Rows.OfType<DataRow>()
-                    .Where(x => Equals(x[ColumnsCommonlyUsed.ProjectId.ToString()], projectId)).ToList();
+                    .Where(x => Equals(x[ColumnsCommonlyUsed._ProjectId.ToString()], projectId)).ToList();
                 var totalCount = rows.Count;
                 var checkedCount = rows.Where(x => x.IsCheckStateChecked()).Count();
                 var indeterminateCount = rows.Where(x => x.IsCheckStateIndeterminate()).Count();
@@ -207,7 +208,7 @@ namespace ELSAVIO.ProjectBrowser
 
             foreach (var row in rows)
             {
-                var dbPath = (string)row[ProjectsColumns.PathToDatabaseFile.ToString()];
+                var dbPath = (string)row[ProjectsColumns._FullPathName.ToString()];
                 var state = row.CheckStateGet();
                 if (restore.Value.ContainsKey(dbPath) && restore.Value[dbPath] != state)
                     row.CheckStateSet(restore.Value[dbPath]);
@@ -223,7 +224,7 @@ namespace ELSAVIO.ProjectBrowser
         {
             if (aTabsPage != TabPagePanel.Workspaces)
                 return;
-            var rows = ViewModel.Tables[Table.SubWorkspace.ToString()].Rows.OfType<DataRow>().Where(x => x.IsVisible()).ToList();
+            var rows = ViewModel.Tables[Table._SubWorkspace.ToString()].Rows.OfType<DataRow>().Where(x => x.IsVisible()).ToList();
             var p = ProjectBrowserForm.Instance;
             p.TreeViewUpdateOnListViewCheckBoxChanging(rows);
         }
@@ -263,8 +264,8 @@ namespace ELSAVIO.ProjectBrowser
                     var tableList = new List<Table>
                     {
                         Table.Workspaces,
-                        Table.SubWorkspace,
-                        Table.Groups,
+                        Table._SubWorkspace,
+                        Table._Groups,
                         Table.Measurements,
                         Table.Modes,
                         Table.GPSTracks
@@ -279,8 +280,8 @@ namespace ELSAVIO.ProjectBrowser
                         var dataTable = ViewModel.Tables[table.ToString()];
                         var selectStmt = DataTableSelectStatements[dataTable.TableName];
                         var whereClause = table == Table.Workspaces
-                                            ? $"where {WorkspacesColumns.Id} = '{escapedWorkspaceId}'"
-                                            : $"where {ColumnsCommonlyUsed.WorkspaceId} = '{escapedWorkspaceId}'";
+                                            ? $"where {WorkspacesColumns._Id} = '{escapedWorkspaceId}'"
+                                            : $"where {ColumnsCommonlyUsed._WorkspaceId} = '{escapedWorkspaceId}'";
                         using (var adapter = DBH.CreateSqliteDataAdapterCompletely(selectStmt, conn, whereClause, true, true, 0L))
                         {
                             try
@@ -307,7 +308,7 @@ namespace ELSAVIO.ProjectBrowser
                                         // so the new workspace shows Checked or Indeterminate.
                                         ForceTreeSetCheckState(dataTable, workspaceId);
                                         break;
-                                    case Table.Groups:
+                                    case Table._Groups:
                                         dataTable.NonGroupingGroupRowsSetInvisible();
                                         break;
                                 }
@@ -388,15 +389,15 @@ namespace ELSAVIO.ProjectBrowser
 
                     using (var adapter = new SQLiteDataAdapter(selectStmt, conn))
                     {
-                        var idstring = DBH.WhereClause(MeasurementsColumns.Id.ToString(), aListOfMeasurementIds, false, false);
+                        var idstring = DBH.WhereClause(MeasurementsColumns._Id.ToString(), aListOfMeasurementIds, false, false);
                         DBH.Completing(adapter, dataTable.TableEnum(), idstring, false, true, 0L);
                         try
                         {
                             // Flags are captured before Fill, because Fill overwrites matched rows
                             // with database values.
                             var rowIdsAndFlags = dataTable.Rows.OfType<DataRow>()
-                                .Where(x => aListOfMeasurementIds.Contains(x[ColumnsCommonlyUsed.Id.ToString()]))
-                                .Select(x => new Tuple<string, long>((string)x[ColumnsCommonlyUsed.Id.ToString()], (long)x[ColumnsCommonlyUsed.Flags.ToString()])).ToList();
+                                .Where(x => aListOfMeasurementIds.Contains(x[ColumnsCommonlyUsed._Id.ToString()]))
+                                .Select(x => new Tuple<string, long>((string)x[ColumnsCommonlyUsed._Id.ToString()], (long)x[ColumnsCommonlyUsed._Flags.ToString()])).ToList();
                             // AcceptChanges before Fill lets Fill merge into unchanged rows by
                             // primary key instead of conflicting with pending edits.
                             dataTable.AcceptChanges();
@@ -407,7 +408,7 @@ namespace ELSAVIO.ProjectBrowser
                             // saved flags 7 become 5. First throws if a captured id no longer
                             // exists after Fill, which is caught below.
                             foreach (var aTuple in rowIdsAndFlags)
-                                dataTable.Rows.OfType<DataRow>().First(x => (string)x[ColumnsCommonlyUsed.Id.ToString()] == aTuple.Item1)
+                                dataTable.Rows.OfType<DataRow>().First(x => (string)x[ColumnsCommonlyUsed._Id.ToString()] == aTuple.Item1)
                                     .FlagsSet((ulong)(aTuple.Item2 & ~2)); // Indeterminate = 2, filter it out
                         }
                         catch (Exception e)
@@ -440,7 +441,7 @@ namespace ELSAVIO.ProjectBrowser
                 {
                     conn.Open();
 
-                    var tableList = new List<Table> { Table.Workspaces, Table.SubWorkspace, Table.Recorders, Table.RecorderChannels, Table.Groups};
+                    var tableList = new List<Table> { Table.Workspaces, Table._SubWorkspace, Table.Recorders, Table.RecorderChannels, Table._Groups};
                     foreach (var table in tableList)
                     {
                         var dataTable = ViewModel.Tables[table.ToString()];
@@ -451,7 +452,7 @@ namespace ELSAVIO.ProjectBrowser
                         var listOfRecorderIds = lst.Select(x => x.ColumnValuePrimaryKey()).ToList();
                         using (var adapter = new SQLiteDataAdapter(selectStmt, conn))
                         {
-                            DBH.Completing(adapter, table, DBH.WhereClause((RecordersColumns.Id).ToString(), listOfRecorderIds, true, false), true, true, 0L);
+                            DBH.Completing(adapter, table, DBH.WhereClause((RecordersColumns._Id).ToString(), listOfRecorderIds, true, false), true, true, 0L);
                             try
                             {
                                 adapter.Fill(dataTable);
@@ -548,7 +549,7 @@ namespace ELSAVIO.ProjectBrowser
             using (var conn = DBH.NewSqliteConnection(DatabaseMaster))
             {
                 conn.Open();
-                result = lorbeVio.DatabaseWrapper.CommitRowsToDatabase(conn, Table.Measurements, listSharedMemory);
+                result = lorbeVio.DatabaseWrapper.CommitRowsToDatabase(conn, Table.Measurements, listSharedMemory, eCommitType.Insert);
                 conn.Close();
             }
 
@@ -568,26 +569,26 @@ namespace ELSAVIO.ProjectBrowser
                 {
                     active.Open();
 
-                    var tableList = new List<Table> {Table.SubWorkspace, Table.Modes};
+                    var tableList = new List<Table> {Table._SubWorkspace, Table.Modes};
                     foreach (var table in tableList)
                     {
                         var dataTable = ViewModel.Tables[table.ToString()];
                         var selectStmt = DataTableSelectStatements[dataTable.TableName];
                         // The workspace id is bound as a parameter here; a null id is sent as an
                         // empty string, which matches no rows.
-                        selectStmt = $"{selectStmt} where {ModesColumns.WorkspaceId} = @WorkspaceId";
-                        if (table == Table.SubWorkspace && 
-                            dataTable.Rows.OfType<DataRow>().Any(x => (string)x[_SubWorkspaceColumns.ModelId.ToString()] == aWorkspaceId && (long)x[_SubWorkspaceColumns.Type.ToString()] == 2L))
+                        selectStmt = $"{selectStmt} where {ModesColumns._WorkspaceId} = @WorkspaceId";
+                        if (table == Table._SubWorkspace && 
+                            dataTable.Rows.OfType<DataRow>().Any(x => (string)x[_SubWorkspaceColumns._ModelId.ToString()] == aWorkspaceId && (long)x[_SubWorkspaceColumns._Type.ToString()] == 2L))
                             continue;
-                        if (table == Table.SubWorkspace)
+                        if (table == Table._SubWorkspace)
                         {
-                            selectStmt = $"{selectStmt} and {_SubWorkspaceColumns.Type} == 2";
+                            selectStmt = $"{selectStmt} and {_SubWorkspaceColumns._Type} == 2";
                         }
 
                         // The plain Flags column in the select is replaced by a computed flags
                         // expression, so loaded rows get their view flags instead of the stored
                         // raw value.
-                        selectStmt = selectStmt.Replace(MeasurementsColumns.Flags.ToString(), DBH.FlagsColumnValueSettings(table, true, true, true));
+                        selectStmt = selectStmt.Replace(MeasurementsColumns._Flags.ToString(), DBH.FlagsColumnValueSettings(table, true, true, true));
 
                         using (var adapter = new SQLiteDataAdapter(selectStmt, active))
                         {
@@ -646,7 +647,7 @@ namespace ELSAVIO.ProjectBrowser
                         DBH.CreateParameterForWhereInOrNotInCondition(dataTable.Rows.OfType<DataRow>()
                             .Where(x => x.ColumnValueWorkspaceId() == aWorkspaceId).Select(x => x.ColumnValuePrimaryKey())
                             .ToList());
-                    var filter = $" where {MeasurementsColumns.WorkspaceId} = '{aWorkspaceId?.Replace("'", "''")}' and {MeasurementsColumns.Id} not in {workspaceIdsAsString}";
+                    var filter = $" where {MeasurementsColumns._WorkspaceId} = '{aWorkspaceId?.Replace("'", "''")}' and {MeasurementsColumns._Id} not in {workspaceIdsAsString}";
                     using (var adapter = DBH.CreateSqliteDataAdapterCompletely(selectStmt, active, filter, false, true, 0L))
                     {
                         adapter.ContinueUpdateOnError = true;
@@ -658,11 +659,11 @@ namespace ELSAVIO.ProjectBrowser
                             // with an empty name, not only the new ones, gets this workspace's
                             // name and the master project name.
                             var rows = dataTable.Rows.OfType<DataRow>()
-                                .Where(x => string.IsNullOrWhiteSpace(Convert.ToString(x[MeasurementsColumns.WorkspaceName.ToString()]))).ToList();
+                                .Where(x => string.IsNullOrWhiteSpace(Convert.ToString(x[MeasurementsColumns.Workspace.ToString()]))).ToList();
                             var workspaceName = DBH.GetWorkspaceNameById(aWorkspaceId);
-                            rows.ForEach(y => y[MeasurementsColumns.WorkspaceName.ToString()] = workspaceName);
+                            rows.ForEach(y => y[MeasurementsColumns.Workspace.ToString()] = workspaceName);
                             var targetProjectName = DBH.GetMasterProjectName();
-                            rows.ForEach(x => x[MeasurementsColumns.TargetProjectName.ToString()] = targetProjectName);
+                            rows.ForEach(x => x[MeasurementsColumns._TargetProjectName.ToString()] = targetProjectName);
                             dataTable.AcceptChanges();
                         }
                         catch (Exception e)
@@ -698,7 +699,7 @@ namespace ELSAVIO.ProjectBrowser
         /// </summary>
         internal class DataRowIdComparer : IEqualityComparer<DataRow>
         {
-            private static readonly string Id = ColumnsCommonlyUsed.Id.ToString();
+            private static readonly string Id = ColumnsCommonlyUsed._Id.ToString();
 
             #region IEqualityComparer Impl
 
@@ -811,7 +812,7 @@ namespace ELSAVIO.ProjectBrowser
         });
 
 
-        static Table RootTable_ = Table.Root;
+        static Table RootTable_ = Table.RootOfProjects;
         static DataSet ViewModelDataSet_ = new DataSet("ViewModel");
         /// <summary>
         /// Maps each open database path to its id and a validation string. Id 0 is the master;
@@ -875,7 +876,7 @@ namespace ELSAVIO.ProjectBrowser
             PBCfg.CheckStateSet(new[] { dr }, state);
             if (!onlySelfAndParent)
             {
-                if (dr.Table.TableName == Table.Groups.ToString())
+                if (dr.Table.TableName == Table._Groups.ToString())
                     TreeSetCheckStateOfGroupChildren(dr, state);
                 else
                     TreeSetCheckStateOfChildren(dr, state);
@@ -967,12 +968,12 @@ namespace ELSAVIO.ProjectBrowser
 
         public string TreeColumnDbidAspectGetter(object x)
         {
-            return (x as DataRow).ColumnValueAsString(ColumnsCommonlyUsed.DatabaseId.ToString());
+            return (x as DataRow).ColumnValueAsString(ColumnsCommonlyUsed.dbid.ToString());
         }
 
         public string TreeColumnRowidAspectGetter(object x)
         {
-            return (x as DataRow).ColumnValueAsString(ColumnsCommonlyUsed.RowId.ToString());
+            return (x as DataRow).ColumnValueAsString(ColumnsCommonlyUsed.rowid.ToString());
         }
 
         public string TreeColumnElementsAspectGetterRecycleBin(object x)
@@ -1059,18 +1060,18 @@ namespace ELSAVIO.ProjectBrowser
             if (!ProjectBrowserForm.IsAnyGroupingActive
                 || theCurrDataRow.Table.TableName != Table.Measurements.ToString())
                 return;
-            var groups = ViewModel.Tables[Table.Groups.ToString()];
+            var groups = ViewModel.Tables[Table._Groups.ToString()];
             var aWorkspaceId = theCurrDataRow.ColumnValueWorkspaceId();
             var oGroupName = groups.ColumnOrdinalName();
             var parentGroupRows = groups.Rows.OfType<DataRow>().Where(x => x.ColumnValueWorkspaceId() == aWorkspaceId)
                 .Where(x => x[oGroupName] != DBNull.Value).ToList();
             if (!parentGroupRows.Any())
                 return;
-            var key = parentGroupRows.Select(x => x.ColumnValueAsString(_GroupsColumns.GroupType.ToString())).FirstOrDefault();
+            var key = parentGroupRows.Select(x => x.ColumnValueAsString(_GroupsColumns._GroupType.ToString())).FirstOrDefault();
             var aGroupName = theCurrDataRow.ColumnValueAsString(key);
 
             var row = parentGroupRows
-                .Where(x => (string)x[_GroupsColumns.GroupName.ToString()] == aGroupName)
+                .Where(x => (string)x[_GroupsColumns._Name.ToString()] == aGroupName)
                 .FirstOrDefault();
 
             state = row.GetParentRow(row.GetParentDataRelation(0)).GetCheckStateOfRelatedTable(key, aGroupName);
@@ -1154,12 +1155,12 @@ namespace ELSAVIO.ProjectBrowser
         /// </summary>
         private static void HideNonGroupingGroupsDataRows()
         {
-            var aDataTable = ViewModel.Tables[Table.Groups.ToString()];
+            var aDataTable = ViewModel.Tables[Table._Groups.ToString()];
             var aFlagsFilter = 13907115649320091639ul;
             var oFlags = aDataTable.ColumnOrdinalFlags();
 
-            var rows = ViewModel.Tables[Table.Groups.ToString()].Rows.OfType<DataRow>()
-                .Where(x => x[_GroupsColumns.GroupName.ToString()] == DBNull.Value).ToList();
+            var rows = ViewModel.Tables[Table._Groups.ToString()].Rows.OfType<DataRow>()
+                .Where(x => x[_GroupsColumns._Name.ToString()] == DBNull.Value).ToList();
             rows.ForEach(x => x[oFlags] = (long)x[oFlags] & (long)aFlagsFilter);
         }
 
@@ -1178,7 +1179,7 @@ namespace ELSAVIO.ProjectBrowser
 
             foreach (DataRow row in ViewModel.Tables[Table.Recorders.ToString()].Rows)
             {
-                String file = (String)row[RecordersColumns.RecorderFile.ToString()];
+                String file = (String)row[RecordersColumns._FullPathName.ToString()];
 
                 if (!File.Exists(file))
                 {
@@ -1191,8 +1192,8 @@ namespace ELSAVIO.ProjectBrowser
                     {
                         if (File.Exists(Path.Combine(path, filename)))
                         {
-                            row[RecordersColumns.RecorderFile.ToString()] = Path.Combine(path, filename);
-                            ProjectBrowserForm.Component.Manager.WorkingProject.SetDirty(netProjectWatcherStatus.kIsDirty);
+                            row[RecordersColumns._FullPathName.ToString()] = Path.Combine(path, filename);
+                            ProjectBrowserForm.Component.Manager.WorkingProject.SetDirty(netProjectWatcherStatus.CHANGED);
                             recorderPathCorrected = true;
                             dirtyAwc = true;
                         }
@@ -1215,8 +1216,8 @@ namespace ELSAVIO.ProjectBrowser
                             {
                                 if (File.Exists(Path.Combine(recorderLinkDialog.selectedPath, filename)))
                                 {
-                                    row[RecordersColumns.RecorderFile.ToString()] = Path.Combine(recorderLinkDialog.selectedPath, filename);
-                                    ProjectBrowserForm.Component.Manager.WorkingProject.SetDirty(netProjectWatcherStatus.kIsDirty);
+                                    row[RecordersColumns._FullPathName.ToString()] = Path.Combine(recorderLinkDialog.selectedPath, filename);
+                                    ProjectBrowserForm.Component.Manager.WorkingProject.SetDirty(netProjectWatcherStatus.CHANGED);
                                     Logger.Info($"Recorder-Link for file{file}: path updated to {recorderLinkDialog.selectedPath}");
                                     paths.Add(recorderLinkDialog.selectedPath);
                                     recorderPathCorrected = true;
@@ -1303,7 +1304,7 @@ namespace ELSAVIO.ProjectBrowser
         void MPC_AddDataToTableMeasurements()
         {
             var dataTable = ViewModel.Tables[Table.Measurements.ToString()];
-            var ordinal = PBCfg.ColumnOrdinal(MeasurementsColumns.ParameterBlob.ToString(), dataTable);
+            var ordinal = PBCfg.ColumnOrdinal(MeasurementsColumns._Parameters.ToString(), dataTable);
 
             dataTable.BeginLoadData();
             foreach (var newDataRow in Persistency.MPC_NewDataRows)
@@ -1337,7 +1338,7 @@ namespace ELSAVIO.ProjectBrowser
                     {
                         ProjectUnregister(readOnlyName);
                         var rows = GetReadOnlyProjectDataRows(TabPagePanel.Workspaces);
-                        ProjectBrowserForm.Instance.ProjectClose(rows.Where(x => x[ProjectsColumns.PathToDatabaseFile.ToString()].ToString() == readOnlyName).FirstOrDefault());
+                        ProjectBrowserForm.Instance.ProjectClose(rows.Where(x => x[ProjectsColumns._FullPathName.ToString()].ToString() == readOnlyName).FirstOrDefault());
 
                     }
                 }
@@ -1389,10 +1390,10 @@ namespace ELSAVIO.ProjectBrowser
 
             var dataTables = new List<DataTable>
             {
-                ViewModel.Tables[Table.Root.ToString()]
-                ,ViewModel.Tables[Table.SubWorkspace.ToString()]
+                ViewModel.Tables[Table.RootOfProjects.ToString()]
+                ,ViewModel.Tables[Table._SubWorkspace.ToString()]
                 ,ViewModel.Tables[Table.Recorders.ToString()]
-                ,ViewModel.Tables[Table.Groups.ToString()]
+                ,ViewModel.Tables[Table._Groups.ToString()]
             };
 
             var listToBeSentToReferenceDatabase = new List<DataTable>();
@@ -1568,7 +1569,7 @@ namespace ELSAVIO.ProjectBrowser
                 {
                     try
                     {
-                        var rootTable = Table.Root;
+                        var rootTable = Table.RootOfProjects;
                         DataTableCreateAndFill(rootTable, isMaster, dbid, session);
                         ViewModel.Tables.OfType<DataTable>().ToList().ForEach(x => DataTableAddRelation(x));
                         pelsaVio.ProjectBrowserHelper.AddFlagDeletedChildrenAndUpdateToProjectsVersion7(ViewModel, session);
@@ -1642,12 +1643,12 @@ namespace ELSAVIO.ProjectBrowser
                     adapter.SelectCommand.CommandText = w;
                 }
                 // SelectCommand Statement for Table SubWorkspace  - little hack: replace column filter criteria that holds table name in case its populated
-                else if (adapter.SelectCommand != null && t == Table.SubWorkspace.ToString())
+                else if (adapter.SelectCommand != null && t == Table._SubWorkspace.ToString())
                 {
                     adapter.SelectCommand.CommandText = w;
                     // In the sub-workspace filter value column, Measurements is read as Groups.
-                    var replaceWith = $" (case when  {_SubWorkspaceColumns.FilterValue} = '{Table.Measurements}' then '{Table.Groups}' else {_SubWorkspaceColumns.FilterValue} end) as {_SubWorkspaceColumns.FilterValue}";
-                    adapter.SelectCommand.CommandText = adapter.SelectCommand.CommandText.Replace($"{_SubWorkspaceColumns.FilterValue}",
+                    var replaceWith = $" (case when  {_SubWorkspaceColumns._NameOfRelatedTable} = '{Table.Measurements}' then '{Table._Groups}' else {_SubWorkspaceColumns._NameOfRelatedTable} end) as {_SubWorkspaceColumns._NameOfRelatedTable}";
+                    adapter.SelectCommand.CommandText = adapter.SelectCommand.CommandText.Replace($"{_SubWorkspaceColumns._NameOfRelatedTable}",
                         $"{replaceWith}");
                 }
                 else if (Persistency.HasTableColumnSpecifications(aTable))
@@ -1689,23 +1690,23 @@ namespace ELSAVIO.ProjectBrowser
                         {
                             if (error.Contains("Measurements_To__Groups"))
                             {
-                                var group = ViewModel.Tables[Table.Groups.ToString()].NewRow();
-                                group[_GroupsColumns.FilterType.ToString()] = Table.Measurements.ToString();
-                                group[_GroupsColumns.GroupChildCount.ToString()] = 1;
+                                var group = ViewModel.Tables[Table._Groups.ToString()].NewRow();
+                                group[_GroupsColumns._TableName.ToString()] = Table.Measurements.ToString();
+                                group[_GroupsColumns._GroupChildCount.ToString()] = 1;
                                 // The workspace id is cut out of the error text after the first
                                 // parenthesis, with the length of a newly created id, so the id
                                 // format and the error wording are both assumed.
                                 var workspaceId = error.Substring(error.IndexOf("(") + 1, DBHelper.CreateNewId().Length);
-                                group[_GroupsColumns.WorkspaceId.ToString()] = workspaceId;
-                                var workspaceRow = ViewModel.Tables[Table.SubWorkspace.ToString()].Rows.OfType<DataRow>().
-                                    FirstOrDefault(x => Convert.ToString(x[_SubWorkspaceColumns.ModelId.ToString()]) == workspaceId && Convert.ToString(x[_SubWorkspaceColumns.FilterType.ToString()]) == Table.Measurements.ToString());
+                                group[_GroupsColumns._WorkspaceId.ToString()] = workspaceId;
+                                var workspaceRow = ViewModel.Tables[Table._SubWorkspace.ToString()].Rows.OfType<DataRow>().
+                                    FirstOrDefault(x => Convert.ToString(x[_SubWorkspaceColumns._ModelId.ToString()]) == workspaceId && Convert.ToString(x[_SubWorkspaceColumns._NameOfBaseTable.ToString()]) == Table.Measurements.ToString());
                                 if (workspaceRow != null)
                                 {
-                                    var subWorkspaceId = (string)workspaceRow[_SubWorkspaceColumns.SubModelId.ToString()];
-                                    group[_GroupsColumns.GroupId.ToString()] = subWorkspaceId;
-                                    group[_GroupsColumns.Name.ToString()] = subWorkspaceId;
+                                    var subWorkspaceId = (string)workspaceRow[_SubWorkspaceColumns._SubModelId.ToString()];
+                                    group[_GroupsColumns._Id.ToString()] = subWorkspaceId;
+                                    group[_GroupsColumns._Name.ToString()] = subWorkspaceId;
 
-                                    ViewModel.Tables[Table.Groups.ToString()].Rows.Add(group);
+                                    ViewModel.Tables[Table._Groups.ToString()].Rows.Add(group);
                                     AddGroups = true;
                                 }
                             }
@@ -1716,11 +1717,11 @@ namespace ELSAVIO.ProjectBrowser
                         {
                             string aSelectStatement1 = "select rowid, {0} from {1}";
                             string selectColumns = "*";
-                            Table aTable1 = Table.Groups;
+                            Table aTable1 = Table._Groups;
                             using (var dataAdapter = DBH.CreateSqliteDataAdapter(string.Format(aSelectStatement1, selectColumns, aTable1.ToString()), session))
                             {
-                                dataAdapter.Update(ViewModel.Tables[Table.Groups.ToString()]);
-                                dataAdapter.Fill(ViewModel.Tables[Table.Groups.ToString()]);
+                                dataAdapter.Update(ViewModel.Tables[Table._Groups.ToString()]);
+                                dataAdapter.Fill(ViewModel.Tables[Table._Groups.ToString()]);
                             }
 
                         }
@@ -1734,7 +1735,7 @@ namespace ELSAVIO.ProjectBrowser
                 {
                     // For SubWorkspace a failed fill is treated as orphans: sub-workspace rows
                     // whose workspace is missing are deleted from memory and from the database.
-                    if (!string.Equals(t, Table.SubWorkspace.ToString()))
+                    if (!string.Equals(t, Table._SubWorkspace.ToString()))
                         Logger.Error($"Exception while filling table '{t}'.", e);
                     else
                     {
@@ -1778,7 +1779,7 @@ namespace ELSAVIO.ProjectBrowser
                 return;
             var addedWorkspaceNameColumn = new DataTable(aDataTableName);
             var destinationModel = ViewModel.Tables[aDataTableName];
-            var cmd = $"select {ColumnsCommonlyUsed.Id}, {aDataColumnName} from {aDataTableName}";
+            var cmd = $"select {ColumnsCommonlyUsed._Id}, {aDataColumnName} from {aDataTableName}";
             using (var conn = DBH.NewSqliteConnection(DatabaseMaster))
             using (var adapter = DBH.CreateSqliteDataAdapterBase(cmd, conn, (string)null))
             {
@@ -1791,7 +1792,7 @@ namespace ELSAVIO.ProjectBrowser
 
         void CleanupTableSubWorkspace(SQLiteConnection aSession, SQLiteDataAdapter aSubworkspaceTableDataAdapter, List<string> aListOfDanglingSubWorkspaceWorkspaceIds)
         {
-            var subworkspaceTable = ViewModel.Tables[Table.SubWorkspace.ToString()];
+            var subworkspaceTable = ViewModel.Tables[Table._SubWorkspace.ToString()];
             subworkspaceTable.Rows.OfType<DataRow>().Where(x => aListOfDanglingSubWorkspaceWorkspaceIds.Contains(x.ColumnValueForeignKey())).ToList().ForEach(x => x.Delete());
 
             using (var transaction = aSession.BeginTransaction())
@@ -1801,7 +1802,7 @@ namespace ELSAVIO.ProjectBrowser
             }
             subworkspaceTable.AcceptChanges();
 
-            ProjectBrowserForm.Component.Manager.WorkingProject.SetDirty(netProjectWatcherStatus.kIsDirty);
+            ProjectBrowserForm.Component.Manager.WorkingProject.SetDirty(netProjectWatcherStatus.CHANGED);
         }
         
 
@@ -1813,13 +1814,13 @@ namespace ELSAVIO.ProjectBrowser
         private static string PrepareTableGeomtriesSelectStatement(string aSelectStmt)
         {
             var replaceDictionary = new Dictionary<string, string>();
-            replaceDictionary.Add(GeometriesColumns.Points.ToString(), Table.Nodes.ToString());
-            replaceDictionary.Add(GeometriesColumns.Splines.ToString(),Table.Splines.ToString());
-            replaceDictionary.Add(GeometriesColumns.ODSPoints.ToString(), Table.ODSPoints.ToString());
-            replaceDictionary.Add(GeometriesColumns.Normals.ToString(), Table.Normals.ToString());
+            replaceDictionary.Add(GeometriesColumns._Points.ToString(), Table.Nodes.ToString());
+            replaceDictionary.Add(GeometriesColumns._Splines.ToString(),Table.Splines.ToString());
+            replaceDictionary.Add(GeometriesColumns._ODSPoints.ToString(), Table.ODSPoints.ToString());
+            replaceDictionary.Add(GeometriesColumns._Normals.ToString(), Table.Normals.ToString());
 
             var alias = "g";
-            var rBase = $"(select count(*) from [{{0}}] where {ComponentsColumns.ParentId} = {alias}.{GeometriesColumns.Id}) as {{1}}";
+            var rBase = $"(select count(*) from [{{0}}] where {ComponentsColumns._ParentId} = {alias}.{GeometriesColumns._Id}) as {{1}}";
             var replaceWith = $"{Table.Geometries} {alias}";
             var selectStmt = aSelectStmt.Replace(Table.Geometries.ToString(), replaceWith);
             foreach (var kvPairReplace in replaceDictionary)
@@ -1846,10 +1847,10 @@ namespace ELSAVIO.ProjectBrowser
                 for (var ix = aDataTable.Columns.Count - 1; ix >= 0; ix--)
                 {
                     var column = aDataTable.Columns[ix];
-                    if (column.ColumnName == ColumnsCommonlyUsed.DatabaseId.ToString()
-                        || column.ColumnName == ColumnsCommonlyUsed.RowId.ToString()
-                        || column.ColumnName == MeasurementsColumns.TargetProjectName.ToString()
-                        || column.ColumnName == MeasurementsColumns.WorkspaceName.ToString())
+                    if (column.ColumnName == ColumnsCommonlyUsed.dbid.ToString()
+                        || column.ColumnName == ColumnsCommonlyUsed.rowid.ToString()
+                        || column.ColumnName == MeasurementsColumns._TargetProjectName.ToString()
+                        || column.ColumnName == MeasurementsColumns.Workspace.ToString())
                     {
                         continue;
                     }
@@ -2005,20 +2006,20 @@ namespace ELSAVIO.ProjectBrowser
         {
             var updateCommand = new SQLiteCommand(session);
             var parameterFlags = updateCommand.Parameters.Add("@Flags", DbType.Int64);
-            parameterFlags.SourceColumn = ColumnsCommonlyUsed.Flags.ToString();
+            parameterFlags.SourceColumn = ColumnsCommonlyUsed._Flags.ToString();
             var parameterId = updateCommand.Parameters.Add("@Id", DbType.String);
-            parameterId.SourceColumn = ColumnsCommonlyUsed.Id.ToString();
+            parameterId.SourceColumn = ColumnsCommonlyUsed._Id.ToString();
             var flagsToFilter = 54043195528453152L;
 
             if (Equals(aDataTable.TableName, Table.Workspaces.ToString()))
             {
-                updateCommand.CommandText = $"update [{aDataTable.TableName}] set {ColumnsCommonlyUsed.Flags} = ifnull(@Flags & {flagsToFilter}, 0), {ColumnsCommonlyUsed.GroupBy} = @GroupBy where {ColumnsCommonlyUsed.Id} = @Id";
+                updateCommand.CommandText = $"update [{aDataTable.TableName}] set {ColumnsCommonlyUsed._Flags} = ifnull(@Flags & {flagsToFilter}, 0), {ColumnsCommonlyUsed._GroupBy} = @GroupBy where {ColumnsCommonlyUsed._Id} = @Id";
                 var parameterGroupBy = updateCommand.Parameters.Add("@GroupBy", DbType.Int64);
-                parameterGroupBy.SourceColumn = ColumnsCommonlyUsed.GroupBy.ToString();
+                parameterGroupBy.SourceColumn = ColumnsCommonlyUsed._GroupBy.ToString();
             }
             else
             {
-                updateCommand.CommandText = $"update [{aDataTable.TableName}] set {ColumnsCommonlyUsed.Flags} = ifnull(@Flags & {flagsToFilter}, 0) where {ColumnsCommonlyUsed.Id} = @Id";
+                updateCommand.CommandText = $"update [{aDataTable.TableName}] set {ColumnsCommonlyUsed._Flags} = ifnull(@Flags & {flagsToFilter}, 0) where {ColumnsCommonlyUsed._Id} = @Id";
             }
             aDataAdapter.UpdateCommand = updateCommand;
             aDataAdapter.ContinueUpdateOnError = true;
@@ -2056,14 +2057,14 @@ namespace ELSAVIO.ProjectBrowser
                         var listOfIds = conn.Query<string>(commandStr1).ToList();
                         var abc = dataTable.Rows.OfType<DataRow>().Where(x => !listOfIds.Contains(x.ColumnValuePrimaryKey()) && x.IsMaster()).ToList();
                         abc.ForEach(x => x.DeletedSet());
-                        ProjectBrowserForm.Instance.ToReferenceDatabaseDataRows(abc.ToArray(), callerName: "UpdateOneTableWithDatabaseValues");
+                        ProjectBrowserForm.Instance.ToReferenceDatabaseDataRows(abc.ToArray(), callerMemberName: "UpdateOneTableWithDatabaseValues");
                         abc.ForEach(x => x.Delete());
                         dataTable.AcceptChanges();
                     }
                     // prevent adding of SubWorkspaces for just removed measurements
-                    if (ViewModel.Tables.Contains(Table.SubWorkspace.ToString()))
+                    if (ViewModel.Tables.Contains(Table._SubWorkspace.ToString()))
                     {
-                        foreach (DataRow row in ViewModel.Tables[Table.SubWorkspace.ToString()].Rows)
+                        foreach (DataRow row in ViewModel.Tables[Table._SubWorkspace.ToString()].Rows)
                         {
                             row.VisibleIfCanHaveChildrenAndHasChildren(false);
                         }
@@ -2101,12 +2102,12 @@ namespace ELSAVIO.ProjectBrowser
 
                 var pl = new Dictionary<eControlType, string>
                     {
-                        {eControlType.MultiCharts, "mp_soa_ui_multicharts.application"},
-                        {eControlType.Chart, "mp_soa_ui_chart.application"},
-                        {eControlType.Waterfall, "mp_soa_ui_waterfall.application"},
-                        {eControlType.WaterfallOrderCuts, "mp_soa_ui_waterfall.application"},
-                        {eControlType.Animation, "mp_soa_ui_animation.application"},
-                        {eControlType.GpsViewer, "mp_soa_ui_gpsviewer.application"},
+                        {eControlType.eMultiCharts, "mp_soa_ui_multicharts.application"},
+                        {eControlType.eChart, "mp_soa_ui_chart.application"},
+                        {eControlType.eWaterfall, "mp_soa_ui_waterfall.application"},
+                        {eControlType.eWaterfall, "mp_soa_ui_waterfall.application"},
+                        {eControlType.eAnimation, "mp_soa_ui_animation.application"},
+                        {eControlType.eGPSViewer, "mp_soa_ui_gpsviewer.application"},
                     };
 
                 var arrList = new List<string>();
@@ -2120,14 +2121,14 @@ namespace ELSAVIO.ProjectBrowser
                 if (controls.Count <= 0)
                 {
                     var key = "mp_soa_ui_multicharts.application";
-                    var desiredType = eControlType.MultiCharts;
+                    var desiredType = eControlType.eMultiCharts;
                     if (desiredTypes.Count > 0)
                     {
                         desiredType = desiredTypes[0];
                         key = pl[desiredType];
                     }
                     component.Manager.Mainframe.PageCreatedEvent.ComponentProgId = key;
-                    component.Manager.Mainframe.AddPage(mgr: component.Manager, tabControlIndex: 1, tabPageIndex: 1, input: key.ToLower(), control: desiredType);
+                    component.Manager.Mainframe.AddPage(manager: component.Manager, iRows: 1, iColumns: 1, progId: key.ToLower(), ctrlType: desiredType);
                 }
                 else
                 {
@@ -2159,9 +2160,9 @@ namespace ELSAVIO.ProjectBrowser
 
                 object mEventParam = new CEventParameter();
                 object param2 = new CEventParameter();
-                ((dynamic)mEventParam).Type = netEventParameterType.kString;
+                ((dynamic)mEventParam).Type = netEventParameterType.EVENT_STRING;
                 ((dynamic)mEventParam).Value = "SelectView";
-                component.Manager.SendEvent("mpnetanalyser.application", ManagerEvent.ServiceSelect, ref mEventParam, ref param2, ref param2, ref param2, ref param2, ref param2, ref param2, ref param2, ref param2, ref param2);
+                component.Manager.SendEvent("mpnetanalyser.application", ManagerEvent.MM_EVENT_SERVICE_SELECT, ref mEventParam, ref param2, ref param2, ref param2, ref param2, ref param2, ref param2, ref param2, ref param2, ref param2);
             }
             catch (Exception e)
             {
@@ -2187,7 +2188,7 @@ namespace ELSAVIO.ProjectBrowser
                 switch (desiredType)
                 {
 
-                    case eControlType.Chart:
+                    case eControlType.eChart:
                         if (ProjectBrowserForm.TagSelectedTree != TabPagePanel.Workspaces)
                             return;
 
@@ -2209,7 +2210,7 @@ namespace ELSAVIO.ProjectBrowser
                         }
                         break;
 
-                    case eControlType.Animation:
+                    case eControlType.eAnimation:
 
                         switch (ProjectBrowserForm.TagSelectedTree)
                         {
@@ -2217,8 +2218,8 @@ namespace ELSAVIO.ProjectBrowser
                             case TabPagePanel.Model:
 
                                 var dr = (DataRow)aList[0];
-                                var mediaFilePath = Convert.ToString(dr[GeometriesColumns.Id.ToString()]);
-                                var mainFilePath = Convert.ToString(dr[GeometriesColumns.Filename.ToString()]);
+                                var mediaFilePath = Convert.ToString(dr[GeometriesColumns._Id.ToString()]);
+                                var mainFilePath = Convert.ToString(dr[GeometriesColumns._Filename.ToString()]);
 
                                 if (!component.Manager.ShowGeometriesInMainframeViewer(mediaFilePath, mainFilePath))
                                     Logger.Warn("Geometry could not be shown in Animation MainframeViewer");
@@ -2237,7 +2238,7 @@ namespace ELSAVIO.ProjectBrowser
                                     var rComponent = string.Empty;
                                     if (pelsaVio.QueriesForModes.GetModeInformation(r, ref rComponent, ref dbName))
                                         listAnimationsFromId.Add(rComponent);
-                                    geomId = Convert.ToString(r[ModesColumns.WorkspaceId.ToString()]);
+                                    geomId = Convert.ToString(r[ModesColumns._WorkspaceId.ToString()]);
                                 }
 
                                 if (!component.Manager.ShowModesInMainframeViewer(listAnimationsFromId, geomId, dbName))
@@ -2325,8 +2326,8 @@ namespace ELSAVIO.ProjectBrowser
                             // Animation for geometry model selected
                             case TabPagePanel.Model:
                                 var dr = (DataRow)e.List[0];
-                                var mediaFile = Convert.ToString(dr[GeometriesColumns.Id.ToString()]);
-                                var mainFile = Convert.ToString(dr[GeometriesColumns.Filename.ToString()]);
+                                var mediaFile = Convert.ToString(dr[GeometriesColumns._Id.ToString()]);
+                                var mainFile = Convert.ToString(dr[GeometriesColumns._Filename.ToString()]);
 
                                 Viewers.ShowGeometry(component.Manager, mediaFile, mainFile);
                                 break;
@@ -2342,7 +2343,7 @@ namespace ELSAVIO.ProjectBrowser
                                     var rComponent = string.Empty;
                                     if (pelsaVio.QueriesForModes.GetModeInformation(r, ref rComponent, ref dbName))
                                         listAnimationsFromId.Add(rComponent);
-                                    geomId = Convert.ToString(r[ModesColumns.WorkspaceId.ToString()]);
+                                    geomId = Convert.ToString(r[ModesColumns._WorkspaceId.ToString()]);
                                 }
                                 Viewers.ShowMode(component.Manager, listAnimationsFromId, geomId, dbName);
                                 break;
@@ -2352,14 +2353,14 @@ namespace ELSAVIO.ProjectBrowser
                     case "mp_soa_ui_gpsviewer.application":
 
                         CNetSqLiteCollection componentIds3 = null;
-                        var channelType = ChannelType.Undefined;
+                        var channelType = ChannelType.Unknown;
 
                         // Outside Workspaces, only the first row is shown as a GPS track.
                         if (ProjectBrowserForm.TagSelectedTree != TabPagePanel.Workspaces)
                         {
                             var adr = (DataRow)e.List[0];
-                            var idCurr = Convert.ToString(adr[GPSTracksColumns.Id.ToString()]);
-                            var dbPath = DBH.GetProjectPathForWorkspaceId(Convert.ToString(adr[GPSTracksColumns.WorkspaceId.ToString()]));
+                            var idCurr = Convert.ToString(adr[GPSTracksColumns._Id.ToString()]);
+                            var dbPath = DBH.GetProjectPathForWorkspaceId(Convert.ToString(adr[GPSTracksColumns._WorkspaceId.ToString()]));
                             Viewers.RedrawGpsTrack(component.Manager, dbPath, idCurr);
                         }
                         else
@@ -2381,12 +2382,12 @@ namespace ELSAVIO.ProjectBrowser
                                     // GPS tracks selected
                                     case "GPSTracks":
                                         componentIds3 = new CNetSqLiteCollection();
-                                        channelType = ChannelType.GpsTrack;
+                                        channelType = ChannelType.GPSTrack;
 
                                         foreach (DataRow dr in e.List)
                                         {
-                                            var id = Convert.ToString(dr[GPSTracksColumns.Id.ToString()]);
-                                            var dbasePath = DBH.GetProjectPathForWorkspaceId(Convert.ToString(dr[GPSTracksColumns.WorkspaceId.ToString()]));
+                                            var id = Convert.ToString(dr[GPSTracksColumns._Id.ToString()]);
+                                            var dbasePath = DBH.GetProjectPathForWorkspaceId(Convert.ToString(dr[GPSTracksColumns._WorkspaceId.ToString()]));
                                             if (!String.IsNullOrEmpty(id) && !String.IsNullOrEmpty(dbasePath))
                                                 componentIds3.Add(Convert.ToString(dbasePath), Convert.ToString(id));
                                         }
@@ -2430,10 +2431,10 @@ namespace ELSAVIO.ProjectBrowser
                     if (r.Table.TableName != Table.RecorderChannels.ToString())
                         continue;
 
-                    var refFile = Convert.ToString(r[RecorderChannelsColumns.RecorderId.ToString()]);
+                    var refFile = Convert.ToString(r[RecorderChannelsColumns._RecorderId.ToString()]);
                     DBH.GetRecorderFilename(DBH.GetDatabaseFilenameFromReferenceDB(), refFile);
 
-                    recorderPath = Convert.ToString(r[RecorderChannelsColumns.RecorderChannelId.ToString()]);
+                    recorderPath = Convert.ToString(r[RecorderChannelsColumns._Id.ToString()]);
                     if (!String.IsNullOrEmpty(recorderPath) && !String.IsNullOrEmpty(dbName))
                         fileToFilePathList.Add(Convert.ToString(dbName), Convert.ToString(recorderPath));
                 }

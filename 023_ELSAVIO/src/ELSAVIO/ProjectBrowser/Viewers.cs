@@ -270,10 +270,10 @@ namespace ELSAVIO.ProjectBrowser
             try
             {
                 // One String-typed parameter fills every unused argument slot of OnEvent.
-                object object0 = new mpNetDispatch.CEventParameter { Type = netEventParameterType.EventParameterType_String };
+                object object0 = new mpNetDispatch.CEventParameter { Type = netEventParameterType.EVENT_STRING };
 
                 mpNetDispatch.CEventParameter eventParamExtra = new mpNetDispatch.CEventParameter();
-                eventParamExtra.Type = netEventParameterType.EventParameterType_Long;
+                eventParamExtra.Type = netEventParameterType.EVENT_LONG;
 
                 // The Long parameter is boxed into an object so it can be passed by ref; its Value
                 // is read afterwards through the original reference.
@@ -287,7 +287,7 @@ namespace ELSAVIO.ProjectBrowser
                 }
 
                 cComponent.OnEvent(
-                    ManagerEvent.Component_ReturnUsage,
+                    ManagerEvent.MM_EVENT_COMPONENT_RETURN_USAGE,
                     ref eventParameterUnready,
                     ref object0,
                     ref object0,

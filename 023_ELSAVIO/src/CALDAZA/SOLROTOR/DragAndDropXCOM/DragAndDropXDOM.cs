@@ -64,13 +64,13 @@ namespace CALDAZA.SOLROTOR.DragAndDropXCOM
                 .ToDictionary(x => x.filename, x => x.items);
         }
 
-        internal string AttributeValue(Enums.Attribute anAttribute)
+        internal string AttributeValue(ELSAVIO.ProjectBrowser.Enums.Attribute anAttribute)
         {
             var attribute = default(XAttribute);
 
             // An undefined enum value or an element with no attributes yields null, the same as an
             // attribute that is absent.
-            if (Enum.IsDefined(typeof(Enums.Attribute), anAttribute) && XElement_.HasAttributes)
+            if (Enum.IsDefined(typeof(ELSAVIO.ProjectBrowser.Enums.Attribute), anAttribute) && XElement_.HasAttributes)
             {
                 attribute = XElement_.Attribute(anAttribute.ToString());
             }
@@ -80,7 +80,7 @@ namespace CALDAZA.SOLROTOR.DragAndDropXCOM
 
         public string SharedMemoryName()
         {
-            return AttributeValue(Enums.Attribute.SharedMemoryName);
+            return AttributeValue(ELSAVIO.ProjectBrowser.Enums.Attribute.SharedMemoryName);
         }
 
         public IList<string> Types()

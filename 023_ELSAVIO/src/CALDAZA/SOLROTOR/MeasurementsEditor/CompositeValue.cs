@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using ELSAVIO.ProjectBrowser;
 using System.Data;
 using System.Drawing;
 using System.Linq;
@@ -10,7 +11,6 @@ using static CALDAZA.SOLROTOR.MeasurementsEditor.MeasurementsEditorForm.ColProp;
 using ELSAVIO.Common.Database;
 using System.Data.SQLite;
 using ELSAVIO.ProjectBrowser.Enums;
-using Instance = ELSAVIO.ProjectBrowser.Instance.Instance;
 
 namespace CALDAZA.SOLROTOR.MeasurementsEditor
 {
@@ -94,7 +94,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                     {
                         var dataRows = aMeasurementsDataTable.Rows.OfType<DataRow>().ToList(); // all data-rows are to be modified to the composite value!!!
                         string[] measPartsSeparators = { MeasNameSeparators[0], CompositeSeparators[0] };
-                        if (String.Equals(MeasurementsColumns.MeasName.ToString(), compPart))
+                        if (String.Equals(MeasurementsColumns._Name.ToString(), compPart))
                             SplitMeasName(JoinMeasName(DictionaryCompositeParts[compPart]), measPartsSeparators);
                         else
                             Split(Join(DictionaryCompositeParts[compPart]));
@@ -108,7 +108,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                             foreach (var kvp in DictionaryCompositeParts)
                             {
                                 var test = Convert.ToString(dr[kvp.Key]);
-                                var compStrsArr = String.Equals(MeasurementsColumns.MeasName.ToString(), kvp.Key) 
+                                var compStrsArr = String.Equals(MeasurementsColumns._Name.ToString(), kvp.Key) 
                                     ? SplitMeasName(test, measPartsSeparators).ToArray()
                                     : test.Split(CompositeSeparator[0]);
                                 if (compStrsArr.Length == kvp.Value.Count)
@@ -155,14 +155,14 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                         }
 
                         var val = String.Empty;
-                        if (String.Equals(MeasurementsColumns.MeasName.ToString(), compPart))
+                        if (String.Equals(MeasurementsColumns._Name.ToString(), compPart))
                             val = JoinMeasName(kvp.Value);
                         else
                             val = Join(kvp.Value);
 
                         // update the data-row
                         var dr = aMeasurementsDataTable.Rows.OfType<DataRow>()
-                            .Where(x => (String)x[MeasurementsColumns.Name.ToString()] == kvp.Key)
+                            .Where(x => (String)x[MeasurementsColumns._Name.ToString()] == kvp.Key)
                             .First();
                         // Writes only changed values, so unchanged rows are not marked as
                         // modified. First() needs a row whose Name equals the key.
@@ -183,7 +183,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
             public static void EditFinishing(CellEditEventArgs e)
             {
                 var mrow = (DataRowView)e.ListViewItem.RowObject;
-                string columnNamePropName = ColProp.PropertyNameToDataBaseName((String)mrow.Row[MeasurementsHeaderColumns.Property.ToString()]);
+                string columnNamePropName = ColProp.PropertyNameToDataBaseName((String)mrow.Row[MeasurementsHeaderColumns._Property.ToString()]);
                 if (String.IsNullOrEmpty(columnNamePropName) || !DictionaryCompositeParts.ContainsKey(columnNamePropName))
                     return;
 
@@ -196,7 +196,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                 }
 
                 var currentValue = Join(columnNamePropName);
-                var newValue = columnNamePropName == MeasurementsColumns.MeasName.ToString() ? JoinMeasName(compParts) : Join(compParts);
+                var newValue = columnNamePropName == MeasurementsColumns._Name.ToString() ? JoinMeasName(compParts) : Join(compParts);
                 // An unchanged joined value cancels the edit, so the column is not flagged for
                 // UpdateDataRows.
                 e.Cancel = currentValue == newValue;
@@ -250,7 +250,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                     return;
                 DictionaryCompositePartsModified[aColumnName] = false;
                 var isNumbers = true;
-                if (MeasurementsColumns.MeasName.ToString() == aColumnName)
+                if (MeasurementsColumns._Name.ToString() == aColumnName)
                 {
                     if (!DictionaryAllCompositeParts.ContainsKey(aColumnName))
                         DictionaryAllCompositeParts.Add(aColumnName, new Dictionary<string, List<string>>());
@@ -260,7 +260,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                     // same order.
                     var dict = MeasurementsEditorDB
                         .MeasurementsDataTable.Rows.OfType<DataRow>()
-                        .ToDictionary(x => (String)x[MeasurementsColumns.Name.ToString()],
+                        .ToDictionary(x => (String)x[MeasurementsColumns._Name.ToString()],
                         y => SplitMeasName((String)y[aColumnName]));
                     if (dict.Count > 0)
                     {
@@ -290,7 +290,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
 
                 if (isNumbers) // !isNames
                     DictionaryAllCompositeParts[aColumnName] = MeasurementsEditorDB.MeasurementsDataTable.Rows.OfType<DataRow>()
-                        .ToDictionary(x => (String)x[MeasurementsColumns.Name.ToString()],
+                        .ToDictionary(x => (String)x[MeasurementsColumns._Name.ToString()],
                         y => Split((String)y[aColumnName]));
 
                 // Needs at least one data row, since Max throws on an empty sequence.
@@ -375,7 +375,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
             private static String Join(String aColumnName)
             {
                 var ret = String.Empty;
-                if (aColumnName == MeasurementsColumns.MeasName.ToString())
+                if (aColumnName == MeasurementsColumns._Name.ToString())
                     ret = JoinMeasName(aColumnName);
                 // Falls back to CompositeSeparator when the MeasName join yields nothing, and
                 // always does so for other columns.

@@ -189,7 +189,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
 
 			// In the shown code this is never reached, because every item that gets the handler
 			// has a Configuration entry.
-			SOA.Common.Logging.Logger.Warn($"ContextMenuItem '{contextMenuItem}' not implemented.");
+			ELSAVIO.Common.Logging.Logger.Warn($"ContextMenuItem '{contextMenuItem}' not implemented.");
 		}
 	}
 }

@@ -40,20 +40,20 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
 				false,      // for single measurement
 				new Dictionary<string, string>()
 				{
-					{ Table.Measurements.ToString(),     $"select * from {Table.Measurements} where {MeasurementsColumns.MeasurementID} = {{0}}" },
-					{ Table.RecorderChannels.ToString(), $"select * from {Table.RecorderChannels} where {RecorderChannelsColumns.ID} = {{0}}" },
-					{ Table.Workspaces.ToString(),       $"select {WorkspacesColumns.WorkspaceID}, {WorkspacesColumns.Name} from {Table.Workspaces} where {WorkspacesColumns.WorkspaceID} = '{{0}}'" },
-					{ Table.Recorders.ToString(),        $"select {RecordersColumns.SerialNo}, {RecordersColumns.Name} from {Table.Recorders} where {RecordersColumns.SerialNo} = '{{0}}'" },
+					{ Table.Measurements.ToString(),     $"select * from {Table.Measurements} where {MeasurementsColumns._Id} = {{0}}" },
+					{ Table.RecorderChannels.ToString(), $"select * from {Table.RecorderChannels} where {RecorderChannelsColumns._Id} = {{0}}" },
+					{ Table.Workspaces.ToString(),       $"select {WorkspacesColumns._Id}, {WorkspacesColumns._Name} from {Table.Workspaces} where {WorkspacesColumns._Id} = '{{0}}'" },
+					{ Table.Recorders.ToString(),        $"select {RecordersColumns._Id}, {RecordersColumns._Name} from {Table.Recorders} where {RecordersColumns._Id} = '{{0}}'" },
 				}
 			},
 			{
 				true,     // for multiple measurements
 				new Dictionary<string, string>()
 				{
-					{ Table.Measurements.ToString(),     $"select {{0}}, {{1}} from {Table.Measurements} where {MeasurementsColumns.MeasurementID} in {{{{0}}}}" },
-					{ Table.RecorderChannels.ToString(), $"select {{0}}, {{1}} from {Table.RecorderChannels} where {RecorderChannelsColumns.ID} in {{{{0}}}}" },
-					{ Table.Workspaces.ToString(),       $"select {WorkspacesColumns.WorkspaceID}, {WorkspacesColumns.Name} from {Table.Workspaces} where {WorkspacesColumns.WorkspaceID} = '{{0}}'" },
-					{ Table.Recorders.ToString(),        $"select {RecordersColumns.SerialNo}, {RecordersColumns.Name} from {Table.Recorders} where {RecordersColumns.SerialNo} = '{{0}}'" },
+					{ Table.Measurements.ToString(),     $"select {{0}}, {{1}} from {Table.Measurements} where {MeasurementsColumns._Id} in {{{{0}}}}" },
+					{ Table.RecorderChannels.ToString(), $"select {{0}}, {{1}} from {Table.RecorderChannels} where {RecorderChannelsColumns._Id} in {{{{0}}}}" },
+					{ Table.Workspaces.ToString(),       $"select {WorkspacesColumns._Id}, {WorkspacesColumns._Name} from {Table.Workspaces} where {WorkspacesColumns._Id} = '{{0}}'" },
+					{ Table.Recorders.ToString(),        $"select {RecordersColumns._Id}, {RecordersColumns._Name} from {Table.Recorders} where {RecordersColumns._Id} = '{{0}}'" },
 				}
 			},
 		};
@@ -322,9 +322,9 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
 
 			// Measurement-Table CommandText ('select * / addtl. where')
 			string selectStmt = string.Format(SelectStatements[HasManyDataRows][table],
-																				CreateParameterForWhereInOrNotInCondition(
+																				ELSAVIO.Common.DBH.CreateParameterForWhereInOrNotInCondition(
 																					MeasurementsDataTable.Rows.OfType<DataRow>().
-																					Select(x => (string)x[MeasurementsColumns.MeasurementID.ToString()]).
+																					Select(x => (string)x[MeasurementsColumns._Id.ToString()]).
 																					ToList()));
 
 			// Composite values are written into the rows first, so the adapter update below
@@ -446,7 +446,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
 					SelectStatements[true][table] =
 												string.Format(selectStatement,
 															  string.Join(",", columnNames),
-															  ColumnsCommonlyUsed.Name);
+															  ColumnsCommonlyUsed._Name);
 				}
 
 				// Going by the shown code, the schema query is the only use of this connection.
@@ -481,7 +481,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
 					{
 						// create Workspace-Table
 						CreateAndFillTable(entry.Key, string.Format(entry.Value,
-														   DataTables[Table.Measurements.ToString()].Rows[0][MeasurementsColumns.WorkspaceID.ToString()].ToString().Replace("'", "''")));
+														   DataTables[Table.Measurements.ToString()].Rows[0][MeasurementsColumns._WorkspaceId.ToString()].ToString().Replace("'", "''")));
 					}
 				}
 				// create Recorder-Table
@@ -490,14 +490,14 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
 					if (CurrMeasurementsEditorData.Table == Table.RecorderChannels)
 					{
 						// create Recorder-Table
-						CreateAndFillTable(entry.Key, string.Format(entry.Value, DataTables[Table.RecorderChannels.ToString()].Rows[0][RecorderChannelsColumns.RecorderSerialNo.ToString()].ToString().Replace("'", "''")));
+						CreateAndFillTable(entry.Key, string.Format(entry.Value, DataTables[Table.RecorderChannels.ToString()].Rows[0][RecorderChannelsColumns._RecorderSerialNo.ToString()].ToString().Replace("'", "''")));
 					}
 				}
 				else
 				{
 					// create Measurements-/Recorderchannels-Table
 					CreateAndFillTable(entry.Key, string.Format(entry.Value,
-																CreateParameterForWhereInOrNotInCondition(CurrMeasurementsEditorData.ListOfIds)));
+																ELSAVIO.Common.DBH.CreateParameterForWhereInOrNotInCondition(CurrMeasurementsEditorData.ListOfIds)));
 				}
 			}
 
@@ -585,19 +585,19 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
 				if (aYRealArrayBlob != null)
 				{
 					// update Measurements-Table cell with the 'new' value
-					row[MeasurementsColumns.YRealArray.ToString()] = aYRealArrayBlob;
+					row[MeasurementsColumns._YRealArray.ToString()] = aYRealArrayBlob;
 				}
 				if (aYImagArrayBlob != null)
 				{
 					// update Measurements-Table cell with the 'new' value
-					row[MeasurementsColumns.YImagArray.ToString()] = aYImagArrayBlob;
+					row[MeasurementsColumns._YImagArray.ToString()] = aYImagArrayBlob;
 				}
 				if (aXArrayBlob != null)
 				{
 					// update Measurements-Table cell with the 'new' value
-					row[MeasurementsColumns.XArray.ToString()] = aXArrayBlob;
+					row[MeasurementsColumns._XArray.ToString()] = aXArrayBlob;
 					// XAxisType is written only together with XArray.
-					row[MeasurementsColumns.XAxisType.ToString()] = aXAxisType;
+					row[MeasurementsColumns._XAxisType.ToString()] = aXAxisType;
 				}
 			}
 			catch (Exception ex)
@@ -611,8 +611,8 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
 		/// </summary>
 		public void UpdateMeasurementsDataTable(byte[] aParametersBlob, string aMeasurementId = null)
 		{
-			string idColumnName = MeasurementsColumns.MeasurementID.ToString();
-			string parametersColumnName = MeasurementsColumns.Parameters.ToString();
+			string idColumnName = MeasurementsColumns._Id.ToString();
+			string parametersColumnName = MeasurementsColumns._Parameters.ToString();
 
 			try
 			{
@@ -676,7 +676,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
 			if (HasSingleDataRow)
 			{
 				// it is a single measurement -> exactly 1 row expected
-				return ((int)MeasurementsDataTable.Rows.OfType<DataRow>().First()[MeasurementsColumns.XAxisType.ToString()] == aXAxisType);
+				return ((int)MeasurementsDataTable.Rows.OfType<DataRow>().First()[MeasurementsColumns._XAxisType.ToString()] == aXAxisType);
 			}
 
 			return false;
@@ -691,7 +691,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
 		public long XAxisType()
 		{
 			// we assume it is a single measurement -> exactly 1 row
-			return ((int)MeasurementsDataTable.Rows.OfType<DataRow>().First()[MeasurementsColumns.XAxisType.ToString()]);
+			return ((int)MeasurementsDataTable.Rows.OfType<DataRow>().First()[MeasurementsColumns._XAxisType.ToString()]);
 		}
 
 		/// <summary>
@@ -703,17 +703,17 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
 			// Parent Name
 			string parentName = WorkspacesDataTable.
 								Rows.OfType<DataRow>().
-								Select(x => (string)x[nameof(WorkspacesColumns.Name)]).
+								Select(x => (string)x[nameof(WorkspacesColumns._Name)]).
 								First().ToString();
 
 			// The main name in the caption comes from the row for the first ID in ListOfIds. If no
 			// row has that ID, First throws.
 			var row = MeasurementsDataTable.
 							Rows.OfType<DataRow>().
-							Where(x => Equals((string)x[MeasurementsColumns.MeasurementID.ToString()],
+							Where(x => Equals((string)x[MeasurementsColumns._Id.ToString()],
 												CurrMeasurementsEditorData.ListOfIds.First())).
 							First();
-			string singleName = row[MeasurementsColumns.Name.ToString()].ToString();
+			string singleName = row[MeasurementsColumns._Name.ToString()].ToString();
 
 			// '{' and '}' must be replaced, otherwise this ti{}t{}le may be processed wrongly!
 			parentName = Regex.Replace(parentName, "({|})", "$1$1");
@@ -738,9 +738,9 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
 													mid,
 													MeasurementsDataTable.
 															Rows.OfType<DataRow>().
-															Where(x => Equals(x[MeasurementsColumns.MeasurementID.ToString()],
+															Where(x => Equals(x[MeasurementsColumns._Id.ToString()],
 																				CurrMeasurementsEditorData.ListOfIds.Last())).
-															First()[MeasurementsColumns.Name.ToString()]
+															First()[MeasurementsColumns._Name.ToString()]
 													));
 			}
 			else

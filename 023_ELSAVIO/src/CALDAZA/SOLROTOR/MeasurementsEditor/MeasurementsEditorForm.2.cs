@@ -66,7 +66,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                 DataTableMeasurementsMetaData.Clear();
                 // A duplicate Id makes ToDictionary throw. The catch then leaves the metadata
                 // table empty while the header is already filled.
-                var parametersPerMeasurementId = MeasurementsEditorDB.MeasurementsDataTable.Rows.OfType<DataRow>().ToDictionary(x => (string)x[nameof(MeasurementsColumns.Id)], y => (byte[])y[nameof(MeasurementsColumns.MeasurementParameters)]);
+                var parametersPerMeasurementId = MeasurementsEditorDB.MeasurementsDataTable.Rows.OfType<DataRow>().ToDictionary(x => (string)x[nameof(MeasurementsColumns._Id)], y => (byte[])y[nameof(MeasurementsColumns._Parameters)]);
                 var metaDataKeysAndValues = new Dictionary<string, Dictionary<string, bool>>();
                 bool multipleValuesFoundInParentProcess = false;
                 var aListOfMultipleValueKeys = new List<string>();
@@ -379,15 +379,15 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                 //## update parameter blob
                 if (IsMeasurementsMetaDataModified)
                 {
-                    var keysAndValuesCurrent = DataTableMeasurementsMetaData.Rows.OfType<DataRow>().ToDictionary(x => (string)x[nameof(MeasurementsMetaDataColumns.Name)], x => (string)x[nameof(MeasurementsMetaDataColumns.Value)]);
+                    var keysAndValuesCurrent = DataTableMeasurementsMetaData.Rows.OfType<DataRow>().ToDictionary(x => (string)x[nameof(MeasurementsMetaDataColumns._Name)], x => (string)x[nameof(MeasurementsMetaDataColumns._Value)]);
                     // Rows still showing the multiple-values marker must not overwrite the
                     // differing stored values, so they force one blob per measurement below.
-                    var valuesMultiple = DataTableMeasurementsMetaData.Rows.OfType<DataRow>().Where(x => (string)x[nameof(MeasurementsMetaDataColumns.Value)] == CompositeValue.MultipleValues).ToDictionary(x => (string)x[nameof(MeasurementsMetaDataColumns.Name)], x => (string)x[nameof(MeasurementsMetaDataColumns.Value)]);
+                    var valuesMultiple = DataTableMeasurementsMetaData.Rows.OfType<DataRow>().Where(x => (string)x[nameof(MeasurementsMetaDataColumns._Value)] == CompositeValue.MultipleValues).ToDictionary(x => (string)x[nameof(MeasurementsMetaDataColumns._Name)], x => (string)x[nameof(MeasurementsMetaDataColumns._Value)]);
                     if (valuesMultiple.Any()) // changed to multiple values
                     {
                         foreach (DataRow dataRow in MeasurementsEditorDB.MeasurementsDataTable.Rows)
                         {
-                            var measId = (string)dataRow[nameof(MeasurementsColumns.Id)];
+                            var measId = (string)dataRow[nameof(MeasurementsColumns._Id)];
                             // Starts from the edited rows. Each marker row then takes this
                             // measurement's own stored value, or is dropped if it never had the
                             // key. Example: rows {gain:2, mode:multiple}, A had mode=x, B had

@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using BrightIdeasSoftware;
 using CALDAZA.SOLROTOR.CommonAnalyzer;
 using CALDAZA.SOLROTOR.Common.IPCM.Data;
-using CALDAZA.SOLROTOR.Database.Service;
 using ELSAVIO.Common.Database;
 using ELSAVIO.Common.Enums;
 using ELSAVIO.Common.Logging;
@@ -58,9 +57,9 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                 // Pasting into amplitude/phase recalculates real/imag, and pasting into real/imag
                 // recalculates amplitude/phase. Other columns need no follow-up.
                 Action<MeasurementsData> OnNew = OnNewDoNothing;
-                if (dataSetColumnType == MeasurementsDataColumns.Amplitude || dataSetColumnType == MeasurementsDataColumns.Phase)
+                if (dataSetColumnType == MeasurementsDataColumns._Amplitude || dataSetColumnType == MeasurementsDataColumns._Phase)
                     OnNew = OnNewAmplitudeOrPhaseValue;
-                else if (dataSetColumnType == MeasurementsDataColumns.YReal || dataSetColumnType == MeasurementsDataColumns.YImag)
+                else if (dataSetColumnType == MeasurementsDataColumns._YRealArray || dataSetColumnType == MeasurementsDataColumns._YImagArray)
                     OnNew = OnNewYRealOrYImagValue;
                 PropertyInfo pi = typeof (MeasurementsData).GetProperty(dataSetColumnName);
                 // If no property of MeasurementsData has the column's enum name, nothing is
@@ -104,7 +103,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                             // line leaves its row unchanged.
                             if (double.TryParse(parts[0], NumberStyles.Float, ci, out newValue))
                             {
-                                if (dataSetColumnType == MeasurementsDataColumns.XArray)
+                                if (dataSetColumnType == MeasurementsDataColumns._XArray)
                                 {
                                     MeasurementsData md1 = pasteSet[i];
                                     // Only the first XArray change asks to switch the axis type.
@@ -124,7 +123,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                                             // property names have no underscores, hence the
                                             // Replace; a missing row makes First throw, and the
                                             // row is logged.
-                                            DataTableMeasurementsHeader.Rows.OfType<DataRow>().Where(x => (string) x[MeasurementsHeaderColumns.PropertyName.ToString()] == MeasurementsColumns.XAxisType.ToString().Replace("_", string.Empty)).First()[MeasurementsHeaderColumns.Value.ToString()] = ELSAVIO.Common.Enums.EnumTranslate.AxisTypeMapping[1104];
+                                            DataTableMeasurementsHeader.Rows.OfType<DataRow>().Where(x => (string) x[MeasurementsHeaderColumns._Property.ToString()] == MeasurementsColumns._XAxisType.ToString().Replace("_", string.Empty)).First()[MeasurementsHeaderColumns._Value.ToString()] = ELSAVIO.Common.Enums.EnumTranslate.AxisTypeMapping[1104];
                                         }
                                         else
                                             md1._XArray = oldValue;
@@ -218,7 +217,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                         {
                             // In header rows, column 1 holds the property name without underscores
                             // and column 2 holds the value.
-                            if ((string) row[1] == MeasurementsColumns.Total_data_points.ToString().Replace("_", string.Empty))
+                            if ((string) row[1] == MeasurementsColumns._Size.ToString().Replace("_", string.Empty))
                             {
                                 row[2] = DataTableMeasurementsData.Rows.Count;
                                 break;
@@ -499,8 +498,8 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                 // Tells the analyser application that this viewer closed. SendEvent takes ten ref
                 // parameters; the unused ones share one empty CEventParameter.
                 object eventParam = new CEventParameter();
-                object nodeNameParam = new CEventParameter() { Type = netEventParameterType.netEventParameterChararray, Value = "mpmeasurementseditor.application" };
-                Manager.SendEvent("mpnetanalyser.application", ManagerEvent.ManagerEventDataViewerClosed, ref nodeNameParam, ref eventParam, ref eventParam, ref eventParam, ref eventParam, ref eventParam, ref eventParam, ref eventParam, ref eventParam, ref eventParam);
+                object nodeNameParam = new CEventParameter() { Type = netEventParameterType.EVENT_STRING, Value = "mpmeasurementseditor.application" };
+                Manager.SendEvent("mpnetanalyser.application", ManagerEvent.MM_EVENT_DATA_VIEWER_CLOSED, ref nodeNameParam, ref eventParam, ref eventParam, ref eventParam, ref eventParam, ref eventParam, ref eventParam, ref eventParam, ref eventParam, ref eventParam);
                 RemoveMeasurementsEditorEventHandler();
             }
             catch (Exception ex)
@@ -523,7 +522,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                 DataTableMeasurementsMetaData.BeginLoadData();
                 // Renumbers IDs 1..n in current row order. For example, after deleting ID 3 from
                 // 1,2,3,4, the IDs become 1,2,3.
-                DataTableMeasurementsMetaData.Rows.OfType<DataRow>().ToList().ForEach(x => x[MeasurementsMetaDataColumns.ID.ToString()] = index++);
+                DataTableMeasurementsMetaData.Rows.OfType<DataRow>().ToList().ForEach(x => x[MeasurementsMetaDataColumns._Index.ToString()] = index++);
                 DataTableMeasurementsMetaData.EndLoadData();
                 // Renumbering is accepted so it is not left as a pending change; the modified flag
                 // below records the edit instead.
@@ -543,15 +542,15 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                 // The header change is written to the data table under its database name. Values
                 // containing CompositeValue.MultipleValues are never written, and Comment is kept
                 // as text.
-                string header = ColProp.PropertyNameToDataBaseName((string)e.Row[MeasurementsHeaderColumns.PropertyName.ToString()]);
-                object proposedValue = e.Row[MeasurementsHeaderColumns.Value.ToString()];
+                string header = ColProp.PropertyNameToDataBaseName((string)e.Row[MeasurementsHeaderColumns._Property.ToString()]);
+                object proposedValue = e.Row[MeasurementsHeaderColumns._Value.ToString()];
                 if (Convert.ToString(proposedValue).Contains(CompositeValue.MultipleValues))
                     return;
-                if (header != MeasurementsColumns.Comment.ToString())
+                if (header != MeasurementsColumns._Comment.ToString())
                     proposedValue = TypeMapping.TextToType(header, proposedValue);
                 MeasurementsEditorDB.UpdateMeasurementsDataTable(header, proposedValue);
                 // IsComplex follows the Complex header row; only the text "True" sets it.
-                if ((string)e.Row[MeasurementsHeaderColumns.PropertyName.ToString()] == ColProp.HeaderPropertyValues[MeasurementsColumns.Complex.ToString()].Item2)
+                if ((string)e.Row[MeasurementsHeaderColumns._Property.ToString()] == ColProp.HeaderPropertyValues[MeasurementsColumns._Complex.ToString()].Item2)
                     IsComplex = (string)proposedValue == "True";
             }
             catch (Exception ex)
@@ -567,8 +566,8 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                 // Runs before the value is committed. A Name already used by another row shows the
                 // message and sets a column error, which makes the ColumnChanged handler reject
                 // the row's changes.
-                if (Object.Equals(e.Column.ColumnName, MeasurementsMetaDataColumns.Name.ToString())
-                    && DataTableMeasurementsMetaData.Rows.OfType<DataRow>().Any(x => Object.Equals(x[MeasurementsMetaDataColumns.Name.ToString()], e.ProposedValue) && e.Row != x))
+                if (Object.Equals(e.Column.ColumnName, MeasurementsMetaDataColumns._Name.ToString())
+                    && DataTableMeasurementsMetaData.Rows.OfType<DataRow>().Any(x => Object.Equals(x[MeasurementsMetaDataColumns._Name.ToString()], e.ProposedValue) && e.Row != x))
                 {
                     DuplicateMetaDataName((string)e.ProposedValue);
                     e.Row.SetColumnError(e.Column, "Error");
@@ -582,7 +581,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
 
         private void DuplicateMetaDataName(string aDuplicateName)
         {
-            MessageBox.Show(string.Format("Column '{0}' is constrained to be unique.{1}Value '{2}' is already present", ColProp.ColumnProperties[Table.MeasurementsMetaData][MeasurementsMetaDataColumns.Name.ToString()].Item5, Environment.NewLine, aDuplicateName), "Metadata", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            MessageBox.Show(string.Format("Column '{0}' is constrained to be unique.{1}Value '{2}' is already present", ColProp.ColumnProperties[Table.MeasurementsMetaData][MeasurementsMetaDataColumns._Name.ToString()].Item5, Environment.NewLine, aDuplicateName), "Metadata", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
         #endregion
         private void DataTableMeasurementsMetaDataColumnChanged(object sender, DataColumnChangeEventArgs e)
@@ -630,13 +629,13 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                     }
                 }
                 MeasurementsData md = e.RowObject as MeasurementsData;
-                if (Object.Equals(e.Column.AspectName, MeasurementsDataColumns.YReal.ToString())
-                    || Object.Equals(e.Column.AspectName, MeasurementsDataColumns.YImag.ToString()))
+                if (Object.Equals(e.Column.AspectName, MeasurementsDataColumns._YRealArray.ToString())
+                    || Object.Equals(e.Column.AspectName, MeasurementsDataColumns._YImagArray.ToString()))
                 {
                     // Declining the switch to complex leaves the row unchanged.
                     if (!ForceComplexToTrue(e.Column.AspectName))
                         return;
-                    if (Object.Equals(e.Column.AspectName, MeasurementsDataColumns.YReal.ToString()))
+                    if (Object.Equals(e.Column.AspectName, MeasurementsDataColumns._YRealArray.ToString()))
                     {
                         md._YRealArray = Convert.ToSingle(e.NewValue);
                         IsYRealArrayModified = true;
@@ -648,12 +647,12 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                     }
                     OnNewYRealOrYImagValue(md); // calculate Ampl and Phase
                 }
-                else if (Object.Equals(e.Column.AspectName, MeasurementsDataColumns.Amplitude.ToString())
-                    || Object.Equals(e.Column.AspectName, MeasurementsDataColumns.Phase.ToString()))
+                else if (Object.Equals(e.Column.AspectName, MeasurementsDataColumns._Amplitude.ToString())
+                    || Object.Equals(e.Column.AspectName, MeasurementsDataColumns._Phase.ToString()))
                 {
                     if (!ForceComplexToTrue(e.Column.AspectName))
                         return;
-                    if (Object.Equals(e.Column.AspectName, MeasurementsDataColumns.Amplitude.ToString()))
+                    if (Object.Equals(e.Column.AspectName, MeasurementsDataColumns._Amplitude.ToString()))
                         md._Amplitude = Convert.ToSingle(e.NewValue);
                     else
                         md._Phase = Convert.ToSingle(e.NewValue);
@@ -662,7 +661,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                     IsYRealArrayModified = true;
                     IsYImagArrayModified = true;
                 }
-                else if (Object.Equals(e.Column.AspectName, MeasurementsDataColumns.XArray.ToString()))
+                else if (Object.Equals(e.Column.AspectName, MeasurementsDataColumns._XArray.ToString()))
                 {
                     if (!IsXArrayValueModified)
                     {
@@ -674,7 +673,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                         {
                             IsXArrayModified = true;
                             IsXArrayValueModified = true;
-                            DataTableMeasurementsHeader.Rows.OfType<DataRow>().Where(x => (string)x[MeasurementsHeaderColumns.PropertyName.ToString()] == MeasurementsColumns.XAxisType.ToString().Replace("_", string.Empty)).First()[MeasurementsHeaderColumns.Value.ToString()] = ELSAVIO.Common.Enums.EnumTranslate.AxisTypeMapping[1104];
+                            DataTableMeasurementsHeader.Rows.OfType<DataRow>().Where(x => (string)x[MeasurementsHeaderColumns._Property.ToString()] == MeasurementsColumns._XAxisType.ToString().Replace("_", string.Empty)).First()[MeasurementsHeaderColumns._Value.ToString()] = ELSAVIO.Common.Enums.EnumTranslate.AxisTypeMapping[1104];
                         }
                         else
                             md._XArray = oldValue;
@@ -697,11 +696,11 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
         /// </summary>
         private bool ForceComplexToTrue(string aColumnName)
         {
-            if (IsComplex || (aColumnName != MeasurementsDataColumns.YImag.ToString() && aColumnName != MeasurementsDataColumns.Phase.ToString()))
+            if (IsComplex || (aColumnName != MeasurementsDataColumns._YImagArray.ToString() && aColumnName != MeasurementsDataColumns._Phase.ToString()))
                 return true;
             var result = MessageBox.Show(this, "Data will be changed to Complex.", "Complex Data", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
             if (result == DialogResult.OK)
-                DataTableMeasurementsHeader.Rows.OfType<DataRow>().Where(x => (string)x[MeasurementsHeaderColumns.PropertyName.ToString()] == ColProp.HeaderPropertyValues[MeasurementsColumns.Complex.ToString()].Item2).First()[MeasurementsHeaderColumns.Value.ToString()] = true;
+                DataTableMeasurementsHeader.Rows.OfType<DataRow>().Where(x => (string)x[MeasurementsHeaderColumns._Property.ToString()] == ColProp.HeaderPropertyValues[MeasurementsColumns._Complex.ToString()].Item2).First()[MeasurementsHeaderColumns._Value.ToString()] = true;
             return result == DialogResult.OK;
         }
 

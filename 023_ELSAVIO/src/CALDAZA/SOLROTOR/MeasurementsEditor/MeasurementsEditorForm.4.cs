@@ -6,23 +6,15 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using BrightIdeasSoftware;
-using mpAnalysis;
-using mpCommonAssembly.Extensions;
-using mpDatabase;
 using zalteNia;
-using mpNETUtils;
 using CALDAZA.SOLROTOR.Common.IPCM.Data;
 using CALDAZA.SOLROTOR.ProjectData.Enums;
-using CALDAZA.SOLROTOR.Utility;
 using ELSAVIO.Common.Database;
 using ELSAVIO.Common.Enums;
 using ELSAVIO.Common.Extensions;
 using ELSAVIO.Common.Logging;
-using ELSAVIO.Common.Utilities;
 using ELSAVIO.ProjectBrowser;
 using ELSAVIO.ProjectBrowser.Enums;
-using SQLite.ADO;
-using Label = SQLite.ADO.Schema.Label;
 
 namespace CALDAZA.SOLROTOR.MeasurementsEditor
 {
@@ -44,11 +36,11 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                     // the header rules expect: ID 1 selects row 0. Editability is checked against
                     // SelectedIndex, but the editor type is chosen from this value.
                     int selectedMeasurementsId = 
-                        (int)(((DataRowView)e.RowObject).Row[MeasurementsHeaderColumns.MeasurementsID.ToString()]) - 1;
+                        (int)(((DataRowView)e.RowObject).Row[MeasurementsHeaderColumns._MeasurementsID.ToString()]) - 1;
 
                     // Create and configure the cell editor.
                     MeasurementsEditorFlags cellEditorType = GetCellEditorType((Table)fdlv.Tag, e.Column.Name, e.SubItemIndex, selectedMeasurementsId);
-                    if (cellEditorType != MeasurementsEditorFlags.NoCellEditor && MapCellEditorTypeToFunc.ContainsKey(cellEditorType))
+                    if (cellEditorType != MeasurementsEditorFlags.None && MapCellEditorTypeToFunc.ContainsKey(cellEditorType))
                     {
                         DataRow dataRow = ((DataRowView) e.RowObject).Row;
                         // A header row is a property, not a column, so the editor factory gets the
@@ -57,7 +49,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                         string 
                             columnName = dataRow.Table.TableName == Table.MeasurementsHeader.ToString()
                                 ? ColProp.
-                                    PropertyNameToDataBaseName((string)dataRow[MeasurementsHeaderColumns.PropertyName.ToString()])
+                                    PropertyNameToDataBaseName((string)dataRow[MeasurementsHeaderColumns._Property.ToString()])
                                 : e.Column.Name;
 
                         // When the factory returns null, the default editor already in e.Control
@@ -246,7 +238,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
             // cancel event if value is unchanged
             e.Cancel = Equals(e.NewValue, e.Value);
 
-            if (e.Column.Name == MeasurementsMetaDataColumns.LabelName.ToString())
+            if (e.Column.Name == MeasurementsMetaDataColumns._Name.ToString())
             {
                 // A label name may not become blank or whitespace. This adds to the
                 // unchanged-value cancel.
@@ -270,17 +262,17 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                 {
                     // Only xStart or xIncrement edits rebuild the axis. The values are read from
                     // the first data row, not from the edited header cell.
-                    if (Equals(dataRow[MeasurementsHeaderColumns.PropertyName.ToString()],
-                            ColProp.HeaderPropertyValues[MeasurementsColumns.xStart.ToString()].Item2) ||
-                        Equals(dataRow[MeasurementsHeaderColumns.PropertyName.ToString()],
-                            ColProp.HeaderPropertyValues[MeasurementsColumns.xIncrement.ToString()].Item2))
+                    if (Equals(dataRow[MeasurementsHeaderColumns._Property.ToString()],
+                            ColProp.HeaderPropertyValues[MeasurementsColumns._XStart.ToString()].Item2) ||
+                        Equals(dataRow[MeasurementsHeaderColumns._Property.ToString()],
+                            ColProp.HeaderPropertyValues[MeasurementsColumns._XIncrement.ToString()].Item2))
                     {
                         double xStart = (double)MeasurementsEditorDB.MeasurementsDataTable.Rows.OfType<DataRow>().First()[
-                            MeasurementsColumns.xStart.ToString()];
+                            MeasurementsColumns._XStart.ToString()];
                         double xInc =
                             (double)MeasurementsEditorDB.MeasurementsDataTable.Rows.OfType<DataRow>().First()[
-                                MeasurementsColumns.xIncrement.ToString()];
-                        AxisType tAxis = (AxisType)MeasurementsEditorDB.MeasurementsDataTable.Rows.OfType<DataRow>().First()[MeasurementsColumns.AxisType.ToString()];
+                                MeasurementsColumns._XIncrement.ToString()];
+                        AxisType tAxis = (AxisType)MeasurementsEditorDB.MeasurementsDataTable.Rows.OfType<DataRow>().First()[MeasurementsColumns._XAxisType.ToString()];
                         // update _XArray on xStart or xIncrement change and not on axis type change 
                         // when xStart or xIncrement are currently selected axis type properties
                         UpdateXAxisData(xStart, xInc, (tAxis));
@@ -289,12 +281,12 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
 
                 if (Equals(dataRow.Table.TableName, Table.MeasurementsHeader.ToString()))
                 {
-                    if (Equals(dataRow[MeasurementsHeaderColumns.PropertyName.ToString()],
-                        ColProp.HeaderPropertyValues[MeasurementsColumns.AxisType.ToString()].Item2))
+                    if (Equals(dataRow[MeasurementsHeaderColumns._Property.ToString()],
+                        ColProp.HeaderPropertyValues[MeasurementsColumns._XAxisType.ToString()].Item2))
                     {
-                        AxisType tAxis = (AxisType)MeasurementsEditorDB.MeasurementsDataTable.Rows.OfType<DataRow>().First()[MeasurementsColumns.AxisType.ToString()];
+                        AxisType tAxis = (AxisType)MeasurementsEditorDB.MeasurementsDataTable.Rows.OfType<DataRow>().First()[MeasurementsColumns._XAxisType.ToString()];
                         // An axis type change flags the x array only when the new type is valid.
-                        if ((int)tAxis != (int)AxisType.INVALID)
+                        if ((int)tAxis != (int)AxisType.AXIS_UNKNWON)
                         {
                             IsXArrayModified = true;
                             IsXArrayValueModified = true;
@@ -322,7 +314,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                 }
                 // With an INVALID axis the values are still recomputed, but the x array is not
                 // flagged as modified.
-                if (axisType != AxisType.INVALID) IsXArrayModified = true;
+                if (axisType != AxisType.AXIS_UNKNWON) IsXArrayModified = true;
             }
             catch (Exception exc)
             {
@@ -517,7 +509,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                     MeasurementsEditorFlags cellEditorType = GetCellEditorType((Table)fdlv.Tag,
                         e.Column.Name, e.SubItemIndex, fdlv.SelectedIndex);
 
-                    if (cellEditorType == MeasurementsEditorFlags.NoCellEditor ||
+                    if (cellEditorType == MeasurementsEditorFlags.None ||
                         !MapCellEditorTypeToFunc.ContainsKey(cellEditorType))
                     {
                         return;

@@ -11,7 +11,6 @@ using ELSAVIO.Common.Database;
 using ELSAVIO.Common.Logging;
 using ELSAVIO.ProjectBrowser;
 using ELSAVIO.ProjectBrowser.Enums;
-using static ELSAVIO.ProjectBrowser.COMMON;
 
 using System;
 using System.Collections;
@@ -25,7 +24,6 @@ using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
-using UNIT = mpCommonAssembly.MeasurementUnit;
 
 namespace CALDAZA.SOLROTOR.MeasurementsEditor
 {
@@ -50,7 +48,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                     return;
                 // Holds one id per selected row, in selection order, with duplicates kept. All of
                 // them go to the client view, alongside the single workspace id below.
-                var workSpaceIds = selectedObject.Select(x => (string)x[ColumnsCommonlyUsed.WorkspaceID.ToString()]).ToList();
+                var workSpaceIds = selectedObject.Select(x => (string)x[ColumnsCommonlyUsed._WorkspaceId.ToString()]).ToList();
                 // The table type comes from the first selected row only. Rows from a group data
                 // table count as Measurements whatever their own table is.
                 var tabeType = PBCfg.IsAGroupDataTable(selectedObject.First()) ? Table.Measurements : PBCfg.TableEnum(selectedObject.First());
@@ -63,14 +61,14 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                         {
                             // Only the first row gives the workspace used for the project path,
                             // even when several workspaces are selected.
-                            workSpaceId = selectedObject[0][MeasurementsColumns.WorkspaceID.ToString()].ToString();
+                            workSpaceId = selectedObject[0][MeasurementsColumns._WorkspaceId.ToString()].ToString();
                         }
                         else if (tabeType == Table.Recorders)
                         {
                             // Recorder rows are read through the first parent relation of their
                             // table, and the workspace id comes from the parent row. This depends
                             // on that relation being listed first.
-                            workSpaceId = selectedObject[0].GetParentRow(selectedObject[0].Table.ParentRelations[0])[RecordersColumns.WorkspaceID.ToString()].ToString();
+                            workSpaceId = selectedObject[0].GetParentRow(selectedObject[0].Table.ParentRelations[0])[RecordersColumns._WorkspaceId.ToString()].ToString();
                         }
                         var projectPath = DBH.GetProjectPathForWorkspaceId(workSpaceId);
                         // True when no selected row passes IsNotMaster, that is, when every

@@ -37,7 +37,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                     if (_HeaderPropertyValues.Count() <= 0)
                     {
                         // Standard properties
-                        _HeaderPropertyValues.Add(MeasurementsColumns.Name.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._Name.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "Name",
                                                                       MeasurementsEditorFlags.ESRandEMRwithCompositeValue));
@@ -46,7 +46,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                         // so each member may be added only once. FunctionType, XAxisType,
                         // AverageType and WindowType share one flag set: both editable flags,
                         // ComboBox and MapValueToString.
-                        _HeaderPropertyValues.Add(MeasurementsColumns.FunctionType.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._FunctionType.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "FunctionType",
                                                                                     MeasurementsEditorFlags.EditableSingleRow |
@@ -57,7 +57,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                         // ESRandEMRwithCompositeValue. The title string is passed separately from
                         // the key. Here the two match the member name, but changing the title does
                         // not change the key that callers look up.
-                        _HeaderPropertyValues.Add(MeasurementsColumns.Response.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._Response.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "Response",
                                                                       MeasurementsEditorFlags.ESRandEMRwithCompositeValue));
@@ -65,23 +65,23 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                         // Integer. The other integer columns use IntegerGT0 (Size) or IntegerGE0
                         // (Averages, FileSamples, Usage), so a new integer column has to pick one
                         // of these three flags.
-                        _HeaderPropertyValues.Add(MeasurementsColumns.ResponseChannel.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._ResponseChannel.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "ResponseChannel",
                                                                                     MeasurementsEditorFlags.EditableSingleRow |
                                                                                     MeasurementsEditorFlags.EditableMultipleRows |
                                                                                     MeasurementsEditorFlags.Integer));
-                        _HeaderPropertyValues.Add(MeasurementsColumns.Reference.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._Reference.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "Reference",
                                                                       MeasurementsEditorFlags.ESRandEMRwithCompositeValue));
-                        _HeaderPropertyValues.Add(MeasurementsColumns.ReferenceChannel.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._ReferenceChannel.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "ReferenceChannel",
                                                                                     MeasurementsEditorFlags.EditableSingleRow |
                                                                                     MeasurementsEditorFlags.EditableMultipleRows |
                                                                                     MeasurementsEditorFlags.Integer));
-                        _HeaderPropertyValues.Add(MeasurementsColumns.XAxisType.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._XAxisType.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "XAxisType",
                                                                                     MeasurementsEditorFlags.EditableSingleRow |
@@ -93,13 +93,13 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                         // AveragingParameter, Overlap, WindowParameter, Order, RPM, Z,
                         // BandwidthCorrectionFactor, CompressionFactor, dBRef and
                         // ForceExponentialParameter.
-                        _HeaderPropertyValues.Add(MeasurementsColumns.XStart.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._XStart.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "XStart",
                                                                                     MeasurementsEditorFlags.EditableSingleRow |
                                                                                     MeasurementsEditorFlags.EditableMultipleRows |
                                                                                     MeasurementsEditorFlags.Float));
-                        _HeaderPropertyValues.Add(MeasurementsColumns.XIncrement.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._XIncrement.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "XIncrement",
                                                                                     MeasurementsEditorFlags.EditableSingleRow |
@@ -109,25 +109,25 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                         // check flag. The others are YDimension, StorageUnitX, StorageUnitY,
                         // TestId, FunctionQualifier, UserId, ZDimension, OriginWorkspace and
                         // UnitZ.
-                        _HeaderPropertyValues.Add(MeasurementsColumns.XDimension.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._XDimension.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "XDimension",
                                                                       MeasurementsEditorFlags.ESRandEMR));
-                        _HeaderPropertyValues.Add(MeasurementsColumns.YDimension.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._YDimension.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "YDimension",
                                                                       MeasurementsEditorFlags.ESRandEMR));
-                        _HeaderPropertyValues.Add(MeasurementsColumns.StorageUnitX.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._StorageUnitX.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "StorageUnitX",
                                                                       MeasurementsEditorFlags.ESRandEMR));
-                        _HeaderPropertyValues.Add(MeasurementsColumns.StorageUnitY.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._StorageUnitY.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "StorageUnitY",
                                                                       MeasurementsEditorFlags.ESRandEMR));
                         // Size is the only column flagged IntegerGT0. The other counts below,
                         // Averages, FileSamples and Usage, use IntegerGE0.
-                        _HeaderPropertyValues.Add(MeasurementsColumns.Size.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._Size.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "Size",
                                                                                     MeasurementsEditorFlags.EditableSingleRow |
@@ -135,110 +135,110 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                                                                                     MeasurementsEditorFlags.IntegerGT0));
                         // Complex, IsUsefullData and CheckOnUnicId are the three columns flagged
                         // ESRandEMRwithComboBoxBoolean.
-                        _HeaderPropertyValues.Add(MeasurementsColumns.Complex.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._Complex.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "Complex",
                                                                       MeasurementsEditorFlags.ESRandEMRwithComboBoxBoolean));
-                        _HeaderPropertyValues.Add(MeasurementsColumns.AverageType.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._AverageType.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "AverageType",
                                                                                     MeasurementsEditorFlags.EditableSingleRow |
                                                                                     MeasurementsEditorFlags.EditableMultipleRows |
                                                                                     MeasurementsEditorFlags.ComboBox |
                                                                                     MeasurementsEditorFlags.MapValueToString));
-                        _HeaderPropertyValues.Add(MeasurementsColumns.AveragingParameter.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._AveragingParameter.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "AveragingParameter",
                                                                                     MeasurementsEditorFlags.EditableSingleRow |
                                                                                     MeasurementsEditorFlags.EditableMultipleRows |
                                                                                     MeasurementsEditorFlags.Float));
                         // Averages takes IntegerGE0, unlike Size above, which takes IntegerGT0.
-                        _HeaderPropertyValues.Add(MeasurementsColumns.Averages.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._Averages.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "Averages",
                                                                                     MeasurementsEditorFlags.EditableSingleRow |
                                                                                     MeasurementsEditorFlags.EditableMultipleRows |
                                                                                     MeasurementsEditorFlags.IntegerGE0));
-                        _HeaderPropertyValues.Add(MeasurementsColumns.Overlap.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._Overlap.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "Overlap",
                                                                                     MeasurementsEditorFlags.EditableSingleRow |
                                                                                     MeasurementsEditorFlags.EditableMultipleRows |
                                                                                     MeasurementsEditorFlags.Float));
-                        _HeaderPropertyValues.Add(MeasurementsColumns.WindowType.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._WindowType.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "WindowType",
                                                                                     MeasurementsEditorFlags.EditableSingleRow |
                                                                                     MeasurementsEditorFlags.EditableMultipleRows |
                                                                                     MeasurementsEditorFlags.ComboBox |
                                                                                     MeasurementsEditorFlags.MapValueToString));
-                        _HeaderPropertyValues.Add(MeasurementsColumns.WindowParameter.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._WindowParameter.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "WindowParameter",
                                                                                     MeasurementsEditorFlags.EditableSingleRow |
                                                                                     MeasurementsEditorFlags.EditableMultipleRows |
                                                                                     MeasurementsEditorFlags.Float));
                         // MeasurementTime is the only column flagged ESRandEMRwithDateTimePicker.
-                        _HeaderPropertyValues.Add(MeasurementsColumns.MeasurementTime.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._MeasurementTime.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "MeasurementTime",
                                                                       MeasurementsEditorFlags.ESRandEMRwithDateTimePicker));
-                        _HeaderPropertyValues.Add(MeasurementsColumns.TestId.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._TestId.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "TestId",
                                                                       MeasurementsEditorFlags.ESRandEMR));
-                        _HeaderPropertyValues.Add(MeasurementsColumns.FunctionQualifier.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._FunctionQualifier.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "FunctionQualifier",
                                                                       MeasurementsEditorFlags.ESRandEMR));
                         // AcousticWeighting is the only column flagged ESRandEMRwithComboBox. The
                         // four spelled-out combo box columns set ComboBox together with
                         // MapValueToString instead.
-                        _HeaderPropertyValues.Add(MeasurementsColumns.AcousticWeighting.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._AcousticWeighting.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "AcousticWeighting",
                                                                       MeasurementsEditorFlags.ESRandEMRwithComboBox));
                         // OctaveType sets MapValueToString alone, without EditableSingleRow or
                         // EditableMultipleRows. It is the only column whose flags include a
                         // mapping but neither editable flag.
-                        _HeaderPropertyValues.Add(MeasurementsColumns.OctaveType.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._OctaveType.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "OctaveType",
                                                                                     MeasurementsEditorFlags.MapValueToString));
                         // Environment, Power and SoftwareRevision are flagged None. They still
                         // take a position and a title, so removing one shifts the positions of
                         // every column added after it.
-                        _HeaderPropertyValues.Add(MeasurementsColumns.Environment.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._Environment.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "Environment",
                                                                                     MeasurementsEditorFlags.None));
-                        _HeaderPropertyValues.Add(MeasurementsColumns.UserId.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._UserId.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "UserId",
                                                                       MeasurementsEditorFlags.ESRandEMR));
-                        _HeaderPropertyValues.Add(MeasurementsColumns.Order.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._Order.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "Order",
                                                                                     MeasurementsEditorFlags.EditableSingleRow |
                                                                                     MeasurementsEditorFlags.EditableMultipleRows |
                                                                                     MeasurementsEditorFlags.Float));
-                        _HeaderPropertyValues.Add(MeasurementsColumns.RPM.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._RPM.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "RPM",
                                                                                     MeasurementsEditorFlags.EditableSingleRow |
                                                                                     MeasurementsEditorFlags.EditableMultipleRows |
                                                                                     MeasurementsEditorFlags.Float));
-                        _HeaderPropertyValues.Add(MeasurementsColumns.Z.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._Z.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "Z",
                                                                                     MeasurementsEditorFlags.EditableSingleRow |
                                                                                     MeasurementsEditorFlags.EditableMultipleRows |
                                                                                     MeasurementsEditorFlags.Float));
-                        _HeaderPropertyValues.Add(MeasurementsColumns.ZDimension.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._ZDimension.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "ZDimension",
                                                                       MeasurementsEditorFlags.ESRandEMR));
-                        _HeaderPropertyValues.Add(MeasurementsColumns.BandwidthCorrectionFactor.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._BandwidthCorrectionFactor.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "BandwidthCorrectionFactor",
                                                                                     MeasurementsEditorFlags.EditableSingleRow |
@@ -247,12 +247,12 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                         // Power is flagged None, like Environment and SoftwareRevision. Its
                         // position, 33, still counts toward the numbering of the entries that
                         // follow.
-                        _HeaderPropertyValues.Add(MeasurementsColumns.Power.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._Power.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "Power",
                                                                                     MeasurementsEditorFlags.None));
                         // FileSamples takes IntegerGE0, the same check as Averages and Usage.
-                        _HeaderPropertyValues.Add(MeasurementsColumns.FileSamples.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._FileSamples.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "FileSamples",
                                                                                     MeasurementsEditorFlags.EditableSingleRow |
@@ -261,11 +261,11 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                         // The title string keeps the member spelling exactly. The key also comes
                         // from the member name, so renaming the member changes the key but leaves
                         // this title unless it is edited too.
-                        _HeaderPropertyValues.Add(MeasurementsColumns.IsUsefullData.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._IsUsefullData.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "IsUsefullData",
                                                                       MeasurementsEditorFlags.ESRandEMRwithComboBoxBoolean));
-                        _HeaderPropertyValues.Add(MeasurementsColumns.CompressionFactor.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._CompressionFactor.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "CompressionFactor",
                                                                                     MeasurementsEditorFlags.EditableSingleRow |
@@ -273,35 +273,35 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                                                                                     MeasurementsEditorFlags.Float));
                         // The title here is written out to match the member name as it stands. Key
                         // and title must stay in step by hand.
-                        _HeaderPropertyValues.Add(MeasurementsColumns.CheckOnUnicId.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._CheckOnUnicId.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "CheckOnUnicId",
                                                                       MeasurementsEditorFlags.ESRandEMRwithComboBoxBoolean));
-                        _HeaderPropertyValues.Add(MeasurementsColumns.Usage.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._Usage.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "Usage",
                                                                                     MeasurementsEditorFlags.EditableSingleRow |
                                                                                     MeasurementsEditorFlags.EditableMultipleRows |
                                                                                     MeasurementsEditorFlags.IntegerGE0));
                         // SoftwareRevision is flagged None, like Environment and Power.
-                        _HeaderPropertyValues.Add(MeasurementsColumns.SoftwareRevision.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._SoftwareRevision.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "SoftwareRevision",
                                                                       MeasurementsEditorFlags.None));
-                        _HeaderPropertyValues.Add(MeasurementsColumns.OriginWorkspace.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._OriginWorkspace.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "OriginWorkspace",
                                                                       MeasurementsEditorFlags.ESRandEMR));
                         // Both the key and the title keep the member's lower-case leading letters,
                         // so callers looking up this column must use the same casing. Dictionary
                         // keys compare case-sensitively by default.
-                        _HeaderPropertyValues.Add(MeasurementsColumns.dBRef.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._dBRef.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "dBRef",
                                                                                     MeasurementsEditorFlags.EditableSingleRow |
                                                                                     MeasurementsEditorFlags.EditableMultipleRows |
                                                                                     MeasurementsEditorFlags.Float));
-                        _HeaderPropertyValues.Add(MeasurementsColumns.ForceExponentialParameter.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._ForceExponentialParameter.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "ForceExponentialParameter",
                                                                                     MeasurementsEditorFlags.EditableSingleRow |
@@ -310,7 +310,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                         // UnitZ is added last at position 43, so the table holds 44 columns. An
                         // entry appended after it gets position 44 without renumbering any
                         // existing column.
-                        _HeaderPropertyValues.Add(MeasurementsColumns.UnitZ.ToString(),
+                        _HeaderPropertyValues.Add(MeasurementsColumns._UnitZ.ToString(),
                                          new Tuple<int, string, MeasurementsEditorFlags>(_HeaderPropertyValues.Count(),
                                                                                     "UnitZ",
                                                                       MeasurementsEditorFlags.ESRandEMR));

@@ -5,13 +5,9 @@ using System.Linq;
 using System.Windows.Forms;
 using ELSAVIO.Common.Database;
 using BrightIdeasSoftware;
-using CALDAZA.SOLROTOR.Logic;
 using ELSAVIO.ProjectBrowser;
 using ELSAVIO.ProjectBrowser.Enums;
-using InstanceForm = ELSAVIO.ProjectBrowser.Instance.InstanceForm;
 using ELSAVIO.Common;
-using MeasurementReference = CALDAZA.SOLROTOR.Logic.MeasurementReference;
-using MeasurementRecord = CALDAZA.SOLROTOR.Logic.MeasurementRecord;
 
 namespace CALDAZA.SOLROTOR.MeasurementsEditor
 {
@@ -129,7 +125,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
             /// </summary>
             public static ColumnHeaderAutoResizeStyle AutoResize(Table aTable, String aColumnName)
             {
-                return String.Equals(aColumnName, MeasurementsHeaderColumns.HeaderID.ToString())
+                return String.Equals(aColumnName, MeasurementsHeaderColumns._Index.ToString())
                     ? ColumnHeaderAutoResizeStyle.ColumnContent
                     : ColumnHeaderAutoResizeStyle.None;
             }
@@ -156,7 +152,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
             /// </summary>
             public static Boolean EditableHeaderProperty(String aColumnName, Int32 aRowIndex, Boolean hasSingleRow)
             {
-                if (String.Equals(aColumnName, MeasurementsHeaderColumns.Value.ToString()) && aRowIndex >= 0 && aRowIndex < ColProp.HeaderPropertyValues.Count)
+                if (String.Equals(aColumnName, MeasurementsHeaderColumns._Value.ToString()) && aRowIndex >= 0 && aRowIndex < ColProp.HeaderPropertyValues.Count)
                 {
                     var cellEditor = hasSingleRow ? MeasurementsEditorFlags.EditableSingleRow : MeasurementsEditorFlags.EditableMultipleRows;
                     return (ColProp.HeaderPropertyValues.ElementAt(aRowIndex).Value.Item3 & cellEditor) != 0;
@@ -168,7 +164,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
             #region CellEditorHeaderProperty(string aColumnName, Int32 aRowIndex, Boolean hasSingleRow)
             public static MeasurementsEditorFlags CellEditorHeaderProperty(String aColumnName, Int32 aRowIndex, Boolean hasSingleRow)
             {
-                if (String.Equals(aColumnName, MeasurementsHeaderColumns.Value.ToString()) && aRowIndex >= 0 && aRowIndex < ColProp.HeaderPropertyValues.Count)
+                if (String.Equals(aColumnName, MeasurementsHeaderColumns._Value.ToString()) && aRowIndex >= 0 && aRowIndex < ColProp.HeaderPropertyValues.Count)
                 {
                     var res = ColProp.HeaderPropertyValues.ElementAt(aRowIndex).Value.Item3 & MeasurementsEditorFlags.CellEditors;
                     // With a single row no part can differ, so the composite editor is dropped.

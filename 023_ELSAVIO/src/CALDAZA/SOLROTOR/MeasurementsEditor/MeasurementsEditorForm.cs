@@ -8,6 +8,7 @@ using CALDAZA.SOLROTOR.Common.Sorting;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Enums;
 using ELSAVIO.Common.Logging;
+using Database = ELSAVIO.Common.Database;
 using ELSAVIO.ProjectBrowser;
 using ELSAVIO.ProjectBrowser.Enums;
 using System;
@@ -283,7 +284,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
 				DataTableMeasurementsMetaData = MeasurementsEditorDataSet.Tables[Database.Table.MeasurementsMetaData.ToString()];
 				// A unique Name means adding or editing a meta data row to a name that already
 				// exists throws a ConstraintException.
-				DataTableMeasurementsMetaData.Columns[Database.MeasurementsMetaDataColumns.Name.ToString()].Unique = true;
+				DataTableMeasurementsMetaData.Columns[Database.MeasurementsMetaDataColumns._Name.ToString()].Unique = true;
 
 			}
 			catch (Exception e)
@@ -431,7 +432,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
 						olvColumn.AutoCompleteEditor = false;
 						// The index column is right-aligned and gets no width here, because
 						// ResizeIndexColumn sets its width from the highest index.
-						if (name == Database.MeasurementsDataColumns.Index.ToString())
+						if (name == Database.MeasurementsDataColumns._Index.ToString())
 						{
 							olvColumn.TextAlign = HorizontalAlignment.Right;
 						}
@@ -490,7 +491,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
 				// Meta Data
 				DataTableMeasurementsMetaData.Clear();
 				// Every row's ParameterStorage is cast to byte[]. Empty blobs are skipped.
-				foreach (byte[] bytes in MeasurementsEditorDB.MeasurementsDataTable.Rows.OfType<DataRow>().Select(x => (byte[])x[nameof(Database.MeasurementsColumns.ParameterStorage)]))
+				foreach (byte[] bytes in MeasurementsEditorDB.MeasurementsDataTable.Rows.OfType<DataRow>().Select(x => (byte[])x[nameof(Database.MeasurementsColumns._Parameters)]))
 				{
 					if (bytes.Length == 0) continue;
 					var metaData = PBCfg.LoadMeasurementParametersBlob(bytes, false).Item1;
@@ -534,19 +535,19 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
 				// Header values for the points are read from the first row of
 				// MeasurementsEditorDB.MeasurementsDataTable. First() throws on an empty table,
 				// and that fault surfaces through the returned task.
-				int numberOfPoints = MeasurementsEditorDB.MeasurementsDataTable.Rows.OfType<DataRow>().Select(x => (int)x[nameof(Database.MeasurementsColumns.NumberOfPoints)]).First();
-				double xStart = MeasurementsEditorDB.MeasurementsDataTable.Rows.OfType<DataRow>().Select(x => (double)x[nameof(Database.MeasurementsColumns.XStart)]).First();
-				double xIncrement = MeasurementsEditorDB.MeasurementsDataTable.Rows.OfType<DataRow>().Select(x => (double)x[nameof(Database.MeasurementsColumns.XIncrement)]).First();
+				int numberOfPoints = MeasurementsEditorDB.MeasurementsDataTable.Rows.OfType<DataRow>().Select(x => (int)x[nameof(Database.MeasurementsColumns._Size)]).First();
+				double xStart = MeasurementsEditorDB.MeasurementsDataTable.Rows.OfType<DataRow>().Select(x => (double)x[nameof(Database.MeasurementsColumns._XStart)]).First();
+				double xIncrement = MeasurementsEditorDB.MeasurementsDataTable.Rows.OfType<DataRow>().Select(x => (double)x[nameof(Database.MeasurementsColumns._XIncrement)]).First();
 				// This assignment goes through the IsComplex setter, so a change from non-complex
 				// to complex also sets IsYImagArrayModified.
-				IsComplex = MeasurementsEditorDB.MeasurementsDataTable.Rows.OfType<DataRow>().Select(x => (bool)x[nameof(Database.MeasurementsColumns.IsComplex)]).First();
-				AxisType xAxisType = MeasurementsEditorDB.MeasurementsDataTable.Rows.OfType<DataRow>().Select(x => (AxisType)x[nameof(Database.MeasurementsColumns.XAxisMode)]).First();
-				object obj = aDataRow[nameof(Database.MeasurementsColumns.XArray)];
+				IsComplex = MeasurementsEditorDB.MeasurementsDataTable.Rows.OfType<DataRow>().Select(x => (bool)x[nameof(Database.MeasurementsColumns._Complex)]).First();
+				AxisType xAxisType = MeasurementsEditorDB.MeasurementsDataTable.Rows.OfType<DataRow>().Select(x => (AxisType)x[nameof(Database.MeasurementsColumns._XAxisType)]).First();
+				object obj = aDataRow[nameof(Database.MeasurementsColumns._XArray)];
 				// If the axis is not linear and XArray is null or empty, every x value stays at
 				// 0.0.
 				double[] xArray = new double[numberOfPoints];
 				// x-values are determined by XStart and XIncrement
-				if (xAxisType == AxisType.Linear)
+				if (xAxisType == AxisType.AXIS_EQUIDISTANT)
 				{
 					// In linear mode each x value is computed as i * XIncrement + XStart. For
 					// example, XStart 10 and XIncrement 0.5 give 12 at i = 4. Each iteration
@@ -559,7 +560,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
 					// x-values are determined by XArray
 					xArray = ConvertMeasurementBlobToDoubleArray((byte[])obj, numberOfPoints);
 				}
-				obj = aDataRow[nameof(Database.MeasurementsColumns.YReArray)];
+				obj = aDataRow[nameof(Database.MeasurementsColumns._YRealArray)];
 				// A null real array is replaced by numberOfPoints zeros, so the per-point loops
 				// below never index past the end.
 				float[] yReArray = obj != DBNull.Value ? ConvertMeasurementBlobToFloatArray((byte[])obj, numberOfPoints) : Enumerable.Repeat(0f, numberOfPoints).ToArray();
@@ -567,7 +568,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
 				// Complex
 				if (IsComplex)
 				{
-					obj = aDataRow[nameof(Database.MeasurementsColumns.YImArray)];
+					obj = aDataRow[nameof(Database.MeasurementsColumns._YImagArray)];
 					float[] yImArray = obj != DBNull.Value ? ConvertMeasurementBlobToFloatArray((byte[])obj, numberOfPoints) : Enumerable.Repeat(0f, numberOfPoints).ToArray();
 					// Points are numbered from 1 (i + 1), while arrays stay zero-based.
 					Parallel.For(0, numberOfPoints, i => aList[i] = DoComplexWork(i + 1, xArray[i], yReArray[i], yImArray[i]));
@@ -646,26 +647,26 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
 				else
 				{
 
-					object averageCount = MeasurementsEditorDB.MeasurementsDataTable.Rows.OfType<DataRow>().Select(x => (x[nameof(Database.MeasurementsColumns.NumberOfAverages)])).First();
-					object measuringTime = MeasurementsEditorDB.MeasurementsDataTable.Rows.OfType<DataRow>().Select(x => (x[nameof(Database.MeasurementsColumns.MeasuringTime)])).First();
-					if (FDLVData.Columns.ContainsKey(nameof(Database.MeasurementsDataColumns.N)))
+					object averageCount = MeasurementsEditorDB.MeasurementsDataTable.Rows.OfType<DataRow>().Select(x => (x[nameof(Database.MeasurementsColumns._Averages)])).First();
+					object measuringTime = MeasurementsEditorDB.MeasurementsDataTable.Rows.OfType<DataRow>().Select(x => (x[nameof(Database.MeasurementsColumns._MeasurementTime)])).First();
+					if (FDLVData.Columns.ContainsKey(nameof(Database.MeasurementsDataColumns._Index)))
 					{
 						// The ColProp column texts are format strings. The N column receives the
 						// number of averages, and Real, Imag and Nominal receive the measuring
 						// time.
-						FDLVData.Columns[nameof(Database.MeasurementsDataColumns.N)].Text = string.Format(ColProp.Text(Database.Table.MeasurementsData, nameof(Database.MeasurementsDataColumns.N)), averageCount);
+						FDLVData.Columns[nameof(Database.MeasurementsDataColumns._Index)].Text = string.Format(ColProp.Text(Database.Table.MeasurementsData, nameof(Database.MeasurementsDataColumns._Index)), averageCount);
 					}
-					if (FDLVData.Columns.ContainsKey(nameof(Database.MeasurementsDataColumns.Real)))
+					if (FDLVData.Columns.ContainsKey(nameof(Database.MeasurementsDataColumns._YRealArray)))
 					{
-						FDLVData.Columns[nameof(Database.MeasurementsDataColumns.Real)].Text = string.Format(ColProp.Text(Database.Table.MeasurementsData, nameof(Database.MeasurementsDataColumns.Real)), measuringTime);
+						FDLVData.Columns[nameof(Database.MeasurementsDataColumns._YRealArray)].Text = string.Format(ColProp.Text(Database.Table.MeasurementsData, nameof(Database.MeasurementsDataColumns._YRealArray)), measuringTime);
 					}
-					if (FDLVData.Columns.ContainsKey(nameof(Database.MeasurementsDataColumns.Imag)))
+					if (FDLVData.Columns.ContainsKey(nameof(Database.MeasurementsDataColumns._YImagArray)))
 					{
-						FDLVData.Columns[nameof(Database.MeasurementsDataColumns.Imag)].Text = string.Format(ColProp.Text(Database.Table.MeasurementsData, nameof(Database.MeasurementsDataColumns.Imag)), measuringTime);
+						FDLVData.Columns[nameof(Database.MeasurementsDataColumns._YImagArray)].Text = string.Format(ColProp.Text(Database.Table.MeasurementsData, nameof(Database.MeasurementsDataColumns._YImagArray)), measuringTime);
 					}
-					if (FDLVData.Columns.ContainsKey(nameof(Database.MeasurementsDataColumns.Nominal)))
+					if (FDLVData.Columns.ContainsKey(nameof(Database.MeasurementsDataColumns._XArray)))
 					{
-						FDLVData.Columns[nameof(Database.MeasurementsDataColumns.Nominal)].Text = string.Format(ColProp.Text(Database.Table.MeasurementsData, nameof(Database.MeasurementsDataColumns.Nominal)), measuringTime);
+						FDLVData.Columns[nameof(Database.MeasurementsDataColumns._XArray)].Text = string.Format(ColProp.Text(Database.Table.MeasurementsData, nameof(Database.MeasurementsDataColumns._XArray)), measuringTime);
 					}
 					// Result
 					ResizeIndexColumn(FDLVData, SortableBindingListMeasurementsData.Count);
@@ -696,7 +697,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
 				{
 					// The index column is looked up by the name "Index" in every view, so each
 					// bound table needs a column with that name.
-					OLVColumn column = (OLVColumn)fdlv.Columns[nameof(Database.MeasurementsHeaderColumns.Index)];
+					OLVColumn column = (OLVColumn)fdlv.Columns[nameof(Database.MeasurementsHeaderColumns._Index)];
 					Graphics graphics = fdlv.CreateGraphics();
 					Font font = fdlv.Font;
 					// The width fits the text of the highest index plus the control margins. For

@@ -21,7 +21,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
             private static string JoinMeasName(List<string> aList)
             {
                 // The measurement key must be present, or the lookup throws.
-                List<string> separators = DictionaryCompositeSeparators[(MeasurementsColumns.measurement).ToString()];
+                List<string> separators = DictionaryCompositeSeparators[(MeasurementsColumns._Name).ToString()];
 
                 return string.Join("", aList.Select((string name, int index) => {
                     if (index < aList.Count - 1)

@@ -63,7 +63,7 @@ namespace ELSAVIO.ProjectBrowser.IPCM
         /// </summary>
         static private Dictionary<AddAnyDataRowsSupportedTables, KeyValuePair<ProjectBrowserSectionType, ProjectBrowserActionType>> MapTableSection = new Dictionary<AddAnyDataRowsSupportedTables, KeyValuePair<ProjectBrowserSectionType, ProjectBrowserActionType>>
         {
-            { AddAnyDataRowsSupportedTables.Modes,          new KeyValuePair<ProjectBrowserSectionType, ProjectBrowserActionType>(ProjectBrowserSectionType.Mode,              ProjectBrowserActionType.AddDataRows)},
+            { AddAnyDataRowsSupportedTables.Modes,          new KeyValuePair<ProjectBrowserSectionType, ProjectBrowserActionType>(ProjectBrowserSectionType.eMode,              ProjectBrowserActionType.AddDataRows)},
         };
 
         public void AddAnyDataRows(DataSet aDataSet, string aDataTableName)

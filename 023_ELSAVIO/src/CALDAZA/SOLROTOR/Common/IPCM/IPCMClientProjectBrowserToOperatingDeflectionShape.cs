@@ -1,6 +1,5 @@
 using CALDAZA.SOLROTOR.MeasurementsEditor;
 using ELSAVIO.Common.IPCM.Interfaces;
-using ELSAVIO.ProjectBrowser.OperatingDeflectionShape;
 using ServiceWire.NamedPipes;
 
 namespace CALDAZA.SOLROTOR.Common.IPCM

@@ -8,7 +8,6 @@ using System.Data.SQLite;
 using CALDAZA.SOLROTOR.Common.IPCM.Data;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Database;
-using ELSAVIO.Common.Database.Objects;
 
 namespace CALDAZA.SOLROTOR.GUI.ModeProperties
 {
@@ -35,14 +34,14 @@ namespace CALDAZA.SOLROTOR.GUI.ModeProperties
         private static readonly IReadOnlyDictionary<string, string> SelectStatements = new Dictionary<string, string>
         {
             {Table.Shapes.ToString(), String.Format("select {3}, {4}, {5}, {6}, {7}, {1}, {2} from {0} where {2} = @id order by {3} asc",
-                Table.Shapes, ShapesColumns.ID, ShapesColumns.Coordinates, ShapesColumns.LineColour, 
-                ShapesColumns.LineWidth, ShapesColumns.LineStyle, ShapesColumns.FillColour, ShapesColumns.FillPattern)},
+                Table.Shapes, ShapesColumns._Id, ShapesColumns._Coordinates, ShapesColumns._LineColour, 
+                ShapesColumns._LineWidth, ShapesColumns._LineStyle, ShapesColumns._FillColour, ShapesColumns._FillPattern)},
             {Table.Participations.ToString(), String.Format("select {3}, {4}, {5}, {6}, {7}, {1}, {2} from {0} where {2} = @id order by {3} asc",
-                Table.Participations, ParticipationsColumns.ID, ParticipationsColumns.Definition, ParticipationsColumns.LineColour,
-                ParticipationsColumns.LineWidth, ParticipationsColumns.LineStyle, ParticipationsColumns.FillColour, 
-                ParticipationsColumns.FillPattern)},
+                Table.Participations, ParticipationsColumns._Id, ParticipationsColumns._Definition, ParticipationsColumns._LineColour,
+                ParticipationsColumns._LineWidth, ParticipationsColumns._LineStyle, ParticipationsColumns._FillColour, 
+                ParticipationsColumns._FillPattern)},
             {Table.Modes.ToString(), String.Format("select {1}, {2} from {0} where {1} = @id",
-                Table.Modes, ModesColumns.ID, ModesColumns.Definition)}
+                Table.Modes, ModesColumns._Id, ModesColumns._Description)}
         };
 
         public void FillDataSet(ClientData clientData)

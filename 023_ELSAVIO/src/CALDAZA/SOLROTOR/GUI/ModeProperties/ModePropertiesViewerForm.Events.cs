@@ -1,10 +1,9 @@
-using tallaTra.DynamicSettings;
-using mpDotNetLogging;
 using mpNetDispatch;
 using CALDAZA.SOLROTOR.Common.IPCM.Data;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Enums;
 using ELSAVIO.Common.Logging;
+using ELSAVIO.ProjectBrowser;
 using System;
 using System.Windows.Forms;
 
@@ -75,13 +74,13 @@ namespace CALDAZA.SOLROTOR.GUI.ModeProperties
 
             CEventParameter messageInfoList = new CEventParameter
             {
-                Type = netEventParameterType.StringID,
+                Type = netEventParameterType.EVENT_STRING,
                 Value = "mpmodepropertiesviewer.application"
             };
 
             // The analyser application is notified before the handlers are detached. The viewer
             // identifies itself by its application id string.
-            Manager.SendEvent("mpnetanalyser.application", ManagerEvent.UPDATE_MODE_PROPERTIES_VIEWER_TEXT, ref messageInfoList, ref messageAddresses);
+            Manager.SendEvent("mpnetanalyser.application", ManagerEvent.MM_EVENT_UPDATE_MODE_PROPERTIES_VIEWER_TEXT, ref messageInfoList, ref messageAddresses);
 
             // The list-view handlers are detached so that the shared ListViews stop calling into a
             // closed form.

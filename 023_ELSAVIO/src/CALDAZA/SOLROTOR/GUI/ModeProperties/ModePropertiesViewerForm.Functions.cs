@@ -6,7 +6,6 @@ using ELSAVIO.Common;
 using ELSAVIO.Common.Database;
 using ELSAVIO.Common.Logging;
 using ELSAVIO.ProjectBrowser;
-using tallaTra.DynamicSettings;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -30,8 +29,8 @@ namespace CALDAZA.SOLROTOR.GUI.ModeProperties
             // getter. All other visible columns show the raw AspectName value.
             AspectGetterCollection = new Dictionary<Table, Dictionary<string, AspectGetterDelegate>>
             {
-                { Table.SHA, new Dictionary<string, AspectGetterDelegate>{ { ShapesColumns.DIRECTION.ToString(), AspectGetterDirection } } },
-                { Table.PAR, new Dictionary<string, AspectGetterDelegate>{ { ParticipationsColumns.DIRECTION.ToString(), AspectGetterDirection } } },
+                { Table.Shapes, new Dictionary<string, AspectGetterDelegate>{ { ShapesColumns._Direction.ToString(), AspectGetterDirection } } },
+                { Table.Participations, new Dictionary<string, AspectGetterDelegate>{ { ParticipationsColumns._Direction.ToString(), AspectGetterDirection } } },
             };
 
             SetModePropertiesViewerEventHandler();
@@ -61,24 +60,24 @@ namespace CALDAZA.SOLROTOR.GUI.ModeProperties
         {
             // The steps run in a fixed order: build the columns, then bind the data, then attach
             // getters. The getters look up columns that only exist after ColumnProperties has run.
-            ColumnProperties(FDLVShapes, Table.SHA);
-            FDLVShapes.Tag = Table.SHA;
+            ColumnProperties(FDLVShapes, Table.Shapes);
+            FDLVShapes.Tag = Table.Shapes;
 
             FDLVShapes.DataSource = ModePropertiesDB.ModePropertiesDataSet;
-            FDLVShapes.DataMember = Table.SHA.ToString();
+            FDLVShapes.DataMember = Table.Shapes.ToString();
 
-            ColumnAspectGetter(FDLVShapes, Table.SHA);
+            ColumnAspectGetter(FDLVShapes, Table.Shapes);
         }
 
         private void InitializeFastDataListViewParticipations()
         {
-            ColumnProperties(FDLVParticipations, Table.PAR);
-            FDLVParticipations.Tag = Table.PAR;
+            ColumnProperties(FDLVParticipations, Table.Participations);
+            FDLVParticipations.Tag = Table.Participations;
 
             FDLVParticipations.DataSource = ModePropertiesDB.ModePropertiesDataSet;
-            FDLVParticipations.DataMember = Table.PAR.ToString();
+            FDLVParticipations.DataMember = Table.Participations.ToString();
 
-            ColumnAspectGetter(FDLVParticipations, Table.PAR);
+            ColumnAspectGetter(FDLVParticipations, Table.Participations);
         }
 
         private void ColumnProperties(FastDataListView aFDLV, Table aTable)
@@ -168,7 +167,7 @@ namespace CALDAZA.SOLROTOR.GUI.ModeProperties
         {
             DataRow row = (o as DataRowView).Row;
 
-            return (string) row[ShapesColumns.COMPONENT.ToString()];
+            return (string) row[ShapesColumns._Component.ToString()];
         }
 
         private static string AspectGetterNode(object o)        // Node
@@ -176,7 +175,7 @@ namespace CALDAZA.SOLROTOR.GUI.ModeProperties
             DataRow row = (o as DataRowView).Row;
 
             // The cast needs a boxed Int64. Any other type, or DBNull, throws.
-            return ((long)row[ShapesColumns.NODE.ToString()]).ToString();
+            return ((long)row[ShapesColumns._Node.ToString()]).ToString();
         }
 
         /// <summary>
@@ -186,7 +185,7 @@ namespace CALDAZA.SOLROTOR.GUI.ModeProperties
         private static string AspectGetterDirection(object o)   // Direction
         {
             DataRow row = (o as DataRowView).Row;
-            string directionColumnName = ShapesColumns.DIRECTION.ToString();
+            string directionColumnName = ShapesColumns._Direction.ToString();
             string direction = row[directionColumnName].ToString();
 
             return TypeMapping.TypeToText(directionColumnName, direction);
@@ -194,12 +193,12 @@ namespace CALDAZA.SOLROTOR.GUI.ModeProperties
 
         private static string AspectGetterReal(object o)        // Real
         {
-            return AspectGetterHelperDouble(o, ShapesColumns.REAL.ToString());
+            return AspectGetterHelperDouble(o, ShapesColumns._Real.ToString());
         }
 
         private static string AspectGetterImag(object o)        // Imag
         {
-            return AspectGetterHelperDouble(o, ShapesColumns.IMAG.ToString());
+            return AspectGetterHelperDouble(o, ShapesColumns._Imag.ToString());
         }
 
         private static string AspectGetterHelperDouble(object o, string aColumnName)

@@ -25,29 +25,29 @@ namespace CALDAZA.SOLROTOR.GUI.ModeProperties
                 new Dictionary<Table, Dictionary<string, Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string, bool>>>
                 {
                     {
-                        Table.SHA, new Dictionary<string, Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string, bool>>
+                        Table.Shapes, new Dictionary<string, Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string, bool>>
                         {
                             //                                             Visible, Index, Width, ColumnHeaderAutoResizeStyle.None, FillsFreeSpace, Text      , Editable
-                            { ShapesColumns.ID.ToString()               , new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string      , bool>(false  , 5    , -1   , ColumnHeaderAutoResizeStyle.None, false        , "Id"        , false) },
-                            { ShapesColumns.WORKSPACE_ID.ToString()     , new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string      , bool>(false  , 6    , -1   , ColumnHeaderAutoResizeStyle.None, false        , "Mode Id"   , false) },
-                            { ShapesColumns.COMPONENT.ToString()        , new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string      , bool>(true   , 0    , -1   , ColumnHeaderAutoResizeStyle.None, true         , "Component" , false) },
-                            { ShapesColumns.NODE.ToString()             , new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string      , bool>(true   , 1    , -1   , ColumnHeaderAutoResizeStyle.None, true         , "Node"      , false) },
-                            { ShapesColumns.DIRECTION.ToString()        , new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string      , bool>(true   , 2    , -1   , ColumnHeaderAutoResizeStyle.None, true         , "Direction" , false) },
-                            { ShapesColumns.REAL.ToString()      , new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string      , bool>(true   , 3    , -1   , ColumnHeaderAutoResizeStyle.None, true         , "Real"       , false) },
-                            { ShapesColumns.IMAG.ToString()      , new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string      , bool>(true   , 4    , -1   , ColumnHeaderAutoResizeStyle.None, true         , "Imag"       , false) },
+                            { ShapesColumns._Id.ToString()               , new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string      , bool>(false  , 5    , -1   , ColumnHeaderAutoResizeStyle.None, false        , "Id"        , false) },
+                            { ShapesColumns._WorkspaceId.ToString()     , new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string      , bool>(false  , 6    , -1   , ColumnHeaderAutoResizeStyle.None, false        , "Mode Id"   , false) },
+                            { ShapesColumns._Component.ToString()        , new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string      , bool>(true   , 0    , -1   , ColumnHeaderAutoResizeStyle.None, true         , "Component" , false) },
+                            { ShapesColumns._Node.ToString()             , new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string      , bool>(true   , 1    , -1   , ColumnHeaderAutoResizeStyle.None, true         , "Node"      , false) },
+                            { ShapesColumns._Direction.ToString()        , new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string      , bool>(true   , 2    , -1   , ColumnHeaderAutoResizeStyle.None, true         , "Direction" , false) },
+                            { ShapesColumns._Real.ToString()      , new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string      , bool>(true   , 3    , -1   , ColumnHeaderAutoResizeStyle.None, true         , "Real"       , false) },
+                            { ShapesColumns._Imag.ToString()      , new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string      , bool>(true   , 4    , -1   , ColumnHeaderAutoResizeStyle.None, true         , "Imag"       , false) },
                         }
                     },
                     {
-                        Table.PAR, new Dictionary<string, Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string, bool>>
+                        Table.Participations, new Dictionary<string, Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string, bool>>
                         {
                             //                                             Visible, Index, Width, ColumnHeaderAutoResizeStyle.None, FillsFreeSpace, Text, Editable
-                            { ParticipationsColumns.ID.ToString()       , new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string, bool>(false  , 5    , -1   , ColumnHeaderAutoResizeStyle.None, false        , "Id"        , false) },
-                            { ParticipationsColumns.WORKSPACE_ID.ToString()  , new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string, bool>(false  , 6    , -1   , ColumnHeaderAutoResizeStyle.None, false        , "Mode Id"   , false) },
-                            { ParticipationsColumns.COMPONENT.ToString(), new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string, bool>(true   , 0    , -1   , ColumnHeaderAutoResizeStyle.None, true         , "Component" , false)},
-                            { ParticipationsColumns.NODE.ToString()     , new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string, bool>(true   , 1    , -1   , ColumnHeaderAutoResizeStyle.None, true         , "Node"      , false)},
-                            { ParticipationsColumns.DIRECTION.ToString(), new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string, bool>(true   , 2    , -1   , ColumnHeaderAutoResizeStyle.None, true         , "Direction" , false)},
-                            { ParticipationsColumns.REAL.ToString(), new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string, bool>(true   , 3    , -1   , ColumnHeaderAutoResizeStyle.None, true         , "Real"       , false)},
-                            { ParticipationsColumns.IMAG.ToString(), new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string, bool>(true   , 4    , -1   , ColumnHeaderAutoResizeStyle.None, true         , "Imag"       , false)},
+                            { ParticipationsColumns._Id.ToString()       , new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string, bool>(false  , 5    , -1   , ColumnHeaderAutoResizeStyle.None, false        , "Id"        , false) },
+                            { ParticipationsColumns._WorkspaceId.ToString()  , new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string, bool>(false  , 6    , -1   , ColumnHeaderAutoResizeStyle.None, false        , "Mode Id"   , false) },
+                            { ParticipationsColumns._Component.ToString(), new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string, bool>(true   , 0    , -1   , ColumnHeaderAutoResizeStyle.None, true         , "Component" , false)},
+                            { ParticipationsColumns._Node.ToString()     , new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string, bool>(true   , 1    , -1   , ColumnHeaderAutoResizeStyle.None, true         , "Node"      , false)},
+                            { ParticipationsColumns._Direction.ToString(), new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string, bool>(true   , 2    , -1   , ColumnHeaderAutoResizeStyle.None, true         , "Direction" , false)},
+                            { ParticipationsColumns._Real.ToString(), new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string, bool>(true   , 3    , -1   , ColumnHeaderAutoResizeStyle.None, true         , "Real"       , false)},
+                            { ParticipationsColumns._Imag.ToString(), new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string, bool>(true   , 4    , -1   , ColumnHeaderAutoResizeStyle.None, true         , "Imag"       , false)},
                         }
                     }
                 };

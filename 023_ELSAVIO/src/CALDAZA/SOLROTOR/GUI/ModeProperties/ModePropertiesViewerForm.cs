@@ -1,7 +1,6 @@
 using BrightIdeasSoftware;
 using tallaTra;
 using tallaTra.ToolStripEx;
-using mpDotNetLogging;
 using zalteNia;
 using mpNetDispatch;
 using CALDAZA.SOLROTOR.CommonAnalyzer;
@@ -97,22 +96,22 @@ namespace CALDAZA.SOLROTOR.GUI.ModeProperties
             DataRow selectedDataRow = hi.Item == null ? (fastDataListView.SelectedObject as DataRowView)?.Row : (hi.Item.RowObject as DataRowView).Row;
             // Only rows from the modes table (MDL) start a refresh. A null row gives a null table
             // name, fails this test and returns.
-            if (!Equals(selectedDataRow?.Table.TableName, Table.MDL.ToString()))
+            if (!Equals(selectedDataRow?.Table.TableName, Table.Modes.ToString()))
             {
                 return;
             }
 
-            string workspaceId = selectedDataRow[ModesColumns.WORKSPACE_ID.ToString()].ToString();
+            string workspaceId = selectedDataRow[ModesColumns._WorkspaceId.ToString()].ToString();
             string projectPath = DBH.GetProjectPathForWorkspaceId(workspaceId);
 
             // The id is read with "as string", so a non-string value becomes null and goes into
             // the id list as null.
-            string id = selectedDataRow[ModesColumns.ID.ToString()] as string;
+            string id = selectedDataRow[ModesColumns._Id.ToString()] as string;
             string comment = "Not Implemented";
 
             // The ClientData holds exactly one id, the picked mode. The bool is true only when
             // this project path is the database master.
-            ClientData clientData = new ClientData(projectPath, Table.MDL, new List<string>{ id }, VMPDB.DatabaseMaster == projectPath, comment, workspaceId);
+            ClientData clientData = new ClientData(projectPath, Table.Modes, new List<string>{ id }, VMPDB.DatabaseMaster == projectPath, comment, workspaceId);
             NewData = new NewDataEventArgs(clientData, null);
         }
 
