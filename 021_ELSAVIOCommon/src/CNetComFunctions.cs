@@ -70,14 +70,17 @@ namespace ELSAVIO.Common
                 throw (new ArgumentException("ComponentClassName can not be empty or null"));
             }
 
-            Type tyActiveXComInstance = Type.GetTypeFromProgID(ComponentClassName);
-            if (tyActiveXComInstance == null)
+            // Created by ProgId through CreateObject, which also finds a managed class by its ProgId
+            // (Type.GetTypeFromProgID is not implemented under Mono).
+            try
+            {
+                return Microsoft.VisualBasic.Interaction.CreateObject(ComponentClassName);
+            }
+            catch (Exception)
             {
                 System.Windows.Forms.MessageBox.Show("No Type found for <" + ComponentClassName + ">");
                 throw (new InvalidOperationException("No Type found for <" + ComponentClassName + ">"));
             }
-
-            return Activator.CreateInstance(tyActiveXComInstance);
         }
 
         /// <summary>
@@ -157,14 +160,6 @@ namespace ELSAVIO.Common
                         Logger.Error(String.Format("_64BitComActivator::Activate [{0}] failed", strProgID));
                     }
                 }
-                //2) Get the Type for the strProgID
-                Type tyComLibrary = Type.GetTypeFromProgID(strProgID);
-                if (tyComLibrary == null)
-                {
-                    Logger.Error(String.Format("Type::GetTypeFromProgID [{0}] -> failed", strProgID));
-                    throw (new InvalidOperationException(strProgID + " can not be found in registry!"));
-                }
-
                 Dictionary<Int32, Process> cDictBefore = null;
                 Dictionary<Int32, Process> cDictAfter  = null;
 
@@ -178,10 +173,10 @@ namespace ELSAVIO.Common
                 
                 Logger.Debug(String.Format("Is64Bits: {0}", b64BitOS.ToString()));
                 Logger.Debug(String.Format("bIsAdministrator: {0}",bIsAdministrator.ToString()));
-                Logger.Trace(tyComLibrary);
-                //3) Create Intance
+                //2) + 3) Create Intance by ProgId (CreateObject throws when the ProgId is unknown)
                 //At this point in time a DllHost should created
-                Object objComLibrary = Activator.CreateInstance(tyComLibrary);
+                Object objComLibrary = Microsoft.VisualBasic.Interaction.CreateObject(strProgID);
+                Logger.Trace(objComLibrary.GetType());
                 if (b64BitOS)
                 {
                     cDictAfter = CNetComFunctions.GetCreatedDllHosters();

@@ -53,9 +53,9 @@ namespace ELSAVIO.Common
             _bstrWrapper = CNetComFunctions.CreateX86ComLibrary(_CompId, out errorCode);
             if (!(_bstrWrapper == null))
             {
-                // The object alone is not enough: late-bound calls need the type from the same
-                // ProgID, and if it cannot be resolved Create throws rather than returning false.
-                this._bstrWrapperType = Type.GetTypeFromProgID(_CompId);
+                // Late-bound calls need the object's type; if it cannot be had Create throws rather
+                // than returning false.
+                this._bstrWrapperType = _bstrWrapper.GetType();
                 if (_bstrWrapperType == null)
                 {
                     throw new System.Runtime.InteropServices.InvalidComObjectException(_CompId + ": type can not be validated");

@@ -119,7 +119,6 @@ namespace ELSAVIO.Common.Database
     _Path,
     _Points,
     _Schema,
-    _Selector,
     _Splines,
   }
 
@@ -138,7 +137,6 @@ namespace ELSAVIO.Common.Database
     _NameId,
     dbid,
     rowid,
-    _Selector,
   }
 
   /// <summary>

@@ -17,6 +17,5 @@ namespace ELSAVIO.Common.Database
 		_Comment,
 		_Identifier,
 		_Schema,
-		_Selector,
     }
 }

@@ -89,7 +89,6 @@ namespace ELSAVIO.Common.Database
 		_IsGroup,
 		_ReferenceDofDirection,
 		_ResponseDofDirection,
-		_Selector,
 		_TargetProjectName,
 	}
 }

@@ -39,7 +39,6 @@ namespace ELSAVIO.Common.Database
 		_Y,
 		_Width,
 		_Height,
-		_Selector,
 		_SubWorkspaceId,
     }
 }

@@ -77,6 +77,5 @@ namespace ELSAVIO.Common.Database
 		dbid,
 		rowid,	
 		_RecorderSerialNo,
-		_Selector,
     }
 }

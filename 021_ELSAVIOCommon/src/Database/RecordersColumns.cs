@@ -23,6 +23,5 @@ namespace ELSAVIO.Common.Database
         _BytesInPostBuffer,
         _BytesInPreBuffer,
         _Reference,
-        _Selector,
     }
 }

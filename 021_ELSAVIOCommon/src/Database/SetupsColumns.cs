@@ -33,7 +33,6 @@ namespace ELSAVIO.Common.Database
         rowid, // reseved for database functions, here just a placeholder for list editor,
 		_Comment,
 		_Identifier,
-		_Selector,
 		_Setup,
 		_Type,
     }

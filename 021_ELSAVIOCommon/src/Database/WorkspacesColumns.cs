@@ -19,6 +19,5 @@ namespace ELSAVIO.Common.Database
 		dbid, 
 		rowid, 
 		_LocalModifiedDegree, 
-		Workspace,
     }
 }
