@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SQLite;
+using System.IO;
+using ELSAVIO.Common;
+using ELSAVIO.Common.Enums;
+using lorbeVio;
+using pelsaVio;
+using Xunit;
+
+namespace DataLayer.Tests
+{
+    /// <summary>Project (.sop5) and setup (.sos5) files made and opened through pelsaVio, filled by lorbeVio's objects.</summary>
+    public class ProjectDatabaseTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "DataLayer.Tests." + Guid.NewGuid().ToString("N"));
+
+        public ProjectDatabaseTests()
+        {
+            Directory.CreateDirectory(_dir);
+            Assert.NotNull(Install.CommonUserPath);
+        }
+
+        public void Dispose()
+        {
+            SQLiteConnection.ClearAllPools();
+            try { Directory.Delete(_dir, true); } catch (IOException) { }
+        }
+
+        private string NewProject(out string projectId)
+        {
+            string path = Path.Combine(_dir, "Project.sop5");
+            using (var db = new CNetSqLiteDatabase())
+            {
+                Assert.True(db.Create(path));
+                var project = new CNetSqLiteProjects.CManagedSqLiteProject { Id = DBHelper.CreateNewId(), Name = "Project.sop5", FullPathName = path };
+                Assert.True(db.Projects.AddSqLiteProject(project, CNetSqLiteProjects.NameOfTable));
+                projectId = project.Id;
+            }
+            return path;
+        }
+
+        [Fact]
+        public void Create_MakesTheTablesTheCodeExpects_AndConnectOpensIt()
+        {
+            string path = NewProject(out string projectId);
+
+            // The id renumbering walks every table and key column the code knows; it commits only
+            // when they all exist, and the rows stay joined afterwards.
+            var inUse = new Dictionary<string, KeyValuePair<long, string>> { { path, new KeyValuePair<long, string>(1, projectId) } };
+            Assert.NotEqual(projectId, DBH.ValidateProjectDatabase(path, inUse).Value);
+            Assert.True(ProjectBrowserHelper.ValidateTableForeignKeys(path));
+
+            using (var db = new CNetSqLiteDatabase())
+            {
+                Assert.True(db.Connect(path));
+                Assert.True(db.IsConnected);
+                foreach (string table in new[] { "RootOfProjects", "Projects", "Workspaces", "_SubWorkspace", "_Groups", "Measurements", "Geometries", "Modes", "Setups", "Layouts", "Recorders", "RecorderChannels" })
+                    Assert.True(CNetSqLiteWrapper.IsTableExists(db.Session, table), table);
+            }
+        }
+
+        [Fact]
+        public void Connect_RefusesAMissingFile()
+        {
+            using (var db = new CNetSqLiteDatabase())
+            {
+                Assert.False(db.Connect(Path.Combine(_dir, "Missing.sop5")));
+                Assert.False(db.IsConnected);
+                Assert.False(File.Exists(Path.Combine(_dir, "Missing.sop5")));
+            }
+        }
+
+        [Fact]
+        public void WorkspaceAndMeasurement_CommittedByLorbeVio_AreQueriedBack()
+        {
+            string path = NewProject(out string projectId);
+
+            var workspace = new CNetWorkspace(new CNetProject { Id = projectId }) { Name = "Run 1" };
+            var measurement = new CNetMeasurement { Name = "Channel 1", Parent = workspace };
+            Assert.True(workspace.CommitToDatabase(eCommitType.Insert, path));
+            Assert.True(measurement.CommitToDatabase(eCommitType.Insert, path));
+
+            var workspaces = DatabaseWrapper.QueryWorkspaces(path, x => x.Id == workspace.Id, null, ignoreCheckState: true, ignoreMeasurements: true);
+            Assert.Equal("Run 1", Assert.Single(workspaces).Name);
+            var read = DatabaseWrapper.QueryMeasurements(path, x => x.WorkspaceId == workspace.Id, null, referenceDatabaseInvoked: false);
+            Assert.Equal("Channel 1", Assert.Single(read).Name);
+            Assert.True(ProjectBrowserHelper.ValidateTableForeignKeys(path));
+
+            // A measurement of a workspace that does not exist is refused by the foreign keys.
+            Assert.False(new CNetMeasurement { Name = "Orphan", Parent = new CNetWorkspace() }.CommitToDatabase(eCommitType.Insert, path));
+        }
+
+        [Fact]
+        public void UpdateIfOldVersion_AddsWhatAnOlderProjectLacks()
+        {
+            string path = NewProject(out string projectId);
+            var workspace = new CNetWorkspace(new CNetProject { Id = projectId }) { Name = "Old" };
+            Assert.True(workspace.CommitToDatabase(eCommitType.Insert, path));
+
+            // An older file: no recorder tables, views or triggers, and no _SubWorkspace rows.
+            using (var connection = new SQLiteConnection("Data Source=" + path))
+            {
+                connection.Open();
+                var drops = new List<string> { "DROP TABLE RecorderChannels", "DROP TABLE Recorders", "DELETE FROM _SubWorkspace" };
+                using (var command = new SQLiteCommand("SELECT type, name FROM sqlite_master WHERE type IN ('view', 'trigger')", connection))
+                using (var reader = command.ExecuteReader())
+                    while (reader.Read())
+                        drops.Add($"DROP {reader.GetString(0)} IF EXISTS [{reader.GetString(1)}]");
+                foreach (string drop in drops)
+                    using (var command = new SQLiteCommand(drop, connection))
+                        command.ExecuteNonQuery();
+            }
+
+            ProjectBrowserHelper.UpdateIfOldVersion(path);
+
+            using (var db = new CNetSqLiteDatabase())
+            {
+                Assert.True(db.Connect(path));
+                Assert.True(CNetSqLiteWrapper.IsTableExists(db.Session, "RecorderChannels"));
+                using (var command = new SQLiteCommand("SELECT count(*) FROM _SubWorkspace WHERE _WorkspaceId = @id", db.Session))
+                {
+                    command.Parameters.AddWithValue("@id", workspace.Id);
+                    Assert.Equal(4L, command.ExecuteScalar());
+                }
+            }
+            Assert.True(new CNetMeasurement { Name = "New", Parent = workspace }.CommitToDatabase(eCommitType.Insert, path));
+        }
+
+        [Fact]
+        public void CreateSOS5_MakesASetupFile_WithoutProjectTables()
+        {
+            string path = Path.Combine(_dir, "Setup.sos5");
+            using (var db = new CNetSqLiteDatabase())
+            {
+                Assert.True(db.CreateSOS5(path));
+                Assert.True(CNetSqLiteWrapper.IsTableExists(db.Session, "Setups"));
+                Assert.True(CNetSqLiteWrapper.IsTableExists(db.Session, "InputChannels"));
+                Assert.False(CNetSqLiteWrapper.IsTableExists(db.Session, "Workspaces"));
+            }
+        }
+
+        [Fact]
+        public void FallbackSetup_IsAdded_AndFoundAsTheDefaultSetup()
+        {
+            string path = NewProject(out string projectId);
+            using (var db = new CNetSqLiteDatabase())
+            {
+                Assert.True(db.Connect(path));
+                Assert.Equal(string.Empty, db.GetDefaultSetup("Id"));
+                Assert.True(db.SystemPostProcessSetup(path, true));
+                string setupId = db.GetDefaultSetup("Id");
+                Assert.False(string.IsNullOrEmpty(setupId));
+                Assert.Equal(2, db.CheckForSetupCreators(path) & 2);
+            }
+        }
+    }
+}
