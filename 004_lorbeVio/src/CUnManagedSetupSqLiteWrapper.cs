@@ -47,7 +47,7 @@ namespace lorbeVio
                 // InvokeMember binds against the same class.
                 if (sqLiteType == null)
                 {
-                    sqLiteType = System.Type.GetTypeFromProgID(_CompId);
+                    sqLiteType = Microsoft.VisualBasic.Interaction.CreateObject(_CompId)?.GetType();
                 }
 
                 // A null type means the ProgID is not registered, so this fails here instead of at

@@ -94,11 +94,26 @@ namespace BrightIdeasSoftware
 			BuildList(preserveState);
 		}
 
+		/// <summary>Expands the branches down to the model and optionally selects it.</summary>
 		public virtual void Reveal(object model, bool selectIt)
 		{
-			for (object parent = GetParent(model); parent != null; parent = GetParent(parent)) expanded.Add(parent);
+			var path = new List<object>();
+			if (FindPath(ObjectList.Cast<object>(), model, path)) foreach (object parent in path) expanded.Add(parent);
 			BuildList(true);
 			if (selectIt) SelectObject(model, true);
+		}
+
+		private bool FindPath(IEnumerable<object> models, object target, List<object> path)
+		{
+			foreach (object model in models)
+			{
+				if (Equals(model, target)) return true;
+				if (!CanExpand(model)) continue;
+				path.Add(model);
+				if (FindPath(GetChildren(model).Cast<object>(), target, path)) return true;
+				path.RemoveAt(path.Count - 1);
+			}
+			return false;
 		}
 
 		public override void RefreshObjects(IList modelObjects) => BuildList(true);

@@ -84,7 +84,6 @@ namespace ELSAVIO.Common.Database
     //Flags
     _Flags,
     rowid,
-    _ParentId,
   }
 
   /// <summary>
@@ -114,12 +113,8 @@ namespace ELSAVIO.Common.Database
     _Comment,
     _Filename,
     _Identifier,
-    _Normals,
-    _ODSPoints,
     _Path,
-    _Points,
     _Schema,
-    _Splines,
   }
 
   /// <summary>

@@ -33,7 +33,5 @@ namespace ELSAVIO.Common.Database
         rowid, // reseved for database functions, here just a placeholder for list editor,
 		_Comment,
 		_Identifier,
-		_Setup,
-		_Type,
     }
 }

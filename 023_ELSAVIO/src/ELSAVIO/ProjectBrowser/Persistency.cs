@@ -112,7 +112,7 @@ namespace ELSAVIO.ProjectBrowser
         private static Dictionary<Table, IDictionary<string, Tuple<ColumnFlags, int, string, int>>> ColumnsDefaultProperties =
             new Dictionary<Table, IDictionary<string, Tuple<ColumnFlags, int, string, int>>>() {
                 { DBNS.Table.Measurements, new Dictionary <string, Tuple<ColumnFlags, int, string, int>>() {
-                    { MeasurementsColumns._Selector.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Visible, 1, string.Empty, 55) },
+                    { MeasurementsColumns._Flags.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Visible, 1, string.Empty, 55) },
                     { MeasurementsColumns._Name.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVE, -1, "Name", 200) },
                     { MeasurementsColumns._ResponseChannel.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "ResponseChannel", 100) },
                     { MeasurementsColumns._Response.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Response", 100) },
@@ -182,7 +182,7 @@ namespace ELSAVIO.ProjectBrowser
                     { MeasurementsColumns.rowid.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Hide, -1, "rowid", 0) }
                 }},
                 { DBNS.Table.Modes, new Dictionary <string, Tuple<ColumnFlags, int, string, int>>() {
-                    { ModesColumns._Selector.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Visible, 1, string.Empty, 55) },
+                    { ModesColumns._Flags.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Visible, 1, string.Empty, 55) },
                     { ModesColumns._Name.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVE, -1, "Name", 200) },
                     { ModesColumns._Frequency.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Frequency", 75) },
                     { ModesColumns._Damping.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Damping", 75) },
@@ -209,7 +209,7 @@ namespace ELSAVIO.ProjectBrowser
                     { ModesColumns.rowid.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Hide, -1, "rowid", 0) }
                 }},
                 { DBNS.Table.Geometries, new Dictionary <string, Tuple<ColumnFlags, int, string, int>>() {
-                    { GeometriesColumns._Selector.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Visible, 1, string.Empty, 55) },
+                    { GeometriesColumns._Flags.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Visible, 1, string.Empty, 55) },
                     { GeometriesColumns._Name.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVE, -1, "NameGeo", 200) },
                     { GeometriesColumns._CoordinateType.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Coordinate Type", 100) },
                     { GeometriesColumns._NameId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "NameId", 75) },
@@ -224,11 +224,11 @@ namespace ELSAVIO.ProjectBrowser
                     { GeometriesColumns.rowid.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Hide, -1, "rowid", 0) }
                 }},
                 { DBNS.Table.Setups, new Dictionary <string, Tuple<ColumnFlags, int, string, int>>() {
-                    { SetupsColumns._Selector.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Visible, 1, string.Empty, 55) },
+                    { SetupsColumns._Flags.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Visible, 1, string.Empty, 55) },
                     { SetupsColumns._Name.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVE, -1, "Name", 200) },
-                    { SetupsColumns._Type.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Type", 100) },
+                    { SetupsColumns._Creator.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Type", 100) },
                     { SetupsColumns._IsDefault.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Active", 100) },
-                    { SetupsColumns._IsDefault.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Type Default", 75) },
+                    { SetupsColumns._IsCreatorDefault.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Type Default", 75) },
                     { SetupsColumns._WorkspacePrefixName.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Workspace Prefix Name", 75) },
                     { SetupsColumns._ParametersLayout.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Parameters Layout", 75) },
                     { SetupsColumns._GroupDataInSameWs.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldME, -1, "Group Data in same WS", 75) },
@@ -248,7 +248,7 @@ namespace ELSAVIO.ProjectBrowser
                     { SetupsColumns.rowid.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Hide, -1, "rowid", 0) }
                 }},
                 { DBNS.Table.Layouts, new Dictionary <string, Tuple<ColumnFlags, int, string, int>>() {
-                    { LayoutsColumns._Selector.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Visible, 1, string.Empty, 55) },
+                    { LayoutsColumns._Flags.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Visible, 1, string.Empty, 55) },
                     { LayoutsColumns._Name.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVE, -1, "Name", 200) },
                     { LayoutsColumns._NameId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "NameId", 75) },
                     { LayoutsColumns._VersionNumber.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Ignore, -1, "VersionNumber", 75) },
@@ -258,7 +258,7 @@ namespace ELSAVIO.ProjectBrowser
                     { LayoutsColumns.rowid.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Hide, -1, "rowid", 0) }
                 }},
                 { DBNS.Table.Recorders, new Dictionary <string, Tuple<ColumnFlags, int, string, int>>() {
-                    { RecordersColumns._Selector.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Visible, 1, string.Empty, 55) },
+                    { RecordersColumns._Flags.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Visible, 1, string.Empty, 55) },
                     { RecordersColumns._Name.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVE, -1, "Name", 200) },
                     { RecordersColumns._NumberOfMeasurements.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Measurements", 100) },
                     { RecordersColumns._BlockSizeOfMeasurement.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Blocksize", 75) },
@@ -274,7 +274,7 @@ namespace ELSAVIO.ProjectBrowser
                     { RecordersColumns.rowid.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Hide, -1, "rowid", 0) }
                 }},
                 { DBNS.Table.RecorderChannels, new Dictionary <string, Tuple<ColumnFlags, int, string, int>>() {
-                    { RecorderChannelsColumns._Selector.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Visible, 1, string.Empty, 55) },
+                    { RecorderChannelsColumns._Flags.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Visible, 1, string.Empty, 55) },
                     { RecorderChannelsColumns._Name.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVE, -1, "Name", 200) },
                     { RecorderChannelsColumns._ResponseChannel.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "ResponseChannel", 100) },
                     { RecorderChannelsColumns._Response.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.BitFieldVME, -1, "Response", 100) },
@@ -346,7 +346,7 @@ namespace ELSAVIO.ProjectBrowser
                     { GPSTracksColumns._Id.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "Id", 75) },
                     { GPSTracksColumns._WorkspaceId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "WorkspaceId", 75) },
                     { GPSTracksColumns._TrackPositions.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Visible, -1, "TrackPositions", 200) },
-                    { GPSTracksColumns._Selector.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, 1, string.Empty, 55) },
+                    { GPSTracksColumns._Flags.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, 1, string.Empty, 55) },
                     { GPSTracksColumns._NameId.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.None, -1, "NameId", 75) },
                     { GPSTracksColumns.dbid.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Hide, -1, "dbid", 0) },
                     { GPSTracksColumns.rowid.ToString(), new Tuple<ColumnFlags, int, string, int>(ColumnFlags.Hide, -1, "rowid", 0) }
@@ -642,7 +642,7 @@ namespace ELSAVIO.ProjectBrowser
             var aKvp = new KeyValuePair<Table, string>(Table.Measurements, columnName);
             if (columnName == MeasurementsColumns._NameId.ToString() ||
                 columnName == MeasurementsColumns._Name.ToString() ||
-                columnName == MeasurementsColumns._Selector.ToString() ||
+                columnName == MeasurementsColumns._Flags.ToString() ||
                 columnName == MeasurementsColumns._WorkspaceId.ToString() ||
                 columnName == MeasurementsColumns._VersionNumber.ToString() ||
                 columnName == MeasurementsColumns._FunctionType.ToString() ||

@@ -436,7 +436,7 @@ namespace ELSAVIO.ProjectBrowser
         private bool IsUniqueWorkspaceName(DataRow aWorkspaceDataRow, string aWorkspaceName)
         {
             DataTable lDataTable = VMPDB.ViewModel.Tables[Table.Workspaces.ToString()];
-            int columnWorkspaceName = lDataTable.Columns[WorkspacesColumns.Workspace.ToString()].Ordinal;
+            int columnWorkspaceName = lDataTable.Columns[WorkspacesColumns._Name.ToString()].Ordinal;
             // Compares against every other workspace row, including ones in the recycle bin, and
             // excludes the edited row so keeping its own name is allowed.
             return !lDataTable.Rows.OfType<DataRow>().Where(x => !object.Equals(x, aWorkspaceDataRow))

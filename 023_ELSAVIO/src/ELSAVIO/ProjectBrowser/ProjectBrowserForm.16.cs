@@ -61,6 +61,7 @@ namespace ELSAVIO.ProjectBrowser
                 // Starts at a count of one, so a Wait on it blocks until a single Signal arrives.
                 CountdownEvent = new CountdownEvent(1);
             }
+
             public ActionEventArgs(ProjectBrowserSectionType section, ProjectBrowserActionType action)
                 : this(section, action, null, null, null)
             {

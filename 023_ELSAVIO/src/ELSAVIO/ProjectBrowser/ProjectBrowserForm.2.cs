@@ -37,8 +37,8 @@ namespace ELSAVIO.ProjectBrowser
             {
                 if (DataRowCurr.Table.TableName == Table.Setups.ToString())
                 {
-                    // Casting to bool throws if the Setup column holds DBNull.
-                    if (((bool)DataRowCurr[SetupsColumns._Setup.ToString()]))
+                    // Casting to bool throws if the IsDefault column holds DBNull.
+                    if (((bool)DataRowCurr[SetupsColumns._IsDefault.ToString()]))
                         MenuItemsVisible[TabsPage][Table.Setups][IdxToUseWithMenuItemsVisible] = XCMIFlags[XTarget.SetupsSetupActive] & XCMIFlags[XTarget.NotImplementedItemsInvisible];
                     else
                         MenuItemsVisible[TabsPage][Table.Setups][IdxToUseWithMenuItemsVisible] = XCMIFlags[XTarget.SetupsSetup] & XCMIFlags[XTarget.NotImplementedItemsInvisible];

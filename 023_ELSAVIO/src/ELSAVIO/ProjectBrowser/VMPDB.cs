@@ -1814,13 +1814,13 @@ namespace ELSAVIO.ProjectBrowser
         private static string PrepareTableGeomtriesSelectStatement(string aSelectStmt)
         {
             var replaceDictionary = new Dictionary<string, string>();
-            replaceDictionary.Add(GeometriesColumns._Points.ToString(), Table.Nodes.ToString());
-            replaceDictionary.Add(GeometriesColumns._Splines.ToString(),Table.Splines.ToString());
-            replaceDictionary.Add(GeometriesColumns._ODSPoints.ToString(), Table.ODSPoints.ToString());
-            replaceDictionary.Add(GeometriesColumns._Normals.ToString(), Table.Normals.ToString());
+            replaceDictionary.Add(GeometriesColumns._Nodes.ToString(), Table.Nodes.ToString());
+            replaceDictionary.Add(GeometriesColumns._Lines.ToString(),Table.Lines.ToString());
+            replaceDictionary.Add(GeometriesColumns._Components.ToString(), Table.Components.ToString());
+            replaceDictionary.Add(GeometriesColumns._Triangles.ToString(), Table.Triangles.ToString());
 
             var alias = "g";
-            var rBase = $"(select count(*) from [{{0}}] where {ComponentsColumns._ParentId} = {alias}.{GeometriesColumns._Id}) as {{1}}";
+            var rBase = $"(select count(*) from [{{0}}] where {ComponentsColumns._GeometryId} = {alias}.{GeometriesColumns._Id}) as {{1}}";
             var replaceWith = $"{Table.Geometries} {alias}";
             var selectStmt = aSelectStmt.Replace(Table.Geometries.ToString(), replaceWith);
             foreach (var kvPairReplace in replaceDictionary)

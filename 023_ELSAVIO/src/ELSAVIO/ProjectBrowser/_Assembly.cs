@@ -14,6 +14,7 @@ using System.Runtime.InteropServices;
 [assembly: Guid("6454e361-9125-492c-98f0-c5d67674ba3c")]
 [assembly: ComVisible(true)]
 [assembly: CLSCompliant(false)]
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("ProjectBrowser.Tests")]
 
 namespace ELSAVIO.ProjectBrowser
 {

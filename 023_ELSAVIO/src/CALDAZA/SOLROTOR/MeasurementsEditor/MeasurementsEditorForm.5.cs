@@ -556,9 +556,34 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
             /// <summary>
             /// Flags to control column sizing and obscure information
             /// </summary>
-            public readonly static Dictionary<Table, Dictionary<string, Tuple<bool, int, int, bool, string, Type, MeasurementsEditorFlags>>> ColumnProperties;
-            private static readonly Dictionary<string, Tuple<int, string, MeasurementsEditorFlags>> _HeaderPropertyValues;
-            public readonly static Dictionary<string, string> MapPropertyNameToDataColumnName;
+            public readonly static Dictionary<Table, Dictionary<string, Tuple<bool, int, int, bool, string, Type, MeasurementsEditorFlags>>> ColumnProperties = new Dictionary<Table, Dictionary<string, Tuple<bool, int, int, bool, string, Type, MeasurementsEditorFlags>>>
+            {
+                // Columns in display order: editable, index, width, fills free space, text, type, cell editor.
+                { Table.MeasurementsHeader, new Dictionary<string, Tuple<bool, int, int, bool, string, Type, MeasurementsEditorFlags>>
+                {
+                    { MeasurementsHeaderColumns._Index.ToString(), Tuple.Create(false, 0, 40, false, "#", typeof(int), MeasurementsEditorFlags.None) },
+                    { MeasurementsHeaderColumns._Property.ToString(), Tuple.Create(false, 1, 200, false, "Property", typeof(string), MeasurementsEditorFlags.None) },
+                    { MeasurementsHeaderColumns._Value.ToString(), Tuple.Create(true, 2, 250, true, "Value", typeof(string), MeasurementsEditorFlags.None) },
+                } },
+                { Table.MeasurementsMetaData, new Dictionary<string, Tuple<bool, int, int, bool, string, Type, MeasurementsEditorFlags>>
+                {
+                    { MeasurementsMetaDataColumns._Index.ToString(), Tuple.Create(false, 0, 40, false, "#", typeof(int), MeasurementsEditorFlags.None) },
+                    { MeasurementsMetaDataColumns._Name.ToString(), Tuple.Create(true, 1, 200, false, "Name", typeof(string), MeasurementsEditorFlags.ESR) },
+                    { MeasurementsMetaDataColumns._Value.ToString(), Tuple.Create(true, 2, 250, true, "Value", typeof(string), MeasurementsEditorFlags.ESRandEMR) },
+                } },
+                { Table.MeasurementsData, new Dictionary<string, Tuple<bool, int, int, bool, string, Type, MeasurementsEditorFlags>>
+                {
+                    { MeasurementsDataColumns._Index.ToString(), Tuple.Create(false, 0, 60, false, "#", typeof(int), MeasurementsEditorFlags.None) },
+                    { MeasurementsDataColumns._XArray.ToString(), Tuple.Create(true, 1, 120, false, "X", typeof(float), MeasurementsEditorFlags.ESR | MeasurementsEditorFlags.Float) },
+                    { MeasurementsDataColumns._YRealArray.ToString(), Tuple.Create(true, 2, 120, false, "Real", typeof(float), MeasurementsEditorFlags.ESR | MeasurementsEditorFlags.Float) },
+                    { MeasurementsDataColumns._YImagArray.ToString(), Tuple.Create(true, 3, 120, false, "Imaginary", typeof(float), MeasurementsEditorFlags.ESR | MeasurementsEditorFlags.Float) },
+                    { MeasurementsDataColumns._Amplitude.ToString(), Tuple.Create(true, 4, 120, false, "Amplitude", typeof(float), MeasurementsEditorFlags.ESR | MeasurementsEditorFlags.FloatGE0) },
+                    { MeasurementsDataColumns._Phase.ToString(), Tuple.Create(true, 5, 120, false, "Phase", typeof(float), MeasurementsEditorFlags.ESR | MeasurementsEditorFlags.FloatPhase) },
+                    { MeasurementsDataColumns._dB.ToString(), Tuple.Create(false, 6, 120, true, "dB", typeof(float), MeasurementsEditorFlags.None) },
+                } },
+            };
+            private static readonly Dictionary<string, Tuple<int, string, MeasurementsEditorFlags>> _HeaderPropertyValues = new Dictionary<string, Tuple<int, string, MeasurementsEditorFlags>>();
+            public readonly static Dictionary<string, string> MapPropertyNameToDataColumnName = new Dictionary<string, string>();
         }
 
         private static CNetMeasurement CNM = new CNetMeasurement();

@@ -1,0 +1,16 @@
+// Stand-in for the COM server "MpDllHoster.Application", a program that hosts 32-bit COM
+// libraries out of process. Here the hosted library is created in this process, by its ProgId,
+// so there is no host process: pid is -1, which the callers read as "no host to end".
+using System.Runtime.InteropServices;
+
+namespace MpDllHoster
+{
+    [ComVisible(true)]
+    [ProgId("MpDllHoster.Application")]
+    public class Application
+    {
+        public int pid => -1;
+
+        public object Create(string progId) => Microsoft.VisualBasic.Interaction.CreateObject(progId);
+    }
+}
