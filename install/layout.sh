@@ -35,3 +35,16 @@ done
 # The unit table database, made from its SQL script (024_CALDAZACommon/install/UnitTable.sql).
 ut=$common/Config/UnitTable.db.ut
 [ -e "$ut" ] || python3 -c 'import sqlite3,sys; c=sqlite3.connect(sys.argv[1]); c.executescript(open(sys.argv[2]).read()); c.commit()' "$ut" "$here/024_CALDAZACommon/install/UnitTable.sql"
+# COM registration of the servers that stubs/ stands in for, as their installers leave it
+# (HKCR\<ProgId>\CLSID and HKCR\CLSID\{clsid}), from each stand-in's [Guid] and [ProgId].
+python3 - "${MONO_REGISTRY_PATH:-$root/registry}/ClassesRoot" "$here/stubs" <<'PY'
+import glob, os, re, sys
+root, stubs = sys.argv[1], sys.argv[2]
+for f in glob.glob(stubs + '/**/*.cs', recursive=True):
+    for guid, progid in re.findall(r'\[Guid\("([^"]+)"\)\]\s*\[ProgId\("([^"]+)"\)\]', open(f).read()):
+        os.makedirs(os.path.join(root, 'clsid', '{%s}' % guid.lower()), exist_ok=True)
+        key = os.path.join(root, progid.lower(), 'clsid')
+        os.makedirs(key, exist_ok=True)
+        with open(os.path.join(key, 'values.xml'), 'w') as values:
+            values.write('<values>\n<value name="" type="string">{%s}</value>\n</values>\n' % guid)
+PY

@@ -16,6 +16,7 @@ using System.Xml.Linq;
 namespace mpPersistStorage
 {
     [ComVisible(true)]
+    [Guid("450AB125-3BA3-4070-8D7A-189E8BEDE118")]
     [ProgId("mpPersistStorage.Interface")]
     public class Interface
     {

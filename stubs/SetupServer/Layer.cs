@@ -4,13 +4,16 @@
 // writes and reads (a 4-byte little-endian length, then the setup XML in UTF-16). The tables are
 // pelsaVio's managed setup tables (CNetSqLiteSetups: its GetSqLite* readers and AddSqLite* writers);
 // the image is made and read by lorbeVio's own CNetSetup. A value goes across by property name
-// (CManagedSqLiteX.P <-> CNetX.P). Compiled into pelsaVio.
+// (CManagedSqLiteX.P <-> CNetX.P). The image this server hands out gives the XML's length without
+// the two zero characters CNetSetup puts after it, as CNetSetup's reader takes it. Compiled into
+// pelsaVio.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Globalization;
 using System.IO;
+using System.IO.MemoryMappedFiles;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
@@ -18,13 +21,14 @@ using System.Xml.Linq;
 using ELSAVIO.Common;
 using LibWorkspace;
 using lorbeVio;
-using zalteNia;
 using pelsaVio;
+using zalteNia;
 using static pelsaVio.CNetSqLiteSetups;
 
 namespace UnManagedSetupSqLite
 {
     [ComVisible(true)]
+    [Guid("B8BDB8DF-FB21-466C-BBB0-4027E263E526")]
     [ProgId("UnManagedSetupSqLite.Layer")]
     public class Layer
     {
@@ -68,6 +72,7 @@ namespace UnManagedSetupSqLite
         /// <summary>The setup last exported: it holds the image's mapping (and its parameters') until
         /// CloseSetupSharedMemory.</summary>
         private CNetSetup _exported;
+        private MemoryMappedFile _image;
 
         public bool IsOpen
         {
@@ -116,12 +121,15 @@ namespace UnManagedSetupSqLite
                 if (setup == null || !setup.WriteToSharedMemory())
                     return string.Empty;
                 _exported = setup;
-                return setup.SharedMemoryWriterName;
+                _image = Image(setup.SharedMemoryWriterName, out string name);
+                return name;
             }
         }
 
         public bool CloseSetupSharedMemory()
         {
+            _image?.Dispose();
+            _image = null;
             _exported = null;
             return true;
         }
@@ -130,7 +138,8 @@ namespace UnManagedSetupSqLite
         public bool UpdateFromSharedMemory(string sharedMemoryName, string projectId, string setupId)
         {
             var setup = new CNetSetup();
-            return IsOpen && setup.ReadFromSharedMemory(sharedMemoryName) && WriteSetup(_database, setup, projectId, setupId);
+            using (Image(sharedMemoryName, out string name))
+                return IsOpen && setup.ReadFromSharedMemory(name) && WriteSetup(_database, setup, projectId, setupId);
         }
 
         /// <summary>Adds each setup a setup file lists (Setup elements naming their setup document in
@@ -188,10 +197,14 @@ namespace UnManagedSetupSqLite
             var managed = new CManagedSqLiteSetup(projectId);
             Copy(setup, managed);
             managed.Id = setupId;
-            foreach (INetParameter parameter in setup.Parameters)
+            for (int index = 0; index < setup.Parameters.Count(); index++)
+            {
+                INetParameter parameter = setup.Parameters[index];
                 managed.Parameters.Items.Add(new CManagedSqLiteParameter { Name = parameter.Name, Value = parameter.Value });
+            }
 
-            if (Rows(database, NameOfTable, typeof(CManagedSqLiteSetup), setupId).Any())
+            bool exists = Rows(database, NameOfTable, typeof(CManagedSqLiteSetup), setupId).Any();
+            if (exists)
             {
                 var names = new List<string> { "Name", "Creator", "WorkspacePrefixName", "ParametersLayout", "GroupDataInSameWs", "GroupChannels",
                     "GroupFunctions", "Geometry", "AutoMetadata", "Master", "DataSource", "DataMode", "IsDefault" };
@@ -214,19 +227,41 @@ namespace UnManagedSetupSqLite
                     command.Parameters.AddWithValue("@setupId", setupId);
                     command.ExecuteNonQuery();
                 }
-                IEnumerable items = section.Item4 == null ? new[] { section.Item3(setup) } : (IEnumerable)section.Item3(setup);
+                List<object> items = section.Item4 == null ? new List<object> { section.Item3(setup) } : Items(section.Item3(setup));
                 MethodInfo writer = typeof(CNetSqLiteSetups).GetMethods().First(m => m.Name.StartsWith("AddSqLite") && m.GetParameters()[0].ParameterType == section.Item2.MakeByRefType());
                 foreach (object item in items)
                 {
                     object row = Activator.CreateInstance(section.Item2, setupId);
                     Copy(item, row);
-                    if (string.IsNullOrEmpty((string)((dynamic)row).Id))
+                    // A new setup's sections take new ids: those in its image may be another setup's.
+                    if (!exists || string.IsNullOrEmpty((string)((dynamic)row).Id))
                         ((dynamic)row).Id = DBHelper.CreateNewId();
                     if (!(bool)writer.Invoke(database.Setups, new[] { row, section.Item1 }))
                         return false;
                 }
             }
             return true;
+        }
+
+        /// <summary>Copies a setup image into a new mapping whose length leaves out the zero
+        /// characters after the XML.</summary>
+        private static MemoryMappedFile Image(string sharedMemoryName, out string name)
+        {
+            byte[] xml;
+            using (var source = MemoryMappedFile.OpenExisting(sharedMemoryName))
+            using (var reader = new BinaryReader(source.CreateViewStream()))
+                xml = reader.ReadBytes(reader.ReadInt32());
+            int length = xml.Length;
+            while (length >= 2 && xml[length - 1] == 0 && xml[length - 2] == 0)
+                length -= 2;
+            name = "_SetupShm_" + Guid.NewGuid();
+            MemoryMappedFile image = MemoryMappedFile.CreateNew(name, length + 4);
+            using (MemoryMappedViewAccessor view = image.CreateViewAccessor())
+            {
+                view.Write(0, length);
+                view.WriteArray(4, xml, 0, length);
+            }
+            return image;
         }
 
         /// <summary>The rows of a table whose key column holds the value, as the managed readers take
@@ -280,9 +315,60 @@ namespace UnManagedSetupSqLite
                     if (to.CanWrite)
                         to.SetValue(target, ConvertTo(value, to.PropertyType));
                 }
-                else if (!(value is IEnumerable) && to.CanRead && to.GetValue(target) is object nested && !(nested is IEnumerable))
-                    Copy(value, nested);
+                else if (to.CanRead && to.GetValue(target) is object part)
+                    CopyPart(value, part, target);
             }
+        }
+
+        /// <summary>A section's parts: a limit table, a list of degrees of freedom or of functions
+        /// (each kept by its name), another object property by property.</summary>
+        private static void CopyPart(object source, object target, object owner)
+        {
+            object missing = Type.Missing;
+            if (source is INetLimits limits && target is CManagedSqliteLimits table)
+            {
+                float[] values = null;
+                limits.GetLimits(ref values);
+                string setupId = table.SetupId;
+                table.Clear(limits.Rows, limits.Cols);
+                table.SetupId = setupId;
+                for (int index = 0; index < values.Length; index++)
+                    table[index] = values[index];
+            }
+            else if (source is CManagedSqliteLimits stored && target is INetLimits netLimits)
+            {
+                var values = new float[stored.Rows * stored.Cols];
+                for (int index = 0; index < values.Length; index++)
+                    values[index] = stored[index];
+                netLimits.SetLimits(values);
+            }
+            else if (source is CManagedSqLiteDofs || source is CManagedSqLiteSavingFunctions)
+            {
+                IEnumerable<string> names = source is CManagedSqLiteDofs dofs ? dofs.Items.Select(dof => dof.Dof) : ((CManagedSqLiteSavingFunctions)source).Items.Select(function => function.Function);
+                foreach (string name in names)
+                {
+                    dynamic item = source is CManagedSqLiteDofs ? (object)new CNetDof() : new CNetMeasFunction();
+                    item.Name = name;
+                    item.Parent = (dynamic)owner;
+                    object added = item;
+                    ((dynamic)target).Add(ref added, ref missing, ref missing, ref missing);
+                }
+            }
+            else if (target is CManagedSqLiteDofs dofTable)
+                dofTable.Items.AddRange(Items(source).Select(item => new CManagedSqLiteDof { Dof = ((dynamic)item).Name }));
+            else if (target is CManagedSqLiteSavingFunctions functionTable)
+                functionTable.Items.AddRange(Items(source).Select(item => new CManagedSqLiteSavingFunction((string)((dynamic)item).Name)));
+            else if (!(source is IEnumerable) && !(target is IEnumerable))
+                Copy(source, target);
+        }
+
+        /// <summary>The items of a business object collection, by its zero-based index.</summary>
+        private static List<object> Items(dynamic collection)
+        {
+            var items = new List<object>();
+            for (int index = 0; index < collection.Count(); index++)
+                items.Add(collection[index]);
+            return items;
         }
 
         private static PropertyInfo Counterpart(Type type, string name)

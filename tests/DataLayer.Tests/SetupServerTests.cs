@@ -1,0 +1,69 @@
+using System;
+using System.Data.SQLite;
+using System.IO;
+using ELSAVIO.Common;
+using lorbeVio;
+using Microsoft.Win32;
+using pelsaVio;
+using Xunit;
+using zalteNia;
+
+namespace DataLayer.Tests
+{
+    /// <summary>The viewer's default setup job: a project's setup read and written through the setup
+    /// database server that CUnManagedSetupSqLiteWrapper creates by ProgId.</summary>
+    public class SetupServerTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "SetupServerTests." + Guid.NewGuid().ToString("N"));
+
+        public SetupServerTests()
+        {
+            Directory.CreateDirectory(_dir);
+            Assert.NotNull(Install.CommonUserPath);
+            // The server's registration as an installer leaves it: its ProgId's class id and class key.
+            string clsid = typeof(UnManagedSetupSqLite.Layer).GUID.ToString("B");
+            using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(@"UnManagedSetupSqLite.Layer\CLSID"))
+                key.SetValue("", clsid);
+            Registry.ClassesRoot.CreateSubKey(@"CLSID\" + clsid).Close();
+        }
+
+        public void Dispose()
+        {
+            SQLiteConnection.ClearAllPools();
+            try { Directory.Delete(_dir, true); } catch (IOException) { }
+        }
+
+        [Fact]
+        public void DefaultSetup_WrittenToTheProject_ReadsBackWithTheChanges()
+        {
+            string path = Path.Combine(_dir, "Project.sop5");
+            string projectId = DBHelper.CreateNewId();
+            using (var db = new CNetSqLiteDatabase())
+            {
+                Assert.True(db.Create(path));
+                Assert.True(db.Projects.AddSqLiteProject(new CNetSqLiteProjects.CManagedSqLiteProject { Id = projectId, Name = "Project.sop5", FullPathName = path }, CNetSqLiteProjects.NameOfTable));
+                Assert.True(db.SystemMeasureSetup(path, 2, 1, 1, true));
+            }
+            Assert.True(DBH.SetDefaultSetup(path));
+            string setupId = DBH.GetDefaultSetupId(path);
+            var wrapper = new CUnManagedSetupSqLiteWrapper();
+
+            INetSetup setup = CNetManagerOperations.ReadNetSetupFromDatabase(path, setupId, wrapper);
+            Assert.NotNull(setup);
+            Assert.Equal(2, setup.InputChannels.Count());
+            object first = 0;
+            setup.InputChannels[first].Name = "Front axle";
+            setup.Acquisition.SampleFrequency = 12800;
+            setup.Name = "Run-up";
+            Assert.True(CNetManagerOperations.WriteNetSetupToDatabase(setup, path, projectId, wrapper));
+
+            INetSetup back = CNetManagerOperations.ReadNetSetupFromDatabase(path, setupId, wrapper);
+            Assert.Equal("Run-up", back.Name);
+            Assert.Equal(12800f, back.Acquisition.SampleFrequency);
+            Assert.Equal(2, back.InputChannels.Count());
+            Assert.Equal("Front axle", back.InputChannels[first].Name);
+            Assert.Equal(setup.SourceChannels.Count(), back.SourceChannels.Count());
+            wrapper.Release();
+        }
+    }
+}

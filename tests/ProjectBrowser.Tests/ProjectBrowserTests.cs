@@ -1,0 +1,141 @@
+using System;
+using System.Data;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ELSAVIO.Common;
+using ELSAVIO.Common.Database;
+using ELSAVIO.Common.Enums;
+using ELSAVIO.ProjectBrowser;
+using ELSAVIO.ProjectBrowser.Enums;
+using lorbeVio;
+using Moq;
+using mpNetDispatch;
+using pelsaVio;
+using Xunit;
+using INetManager = zalteNia.INetManager;
+using TabPagePanel = ELSAVIO.Common.PBCfg.TabPagePanel;
+
+namespace ProjectBrowser.Tests
+{
+    /// <summary>
+    /// The browser docked by a host (its manager mocked, no licences: the viewer's mode) on one
+    /// project file made by pelsaVio, opened once as the master project.
+    /// </summary>
+    public class ProjectFixture : IDisposable
+    {
+        public string Dir { get; } = Path.Combine(Path.GetTempPath(), "ProjectBrowser.Tests." + Guid.NewGuid().ToString("N"));
+        public string Path_ { get; }
+
+        public ProjectFixture()
+        {
+            Assert.NotNull(Install.CommonUserPath);
+            Directory.CreateDirectory(Dir);
+            Path_ = Path.Combine(Dir, "Project.sop5");
+            using (var db = new CNetSqLiteDatabase())
+            {
+                Assert.True(db.Create(Path_));
+                var project = new CNetSqLiteProjects.CManagedSqLiteProject { Id = DBHelper.CreateNewId(), Name = "Project.sop5", FullPathName = Path_ };
+                Assert.True(db.Projects.AddSqLiteProject(project, CNetSqLiteProjects.NameOfTable));
+                var workspace = new CNetWorkspace(new CNetProject { Id = project.Id }) { Name = "Run 1" };
+                Assert.True(workspace.CommitToDatabase(eCommitType.Insert, Path_));
+                Assert.True(new CNetMeasurement { Name = "Channel 1", Parent = workspace }.CommitToDatabase(eCommitType.Insert, Path_));
+            }
+
+            var component = new Component { Manager = new Mock<INetManager> { DefaultValue = DefaultValue.Mock }.Object };
+            Assert.True(component.Create());
+            component.Form.Show();
+            VMPDB.Instance.ProjectOpen(Path_, isMaster: true);
+        }
+
+        public void Dispose()
+        {
+            ProjectBrowserForm.Component.Form.Close();
+            SQLiteConnection.ClearAllPools();
+            try { Directory.Delete(Dir, true); } catch (IOException) { }
+        }
+    }
+
+    public class ProjectBrowserTests : IClassFixture<ProjectFixture>
+    {
+        private readonly ProjectFixture _project;
+
+        public ProjectBrowserTests(ProjectFixture project)
+        {
+            _project = project;
+        }
+
+        private static DataRow[] Rows(Table table) => VMPDB.ViewModel.Tables[table.ToString()].Rows.OfType<DataRow>().ToArray();
+
+        private static string Name(DataRow row) => (string)row[ColumnsCommonlyUsed._Name.ToString()];
+
+        /// <summary>The workspace's name and flags as the project file holds them.</summary>
+        private (string name, long flags) Stored(string workspaceId)
+        {
+            using (var connection = new SQLiteConnection("Data Source=" + _project.Path_))
+            using (var command = new SQLiteCommand($"select {WorkspacesColumns._Name}, {WorkspacesColumns._Flags} from {Table.Workspaces} where {WorkspacesColumns._Id} = @id", connection))
+            {
+                connection.Open();
+                command.Parameters.AddWithValue("@id", workspaceId);
+                using (var reader = command.ExecuteReader())
+                {
+                    Assert.True(reader.Read());
+                    return (reader.GetString(0), reader.GetInt64(1));
+                }
+            }
+        }
+
+        /// <summary>Types a name into the workspace tree's name cell, as F2 and Enter do.</summary>
+        private static void TypeName(DataRow row, string text)
+        {
+            var tree = Cfg.TabPagePanelTreeListView(TabPagePanel.ProjectWorkspaces);
+            tree.Reveal(row, true);
+            tree.StartCellEdit(tree.ModelToItem(row), 0);
+            tree.CellEditor.Text = text;
+            tree.FinishCellEdit();
+        }
+
+        [Fact]
+        public void ProjectOpen_LoadsWorkspacesAndMeasurements()
+        {
+            Assert.Contains(Rows(Table.Workspaces), x => Name(x) == "Run 1");
+            Assert.Contains(Rows(Table.Measurements), x => Name(x) == "Channel 1");
+        }
+
+        [Fact]
+        public void Workspace_Added_Renamed_Recycled_Restored_InTheProjectFile()
+        {
+            // The host asks for a new workspace as the viewer does.
+            object section = new CEventParameter { Type = netEventParameterType.EVENT_INTEGER, Value = ProjectBrowserSectionType.eProjects };
+            object id = new CEventParameter { Type = netEventParameterType.EVENT_STRING, Value = string.Empty };
+            object action = new CEventParameter { Type = netEventParameterType.EVENT_INTEGER, Value = ProjectBrowserActionType.Add };
+            object e4 = new CEventParameter(), e5 = null, e6 = null, e7 = null, e8 = null, e9 = null, e10 = null;
+            var before = Rows(Table.Workspaces);
+            ProjectBrowserForm.Component.OnEvent(ManagerEvent.MM_EVENT_REFRESH_PROJECTBROWSER, ref section, ref id, ref action, ref e4, ref e5, ref e6, ref e7, ref e8, ref e9, ref e10);
+            DataRow added = Assert.Single(Rows(Table.Workspaces).Except(before));
+            string workspaceId = PBCfg.ColumnValuePrimaryKey(added);
+            Assert.Equal(Name(added), Stored(workspaceId).name);
+
+            TypeName(added, "Renamed");
+            Assert.Equal("Renamed", Stored(workspaceId).name);
+
+            // An empty name is refused and the stored name stays.
+            TypeName(added, "  ");
+            Cfg.TabPagePanelTreeListView(TabPagePanel.ProjectWorkspaces).CancelCellEdit();
+            Assert.Equal("Renamed", Stored(workspaceId).name);
+
+            // A workspace with measurements goes to the recycle bin and comes back; the browser
+            // changes the view model's flags and then writes them.
+            DataRow run = Rows(Table.Workspaces).Single(x => Name(x) == "Run 1");
+            string runId = PBCfg.ColumnValuePrimaryKey(run);
+            new OpMoveRestoreDelete().DoTask(ProjectBrowserForm.Instance, VMPDB.DatabaseMaster, Operations.MoveToRecycleBin, Table.Workspaces, new[] { run }.ToList());
+            VMPDB.Instance.SavePersistDatabaseValues();
+            Assert.True(PBCfg.IsDeleted((ulong)Stored(runId).flags));
+
+            new OpMoveRestoreDelete().DoTask(ProjectBrowserForm.Instance, VMPDB.DatabaseMaster, Operations.RestoreFromRecyleBin, Table.Workspaces, new[] { run }.ToList());
+            VMPDB.Instance.SavePersistDatabaseValues();
+            Assert.False(PBCfg.IsDeleted((ulong)Stored(runId).flags));
+        }
+    }
+}
