@@ -44,15 +44,32 @@ namespace CALDAZA.SOLROTOR.Common.Sorting
 namespace ELSAVIO.Common
 {
     /// <summary>
-    /// The owner window for the project browser's message boxes: the active form, else the
-    /// program's first open form.
+    /// The main window's handle, registered once by the main form, as owner of dialogs and message
+    /// boxes.
     /// </summary>
-    public static class MainWin32Window
+    public class MainWin32Window : System.Windows.Forms.IWin32Window
     {
+        public static readonly MainWin32Window Instance = new MainWin32Window();
+
+        private System.IntPtr _handle = System.IntPtr.Zero;
+
+        public System.IntPtr Handle
+        {
+            get { return _handle; }
+        }
+
+        public void Set(System.IntPtr handle)
+        {
+            _handle = handle;
+        }
+
+        /// <summary>
+        /// The registered main window, or null (no owner) before it is registered.
+        /// </summary>
         public static System.Windows.Forms.IWin32Window Get()
         {
-            if (System.Windows.Forms.Form.ActiveForm != null) return System.Windows.Forms.Form.ActiveForm;
-            return System.Windows.Forms.Application.OpenForms.Count > 0 ? System.Windows.Forms.Application.OpenForms[0] : null;
+            if (Instance._handle == System.IntPtr.Zero) return null;
+            return (System.Windows.Forms.IWin32Window)System.Windows.Forms.Control.FromHandle(Instance._handle) ?? Instance;
         }
     }
 }
