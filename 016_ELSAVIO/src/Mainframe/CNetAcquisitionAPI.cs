@@ -25,17 +25,17 @@ namespace ELSAVIO.Mainframe
                 return val;
             // The command number is carried as a numeric event parameter in the type slot.
             dynamic m = netEventType;
-            m.Type = Enums.netEventParameterType.netEPT_NUMBER;
+            m.Type = Enums.netEventParameterType.EVENT_INTEGER;
             dynamic m1 = netEventType;
             m1.Value = 40;
             // The reply is written back into netEventParam through its ref slot; the remaining
             // slots share one empty parameter.
-            Manager.SendEvent("mp_soa_cmd_acquisition.application", Enums.ManagerEvent.mp_ApplicationSpecific, ref netEventType, ref netEventParam, ref unassigned, ref unassigned, ref unassigned, ref unassigned, ref unassigned, ref unassigned, ref unassigned, ref unassigned);
+            Manager.SendEvent("mp_soa_cmd_acquisition.application", Enums.ManagerEvent.MM_EVENT_REMOTE_CMD, ref netEventType, ref netEventParam, ref unassigned, ref unassigned, ref unassigned, ref unassigned, ref unassigned, ref unassigned, ref unassigned, ref unassigned);
             if (netEventParam is null)
                 return val;
             dynamic m2 = netEventParam;
             // Only a boolean reply is read, so any other type leaves the result false.
-            if (m2.Type == Enums.netEventParameterType.netEPT_BOOLEAN)
+            if (m2.Type == Enums.netEventParameterType.EVENT_BOOLEAN)
             {
                 dynamic m3 = netEventParam;
                 val = m3.Value;
@@ -56,14 +56,14 @@ namespace ELSAVIO.Mainframe
             if (Manager is null)
                 return val;
             dynamic m = netEventType;
-            m.Type = Enums.netEventParameterType.netEPT_NUMBER;
+            m.Type = Enums.netEventParameterType.EVENT_INTEGER;
             dynamic m1 = netEventType;
             m1.Value = 43;
-            Manager.SendEvent("mp_soa_cmd_acquisition.application", Enums.ManagerEvent.mp_ApplicationSpecific, ref netEventType, ref netEventParam, ref unassigned, ref unassigned, ref unassigned, ref unassigned, ref unassigned, ref unassigned, ref unassigned, ref unassigned);
+            Manager.SendEvent("mp_soa_cmd_acquisition.application", Enums.ManagerEvent.MM_EVENT_REMOTE_CMD, ref netEventType, ref netEventParam, ref unassigned, ref unassigned, ref unassigned, ref unassigned, ref unassigned, ref unassigned, ref unassigned, ref unassigned);
             if (netEventParam is null)
                 return val;
             dynamic m2 = netEventParam;
-            if (m2.Type == Enums.netEventParameterType.netEPT_BOOLEAN)
+            if (m2.Type == Enums.netEventParameterType.EVENT_BOOLEAN)
             {
                 dynamic m3 = netEventParam;
                 val = m3.Value;

@@ -14,7 +14,7 @@ namespace ELSAVIO.Mainframe
 	[Guid("C64710DC-9866-415d-9583-F02B34FD209A")]
 	[ClassInterface(ClassInterfaceType.AutoDual)]
 	[ComVisible(true)]
-	public class CNetLicensing : zalteNia.INetLicensing, IDisposable
+	public partial class CNetLicensing : zalteNia.INetLicensing, IDisposable
 	{
 
 		/// <summary>
@@ -888,12 +888,12 @@ namespace ELSAVIO.Mainframe
 			seed = System.Environment.TickCount;
 
 			if (!_NetUnManagedLicensing.Method17(
-				(int)ELSAVIO.Common.Enums.LicenseFeatures.fdCMPAlertReceiver /* 88 */, "2001", seed, ref hash))
+				(int)ELSAVIO.Common.Enums.LicenseFeatures.MM_NVH_56_RELEASE /* 88 */, "2001", seed, ref hash))
 				return false;
 			seed = System.Environment.TickCount;
 
 			if (!_NetUnManagedLicensing.VerifyLicenseSeat(
-				(int)ELSAVIO.Common.Enums.LicenseFeatures.fdCMPAlertReceiver /* 88 */, "2001", seed, ref hash))
+				(int)ELSAVIO.Common.Enums.LicenseFeatures.MM_NVH_56_RELEASE /* 88 */, "2001", seed, ref hash))
 				return false;
 
 			return true;
@@ -915,7 +915,7 @@ namespace ELSAVIO.Mainframe
 			seed = System.Environment.TickCount;
 
 			if (!_NetUnManagedLicensing.Method11(
-				(int)ELSAVIO.Common.Enums.LicenseFeatures.fdCMPAlertReceiver /* 88 */, "2001", seed, ref hash))
+				(int)ELSAVIO.Common.Enums.LicenseFeatures.MM_NVH_56_RELEASE /* 88 */, "2001", seed, ref hash))
 				return false;
 
 			return true;
@@ -933,7 +933,7 @@ namespace ELSAVIO.Mainframe
 				return false;
 			seed = System.Environment.TickCount;
 			if (!_NetUnManagedLicensing.VerifyLicenseCluster(
-				(int)ELSAVIO.Common.Enums.LicenseFeatures.fdCMPAlertReceiver, "2001", seed, ref hash))
+				(int)ELSAVIO.Common.Enums.LicenseFeatures.MM_NVH_56_RELEASE, "2001", seed, ref hash))
 				return false;
 
 			return true;
@@ -947,7 +947,7 @@ namespace ELSAVIO.Mainframe
 				return false;
 			seed = System.Environment.TickCount;
 			if (!_NetUnManagedLicensing.VerifyLicenseBackup(
-				(int)ELSAVIO.Common.Enums.LicenseFeatures.fdCMPAlertReceiver, "2001", seed, ref hash))
+				(int)ELSAVIO.Common.Enums.LicenseFeatures.MM_NVH_56_RELEASE, "2001", seed, ref hash))
 				return false;
 
 			return true;

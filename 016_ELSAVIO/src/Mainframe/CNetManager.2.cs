@@ -94,29 +94,29 @@ namespace ELSAVIO.Mainframe
                     {
                         #region actioninfoxml
 
-                        ((dynamic)oStringParam).Type = netEventParameterType.emBSTR;
+                        ((dynamic)oStringParam).Type = netEventParameterType.EVENT_STRING;
                         ((dynamic)oStringParam).Value = actioninfoString;
 
                         if (!string.IsNullOrEmpty(arguments2))
                         {
-                            ((dynamic)oStringParam2).Type = netEventParameterType.emBSTR;
+                            ((dynamic)oStringParam2).Type = netEventParameterType.EVENT_STRING;
                             ((dynamic)oStringParam2).Value = arguments2;
                         }
 
                         if (!string.IsNullOrEmpty(arguments3))
                         {
-                            ((dynamic)oStringParam3).Type = netEventParameterType.emBSTR;
+                            ((dynamic)oStringParam3).Type = netEventParameterType.EVENT_STRING;
                             ((dynamic)oStringParam3).Value = arguments3;
                         }
 
                         if (!string.IsNullOrEmpty(arguments4))
                         {
-                            ((dynamic)oStringParam4).Type = netEventParameterType.emBSTR;
+                            ((dynamic)oStringParam4).Type = netEventParameterType.EVENT_STRING;
                             ((dynamic)oStringParam4).Value = arguments4;
                         }
 
                         // call the component to perform the function passed in by Manager Event.
-                        pComponentInterface.OnEvent(ManagerEvent.MessageSend, ref oStringParam, ref oStringParam2, ref oStringParam3, ref oStringParam4, ref oEmptyParam, ref oEmptyParam, ref oEmptyParam, ref oEmptyParam, ref oEmptyParam, ref oEmptyParam);
+                        pComponentInterface.OnEvent(ManagerEvent.MM_EVENT_ACTION, ref oStringParam, ref oStringParam2, ref oStringParam3, ref oStringParam4, ref oEmptyParam, ref oEmptyParam, ref oEmptyParam, ref oEmptyParam, ref oEmptyParam, ref oEmptyParam);
 
 
                         #endregion
@@ -162,7 +162,7 @@ namespace ELSAVIO.Mainframe
 
                 if (pComponentInterface == null)
                 {
-                    ELSAVIO.Common.NetEnvelopHosters.envelopType Envelopedtype = NetEnvelopHosters.IsEnvelopRequiredFromProgId(progId);
+                    ELSAVIO.Common.NetEnvelopHosters.envelopType Envelopedtype = ELSAVIO.Common.NetEnvelopHosters.IsEnvelopRequiredFromProgId(progId);
                     // if pComponentObject hasn't been allocated yet, then check if it's a .NET assembly that needs to be hosted in an envelope
                     // and that it is matching the requirement for its use (for standalone form, winform or user control within)
                     isEnvelopRequired = (int)Envelopedtype != 0;
@@ -173,7 +173,7 @@ namespace ELSAVIO.Mainframe
                     if (IsDockPaneViewerTypes(progId.ToLower(), out controlType))
                     {
                         int paneId = 0;
-                        pComponentInterface = netMainframe.ViewersManager.AddPage(this, 1, 1, progId.ToLower(), ref paneId, controlType, -1);
+                        pComponentInterface = netMainframe.ViewersManager.AddPage(this, 1, 1, progId.ToLower(), out paneId, controlType, -1);
                     }
 
                     // A docked viewer comes back from AddPage ready for use and returns at once.
@@ -218,28 +218,28 @@ namespace ELSAVIO.Mainframe
                         {
                             #region actioninfoxml
 
-                            ((dynamic)oStringParam).Type = netEventParameterType.emBSTR;
+                            ((dynamic)oStringParam).Type = netEventParameterType.EVENT_STRING;
                             ((dynamic)oStringParam).Value = actioninfoString;
 
                             if (!string.IsNullOrEmpty(arguments2))
                             {
-                                ((dynamic)oStringParam2).Type = netEventParameterType.emBSTR;
+                                ((dynamic)oStringParam2).Type = netEventParameterType.EVENT_STRING;
                                 ((dynamic)oStringParam2).Value = arguments2;
                             }
                             if (!string.IsNullOrEmpty(arguments3))
                             {
-                                ((dynamic)oStringParam3).Type = netEventParameterType.emBSTR;
+                                ((dynamic)oStringParam3).Type = netEventParameterType.EVENT_STRING;
                                 ((dynamic)oStringParam3).Value = arguments3;
                             }
 
                             if (!string.IsNullOrEmpty(arguments4))
                             {
-                                ((dynamic)oStringParam4).Type = netEventParameterType.emBSTR;
+                                ((dynamic)oStringParam4).Type = netEventParameterType.EVENT_STRING;
                                 ((dynamic)oStringParam4).Value = arguments4;
                             }
 
                             // call the component to perform the function passed in by Manager Event.
-                            pComponentInterface.OnEvent(ManagerEvent.MessageSend, ref oStringParam, ref oStringParam2, ref oStringParam3, ref oStringParam4, ref oEmptyParam, ref oEmptyParam, ref oEmptyParam, ref oEmptyParam, ref oEmptyParam, ref oEmptyParam);
+                            pComponentInterface.OnEvent(ManagerEvent.MM_EVENT_ACTION, ref oStringParam, ref oStringParam2, ref oStringParam3, ref oStringParam4, ref oEmptyParam, ref oEmptyParam, ref oEmptyParam, ref oEmptyParam, ref oEmptyParam, ref oEmptyParam);
 
 
                             #endregion
@@ -314,13 +314,13 @@ namespace ELSAVIO.Mainframe
 
                     List<eControlType> zombies = new List<eControlType>();
                     // Check which panes are hidden and get their control Types...  
-                    if (zombiePanes.Contains("mp_soa_ui_multicharts.application")) { zombies.Add(eControlType.Multicharts); }
-                    if (zombiePanes.Contains("mp_soa_ui_chart.application")) { zombies.Add(eControlType.Chart); }
-                    if (zombiePanes.Contains("mp_soa_ui_gpsviewer.application")) { zombies.Add(eControlType.GPSViewer); }
+                    if (zombiePanes.Contains("mp_soa_ui_multicharts.application")) { zombies.Add(eControlType.eMultiCharts); }
+                    if (zombiePanes.Contains("mp_soa_ui_chart.application")) { zombies.Add(eControlType.eChart); }
+                    if (zombiePanes.Contains("mp_soa_ui_gpsviewer.application")) { zombies.Add(eControlType.eGPSViewer); }
                     // One waterfall pane covers two control types, so both are closed together.
-                    if (zombiePanes.Contains("mp_soa_ui_waterfall.application")) { zombies.Add(eControlType.Waterfall); zombies.Add(eControlType.Spectrogram); }
-                    if (zombiePanes.Contains("mp_soa_ui_animation.application")) { zombies.Add(eControlType.Animation); }
-                    if (zombiePanes.Contains("mpascalar.application")) { zombies.Add(eControlType.ASCalar); }
+                    if (zombiePanes.Contains("mp_soa_ui_waterfall.application")) { zombies.Add(eControlType.eWaterfall); zombies.Add(eControlType.eSpectrogram); }
+                    if (zombiePanes.Contains("mp_soa_ui_animation.application")) { zombies.Add(eControlType.eAnimation); }
+                    if (zombiePanes.Contains("mpascalar.application")) { zombies.Add(eControlType.eScalar); }
 
 
                     // Called even when none of the names above matched. In that case the list is

@@ -47,8 +47,8 @@ namespace ELSAVIO.Mainframe
                                 // Component is checked
                                 isChecked.Value = false;
 
-                                isChecked.Type = netEventParameterType.BlPack;
-                                SendEvent(componentId, ManagerEvent.NetIsComponentChecked, ref isChecked, ref nullEvent, ref nullEvent, ref nullEvent, ref nullEvent, ref nullEvent, ref nullEvent, ref nullEvent, ref nullEvent, ref nullEvent);
+                                isChecked.Type = netEventParameterType.EVENT_BOOLEAN;
+                                SendEvent(componentId, ManagerEvent.MM_EVENT_GET_WINDOW_LIFETIME, ref isChecked, ref nullEvent, ref nullEvent, ref nullEvent, ref nullEvent, ref nullEvent, ref nullEvent, ref nullEvent, ref nullEvent, ref nullEvent);
 
                                 if (Convert.ToBoolean(isChecked.Value))
                                 {
@@ -391,13 +391,13 @@ namespace ELSAVIO.Mainframe
 
             Dictionary<string, eControlType> viewers = new Dictionary<string, eControlType>
             {
-                { "mp_soa_ui_chart.application", eControlType.Chart },
-                { "mp_soa_ui_waterfall.application", eControlType.Waterfall },
-                { "mp_soa_ui_gpsviewer.application", eControlType.GPSViewer },
-                { "mp_soa_ui_multicharts.application", eControlType.Multichart },
-                { "mp_soa_ui_animation.application", eControlType.AnimationViewer },
-                { "mp_soa_ui_nyquist.application", eControlType.OctaveViewer },
-                { "mpascalar.application", eControlType.LevelViewer }
+                { "mp_soa_ui_chart.application", eControlType.eChart },
+                { "mp_soa_ui_waterfall.application", eControlType.eWaterfall },
+                { "mp_soa_ui_gpsviewer.application", eControlType.eGPSViewer },
+                { "mp_soa_ui_multicharts.application", eControlType.eMultiCharts },
+                { "mp_soa_ui_animation.application", eControlType.eAnimation },
+                { "mp_soa_ui_nyquist.application", eControlType.eNyquist },
+                { "mpascalar.application", eControlType.eScalar }
             };
 
             if (viewers.ContainsKey(id))
@@ -430,76 +430,83 @@ namespace ELSAVIO.Mainframe
 
             switch (managerEvent)
             {
-                case ManagerEvent.NetChartViewerSetTime:
-                case ManagerEvent.NetChartViewerCalibrate:
-                case ManagerEvent.NetSoundLevelMeterCalibrate:
-                case ManagerEvent.NetChartViewerSetCursorRanges:
-                case ManagerEvent.NetChartViewerWaterfallLoad:
-                case ManagerEvent.NetChartViewerImageSound:
-                case ManagerEvent.NetChartViewerImagePicture:
-                case ManagerEvent.NetIsDocumentLinkedToData:
-                case ManagerEvent.NetViewerAuto:
-                case ManagerEvent.NetViewerSetAnimationSpeed:
-                case ManagerEvent.NetViewerSetCursorMode:
-                case ManagerEvent.NetViewerPlay:
-                case ManagerEvent.NetPartialViewerPlayLive:
-                case ManagerEvent.NetChartViewerCheckSync:
-                case ManagerEvent.NetPartialViewerAuto:
-                case ManagerEvent.NetPartialViewerSetMode:
-                case ManagerEvent.NetPartialViewerSetAutoClearRetrigger:
-                case ManagerEvent.NetPartialViewerGetDataFromRetrigger:
-                case ManagerEvent.NetPartialViewerSetAutoClear:
-                case ManagerEvent.NetPartialViewerSetCursorMode:
-                case ManagerEvent.NetPartialViewerAutoSync:
-                case ManagerEvent.NetSetFractionalOctavePosition:
-                case ManagerEvent.NetSyncFractionalOctaveCursor:
-                case ManagerEvent.NetAudioPlayerPlay:
-                case ManagerEvent.NetAudioPlayerStop:
-                case ManagerEvent.NetAudioPlayerLoop:
-                case ManagerEvent.NetAudioPlayerSetPos:
-                case ManagerEvent.NetAudioPlayerSetRange:
-                case ManagerEvent.NetGetChartFlags:
-                case ManagerEvent.NetSetChartFlags:
-                case ManagerEvent.NetScalesSetPosIncrement:
-                case ManagerEvent.NetScalesSetPosIncrementPar:
-                case ManagerEvent.NetScalesSetPosDecrement:
-                case ManagerEvent.NetScalesSetPosDecrementPar:
-                case ManagerEvent.NetScalesReset:
-                case ManagerEvent.NetScalesResetPar:
-                case ManagerEvent.NetScalesSetRange:
-                case ManagerEvent.NetScalesSetRangePar:
-                case ManagerEvent.NetScalesAutofitAxesY:
-                case ManagerEvent.NetScalesAutofitAxesYPar:
-                case ManagerEvent.NetScalesAutofitY:
-                case ManagerEvent.NetScalesAutofitYPar:
-                case ManagerEvent.NetScalesSetPosRelative:
-                case ManagerEvent.NetScalesSetPosRelativePar:
-                case ManagerEvent.MpSetRefreshScreen:
-                case ManagerEvent.MpGetRefreshScreen:
-                case ManagerEvent.MpGetProjectInfo:
-                case ManagerEvent.MpGetDescription:
-                case ManagerEvent.MpSetDescription:
-                case ManagerEvent.MpGetCalibrator:
-                case ManagerEvent.NetChartViewerUFFImportRange:
-                case ManagerEvent.NetChartViewerImageMove:
-                case ManagerEvent.NetChartViewerImageResize:
-                case ManagerEvent.NetChartViewerImageRotate:
-                case ManagerEvent.NetChartViewerImageDisp:
-                case ManagerEvent.NetChartViewerImageIncDisp:
-                case ManagerEvent.NetChartViewerImageOffset:
-                case ManagerEvent.NetChartViewerImageIncOffset:
-                case ManagerEvent.NetChartViewerImageSetPosit:
-                case ManagerEvent.NetChartViewerImageIncPosit:
-                case ManagerEvent.NetChartViewerVolumeRateImport:
-                case ManagerEvent.NetChartViewerVolumeRateImportXY:
-                case ManagerEvent.NetChartViewerGetDisplacement:
-                case ManagerEvent.NetChartViewerGetOffset:
-                case ManagerEvent.NetChartViewerGetRotationAngle:
-                case ManagerEvent.NetChartViewerGetPositionAngle:
-                case ManagerEvent.NetChartViewerGetRadius:
-                case ManagerEvent.NetChartViewerSetFocus:
-                case ManagerEvent.NetChartViewerSetAverage:
-                case ManagerEvent.NetChartViewerSetAutoScale:
+                case ManagerEvent.MM_EVENT_NET_CHART_VIEWER_SET_TIME:
+                case ManagerEvent.MM_EVENT_NET_CHART_VIEWER_CALIBRATE:
+                case ManagerEvent.MM_EVENT_NET_SOUND_LEVEL_METER_CALIBRATE:
+                case ManagerEvent.MM_EVENT_NET_CHART_VIEWER_SET_CURSOR_RANGES:
+                case ManagerEvent.MM_EVENT_NET_CHART_VIEWER_WATERFALL_LOAD:
+                case ManagerEvent.MM_EVENT_NET_CHART_VIEWER_IMAGE_SOUND:
+                case ManagerEvent.MM_EVENT_NET_CHART_VIEWER_IMAGE_PICTURE:
+                case ManagerEvent.MM_EVENT_NET_IS_DOCUMENT_LINKED_TO_DATA:
+                case ManagerEvent.MM_EVENT_NET_VIEWER_AUTO:
+                case ManagerEvent.MM_EVENT_NET_VIEWER_SET_ANIMATION_SPEED:
+                case ManagerEvent.MM_EVENT_NET_VIEWER_SET_CURSOR_MODE:
+                case ManagerEvent.MM_EVENT_NET_VIEWER_PLAY:
+                case ManagerEvent.MM_EVENT_NET_PARTIAL_VIEWER_PLAY_LIVE:
+                case ManagerEvent.MM_EVENT_NET_CHART_VIEWER_CHECK_SYNC:
+                case ManagerEvent.MM_EVENT_NET_PARTIAL_VIEWER_AUTO:
+                case ManagerEvent.MM_EVENT_NET_PARTIAL_VIEWER_SET_MODE:
+                case ManagerEvent.MM_EVENT_NET_PARTIAL_VIEWER_SET_AUTO_CLEAR_RETRIGGER:
+                case ManagerEvent.MM_EVENT_NET_PARTIAL_VIEWER_GET_DATA_FROM_RETRIGGER:
+                case ManagerEvent.MM_EVENT_NET_PARTIAL_VIEWER_SET_AUTO_CLEAR:
+                case ManagerEvent.MM_EVENT_NET_PARTIAL_VIEWER_SET_CURSOR_MODE:
+                case ManagerEvent.MM_EVENT_NET_PARTIAL_VIEWER_AUTO_SYNC:
+                case ManagerEvent.MM_EVENT_NET_SET_FRACTIONAL_OCTAVE_POSITION:
+                case ManagerEvent.MM_EVENT_NET_SYNC_FRACTIONAL_OCTAVE_CURSOR:
+                case ManagerEvent.MM_EVENT_NET_AUDIO_PLAYER_PLAY:
+                case ManagerEvent.MM_EVENT_NET_AUDIO_PLAYER_STOP:
+                case ManagerEvent.MM_EVENT_NET_AUDIO_PLAYER_LOOP:
+                case ManagerEvent.MM_EVENT_NET_AUDIO_PLAYER_SET_POS:
+                case ManagerEvent.MM_EVENT_NET_AUDIO_PLAYER_SET_RANGE:
+                case ManagerEvent.MM_EVENT_NET_GET_CHART_FLAGS:
+                case ManagerEvent.MM_EVENT_NET_SET_CHART_FLAGS:
+                case ManagerEvent.MM_EVENT_NET_SCALES_SET_POS_INCREMENT:
+                case ManagerEvent.MM_EVENT_NET_SCALES_SET_POS_INCREMENT_PAR:
+                case ManagerEvent.MM_EVENT_NET_SCALES_SET_POS_DECREMENT:
+                case ManagerEvent.MM_EVENT_NET_SCALES_SET_POS_DECREMENT_PAR:
+                case ManagerEvent.MM_EVENT_NET_SCALES_RESET:
+                case ManagerEvent.MM_EVENT_NET_SCALES_RESET_PAR:
+                case ManagerEvent.MM_EVENT_NET_SCALES_SET_RANGE:
+                case ManagerEvent.MM_EVENT_NET_SCALES_SET_RANGE_PAR:
+                case ManagerEvent.MM_EVENT_NET_SCALES_AUTOFIT_AXES_Y:
+                case ManagerEvent.MM_EVENT_NET_SCALES_AUTOFIT_AXES_Y_PAR:
+                case ManagerEvent.MM_EVENT_NET_SCALES_AUTOFIT_Y:
+                case ManagerEvent.MM_EVENT_NET_SCALES_AUTOFIT_Y_PAR:
+                case ManagerEvent.MM_EVENT_NET_SCALES_SET_POS_RELATIVE:
+                case ManagerEvent.MM_EVENT_NET_SCALES_SET_POS_RELATIVE_PAR:
+                case ManagerEvent.MM_EVENT_MP_SET_REFRESH_SCREEN:
+                case ManagerEvent.MM_EVENT_MP_GET_REFRESH_SCREEN:
+                case ManagerEvent.MM_EVENT_MP_GET_PROJECT_INFO:
+                case ManagerEvent.MM_EVENT_MP_GET_DESCRIPTION:
+                case ManagerEvent.MM_EVENT_MP_SET_DESCRIPTION:
+                case ManagerEvent.MM_EVENT_MP_GET_CALIBRATOR:
+                case ManagerEvent.MM_EVENT_NET_CHART_VIEWER_UFF_IMPORT_RANGE:
+                case ManagerEvent.MM_EVENT_NET_CHART_VIEWER_IMAGE_MOVE:
+                case ManagerEvent.MM_EVENT_NET_CHART_VIEWER_IMAGE_RESIZE:
+                case ManagerEvent.MM_EVENT_NET_CHART_VIEWER_IMAGE_ROTATE:
+                case ManagerEvent.MM_EVENT_NET_CHART_VIEWER_IMAGE_DISP:
+                case ManagerEvent.MM_EVENT_NET_CHART_VIEWER_IMAGE_INC_DISP:
+                case ManagerEvent.MM_EVENT_NET_CHART_VIEWER_IMAGE_OFFSET:
+                case ManagerEvent.MM_EVENT_NET_CHART_VIEWER_IMAGE_INC_OFFSET:
+                case ManagerEvent.MM_EVENT_NET_CHART_VIEWER_IMAGE_SET_POSIT:
+                case ManagerEvent.MM_EVENT_NET_CHART_VIEWER_IMAGE_INC_POSIT:
+                case ManagerEvent.MM_EVENT_NET_CHART_VIEWER_VOLUME_RATE_IMPORT:
+                case ManagerEvent.MM_EVENT_NET_CHART_VIEWER_VOLUME_RATE_IMPORT_XY:
+                case ManagerEvent.MM_EVENT_NET_CHART_VIEWER_GET_DISPLACEMENT:
+                case ManagerEvent.MM_EVENT_NET_CHART_VIEWER_GET_OFFSET:
+                case ManagerEvent.MM_EVENT_NET_CHART_VIEWER_GET_ROTATION_ANGLE:
+                case ManagerEvent.MM_EVENT_NET_CHART_VIEWER_GET_POSITION_ANGLE:
+                case ManagerEvent.MM_EVENT_NET_CHART_VIEWER_GET_RADIUS:
+                case ManagerEvent.MM_EVENT_NET_CHART_VIEWER_SET_FOCUS:
+                case ManagerEvent.MM_EVENT_NET_CHART_VIEWER_SET_AVERAGE:
+                case ManagerEvent.MM_EVENT_NET_CHART_VIEWER_SET_AUTO_SCALE:
+                case ManagerEvent.MM_EVENT_UPDATE_MAIN_CAPTION:
+                case ManagerEvent.MM_EVENT_GET_APP_NAME:
+                case ManagerEvent.MM_EVENT_DOCKPANE_PROJECTBROWSER_INVISIBLE:
+                case ManagerEvent.MM_EVENT_WAITINGFORM_OPEN:
+                case ManagerEvent.MM_EVENT_WAITINGFORM_CLOSE:
+                case ManagerEvent.MM_EVENT_ADD_MRUFILE:
+                case ManagerEvent.MM_EVENT_CREATE_COMPONENT:
                     
                     break;
 

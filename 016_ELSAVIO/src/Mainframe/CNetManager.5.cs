@@ -1,7 +1,6 @@
 using System;
 using zalteNia;
 using ELSAVIO.Common.Logging;
-using mpNETdlgHelper;
 
 
 namespace ELSAVIO.Mainframe

@@ -8,11 +8,8 @@ using System.Threading;
 using System.Timers;
 using System.Windows.Forms;
 using System.Xml.Linq;
-using tallaTra.Defines;
-using tallaTra.Prog;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Acquisition;
-using ELSAVIO.Common.Constants;
 using ELSAVIO.Common.Enums;
 using ELSAVIO.Common.Exceptions;
 using ELSAVIO.Common.Logging;
@@ -301,14 +298,14 @@ namespace ELSAVIO.Mainframe {
 
 				// With no triggers configured, the mode counts as Internal. Otherwise only the
 				// first trigger's mode is considered.
-				var triggerMode = TriggerMode.Internal;
+				var triggerMode = TriggerMode.FREE_RUN;
 				if (netTriggers.Count() > 0)
 					triggerMode = netTriggers[0].Mode;
 
 				// Averages are recomputed only for an activated impact with an internal trigger.
 				// In every other case the setup is left unchanged and the method still returns
 				// true.
-				if (netImpact.Activated == true && triggerMode == TriggerMode.Internal) {
+				if (netImpact.Activated == true && triggerMode == TriggerMode.FREE_RUN) {
 					// In this mode the result count is forced to 1. That value is used in the
 					// computations below and stored back into NbOfResults.
 					nResult = 1;
@@ -375,12 +372,12 @@ namespace ELSAVIO.Mainframe {
 				// function is removed, and Harmonics is removed only when SinRed is off and Rpm is
 				// on.
 				if (netSinRed.Activated == true) {
-					var order = EnumTranslate.Translate((long)FunctionType.Order, typeof(FunctionType));
+					var order = EnumTranslate.Translate((long)FunctionType.FTYPE_ORDER, typeof(FunctionType));
 
 					if (IsSaveFunctionAlreadyExist(netSaving.MeasFunctions, order) == true)
 						RemoveSaveFunction(netSaving.MeasFunctions, order);
 				} else if (netRpm.Activated == true) {
-					var harmonics = EnumTranslate.Translate((long)FunctionType.Harmonics, typeof(FunctionType));
+					var harmonics = EnumTranslate.Translate((long)FunctionType.FTYPE_HARMONIC, typeof(FunctionType));
 
 					if (IsSaveFunctionAlreadyExist(netSaving.MeasFunctions, harmonics) == true)
 						RemoveSaveFunction(netSaving.MeasFunctions, harmonics);
@@ -449,7 +446,7 @@ namespace ELSAVIO.Mainframe {
 				//refresh   
 				if (updateProjectBrowser) {
 					Logger.Debug("-----------> Calling RefreshBrowserSetups");
-					RefreshBrowserSetups(ProjectBrowserSectionType.None, ProjectBrowserActionType.UpdateDefaultSetup);
+					RefreshBrowserSetups(ProjectBrowserSectionType.eAll, ProjectBrowserActionType.Refresh);
 				}
 
 				Logger.Debug("-----------> Calling UpdateMainframe");
@@ -546,7 +543,7 @@ namespace ELSAVIO.Mainframe {
 
 			SendEvent(
 				"mpnetanalyser.application",
-				ManagerEvent.LoadSetup,
+				ManagerEvent.MM_EVENT_LOAD_SETUP,
 				ref varObject,
 				ref varObject,
 				ref varObject,
@@ -567,7 +564,7 @@ namespace ELSAVIO.Mainframe {
 				// The viewers receive false as the only meaningful parameter. Only components
 				// whose ProgId exactly matches an entry (case-sensitive) are notified.
 				IEventParameter dofs = new CEventParameter() {
-					Type = netEventParameterType.BooleanValue,
+					Type = netEventParameterType.EVENT_BOOLEAN,
 					Value = (System.Object)false
 				};
 				var param = (System.Object)dofs;
@@ -583,7 +580,7 @@ namespace ELSAVIO.Mainframe {
 					if (progIdList.Contains(component.ProgId)) {
 
 						component.OnEvent(
-							ManagerEvent.UpdateViewersDofs,
+							ManagerEvent.MM_EVENT_UPDATE_VIEWER_DOFS,
 							ref param,
 							ref varObject,
 							ref varObject,
@@ -614,14 +611,14 @@ namespace ELSAVIO.Mainframe {
 				// file is deleted once SendEvent returns, so it exists only during the event.
 				filename = FileAssociation.GenerateDummyFilename(".dat");
 				var cevp = (CEventParameter)varFilename;
-				cevp.Type = netEventParameterType.StringValue;
+				cevp.Type = netEventParameterType.EVENT_STRING;
 				cevp.Value = filename;
 
 				System.Object varObject2 = new CEventParameter();
 
 				SendEvent(
 					"mp_soa_ui_newacqconfig.application",
-					ManagerEvent.LoadSetup,
+					ManagerEvent.MM_EVENT_LOAD_SETUP,
 					ref varObject,
 					ref varObject2,
 					ref varObject2,
@@ -647,7 +644,7 @@ namespace ELSAVIO.Mainframe {
 
 			SendEvent(
 				"mp_soa_cmd_acquisition.application",
-				ManagerEvent.LoadSetup,
+				ManagerEvent.MM_EVENT_LOAD_SETUP,
 				ref varObject,
 				ref varObject,
 				ref varObject,
@@ -673,25 +670,25 @@ namespace ELSAVIO.Mainframe {
 			var i = (long)0;
 			var progIdList = new System.Collections.Generic.List<string> { };
 
-			// Param 1: netEventParameterType.NetSetup
+			// Param 1: netEventParameterType.EVENT_OBJECT
 			IEventParameter varEvent = (CEventParameter)new CEventParameter();
 			// Parameter 1 is first typed as NetSetup. It is retyped as InterfaceValue carrying
 			// DefaultSetup only when components exist.
 			var varObjectNetEventParameterType = (CEventParameter)varEvent;
-			varObjectNetEventParameterType.Type = netEventParameterType.NetSetup;
+			varObjectNetEventParameterType.Type = netEventParameterType.EVENT_OBJECT;
 			object param1 = varObjectNetEventParameterType;
 
-			// Param 6: netEventParameterType.BooleanValue
+			// Param 6: netEventParameterType.EVENT_BOOLEAN
 			IEventParameter varObjectBooleanValue = (CEventParameter)new CEventParameter();
 			var cevp6 = (CEventParameter)varObjectBooleanValue;
-			cevp6.Type = netEventParameterType.BooleanValue;
+			cevp6.Type = netEventParameterType.EVENT_BOOLEAN;
 			cevp6.Value = false;
 			object param6 = varObjectBooleanValue;
 
-			// Param 7: netEventParameterType.NetSetup
+			// Param 7: netEventParameterType.EVENT_OBJECT
 			IEventParameter varObjectStringValue = (CEventParameter)new CEventParameter();
 			var cevp7 = (CEventParameter)varObjectStringValue;
-			cevp7.Type = netEventParameterType.NetSetup;
+			cevp7.Type = netEventParameterType.EVENT_OBJECT;
 			object param7 = varObjectStringValue;
 
 			// This list also includes the GPS viewer, which UpdateViewersDofs does not notify.
@@ -709,7 +706,7 @@ namespace ELSAVIO.Mainframe {
 			if (Components.Count() > 0) {
 
 				var cevp = (CEventParameter)varEvent;
-				cevp.Type = netEventParameterType.InterfaceValue;
+				cevp.Type = netEventParameterType.EVENT_OBJECT;
 				cevp.Value = DefaultSetup; // INetSetup
 				i = 1;
 				// Components are indexed from 1 to Count inclusive. Count is re-read on every
@@ -731,7 +728,7 @@ namespace ELSAVIO.Mainframe {
 
 								// Send to All
 								Logger.Info("MM_EVENT_LOAD_SETUP for {0}", compPrgId);
-								component.OnEvent(ManagerEvent.LoadSetup, ref param1, ref param6, ref param7, ref param7, ref param7, ref param7, ref param7, ref param7, ref param7, ref param7);
+								component.OnEvent(ManagerEvent.MM_EVENT_LOAD_SETUP, ref param1, ref param6, ref param7, ref param7, ref param7, ref param7, ref param7, ref param7, ref param7, ref param7);
 							}
 						}
 					}
@@ -745,23 +742,23 @@ namespace ELSAVIO.Mainframe {
 			return bRetVal;
 		}
 
-		private void RefreshBrowserSetups(ProjectBrowserSectionType Section = ProjectBrowserSectionType.None, ProjectBrowserActionType Action = ProjectBrowserActionType.UpdateDefaultSetup, string strWorkingCopy = "") {
+		private void RefreshBrowserSetups(ProjectBrowserSectionType Section = ProjectBrowserSectionType.eAll, ProjectBrowserActionType Action = ProjectBrowserActionType.Refresh, string strWorkingCopy = "") {
 			System.Object objNone = new CEventParameter();
 			System.Object param1 = new CEventParameter();
 			System.Object param2 = new CEventParameter();
 			System.Object param3 = new CEventParameter();
 
-			(param1 as IEventParameter).Type = netEventParameterType.IntegerValue;
+			(param1 as IEventParameter).Type = netEventParameterType.EVENT_INTEGER;
 			(param1 as IEventParameter).Value = (int)Section;
 
-			(param2 as IEventParameter).Type = netEventParameterType.StringValue;
+			(param2 as IEventParameter).Type = netEventParameterType.EVENT_STRING;
 			(param2 as IEventParameter).Value = strWorkingCopy;
 
-			(param3 as IEventParameter).Type = netEventParameterType.IntegerValue;
+			(param3 as IEventParameter).Type = netEventParameterType.EVENT_INTEGER;
 			(param3 as IEventParameter).Value = (int)Action;
 
 			SendEvent("mp_soa_ui_browser.application",
-					  ManagerEvent.ProjectBrowserUpdate,
+					  ManagerEvent.MM_EVENT_REFRESH_PROJECTBROWSER,
 					  ref param1,
 					  ref param2,
 					  ref param3,
@@ -779,7 +776,13 @@ namespace ELSAVIO.Mainframe {
 		/// </summary>
 		public bool LayoutOpen(eLayoutOptions layoutOptions, eLayoutFlags layoutFlags, string strFilename, int nPaneId = -1) {
 			var bRetval = false;
-
+			var layout = CreateLayout();
+			if (layout.Open(strFilename)) {
+				layout.Components.Deserialize();
+				layout.DockingPanes.Deserialize();
+				bRetval = layout.MainFrame.Deserialize();
+				layout.Close();
+			}
 			return (bRetval);
 		}
 		#endregion #########################################################

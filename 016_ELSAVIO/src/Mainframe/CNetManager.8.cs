@@ -39,7 +39,7 @@ namespace ELSAVIO.Mainframe
             object p = new CEventParameter();
             object p1 = new CEventParameter();
             object pFalse = new CEventParameter();
-            ((dynamic)pFalse).Type = netEventParameterType.netEventBool;
+            ((dynamic)pFalse).Type = netEventParameterType.EVENT_BOOLEAN;
             ((dynamic)pFalse).Value = -1;
 
             //List of file based viewer tools
@@ -66,7 +66,7 @@ namespace ELSAVIO.Mainframe
                             {
                                 // Only the listed file-based viewer tools receive this event. The
                                 // same pFalse parameter is passed to each of them.
-                                comp.OnEvent(ManagerEvent.eManagerEvent_AcquisitionSnapshotShowsOfflineDataChanged, ref p1, ref pFalse, ref p, ref p, ref p, ref p, ref p, ref p, ref p, ref p);
+                                comp.OnEvent(ManagerEvent.MM_EVENT_OFFLINESNAPSHOTREQUESTS, ref p1, ref pFalse, ref p, ref p, ref p, ref p, ref p, ref p, ref p, ref p);
                             }
                         }
                         comp = null;
@@ -159,7 +159,7 @@ namespace ELSAVIO.Mainframe
 
                 // Nothing is written to the database unless the layout was first saved to the XML
                 // file.
-                if (!LayoutSave((eLayoutOptions.Current | eLayoutOptions.AllPanes),
+                if (!LayoutSave((eLayoutOptions.All | eLayoutOptions.All),
                     eLayoutFlags.WriteCurrentVersionAttributes | eLayoutFlags.WriteStandardAttributes | eLayoutFlags.WriteOptions |
                     eLayoutFlags.Control, xmlFile, -1)) return;
 
@@ -173,8 +173,8 @@ namespace ELSAVIO.Mainframe
                 {
                     // add new layout
                     string layoutId = database.AddLayout(xmlFile, strLayoutName, strDatabase);
-                    if (bEdit) CNetManagerOperations.RefreshBrowser(this, ProjectBrowserSectionType.Layouts, ProjectBrowserActionType.Select, layoutId);
-                    else CNetManagerOperations.RefreshBrowser(this, ProjectBrowserSectionType.Layouts, ProjectBrowserActionType.Refresh, strDatabase);
+                    if (bEdit) CNetManagerOperations.RefreshBrowser(this, ProjectBrowserSectionType.eLayouts, ProjectBrowserActionType.Refresh, layoutId);
+                    else CNetManagerOperations.RefreshBrowser(this, ProjectBrowserSectionType.eLayouts, ProjectBrowserActionType.Refresh, strDatabase);
                 }
             }
             catch (Exception e)
@@ -190,7 +190,7 @@ namespace ELSAVIO.Mainframe
         public bool LayoutSave(eLayoutOptions layoutOptions, eLayoutFlags layoutFlags, string strFilename, int nPaneId = -1)
         {
             bool ok = false;
-
+            ok = CreateLayout().Save(strFilename, layoutFlags);
             return ok;
         }
 
@@ -569,7 +569,7 @@ namespace ELSAVIO.Mainframe
                         // call's finally unblocks input, so the rest of this call runs unblocked
                         // until it returns.
                         ok = ConfigureDefaultSetup(databaseFilename, DBH.GetDatabaseProjectIdFromReferenceDB(), ref setupId);
-                        CNetManagerOperations.RefreshBrowser(this, ProjectBrowserSectionType.Setups, ProjectBrowserActionType.Refresh);
+                        CNetManagerOperations.RefreshBrowser(this, ProjectBrowserSectionType.eSetups, ProjectBrowserActionType.Refresh);
                         return ok;
                     }
                     // With post processing, the setup's rate is set on the hardware again,

@@ -140,9 +140,9 @@ namespace ELSAVIO.Mainframe
                             Module = "E1432",
                             Slot = 0,
                             Cage = 1,
-                            Type = netFrontendType.netFrontendTypeIE
+                            Type = netFrontendType.INPUT_MODULE
                         };
-                        if (frontend.Type == netFrontendType.netFrontendTypeIE)
+                        if (frontend.Type == netFrontendType.INPUT_MODULE)
                             hardwareFrontends.Add(frontend);
 
                         object vitem = (object)frontend;
@@ -158,7 +158,7 @@ namespace ELSAVIO.Mainframe
                     {
                         item = i1;
                         frontend = Acquisition.CurrentHardwareInfo.Frontends[item];
-                        if (frontend.Type == netFrontendType.netFrontendTypeIE)
+                        if (frontend.Type == netFrontendType.INPUT_MODULE)
                             hardwareFrontends.Add(frontend);
                         object vitem = (object)frontend.Clone();
                         object missing = Type.Missing;
@@ -185,7 +185,7 @@ namespace ELSAVIO.Mainframe
                         var inputChannel = (CNetInputChannel)tmpInput.Clone();
                         inputChannel.DatabaseId = DBHelper.CreateNewId();
                         object vitem = inputChannel;
-                        ((CNetInputChannel)vitem).Usage = InputUsage.usageNone;
+                        ((CNetInputChannel)vitem).Usage = InputUsage.INPUT_INACTIVE;
                         ((CNetInputChannel)vitem).Hysteresis = 0.1F;
                         object missing = Type.Missing;
                         currentSetup.InputChannels.Add(ref vitem, ref missing, ref missing, ref missing);
@@ -216,13 +216,13 @@ namespace ELSAVIO.Mainframe
                                 // when the setup has strain channels. Any other comment is
                                 // replaced by the module name of the frontend at the same index;
                                 // on VXI the logical address is added, for example "E1432 - LA:8".
-                                if (comment.IndexOf("BR810") >= 0 && transducer.InputMode == netTransducerInputModes.netTransducerInputModeStrain && currentSetup.StrainChannels.Count() > 0)
+                                if (comment.IndexOf("BR810") >= 0 && transducer.InputMode == InputMode.INPUTMODE_STRAIN && currentSetup.StrainChannels.Count() > 0)
                                     writeModule = true;
                             }
                             if (!writeModule)
                             {
                                 frontend = hardwareFrontends[i];
-                                if (Acquisition.CurrentHardwareInfo.Type == Hardware.HardwareType.VXI)
+                                if (Acquisition.CurrentHardwareInfo.Type == Hardware.HardwareType.Agilent)
                                     comment = string.Format("{0} - LA:{1}", frontend.Module, frontend.LogicalAddress);
                                 else
                                     comment = string.Format("{0}", frontend.Module);
@@ -268,7 +268,7 @@ namespace ELSAVIO.Mainframe
                 // setup always has an active input whenever it has inputs.
                 if (newActiveChannels == 0 && currentSetup.InputChannels.Count() > 0)
                 {
-                    currentSetup.InputChannels[(object)0].Usage = InputUsage.usageAmplitude;
+                    currentSetup.InputChannels[(object)0].Usage = InputUsage.INPUT_RESPONSE;
                 }
 
                 // - check source channels
@@ -365,7 +365,7 @@ namespace ELSAVIO.Mainframe
             for (var item = 0; item < inputChannels.Count(); item++)
             {
                 var channel = inputChannels[item];
-                if (channel.Usage != InputUsage.usageNone)
+                if (channel.Usage != InputUsage.INPUT_INACTIVE)
                     activeChannels++;
             }
             return activeChannels;
@@ -378,23 +378,23 @@ namespace ELSAVIO.Mainframe
         /// </summary>
         public ELSAVIO.Common.Enums.eControlType IsViewersType(string componentprogId)
         {
-            var type = ELSAVIO.Common.Enums.eControlType.InvalidType;
+            var type = ELSAVIO.Common.Enums.eControlType.Unknown;
             try
             {
                 if (componentprogId.ToLower() == "mp_soa_ui_animation.application")
-                    type = ELSAVIO.Common.Enums.eControlType.Animation;
+                    type = ELSAVIO.Common.Enums.eControlType.eAnimation;
                 else if (componentprogId.ToLower() == "mp_soa_ui_waterfall.application")
-                    type = ELSAVIO.Common.Enums.eControlType.Waterfall;
+                    type = ELSAVIO.Common.Enums.eControlType.eWaterfall;
                 else if (componentprogId.ToLower() == "mp_soa_ui_gpsviewer.application")
-                    type = ELSAVIO.Common.Enums.eControlType.GPS;
+                    type = ELSAVIO.Common.Enums.eControlType.eGPSViewer;
                 else if (componentprogId.ToLower() == "mp_soa_ui_chart.application")
-                    type = ELSAVIO.Common.Enums.eControlType.Chart;
+                    type = ELSAVIO.Common.Enums.eControlType.eChart;
                 else if (componentprogId.ToLower() == "mp_soa_ui_multicharts.application")
-                    type = ELSAVIO.Common.Enums.eControlType.MultiChart;
+                    type = ELSAVIO.Common.Enums.eControlType.eMultiCharts;
                 else if (componentprogId.ToLower() == "mp_soa_ui_nyquist.application")
-                    type = ELSAVIO.Common.Enums.eControlType.Nyquist;
+                    type = ELSAVIO.Common.Enums.eControlType.eNyquist;
                 else if (componentprogId.ToLower() == "mpascalar.application")
-                    type = ELSAVIO.Common.Enums.eControlType.XYPlotter;
+                    type = ELSAVIO.Common.Enums.eControlType.eScalar;
             }
             catch (Exception ex)
             {
@@ -617,7 +617,7 @@ namespace ELSAVIO.Mainframe
                     componentAcquisitionTypes.Remove(toolType);
             }
 
-            if (toolType == AcquisitionToolType.DashBoard)
+            if (toolType == AcquisitionToolType.StartButtonInExternalTool)
                 AcquisitionToolStartButtonState();
         }
 
@@ -637,29 +637,29 @@ namespace ELSAVIO.Mainframe
 
         public virtual bool StartButtonInExternalTool
         {
-            get => IsToolOfSelectedTypeRunning(AcquisitionToolType.DashBoard);
+            get => IsToolOfSelectedTypeRunning(AcquisitionToolType.StartButtonInExternalTool);
 
             // Setting this flag tracks or untracks both DashBoard and Orion, so it also changes
             // ToolUsesAcquisition.
             set
             {
                 //Track DashBoard
-                TrackUntackAcquisitionToolTypes(AcquisitionToolType.DashBoard, value);
+                TrackUntackAcquisitionToolTypes(AcquisitionToolType.StartButtonInExternalTool, value);
                 //Track Orion
-                TrackUntackAcquisitionToolTypes(AcquisitionToolType.Orion, value);
+                TrackUntackAcquisitionToolTypes(AcquisitionToolType.ToolUsingAcquisition, value);
             }
         }
 
         public virtual bool ExclusiveSetupHandling
         {
-            get => IsToolOfSelectedTypeRunning(AcquisitionToolType.ImpactHammerTool);
-            set => TrackUntackAcquisitionToolTypes(AcquisitionToolType.ImpactHammerTool, value);
+            get => IsToolOfSelectedTypeRunning(AcquisitionToolType.ExclusiveSetupHandling);
+            set => TrackUntackAcquisitionToolTypes(AcquisitionToolType.ExclusiveSetupHandling, value);
         }
 
         public virtual bool ToolUsesAcquisition
         {
-            get => IsToolOfSelectedTypeRunning(AcquisitionToolType.Orion);
-            set => TrackUntackAcquisitionToolTypes(AcquisitionToolType.Orion, value);
+            get => IsToolOfSelectedTypeRunning(AcquisitionToolType.ToolUsingAcquisition);
+            set => TrackUntackAcquisitionToolTypes(AcquisitionToolType.ToolUsingAcquisition, value);
         }
 
         /// <summary>

@@ -243,14 +243,14 @@ namespace ELSAVIO.Mainframe
 
         public Dictionary<eToolPanels, Tuple<string, string>> ToolWindows { get; } = new Dictionary<eToolPanels, Tuple<string, string>>
         {
-            {eToolPanels.OverloadBar, Tuple.Create("OverloadBar","BtnOverloadBar")},
-            {eToolPanels.Triggering,  Tuple.Create("Triggering","BtnTriggeringWindow")},
-            {eToolPanels.SetupFunctionsToolbar, Tuple.Create("Throughput","BtnThroughputWindow")},
-            {eToolPanels.Tachometer, Tuple.Create("Tachometer","BtnTachometer")},
-            {eToolPanels.Sources, Tuple.Create("Sources","BtnSourcesWindow")},
-            {eToolPanels.Sequencing, Tuple.Create("Sequencing","BtnSequencingWindow")},
-            {eToolPanels.Digitals, Tuple.Create("Digitals","BtnDigitalsWindow")},
-            {eToolPanels.Nodes, Tuple.Create("Nodes","BtnNodesWindow")}
+            {eToolPanels.OverloadWnd, Tuple.Create("OverloadBar","BtnOverloadBar")},
+            {eToolPanels.TriggeringWnd,  Tuple.Create("Triggering","BtnTriggeringWindow")},
+            {eToolPanels.ThroughputWnd, Tuple.Create("Throughput","BtnThroughputWindow")},
+            {eToolPanels.RpmWnd, Tuple.Create("Tachometer","BtnTachometer")},
+            {eToolPanels.SourcesControlWnd, Tuple.Create("Sources","BtnSourcesWindow")},
+            {eToolPanels.SequencingWnd, Tuple.Create("Sequencing","BtnSequencingWindow")},
+            {eToolPanels.DigitalsControlWnd, Tuple.Create("Digitals","BtnDigitalsWindow")},
+            {eToolPanels.NodesInfoWnd, Tuple.Create("Nodes","BtnNodesWindow")}
         };
 
         INetSetup _DefaultSetup = null;

@@ -18,7 +18,7 @@ namespace ELSAVIO.Mainframe
         private string _TargetFilename = string.Empty;
         private bool _IncludeSubdirectories = false;
         private Common.Enums.netProjectWatcherStatus _Status =
-            Common.Enums.netProjectWatcherStatus.netProjectWatcherStatus_Normal;
+            Common.Enums.netProjectWatcherStatus.UNKNOWN;
 
         #endregion
         #region Member Functions ==========================================================
@@ -27,7 +27,7 @@ namespace ELSAVIO.Mainframe
             _Watcher = null;
             _bIsWatching = false;
             _bDirty = false;
-            _Status = Common.Enums.netProjectWatcherStatus.netProjectWatcherStatus_Normal;
+            _Status = Common.Enums.netProjectWatcherStatus.UNKNOWN;
             _TargetFilename = string.Empty;
             _IncludeSubdirectories = false;
         }
@@ -127,7 +127,7 @@ namespace ELSAVIO.Mainframe
             _bDirty = false;
 
             // Nothing is happening, so clear the status...
-            _Status = Common.Enums.netProjectWatcherStatus.netProjectWatcherStatus_Normal;
+            _Status = Common.Enums.netProjectWatcherStatus.UNKNOWN;
 
             OnDirtyFlagChanged(EventArgs.Empty);
 
@@ -154,7 +154,7 @@ namespace ELSAVIO.Mainframe
         public bool Reset()
         {
             // Reset the status...
-            _Status = Common.Enums.netProjectWatcherStatus.netProjectWatcherStatus_Normal;
+            _Status = Common.Enums.netProjectWatcherStatus.UNKNOWN;
 
             // Re-set the 'dirty-flag'...
             _bDirty = false;
@@ -164,7 +164,7 @@ namespace ELSAVIO.Mainframe
             {
                 // Since the file exists...
                 if (File.Exists(_TargetFilename))
-                    _Status = Common.Enums.netProjectWatcherStatus.netProjectWatcherStatus_Created;
+                    _Status = Common.Enums.netProjectWatcherStatus.CREATED;
             }
 
             OnDirtyFlagChanged(EventArgs.Empty);
@@ -206,7 +206,7 @@ namespace ELSAVIO.Mainframe
             bool bWasDirty = _bDirty;
 
             // Since this change was for the targeted project/database item, dirty the database...
-            _Status = Common.Enums.netProjectWatcherStatus.netProjectWatcherStatus_Modified;
+            _Status = Common.Enums.netProjectWatcherStatus.CHANGED;
 
             _bDirty = true;
 
@@ -219,7 +219,7 @@ namespace ELSAVIO.Mainframe
             bool bWasDirty = _bDirty;
 
             // Since this change was for the targeted project/database item, dirty the database...
-            _Status = Common.Enums.netProjectWatcherStatus.netProjectWatcherStatus_Created;
+            _Status = Common.Enums.netProjectWatcherStatus.CREATED;
 
             _bDirty = true;
 
@@ -232,7 +232,7 @@ namespace ELSAVIO.Mainframe
             bool bWasDirty = _bDirty;
 
             // Since this change was for the targeted project/database item, dirty the database...
-            _Status = Common.Enums.netProjectWatcherStatus.netProjectWatcherStatus_Deleted;
+            _Status = Common.Enums.netProjectWatcherStatus.DELETED;
 
             _bDirty = true;
 
@@ -248,7 +248,7 @@ namespace ELSAVIO.Mainframe
             bool bWasDirty = _bDirty;
 
             // Since this change was for the targeted project/database item, dirty the database...
-            _Status = Common.Enums.netProjectWatcherStatus.netProjectWatcherStatus_Modified;
+            _Status = Common.Enums.netProjectWatcherStatus.CHANGED;
 
             _bDirty = true;
 

@@ -126,7 +126,7 @@ namespace ELSAVIO.Mainframe
     public class EventData
     {
         public System.Threading.AutoResetEvent[] ResetEvents = null;
-        public Common.Enums.ManagerEvent ManagerEvent = Common.Enums.ManagerEvent.ManagerEvent_None;
+        public Common.Enums.ManagerEvent ManagerEvent = Common.Enums.ManagerEvent.None;
         public mpNetDispatch.CEventParameter _varEvent1 = new mpNetDispatch.CEventParameter();
         public mpNetDispatch.CEventParameter _varEvent2 = new mpNetDispatch.CEventParameter();
         public mpNetDispatch.CEventParameter _varEvent3 = new mpNetDispatch.CEventParameter();

@@ -18,6 +18,7 @@ using ELSAVIO.Common.Enums;
 using AxXtremeCommandBars;
 using XtremeCommandBars;
 using alroTia;
+using Operations = alroTia.Operations;
 using mpNetDispatch;
 
 namespace ELSAVIO.Mainframe
@@ -86,6 +87,7 @@ namespace ELSAVIO.Mainframe
          // Registers the window handle globally. Reading Handle here forces the handle to be
          // created.
          MainWin32Window.Instance.Set(this.Handle);
+         ExeCOMServer.Instance.MainWindowHandle = this.Handle.ToInt32();
          _rotManager = rotManager;
       }
 
@@ -141,7 +143,7 @@ namespace ELSAVIO.Mainframe
             Manager.Mainframe.TabSetupToolbar = TabSetupToolbar;
             _NetMainLayout.ToggleProjectBrowserTaskPanelVisibility();
 
-            RefreshMostRecentFiles(netMenuItemType.misFile);
+            RefreshMostRecentFiles(netMenuItemType.MostRecentProjectFiles);
 
             // The form is kept hidden while loading; the splash screen stays up until Shown.
             this.Visible = false;
@@ -177,6 +179,7 @@ namespace ELSAVIO.Mainframe
          Manager.hWnd = this.Handle.ToInt32();
          Manager._IsInsideComponentEvent = new IsInsideComponentEvent(IsInsideComponent);
          Manager._MainWindowActionsEvent = new MainWindowActionsEvent(HandleManagerEvent);
+         Manager.AxTabControlMain = new AxXtremeSuiteControls.AxTabControl();
       }
 
       private void frmMain_FormClosing(object sender, FormClosingEventArgs e)
@@ -197,12 +200,12 @@ namespace ELSAVIO.Mainframe
                TopmostMessageBox.Show("The application will shut down now.\nPlease use recovery function to restore your data.",
                                       "Unexpected error occurred",
                                       TopmostMessageBox.MessageboxType.Error,
-                                      TopmostMessageBox.MessageboxButtons.OK,
+                                      TopmostMessageBox.MessageboxButtons.Ok,
                                       0);
             }
             else
             {
-               CNetManagerOperations.RefreshBrowser(Manager, ProjectBrowserSectionType.pbstComponents, ProjectBrowserActionType.pbatClose, "mpmeasurementseditor.application");
+               CNetManagerOperations.RefreshBrowser(Manager, ProjectBrowserSectionType.eTabControlProject, ProjectBrowserActionType.Close, "mpmeasurementseditor.application");
                RemoveEditorTabPage(tabPageME);
 
                CNetFunctions functions = new CNetFunctions(Manager);
@@ -351,7 +354,7 @@ namespace ELSAVIO.Mainframe
       public void RefreshMostRecentFiles(netMenuItemType menuItemType)
       {
          // Only the File menu has a recent-files section; other menu types are ignored.
-         if (menuItemType != netMenuItemType.misFile) return;
+         if (menuItemType != netMenuItemType.MostRecentProjectFiles) return;
 
          CNetMenus menus = new CNetMenus();
          string filename = RegistryItem.ViewerMenusFile;
@@ -617,7 +620,7 @@ namespace ELSAVIO.Mainframe
          {
             switch (managerEvent)
             {
-               case ManagerEvent.SetCaption:
+               case ManagerEvent.MM_EVENT_UPDATE_MAIN_CAPTION:
                   {
                      string strCaption = "";
                      // The first parameter is the file name and the second is an optional
@@ -683,17 +686,17 @@ namespace ELSAVIO.Mainframe
                   }
                   break;
 
-               case ManagerEvent.GetCaption:
+               case ManagerEvent.MM_EVENT_GET_APP_NAME:
                   // Returns the caption to the caller through the by-ref first parameter.
-                  varEvent1.Type = netEventParameterType.eptString;
+                  varEvent1.Type = netEventParameterType.EVENT_STRING;
                   varEvent1.Value = Manager.Mainframe.Window.Text;
                   break;
 
-               case ManagerEvent.HideProjectBrowser:
+               case ManagerEvent.MM_EVENT_DOCKPANE_PROJECTBROWSER_INVISIBLE:
                   if (_NetMainLayout != null && _NetMainLayout.ProjectBrowser != null) _NetMainLayout.ProjectBrowserTaskPanelVisible(false);
                   break;
 
-               case ManagerEvent.ShowWaitingWindow:
+               case ManagerEvent.MM_EVENT_WAITINGFORM_OPEN:
                   {
                      string title = string.Empty;
                      string text = string.Empty;
@@ -702,37 +705,37 @@ namespace ELSAVIO.Mainframe
                      // Each parameter is used only when it has the expected type; otherwise the
                      // defaults apply, including a delayed show. Delayed means 800 ms before the
                      // window appears.
-                     if (varEvent1.Type == netEventParameterType.eptString) title = Convert.ToString(varEvent1.Value);
-                     if (varEvent2.Type == netEventParameterType.eptString) text = Convert.ToString(varEvent2.Value);
-                     if (varEvent3.Type == netEventParameterType.eptBoolean) delayed = Convert.ToBoolean(varEvent3.Value);
+                     if (varEvent1.Type == netEventParameterType.EVENT_STRING) title = Convert.ToString(varEvent1.Value);
+                     if (varEvent2.Type == netEventParameterType.EVENT_STRING) text = Convert.ToString(varEvent2.Value);
+                     if (varEvent3.Type == netEventParameterType.EVENT_BOOLEAN) delayed = Convert.ToBoolean(varEvent3.Value);
 
-                     WaitingWindow.SetTitleTextDelayAndShow(text, title, delayed ? 800 : 0, null);
+                     WaitingWindow.SetTitleTextDelayAndShow(title, text, delayed ? 800 : 0, null);
                   }
                   break;
 
-               case ManagerEvent.HideWaitingWindow:
+               case ManagerEvent.MM_EVENT_WAITINGFORM_CLOSE:
                   WaitingWindow.Hide();
                   break;
 
-               case ManagerEvent.RefreshMostRecentFiles:
+               case ManagerEvent.MM_EVENT_ADD_MRUFILE:
                   {
                      // Without a string parameter the enum's default value is used. A name that is
                      // not a member of the enum makes Enum.Parse throw, which is logged.
                      netMenuItemType menuItemType = default(netMenuItemType);
-                     if (varEvent1.Type == netEventParameterType.eptString)
+                     if (varEvent1.Type == netEventParameterType.EVENT_STRING)
                      {
                         string menuItemTypeName = varEvent1.Value.ToString();
                         menuItemType = (netMenuItemType)Enum.Parse(typeof(netMenuItemType), menuItemTypeName);
                      }
 
-                     if (menuItemType != netMenuItemType.misWindow && menuItemType != netMenuItemType.misHelp) RefreshMostRecentFiles(menuItemType);
+                     if (menuItemType != netMenuItemType.Unknown && menuItemType != netMenuItemType.Unknown) RefreshMostRecentFiles(menuItemType);
                   }
                   break;
 
-               case ManagerEvent.ShowEmbeddedComponent:
+               case ManagerEvent.MM_EVENT_CREATE_COMPONENT:
                   if (varEvent1 != null)
                   {
-                     if (varEvent1.Type == netEventParameterType.eptString)
+                     if (varEvent1.Type == netEventParameterType.EVENT_STRING)
                      {
                         string progId = varEvent1.Value.ToString();
                         if (progId == "mpmeasurementseditor.application")
@@ -949,7 +952,7 @@ namespace ELSAVIO.Mainframe
 
             // Loads only the geometries table of the project whose Id matches. The first match is
             // used.
-            elreTor<CNetProject> projectList = DatabaseWrapper.QueryProjects(x => x.Id == projectId, false, new List<ELSAVIO.Common.Database.Table> { ELSAVIO.Common.Database.Table.geometries });
+            elreTor<CNetProject> projectList = DatabaseWrapper.QueryProjects(x => x.Id == projectId, false, new List<ELSAVIO.Common.Database.Table> { ELSAVIO.Common.Database.Table.Geometries });
             if ((projectList == null) || (projectList.Count < 1)) return false;
 
             CNetGeometry geometry = projectList[0].Geometries.FirstOrDefault(x => x.Id == geometryId);

@@ -1,15 +1,8 @@
 using System;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Database;
-using ELSAVIO.Common.DBH;
-using sylaZo.Database;
 using zalteNia;
 using pelsaVio;
-using pelsaVio.Modes;
-using pelsaVio.Recorders;
-using pelsaVio.RecorderChannels;
-using pelsaVio.Setups;
-using pelsaVio.Workspaces;
 using ELSAVIO.Common.Logging;
 
 namespace ELSAVIO.Project
@@ -65,7 +58,7 @@ namespace ELSAVIO.Project
                         var colList = new System.Collections.Generic.List<string>();
                         var valueList = new System.Collections.Generic.List<string>();
 
-                        colList.Add(ColumnsCommonlyUsed._cstrId.ToString());
+                        colList.Add(ColumnsCommonlyUsed._Id.ToString());
                         valueList.Add(strId);
                         CNetSqLiteQueries Queries = SqLiteDatabase.Workspaces.BuildSqlQueries(new System.Collections.Generic.List<string>(), new System.Collections.Generic.List<string>(), colList, valueList);
                         CNetSqLiteQueryResults Results = SqLiteDatabase.Workspaces.GetSqLiteResults(Queries);
@@ -88,7 +81,7 @@ namespace ELSAVIO.Project
                         var colList = new System.Collections.Generic.List<string>();
                         var valueList = new System.Collections.Generic.List<string>();
 
-                        colList.Add(ColumnsCommonlyUsed._cstrId.ToString());
+                        colList.Add(ColumnsCommonlyUsed._Id.ToString());
                         valueList.Add(strId);
                         // Unlike the workspace lookup, the setup query passes an extra flag as
                         // true. Keep it when changing this query.
@@ -191,12 +184,12 @@ namespace ELSAVIO.Project
         /// CreatorType. Convert.ToInt32 throws FormatException on a non-numeric NameId, and returns
         /// 0 for null.
         /// </summary>
-        public static CreatorType GetDefaultSetupCreatorType(string database)
+        public static DBH.CreatorType GetDefaultSetupCreatorType(string database)
         {
             var SqLiteDatabase = new CNetSqLiteDatabase();
             string strIdN = SqLiteDatabase.GetDefaultSetup("NameId", database);
             int from = 0;
-            var ret = (CreatorType)SqLiteDatabase.ConvertSetupNameIdToCreatorType(from, Convert.ToInt32(strIdN));
+            var ret = (DBH.CreatorType)SqLiteDatabase.ConvertSetupNameIdToCreatorType(from, Convert.ToInt32(strIdN));
             // If the conversion above throws, this close is never reached.
             SqLiteDatabase.Close(); // We have to close because not closed until out of scope, to which gets ugly
             return (ret);
@@ -276,7 +269,7 @@ namespace ELSAVIO.Project
                             // seeds the list with an empty string. When no workspace is checked
                             // current, the filter therefore matches an empty id.
                             wsId = MasterCurrentOrSelectedIds(Table.Workspaces)[0];
-                            colList.Add(ColumnsCommonlyUsed._cstrId.ToString());
+                            colList.Add(ColumnsCommonlyUsed._Id.ToString());
                             valueList.Add(wsId);
                         }
                         // The first pair of lists is always empty here. Only colList/valueList
@@ -310,7 +303,7 @@ namespace ELSAVIO.Project
                             colList.Add("_WorkspaceId");
                             valueList.Add(wsId);
                         }
-                        Queries = SqLiteDatabaseSource.Measurements.BuildSqlQueries(colListNoWS, valueListNoWS, colList, valueList);
+                        Queries = SqLiteDatabaseSource.Measurements.BuildSqlQueries(colListNoWS, valueListNoWS, colList, valueList, false);
                         Results = SqLiteDatabaseSource.Measurements.GetSqLiteResults(Queries);
                         foreach (CNetSqLiteQueryResult Result in Results)
                         {
@@ -329,7 +322,7 @@ namespace ELSAVIO.Project
                             colList.Add("_WorkspaceId");
                             valueList.Add(wsId);
                         }
-                        Queries = SqLiteDatabaseSource.Modes.BuildSqlQueries(colListNoWS, valueListNoWS, colList, valueList);
+                        Queries = SqLiteDatabaseSource.Modes.BuildSqlQueries(colListNoWS, valueListNoWS, colList, valueList, false);
                         Results = SqLiteDatabaseSource.Modes.GetSqLiteResults(Queries);
                         foreach (CNetSqLiteQueryResult Result in Results)
                         {
@@ -366,7 +359,7 @@ namespace ELSAVIO.Project
                             valueListNoWS.Clear();
                             colList.Clear();
                             valueList.Clear();
-                            Queries = SqLiteDatabaseSource.Geometries.BuildSqlQueries(colListNoWS, valueListNoWS, colList, valueList);
+                            Queries = SqLiteDatabaseSource.Geometries.BuildSqlQueries(colListNoWS, valueListNoWS, colList, valueList, false);
                             Results = SqLiteDatabaseSource.Geometries.GetSqLiteResults(Queries);
                             foreach (CNetSqLiteQueryResult Result in Results)
                             {
@@ -415,7 +408,7 @@ namespace ELSAVIO.Project
                             colList.Add("_WorkspaceId");
                             valueList.Add(wsId);
                         }
-                        Queries = SqLiteDatabaseSource.Recorder.BuildSqlQueries(colListNoWS, valueListNoWS, colList, valueList);
+                        Queries = SqLiteDatabaseSource.Recorder.BuildSqlQueries(colListNoWS, valueListNoWS, colList, valueList, false);
                         Results = SqLiteDatabaseSource.Recorder.GetSqLiteResults(Queries);
                         foreach (CNetSqLiteQueryResult Result in Results)
                         {
@@ -425,12 +418,12 @@ namespace ELSAVIO.Project
                             {
                                 case 1:
                                     var tempRec = SqLiteDatabaseSource.Recorder.GetRecorder(Result);
-                                    if (!SqLiteDatabase.Recorder.AddRecorder(tempRec, Table.Recorders))
+                                    if (!SqLiteDatabase.Recorder.AddRecorder(tempRec, Table.Recorders.ToString()))
                                         throw (new pelsaVioException("AddSqLiteRecorder"));
                                     break;
                                 case 2:
                                     var tempRecChan = SqLiteDatabaseSource.RecorderChannel.GetRecorderChannel(Result);
-                                    if (!SqLiteDatabase.RecorderChannel.AddRecorderChannel(tempRecChan, Table.RecorderChannels))
+                                    if (!SqLiteDatabase.RecorderChannel.AddRecorderChannel(tempRecChan, Table.RecorderChannels.ToString()))
                                         throw (new pelsaVioException("AddSqLiteRecorderChannel"));
                                     break;
                             }
@@ -514,7 +507,7 @@ namespace ELSAVIO.Project
                     // untouched. The finally block deletes the copy on both success and failure.
                     tempFile = System.IO.Path.GetTempFileName();
                     System.IO.File.Copy(setupFilename, tempFile, true);
-                    ProjectDatabaseHelper.ValidateProjectDatabase(tempFile, null);
+                    DBH.ValidateProjectDatabase(tempFile, null);
                     ProjectBrowserHelper.UpdateSetupTablesIfRequired(tempFile);
                     // With bAll true every setup in the file is imported. The new name is the file
                     // name without extension, so "Rig A.sos5" becomes a setup called "Rig A",
@@ -646,16 +639,16 @@ namespace ELSAVIO.Project
             if (!bAll && !bIsUserDefault)
             {   // Only the Current
                 string setupId = string.IsNullOrEmpty(strSetupId) ? sqLiteDatabaseSource.GetDefaultSetup("Id") : strSetupId;
-                colList.Add(ColumnsCommonlyUsed._cstrId.ToString());
+                colList.Add(ColumnsCommonlyUsed._Id.ToString());
                 valueList.Add(setupId);
-                CNetSqLiteQueries tempQueries = sqLiteDatabaseSource.Setups.BuildSqlQueries(colListNoWS, valueListNoWS, colList, valueList);
+                CNetSqLiteQueries tempQueries = sqLiteDatabaseSource.Setups.BuildSqlQueries(colListNoWS, valueListNoWS, colList, valueList, false);
                 for (int i = 0; i < tempQueries.Count; i++)
                     Queries.Add(tempQueries.GetQuery(i), tempQueries.GetResultType(i));
             }
             else
             {
                 // No filter is set on this path, so every setup in the source is returned.
-                Queries = sqLiteDatabaseSource.Setups.BuildSqlQueries(colListNoWS, valueListNoWS, colList, valueList);
+                Queries = sqLiteDatabaseSource.Setups.BuildSqlQueries(colListNoWS, valueListNoWS, colList, valueList, false);
             }
             Results = sqLiteDatabaseSource.Setups.GetSqLiteResults(Queries);
 

@@ -125,9 +125,9 @@ namespace ELSAVIO.Project
           XMLUse.Status useLayout = XMLUse.Current.OptionDefaultLayoutStatus;
           // Saved uses the latest layout, Current uses the user default, and Reference uses the
           // file set in the options. Any other status gives an empty name, and no layout is added.
-          strLayout = useLayout == XMLUse.Status.Saved ? RegistryItem.LatestLayoutFile : useLayout == XMLUse.Status.Current ? RegistryItem.UserDefaultsLayoutsFile : useLayout == XMLUse.Status.Reference ? XMLUse.Current.OptionUserDefinedLayoutFile : "";
+          strLayout = useLayout == XMLUse.Status.Latest ? RegistryItem.LatestLayoutFile : useLayout == XMLUse.Status.UserDefault ? RegistryItem.UserDefaultsLayoutsFile : useLayout == XMLUse.Status.UserDefined ? XMLUse.Current.OptionUserDefinedLayoutFile : "";
           if ((String.IsNullOrEmpty(strLayout) || !File.Exists(strLayout)) 
-              && useLayout == XMLUse.Status.Reference)
+              && useLayout == XMLUse.Status.UserDefined)
           {
             //Layout file put in Configuration window doesn't exist. Use default layout
             MessageBox.Show(String.Format(TT("User-defined layout file (defined in Options/New Project) {0} does not exist!\n Using user default file."), strLayout));
@@ -197,12 +197,12 @@ namespace ELSAVIO.Project
       public void CloseAllProjectsButMaster()
       {
          // unload all other projects -> clear
-         CNetManagerOperations.RefreshBrowser(_manager, ProjectBrowserSectionType.Project, ProjectBrowserActionType.CloseAllButMaster, "");
+         CNetManagerOperations.RefreshBrowser(_manager, ProjectBrowserSectionType.eProject, ProjectBrowserActionType.CloseAllButMaster, "");
       }
       public void AddProject()
       {
          this.AddOK = false;
-         FileDialogs.OpenFileDialog(FileDialogsType.ADD, new CancelEventHandler(this.AddFileDialogFileOK));
+         FileDialogs.OpenFileDialog(FileDialogsType.ProjectAdd, new CancelEventHandler(this.AddFileDialogFileOK));
          if (AddOK)
          {
             foreach (string filename in this.AddFilenames)
@@ -242,7 +242,7 @@ namespace ELSAVIO.Project
                ResultOpenOK = false; OpenFilename = string.Empty;
                if (!IsAutomationMode())
                {
-                  FileDialogs.OpenFileDialog(FileDialogsType.OPEN, new CancelEventHandler(this.OpenFileDialogFileOK));
+                  FileDialogs.OpenFileDialog(FileDialogsType.ProjectOpen, new CancelEventHandler(this.OpenFileDialogFileOK));
                }
                else
                {
@@ -261,7 +261,7 @@ namespace ELSAVIO.Project
                   };
                   // Automation mode shows a plain OpenFileDialog so tests can drive it directly.
                   // The shared file dialog wrapper is not used.
-                  if (openTest.ShowDialog(new WindowWrapper(_manager.Mainframe.Window.Handle)) == DialogResult.OK)
+                  if (openTest.ShowDialog(new Win32Window(_manager.Mainframe.Window.Handle)) == DialogResult.OK)
                   {
                      ResultOpenOK = true; OpenFilename = openTest.FileName;
                   }
@@ -517,8 +517,8 @@ namespace ELSAVIO.Project
                if (bTemplate)
                {
                   XMLUse.Status useLayout = XMLUse.Current.OptionNewProjectStatus;
-                  if (useLayout == XMLUse.Status.Current) FileDialogs.CWF = RegistryItem.UserDataProjectsPath;
-                  if (XMLUse.Status.Reference == useLayout) FileDialogs.CWF = XMLUse.Current.OptionNewProjectPath;
+                  if (useLayout == XMLUse.Status.UserDefault) FileDialogs.CWF = RegistryItem.UserDataProjectsPath;
+                  if (XMLUse.Status.UserDefined == useLayout) FileDialogs.CWF = XMLUse.Current.OptionNewProjectPath;
                }
                else if (FileDialogs.CWF != Path.GetDirectoryName(filename))
                {
@@ -566,7 +566,7 @@ namespace ELSAVIO.Project
             // A ".sop" opened as a template is refused. It would first need converting to ".sop5".
             if(ePrjType == ProjectType.SOP && bTemplate)
             {
-               TopmostMessageBox.Show("Templates only from SOP5 files!", "Open As Template", MessageBoxButtons.OK);
+               TopmostMessageBox.Show("Templates only from SOP5 files!", "Open As Template", TopmostMessageBox.MessageboxType.Info, TopmostMessageBox.MessageboxButtons.Ok);
                return false;
             }
 
@@ -577,8 +577,8 @@ namespace ELSAVIO.Project
                if (bReadOnly)
                {
                   //list initially the file but keep active working project unchanged
-                  CNetManagerOperations.RefreshBrowser(_manager, ProjectBrowserSectionType.Project, 
-                     ProjectBrowserActionType.OpenReadOnly, filename);
+                  CNetManagerOperations.RefreshBrowser(_manager, ProjectBrowserSectionType.eProject, 
+                     ProjectBrowserActionType.AddAsReadOnly, filename);
                }
                else
                {
@@ -605,7 +605,7 @@ namespace ELSAVIO.Project
                      }
                      else if (bTemplate && (ePrjType != ProjectType.SOP5))
                      {
-                        TopmostMessageBox.Show("Templates only from SOP5 files!", "Open As Template", MessageBoxButtons.OK);
+                        TopmostMessageBox.Show("Templates only from SOP5 files!", "Open As Template", TopmostMessageBox.MessageboxType.Info, TopmostMessageBox.MessageboxButtons.Ok);
                         return false;
                      }
                      else
@@ -629,7 +629,7 @@ namespace ELSAVIO.Project
                   // The watcher is reset before the browser loads the new database, so changes
                   // made while loading are recorded against the new project.
                   _manager.WorkingProject.Reset();
-                  CNetManagerOperations.RefreshBrowser(_manager, ProjectBrowserSectionType.Project, ProjectBrowserActionType.Open, filenameAWProject);
+                  CNetManagerOperations.RefreshBrowser(_manager, ProjectBrowserSectionType.eProject, ProjectBrowserActionType.Open, filenameAWProject);
                   if (!String.IsNullOrEmpty(filenameAWProject)) _currentProjectDatabase = filenameAWProject;
                   // Reset clears the dirty flag, but the refresh above may already have marked the
                   // project as modified, for example when an update pass ran. The flag is read
@@ -639,7 +639,7 @@ namespace ELSAVIO.Project
                   _manager.WorkingProject.Reset();
                   if (bdirty)
                   {
-                     _manager.WorkingProject.SetDirty(netProjectWatcherStatus.Dirty);
+                     _manager.WorkingProject.SetDirty(netProjectWatcherStatus.CHANGED);
                   }
                }
             }
@@ -663,7 +663,7 @@ namespace ELSAVIO.Project
       {
         try
         {
-          _manager.LayoutOpen(eLayoutOptions.LoadSpecific, eLayoutFlags.AtDatabase,
+          _manager.LayoutOpen(eLayoutOptions.AllFile, eLayoutFlags.AtDatabase,
              RegistryItem.ConfigDefaultsCurrentLayoutsFile);
         }
         catch (Exception ex)
@@ -688,7 +688,7 @@ namespace ELSAVIO.Project
             strDB = CreateSmallNewProjectDatabase(strDatabse);
             string prjId = DBH.GetDatabaseProjectId(strDB);
             string prjName = Path.GetFileNameWithoutExtension(strFileName);
-            CNetManagerOperations.RefreshBrowser(_manager, ProjectBrowserSectionType.Project,
+            CNetManagerOperations.RefreshBrowser(_manager, ProjectBrowserSectionType.eProject,
                      ProjectBrowserActionType.Open, strDB);
             return true;
          }
@@ -706,7 +706,7 @@ namespace ELSAVIO.Project
                Logger.Debug("Try to open SOT-file as recorder link.");
                if (AddNewRecorderLink(workspaceId, strFileName, strDB))
                {
-                  CNetManagerOperations.RefreshBrowser(_manager, ProjectBrowserSectionType.Project, ProjectBrowserActionType.Open, strDB);
+                  CNetManagerOperations.RefreshBrowser(_manager, ProjectBrowserSectionType.eProject, ProjectBrowserActionType.Open, strDB);
                   if (!string.IsNullOrEmpty(strDB)) _currentProjectDatabase = strDB;
                   Logger.Debug("Open SOT-file as recorder link succeeded.");
                   return true;
@@ -727,7 +727,7 @@ namespace ELSAVIO.Project
                      , false
                      , strDB);
 
-            CNetManagerOperations.RefreshBrowser(_manager, ProjectBrowserSectionType.Project, ProjectBrowserActionType.Open, strDB);
+            CNetManagerOperations.RefreshBrowser(_manager, ProjectBrowserSectionType.eProject, ProjectBrowserActionType.Open, strDB);
             if (!string.IsNullOrEmpty(strDB)) _currentProjectDatabase = strDB;
             Logger.Debug("Import SOT-file as measurements succeeded.");
             return true;
@@ -762,7 +762,7 @@ namespace ELSAVIO.Project
 
          ImportText(strDatabase, strFileName);
 
-         CNetManagerOperations.RefreshBrowser(_manager, ProjectBrowserSectionType.Project,
+         CNetManagerOperations.RefreshBrowser(_manager, ProjectBrowserSectionType.eProject,
                          ProjectBrowserActionType.Open, strDatabase);
          if (!string.IsNullOrEmpty(strDatabase)) _currentProjectDatabase = strDatabase;
          return true;
@@ -781,7 +781,7 @@ namespace ELSAVIO.Project
                       , importerType
                       , false
                       , strDatabase);
-            CNetManagerOperations.RefreshBrowser(_manager, ProjectBrowserSectionType.Project,
+            CNetManagerOperations.RefreshBrowser(_manager, ProjectBrowserSectionType.eProject,
                          ProjectBrowserActionType.Open, strDatabase);
             if (!string.IsNullOrEmpty(strDatabase)) _currentProjectDatabase = strDatabase;
          }
@@ -820,9 +820,9 @@ namespace ELSAVIO.Project
             CopyAsActiveWorking(strPathFileName, filenameAWProject);
             // The "metadata only" option deletes all workspaces, so the template keeps measurement
             // metadata but no workspaces.
-            if (XMLUse.Current.OptionOpenTemplate == XMLUse.TemplateOpen.MeasurementMetaDataOnly)
+            if (XMLUse.Current.OptionOpenTemplate == XMLUse.TemplateOpen.RemoveData)
             {
-               DBH.ExecuteDatabaseWithTransaction(filenameAWProject, String.Format("delete from {0}", Database.Table.Workspaces.ToString()));
+               DBH.ExecuteDatabaseWithTransaction(filenameAWProject, String.Format("delete from {0}", ELSAVIO.Common.Database.Table.Workspaces.ToString()));
             }
 
             // Compacting frees the space left by the deleted rows.
@@ -931,13 +931,13 @@ namespace ELSAVIO.Project
             }
 
             FileDialogs.SaveAsPromptFile = saveAsPromptFile;
-            FileDialogs.SaveFileDialog(FileDialogsType.SAVEAS, new CancelEventHandler(this.SaveFileDialogFileOK));
+            FileDialogs.SaveFileDialog(FileDialogsType.ProjectSave, new CancelEventHandler(this.SaveFileDialogFileOK));
             if (ResultSaveAsOK && !_repeatSaveAsProject)
             {
                try
                {
                   // now call the updating within this module to have working browser context menu!
-                  CNetManagerOperations.RefreshBrowser(_manager, ProjectBrowserSectionType.GlobalProject, ProjectBrowserActionType.PrepareSaveAs, "");
+                  CNetManagerOperations.RefreshBrowser(_manager, ProjectBrowserSectionType.eProjects, ProjectBrowserActionType.SaveAs, "");
 
                   // Saving as the file the working copy came from is treated as a plain save.
                   // "NewProject" working copies never count as a plain save.
@@ -1094,7 +1094,7 @@ namespace ELSAVIO.Project
                   {
                      CopyAsActiveWorking(targetFileName, filenameAWProject);
                   }
-                  CNetManagerOperations.RefreshBrowser(_manager, ProjectBrowserSectionType.Project, ProjectBrowserActionType.SaveAs, filenameAWProject);
+                  CNetManagerOperations.RefreshBrowser(_manager, ProjectBrowserSectionType.eProject, ProjectBrowserActionType.SaveAs, filenameAWProject);
                   if (!string.IsNullOrEmpty(filenameAWProject)) _currentProjectDatabase = filenameAWProject;
 
                   // When the save target has the same name, the new working copy path equals the
@@ -1207,7 +1207,7 @@ namespace ELSAVIO.Project
          if (!AddNewRecorderLink(workspaceID, strSOTFile, ""))
          {
             // recorder link not possible: remove ws without measurment and recorder if link not possible
-            DBH.ExecuteDatabaseWithTransaction(_currentProjectDatabase, string.Format("delete from {0} where {1}='{2}'", Database.Table.Workspaces, Database.WorkspacesColumns.ID, workspaceID));
+            DBH.ExecuteDatabaseWithTransaction(_currentProjectDatabase, string.Format("delete from {0} where {1}='{2}'", ELSAVIO.Common.Database.Table.Workspaces, ELSAVIO.Common.Database.WorkspacesColumns._Id, workspaceID));
          }
          return true;
       }
@@ -1630,7 +1630,7 @@ namespace ELSAVIO.Project
          else
          {
             // unload specific active working
-            CNetManagerOperations.RefreshBrowser(_manager, ProjectBrowserSectionType.Project,
+            CNetManagerOperations.RefreshBrowser(_manager, ProjectBrowserSectionType.eProject,
                       ProjectBrowserActionType.Save, workWorkingFileName);
             SaveModifications(workWorkingFileName, true);
          }
@@ -1695,7 +1695,7 @@ namespace ELSAVIO.Project
          _manager.SaveCurrentLayoutToProject(RegistryItem.ConfigDefaultsSavedLayoutsFile, "", strAWProjectFile, false, true);
 
          // save properties
-         CNetManagerOperations.RefreshBrowser(_manager, ProjectBrowserSectionType.ProjectProperties, ProjectBrowserActionType.SaveProperties, strAWProjectFile);
+         CNetManagerOperations.RefreshBrowser(_manager, ProjectBrowserSectionType.eProject, ProjectBrowserActionType.Persistency, strAWProjectFile);
 
          // recompact after overwriting of layout and properties (blob)
          VacuumAWDatabase(null);
@@ -1743,8 +1743,8 @@ namespace ELSAVIO.Project
          Logger.Trace("TabControlProject: " + aProgId);
 
          // unload specific active working
-         CNetManagerOperations.RefreshBrowser(_manager, ProjectBrowserSectionType.AppContainer,
-                  ProjectBrowserActionType.Closing, aProgId);
+         CNetManagerOperations.RefreshBrowser(_manager, ProjectBrowserSectionType.eTabControlProject,
+                  ProjectBrowserActionType.Close, aProgId);
          // This processes pending window messages so closing views free their handles before the
          // file is deleted.
          Application.DoEvents();
@@ -1786,8 +1786,8 @@ namespace ELSAVIO.Project
          // Saved and other statuses leave the working folder as it is. Current and Reference
          // switch to their own folder.
          XMLUse.Status useLayout = XMLUse.Current.OptionNewProjectStatus;
-         if (useLayout == XMLUse.Status.Current) FileDialogs.CWF = RegistryItem.UserDataProjectsPath;
-         if (XMLUse.Status.Reference == useLayout) FileDialogs.CWF = XMLUse.Current.OptionNewProjectPath;
+         if (useLayout == XMLUse.Status.UserDefault) FileDialogs.CWF = RegistryItem.UserDataProjectsPath;
+         if (XMLUse.Status.UserDefined == useLayout) FileDialogs.CWF = XMLUse.Current.OptionNewProjectPath;
 
          // Write access is tested for the folder that will hold "NewProject.sop5". The user may
          // pick another folder before the file is created.

@@ -1,0 +1,156 @@
+using System;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using AxXtremeCommandBars;
+using ELSAVIO.Common;
+using ELSAVIO.Common.Enums;
+using ELSAVIO.Mainframe;
+using ELSAVIO.Project;
+using lorbeVio;
+using pelsaVio;
+using Xunit;
+
+namespace Viewer.Tests
+{
+    /// <summary>
+    /// The viewer's manager joined to a main window as FrmMainViewer.InitializeManager does, in
+    /// automation mode (the named event the code checks), so no message box waits for a user.
+    /// </summary>
+    public class ViewerFixture : IDisposable
+    {
+        public string Dir { get; } = Path.Combine(Path.GetTempPath(), "Viewer.Tests." + Guid.NewGuid().ToString("N"));
+        public Form Window { get; } = new Form();
+        public CNetManager Manager { get; }
+        private readonly EventWaitHandle _automationMode = new EventWaitHandle(false, EventResetMode.ManualReset, "5651000a-1e19-4ca6-ad1e-2c830f911c28");
+
+        public ViewerFixture()
+        {
+            Assert.NotNull(Install.CommonUserPath);
+            Directory.CreateDirectory(Dir);
+            // The reference database the project browser keeps (empty until a project is listed).
+            if (!File.Exists(RegistryItem.ReferenceDatabaseFile)) File.WriteAllBytes(RegistryItem.ReferenceDatabaseFile, new byte[0]);
+            Manager = new CNetManager { IsAnalyzerViewer = true, Mainframe = new CNetMainframe(Window, new AxCommandBars()) };
+            Assert.True(Manager.StartViewer());
+            // The dialogs a user would answer (units, x increment, a refusal's message) take their
+            // proposed answer.
+            Application.Idle += AcceptDialogs;
+        }
+
+        private static void AcceptDialogs(object sender, EventArgs e)
+        {
+            foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                dialog.DialogResult = DialogResult.OK;
+        }
+
+        /// <summary>A project file made by pelsaVio with one workspace holding one measurement.</summary>
+        public string NewProject(string name)
+        {
+            string path = Path.Combine(Dir, name);
+            using (var db = new CNetSqLiteDatabase())
+            {
+                Assert.True(db.Create(path));
+                var project = new CNetSqLiteProjects.CManagedSqLiteProject { Id = DBHelper.CreateNewId(), Name = name, FullPathName = path };
+                Assert.True(db.Projects.AddSqLiteProject(project, CNetSqLiteProjects.NameOfTable));
+                var workspace = new CNetWorkspace(new CNetProject { Id = project.Id }) { Name = "Run 1" };
+                Assert.True(workspace.CommitToDatabase(eCommitType.Insert, path));
+                Assert.True(new CNetMeasurement { Name = "Channel 1", Parent = workspace }.CommitToDatabase(eCommitType.Insert, path));
+            }
+            return path;
+        }
+
+        public void Dispose()
+        {
+            Application.Idle -= AcceptDialogs;
+            Manager.Stop();
+            _automationMode.Dispose();
+            Window.Dispose();
+            SQLiteConnection.ClearAllPools();
+            try { Directory.Delete(Dir, true); } catch (IOException) { }
+        }
+    }
+
+    public class ViewerTests : IClassFixture<ViewerFixture>
+    {
+        private readonly ViewerFixture _viewer;
+
+        public ViewerTests(ViewerFixture viewer)
+        {
+            _viewer = viewer;
+        }
+
+        [Fact]
+        public void OpenProject_WorksOnAWorkingCopy_AndListsItInTheRecentFiles()
+        {
+            string project = _viewer.NewProject("Open.sop5");
+
+            Assert.True(new CNetFunctions(_viewer.Manager).OpenProject(project));
+
+            // DoOpen copies the project to "<name>.sop5_ActiveWorking" in its folder and works on that.
+            string workingCopy = project + "_ActiveWorking";
+            Assert.True(File.Exists(workingCopy));
+            Assert.Equal(File.ReadAllBytes(project), File.ReadAllBytes(workingCopy));
+            Assert.Equal(project, _viewer.Manager.Menus.MostRecentProjectFiles.MostRecentFile);
+        }
+
+        [Fact]
+        public void RecentFiles_NewestFirst_AndReadBackAfterARestart()
+        {
+            string first = _viewer.NewProject("First.sop5");
+            string second = _viewer.NewProject("Second.sop5");
+            var functions = new CNetFunctions(_viewer.Manager);
+            Assert.True(functions.OpenProject(first));
+            Assert.True(functions.OpenProject(second));
+            Assert.True(functions.OpenProject(first));
+
+            // A new main window reads the list the last one saved.
+            var restarted = new CNetMainFrameMenus(new AxCommandBars());
+            Assert.True(restarted.MostRecentProjectFiles.Load());
+            var files = ((CNetMostRecentFiles)restarted.MostRecentProjectFiles).List();
+            Assert.Equal(new[] { first, second }, files.Take(2));
+            Assert.Equal(1, files.Count(f => f == first));
+        }
+
+        [Fact(Skip = "pelsaVio CNetSqLiteLayouts.WriteDatToXML casts the Layouts row's _VersionNumber (Int64 from SQLite) with (int): InvalidCastException")]
+        public void Layout_SavedIntoTheProject_IsLoadedBack()
+        {
+            string project = _viewer.NewProject("Layout.sop5");
+            string saved = Path.Combine(_viewer.Dir, "saved.sol5");
+            string loaded = Path.Combine(_viewer.Dir, "loaded.sol5");
+
+            _viewer.Manager.SaveCurrentLayoutToProject(saved, "My layout", project, bAdd: true, bEdit: false);
+
+            Assert.Equal("My layout", _viewer.Manager.LoadLayoutFromCurrentProject(project, "My layout", loaded));
+            Assert.Equal(File.ReadAllText(saved), File.ReadAllText(loaded));
+            Assert.True(_viewer.Manager.LayoutOpen(eLayoutOptions.AllFile, eLayoutFlags.AtDatabase, loaded));
+        }
+
+        [Fact(Skip = "lorbeVio CNetProject.CommitToDatabase(Insert) of the new text project fails, so the import finds no project and reports an error")]
+        public void TextFile_IsImportedIntoANewProject()
+        {
+            string text = Path.Combine(_viewer.Dir, "Import.csv");
+            File.WriteAllLines(text, new[] { "Time;Acc", "0;1.5", "0.1;2.5", "0.2;3.5" });
+
+            // The import asks for the units and the x increment; the answers it proposes are taken.
+            Assert.True(new CNetFunctions(_viewer.Manager).OpenProject(text));
+
+            string database = Path.Combine(_viewer.Dir, "Import.sop5");
+            var workspace = Assert.Single(DatabaseWrapper.QueryWorkspaces(database, x => true, null, ignoreCheckState: true, ignoreMeasurements: true));
+            var measurement = Assert.Single(DatabaseWrapper.QueryMeasurements(database, x => x.WorkspaceId == workspace.Id, null, referenceDatabaseInvoked: false));
+            Assert.Equal(3, measurement.Size);
+        }
+
+        [Fact]
+        public void MissingFile_IsRefused_AndNothingChanges()
+        {
+            string missing = Path.Combine(_viewer.Dir, "Missing.sop5");
+
+            Assert.False(new CNetFunctions(_viewer.Manager).OpenProject(missing));
+
+            Assert.False(File.Exists(missing + "_ActiveWorking"));
+            Assert.NotEqual(missing, _viewer.Manager.Menus.MostRecentProjectFiles.MostRecentFile);
+        }
+    }
+}
