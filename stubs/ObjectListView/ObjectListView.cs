@@ -180,6 +180,8 @@ namespace BrightIdeasSoftware
 		public object DropSink { get; set; }
 		public bool Frozen { get; set; }
 		public bool ShowSortIndicators { get; set; } = true;
+		/// <summary>The list keeps its own row order (sorted by PrimarySortColumn), so the ListView's own text sort stays off.</summary>
+		public new SortOrder Sorting { get; set; }
 		public bool TintSortColumn { get; set; }
 		public Color SelectedBackColor { get; set; }
 		public Color SelectedForeColor { get; set; }
@@ -226,6 +228,14 @@ namespace BrightIdeasSoftware
 		{
 			get => TopItem?.Index ?? -1;
 			set { if (value >= 0 && value < Items.Count) TopItem = Items[value]; }
+		}
+
+		/// <summary>A column that FillsFreeSpace takes the width the other columns leave.</summary>
+		protected override void OnClientSizeChanged(EventArgs e)
+		{
+			base.OnClientSizeChanged(e);
+			var fill = Columns.OfType<OLVColumn>().FirstOrDefault(x => x.FillsFreeSpace);
+			if (fill != null) fill.Width = Math.Max(fill.MinimumWidth, ClientSize.Width - Columns.OfType<OLVColumn>().Where(x => x != fill).Sum(x => x.Width));
 		}
 
 		/// <summary>Filters by ModelFilter again.</summary>
@@ -425,9 +435,9 @@ namespace BrightIdeasSoftware
 
 		public virtual void SelectObject(object modelObject, bool setFocus)
 		{
-			SelectedIndices.Clear();
 			var item = ModelToItem(modelObject);
 			if (item == null) return;
+			SelectedIndices.Clear();
 			item.Selected = true;
 			if (setFocus) item.Focused = true;
 		}

@@ -103,6 +103,13 @@ namespace BrightIdeasSoftware
 			if (selectIt) SelectObject(model, true);
 		}
 
+		/// <summary>A model in a collapsed branch is revealed before it is selected.</summary>
+		public override void SelectObject(object modelObject, bool setFocus)
+		{
+			if (modelObject != null && ModelToItem(modelObject) == null) Reveal(modelObject, false);
+			base.SelectObject(modelObject, setFocus);
+		}
+
 		private bool FindPath(IEnumerable<object> models, object target, List<object> path)
 		{
 			foreach (object model in models)

@@ -46,7 +46,12 @@ namespace ProjectBrowser.Tests
             var component = new Component { Manager = new Mock<INetManager> { DefaultValue = DefaultValue.Mock }.Object };
             Assert.True(component.Create());
             component.Form.Show();
-            VMPDB.Instance.ProjectOpen(Path_, isMaster: true);
+            // The host opens the project as the viewer's File > Open does.
+            object section = new CEventParameter { Type = netEventParameterType.EVENT_INTEGER, Value = ProjectBrowserSectionType.eProject };
+            object id = new CEventParameter { Type = netEventParameterType.EVENT_STRING, Value = Path_ };
+            object action = new CEventParameter { Type = netEventParameterType.EVENT_INTEGER, Value = ProjectBrowserActionType.Open };
+            object e4 = new CEventParameter(), e5 = null, e6 = null, e7 = null, e8 = null, e9 = null, e10 = null;
+            component.OnEvent(ManagerEvent.MM_EVENT_REFRESH_PROJECTBROWSER, ref section, ref id, ref action, ref e4, ref e5, ref e6, ref e7, ref e8, ref e9, ref e10);
         }
 
         public void Dispose()
@@ -101,6 +106,11 @@ namespace ProjectBrowser.Tests
         {
             Assert.Contains(Rows(Table.Workspaces), x => Name(x) == "Run 1");
             Assert.Contains(Rows(Table.Measurements), x => Name(x) == "Channel 1");
+
+            // The tree shows the master project selected under the root; expanded, it lists the workspace.
+            var tree = Cfg.TabPagePanelTreeListView(TabPagePanel.ProjectWorkspaces);
+            tree.Expand(tree.SelectedObject);
+            Assert.Equal(new[] { "RootOfProjects", "Project.sop5", "Run 1" }, tree.Items.Cast<BrightIdeasSoftware.OLVListItem>().Select(x => Name((DataRow)x.RowObject)).Take(3));
         }
 
         [Fact]

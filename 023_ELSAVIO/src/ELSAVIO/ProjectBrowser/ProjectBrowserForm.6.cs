@@ -260,13 +260,13 @@ namespace ELSAVIO.ProjectBrowser
         CEventParameter cp = new CEventParameter();
         CEventParameter cp1 = new CEventParameter();
         cp.Type = netEventParameterType.EVENT_STRING;
-        cp.Value = "mp_lanvatia_editor_geometry.application";
+        cp.Value = ComponentsIDs.GeometryEditorProgId;
         // The geometry editor component is created only when its tab is not already open, so
         // repeated calls reuse one editor.
         if (!Component.Manager.TabExists
-            (Component.Manager.TabWindows["mp_lanvatia_editor_geometry.application"].Item3))
+            (Component.Manager.TabWindows[ComponentsIDs.GeometryEditorProgId].Item3))
         {
-          Component.Manager.CreateComponent("mp_lanvatia_editor_geometry.application", true);
+          Component.Manager.CreateComponent(ComponentsIDs.GeometryEditorProgId, true);
         }
       
         // Without a selected row or a path, the editor is only opened or shown and no file is sent
@@ -276,7 +276,7 @@ namespace ELSAVIO.ProjectBrowser
           object cpar = new CEventParameter();
           ((dynamic)cpar).Type = netEventParameterType.EVENT_STRING;
           ((dynamic)cpar).Value = geometryPath;
-          Component.Manager.SendEvent("mp_lanvatia_editor_geometry.application", ManagerEvent.MM_EVENT_UPDATE_VIEW, ref cpar, ref cp0, ref cp0, ref cp0, ref cp0, ref cp0, ref cp0, ref cp0, ref cp0, ref cp0);
+          Component.Manager.SendEvent(ComponentsIDs.GeometryEditorProgId, ManagerEvent.MM_EVENT_UPDATE_VIEW, ref cpar, ref cp0, ref cp0, ref cp0, ref cp0, ref cp0, ref cp0, ref cp0, ref cp0, ref cp0);
         }
       }
       catch (Exception ex)
