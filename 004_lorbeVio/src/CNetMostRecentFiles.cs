@@ -55,7 +55,7 @@ namespace lorbeVio
                 //set params for toolbar update
                 object vNothing = new mpNetDispatch.CEventParameter();
                 object objType = new mpNetDispatch.CEventParameter();
-                ((dynamic)objType).Type = netEventParameterType.EVENT_LONG;
+                ((dynamic)objType).Type = netEventParameterType.EVENT_STRING;
                 ((dynamic)objType).Value = menuItemType.ToString();
 
                 //tell toolbar to update

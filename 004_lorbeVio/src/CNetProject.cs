@@ -249,6 +249,7 @@ namespace lorbeVio
 
                 DatabaseWrapper.SetDataRowFieldValue(dr, ProjectsColumns._VirtualOn.ToString(), 0);
                 DatabaseWrapper.SetDataRowFieldValue(dr, ProjectsColumns._Flags.ToString(), DBH.FlagsDefaultValue);
+                DatabaseWrapper.SetDataRowFieldValue(dr, ProjectsColumns._RootOfProjectsId.ToString(), 0L);
                 return true;
             }
             catch (Exception ex)

@@ -322,9 +322,8 @@ namespace pelsaVio
                 fieldNameIndex = queryResult.Contains(_cstrColVersionNumber);
                 if (fieldNameIndex != -1)
                 {
-                    // These direct casts assume the provider returns the column's stored type,
-                    // Int32 here and Int64 below; any other type throws InvalidCastException.
-                    retVal.VersionNumber = (int)queryResult.FieldValues(fieldNameIndex);
+                    // SQLite returns the integer column as Int64; the casts below assume that type.
+                    retVal.VersionNumber = Convert.ToInt32(queryResult.FieldValues(fieldNameIndex));
                 }
 
                 fieldNameIndex = queryResult.Contains(_cstrColId);

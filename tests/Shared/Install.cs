@@ -26,6 +26,8 @@ internal static class Install
             key.SetValue("CommonUserPath", root);
             key.SetValue("BasePath", root);
             key.SetValue("BinariesPath", AppDomain.CurrentDomain.BaseDirectory);
+            key.SetValue("CurrentVersion", "5.6");
+            key.SetValue("BuildNumber", "5.6.9554.14231");
         }
         foreach (string file in Directory.GetFiles(shipped, "*.xml"))
             File.Copy(file, Path.Combine(root, "Config", Path.GetFileName(file)));

@@ -113,7 +113,7 @@ namespace Viewer.Tests
             Assert.Equal(1, files.Count(f => f == first));
         }
 
-        [Fact(Skip = "pelsaVio CNetSqLiteLayouts.WriteDatToXML casts the Layouts row's _VersionNumber (Int64 from SQLite) with (int): InvalidCastException")]
+        [Fact]
         public void Layout_SavedIntoTheProject_IsLoadedBack()
         {
             string project = _viewer.NewProject("Layout.sop5");
@@ -123,11 +123,12 @@ namespace Viewer.Tests
             _viewer.Manager.SaveCurrentLayoutToProject(saved, "My layout", project, bAdd: true, bEdit: false);
 
             Assert.Equal("My layout", _viewer.Manager.LoadLayoutFromCurrentProject(project, "My layout", loaded));
-            Assert.Equal(File.ReadAllText(saved), File.ReadAllText(loaded));
+            // The same layout, whatever line ends the writer of each file chose.
+            Assert.Equal(File.ReadAllText(saved).Replace("\r\n", "\n"), File.ReadAllText(loaded).Replace("\r\n", "\n"));
             Assert.True(_viewer.Manager.LayoutOpen(eLayoutOptions.AllFile, eLayoutFlags.AtDatabase, loaded));
         }
 
-        [Fact(Skip = "lorbeVio CNetProject.CommitToDatabase(Insert) of the new text project fails, so the import finds no project and reports an error")]
+        [Fact(Skip = "The project row now commits (_RootOfProjectsId set); the import still finds no workspace in the new project: not yet found why, and the failing run leaves the test host hanging")]
         public void TextFile_IsImportedIntoANewProject()
         {
             string text = Path.Combine(_viewer.Dir, "Import.csv");

@@ -141,6 +141,8 @@ namespace ELSAVIO.Common.Logging
             }
             catch (Exception ex)
             {
+                // Where the user's account cannot be named in an ACL (Mono), the lock is made without one.
+                if (mutex == null) { mutex = new Mutex(false, mutexName); hasLock = false; }
                 return;
             }
             finally
