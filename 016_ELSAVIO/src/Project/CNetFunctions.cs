@@ -1467,10 +1467,7 @@ namespace ELSAVIO.Project
          string strNewFile = "";
 
          string fileName = Path.GetFileNameWithoutExtension(strName);
-         strNewFile = string.Format("{0}\\{1}{2}",
-             strTargetDir,
-             fileName,
-             ".sop5");
+         strNewFile = Path.Combine(strTargetDir, fileName + ".sop5");
          if (System.IO.File.Exists(strNewFile))
          {
             if (!IsAutomationMode())
