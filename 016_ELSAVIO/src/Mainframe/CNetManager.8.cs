@@ -159,7 +159,7 @@ namespace ELSAVIO.Mainframe
 
                 // Nothing is written to the database unless the layout was first saved to the XML
                 // file.
-                if (!LayoutSave((eLayoutOptions.All | eLayoutOptions.All),
+                if (!LayoutSave(eLayoutOptions.All,
                     eLayoutFlags.WriteCurrentVersionAttributes | eLayoutFlags.WriteStandardAttributes | eLayoutFlags.WriteOptions |
                     eLayoutFlags.Control, xmlFile, -1)) return;
 

@@ -728,7 +728,7 @@ namespace ELSAVIO.Mainframe
                         menuItemType = (netMenuItemType)Enum.Parse(typeof(netMenuItemType), menuItemTypeName);
                      }
 
-                     if (menuItemType != netMenuItemType.Unknown && menuItemType != netMenuItemType.Unknown) RefreshMostRecentFiles(menuItemType);
+                     if (menuItemType != netMenuItemType.Unknown) RefreshMostRecentFiles(menuItemType);
                   }
                   break;
 
