@@ -20,8 +20,6 @@ namespace AxXtremeCommandBars
         private Control _frame;
         private bool _layingOut;
         private bool _raisingResize;
-        private bool _customizable = true;
-        private int _mdiClient;
 
         public event _DCommandBarsEvents_ExecuteEventHandler Execute;
         public event EventHandler ResizeEvent;
@@ -97,14 +95,15 @@ namespace AxXtremeCommandBars
             RecalcLayout();
         }
 
+        /// <summary>
+        /// The stand-in's bars have no customization and no MDI client: both calls change nothing.
+        /// </summary>
         public void EnableCustomization(bool Enable)
         {
-            _customizable = Enable;
         }
 
         public void SetMDIClient(int hWnd)
         {
-            _mdiClient = hWnd;
         }
 
         /// <summary>
