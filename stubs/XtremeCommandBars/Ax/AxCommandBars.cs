@@ -138,10 +138,11 @@ namespace AxXtremeCommandBars
                     foreach (CommandBar bar in row.OrderBy(b => b.X))
                     {
                         int width = bar.Stretched ? Math.Max(ClientSize.Width - x, 0) : bar.Strip.PreferredSize.Width;
-                        bar.View.SetBounds(x, y, width, bar.PreferredHeight);
+                        int barHeight = bar.PreferredHeight;
+                        bar.View.SetBounds(x, y, width, barHeight);
                         bar.X = x;
                         x += width;
-                        height = Math.Max(height, bar.PreferredHeight);
+                        height = Math.Max(height, barHeight);
                     }
                     y += height;
                 }
