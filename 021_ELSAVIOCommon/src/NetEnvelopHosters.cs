@@ -11,15 +11,17 @@ namespace ELSAVIO.Common
 {
     /// <summary>
     /// Decides whether a .NET component or add-in must run in a separate hoster process (the
-    /// "envelope"): a 32-bit-only assembly cannot load into a 64-bit process. Also finds the
-    /// classes the hoster creates and ends hosters left behind.
+    /// "envelope", mpNetComponentHoster.exe) because its assembly is built for another processor
+    /// architecture than this process. Also finds the classes the hoster creates and ends hosters
+    /// left behind.
     /// </summary>
     public static class NetEnvelopHosters
     {
         public enum envelopType
         {
             envelopNone = 0,
-            envelopX86 = 1
+            envelopX86 = 1,
+            envelopX64 = 2
         }
 
         public static envelopType IsEnvelopRequiredFromProgId(string progId)
@@ -27,20 +29,25 @@ namespace ELSAVIO.Common
             return IsEnvelopRequiredFromFilename(GetComponentAssemblyFileName(progId));
         }
 
+        /// <summary>
+        /// An assembly bound to x86 or x64 needs an envelope when this process runs the other
+        /// architecture; AnyCPU, missing and unreadable files need none.
+        /// </summary>
         public static envelopType IsEnvelopRequiredFromFilename(string fileName)
         {
             try
             {
-                if (!Environment.Is64BitProcess || string.IsNullOrEmpty(fileName) || !File.Exists(fileName))
+                if (string.IsNullOrEmpty(fileName) || !File.Exists(fileName))
                     return envelopType.envelopNone;
-                return AssemblyName.GetAssemblyName(fileName).ProcessorArchitecture == ProcessorArchitecture.X86
-                    ? envelopType.envelopX86 : envelopType.envelopNone;
+                var architecture = AssemblyName.GetAssemblyName(fileName).ProcessorArchitecture;
+                if (architecture == ProcessorArchitecture.X86 && Environment.Is64BitProcess) return envelopType.envelopX86;
+                if (architecture == ProcessorArchitecture.Amd64 && !Environment.Is64BitProcess) return envelopType.envelopX64;
             }
             catch (Exception)
             {
                 // Not a .NET assembly.
-                return envelopType.envelopNone;
             }
+            return envelopType.envelopNone;
         }
 
         /// <summary>
