@@ -13,32 +13,11 @@ namespace DataLayer.Tests
     /// <summary>Project (.sop5) and setup (.sos5) files made and opened through pelsaVio, filled by lorbeVio's objects.</summary>
     public class ProjectDatabaseTests : IDisposable
     {
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "DataLayer.Tests." + Guid.NewGuid().ToString("N"));
+        private readonly TestFolder _dir = new TestFolder();
 
-        public ProjectDatabaseTests()
-        {
-            Directory.CreateDirectory(_dir);
-            Assert.NotNull(Install.CommonUserPath);
-        }
+        public void Dispose() => _dir.Dispose();
 
-        public void Dispose()
-        {
-            SQLiteConnection.ClearAllPools();
-            try { Directory.Delete(_dir, true); } catch (IOException) { }
-        }
-
-        private string NewProject(out string projectId)
-        {
-            string path = Path.Combine(_dir, "Project.sop5");
-            using (var db = new CNetSqLiteDatabase())
-            {
-                Assert.True(db.Create(path));
-                var project = new CNetSqLiteProjects.CManagedSqLiteProject { Id = DBHelper.CreateNewId(), Name = "Project.sop5", FullPathName = path };
-                Assert.True(db.Projects.AddSqLiteProject(project, CNetSqLiteProjects.NameOfTable));
-                projectId = project.Id;
-            }
-            return path;
-        }
+        private string NewProject(out string projectId) => ProjectFile.Create(Path.Combine(_dir.Path, "Project.sop5"), out projectId);
 
         [Fact]
         public void Create_MakesTheTablesTheCodeExpects_AndConnectOpensIt()
@@ -65,9 +44,9 @@ namespace DataLayer.Tests
         {
             using (var db = new CNetSqLiteDatabase())
             {
-                Assert.False(db.Connect(Path.Combine(_dir, "Missing.sop5")));
+                Assert.False(db.Connect(Path.Combine(_dir.Path, "Missing.sop5")));
                 Assert.False(db.IsConnected);
-                Assert.False(File.Exists(Path.Combine(_dir, "Missing.sop5")));
+                Assert.False(File.Exists(Path.Combine(_dir.Path, "Missing.sop5")));
             }
         }
 
@@ -130,7 +109,7 @@ namespace DataLayer.Tests
         [Fact]
         public void CreateSOS5_MakesASetupFile_WithoutProjectTables()
         {
-            string path = Path.Combine(_dir, "Setup.sos5");
+            string path = Path.Combine(_dir.Path, "Setup.sos5");
             using (var db = new CNetSqLiteDatabase())
             {
                 Assert.True(db.CreateSOS5(path));

@@ -1,5 +1,4 @@
 using System;
-using System.Data.SQLite;
 using System.IO;
 using ELSAVIO.Common;
 using lorbeVio;
@@ -14,12 +13,10 @@ namespace DataLayer.Tests
     /// database server that CUnManagedSetupSqLiteWrapper creates by ProgId.</summary>
     public class SetupServerTests : IDisposable
     {
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "SetupServerTests." + Guid.NewGuid().ToString("N"));
+        private readonly TestFolder _dir = new TestFolder();
 
         public SetupServerTests()
         {
-            Directory.CreateDirectory(_dir);
-            Assert.NotNull(Install.CommonUserPath);
             // The server's registration as an installer leaves it: its ProgId's class id and class key.
             string clsid = typeof(UnManagedSetupSqLite.Layer).GUID.ToString("B");
             using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(@"UnManagedSetupSqLite.Layer\CLSID"))
@@ -27,23 +24,14 @@ namespace DataLayer.Tests
             Registry.ClassesRoot.CreateSubKey(@"CLSID\" + clsid).Close();
         }
 
-        public void Dispose()
-        {
-            SQLiteConnection.ClearAllPools();
-            try { Directory.Delete(_dir, true); } catch (IOException) { }
-        }
+        public void Dispose() => _dir.Dispose();
 
         [Fact]
         public void DefaultSetup_WrittenToTheProject_ReadsBackWithTheChanges()
         {
-            string path = Path.Combine(_dir, "Project.sop5");
-            string projectId = DBHelper.CreateNewId();
+            string path = ProjectFile.Create(Path.Combine(_dir.Path, "Project.sop5"), out string projectId);
             using (var db = new CNetSqLiteDatabase())
-            {
-                Assert.True(db.Create(path));
-                Assert.True(db.Projects.AddSqLiteProject(new CNetSqLiteProjects.CManagedSqLiteProject { Id = projectId, Name = "Project.sop5", FullPathName = path }, CNetSqLiteProjects.NameOfTable));
                 Assert.True(db.SystemMeasureSetup(path, 2, 1, 1, true));
-            }
             Assert.True(DBH.SetDefaultSetup(path));
             string setupId = DBH.GetDefaultSetupId(path);
             var wrapper = new CUnManagedSetupSqLiteWrapper();

@@ -25,23 +25,12 @@ namespace ProjectBrowser.Tests
     /// </summary>
     public class ProjectFixture : IDisposable
     {
-        public string Dir { get; } = Path.Combine(Path.GetTempPath(), "ProjectBrowser.Tests." + Guid.NewGuid().ToString("N"));
+        private readonly TestFolder _dir = new TestFolder();
         public string Path_ { get; }
 
         public ProjectFixture()
         {
-            Assert.NotNull(Install.CommonUserPath);
-            Directory.CreateDirectory(Dir);
-            Path_ = Path.Combine(Dir, "Project.sop5");
-            using (var db = new CNetSqLiteDatabase())
-            {
-                Assert.True(db.Create(Path_));
-                var project = new CNetSqLiteProjects.CManagedSqLiteProject { Id = DBHelper.CreateNewId(), Name = "Project.sop5", FullPathName = Path_ };
-                Assert.True(db.Projects.AddSqLiteProject(project, CNetSqLiteProjects.NameOfTable));
-                var workspace = new CNetWorkspace(new CNetProject { Id = project.Id }) { Name = "Run 1" };
-                Assert.True(workspace.CommitToDatabase(eCommitType.Insert, Path_));
-                Assert.True(new CNetMeasurement { Name = "Channel 1", Parent = workspace }.CommitToDatabase(eCommitType.Insert, Path_));
-            }
+            Path_ = ProjectFile.CreateWithMeasurement(Path.Combine(_dir.Path, "Project.sop5"));
 
             var component = new Component { Manager = new Mock<INetManager> { DefaultValue = DefaultValue.Mock }.Object };
             Assert.True(component.Create());
@@ -57,8 +46,7 @@ namespace ProjectBrowser.Tests
         public void Dispose()
         {
             ProjectBrowserForm.Component.Form.Close();
-            SQLiteConnection.ClearAllPools();
-            try { Directory.Delete(Dir, true); } catch (IOException) { }
+            _dir.Dispose();
         }
     }
 

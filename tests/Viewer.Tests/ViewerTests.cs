@@ -1,5 +1,4 @@
 using System;
-using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -21,15 +20,14 @@ namespace Viewer.Tests
     /// </summary>
     public class ViewerFixture : IDisposable
     {
-        public string Dir { get; } = Path.Combine(Path.GetTempPath(), "Viewer.Tests." + Guid.NewGuid().ToString("N"));
+        private readonly TestFolder _dir = new TestFolder();
+        public string Dir => _dir.Path;
         public Form Window { get; } = new Form();
         public CNetManager Manager { get; }
         private readonly EventWaitHandle _automationMode = new EventWaitHandle(false, EventResetMode.ManualReset, "5651000a-1e19-4ca6-ad1e-2c830f911c28");
 
         public ViewerFixture()
         {
-            Assert.NotNull(Install.CommonUserPath);
-            Directory.CreateDirectory(Dir);
             Manager = new CNetManager { IsAnalyzerViewer = true, Mainframe = new CNetMainframe(Window, new AxCommandBars()) };
             Assert.True(Manager.StartViewer());
             // The dialogs a user would answer (units, x increment, a refusal's message) take their
@@ -44,20 +42,7 @@ namespace Viewer.Tests
         }
 
         /// <summary>A project file made by pelsaVio with one workspace holding one measurement.</summary>
-        public string NewProject(string name)
-        {
-            string path = Path.Combine(Dir, name);
-            using (var db = new CNetSqLiteDatabase())
-            {
-                Assert.True(db.Create(path));
-                var project = new CNetSqLiteProjects.CManagedSqLiteProject { Id = DBHelper.CreateNewId(), Name = name, FullPathName = path };
-                Assert.True(db.Projects.AddSqLiteProject(project, CNetSqLiteProjects.NameOfTable));
-                var workspace = new CNetWorkspace(new CNetProject { Id = project.Id }) { Name = "Run 1" };
-                Assert.True(workspace.CommitToDatabase(eCommitType.Insert, path));
-                Assert.True(new CNetMeasurement { Name = "Channel 1", Parent = workspace }.CommitToDatabase(eCommitType.Insert, path));
-            }
-            return path;
-        }
+        public string NewProject(string name) => ProjectFile.CreateWithMeasurement(Path.Combine(Dir, name));
 
         public void Dispose()
         {
@@ -65,8 +50,7 @@ namespace Viewer.Tests
             Manager.Stop();
             _automationMode.Dispose();
             Window.Dispose();
-            SQLiteConnection.ClearAllPools();
-            try { Directory.Delete(Dir, true); } catch (IOException) { }
+            _dir.Dispose();
         }
     }
 
