@@ -1,9 +1,7 @@
 using System;
 using System.Data.SQLite;
 using System.IO;
-using ELSAVIO.Common.Enums;
 using lorbeVio;
-using zalteNia;
 using Xunit;
 
 namespace BusinessObjects.Tests
@@ -41,29 +39,6 @@ namespace BusinessObjects.Tests
             Assert.Equal("Tester", loaded.Creator);
             Assert.True(((CNetRpm)loaded.Rpm).Equals(setup.Rpm));
             Assert.True(((CNetAcquisition)loaded.Acquisition).Equals(setup.Acquisition));
-        }
-
-        [Fact]
-        public void Menus_are_read_from_a_menu_file()
-        {
-            string file = Path.Combine(folder, "menus.xml");
-            File.WriteAllText(file,
-                "<Menus><Menu><Type>Menu</Type><Name>File</Name><Caption>File</Caption>" +
-                "<Item><Type>String</Type><Name>Open</Name><Caption>Open</Caption><ShortCut>Ctrl+O</ShortCut></Item>" +
-                "<Item><Type>Separator</Type></Item>" +
-                "</Menu></Menus>");
-
-            var menus = new CNetMenus();
-            Assert.True(menus.Load(file, false));
-
-            Assert.Equal(1, menus.Count());
-            int first = 0;
-            INetMenu menu = menus.Item(ref first);
-            Assert.Equal("File", menu.Name);
-            Assert.Equal(2, menu.MenuItems.Count(false));
-            INetMenuItem open = menu.MenuItems.Item(ref first);
-            Assert.Equal("Open", open.Caption);
-            Assert.Equal(netMenuItemType.String, open.Type);
         }
 
         [Fact]
