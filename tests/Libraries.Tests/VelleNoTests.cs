@@ -1,7 +1,6 @@
 using System;
 using System.Data.SQLite;
 using System.IO;
-using System.Reflection;
 using Microsoft.Win32;
 using ELSAVIO.Common;
 using velleNo;
@@ -22,8 +21,7 @@ namespace Libraries.Tests
             Directory.CreateDirectory(Path.Combine(root, "ConfigDefaults"));
             Directory.CreateDirectory(Path.Combine(root, "Config"));
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(root, "registry"));
-            string key = (string)typeof(RegistryItem).GetField("KeySettingsInstallationPaths", BindingFlags.NonPublic | BindingFlags.Static).GetRawConstantValue();
-            using (RegistryKey regKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32).CreateSubKey(key))
+            using (RegistryKey regKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32).CreateSubKey(Install.Key("KeySettingsInstallationPaths")))
             {
                 regKey.SetValue("BinariesPath", root);
                 regKey.SetValue("CommonUserPath", root);

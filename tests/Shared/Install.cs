@@ -47,5 +47,5 @@ internal static class Install
     public static string SettingsKey => Key("KeySettings");
 
     /// <summary>A registry key name as RegistryItem's constants give it.</summary>
-    private static string Key(string constant) => (string)typeof(RegistryItem).GetField(constant, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+    public static string Key(string constant) => (string)typeof(RegistryItem).GetField(constant, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 }
