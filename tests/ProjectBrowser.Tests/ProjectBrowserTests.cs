@@ -9,10 +9,7 @@ using ELSAVIO.Common.Database;
 using ELSAVIO.Common.Enums;
 using ELSAVIO.ProjectBrowser;
 using ELSAVIO.ProjectBrowser.Enums;
-using lorbeVio;
 using Moq;
-using mpNetDispatch;
-using pelsaVio;
 using Xunit;
 using INetManager = zalteNia.INetManager;
 using TabPagePanel = ELSAVIO.Common.PBCfg.TabPagePanel;
@@ -36,11 +33,7 @@ namespace ProjectBrowser.Tests
             Assert.True(component.Create());
             component.Form.Show();
             // The host opens the project as the viewer's File > Open does.
-            object section = new CEventParameter { Type = netEventParameterType.EVENT_INTEGER, Value = ProjectBrowserSectionType.eProject };
-            object id = new CEventParameter { Type = netEventParameterType.EVENT_STRING, Value = Path_ };
-            object action = new CEventParameter { Type = netEventParameterType.EVENT_INTEGER, Value = ProjectBrowserActionType.Open };
-            object e4 = new CEventParameter(), e5 = null, e6 = null, e7 = null, e8 = null, e9 = null, e10 = null;
-            component.OnEvent(ManagerEvent.MM_EVENT_REFRESH_PROJECTBROWSER, ref section, ref id, ref action, ref e4, ref e5, ref e6, ref e7, ref e8, ref e9, ref e10);
+            component.RefreshBrowser(ProjectBrowserSectionType.eProject, ProjectBrowserActionType.Open, Path_);
         }
 
         public void Dispose()
@@ -105,12 +98,8 @@ namespace ProjectBrowser.Tests
         public void Workspace_Added_Renamed_Recycled_Restored_InTheProjectFile()
         {
             // The host asks for a new workspace as the viewer does.
-            object section = new CEventParameter { Type = netEventParameterType.EVENT_INTEGER, Value = ProjectBrowserSectionType.eProjects };
-            object id = new CEventParameter { Type = netEventParameterType.EVENT_STRING, Value = string.Empty };
-            object action = new CEventParameter { Type = netEventParameterType.EVENT_INTEGER, Value = ProjectBrowserActionType.Add };
-            object e4 = new CEventParameter(), e5 = null, e6 = null, e7 = null, e8 = null, e9 = null, e10 = null;
             var before = Rows(Table.Workspaces);
-            ProjectBrowserForm.Component.OnEvent(ManagerEvent.MM_EVENT_REFRESH_PROJECTBROWSER, ref section, ref id, ref action, ref e4, ref e5, ref e6, ref e7, ref e8, ref e9, ref e10);
+            ProjectBrowserForm.Component.RefreshBrowser(ProjectBrowserSectionType.eProjects, ProjectBrowserActionType.Add);
             DataRow added = Assert.Single(Rows(Table.Workspaces).Except(before));
             string workspaceId = PBCfg.ColumnValuePrimaryKey(added);
             Assert.Equal(Name(added), Stored(workspaceId).name);
