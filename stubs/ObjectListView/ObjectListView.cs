@@ -321,16 +321,15 @@ namespace BrightIdeasSoftware
 			try
 			{
 				Items.Clear();
-				if (Columns.Count == 0 && AllColumns.Count > 0) RebuildColumns();
-				var models = SortModels(ModelsToShow().Where(IsIncluded).ToList());
-				Items.AddRange(models.Select(MakeListItem).ToArray());
+				if (Columns.Count == 0) ShowVisibleColumns();
+				Items.AddRange(ModelsToShow().Select(MakeListItem).ToArray());
 			}
 			finally { EndUpdate(); }
 			if (selected.Count > 0) SelectObjects(selected);
 		}
 
-		/// <summary>The models in the order the list shows them before sorting and filtering.</summary>
-		protected virtual IEnumerable<object> ModelsToShow() => objects.Cast<object>();
+		/// <summary>The models the list shows, filtered and sorted, in display order.</summary>
+		protected virtual IEnumerable<object> ModelsToShow() => SortModels(objects.Cast<object>().Where(IsIncluded).ToList());
 
 		protected bool IsIncluded(object model) => !UseFiltering || modelFilter == null || modelFilter.Filter(model);
 
@@ -423,11 +422,13 @@ namespace BrightIdeasSoftware
 			try
 			{
 				Columns.Clear();
-				Columns.AddRange(AllColumns.Where(x => x.IsVisible).OrderBy(x => x.LastDisplayIndex < 0 ? int.MaxValue : x.LastDisplayIndex).ToArray());
+				ShowVisibleColumns();
 			}
 			finally { EndUpdate(); }
 			BuildList(true);
 		}
+
+		private void ShowVisibleColumns() => Columns.AddRange(AllColumns.Where(x => x.IsVisible).OrderBy(x => x.LastDisplayIndex < 0 ? int.MaxValue : x.LastDisplayIndex).ToArray());
 
 		public virtual void EnsureModelVisible(object modelObject) => ModelToItem(modelObject)?.EnsureVisible();
 

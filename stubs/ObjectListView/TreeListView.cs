@@ -134,28 +134,12 @@ namespace BrightIdeasSoftware
 			return rows;
 		}
 
-		protected override List<object> SortModels(List<object> models) => base.SortModels(models);
-
 		private void AddBranch(List<object> rows, object model, object parent, int depth)
 		{
 			rows.Add(model);
 			parents[model] = parent; depths[model] = depth;
 			if (!IsExpanded(model) || !CanExpand(model)) return;
 			foreach (object child in SortModels(GetChildren(model).Cast<object>().Where(IsIncluded).ToList())) AddBranch(rows, child, model, depth + 1);
-		}
-
-		public override void BuildList(bool shouldPreserveState)
-		{
-			var selected = shouldPreserveState ? SelectedObjects : new ArrayList();
-			BeginUpdate();
-			try
-			{
-				Items.Clear();
-				if (Columns.Count == 0 && AllColumns.Count > 0) Columns.AddRange(AllColumns.Where(x => x.IsVisible).ToArray());
-				Items.AddRange(ModelsToShow().Select(MakeListItem).ToArray());
-			}
-			finally { EndUpdate(); }
-			if (selected.Count > 0) SelectObjects(selected);
 		}
 
 		protected override OLVListItem MakeListItem(object model)
