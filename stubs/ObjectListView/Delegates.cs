@@ -2,7 +2,6 @@
 // (namespace BrightIdeasSoftware), which no registry serves: only the ones the project browser (023)
 // and CALDAZA.SOLROTOR.CommonAnalyzer (014) name.
 using System;
-using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -15,10 +14,8 @@ namespace BrightIdeasSoftware
 	public delegate object ImageGetterDelegate(object rowObject);
 	public delegate CheckState CheckStateGetterDelegate(object rowObject);
 	public delegate CheckState CheckStatePutterDelegate(object rowObject, CheckState newValue);
-	public delegate object GroupKeyGetterDelegate(object rowObject);
 	public delegate void CellEditEventHandler(object sender, CellEditEventArgs e);
 
-	public enum HitTestLocation { Nowhere, Text, Image, CheckBox, ExpandButton, Button, InCell, Group, GroupExpander, Header, HeaderCheckBox, HeaderDivider }
 	public enum HitTestLocationEx { LVHT_NOWHERE = 0x01, LVHT_ONITEMICON = 0x02, LVHT_ONITEMLABEL = 0x04, LVHT_ONITEMSTATEICON = 0x08, LVHT_ONITEM = 0x0E }
 
 	/// <summary>What a point of the list lies on.</summary>
@@ -29,7 +26,6 @@ namespace BrightIdeasSoftware
 			ListView = listView; Item = item; SubItem = subItem; ColumnIndex = columnIndex;
 			Location = item == null ? ListViewHitTestLocations.None : ListViewHitTestLocations.Label;
 			HitTestLocationEx = item == null ? HitTestLocationEx.LVHT_NOWHERE : HitTestLocationEx.LVHT_ONITEMLABEL;
-			HitTestLocation = item == null ? HitTestLocation.Nowhere : HitTestLocation.Text;
 		}
 		public ObjectListView ListView { get; }
 		public OLVListItem Item { get; }
@@ -37,7 +33,6 @@ namespace BrightIdeasSoftware
 		public int ColumnIndex { get; }
 		public int RowIndex => Item == null ? -1 : Item.Index;
 		public ListViewHitTestLocations Location { get; }
-		public HitTestLocation HitTestLocation { get; set; }
 		public HitTestLocationEx HitTestLocationEx { get; set; }
 		public object RowObject => Item?.RowObject;
 		public OLVColumn Column => ListView == null || ColumnIndex < 0 || ColumnIndex >= ListView.Columns.Count ? null : ListView.GetColumn(ColumnIndex);
@@ -62,7 +57,6 @@ namespace BrightIdeasSoftware
 		public object Value { get; }
 		public object NewValue { get; set; }
 		public Rectangle CellBounds { get; }
-		public bool AutoDispose { get; set; } = true;
 	}
 
 	public class CellEventArgs : EventArgs
@@ -135,11 +129,5 @@ namespace BrightIdeasSoftware
 		public int DropTargetIndex { get; internal set; } = -1;
 		public DragDropEffects Effect { get; set; }
 		public bool Handled { get; set; }
-		public Point MouseLocation { get; internal set; }
-	}
-	public class ModelDropEventArgs : OlvDropEventArgs
-	{
-		public IList SourceModels { get; internal set; }
-		public object TargetModel => DropTargetItem?.RowObject;
 	}
 }

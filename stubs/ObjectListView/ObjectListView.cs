@@ -22,17 +22,13 @@ namespace BrightIdeasSoftware
 		public AspectGetterDelegate AspectGetter { get; set; }
 		public AspectPutterDelegate AspectPutter { get; set; }
 		public AspectToStringConverterDelegate AspectToStringConverter { get; set; }
-		public string AspectToStringFormat { get; set; }
 		public ImageGetterDelegate ImageGetter { get; set; }
-		public GroupKeyGetterDelegate GroupKeyGetter { get; set; }
 		public bool IsEditable { get; set; } = true;
 		public bool IsVisible { get; set; } = true;
 		public bool IsTileViewColumn { get; set; }
 		public bool Sortable { get; set; } = true;
 		public bool Groupable { get; set; } = true;
-		public bool Searchable { get; set; } = true;
 		public bool UseFiltering { get; set; } = true;
-		public bool Hideable { get; set; } = true;
 		public bool CheckBoxes { get; set; }
 		public bool TriStateCheckBoxes { get; set; }
 		public bool HeaderCheckBox { get; set; }
@@ -77,7 +73,6 @@ namespace BrightIdeasSoftware
 		{
 			if (AspectToStringConverter != null) return AspectToStringConverter(value) ?? string.Empty;
 			if (value == null || value == DBNull.Value) return string.Empty;
-			if (!string.IsNullOrEmpty(AspectToStringFormat)) return string.Format(AspectToStringFormat, value);
 			return value.ToString();
 		}
 
@@ -112,7 +107,6 @@ namespace BrightIdeasSoftware
 	public class OLVListSubItem : ListViewItem.ListViewSubItem
 	{
 		public object ModelValue { get; set; }
-		public object ImageSelector { get; set; }
 	}
 
 	public class ObjectListView : ListView, ISupportInitialize
@@ -147,8 +141,6 @@ namespace BrightIdeasSoftware
 		public event EventHandler<CellOverEventArgs> CellOver;
 		public event EventHandler<OlvDropEventArgs> CanDrop;
 		public event EventHandler<OlvDropEventArgs> Dropped;
-		public event EventHandler<ModelDropEventArgs> ModelCanDrop;
-		public event EventHandler<ModelDropEventArgs> ModelDropped;
 		public event EventHandler<ItemsChangedEventArgs> ItemsChanged;
 		public event EventHandler<HeaderCheckBoxChangingEventArgs> HeaderCheckBoxChanging;
 		public event EventHandler SelectionChanged;
@@ -166,7 +158,6 @@ namespace BrightIdeasSoftware
 		public bool UseTranslucentHotItem { get; set; }
 		public bool UseOverlays { get; set; }
 		public bool UseNotifyPropertyChanged { get; set; }
-		public bool UseAlternatingBackColors { get; set; }
 		public bool ShowFilterMenuOnRightClick { get; set; }
 		public bool ShowCommandMenuOnRightClick { get; set; }
 		public bool SelectColumnsOnRightClick { get; set; }
@@ -177,27 +168,20 @@ namespace BrightIdeasSoftware
 		public bool IsSimpleDragSource { get; set; }
 		public bool IsSimpleDropSink { get; set; }
 		public object DragSource { get; set; }
-		public object DropSink { get; set; }
 		public bool Frozen { get; set; }
-		public bool ShowSortIndicators { get; set; } = true;
 		/// <summary>The list keeps its own row order (sorted by PrimarySortColumn), so the ListView's own text sort stays off.</summary>
 		public new SortOrder Sorting { get; set; }
-		public bool TintSortColumn { get; set; }
 		public Color SelectedBackColor { get; set; }
 		public Color SelectedForeColor { get; set; }
 		public Color UnfocusedSelectedBackColor { get; set; }
 		public Color UnfocusedSelectedForeColor { get; set; }
-		public string EmptyListMsg { get; set; }
 		public FilterMenuBuilder FilterMenuBuildStrategy { get; set; } = new FilterMenuBuilder();
 		public CheckStateGetterDelegate CheckStateGetter { get; set; }
 		public CheckStatePutterDelegate CheckStatePutter { get; set; }
 		/// <summary>The list draws its own items in the library; here the ListView does.</summary>
 		public new bool VirtualMode { get; set; }
-		public new bool OwnerDraw { get; set; }
 		public OLVColumn PrimarySortColumn { get => sortColumn; set => sortColumn = value; }
-		public SortOrder PrimarySortOrder { get => sortOrder; set => sortOrder = value; }
 		public OLVColumn SecondarySortColumn { get; set; }
-		public SortOrder SecondarySortOrder { get; set; }
 		public Control CellEditor => editor;
 		public bool IsCellEditing => editor != null;
 		public bool UseFilterIndicator { get; set; }
@@ -256,9 +240,6 @@ namespace BrightIdeasSoftware
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public virtual IEnumerable Objects { get => objects; set => SetObjects(value); }
 
-		/// <summary>The model objects shown, after filtering, in display order.</summary>
-		public virtual IEnumerable FilteredObjects => Items.Cast<OLVListItem>().Select(x => x.RowObject).ToList();
-
 		public virtual IEnumerable ObjectsForClustering => Objects;
 
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -274,11 +255,6 @@ namespace BrightIdeasSoftware
 			get => SelectedIndices.Cast<int>().Select(GetModelObject).ToList();
 			set => SelectObjects(value);
 		}
-
-		public virtual IList CheckedObjects
-		{
-			get => Items.Cast<OLVListItem>().Where(x => GetCheckState(x.RowObject) == CheckState.Checked).Select(x => x.RowObject).ToList();
-		}
 		#endregion
 
 		#region Objects
@@ -290,23 +266,12 @@ namespace BrightIdeasSoftware
 			ItemsChanged?.Invoke(this, new ItemsChangedEventArgs(oldCount, objects.Count));
 		}
 
-		public virtual void AddObjects(ICollection modelObjects)
-		{
-			if (modelObjects == null) return;
-			objects.AddRange(modelObjects);
-			BuildList(true);
-		}
-
-		public virtual void AddObject(object modelObject) => AddObjects(new[] { modelObject });
-
 		public virtual void RemoveObjects(ICollection modelObjects)
 		{
 			if (modelObjects == null) return;
 			foreach (object model in modelObjects) objects.Remove(model);
 			BuildList(true);
 		}
-
-		public virtual void RemoveObject(object modelObject) => RemoveObjects(new[] { modelObject });
 
 		public virtual void ClearObjects() => SetObjects(null);
 
@@ -388,10 +353,6 @@ namespace BrightIdeasSoftware
 			}
 		}
 
-		public virtual void RefreshSelectedObjects() => RefreshObjects(SelectedObjects);
-
-		public virtual void UpdateObject(object modelObject) => RefreshObject(modelObject);
-
 		public virtual void ClearCachedInfo() { }
 		#endregion
 
@@ -454,8 +415,6 @@ namespace BrightIdeasSoftware
 			}
 		}
 
-		public virtual void DeselectAll() => SelectedIndices.Clear();
-
 		public virtual OlvListViewHitTestInfo OlvHitTest(int x, int y)
 		{
 			var info = HitTest(x, y);
@@ -478,9 +437,6 @@ namespace BrightIdeasSoftware
 			var item = ModelToItem(modelObject);
 			if (item != null && item.Checked != (newState == CheckState.Checked)) { settingCheck = true; item.Checked = newState == CheckState.Checked; settingCheck = false; }
 		}
-
-		public virtual void CheckObject(object modelObject) => SetCheckState(modelObject, CheckState.Checked);
-		public virtual void UncheckObject(object modelObject) => SetCheckState(modelObject, CheckState.Unchecked);
 
 		private bool settingCheck;
 		protected override void OnItemChecked(ItemCheckedEventArgs e)
@@ -544,8 +500,6 @@ namespace BrightIdeasSoftware
 			editor.Focus();
 		}
 
-		public virtual bool PossibleFinishCellEditing() { FinishCellEdit(); return true; }
-
 		public virtual void FinishCellEdit()
 		{
 			if (editor == null || editArgs == null) return;
@@ -577,8 +531,6 @@ namespace BrightIdeasSoftware
 			if (e != null) { Controls.Remove(e); e.Dispose(); }
 			Focus();
 		}
-
-		public virtual void EditSubItem(OLVListItem item, int subItemIndex) => StartCellEdit(item, subItemIndex);
 
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
@@ -661,11 +613,7 @@ namespace BrightIdeasSoftware
 		{
 			var point = PointToClient(new Point(e.X, e.Y));
 			var hit = OlvHitTest(point.X, point.Y);
-			return new ModelDropEventArgs
-			{
-				DragEventArgs = e, ListView = this, DropTargetItem = hit.Item, DropTargetIndex = hit.RowIndex, MouseLocation = point,
-				SourceModels = e.Data.GetData(typeof(IList).FullName) as IList, Effect = DragDropEffects.None
-			};
+			return new OlvDropEventArgs { DragEventArgs = e, ListView = this, DropTargetItem = hit.Item, DropTargetIndex = hit.RowIndex, Effect = DragDropEffects.None };
 		}
 
 		protected override void OnDragEnter(DragEventArgs e) { base.OnDragEnter(e); OnDragOver(e); }
@@ -674,9 +622,8 @@ namespace BrightIdeasSoftware
 		{
 			base.OnDragOver(e);
 			if (!IsSimpleDropSink) return;
-			var args = (ModelDropEventArgs)DropArgs(e);
+			var args = DropArgs(e);
 			CanDrop?.Invoke(this, args);
-			if (!args.Handled && args.SourceModels != null) ModelCanDrop?.Invoke(this, args);
 			e.Effect = args.Effect;
 		}
 
@@ -684,10 +631,9 @@ namespace BrightIdeasSoftware
 		{
 			base.OnDragDrop(e);
 			if (!IsSimpleDropSink) return;
-			var args = (ModelDropEventArgs)DropArgs(e);
+			var args = DropArgs(e);
 			args.Effect = e.Effect;
 			Dropped?.Invoke(this, args);
-			if (!args.Handled && args.SourceModels != null) ModelDropped?.Invoke(this, args);
 		}
 
 		protected override void OnSelectedIndexChanged(EventArgs e)
@@ -701,8 +647,6 @@ namespace BrightIdeasSoftware
 		void ISupportInitialize.BeginInit() { }
 		void ISupportInitialize.EndInit() { if (AllColumns.Count == 0) AllColumns.AddRange(Columns.Cast<ColumnHeader>().OfType<OLVColumn>()); }
 		#endregion
-
-		protected void OnHeaderCheckBoxChanging(HeaderCheckBoxChangingEventArgs e) => HeaderCheckBoxChanging?.Invoke(this, e);
 	}
 
 	public class VirtualObjectListView : ObjectListView { }

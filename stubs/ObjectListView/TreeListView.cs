@@ -15,7 +15,6 @@ namespace BrightIdeasSoftware
 	{
 		public delegate bool CanExpandGetterDelegate(object model);
 		public delegate IEnumerable ChildrenGetterDelegate(object model);
-		public delegate object ParentGetterDelegate(object model);
 
 		private readonly HashSet<object> expanded = new HashSet<object>();
 		private readonly Dictionary<object, object> parents = new Dictionary<object, object>();
@@ -28,10 +27,7 @@ namespace BrightIdeasSoftware
 
 		public CanExpandGetterDelegate CanExpandGetter { get; set; }
 		public ChildrenGetterDelegate ChildrenGetter { get; set; }
-		public ParentGetterDelegate ParentGetter { get; set; }
 		public TreeRenderer TreeColumnRenderer { get; set; }
-		public bool HierarchicalCheckboxes { get; set; }
-		public bool RevealAfterExpand { get; set; } = true;
 
 		public virtual IEnumerable Roots { get => Objects; set => SetObjects(value); }
 
@@ -56,11 +52,7 @@ namespace BrightIdeasSoftware
 
 		public virtual IEnumerable GetChildren(object model) => ChildrenGetter == null || model == null ? new object[0] : (ChildrenGetter(model) ?? new object[0]);
 
-		public virtual object GetParent(object model)
-		{
-			if (ParentGetter != null) return ParentGetter(model);
-			return model != null && parents.TryGetValue(model, out object parent) ? parent : null;
-		}
+		public virtual object GetParent(object model) => model != null && parents.TryGetValue(model, out object parent) ? parent : null;
 
 		public virtual bool IsExpanded(object model) => model != null && expanded.Contains(model);
 
@@ -87,12 +79,6 @@ namespace BrightIdeasSoftware
 		}
 
 		public virtual void CollapseAll() { expanded.Clear(); BuildList(true); }
-
-		public virtual void RebuildAll(bool preserveState)
-		{
-			if (!preserveState) expanded.Clear();
-			BuildList(preserveState);
-		}
 
 		/// <summary>Expands the branches down to the model and optionally selects it.</summary>
 		public virtual void Reveal(object model, bool selectIt)
@@ -178,7 +164,7 @@ namespace BrightIdeasSoftware
 		}
 
 		/// <summary>Draws the tree column: here it gives the text of its cells.</summary>
-		public class TreeRenderer : HighlightTextRenderer
+		public class TreeRenderer : BaseRenderer
 		{
 			public Pen LinePen { get; set; } = new Pen(Color.Blue, 1.0f);
 		}
@@ -195,7 +181,6 @@ namespace BrightIdeasSoftware
 		public OLVListSubItem SubItem { get; private set; }
 		public object RowObject { get; private set; }
 		public object Aspect => Column?.GetValue(RowObject);
-		public bool CanWrap { get; set; }
 
 		internal string TextFor(ObjectListView listView, OLVColumn column, object model, string text)
 		{
@@ -210,8 +195,6 @@ namespace BrightIdeasSoftware
 		protected virtual void HandleHitTest(Graphics g, OlvListViewHitTestInfo hti, int x, int y) { }
 	}
 
-	public class HighlightTextRenderer : BaseRenderer { }
-
 	public interface IModelFilter
 	{
 		bool Filter(object modelObject);
@@ -225,14 +208,5 @@ namespace BrightIdeasSoftware
 	}
 
 	/// <summary>Builds the filter part of a column's right-click menu; here it adds nothing.</summary>
-	public class FilterMenuBuilder
-	{
-		public static string CLEAR_ALL_FILTERS_LABEL = "Clear All Filters";
-		public static string APPLY_LABEL = "Apply";
-		public static string FILTERING_LABEL = "Filtering";
-		public int MaxObjectsToConsider { get; set; } = 10000;
-		public bool TreatNullAsDataValue { get; set; } = true;
-
-		public virtual ToolStripDropDown MakeFilterMenu(ToolStripDropDown strip, ObjectListView listView, OLVColumn column) => strip;
-	}
+	public class FilterMenuBuilder { }
 }
