@@ -484,7 +484,7 @@ namespace BrightIdeasSoftware
 			var column = GetColumn(subItemIndex);
 			if (item == null || column == null || !column.IsEditable) return;
 			FinishCellEdit();
-			var bounds = subItemIndex < item.SubItems.Count ? item.SubItems[subItemIndex].Bounds : item.Bounds;
+			var bounds = CalculateCellBounds(item, subItemIndex);
 			editor = new TextBox { Bounds = bounds, Text = column.GetStringValue(item.RowObject) };
 			editArgs = new CellEditEventArgs(column, editor, bounds, item, subItemIndex);
 			CellEditStarting?.Invoke(this, editArgs);
