@@ -37,7 +37,8 @@ namespace pelsaVio
             return string.Join(", ", fields);
         }
 
-        private static string ColumnType(Type type)
+        /// <summary>The SQL type GetFields gives a column of the property type.</summary>
+        internal static string ColumnType(Type type)
         {
             type = Nullable.GetUnderlyingType(type) ?? type;
             if (type == typeof(string) || type == typeof(DateTime) || type == typeof(Guid))
