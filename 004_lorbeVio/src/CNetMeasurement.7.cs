@@ -84,8 +84,6 @@ namespace lorbeVio
                 real[i] = (float)(real[i] * w);
                 if (imag != null) imag[i] = (float)(imag[i] * w);
             }
-            YRealArray = real;
-            if (imag != null) YImagArray = imag;
         }
     }
 }
