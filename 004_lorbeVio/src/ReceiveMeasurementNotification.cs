@@ -114,21 +114,12 @@ namespace lorbeVio
     /// </summary>
     public static class CNetMeasurementsReceiver
     {
-        private static readonly ConcurrentDictionary<string, ManualResetEventSlim> _unlocked =
-            new ConcurrentDictionary<string, ManualResetEventSlim>();
-
-        private static ManualResetEventSlim DataStreamPipe(string clientId)
-        {
-            return _unlocked.GetOrAdd(clientId, id => new ManualResetEventSlim(true));
-        }
-
         /// <summary>
-        /// Unlocks the pipe kept under clientId; with keepLocked true it is locked instead.
+        /// Unlocks the pipe kept under clientId (with keepLocked true, locks it); as nothing here
+        /// waits on it, the call has no effect.
         /// </summary>
         public static void UnlockDataStreamPipe(string clientId, bool keepLocked)
         {
-            var pipe = DataStreamPipe(clientId);
-            if (keepLocked) pipe.Reset(); else pipe.Set();
         }
     }
 }
