@@ -7,6 +7,7 @@ namespace lorbeVio
     /// shared, not copied, so a write goes straight into the measurement's data and marks the
     /// indexer Modified.
     /// </summary>
+    [System.Serializable]
     public class CIndexer : IIndexer<int, float>
     {
         private readonly float[] _values;

@@ -15,6 +15,7 @@ namespace lorbeVio
     ///新集合类
     /// </summary>
     /// <typeparam name="T"></typeparam>
+    [Serializable]
     [System.Runtime.InteropServices.ComVisible(false)]
     public class CNetBusinessObjectCollection<T> : IEnumerable<T> where T : INetBusinessObjectBase
     {

@@ -52,7 +52,7 @@ namespace lorbeVio
         CNetParameters _Parameters = null;
         Dictionary<string, PropertyInfo> _Properties = null;
 
-        DataRow _dr = null;
+        [NonSerialized] DataRow _dr = null;
 
         //User-side memory
         float[] _fXArray = null;
@@ -69,7 +69,7 @@ namespace lorbeVio
 
         #endregion
 
-        MemoryMappedFile m_MemFile = null;
+        [NonSerialized] MemoryMappedFile m_MemFile = null;
 
         readonly int DefaultBlockSize = 1024;
 

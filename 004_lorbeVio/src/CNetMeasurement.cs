@@ -14,6 +14,7 @@ namespace lorbeVio
     /// <summary>
     /// Provides datahandling of Measurements.
     /// </summary>
+    [Serializable]
     [Guid("7CF6A941-AF52-444c-84EA-7D93FC6D3934")]
     [ClassInterface(ClassInterfaceType.AutoDual)]
     [ComVisible(true)]
@@ -129,7 +130,7 @@ namespace lorbeVio
         private const int _DATATABLE_MEASUREMENTS_VERSION1 = 20140113;
         private bool deleted;
         public long flags;
-        private UnitTableService unitTableService;
+        [NonSerialized] private UnitTableService unitTableService;
         private string workspaceName;
         private const int VERSION_SHM_ID = 20130422;
         private static List<double> WeightFrequency;

@@ -26,7 +26,7 @@ namespace lorbeVio
         #region Shm
         private const int _VERSION1 = 20131224;
         private string _strTransferShmName = string.Empty;
-        private MemoryMappedFile _TransferSharedMemory = null;
+        [NonSerialized] private MemoryMappedFile _TransferSharedMemory = null;
         #endregion
         #endregion // #Region Private Variables
 

@@ -11,6 +11,7 @@ namespace zalteNia
     /// Field order, types and marshalling attributes must match the native header layout one for
     /// one; reordering or retyping a field shifts every field after it on the native side.
     /// </summary>
+    [Serializable]
     [StructLayout(LayoutKind.Sequential)]
     public struct stNetMeasurementHeader
     {
@@ -191,6 +192,7 @@ namespace zalteNia
     /// Nested by value inside stUnManagedNetMeasurementHeader, so its layout is part of that
     /// struct's layout too. Nine 8-byte doubles followed by a 4-byte float give 76 bytes of data.
     /// </summary>
+    [Serializable]
     [StructLayout(LayoutKind.Sequential)]
     public struct stNetSignalRange
     {
