@@ -357,7 +357,7 @@ namespace lorbeVio
 
             for (int i = 0; i < cnmThis.FileSamples; ++i)
             {
-                inmN.YRealArray[i] += aScalar;
+                cnmThis.YRealArray[i] += aScalar;
             }
 
             return cnmThis;

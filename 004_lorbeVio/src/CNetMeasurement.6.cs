@@ -185,15 +185,9 @@ namespace lorbeVio
 
             for (var i = 0; i < result.FileSamples; ++i)
             {
-                result.YRealArray[i] *= aRealScalar;
-            }
-
-            if (inmN.Complex)
-            {
-                for (var i = 0; i < result.FileSamples; ++i)
-                {
-                    result.YImagArray[i] *= anImagScalar;
-                }
+                var real = result.YRealArray[i];
+                result.YRealArray[i] = real * aRealScalar - result.YImagArray[i] * anImagScalar;
+                result.YImagArray[i] = real * anImagScalar + result.YImagArray[i] * aRealScalar;
             }
 
             return result;
@@ -514,7 +508,7 @@ namespace lorbeVio
 
             for (var i = 0; i < result.FileSamples; ++i)
             {
-                inmN.YRealArray[i] -= aScalar;
+                result.YRealArray[i] -= aScalar;
             }
 
             return result;
@@ -626,14 +620,14 @@ namespace lorbeVio
         }
 
         /// <summary>
-        /// Operator override for subtracting a scalar from a measurement.
+        /// Operator override for subtracting a measurement from a scalar.
         /// </summary>
         /// <param name="aScalar"></param>
         /// <param name="cnmN"></param>
         /// <returns></returns>
         public static INetMeasurement operator -(float aScalar, CNetMeasurement cnmN)
         {
-            return cnmN.Subtract(aScalar, cnmN);
+            return cnmN.Add(aScalar, -1f * cnmN);
         }
 
         /// <summary>
@@ -652,7 +646,7 @@ namespace lorbeVio
         }
         public static INetMeasurement operator -(double aScalar, CNetMeasurement cnmN)
         {
-            return cnmN.Subtract((float)aScalar, cnmN);
+            return cnmN.Add((float)aScalar, -1f * cnmN);
         }
 
         /// <summary>
@@ -668,7 +662,7 @@ namespace lorbeVio
 
         public static INetMeasurement operator -(System.Numerics.Complex aComplexScalar, CNetMeasurement cnmN)
         {
-            return cnmN.Subtract(aComplexScalar, cnmN);
+            return cnmN.Add(aComplexScalar, -1f * cnmN);
         }
 
         /// <summary>
@@ -684,7 +678,7 @@ namespace lorbeVio
 
         public static INetMeasurement operator -(Complex32 aComplexScalar, CNetMeasurement cnmN)
         {
-            return cnmN.Subtract(aComplexScalar, cnmN);
+            return cnmN.Add(aComplexScalar, -1f * cnmN);
         }
 
         #endregion Operators
