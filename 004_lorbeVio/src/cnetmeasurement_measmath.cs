@@ -384,16 +384,18 @@ namespace lorbeVio
         {
             // The transform may return a different number of points, so Size and FileSamples are
             // taken from the result rather than kept.
+            int timeSamples = Math.Max(inmN.YRealArray.Length, aComplexResult.Points);
             inmN.YRealArray = aComplexResult.YReal;
             inmN.YImagArray = aComplexResult.YImag;
             inmN.Complex = true;
             inmN.Size = aComplexResult.Points;
             inmN.FileSamples = aComplexResult.Points;
-            // The new increment is 1/(N·dx), and it serves both directions. For example, 1024
+            // The new increment is 1/(N·dx) with N the number of time samples (the input of a
+            // forward, the output of an inverse), and it serves both directions. For example, 1024
             // samples at 0.001 s give 1/1.024 ≈ 0.977 Hz. An inverse turns a frequency step back
             // into a time step the same way. A non-positive increment or count falls back to 1.
             inmN.XIncrement =(inmN.XIncrement > 0 && inmN.FileSamples > 0
-                                ? (float)(1f/ (inmN.FileSamples * inmN.XIncrement))
+                                ? (float)(1f/ (timeSamples * inmN.XIncrement))
                                 : 1f);
         }
         #endregion
