@@ -33,11 +33,11 @@ namespace lorbeVio.DSP
             {
                 double diff = Math.Abs(outPhase[i - 1] - outPhase[i]);
 
-                // A jump from negative to positive, e.g. -170 to 170, shifts every later sample by
-                // -360, so 170 becomes -190.
+                // An upward jump, e.g. -170 to 170, shifts every later sample by -360, so 170
+                // becomes -190; a downward jump shifts them by +360.
                 if (diff >= 180)
                 {
-                    if (outPhase[i - 1] < 0)
+                    if (outPhase[i] > outPhase[i - 1])
                     {
                         // The shift applies to all later samples so that their offsets add up;
                         // this makes the method quadratic in the worst case.
@@ -85,7 +85,7 @@ namespace lorbeVio.DSP
 
                 if (diff >= pi)
                 {
-                    if (outPhase[i - 1] < 0)
+                    if (outPhase[i] > outPhase[i - 1])
                     {
                         for (uint j = i; j < size; j++)
                             outPhase[j] += -twoPI;
