@@ -1,3 +1,4 @@
+using System;
 using System.Numerics;
 using lorbeVio;
 using Xunit;
@@ -29,6 +30,16 @@ namespace BusinessObjects.Tests
             spread.CalculateAutoValidation();
             Assert.Equal(0f, spread.ModalPhaseCollinearity, 4);
             Assert.True(spread.Mif < 1f);
+        }
+
+        [Fact]
+        public void MeanPhaseDeviation_OfNearlyRealShape_IsSmall()
+        {
+            // +5°, 175° (that is -5° against the others), +5°: deviations of 3.3°, 6.7°, 3.3°.
+            CNetMode mode = Mode(Complex.FromPolarCoordinates(1, 5 * Math.PI / 180),
+                Complex.FromPolarCoordinates(1, 175 * Math.PI / 180), Complex.FromPolarCoordinates(1, 5 * Math.PI / 180));
+            mode.CalculateMPD();
+            Assert.Equal(4.714f, mode.MeanPhaseDeviation, 2);
         }
     }
 }

@@ -47,10 +47,10 @@ namespace lorbeVio.ModalValidation
 
 			for (int z = 0; z < mode.Shape.Count; z++)
 			{
-				// The phase here is atan(Real/Imag), so it lies in (-pi/2, pi/2). A zero imaginary
+				// The phase here is atan(Imag/Real), so it lies in (-pi/2, pi/2). A zero real
 				// part is mapped to pi/2 instead of dividing. This keeps a zero coefficient from
 				// giving 0/0 = NaN.
-				phases[z] = mode.Shape[z].Imag == 0.0 ? Math.PI / 2.0 : Math.Atan(mode.Shape[z].Real / mode.Shape[z].Imag);
+				phases[z] = mode.Shape[z].Real == 0.0 ? Math.PI / 2.0 : Math.Atan(mode.Shape[z].Imag / mode.Shape[z].Real);
 			}
 
 			return phases;
