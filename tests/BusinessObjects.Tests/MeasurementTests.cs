@@ -1,7 +1,9 @@
 using System;
 using System.Linq;
+using System.Numerics;
 using ELSAVIO.Common.Enums;
 using lorbeVio;
+using lorbeVio.DSP;
 using zalteNia;
 using Xunit;
 
@@ -38,6 +40,40 @@ namespace BusinessObjects.Tests
         }
 
         [Fact]
+        public void Product_and_histogram_are_built_on_a_deep_copy()
+        {
+            var a = Signal(new float[] { 1, 2, 2, 3 }, 1);
+
+            Assert.Equal(new float[] { 1, 4, 4, 9 }, (a * a).YRealArray);
+            Assert.Equal(new float[] { 1, 3, 0 }, a.Histogram(3, 0.5f, 3.5f).YRealArray);
+            Assert.Equal(new float[] { 1, 2, 2, 3 }, a.YRealArray);
+        }
+
+        [Fact]
+        public void Scalar_plus_or_minus_a_measurement_gives_a_new_one()
+        {
+            var a = Signal(new float[] { 1, 2, 3 }, 1);
+
+            Assert.Equal(new float[] { 3, 4, 5 }, (2f + a).YRealArray);
+            Assert.Equal(new float[] { 1, 0, -1 }, (2f - a).YRealArray);
+            Assert.Equal(new float[] { -1, 0, 1 }, (a - 2f).YRealArray);
+            Assert.Equal(new float[] { 1, 2, 3 }, a.YRealArray);
+        }
+
+        [Fact]
+        public void Multiplying_by_a_complex_scalar_is_the_complex_product()
+        {
+            var a = Signal(new float[] { 1, 2 }, 1);
+            a.Complex = true;
+            a.YImagArray = new float[] { 1, 0 };
+
+            INetMeasurement product = a * new Complex(0, 1);
+
+            Assert.Equal(new float[] { -1, 0 }, product.YRealArray);
+            Assert.Equal(new float[] { 1, 2 }, product.YImagArray);
+        }
+
+        [Fact]
         public void Fft_of_a_sine_and_back_gives_the_sine()
         {
             const int n = 64;
@@ -46,12 +82,21 @@ namespace BusinessObjects.Tests
 
             INetMeasurement spectrum = time.FFT();
             Assert.NotNull(spectrum);
+            Assert.Equal(1f, spectrum.XIncrement, 4);
             INetMeasurement back = ((CNetMeasurement)spectrum).FFT();
 
             Assert.NotNull(back);
             Assert.Equal(FunctionType.FTYPE_TIME, back.FunctionType);
+            Assert.Equal(1f / n, back.XIncrement, 6);
             for (int i = 0; i < n; i++)
                 Assert.Equal(sine[i], back.YRealArray[i], 3);
+        }
+
+        [Fact]
+        public void Phase_is_unwrapped_in_the_direction_of_the_jump()
+        {
+            Assert.Equal(new double[] { 170, 190, 210, 175 }, UnwrapPhase.Degrees(new double[] { 170, -170, -150, 175 }));
+            Assert.Equal(3.05, UnwrapPhase.Radians(new double[] { 3, -3, -2.6, 3.05 })[3], 6);
         }
 
         [Fact]
