@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -128,6 +129,27 @@ namespace Viewer.Tests
             // The viewer empties the reference database for the import, so the project is read alone.
             var measurement = Assert.Single(DatabaseWrapper.QueryMeasurements(database, x => x.Name == "Acc", null, referenceDatabaseInvoked: false));
             Assert.Equal(3, measurement.Size);
+        }
+
+        [Fact]
+        public void WhatsNew_HandsTheUpdateNoteToTheDesktopsOpener()
+        {
+            // The update note where the install puts it, and an opener first on the path that
+            // writes down what it was asked to open.
+            string note = Path.Combine(RegistryItem.WhatsNewPath, "updatenote_mivaRix_56_en.pdf");
+            Directory.CreateDirectory(RegistryItem.WhatsNewPath);
+            File.WriteAllText(note, "%PDF-1.4");
+            string asked = Path.Combine(_viewer.Dir, "asked.txt");
+            string opener = Path.Combine(_viewer.Dir, "xdg-open");
+            File.WriteAllText(opener, $"#!/bin/sh\nprintf %s \"$1\" > '{asked}.part' && mv '{asked}.part' '{asked}'\n");
+            Process.Start("chmod", $"+x '{opener}'").WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", _viewer.Dir + ":" + Environment.GetEnvironmentVariable("PATH"));
+
+            using (var viewer = new FrmMainViewer(new RunningObjectTableWrapper()))
+                Assert.True(viewer.IsInsideComponent("mp_soa_ui_whatsnew.application", ""));
+
+            for (int i = 0; i < 100 && !File.Exists(asked); i++) Thread.Sleep(100);
+            Assert.Equal(note, File.ReadAllText(asked));
         }
 
         [Fact]

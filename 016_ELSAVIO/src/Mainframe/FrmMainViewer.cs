@@ -553,7 +553,7 @@ namespace ELSAVIO.Mainframe
                case "mp_soa_ui_whatsnew.application":
                   FileInfo whatsNewFile = new FileInfo(Path.Combine(RegistryItem.DocumentationPath, "Whats new\\updatenote_mivaRix_56_en.pdf"));
                   if (whatsNewFile.Exists)
-                     Process.Start(whatsNewFile.FullName);
+                     Process.Start(ShellStart(whatsNewFile.FullName));
                   else
                      throw new FileNotFoundException(whatsNewFile.FullName);
                   break;
@@ -576,7 +576,7 @@ namespace ELSAVIO.Mainframe
                   break;
                case "mp_soa_ui_teamviewer.application":
                   string teamViewerUrl = "https://get.teamviewer.com/YOUR_QUICKSUPPORT_ID";
-                  Process.Start(new ProcessStartInfo(teamViewerUrl) { UseShellExecute = true });
+                  Process.Start(ShellStart(teamViewerUrl));
                   break;
                case "mp_soa_calibration_tool.application":
                   break;
@@ -610,6 +610,17 @@ namespace ELSAVIO.Mainframe
          }
 
          return bRet;
+      }
+
+      /// <summary>
+      /// The start of a document or web address in the program the system opens it with. On Unix,
+      /// Mono's shell start looks for that opener (xdg-open) but does not run it, so it is named.
+      /// </summary>
+      private static ProcessStartInfo ShellStart(string target)
+      {
+         return Environment.OSVersion.Platform == PlatformID.Unix
+            ? new ProcessStartInfo("xdg-open", ProcessCreator.AddQuotesIfRequired(target))
+            : new ProcessStartInfo(target) { UseShellExecute = true };
       }
 
       public bool HandleManagerEvent(ManagerEvent managerEvent,
