@@ -26,6 +26,12 @@ XML
 for f in "$here"/install/Config/*; do
   [ -e "$common/Config/$(basename "$f")" ] || cp "$f" "$common/Config/"
 done
+# Help > What's new opens the update note (a blank page); Help > Revision history shows the
+# history of this build, its commits.
+whatsnew="$root/Documentation/Whats new"
+mkdir -p "$whatsnew"
+cp "$here/install/Documentation/Whats new"/* "$whatsnew/"
+git -C "$here" log --date=short --format='%ad  %s' > "$whatsnew/AnalyzerViewerRevisionHistory.txt" 2>/dev/null || true
 # Native stand-ins for the Windows DLLs the code calls through P/Invoke (stubs/native).
 for c in "$here"/stubs/native/*.c; do
   [ -e "$c" ] || continue
