@@ -534,9 +534,13 @@ namespace BrightIdeasSoftware
 
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
-			base.OnKeyDown(e);
-			if (!e.Handled && e.KeyCode == Keys.F2 && CellEditActivation != CellEditActivateMode.None && SelectedIndices.Count > 0)
+			// F2 is taken before the base class, whose type-ahead search reads it as a letter.
+			if (e.KeyCode == Keys.F2 && CellEditActivation != CellEditActivateMode.None && SelectedIndices.Count > 0)
+			{
 				StartCellEdit(GetItem(SelectedIndices[0]), 0);
+				e.Handled = true;
+			}
+			base.OnKeyDown(e);
 		}
 		#endregion
 
@@ -605,7 +609,8 @@ namespace BrightIdeasSoftware
 		protected override void OnItemDrag(ItemDragEventArgs e)
 		{
 			base.OnItemDrag(e);
-			if (IsSimpleDragSource && SelectedObjects.Count > 0)
+			// A drag begun by an ItemDrag handler has ended when the button is up: none starts again.
+			if (IsSimpleDragSource && SelectedObjects.Count > 0 && Control.MouseButtons != MouseButtons.None)
 				DoDragDrop(new DataObject(typeof(IList).FullName, SelectedObjects), DragDropEffects.Copy | DragDropEffects.Move);
 		}
 
