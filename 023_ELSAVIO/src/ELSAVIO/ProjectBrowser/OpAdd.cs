@@ -215,9 +215,9 @@ namespace ELSAVIO.ProjectBrowser
         {
             try {
                 var newRow  = DataTableWorkspaces.NewRow();
-                // Starts from every column of the source row, and then the identity and ownership
-                // columns below are overwritten.
-                newRow.ItemArray            = aWorkspaceDataRow.ItemArray.Clone() as object[];
+                // Starts from every column of the source row that the table holds (the view-model
+                // row has more), and then the identity and ownership columns below are overwritten.
+                foreach (DataColumn aColumn in DataTableWorkspaces.Columns) newRow[aColumn] = aWorkspaceDataRow[aColumn.ColumnName];
                 newRow[WorkspacesColumns._Id.ToString()]                    = DBHelper.CreateNewId();
                 newRow[WorkspacesColumns._ProjectId.ToString()]             = ProjectId;
                 newRow[WorkspacesColumns._Default.ToString()]               = 0;
