@@ -208,7 +208,7 @@ namespace ELSAVIO.ProjectBrowser
             DataTableWorkspaces.Rows.Add(newRow);
             // The same values are added as a separate row to the view-model table, and the method
             // returns that row.
-            DataRowWorkspacesProjectBrowser = DataTableWorkspacesProjectBrowser.Rows.Add(newRow.ItemArray);
+            DataRowWorkspacesProjectBrowser = AddToViewModel(newRow);
         }
 
         private static void DoAdd(DataRow aWorkspaceDataRow)
@@ -227,13 +227,21 @@ namespace ELSAVIO.ProjectBrowser
                 PBCfg.MasterSet(newRow);
                 PBCfg.ToRefereneceDatabaseSet(newRow);
                 DataTableWorkspaces.Rows.Add(newRow);
-                DataRowWorkspacesProjectBrowser = DataTableWorkspacesProjectBrowser.Rows.Add(newRow.ItemArray);
+                DataRowWorkspacesProjectBrowser = AddToViewModel(newRow);
             }
             catch (Exception e) {
                 Logger.Error(e, 291, "DoAdd");
             }
         }
 
+        /// <summary>The view-model row holds more columns, in another order: values go by column name.</summary>
+        private static DataRow AddToViewModel(DataRow newRow)
+        {
+            var aRow = DataTableWorkspacesProjectBrowser.NewRow();
+            foreach (DataColumn aColumn in newRow.Table.Columns) aRow[aColumn.ColumnName] = newRow[aColumn];
+            DataTableWorkspacesProjectBrowser.Rows.Add(aRow);
+            return aRow;
+        }
 
         /// <summary>
         /// Loads only the schema of the Workspaces table, so the update writes just the newly added
