@@ -154,7 +154,7 @@ namespace ELSAVIO.ProjectBrowser {
         static Tuple<string, string> FilterProjects(List<DataRow> aListOfDataRow) {
             List<string> workspaceIdsOfProjects = PBCfg.GetWorkspaceIdsOfProjects(aListOfDataRow);
             List<string> projectsOfProjects = PBCfg.GetRecorderIdsOfProjects(aListOfDataRow);
-            string f = workspaceIdsOfProjects.Any() ? string.Format("{0} in {1} and {2}", (object)WorkspaceId, (object)workspaceIdsOfProjects.CreateParameterForWhereInOrNotInCondition(), (object)FilterFlagsDeleted) : FilterMatchingNothing;
+            string f = workspaceIdsOfProjects.Any() ? string.Format("{0} in {1} and {2}", (object)_WorkspaceId, (object)workspaceIdsOfProjects.CreateParameterForWhereInOrNotInCondition(), (object)FilterFlagsDeleted) : FilterMatchingNothing;
             string s = projectsOfProjects.Any() ? string.Format("{0} in {1} and {2}", (object)_RecorderId, (object)projectsOfProjects.CreateParameterForWhereInOrNotInCondition(), (object)FilterFlagsDeleted) : FilterMatchingNothing;
             return new Tuple<string, string>(f, s);
         }
@@ -169,7 +169,7 @@ namespace ELSAVIO.ProjectBrowser {
             List<string> workspaceIds = PBCfg.GetWorkspaceIds(aListOfDataRow);
             List<string> recorderIdsOfWorkspaces = PBCfg.GetRecorderIdsOfWorkspaces(aListOfDataRow);
             // The workspace part is always built from the id list, even when that list is empty.
-            string f = string.Format("{0} in {1} and {2}", (object)WorkspaceId, (object)workspaceIds.CreateParameterForWhereInOrNotInCondition(), (object)FilterFlagsDeleted);
+            string f = string.Format("{0} in {1} and {2}", (object)_WorkspaceId, (object)workspaceIds.CreateParameterForWhereInOrNotInCondition(), (object)FilterFlagsDeleted);
             string s = recorderIdsOfWorkspaces.Any() ? string.Format("{0} in {1} and {2}", (object)_RecorderId, (object)recorderIdsOfWorkspaces.CreateParameterForWhereInOrNotInCondition(), (object)FilterFlagsDeleted) : FilterMatchingNothing;
             return new Tuple<string, string>(f, s);
         }
@@ -217,10 +217,10 @@ namespace ELSAVIO.ProjectBrowser {
             List<string> listOfWorkspaceIds = ((IEnumerable)dataTable.Rows).OfType<DataRow>().Where(x => aListOfSubWorkspaceIds.Contains(PBCfg.ColumnValuePrimaryKey(x))).Select(x => PBCfg.ColumnValueWorkspaceId(x)).ToList();
             var stringList = new List<string>();
             foreach (var aWorkspaceId in listOfWorkspaceIds) {
-                var str3 = aListOfDataRow.Where(x => (string)x[WorkspaceId.ToString()] == aWorkspaceId).Select(x => PBCfg.ColumnValueName(x)).Distinct().ToList();
+                var str3 = aListOfDataRow.Where(x => (string)x[_WorkspaceId.ToString()] == aWorkspaceId).Select(x => PBCfg.ColumnValueName(x)).Distinct().ToList();
                 // For example: (WorkspaceId = 'w1' and <grouped column> in (<names>) and <deleted
                 // test>).
-                var str4 = string.Format("({0} = '{1}' and {2} in {3} and {4})", WorkspaceId, (object)aWorkspaceId, (object)str1, str3.CreateParameterForWhereInOrNotInCondition(), (object)FilterFlagsDeleted);
+                var str4 = string.Format("({0} = '{1}' and {2} in {3} and {4})", _WorkspaceId, (object)aWorkspaceId, (object)str1, str3.CreateParameterForWhereInOrNotInCondition(), (object)FilterFlagsDeleted);
                 stringList.Add(str4);
             }
 
@@ -364,7 +364,7 @@ namespace ELSAVIO.ProjectBrowser {
             }
             DataTable table = aDropSinkDataRow.Table;
             DataRow aListOfDataRow = aListOfDataRows.First();
-            if (DragSourceDropSinkRelations_[DragAndDropExchange.DragSource][DragAndDropExchange.DragSourceType].Contains(GetDragSourceOrDropSinkTableName(aDropSinkDataRow)) && PBCfg.HasAColumn(aListOfDataRow, WorkspaceId)) {
+            if (DragSourceDropSinkRelations_[DragAndDropExchange.DragSource][DragAndDropExchange.DragSourceType].Contains(GetDragSourceOrDropSinkTableName(aDropSinkDataRow)) && PBCfg.HasAColumn(aListOfDataRow, _WorkspaceId)) {
                 DragAndDropExchange.DropSinkIdOfWorkspaceRowOrProjectRow = PBCfg.IsASubWorkspaceDataTable(table) ? PBCfg.ColumnValueWorkspaceId(aDropSinkDataRow) : PBCfg.ColumnValuePrimaryKey(aDropSinkDataRow);
                 int oWorkspaceId = PBCfg.ColumnOrdinalWorkspaceId(aListOfDataRow);
                 // The drop is valid if at least one source row lies outside the sink's workspace,
