@@ -48,7 +48,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                     return;
                 // Holds one id per selected row, in selection order, with duplicates kept. All of
                 // them go to the client view, alongside the single workspace id below.
-                var workSpaceIds = selectedObject.Select(x => (string)x[ColumnsCommonlyUsed._WorkspaceId.ToString()]).ToList();
+                var ids = selectedObject.Select(x => (string)x[ColumnsCommonlyUsed._Id.ToString()]).ToList();
                 // The table type comes from the first selected row only. Rows from a group data
                 // table count as Measurements whatever their own table is.
                 var tabeType = PBCfg.IsAGroupDataTable(selectedObject.First()) ? Table.Measurements : PBCfg.TableEnum(selectedObject.First());
@@ -78,7 +78,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                         // Assigning NewData is what hands the project, table type and workspaces
                         // to the client view. Table types other than Measurements and Recorders
                         // leave it unchanged.
-                        NewData = new NewDataEventArgs(new ClientData(projectPath, tabeType, workSpaceIds, isEmpty, caption, workSpaceId), ProjectBrowserForm.Instance.ActionFeedBackFromMeasurementsEditor);
+                        NewData = new NewDataEventArgs(new ClientData(projectPath, tabeType, ids, isEmpty, caption, workSpaceId), ProjectBrowserForm.Instance.ActionFeedBackFromMeasurementsEditor);
                         break;
                 }
             }
