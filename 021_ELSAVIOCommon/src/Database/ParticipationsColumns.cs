@@ -13,12 +13,5 @@ namespace ELSAVIO.Common.Database
         _Direction, 
         _Real, 
         _Imag, 
-        _Definition,
-        _FillColour,
-        _FillPattern,
-        _LineColour,
-        _LineStyle,
-        _LineWidth,
-        _WorkspaceId,
     }
 }

@@ -34,12 +34,12 @@ namespace CALDAZA.SOLROTOR.GUI.ModeProperties
         private static readonly IReadOnlyDictionary<string, string> SelectStatements = new Dictionary<string, string>
         {
             {Table.Shapes.ToString(), String.Format("select {3}, {4}, {5}, {6}, {7}, {1}, {2} from {0} where {2} = @id order by {3} asc",
-                Table.Shapes, ShapesColumns._Id, ShapesColumns._Coordinates, ShapesColumns._LineColour, 
-                ShapesColumns._LineWidth, ShapesColumns._LineStyle, ShapesColumns._FillColour, ShapesColumns._FillPattern)},
+                Table.Shapes, ShapesColumns._Id, ShapesColumns._ModeId, ShapesColumns._Component, 
+                ShapesColumns._Node, ShapesColumns._Direction, ShapesColumns._Real, ShapesColumns._Imag)},
             {Table.Participations.ToString(), String.Format("select {3}, {4}, {5}, {6}, {7}, {1}, {2} from {0} where {2} = @id order by {3} asc",
-                Table.Participations, ParticipationsColumns._Id, ParticipationsColumns._Definition, ParticipationsColumns._LineColour,
-                ParticipationsColumns._LineWidth, ParticipationsColumns._LineStyle, ParticipationsColumns._FillColour, 
-                ParticipationsColumns._FillPattern)},
+                Table.Participations, ParticipationsColumns._Id, ParticipationsColumns._ModeId, ParticipationsColumns._Component,
+                ParticipationsColumns._Node, ParticipationsColumns._Direction, ParticipationsColumns._Real, 
+                ParticipationsColumns._Imag)},
             {Table.Modes.ToString(), String.Format("select {1}, {2} from {0} where {1} = @id",
                 Table.Modes, ModesColumns._Id, ModesColumns._Description)}
         };
@@ -89,7 +89,9 @@ namespace CALDAZA.SOLROTOR.GUI.ModeProperties
             {
                 conn.Open();
 
-                using (var adapter = DBH.CreateSqliteDataAdapter(aSelectStmt, conn))
+                // A plain adapter: the viewer writes nothing, and building the write commands
+                // would run the select before @id is bound.
+                using (var adapter = new SQLiteDataAdapter(aSelectStmt, conn))
                 {
                     adapter.SelectCommand.Parameters.AddWithValue("@id", anId);
                     adapter.Fill(ModePropertiesDataSet, aTableName);

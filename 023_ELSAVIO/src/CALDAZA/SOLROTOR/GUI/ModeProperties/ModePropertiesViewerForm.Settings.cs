@@ -29,7 +29,7 @@ namespace CALDAZA.SOLROTOR.GUI.ModeProperties
                         {
                             //                                             Visible, Index, Width, ColumnHeaderAutoResizeStyle.None, FillsFreeSpace, Text      , Editable
                             { ShapesColumns._Id.ToString()               , new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string      , bool>(false  , 5    , -1   , ColumnHeaderAutoResizeStyle.None, false        , "Id"        , false) },
-                            { ShapesColumns._WorkspaceId.ToString()     , new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string      , bool>(false  , 6    , -1   , ColumnHeaderAutoResizeStyle.None, false        , "Mode Id"   , false) },
+                            { ShapesColumns._ModeId.ToString()          , new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string      , bool>(false  , 6    , -1   , ColumnHeaderAutoResizeStyle.None, false        , "Mode Id"   , false) },
                             { ShapesColumns._Component.ToString()        , new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string      , bool>(true   , 0    , -1   , ColumnHeaderAutoResizeStyle.None, true         , "Component" , false) },
                             { ShapesColumns._Node.ToString()             , new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string      , bool>(true   , 1    , -1   , ColumnHeaderAutoResizeStyle.None, true         , "Node"      , false) },
                             { ShapesColumns._Direction.ToString()        , new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string      , bool>(true   , 2    , -1   , ColumnHeaderAutoResizeStyle.None, true         , "Direction" , false) },
@@ -42,7 +42,7 @@ namespace CALDAZA.SOLROTOR.GUI.ModeProperties
                         {
                             //                                             Visible, Index, Width, ColumnHeaderAutoResizeStyle.None, FillsFreeSpace, Text, Editable
                             { ParticipationsColumns._Id.ToString()       , new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string, bool>(false  , 5    , -1   , ColumnHeaderAutoResizeStyle.None, false        , "Id"        , false) },
-                            { ParticipationsColumns._WorkspaceId.ToString()  , new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string, bool>(false  , 6    , -1   , ColumnHeaderAutoResizeStyle.None, false        , "Mode Id"   , false) },
+                            { ParticipationsColumns._ModeId.ToString()       , new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string, bool>(false  , 6    , -1   , ColumnHeaderAutoResizeStyle.None, false        , "Mode Id"   , false) },
                             { ParticipationsColumns._Component.ToString(), new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string, bool>(true   , 0    , -1   , ColumnHeaderAutoResizeStyle.None, true         , "Component" , false)},
                             { ParticipationsColumns._Node.ToString()     , new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string, bool>(true   , 1    , -1   , ColumnHeaderAutoResizeStyle.None, true         , "Node"      , false)},
                             { ParticipationsColumns._Direction.ToString(), new Tuple<bool, int, int, ColumnHeaderAutoResizeStyle, bool, string, bool>(true   , 2    , -1   , ColumnHeaderAutoResizeStyle.None, true         , "Direction" , false)},
