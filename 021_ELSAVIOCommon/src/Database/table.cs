@@ -83,7 +83,6 @@ namespace ELSAVIO.Common.Database
 		ModeProperties,
 		Power,
 		Profiles,
-		ProjectInfo,
 		RecsExerGroup,
 		ReducedNonTarget,
 		ReducedResponse,

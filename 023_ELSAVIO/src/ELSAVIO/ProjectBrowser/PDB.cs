@@ -43,13 +43,13 @@ namespace ELSAVIO.ProjectBrowser
 
             if (ActionTaskItem.ContainsKey(taskToPerform))
             {
-                // The target database is the full path of the first master row in ProjectInfo;
+                // The target database is the full path of the first master row in Projects;
                 // First throws if there is none, and that happens outside the try.
                 Database =
                     dataRow
                         .Table
                         .DataSet
-                        .Tables[Table.ProjectInfo.ToString()]
+                        .Tables[Table.Projects.ToString()]
                         .Rows
                         .OfType<System.Data.DataRow>()
                         .Where(x => PBCfg.IsMaster(x))
