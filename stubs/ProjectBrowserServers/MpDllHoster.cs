@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 namespace MpDllHoster
 {
     [ComVisible(true)]
+    [Guid("3DBB1207-4F90-4802-93B2-90CFED2C2570")]
     [ProgId("MpDllHoster.Application")]
     public class Application
     {

@@ -14,6 +14,7 @@ using ELSAVIO.Common.Database;
 namespace UnManagedMeasurementSqlite
 {
     [ComVisible(true)]
+    [Guid("FF3DBF71-C2FE-4BBE-BD77-899E9175B472")]
     [ProgId("UnManagedMeasurementSqlite.Layer")]
     public class Layer
     {

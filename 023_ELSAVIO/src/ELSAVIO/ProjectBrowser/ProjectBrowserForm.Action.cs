@@ -58,7 +58,7 @@ namespace ELSAVIO.ProjectBrowser
                             // row supplies its workspace id column.
                             string workspaceId = DataRowCurr.Table.TableName == Table.Projects.ToString() ?
                                                     PBCfg.ColumnValuePrimaryKey(DataRowCurr) : // projects table
-                                                    PBCfg.ColumnValueWorkspaceId(DataRowCurr); // workspaces table
+                                                    PBCfg.GetWorkspaceId(DataRowCurr); // workspaces table
 
                             List<string> RecorderFiles = new List<string>();
                             RecorderFiles.Add(txt);
@@ -143,7 +143,7 @@ namespace ELSAVIO.ProjectBrowser
 
             string workspaceId = DataRowCurr.Table.TableName == Table.Projects.ToString() ?
                                     PBCfg.ColumnValuePrimaryKey(DataRowCurr) : // projects table
-                                    PBCfg.ColumnValueWorkspaceId(DataRowCurr); // workspaces table
+                                    PBCfg.GetWorkspaceId(DataRowCurr); // workspaces table
 
             List<string> RecorderFiles = new List<string>(dialog.FileNames.ToList());
 
