@@ -1,9 +1,15 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using BrightIdeasSoftware;
+using CALDAZA.SOLROTOR.Common.IPCM.Data;
+using CALDAZA.SOLROTOR.GUI.ModeProperties;
+using CALDAZA.SOLROTOR.MeasurementsEditor;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Database;
 using ELSAVIO.Common.Enums;
@@ -12,13 +18,15 @@ using ELSAVIO.ProjectBrowser.Enums;
 using Moq;
 using Xunit;
 using INetManager = zalteNia.INetManager;
+using Exchange = ELSAVIO.ProjectBrowser.ProjectBrowserForm.DragAndDropExchange;
 using TabPagePanel = ELSAVIO.Common.PBCfg.TabPagePanel;
 
 namespace ProjectBrowser.Tests
 {
     /// <summary>
     /// The browser docked by a host (its manager mocked, no licences: the viewer's mode) on one
-    /// project file made by pelsaVio, opened once as the master project.
+    /// project file made by pelsaVio, opened once as the master project. The file also holds a setup and
+    /// a workspace "Run 2" with a mode with one shape coefficient, written as the licensed tools would.
     /// </summary>
     public class ProjectFixture : IDisposable
     {
@@ -28,8 +36,24 @@ namespace ProjectBrowser.Tests
         public ProjectFixture()
         {
             Path_ = ProjectFile.CreateWithMeasurement(Path.Combine(_dir.Path, "Project.sop5"));
+            using (var connection = new SQLiteConnection("Data Source=" + Path_))
+            using (var command = new SQLiteCommand("insert into Setups (_Id, _ProjectId, _Name, _Creator, _Flags) select 'setup-1', _Id, 'Setup 1', 'Acquisition', @setupFlags from Projects;" +
+                "insert into Workspaces (_Id, _ProjectId, _Name, _Default, _Flags) select 'run-2', _Id, 'Run 2', 0, @workspaceFlags from Projects;" +
+                "insert into Modes (_Id, _WorkspaceId, _Name, _Description, _Flags) values ('mode-1', 'run-2', 'Mode 1', 'First bending', @modeFlags);" +
+                "insert into Shapes (_Id, _ModeId, _Component, _Node, _Direction, _Real, _Imag) values ('shape-1', 'mode-1', 'Frame', '7', 3, 0.5, -0.25)", connection))
+            {
+                connection.Open();
+                command.Parameters.AddWithValue("@setupFlags", PBCfg.FlagsDefaultPatternAsLong(Table.Setups, true));
+                command.Parameters.AddWithValue("@workspaceFlags", PBCfg.FlagsDefaultPatternAsLong(Table.Workspaces, true));
+                command.Parameters.AddWithValue("@modeFlags", PBCfg.FlagsDefaultPatternAsLong(Table.Modes, true));
+                command.ExecuteNonQuery();
+            }
 
-            var component = new Component { Manager = new Mock<INetManager> { DefaultValue = DefaultValue.Mock }.Object };
+            // No licences: the manager mock gives every other interface a mock, but Licenses null.
+            var manager = new Mock<INetManager> { DefaultValue = DefaultValue.Mock };
+            manager.Setup(x => x.Licenses).Returns((zalteNia.INetLicensing)null);
+            manager.Setup(x => x.Mainframe.Window).Returns((Form)null);
+            var component = new Component { Manager = manager.Object };
             Assert.True(component.Create());
             component.Form.Show();
             // The host opens the project as the viewer's File > Open does.
@@ -72,6 +96,40 @@ namespace ProjectBrowser.Tests
             }
         }
 
+        private static object Scalar(string sql, string id)
+        {
+            using (var connection = new SQLiteConnection("Data Source=" + VMPDB.DatabaseMaster))
+            using (var command = new SQLiteCommand(sql, connection))
+            {
+                connection.Open();
+                command.Parameters.AddWithValue("@id", id);
+                return command.ExecuteScalar();
+            }
+        }
+
+        private static T Field<T>(string name) => (T)typeof(ProjectBrowserForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ProjectBrowserForm.Instance);
+
+        /// <summary>
+        /// Drags rows as the browser's item-drag handlers record them and drops them onto a tree row
+        /// (the tree's drag-over and drop); returns the effect the tree offered.
+        /// </summary>
+        private static DragDropEffects DragAndDrop(DragSource source, DataRow[] rows, DataRow sink)
+        {
+            var tree = Cfg.TabPagePanelTreeListView(TabPagePanel.ProjectWorkspaces);
+            Exchange.Reset(true);
+            Exchange.DragSource = source;
+            Exchange.DragSourceDataRow = rows[0];
+            Exchange.DragSourceType = rows[0].Table.TableName;
+            Exchange.DragDropSelectedAndCheckedItems = rows.ToList();
+            tree.Reveal(sink, true);
+            var bounds = tree.ModelToItem(sink).Bounds;
+            var point = tree.PointToScreen(new System.Drawing.Point(bounds.X + 5, bounds.Y + bounds.Height / 2));
+            var args = new DragEventArgs(new DataObject(DataFormats.Text, ""), 0, point.X, point.Y, DragDropEffects.All, DragDropEffects.None);
+            foreach (string handler in new[] { "OnDragOver", "OnDragDrop" })
+                typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { args });
+            return args.Effect;
+        }
+
         /// <summary>Types a name into the workspace tree's name cell, as F2 and Enter do.</summary>
         private static void TypeName(DataRow row, string text)
         {
@@ -95,7 +153,7 @@ namespace ProjectBrowser.Tests
         }
 
         [Fact]
-        public void Workspace_Added_Renamed_Recycled_Restored_InTheProjectFile()
+        public void Workspace_Added_Renamed_Recycled_InTheProjectFile()
         {
             // The host asks for a new workspace as the viewer does.
             var before = Rows(Table.Workspaces);
@@ -112,17 +170,69 @@ namespace ProjectBrowser.Tests
             Cfg.TabPagePanelTreeListView(TabPagePanel.ProjectWorkspaces).CancelCellEdit();
             Assert.Equal("Renamed", Stored(workspaceId).name);
 
-            // A workspace with measurements goes to the recycle bin and comes back; the browser
-            // changes the view model's flags and then writes them.
-            DataRow run = Rows(Table.Workspaces).Single(x => Name(x) == "Run 1");
-            string runId = PBCfg.ColumnValuePrimaryKey(run);
+            // A workspace with a mode goes to the recycle bin (the Delete key); the browser changes
+            // the view model's flags and then writes them. Restoring is done in the recycle bin
+            // tab, which the viewer does not show.
+            DataRow run = Rows(Table.Workspaces).Single(x => Name(x) == "Run 2");
             new OpMoveRestoreDelete().DoTask(ProjectBrowserForm.Instance, VMPDB.DatabaseMaster, Operations.MoveToRecycleBin, Table.Workspaces, new[] { run }.ToList());
             VMPDB.Instance.SavePersistDatabaseValues();
-            Assert.True(PBCfg.IsDeleted((ulong)Stored(runId).flags));
+            Assert.True(PBCfg.IsDeleted((ulong)Stored("run-2").flags));
+        }
 
-            new OpMoveRestoreDelete().DoTask(ProjectBrowserForm.Instance, VMPDB.DatabaseMaster, Operations.RestoreFromRecyleBin, Table.Workspaces, new[] { run }.ToList());
-            VMPDB.Instance.SavePersistDatabaseValues();
-            Assert.False(PBCfg.IsDeleted((ulong)Stored(runId).flags));
+        [Fact]
+        public void Measurements_DraggedOntoAWorkspace_And_TheWorkspace_DraggedOntoItsProject_AreMoved()
+        {
+            var before = Rows(Table.Workspaces);
+            ProjectBrowserForm.Component.RefreshBrowser(ProjectBrowserSectionType.eProjects, ProjectBrowserActionType.Add);
+            DataRow target = Rows(Table.Workspaces).Except(before).Single();
+            string targetId = PBCfg.ColumnValuePrimaryKey(target), targetName = Name(target);
+            string channelId = PBCfg.ColumnValuePrimaryKey(Rows(Table.Measurements).Single(x => Name(x) == "Channel 1"));
+            const string storedWorkspace = "select _WorkspaceId from Measurements where _Id = @id";
+
+            // From the measurements list onto the new workspace.
+            Assert.Equal(DragDropEffects.Move, DragAndDrop(DragSource.ListView, Rows(Table.Measurements).Where(x => Name(x) == "Channel 1").ToArray(), target));
+            Assert.Equal(targetId, Scalar(storedWorkspace, channelId));
+
+            // That workspace onto its project: a new workspace of the same name takes its content.
+            Assert.Equal(DragDropEffects.Move, DragAndDrop(DragSource.TreeView, new[] { target }, Rows(Table.Projects).Single()));
+            var moved = (string)Scalar(storedWorkspace, channelId);
+            Assert.NotEqual(targetId, moved);
+            Assert.Equal(targetName, Scalar("select _Name from Workspaces where _Id = @id", moved));
+        }
+
+        [Fact]
+        public void MeasurementsEditor_ListsAndSavesTheMeasurementSelectedInTheList()
+        {
+            // As the browser's "measurements editor" action makes it, fed by the measurements list.
+            var list = Field<FastDataListView>("fdlvMeasurements");
+            var editor = new MeasurementsEditorForm(ProjectBrowserForm.Component.Manager, new List<ListView> { list });
+            editor.Show();
+            list.SelectedObjects = list.Objects.Cast<DataRowView>().Where(x => Name(x.Row) == "Channel 1").ToList();
+            editor.ItemSelectionChanged(list, null);
+
+            DataRow row = MeasurementsEditorDB.Instance.MeasurementsDataTable.Rows.Cast<DataRow>().Single();
+            Assert.Equal("Channel 1", Name(row));
+            row[MeasurementsColumns._Response.ToString()] = "Edited";
+            Assert.True(MeasurementsEditorDB.Instance.Save());
+            Assert.Equal("Edited", Scalar("select _Response from Measurements where _Id = @id", PBCfg.ColumnValuePrimaryKey(row)));
+            editor.Close();
+        }
+
+        [Fact]
+        public void ModeProperties_ShowTheModesShapeCoefficients()
+        {
+            var data = new ClientData(VMPDB.DatabaseMaster, Table.Modes, new List<string> { "mode-1" }, true, "", "");
+            ModePropertiesDB.Instance.FillDataSet(data);
+            DataRow shape = ModePropertiesDB.Instance.ShapesDataTable.Rows.Cast<DataRow>().Single();
+            Assert.Equal(new object[] { "Frame", "7", 0.5 }, new[] { shape["_Component"], shape["_Node"], shape["_Real"] });
+            Assert.Equal("First bending", ModePropertiesDB.Instance.ModesDataTable.Rows[0]["_Description"]);
+        }
+
+        [Fact]
+        public void ActivatingASetup_MarksItTheDefaultInTheProjectFile()
+        {
+            ProjectBrowserForm.ActionActivateSetups(Rows(Table.Setups).Single());
+            Assert.Equal(true, Scalar("select _IsDefault from Setups where _Id = @id", "setup-1"));
         }
     }
 }
