@@ -5,6 +5,7 @@ using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using BrightIdeasSoftware;
 using CALDAZA.SOLROTOR.Common.IPCM.Data;
@@ -15,6 +16,7 @@ using ELSAVIO.Common.Database;
 using ELSAVIO.Common.Enums;
 using ELSAVIO.ProjectBrowser;
 using ELSAVIO.ProjectBrowser.Enums;
+using Microsoft.Win32;
 using Moq;
 using Xunit;
 using INetManager = zalteNia.INetManager;
@@ -233,6 +235,26 @@ namespace ProjectBrowser.Tests
         {
             ProjectBrowserForm.ActionActivateSetups(Rows(Table.Setups).Single());
             Assert.Equal(true, Scalar("select _IsDefault from Setups where _Id = @id", "setup-1"));
+        }
+
+        [Fact]
+        public void RecorderLink_AddedToAWorkspace_ShowsTheRecorderAndItsChannels()
+        {
+            // The recorder layer's registration as its installer leaves it.
+            string clsid = typeof(UnManagedMeasurementSqlite.Layer).GUID.ToString("B");
+            using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(@"UnManagedMeasurementSqlite.Layer\CLSID"))
+                key.SetValue("", clsid);
+            Registry.ClassesRoot.CreateSubKey(@"CLSID\" + clsid).Close();
+
+            // As the "add recorder link" menu item on a workspace, once its file dialog is confirmed.
+            DataRow run = Rows(Table.Workspaces).Single(x => Name(x) == "Run 1");
+            typeof(ProjectBrowserForm).GetProperty("DataRowCurr", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, run);
+            typeof(ProjectBrowserForm).GetMethod("AddRecorderOK", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new OpenFileDialog { FileName = RecorderFile.Write(20150715) }, new System.ComponentModel.CancelEventArgs() });
+            for (int i = 0; i < 100 && !Rows(Table.RecorderChannels).Any(); i++) { Application.DoEvents(); Thread.Sleep(100); }
+
+            DataRow recorder = Rows(Table.Recorders).Single();
+            Assert.Equal(PBCfg.ColumnValuePrimaryKey(run), recorder[RecordersColumns._WorkspaceId.ToString()]);
+            Assert.Equal(new[] { "Acc X", "Mic" }, Rows(Table.RecorderChannels).Where(x => Equals(x[RecorderChannelsColumns._RecorderId.ToString()], PBCfg.ColumnValuePrimaryKey(recorder))).Select(Name).OrderBy(x => x));
         }
     }
 }
