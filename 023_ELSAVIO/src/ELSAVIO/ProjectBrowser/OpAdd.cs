@@ -208,16 +208,16 @@ namespace ELSAVIO.ProjectBrowser
             DataTableWorkspaces.Rows.Add(newRow);
             // The same values are added as a separate row to the view-model table, and the method
             // returns that row.
-            DataRowWorkspacesProjectBrowser = DataTableWorkspacesProjectBrowser.Rows.Add(newRow.ItemArray);
+            DataRowWorkspacesProjectBrowser = AddToViewModel(newRow);
         }
 
         private static void DoAdd(DataRow aWorkspaceDataRow)
         {
             try {
                 var newRow  = DataTableWorkspaces.NewRow();
-                // Starts from every column of the source row, and then the identity and ownership
-                // columns below are overwritten.
-                newRow.ItemArray            = aWorkspaceDataRow.ItemArray.Clone() as object[];
+                // Starts from every column of the source row that the table holds (the view-model
+                // row has more), and then the identity and ownership columns below are overwritten.
+                foreach (DataColumn aColumn in DataTableWorkspaces.Columns) newRow[aColumn] = aWorkspaceDataRow[aColumn.ColumnName];
                 newRow[WorkspacesColumns._Id.ToString()]                    = DBHelper.CreateNewId();
                 newRow[WorkspacesColumns._ProjectId.ToString()]             = ProjectId;
                 newRow[WorkspacesColumns._Default.ToString()]               = 0;
@@ -227,13 +227,21 @@ namespace ELSAVIO.ProjectBrowser
                 PBCfg.MasterSet(newRow);
                 PBCfg.ToRefereneceDatabaseSet(newRow);
                 DataTableWorkspaces.Rows.Add(newRow);
-                DataRowWorkspacesProjectBrowser = DataTableWorkspacesProjectBrowser.Rows.Add(newRow.ItemArray);
+                DataRowWorkspacesProjectBrowser = AddToViewModel(newRow);
             }
             catch (Exception e) {
                 Logger.Error(e, 291, "DoAdd");
             }
         }
 
+        /// <summary>The view-model row holds more columns, in another order: values go by column name.</summary>
+        private static DataRow AddToViewModel(DataRow newRow)
+        {
+            var aRow = DataTableWorkspacesProjectBrowser.NewRow();
+            foreach (DataColumn aColumn in newRow.Table.Columns) aRow[aColumn.ColumnName] = newRow[aColumn];
+            DataTableWorkspacesProjectBrowser.Rows.Add(aRow);
+            return aRow;
+        }
 
         /// <summary>
         /// Loads only the schema of the Workspaces table, so the update writes just the newly added
