@@ -294,6 +294,25 @@ namespace CALDAZA.Common.UnitTableLibrary
         }
 
         /// <summary>
+        /// Searches the Dimensions table for the Unit whose Id matches the parameter
+        /// </summary>
+        /// <param name="unitId">Id of the Unit being searched for</param>
+        /// <returns>Unit of the provided Id if found, else null</returns>
+        public Unit GetUnitById(long unitId)
+        {
+            Unit retVal = null;
+            foreach (KeyValuePair<long, Dimension> dimension in _dimensions)
+            {
+                retVal = dimension.Value.Units.GetUnitById(unitId);
+                if (retVal != null)
+                {
+                    break;
+                }
+            }
+            return retVal;
+        }
+
+        /// <summary>
         /// Returns a normalized value for a value specified in a unit.
         /// UnitScaleExtended is intended to pass out-of-scope variables when passing values between malleable modules ([smart]DataTable, [smart]Chart, [smart]Surface[Map|Gram])
         /// </summary>
@@ -943,19 +962,19 @@ namespace CALDAZA.Common.UnitTableLibrary
             }
 
             // The dimension is first put into the table through its exponent vector, then the unit
-            // is matched or added within its parent dimension.
+            // is matched or added within that table dimension.
             int[] dimCodeExponents = Parent.CodeExponents;
             // AddDimension reuses the existing dimension that has the same exponents and creates
             // one only if none exists.
-            Parent.Parent.AddDimension(dimCodeExponents); //new or existing, it will end on the table
+            Dimension dimension = Parent.Parent.AddDimension(dimCodeExponents); //new or existing, it will end on the table
 
             //Must verify _unitTable passes the Dimension to all created Units in its _units dictionary
-            Unit returnUnit = Parent.UnitSearchCompareData(this);
+            Unit returnUnit = dimension.UnitSearchCompareData(this);
             // With no matching unit in the dimension, this instance is added and becomes the one
             // returned.
             if (returnUnit == null)
             {
-                Parent.Add(this);
+                dimension.Add(this);
                 returnUnit = this;
             }
 

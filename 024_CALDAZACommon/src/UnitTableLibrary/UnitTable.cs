@@ -136,8 +136,7 @@ namespace CALDAZA.Common.UnitTableLibrary
 
         public float ConvertToMKS(float value, long unitId)
         {
-            // Returns 0 whatever the arguments.
-            return 0.0f;
+            return ConvertToMKS(value, _dimensions.GetUnitById(unitId));
         }
 
         public float ConvertToMKS(float value, string nameOfUnit)
@@ -166,7 +165,7 @@ namespace CALDAZA.Common.UnitTableLibrary
 
         public float ConvertFromMKS(float valueMKS, long unitId)
         {
-            return 0.0f;
+            return ConvertFromMKS(valueMKS, _dimensions.GetUnitById(unitId));
         }
 
         public float ConvertFromMKS(float valueMKS, string nameOfUnit)
@@ -211,7 +210,7 @@ namespace CALDAZA.Common.UnitTableLibrary
 
         public float Convert(float value, long unitIdSource, long unitIdTarget)
         {
-            return 0.0f;
+            return Convert(value, _dimensions.GetUnitById(unitIdSource), _dimensions.GetUnitById(unitIdTarget));
         }
 
         public float Convert(float value, string nameOfUnitSource, string nameOfUnitTarget)
