@@ -174,6 +174,8 @@ namespace sylaZo
 
             bool match;
             AnalyzeCharArray(temps, out match, out exponentsIndex);
+            // An "m" that starts "mol" is read on to "mol".
+            if (match && string.CompareOrdinal(parts[partCounter], formulaCharCounter, "mol", 0, 3) == 0) match = false;
             if (match)
             {      //AnalyzeCharArray evaluates whether an exponents-field of a characteristic has been found
               // The returned flag is false when a digit follows, which makes the next loop pass
