@@ -5,10 +5,12 @@ using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
+using caldaza.SotUtils;
 using CALDAZA.SOLROTOR.Data.Recording;
 using CALDAZA.SOLROTOR.Data.Recording.Enums;
 using ELSAVIO.Common.Database;
 using ELSAVIO.Common.Enums;
+using Microsoft.Win32;
 using Xunit;
 
 namespace UnitsAndRecorder.Tests
@@ -44,24 +46,25 @@ namespace UnitsAndRecorder.Tests
 
         /// <summary>
         /// Writes a TOC of the given version whose entries point at a setup (followed by its own,
-        /// empty TOC), two input channels, an acquisition and a processing record.
+        /// empty TOC), two input channels, an acquisition and a processing record, then the given ones.
         /// </summary>
-        private static string WriteRecorderFile(int tocVersion)
+        private static string WriteRecorderFile(int tocVersion, params Tuple<SectionName, string, byte[]>[] more)
         {
             var records = new List<Tuple<SectionName, string, byte[]>>
             {
                 Tuple.Create(SectionName.SETUP_SECTION, "Setup", new Record("SectionSetupStruct").Set("name", "Run-up").Bytes
                     .Concat(new Record("TOC").Bytes).ToArray()),
                 Tuple.Create(SectionName.INPUT_SECTION, "Input 1", new Record("SectionInputChannelStruct")
-                    .Set("name", "Acc X").Set("unit", "g").Set("weighting", (int)InputWeighting.WEIGHTING_NONE)
+                    .Set("name", "Acc X").Set("usage", (int)InputUsage.INPUT_RESPONSE).Set("unit", "g").Set("weighting", (int)InputWeighting.WEIGHTING_NONE)
                     .Set("dateTime", Recorded.ToOADate()).Set("respChannel", (short)3).Set("respLabel", "Resp 3").Bytes),
                 Tuple.Create(SectionName.INPUT_SECTION, "Input 2", new Record("SectionInputChannelStruct")
-                    .Set("name", "Mic").Set("unit", "Pa").Set("weighting", (int)InputWeighting.EXT_WEIGHTING_A)
+                    .Set("name", "Mic").Set("usage", (int)InputUsage.INPUT_RESPONSE).Set("unit", "Pa").Set("weighting", (int)InputWeighting.EXT_WEIGHTING_A)
                     .Set("dateTime", Recorded.ToOADate()).Set("respChannel", (short)4).Bytes),
                 Tuple.Create(SectionName.ACQUISITION_SECTION, "Acquisition", new Record("SectionAcquisitionStruct").Set("xIncrement", 0.0005f).Bytes),
                 Tuple.Create(SectionName.PROCESSING_SECTION, "Processing", new Record("SectionProcessingStruct")
                     .Set("function", 1001).Set("averageNumber", 4).Set("measurementSize", 2048).Set("measurementBlocksize", 512).Bytes),
             };
+            records.AddRange(more);
 
             var file = new MemoryStream();
             byte[] toc = new Record("TOC").Set("version", tocVersion).Set("numberOfDefinedSections", records.Count).Bytes;
@@ -136,6 +139,34 @@ namespace UnitsAndRecorder.Tests
             string path = WriteRecorderFile(20000101);
             using (SOT recorder = new SOT(path))
                 Assert.Throws<InvalidOperationException>(() => recorder.ReadConfiguration());
+        }
+
+        [Fact]
+        public void TheThroughputReaderHandsBackTheChannelsWithTheirUnitsAndSamples()
+        {
+            // Two scans, each one block of 512 float samples per channel: sample i of channel c holds c * 10000 + i.
+            float[] samples = Enumerable.Range(0, 2 * 2 * 512).Select(k => (k / 512 % 2 + 1) * 10000f + k / 1024 * 512 + k % 512).ToArray();
+            byte[] data = new byte[samples.Length * sizeof(float)];
+            Buffer.BlockCopy(samples, 0, data, 0, data.Length);
+            string path = WriteRecorderFile(20150715,
+                Tuple.Create(SectionName.RECORDER_HEADER_SECTION, "Recorder", new Record("SectionRecorderInputStruct")
+                    .Set("enabled", 1).Set("dataSize", 2).Set("scalingFactor", 1f).Bytes.Concat(new Record("TOC").Bytes).ToArray()),
+                Tuple.Create(SectionName.RECORDER_INPUT_SECTION, "Data", data));
+            // The recording server's registration as its installer leaves it.
+            string clsid = typeof(obvoTec.Automation).GUID.ToString("B");
+            using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(@"obvoTec.Automation\CLSID"))
+                key.SetValue("", clsid);
+            Registry.ClassesRoot.CreateSubKey(@"CLSID\" + clsid).Close();
+
+            using (var reader = new zenteLor())
+            {
+                reader.Open(path);
+                Assert.Equal(new[] { "Acc X", "Mic" }, reader.InputChannelNames);
+                Assert.Equal(1024, reader.NumberOfSamples);
+                SotInputChannel mic = reader.ReadInputChannel(2, 500, 24);
+                Assert.Equal("Pa", mic.Unit);
+                Assert.Equal(Enumerable.Range(500, 24).Select(i => 20000f + i), mic.Y);
+            }
         }
     }
 }

@@ -1,5 +1,6 @@
 using CALDAZA.Common.Services.UnitTableSvc;
 using CALDAZA.Common.UnitTableLibrary;
+using sylaZo;
 using Xunit;
 
 namespace UnitsAndRecorder.Tests
@@ -41,6 +42,33 @@ namespace UnitsAndRecorder.Tests
             Assert.Throws<Unit.UnitInvalidUnitException>(() => unitTable.Convert(1f, "furlong", "m"));
             Assert.Throws<Unit.UnitInvalidUnitException>(() => unitTable.ConvertToMKS(1f, "furlong"));
             Assert.Throws<Unit.UnitInvalidParentException>(() => unitTable.Convert(1f, "g", "Pa"));
+        }
+
+        [Fact]
+        public void ConvertsByUnitIdAsByName()
+        {
+            UnitTable unitTable = LoadShippedUnitTable();
+            Unit g = unitTable.Dimensions.GetUnitByName("g"), mm = unitTable.Dimensions.GetUnitByName("mm");
+
+            Assert.Equal(unitTable.Convert(1f, "g", "m/s2"), unitTable.Convert(1f, g.Id, unitTable.Dimensions.GetUnitByName("m/s2").Id));
+            Assert.Equal(unitTable.ConvertToMKS(2f, "mm"), unitTable.ConvertToMKS(2f, mm.Id));
+            Assert.Equal(unitTable.ConvertFromMKS(2f, "mm"), unitTable.ConvertFromMKS(2f, mm.Id));
+        }
+
+        [Fact]
+        public void AUnitMadeByDivisionConvertsWithinTheDimensionOfTheTable()
+        {
+            UnitTable unitTable = LoadShippedUnitTable();
+            Unit metresPerSecond = unitTable.Dimensions.GetUnitByName("m") / unitTable.Dimensions.GetUnitByName("s");
+            Assert.Equal("Velocity", metresPerSecond.Parent.Name);
+            Assert.Equal(36f, unitTable.Convert(10f, metresPerSecond, unitTable.Dimensions.GetUnitByName("km/h")), 3);
+        }
+
+        [Fact]
+        public void FormulaWithMolIsNotReadAsMetre()
+        {
+            Assert.True(new DimensionWrapper().AnalyzeString("mol/m3", out int[] exponents));
+            Assert.Equal(new[] { -3, 0, 0, 0, 0, 0, 1, 0, 0 }, exponents);
         }
     }
 }
