@@ -2,8 +2,12 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using caldaza.SotUtils;
 using CALDAZA.SOLROTOR.Data.Recording;
+using CALDAZA.SOLROTOR.Data.Recording.Enums;
 using ELSAVIO.Common.Database;
+using ELSAVIO.Common.Enums;
+using Microsoft.Win32;
 using Xunit;
 
 namespace UnitsAndRecorder.Tests
@@ -63,6 +67,34 @@ namespace UnitsAndRecorder.Tests
             string path = RecorderFile.Write(20000101);
             using (SOT recorder = new SOT(path))
                 Assert.Throws<InvalidOperationException>(() => recorder.ReadConfiguration());
+        }
+
+        [Fact]
+        public void TheThroughputReaderHandsBackTheChannelsWithTheirUnitsAndSamples()
+        {
+            // Two scans, each one block of 512 float samples per channel: sample i of channel c holds c * 10000 + i.
+            float[] samples = Enumerable.Range(0, 2 * 2 * 512).Select(k => (k / 512 % 2 + 1) * 10000f + k / 1024 * 512 + k % 512).ToArray();
+            byte[] data = new byte[samples.Length * sizeof(float)];
+            Buffer.BlockCopy(samples, 0, data, 0, data.Length);
+            string path = RecorderFile.Write(20150715,
+                Tuple.Create(SectionName.RECORDER_HEADER_SECTION, "Recorder", new RecorderFile.Record("SectionRecorderInputStruct")
+                    .Set("enabled", 1).Set("dataSize", 2).Set("scalingFactor", 1f).Bytes.Concat(new RecorderFile.Record("TOC").Bytes).ToArray()),
+                Tuple.Create(SectionName.RECORDER_INPUT_SECTION, "Data", data));
+            // The recording server's registration as its installer leaves it.
+            string clsid = typeof(obvoTec.Automation).GUID.ToString("B");
+            using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(@"obvoTec.Automation\CLSID"))
+                key.SetValue("", clsid);
+            Registry.ClassesRoot.CreateSubKey(@"CLSID\" + clsid).Close();
+
+            using (var reader = new zenteLor())
+            {
+                reader.Open(path);
+                Assert.Equal(new[] { "Acc X", "Mic" }, reader.InputChannelNames);
+                Assert.Equal(1024, reader.NumberOfSamples);
+                SotInputChannel mic = reader.ReadInputChannel(2, 500, 24);
+                Assert.Equal("Pa", mic.Unit);
+                Assert.Equal(Enumerable.Range(500, 24).Select(i => 20000f + i), mic.Y);
+            }
         }
     }
 }

@@ -14,7 +14,7 @@ internal static class RecorderFile
     public static readonly DateTime Recorded = new DateTime(2024, 5, 6, 7, 8, 9);
 
     /// <summary>One record of the file, laid out by the reader's own struct (found by name).</summary>
-    private sealed class Record
+    internal sealed class Record
     {
         private readonly Type type;
         public readonly byte[] Bytes;
@@ -40,24 +40,25 @@ internal static class RecorderFile
 
     /// <summary>
     /// Writes a TOC of the given version whose entries point at a setup (followed by its own,
-    /// empty TOC), two input channels, an acquisition and a processing record.
+    /// empty TOC), two input channels, an acquisition and a processing record, then the given ones.
     /// </summary>
-    public static string Write(int tocVersion)
+    public static string Write(int tocVersion, params Tuple<SectionName, string, byte[]>[] more)
     {
         var records = new List<Tuple<SectionName, string, byte[]>>
         {
             Tuple.Create(SectionName.SETUP_SECTION, "Setup", new Record("SectionSetupStruct").Set("name", "Run-up").Bytes
                 .Concat(new Record("TOC").Bytes).ToArray()),
             Tuple.Create(SectionName.INPUT_SECTION, "Input 1", new Record("SectionInputChannelStruct")
-                .Set("name", "Acc X").Set("unit", "g").Set("weighting", (int)InputWeighting.WEIGHTING_NONE)
+                .Set("name", "Acc X").Set("usage", (int)InputUsage.INPUT_RESPONSE).Set("unit", "g").Set("weighting", (int)InputWeighting.WEIGHTING_NONE)
                 .Set("dateTime", Recorded.ToOADate()).Set("respChannel", (short)3).Set("respLabel", "Resp 3").Bytes),
             Tuple.Create(SectionName.INPUT_SECTION, "Input 2", new Record("SectionInputChannelStruct")
-                .Set("name", "Mic").Set("unit", "Pa").Set("weighting", (int)InputWeighting.EXT_WEIGHTING_A)
+                .Set("name", "Mic").Set("usage", (int)InputUsage.INPUT_RESPONSE).Set("unit", "Pa").Set("weighting", (int)InputWeighting.EXT_WEIGHTING_A)
                 .Set("dateTime", Recorded.ToOADate()).Set("respChannel", (short)4).Bytes),
             Tuple.Create(SectionName.ACQUISITION_SECTION, "Acquisition", new Record("SectionAcquisitionStruct").Set("xIncrement", 0.0005f).Bytes),
             Tuple.Create(SectionName.PROCESSING_SECTION, "Processing", new Record("SectionProcessingStruct")
                 .Set("function", 1001).Set("averageNumber", 4).Set("measurementSize", 2048).Set("measurementBlocksize", 512).Bytes),
         };
+        records.AddRange(more);
 
         var file = new MemoryStream();
         byte[] toc = new Record("TOC").Set("version", tocVersion).Set("numberOfDefinedSections", records.Count).Bytes;
