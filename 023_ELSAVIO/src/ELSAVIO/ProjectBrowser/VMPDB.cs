@@ -149,8 +149,8 @@ namespace ELSAVIO.ProjectBrowser
         static Dictionary<Tuple<TabPagePanel, Table>, Dictionary<string, CheckState>> LastCheckStateOfProjectRow = 
             new Dictionary<Tuple<TabPagePanel, Table>, Dictionary<string, CheckState>>
             {
-                {Tuple.Create(TabPagePanel.Workspaces, Table.Workspaces), new Dictionary<string, CheckState>()},
-                {Tuple.Create(TabPagePanel.Model, Table.Geometries), new Dictionary<string, CheckState>()}
+                {Tuple.Create(TabPagePanel.ProjectWorkspaces, Table.Workspaces), new Dictionary<string, CheckState>()},
+                {Tuple.Create(TabPagePanel.ProjectGeometries, Table.Geometries), new Dictionary<string, CheckState>()}
             };
         
 
@@ -222,7 +222,7 @@ namespace ELSAVIO.ProjectBrowser
         /// </summary>
         public static void RestoreCheckStateOfSubWorkspaceRows(TabPagePanel aTabsPage)
         {
-            if (aTabsPage != TabPagePanel.Workspaces)
+            if (aTabsPage != TabPagePanel.ProjectWorkspaces)
                 return;
             var rows = ViewModel.Tables[Table._SubWorkspace.ToString()].Rows.OfType<DataRow>().Where(x => x.IsVisible()).ToList();
             var p = ProjectBrowserForm.Instance;
@@ -2189,7 +2189,7 @@ namespace ELSAVIO.ProjectBrowser
                 {
 
                     case eControlType.eChart:
-                        if (ProjectBrowserForm.TagSelectedTree != TabPagePanel.Workspaces)
+                        if (ProjectBrowserForm.TagSelectedTree != TabPagePanel.ProjectWorkspaces)
                             return;
 
                         var recorders = GetSelectedRecorders(aList);
@@ -2215,11 +2215,11 @@ namespace ELSAVIO.ProjectBrowser
                         switch (ProjectBrowserForm.TagSelectedTree)
                         {
                             // Animation for geometry model selected
-                            case TabPagePanel.Model:
+                            case TabPagePanel.ProjectGeometries:
 
                                 var dr = (DataRow)aList[0];
                                 var mediaFilePath = Convert.ToString(dr[GeometriesColumns._Id.ToString()]);
-                                var mainFilePath = Convert.ToString(dr[GeometriesColumns._Filename.ToString()]);
+                                var mainFilePath = Convert.ToString(dr[GeometriesColumns._ProjectId.ToString()]);
 
                                 if (!component.Manager.ShowGeometriesInMainframeViewer(mediaFilePath, mainFilePath))
                                     Logger.Warn("Geometry could not be shown in Animation MainframeViewer");
@@ -2227,7 +2227,7 @@ namespace ELSAVIO.ProjectBrowser
                                 break;
 
                             // Animation for mode set selected
-                            case TabPagePanel.Workspaces:
+                            case TabPagePanel.ProjectWorkspaces:
 
                                 var geomId = string.Empty;
                                 var dbName = string.Empty;
@@ -2272,7 +2272,7 @@ namespace ELSAVIO.ProjectBrowser
 
                     case "mp_soa_ui_chart.application":
 
-                        if (ProjectBrowserForm.TagSelectedTree != TabPagePanel.Workspaces)
+                        if (ProjectBrowserForm.TagSelectedTree != TabPagePanel.ProjectWorkspaces)
                             return;
 
                         var aComponentIds = GetSelectedRecorders(e.List);
@@ -2291,7 +2291,7 @@ namespace ELSAVIO.ProjectBrowser
 
                     case "mp_soa_ui_multicharts.application":
 
-                        if (ProjectBrowserForm.TagSelectedTree != TabPagePanel.Workspaces)
+                        if (ProjectBrowserForm.TagSelectedTree != TabPagePanel.ProjectWorkspaces)
                             return;
 
                         var componentIds = GetSelectedRecorders(e.List);
@@ -2310,7 +2310,7 @@ namespace ELSAVIO.ProjectBrowser
 
                     case "mp_soa_ui_waterfall.application":
 
-                        if (ProjectBrowserForm.TagSelectedTree != TabPagePanel.Workspaces)
+                        if (ProjectBrowserForm.TagSelectedTree != TabPagePanel.ProjectWorkspaces)
                             return;
 
                         var componentIds2 = pelsaVio.QueriesForMeasurements.GetSelectedMeasurements();
@@ -2324,16 +2324,16 @@ namespace ELSAVIO.ProjectBrowser
                         switch (ProjectBrowserForm.TagSelectedTree)
                         {
                             // Animation for geometry model selected
-                            case TabPagePanel.Model:
+                            case TabPagePanel.ProjectGeometries:
                                 var dr = (DataRow)e.List[0];
                                 var mediaFile = Convert.ToString(dr[GeometriesColumns._Id.ToString()]);
-                                var mainFile = Convert.ToString(dr[GeometriesColumns._Filename.ToString()]);
+                                var mainFile = Convert.ToString(dr[GeometriesColumns._ProjectId.ToString()]);
 
                                 Viewers.ShowGeometry(component.Manager, mediaFile, mainFile);
                                 break;
 
                             // Animation for mode set selected
-                            case TabPagePanel.Workspaces:
+                            case TabPagePanel.ProjectWorkspaces:
 
                                 var geomId = string.Empty;
                                 var dbName = string.Empty;
@@ -2356,7 +2356,7 @@ namespace ELSAVIO.ProjectBrowser
                         var channelType = ChannelType.Unknown;
 
                         // Outside Workspaces, only the first row is shown as a GPS track.
-                        if (ProjectBrowserForm.TagSelectedTree != TabPagePanel.Workspaces)
+                        if (ProjectBrowserForm.TagSelectedTree != TabPagePanel.ProjectWorkspaces)
                         {
                             var adr = (DataRow)e.List[0];
                             var idCurr = Convert.ToString(adr[GPSTracksColumns._Id.ToString()]);
