@@ -950,9 +950,9 @@ namespace ELSAVIO.Mainframe
             // hidden in finally, including on the early returns.
             WaitingWindow.SetTitleTextDelayAndShow("Drawing Animation", string.Empty, 1500, null);
 
-            // Loads only the geometries table of the project whose Id matches. The first match is
-            // used.
-            elreTor<CNetProject> projectList = DatabaseWrapper.QueryProjects(x => x.Id == projectId, false, new List<ELSAVIO.Common.Database.Table> { ELSAVIO.Common.Database.Table.Geometries });
+            // The third argument lists the children left out: without the workspaces only the
+            // geometries of the project whose Id matches are loaded. The first match is used.
+            elreTor<CNetProject> projectList = DatabaseWrapper.QueryProjects(x => x.Id == projectId, false, new List<ELSAVIO.Common.Database.Table> { ELSAVIO.Common.Database.Table.Workspaces });
             if ((projectList == null) || (projectList.Count < 1)) return false;
 
             CNetGeometry geometry = projectList[0].Geometries.FirstOrDefault(x => x.Id == geometryId);
