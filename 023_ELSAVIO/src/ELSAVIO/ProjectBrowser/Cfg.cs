@@ -35,6 +35,8 @@ namespace ELSAVIO.ProjectBrowser
     private static Dictionary<TabPagePanel, FastDataListView> TabPagePanelFastDataListView_ = new ();
     private static Dictionary<TabPagePanel, ObjectListView> TabPagePanelAny_ = new ();
     private static Dictionary<TabPagePanel, TabPage> TabPage_ = new ();
+    // The list views a workspace tree row filters; declared first, the tables below read it.
+    private static List<TabPagePanel> WorkspaceListViews = new() { TabPagePanel.Measurements, TabPagePanel.Modes, TabPagePanel.ProjectGpsTracks };
     private static Dictionary<TabPagePanel, List<TabPagePanel>> TabPagePanelsListViewRelatedToTabPagePanelTreeListView_ = new ()
     {
       {TabPagePanel.DataPointListView_TreeListView,
@@ -46,6 +48,8 @@ namespace ELSAVIO.ProjectBrowser
           TabPagePanel.TestSystemCable_ListView,
           TabPagePanel.DataPoint_ListView,
         }}
+     ,{TabPagePanel.ProjectWorkspaces, WorkspaceListViews }
+     ,{TabPagePanel.ProjectGeometries, new List<TabPagePanel>() { TabPagePanel.Geometries } }
      ,{TabPagePanel.WireListView_TreeListView, new List<TabPagePanel>() { TabPagePanel.Wire_ListView } }
      ,{TabPagePanel.TransmitterListView_TreeListView, new List<TabPagePanel>() { TabPagePanel.Transmitter_ListView } }
      ,{TabPagePanel.TestSystemListView_TreeListView, new List<TabPagePanel>() { TabPagePanel.Power_ListView } }
@@ -62,6 +66,20 @@ namespace ELSAVIO.ProjectBrowser
 
     public static Dictionary<TabPagePanel, Dictionary<Common.Database.Table, List<TabPagePanel>>> TabPagePanelsListViewRelatedToTabPagePanelTreeViewRow_ = new()
     {
+      {TabPagePanel.ProjectWorkspaces,
+        new Dictionary<Common.Database.Table,List<TabPagePanel>>()
+        {
+          { Common.Database.Table.RootOfProjects, WorkspaceListViews }
+         ,{ Common.Database.Table.Projects, WorkspaceListViews }
+         ,{ Common.Database.Table.Workspaces, WorkspaceListViews }
+         ,{ Common.Database.Table._Groups, WorkspaceListViews }
+        }},
+      {TabPagePanel.ProjectGeometries,
+        new Dictionary<Common.Database.Table,List<TabPagePanel>>()
+        {
+          { Common.Database.Table.RootOfProjects, new List<TabPagePanel>() { TabPagePanel.Geometries } }
+         ,{ Common.Database.Table.Projects, new List<TabPagePanel>() { TabPagePanel.Geometries } }
+        }},
       {TabPagePanel.DataPointListView_TreeListView,
         new Dictionary<Common.Database.Table,List<TabPagePanel>>()
         {

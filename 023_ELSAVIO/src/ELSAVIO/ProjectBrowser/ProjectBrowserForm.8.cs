@@ -154,7 +154,7 @@ namespace ELSAVIO.ProjectBrowser {
         static Tuple<string, string> FilterProjects(List<DataRow> aListOfDataRow) {
             List<string> workspaceIdsOfProjects = PBCfg.GetWorkspaceIdsOfProjects(aListOfDataRow);
             List<string> projectsOfProjects = PBCfg.GetRecorderIdsOfProjects(aListOfDataRow);
-            string f = workspaceIdsOfProjects.Any() ? string.Format("{0} in {1} and {2}", (object)WorkspaceId, (object)workspaceIdsOfProjects.CreateParameterForWhereInOrNotInCondition(), (object)FilterFlagsDeleted) : FilterMatchingNothing;
+            string f = workspaceIdsOfProjects.Any() ? string.Format("{0} in {1} and {2}", (object)_WorkspaceId, (object)workspaceIdsOfProjects.CreateParameterForWhereInOrNotInCondition(), (object)FilterFlagsDeleted) : FilterMatchingNothing;
             string s = projectsOfProjects.Any() ? string.Format("{0} in {1} and {2}", (object)_RecorderId, (object)projectsOfProjects.CreateParameterForWhereInOrNotInCondition(), (object)FilterFlagsDeleted) : FilterMatchingNothing;
             return new Tuple<string, string>(f, s);
         }
@@ -169,7 +169,7 @@ namespace ELSAVIO.ProjectBrowser {
             List<string> workspaceIds = PBCfg.GetWorkspaceIds(aListOfDataRow);
             List<string> recorderIdsOfWorkspaces = PBCfg.GetRecorderIdsOfWorkspaces(aListOfDataRow);
             // The workspace part is always built from the id list, even when that list is empty.
-            string f = string.Format("{0} in {1} and {2}", (object)WorkspaceId, (object)workspaceIds.CreateParameterForWhereInOrNotInCondition(), (object)FilterFlagsDeleted);
+            string f = string.Format("{0} in {1} and {2}", (object)_WorkspaceId, (object)workspaceIds.CreateParameterForWhereInOrNotInCondition(), (object)FilterFlagsDeleted);
             string s = recorderIdsOfWorkspaces.Any() ? string.Format("{0} in {1} and {2}", (object)_RecorderId, (object)recorderIdsOfWorkspaces.CreateParameterForWhereInOrNotInCondition(), (object)FilterFlagsDeleted) : FilterMatchingNothing;
             return new Tuple<string, string>(f, s);
         }
