@@ -212,7 +212,9 @@ namespace ELSAVIO.ProjectBrowser
                     {
                         if (Component.Manager.IsAnalyzerViewer)
                         {
-                            VMPDB.SendSelectedItemsToChartViewer(SelectedObjectsToArrayListOfDataRows(aFastDataListView), Component, eControlType.eChart);
+                            // A geometry goes to the animation, anything else to the chart.
+                            VMPDB.SendSelectedItemsToChartViewer(SelectedObjectsToArrayListOfDataRows(aFastDataListView), Component,
+                                                                 selectedDataRow.IsAGeometriesTable() ? eControlType.eAnimation : eControlType.eChart);
                         }
                         else
                         {
