@@ -439,8 +439,15 @@ namespace BrightIdeasSoftware
 		}
 
 		private bool settingCheck;
+		// The base list raises the mouse down before it toggles the check box, and toggles it on
+		// the second press of a double click too; as in the library, a double click opens the
+		// row and leaves its check as it is.
+		private int mouseDownClicks;
+		protected override void OnMouseDown(MouseEventArgs e) { mouseDownClicks = e.Clicks; base.OnMouseDown(e); }
+
 		protected override void OnItemChecked(ItemCheckedEventArgs e)
 		{
+			if (mouseDownClicks > 1) { if (e.Item is OLVListItem row) row.Checked = GetCheckState(row.RowObject) == CheckState.Checked; return; }
 			if (!settingCheck && e.Item is OLVListItem item && CheckStatePutter != null)
 			{
 				SetCheckState(item.RowObject, item.Checked ? CheckState.Checked : CheckState.Unchecked);
@@ -572,6 +579,7 @@ namespace BrightIdeasSoftware
 
 		protected override void OnMouseUp(MouseEventArgs e)
 		{
+			mouseDownClicks = 0;
 			base.OnMouseUp(e);
 			if (e.Button == MouseButtons.Right)
 			{
