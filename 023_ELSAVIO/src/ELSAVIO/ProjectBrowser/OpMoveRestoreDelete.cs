@@ -954,16 +954,17 @@ namespace ELSAVIO.ProjectBrowser
 		/// <summary>
 		/// Clears the flag on every row. With a parent given, returns false while any master row
 		/// under the parent's first child relation is still deleted.
+		/// No list shows when the browser hides every empty one (GetVisibleListView gives null).
 		/// </summary>
 		private bool RestoreByClearDeletedFlag(List<DataRow> aListOfDataRows, DataRow aParentDataRow, Action<DataRow> Action)
 			{
-			ListView.BeginUpdate();
+			ListView?.BeginUpdate();
 
 			DataRow item = aListOfDataRows.First();
 
 			aListOfDataRows.ForEach(x => Action.Invoke(x));
 
-			ListView.EndUpdate();
+			ListView?.EndUpdate();
 
 			if (aParentDataRow != null)
 				{
