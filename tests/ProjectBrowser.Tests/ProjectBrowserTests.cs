@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Database;
@@ -12,6 +13,7 @@ using ELSAVIO.ProjectBrowser.Enums;
 using Moq;
 using Xunit;
 using INetManager = zalteNia.INetManager;
+using INetSqLiteCollection = zalteNia.INetSqLiteCollection;
 using TabPagePanel = ELSAVIO.Common.PBCfg.TabPagePanel;
 
 namespace ProjectBrowser.Tests
@@ -24,12 +26,17 @@ namespace ProjectBrowser.Tests
     {
         private readonly TestFolder _dir = new TestFolder();
         public string Path_ { get; }
+        public Mock<INetManager> Manager { get; }
 
         public ProjectFixture()
         {
             Path_ = ProjectFile.CreateWithMeasurement(Path.Combine(_dir.Path, "Project.sop5"));
 
-            var component = new Component { Manager = new Mock<INetManager> { DefaultValue = DefaultValue.Mock }.Object };
+            // As FrmMainViewer.InitializeManager sets it up: no licences, the main window's own views.
+            Manager = new Mock<INetManager> { DefaultValue = DefaultValue.Mock };
+            Manager.Setup(x => x.Licenses).Returns((zalteNia.INetLicensing)null);
+            Manager.Setup(x => x.IsAnalyzerViewer).Returns(true);
+            var component = new Component { Manager = Manager.Object };
             Assert.True(component.Create());
             component.Form.Show();
             // The host opens the project as the viewer's File > Open does.
@@ -123,6 +130,29 @@ namespace ProjectBrowser.Tests
             new OpMoveRestoreDelete().DoTask(ProjectBrowserForm.Instance, VMPDB.DatabaseMaster, Operations.RestoreFromRecyleBin, Table.Workspaces, new[] { run }.ToList());
             VMPDB.Instance.SavePersistDatabaseValues();
             Assert.False(PBCfg.IsDeleted((ulong)Stored(runId).flags));
+        }
+
+        [Fact]
+        public void Viewer_MeasurementsOfTheSelectedWorkspace_DoubleClicked_GoToThe2DGraph()
+        {
+            // The user selects the workspace in the tree: its measurements list shows.
+            DataRow run = Rows(Table.Workspaces).Single(x => Name(x) == "Run 1");
+            Cfg.TabPagePanelTreeListView(TabPagePanel.ProjectWorkspaces).Reveal(run, true);
+            var list = Cfg.TabPagePanelFastDataListView(TabPagePanel.Measurements);
+            Assert.NotNull(Cfg.TabPage(TabPagePanel.Measurements).Parent);
+            DataRowView channel = Assert.Single(list.Objects.Cast<DataRowView>(), x => Name(x.Row) == "Channel 1");
+
+            // ... then double-clicks the measurement; the browser hands it to the manager's 2D graph.
+            INetSqLiteCollection shown = null;
+            _project.Manager.Setup(x => x.ShowMeasurementsInMainframeViewer(It.IsAny<INetSqLiteCollection>())).Callback<INetSqLiteCollection>(x => shown = x).Returns(true);
+            list.SelectedObject = channel;
+            typeof(Control).GetMethod("OnMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) });
+
+            Assert.NotNull(shown);
+            Assert.Equal(1, shown.Count());
+            string database = null, id = null;
+            Assert.True(shown.Item(0, ref database, ref id));
+            Assert.Equal(PBCfg.ColumnValuePrimaryKey(channel.Row), id);
         }
     }
 }
