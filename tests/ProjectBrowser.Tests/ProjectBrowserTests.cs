@@ -21,6 +21,7 @@ using Moq;
 using Xunit;
 using INetManager = zalteNia.INetManager;
 using Exchange = ELSAVIO.ProjectBrowser.ProjectBrowserForm.DragAndDropExchange;
+using INetSqLiteCollection = zalteNia.INetSqLiteCollection;
 using TabPagePanel = ELSAVIO.Common.PBCfg.TabPagePanel;
 
 namespace ProjectBrowser.Tests
@@ -34,6 +35,7 @@ namespace ProjectBrowser.Tests
     {
         private readonly TestFolder _dir = new TestFolder();
         public string Path_ { get; }
+        public Mock<INetManager> Manager { get; }
 
         public ProjectFixture()
         {
@@ -51,11 +53,12 @@ namespace ProjectBrowser.Tests
                 command.ExecuteNonQuery();
             }
 
-            // No licences: the manager mock gives every other interface a mock, but Licenses null.
-            var manager = new Mock<INetManager> { DefaultValue = DefaultValue.Mock };
-            manager.Setup(x => x.Licenses).Returns((zalteNia.INetLicensing)null);
-            manager.Setup(x => x.Mainframe.Window).Returns((Form)null);
-            var component = new Component { Manager = manager.Object };
+            // As FrmMainViewer.InitializeManager sets it up: no licences, the main window's own views.
+            Manager = new Mock<INetManager> { DefaultValue = DefaultValue.Mock };
+            Manager.Setup(x => x.Licenses).Returns((zalteNia.INetLicensing)null);
+            Manager.Setup(x => x.IsAnalyzerViewer).Returns(true);
+            Manager.Setup(x => x.Mainframe.Window).Returns((Form)null);
+            var component = new Component { Manager = Manager.Object };
             Assert.True(component.Create());
             component.Form.Show();
             // The host opens the project as the viewer's File > Open does.
@@ -255,6 +258,29 @@ namespace ProjectBrowser.Tests
             DataRow recorder = Rows(Table.Recorders).Single();
             Assert.Equal(PBCfg.ColumnValuePrimaryKey(run), recorder[RecordersColumns._WorkspaceId.ToString()]);
             Assert.Equal(new[] { "Acc X", "Mic" }, Rows(Table.RecorderChannels).Where(x => Equals(x[RecorderChannelsColumns._RecorderId.ToString()], PBCfg.ColumnValuePrimaryKey(recorder))).Select(Name).OrderBy(x => x));
+        }
+
+        [Fact]
+        public void Viewer_MeasurementsOfTheSelectedWorkspace_DoubleClicked_GoToThe2DGraph()
+        {
+            // The user selects the workspace in the tree: its measurements list shows.
+            DataRow run = Rows(Table.Workspaces).Single(x => Name(x) == "Run 1");
+            Cfg.TabPagePanelTreeListView(TabPagePanel.ProjectWorkspaces).Reveal(run, true);
+            var list = Cfg.TabPagePanelFastDataListView(TabPagePanel.Measurements);
+            Assert.NotNull(Cfg.TabPage(TabPagePanel.Measurements).Parent);
+            DataRowView channel = Assert.Single(list.Objects.Cast<DataRowView>(), x => Name(x.Row) == "Channel 1");
+
+            // ... then double-clicks the measurement; the browser hands it to the manager's 2D graph.
+            INetSqLiteCollection shown = null;
+            _project.Manager.Setup(x => x.ShowMeasurementsInMainframeViewer(It.IsAny<INetSqLiteCollection>())).Callback<INetSqLiteCollection>(x => shown = x).Returns(true);
+            list.SelectedObject = channel;
+            typeof(Control).GetMethod("OnMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) });
+
+            Assert.NotNull(shown);
+            Assert.Equal(1, shown.Count());
+            string database = null, id = null;
+            Assert.True(shown.Item(0, ref database, ref id));
+            Assert.Equal(PBCfg.ColumnValuePrimaryKey(channel.Row), id);
         }
     }
 }
