@@ -191,11 +191,12 @@ namespace ELSAVIO.Common
 		}
 		public static string ColumnNamesAsCommaSeparatedString(this DataTable aDataTable, bool withBlobs = false)
 		{
-			// dbid and rowid are always left out. For columns dbid,a,b the result is "a,b".
+			// dbid and rowid, and the irregular columns ProjectType and Version the view model adds,
+			// are always left out. For columns dbid,a,b the result is "a,b".
 			return String.Join(
 				",",
 				ColumnNames(aDataTable, withBlobs)
-				.Except(new List<string>() { Database.ColumnsCommonlyUsed.dbid.ToString(), Database.ColumnsCommonlyUsed.rowid.ToString() })
+				.Except(new List<string>() { Database.ColumnsCommonlyUsed.dbid.ToString(), Database.ColumnsCommonlyUsed.rowid.ToString(), Database.ProjectsColumns.ProjectType.ToString(), Database.ProjectsColumns.Version.ToString() })
 				);
 		}
 		private static IList<string> GetPrimaryKeyColumnNames(DataTable aDataTable)

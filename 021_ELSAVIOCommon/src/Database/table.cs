@@ -96,7 +96,6 @@ namespace ELSAVIO.Common.Database
 		Unknown,
 		Wire,
 		XWorkspacesDeleted,
-		_MasterReadOnly,
 		__NotDefined,
 		groupmembers,
 		probes,

@@ -460,8 +460,8 @@ namespace ELSAVIO.ProjectBrowser
 		}
 		private static void ActionProjectCloseReadOnly(string fileName, bool isNewProject, bool isRefresh = false, DataRow dataRow = null)
 		{
-			// Only rows from the _MasterReadOnly table are closed here. Any other row is ignored.
-			if (dataRow.Table.TableName != Table._MasterReadOnly.ToString())
+			// Only rows from the Projects table are closed here. Any other row is ignored.
+			if (dataRow.Table.TableName != Table.Projects.ToString())
 				return;
 			Instance.BeforeCloseOpenAnyProject();
 			Instance.ProjectClose(dataRow);
@@ -469,18 +469,17 @@ namespace ELSAVIO.ProjectBrowser
 		}
 		internal void ProjectClose(DataRow dataRow)
 		{
-			// The master row never passes this check, so only read-only projects are unregistered
-			// and removed.
-			if (dataRow == null || !Equals(dataRow.Table.TableName, Table._MasterReadOnly.ToString()))
+			// Master and read-only project rows are both in the Projects table.
+			if (dataRow == null || !Equals(dataRow.Table.TableName, Table.Projects.ToString()))
 				return;
-			ELSAVIO.ProjectBrowser.VMPDB.ProjectUnregister(PBCfg.ColumnValueAsString(dataRow, ColumnsCommonlyUsed.Project.ToString()));
+			ELSAVIO.ProjectBrowser.VMPDB.ProjectUnregister(PBCfg.ColumnValueAsString(dataRow, ProjectsColumns._FullPathName.ToString()));
 			GroupingReset(dataRow);
 			Instance.ToReferenceDatabaseSingleDataRow(dataRow, false);
 			RemoveDataRowsOfOneProject(dataRow);
 		}
 		private void RemoveDataRowsOfOneProject(DataRow aProjectDataRow)
 		{
-			if (aProjectDataRow == null || aProjectDataRow.Table.TableName != Table._MasterReadOnly.ToString())
+			if (aProjectDataRow == null || aProjectDataRow.Table.TableName != Table.Projects.ToString())
 				return;
 			try
 			{
@@ -492,7 +491,7 @@ namespace ELSAVIO.ProjectBrowser
 			}
 			catch (Exception e)
 			{
-				Logger.Error($"table {Table._MasterReadOnly}: _Id {PBCfg.ColumnValuePrimaryKey(aProjectDataRow)}", e);
+				Logger.Error($"table {Table.Projects}: _Id {PBCfg.ColumnValuePrimaryKey(aProjectDataRow)}", e);
 			}
 		}
 
@@ -546,7 +545,7 @@ namespace ELSAVIO.ProjectBrowser
 			// flags the deleted children of the master row.
 			ActionProjectNewOpenMaster(ELSAVIO.ProjectBrowser.VMPDB.DatabaseMaster, isNewProject);
 
-			ELSAVIO.Common.PBCfg.OnImportSetFlagDeletedChildren(ELSAVIO.ProjectBrowser.VMPDB.ViewModel.Tables[Table._MasterReadOnly.ToString()].Rows.OfType<DataRow>().Where(x => PBCfg.IsMaster(x)).FirstOrDefault());
+			ELSAVIO.Common.PBCfg.OnImportSetFlagDeletedChildren(ELSAVIO.ProjectBrowser.VMPDB.ViewModel.Tables[Table.Projects.ToString()].Rows.OfType<DataRow>().Where(x => PBCfg.IsMaster(x)).FirstOrDefault());
 			// The latest workspace is read from the imported file. When there is none, no
 			// workspace refresh follows.
 			string aWorkspaceId = DBH.GetLatestWorkspaceId(fileName);
