@@ -778,7 +778,7 @@ namespace ELSAVIO.Common.Logging
 
                 // The name has one-second resolution: a second error within the same second
                 // overwrites the earlier screenshot.
-                screenshot.Save($"{logFilePath}\\{DateTime.Now.ToString("yyyyMMdd_HHmmss")}_Screenshot.png", ImageFormat.Png);
+                screenshot.Save(Path.Combine(logFilePath, $"{DateTime.Now.ToString("yyyyMMdd_HHmmss")}_Screenshot.png"), ImageFormat.Png);
 
                 screenshot.Dispose();
             }
