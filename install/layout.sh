@@ -10,7 +10,7 @@ common=$root/CommonUser
 # Key names as RegistryItem's constants give them (Mono keeps key folders in lower case).
 hklm="${MONO_REGISTRY_PATH:-$root/registry}/LocalMachine/software/obnero international/smartoffice"
 hkcu="$HOME/.mono/registry/CurrentUser/software/obnero international/smartoffice/currentversion/settings"
-mkdir -p "$hklm" "$hkcu" "$common/Config" "$common/Log" "$root/Documentation"
+mkdir -p "$hklm" "$hkcu" "$common/Config" "$common/Log" "$common/Projects" "$root/Documentation"
 cat > "$hklm/values.xml" <<XML
 <values>
 <value name="BasePath" type="string">$root</value>
@@ -22,9 +22,10 @@ cat > "$hklm/values.xml" <<XML
 </values>
 XML
 [ -f "$hkcu/values.xml" ] || echo "<values/>" > "$hkcu/values.xml"
-# Config files the programs read and write: copied once, the user's copy is kept afterwards.
+# Config files the programs read and write: copied once (@CommonUserPath@ made the folder's path),
+# the user's copy is kept afterwards.
 for f in "$here"/install/Config/*; do
-  [ -e "$common/Config/$(basename "$f")" ] || cp "$f" "$common/Config/"
+  [ -e "$common/Config/$(basename "$f")" ] || sed "s|@CommonUserPath@|$common|g" "$f" > "$common/Config/$(basename "$f")"
 done
 # Native stand-ins for the Windows DLLs the code calls through P/Invoke (stubs/native).
 for c in "$here"/stubs/native/*.c; do

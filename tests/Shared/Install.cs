@@ -30,7 +30,7 @@ internal static class Install
             key.SetValue("BuildNumber", "5.6.9554.14231");
         }
         foreach (string file in Directory.GetFiles(shipped, "*.xml"))
-            File.Copy(file, Path.Combine(root, "Config", Path.GetFileName(file)));
+            File.WriteAllText(Path.Combine(root, "Config", Path.GetFileName(file)), File.ReadAllText(file).Replace("@CommonUserPath@", root));
 
         using (var connection = new SQLiteConnection("Data Source=" + RegistryItem.UnitTableDatabaseFile))
         {
