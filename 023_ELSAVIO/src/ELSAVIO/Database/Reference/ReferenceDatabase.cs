@@ -99,11 +99,12 @@ namespace ELSAVIO.Database.Reference
 
         /// <summary>
         /// Queues the rows and blocks the caller until the worker has applied them and written them
-        /// to the file. An empty list returns at once without blocking.
+        /// to the file. An empty list, or no worker (cancelled at closing), returns at once without
+        /// blocking.
         /// </summary>
         public void SendToReferenceDatabaseWithWait(List<KeyValuePair<DataRow, bool?>> aList)
         {
-            if (!aList.Any())
+            if (!aList.Any() || _task == null)
             {
                 return;
             }
@@ -131,11 +132,11 @@ namespace ELSAVIO.Database.Reference
         /// <summary>
         /// Queues the (row, flag) pairs without blocking the caller. The flag is true for add or
         /// update and false for delete. A null row with false clears all rows. The caller
-        /// attributes are not used in this body.
+        /// attributes are not used in this body. Without a worker nothing is queued.
         /// </summary>
         public void SendToReferenceDatabase(List<KeyValuePair<DataRow, bool?>> aList, [CallerMemberName] string callerMemberName = "", [CallerLineNumber] int callerLineNumber = -1)
         {
-            if (!aList.Any())
+            if (!aList.Any() || _task == null)
             {
                 return;
             }
