@@ -122,12 +122,18 @@ namespace Viewer.Tests
             // The converted project goes into the working folder.
             FileDialogs.CWF = _viewer.Dir;
             // The import asks for the units and the x increment; the answers it proposes are taken.
-            Assert.True(new CNetFunctions(_viewer.Manager).OpenProject(text));
+            var functions = new CNetFunctions(_viewer.Manager);
+            Assert.True(functions.OpenProject(text));
 
             string database = Path.Combine(_viewer.Dir, "Import.sop5");
             // The viewer empties the reference database for the import, so the project is read alone.
             var measurement = Assert.Single(DatabaseWrapper.QueryMeasurements(database, x => x.Name == "Acc", null, referenceDatabaseInvoked: false));
             Assert.Equal(3, measurement.Size);
+
+            // Closing deletes the working copy; the converted project stays.
+            functions.ExitProject();
+            Assert.True(File.Exists(database));
+            Assert.False(File.Exists(database + "_ActiveWorking"));
         }
 
         [Fact]

@@ -762,9 +762,9 @@ namespace ELSAVIO.Project
 
          ImportText(strDatabase, strFileName);
 
-         CNetManagerOperations.RefreshBrowser(_manager, ProjectBrowserSectionType.eProject,
-                         ProjectBrowserActionType.Open, strDatabase);
-         if (!string.IsNullOrEmpty(strDatabase)) _currentProjectDatabase = strDatabase;
+         // The converted project is opened as a converted ".sop" is: through its working copy, so
+         // closing deletes the copy and the converted file stays.
+         DoOpen(strDatabase, false);
          return true;
       }
 
