@@ -95,6 +95,30 @@ namespace ProjectBrowser.Tests
         }
 
         [Fact]
+        public void AnotherProject_OpenedAfterTheFirst_ReplacesIt_AndOneMoreIsAddedReadOnly()
+        {
+            string dir = Path.GetDirectoryName(_project.Path_);
+            string other = ProjectFile.CreateWithMeasurement(Path.Combine(dir, "Other.sop5"));
+            string readOnly = ProjectFile.CreateWithMeasurement(Path.Combine(dir, "ReadOnly.sop5"));
+            try
+            {
+                ProjectBrowserForm.Component.RefreshBrowser(ProjectBrowserSectionType.eProject, ProjectBrowserActionType.Open, other);
+                Assert.Equal(new[] { "Other.sop5" }, Rows(Table.Projects).Select(Name));
+                Assert.Single(Rows(Table.Workspaces));
+
+                ProjectBrowserForm.Component.RefreshBrowser(ProjectBrowserSectionType.eProject, ProjectBrowserActionType.AddAsReadOnly, readOnly);
+                Assert.Equal(new[] { "Other.sop5", "ReadOnly.sop5" }, Rows(Table.Projects).Select(Name).OrderBy(x => x));
+                Assert.Equal(2, Rows(Table.Workspaces).Length);
+            }
+            finally
+            {
+                ProjectBrowserForm.Component.RefreshBrowser(ProjectBrowserSectionType.eProject, ProjectBrowserActionType.CloseAllButMaster);
+                ProjectBrowserForm.Component.RefreshBrowser(ProjectBrowserSectionType.eProject, ProjectBrowserActionType.Open, _project.Path_);
+            }
+            Assert.Equal(new[] { "Project.sop5" }, Rows(Table.Projects).Select(Name));
+        }
+
+        [Fact]
         public void Workspace_Added_Renamed_Recycled_Restored_InTheProjectFile()
         {
             // The host asks for a new workspace as the viewer does.
