@@ -95,7 +95,6 @@ namespace ELSAVIO.Common.Database
 		Unknown,
 		Wire,
 		XWorkspacesDeleted,
-		_MasterReadOnly,
 		__NotDefined,
 		groupmembers,
 		probes,
