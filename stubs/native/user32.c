@@ -38,7 +38,7 @@ static void put_utf16(const uint16_t *s)
 
 /* The buttons of each MB_* button set (type & 0xF) as Windows' IDOK, IDCANCEL, ... values; the
    default button is chosen by MB_DEFBUTTON2/3 (type bits 8-11). */
-int MessageBoxW(uint32_t hWnd, const uint16_t *text, const uint16_t *caption, uint32_t type)
+int MessageBoxW(void *hWnd, const uint16_t *text, const uint16_t *caption, uint32_t type)
 {
     static const int buttons[7][3] = { {1, 1, 1}, {1, 2, 2}, {3, 4, 5}, {6, 7, 2}, {6, 7, 7}, {4, 2, 2}, {2, 10, 11} };
     uint32_t set = type & 0xF, def = (type >> 8) & 0xF;
