@@ -37,18 +37,22 @@ namespace pelsaVio
             return string.Join(", ", fields);
         }
 
-        /// <summary>The SQL type GetFields gives a column of the property type.</summary>
+        /// <summary>
+        /// The SQL type GetFields gives a column of the property type. System.Data.SQLite reads a
+        /// column back as the type its declared type names: INT as Int32, INT64 as Int64, BOOL as
+        /// Boolean; a column of object type holds text (_GroupName).
+        /// </summary>
         internal static string ColumnType(Type type)
         {
             type = Nullable.GetUnderlyingType(type) ?? type;
-            if (type == typeof(string) || type == typeof(DateTime) || type == typeof(Guid))
+            if (type == typeof(string) || type == typeof(DateTime) || type == typeof(Guid) || type == typeof(object))
                 return "TEXT";
             if (type == typeof(bool))
                 return "BOOL(1,1) NOT NULL DEFAULT 0";
             if (type == typeof(long) || type == typeof(ulong))
                 return "INT64";
             if (type.IsEnum || type == typeof(int) || type == typeof(uint) || type == typeof(short) || type == typeof(ushort) || type == typeof(byte))
-                return "INTEGER";
+                return "INT";
             if (type == typeof(float) || type == typeof(double) || type == typeof(decimal))
                 return "REAL";
             return "BLOB";

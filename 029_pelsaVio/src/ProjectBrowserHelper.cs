@@ -66,7 +66,7 @@ namespace pelsaVio
                 var property = row.GetProperty(column.Substring(1));
                 string type = property == null
                     ? (column == "_NameId" ? "INT64" : column == "_VersionNumber" ? "INTEGER" : "TEXT")
-                    : property.PropertyType == typeof(object) ? "TEXT" : CNetSqLiteWrapper.ColumnType(property.PropertyType);
+                    : CNetSqLiteWrapper.ColumnType(property.PropertyType);
                 if (constraints.TryGetValue(column, out string constraint))
                     type = type.Replace(" NOT NULL DEFAULT 0", "") + " " + constraint;
                 fields.Add(column + " " + type);

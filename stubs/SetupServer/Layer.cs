@@ -161,7 +161,7 @@ namespace UnManagedSetupSqLite
 
         private static CNetSetup ReadSetup(CNetSqLiteDatabase database, string setupId)
         {
-            CNetSqLiteQueryResult row = Rows(database, NameOfTable, typeof(CManagedSqLiteSetup), setupId).FirstOrDefault();
+            CNetSqLiteQueryResult row = Rows(database, NameOfTable, setupId).FirstOrDefault();
             if (row == null)
                 return null;
             CManagedSqLiteSetup managed = database.Setups.GetSqLiteSetup(row);
@@ -176,7 +176,7 @@ namespace UnManagedSetupSqLite
 
             foreach (var section in Sections)
             {
-                foreach (CNetSqLiteQueryResult childRow in Rows(database, section.Item1, section.Item2, setupId, "_SetupId"))
+                foreach (CNetSqLiteQueryResult childRow in Rows(database, section.Item1, setupId, "_SetupId"))
                 {
                     object child = Reader(section.Item2).Invoke(database.Setups, new object[] { childRow });
                     object target = section.Item4 == null ? section.Item3(setup) : Activator.CreateInstance(section.Item4);
@@ -203,7 +203,7 @@ namespace UnManagedSetupSqLite
                 managed.Parameters.Items.Add(new CManagedSqLiteParameter { Name = parameter.Name, Value = parameter.Value });
             }
 
-            bool exists = Rows(database, NameOfTable, typeof(CManagedSqLiteSetup), setupId).Any();
+            bool exists = Rows(database, NameOfTable, setupId).Any();
             if (exists)
             {
                 var names = new List<string> { "Name", "Creator", "WorkspacePrefixName", "ParametersLayout", "GroupDataInSameWs", "GroupChannels",
@@ -265,8 +265,8 @@ namespace UnManagedSetupSqLite
         }
 
         /// <summary>The rows of a table whose key column holds the value, as the managed readers take
-        /// them: column names without their "_", integer columns as the row type's int.</summary>
-        private static List<CNetSqLiteQueryResult> Rows(CNetSqLiteDatabase database, string table, Type rowType, string value, string key = "_Id")
+        /// them: column names without their "_".</summary>
+        private static List<CNetSqLiteQueryResult> Rows(CNetSqLiteDatabase database, string table, string value, string key = "_Id")
         {
             var rows = new List<CNetSqLiteQueryResult>();
             using (var command = new SQLiteCommand($"SELECT * FROM {table} WHERE {key} = @value", database.Session))
@@ -280,10 +280,7 @@ namespace UnManagedSetupSqLite
                         for (int i = 0; i < reader.FieldCount; i++)
                         {
                             string name = reader.GetName(i).TrimStart('_');
-                            object cell = reader.IsDBNull(i) ? null : reader.GetValue(i);
-                            if (cell != null && rowType.GetProperty(name)?.PropertyType == typeof(int))
-                                cell = Convert.ToInt32(cell);
-                            row.Add(name, cell);
+                            row.Add(name, reader.IsDBNull(i) ? null : reader.GetValue(i));
                         }
                         rows.Add(row);
                     }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
 using System.IO;
+using System.Linq;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Enums;
 using lorbeVio;
@@ -104,6 +105,36 @@ namespace DataLayer.Tests
                 }
             }
             Assert.True(new CNetMeasurement { Name = "New", Parent = workspace }.CommitToDatabase(eCommitType.Insert, path));
+        }
+
+        [Fact]
+        public void ProjectWorkspaceAndSetup_ReadBackThroughTheirReaders_WithTheirValues()
+        {
+            string path = NewProject(out string projectId);
+            var workspace = new CNetWorkspace(new CNetProject { Id = projectId }) { Name = "Run 1" };
+            Assert.True(workspace.CommitToDatabase(eCommitType.Insert, path));
+            using (var db = new CNetSqLiteDatabase())
+            {
+                Assert.True(db.Connect(path));
+                Assert.True(db.SystemPostProcessSetup(path, true));
+                string setupId = db.GetDefaultSetup("Id");
+                List<string> none = new List<string>(), key = new List<string> { "_Id" };
+
+                var project = db.Projects.GetSqLiteProject(Assert.Single(db.Projects.GetSqLiteResults(db.Projects.BuildSqlQueries(none, none, key, new List<string> { projectId })).Cast<CNetSqLiteQueryResult>()));
+                Assert.Equal((projectId, "Project.sop5", CNetSqLiteProjects.CManagedSqLiteProject.Version), (project.Id, project.Name, project.VersionNumber));
+                var read = db.Workspaces.GetSqLiteWorkspace(Assert.Single(db.Workspaces.GetSqLiteResults(db.Workspaces.BuildSqlQueries(none, none, key, new List<string> { workspace.Id })).Cast<CNetSqLiteQueryResult>()));
+                Assert.Equal((workspace.Id, "Run 1"), (read.Id, read.Name));
+                var setup = db.Setups.GetSqLiteSetup(Assert.Single(db.Setups.GetSqLiteResults(db.Setups.BuildSqlQueries(none, none, key, new List<string> { setupId }, true)).Cast<CNetSqLiteQueryResult>()));
+                using (var command = new SQLiteCommand("SELECT _Name, _Master, _DataSource FROM Setups WHERE _Id = @id", db.Session))
+                {
+                    command.Parameters.AddWithValue("@id", setupId);
+                    using (var reader = command.ExecuteReader())
+                    {
+                        Assert.True(reader.Read());
+                        Assert.Equal((setupId, reader.GetString(0), reader.GetInt32(1), reader.GetInt32(2)), (setup.Id, setup.Name, setup.Master, setup.DataSource));
+                    }
+                }
+            }
         }
 
         [Fact]
