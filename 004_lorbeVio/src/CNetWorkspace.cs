@@ -646,9 +646,9 @@ namespace lorbeVio
                     WorkspacesColumns._Flags.ToString(), DBH.FlagsDefaultValue);
 
                 int iDes = 0;
-                // LocalModifiedDegree is always written as 0.
+                // GroupBy is always written as 0.
                 DatabaseWrapper.SetDataRowFieldValue(dr, 
-                    WorkspacesColumns._LocalModifiedDegree.ToString(), iDes.ToString());
+                    WorkspacesColumns._GroupBy.ToString(), iDes.ToString());
 
                 DatabaseWrapper.SetDataRowFieldValue(dr,
                     WorkspacesColumns._CreationTimeUtc.ToString(), CreationTime);

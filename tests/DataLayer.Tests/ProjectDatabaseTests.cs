@@ -123,7 +123,7 @@ namespace DataLayer.Tests
                 var project = db.Projects.GetSqLiteProject(Assert.Single(db.Projects.GetSqLiteResults(db.Projects.BuildSqlQueries(none, none, key, new List<string> { projectId })).Cast<CNetSqLiteQueryResult>()));
                 Assert.Equal((projectId, "Project.sop5", CNetSqLiteProjects.CManagedSqLiteProject.Version), (project.Id, project.Name, project.VersionNumber));
                 var read = db.Workspaces.GetSqLiteWorkspace(Assert.Single(db.Workspaces.GetSqLiteResults(db.Workspaces.BuildSqlQueries(none, none, key, new List<string> { workspace.Id })).Cast<CNetSqLiteQueryResult>()));
-                Assert.Equal((workspace.Id, "Run 1"), (read.Id, read.Name));
+                Assert.Equal((workspace.Id, "Run 1", 0L), (read.Id, read.Name, read.GroupBy));
                 var setup = db.Setups.GetSqLiteSetup(Assert.Single(db.Setups.GetSqLiteResults(db.Setups.BuildSqlQueries(none, none, key, new List<string> { setupId }, true)).Cast<CNetSqLiteQueryResult>()));
                 using (var command = new SQLiteCommand("SELECT _Name, _Master, _DataSource FROM Setups WHERE _Id = @id", db.Session))
                 {

@@ -18,6 +18,5 @@ namespace ELSAVIO.Common.Database
 		_CreationTimeUtc, 
 		dbid, 
 		rowid, 
-		_LocalModifiedDegree, 
     }
 }
