@@ -78,9 +78,13 @@ namespace pelsaVio
 
         #region Views and triggers
 
-        /// <summary>The views and triggers, each with the table it reads.</summary>
+        /// <summary>The column layout tables (023 Persistency), views and triggers, each with the
+        /// table it reads.</summary>
         private static IEnumerable<(string Table, string Sql)> ViewsAndTriggers()
         {
+            yield return (Table.Projects.ToString(), $"CREATE TABLE IF NOT EXISTS {Table._PersistTables} (TableName TEXT)");
+            yield return (Table.Projects.ToString(), $"CREATE TABLE IF NOT EXISTS {Table._PersistColumns} (ColumnName TEXT, TableName TEXT, Flags INT64, Position INT64, ColumnText TEXT, ColumnWidth INT)");
+
             yield return (Table.Workspaces.ToString(), $"CREATE VIEW IF NOT EXISTS {Views.GUID} AS SELECT lower(hex(randomblob(4)) || '-' || hex(randomblob(2)) || '-4' || " +
                          "substr(hex(randomblob(2)), 2) || '-' || substr('89AB', 1 + (abs(random()) % 4), 1) || substr(hex(randomblob(2)), 2) || '-' || hex(randomblob(6))) AS _Id");
 
@@ -144,8 +148,8 @@ namespace pelsaVio
         }
 
         /// <summary>
-        /// Creates the views and triggers of a project database; one whose table is missing (a
-        /// setup file) is left out.
+        /// Creates the column layout tables, views and triggers of a project database; one whose
+        /// table is missing (a setup file) is left out.
         /// </summary>
         public static bool Create(SQLiteConnection session)
         {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
 using System.IO;
@@ -92,6 +93,27 @@ namespace ProjectBrowser.Tests
             var tree = Cfg.TabPagePanelTreeListView(TabPagePanel.ProjectWorkspaces);
             tree.Expand(tree.SelectedObject);
             Assert.Equal(new[] { "RootOfProjects", "Project.sop5", "Run 1" }, tree.Items.Cast<BrightIdeasSoftware.OLVListItem>().Select(x => Name((DataRow)x.RowObject)).Take(3));
+        }
+
+        private static readonly KeyValuePair<Table, string> NameColumn = new KeyValuePair<Table, string>(Table.Measurements, MeasurementsColumns._Name.ToString());
+
+        private static int NameColumnWidth() => Persistency.Instance[Table.Measurements].Single(x => x.ColumnName == NameColumn.Value).ColumnWidth;
+
+        [Fact]
+        public void ColumnLayout_SavedToTheProject_LoadsBack()
+        {
+            // The project file holds the column layout tables, filled when it was opened.
+            using (var connection = new SQLiteConnection("Data Source=" + _project.Path_))
+            using (var command = new SQLiteCommand($"select count(*) from {Table._PersistTables}", connection))
+            {
+                connection.Open();
+                Assert.Equal(8L, command.ExecuteScalar());
+            }
+            Persistency.Instance.Width(NameColumn, 123);
+            Persistency.Instance.Save();
+            Persistency.Instance.Width(NameColumn, 200);
+            Assert.True(Persistency.Instance.Setup(_project.Path_, false));
+            Assert.Equal(123, NameColumnWidth());
         }
 
         [Fact]
