@@ -7,10 +7,12 @@ namespace CALDAZA.SOLROTOR.Common.Sorting
     /// A BindingList that a grid can sort by a column: the items are ordered by the property with
     /// PropertyComparer and the list reports the change.
     /// </summary>
+    [System.Serializable]
     public class SortableBindingList<T> : BindingList<T>
     {
         private bool isSorted;
         private ListSortDirection sortDirection;
+        [System.NonSerialized]
         private PropertyDescriptor sortProperty;
 
         public SortableBindingList() { }

@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using ELSAVIO.Common;
 using ELSAVIO.Common.Database;
@@ -114,6 +115,19 @@ namespace ProjectBrowser.Tests
             Persistency.Instance.Width(NameColumn, 200);
             Assert.True(Persistency.Instance.Setup(_project.Path_, false));
             Assert.Equal(123, NameColumnWidth());
+        }
+
+        [Fact]
+        public void ColumnLayout_SavedToAFile_LoadsBack()
+        {
+            string file = Path.Combine(Path.GetDirectoryName(_project.Path_), "Layout.sof5");
+            Persistency.Instance.Width(NameColumn, 321);
+            Persistency.Instance.SavePersistColumns(file);
+            // The file is written in the background: wait until it is closed.
+            Assert.True(SpinWait.SpinUntil(() => { try { using (File.Open(file, FileMode.Open, FileAccess.Read, FileShare.None)) return true; } catch (IOException) { return false; } }, 5000));
+            Persistency.Instance.Width(NameColumn, 200);
+            Persistency.Instance.LoadPersistColumns(file, KindOfLoad.RetryWithDefaultFile);
+            Assert.Equal(321, NameColumnWidth());
         }
 
         [Fact]
