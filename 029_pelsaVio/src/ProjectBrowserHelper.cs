@@ -65,7 +65,7 @@ namespace pelsaVio
             {
                 var property = row.GetProperty(column.Substring(1));
                 string type = property == null
-                    ? (column == "_NameId" ? "INT64" : column == "_VersionNumber" ? "INTEGER" : "TEXT")
+                    ? (column == "_NameId" || column == "_SortOrder" ? "INT64" : column == "_VersionNumber" ? "INTEGER" : "TEXT")
                     : CNetSqLiteWrapper.ColumnType(property.PropertyType);
                 if (constraints.TryGetValue(column, out string constraint))
                     type = type.Replace(" NOT NULL DEFAULT 0", "") + " " + constraint;

@@ -390,7 +390,7 @@ namespace ELSAVIO.ProjectBrowser
             vNewRow[vGroupsTable.Columns[Common.Database._GroupsColumns._WorkspaceId.ToString()].Ordinal] = aWorkspaceId;
             vNewRow[vGroupsTable.Columns[Common.Database._GroupsColumns._ColumnName.ToString()].Ordinal] = groupByColumnName;
             vNewRow[vGroupsTable.Columns[Common.Database._GroupsColumns._TableName.ToString()].Ordinal] = Common.Database.Table.Measurements.ToString();
-            vNewRow[vGroupsTable.Columns[Common.Database._GroupsColumns._NameId.ToString()].Ordinal] = Common.Database.NameIds.Layouts;
+            vNewRow[vGroupsTable.Columns[Common.Database._GroupsColumns._NameId.ToString()].Ordinal] = Common.Database.NameIds.Measurements;
 
             // Copy the id of the master workspace providing all measurements
             ulong masterFlags = (ulong)PBCfg.GetTableVisibleInTabsPages(Common.Database.Table._Groups);
@@ -398,7 +398,6 @@ namespace ELSAVIO.ProjectBrowser
             masterFlags = PBCfg.CheckStateChecked(masterFlags);
             masterFlags = PBCfg.Grouping(masterFlags);
             vNewRow[vGroupsTable.Columns[Common.Database._GroupsColumns._Flags.ToString()].Ordinal] = masterFlags;
-            vNewRow[vGroupsTable.Columns[Common.Database._GroupsColumns._Id.ToString()].Ordinal] = tableSubWorkspacesWithinWorkspaceDataRow[Common.Database._SubWorkspaceColumns._Id.ToString()]; // the real group id
 
             // SortOrder is one past the largest present, 0 for an empty table; e.g. values 0, 4, 2
             // give 5. Every row needs a non-null SortOrder for the long cast.

@@ -1902,10 +1902,17 @@ namespace ELSAVIO.ProjectBrowser
                     name = relation.Value[0].Table.TableName + "_To_" + relation.Key[0].Table.TableName;
                     if (!ViewModel.Relations.Contains(name))
                     {
-                        var dataRelation = ViewModel.Relations.Add(name, relation.Key.ToArray(), relation.Value.ToArray(), true);
+                        // The relation to the groups gets no constraint: an ungrouped measurement's
+                        // _GroupName is null, which the project database's key accepts but a DataSet
+                        // key accepts only with its other columns null too.
+                        var constrained = !relation.Key[0].Table.IsAGroupDataTable();
+                        var dataRelation = ViewModel.Relations.Add(name, relation.Key.ToArray(), relation.Value.ToArray(), constrained);
 
-                        dataRelation.ChildKeyConstraint.DeleteRule = Rule.Cascade;
-                        dataRelation.ChildKeyConstraint.UpdateRule = Rule.Cascade;
+                        if (constrained)
+                        {
+                            dataRelation.ChildKeyConstraint.DeleteRule = Rule.Cascade;
+                            dataRelation.ChildKeyConstraint.UpdateRule = Rule.Cascade;
+                        }
                     }
                 }
                 catch (Exception e)
