@@ -34,10 +34,12 @@ namespace tallaTra.DataGridView
             this.ShowEditingIcon = false;
 
             this.BackgroundColor = Color.LightYellow;
-            // This replaces the whole default cell style; only the selection colour is set here.
+            // This replaces the whole default cell style; only the selection colour and the grid's
+            // font are set here (the font, which Mono takes from no other style, paints the cells).
             this.DefaultCellStyle = new DataGridViewCellStyle()
             {
-                SelectionBackColor = mpColors.mpCyan
+                SelectionBackColor = mpColors.mpCyan,
+                Font = this.Font
             };
 
             // With a DataError handler attached, the grid shows no error dialog. HandleDataError

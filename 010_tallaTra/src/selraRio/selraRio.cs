@@ -112,7 +112,7 @@ namespace tallaTra.selraRio
             ToolStripMenuItem miFill = new ToolStripMenuItem() { Text = "&FillOptions", Name = "FillOptions" };
             _floatingMenuAdvanced.Items.Add(miFill);
 
-            DefaultCellStyle = new DataGridViewCellStyle() { SelectionBackColor = mpColors.mpCyan };
+            DefaultCellStyle = new DataGridViewCellStyle() { SelectionBackColor = mpColors.mpCyan, Font = Font };
             CellMouseEnter += new DataGridViewCellEventHandler(SelraRio_CellMouseEnter);
             CellMouseLeave += new DataGridViewCellEventHandler(SelraRio_CellMouseLeave);
         }
