@@ -157,6 +157,40 @@ namespace ProjectBrowser.Tests
             Assert.Equal(new[] { "RootOfProjects", "Project.sop5", "Run 1" }, tree.Items.Cast<BrightIdeasSoftware.OLVListItem>().Select(x => Name((DataRow)x.RowObject)).Take(3));
         }
 
+        private static readonly KeyValuePair<Table, string> NameColumn = new KeyValuePair<Table, string>(Table.Measurements, MeasurementsColumns._Name.ToString());
+
+        private static int NameColumnWidth() => Persistency.Instance[Table.Measurements].Single(x => x.ColumnName == NameColumn.Value).ColumnWidth;
+
+        [Fact]
+        public void ColumnLayout_SavedToTheProject_LoadsBack()
+        {
+            // The project file holds the column layout tables, filled when it was opened.
+            using (var connection = new SQLiteConnection("Data Source=" + _project.Path_))
+            using (var command = new SQLiteCommand($"select count(*) from {Table._PersistTables}", connection))
+            {
+                connection.Open();
+                Assert.Equal(8L, command.ExecuteScalar());
+            }
+            Persistency.Instance.Width(NameColumn, 123);
+            Persistency.Instance.Save();
+            Persistency.Instance.Width(NameColumn, 200);
+            Assert.True(Persistency.Instance.Setup(_project.Path_, false));
+            Assert.Equal(123, NameColumnWidth());
+        }
+
+        [Fact]
+        public void ColumnLayout_SavedToAFile_LoadsBack()
+        {
+            string file = Path.Combine(Path.GetDirectoryName(_project.Path_), "Layout.sof5");
+            Persistency.Instance.Width(NameColumn, 321);
+            Persistency.Instance.SavePersistColumns(file);
+            // The file is written in the background: wait until it is closed.
+            Assert.True(SpinWait.SpinUntil(() => { try { using (File.Open(file, FileMode.Open, FileAccess.Read, FileShare.None)) return true; } catch (IOException) { return false; } }, 5000));
+            Persistency.Instance.Width(NameColumn, 200);
+            Persistency.Instance.LoadPersistColumns(file, KindOfLoad.RetryWithDefaultFile);
+            Assert.Equal(321, NameColumnWidth());
+        }
+
         [Fact]
         public void AnotherProject_OpenedAfterTheFirst_ReplacesIt_AndOneMoreIsAddedReadOnly()
         {
