@@ -278,7 +278,7 @@ namespace ELSAVIO.ProjectBrowser
                     {
                         if (
 
-                          (l_TabPagePanel == PBCfg.TabPagePanel.Workspaces |
+                          (l_TabPagePanel == PBCfg.TabPagePanel.Measurements |
                            l_TabPagePanel == PBCfg.TabPagePanel.Recorders |
                            l_TabPagePanel == PBCfg.TabPagePanel.Probes |
                            l_TabPagePanel == PBCfg.TabPagePanel.ProbesOptions)

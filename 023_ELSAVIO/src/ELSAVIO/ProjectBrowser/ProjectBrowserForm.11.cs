@@ -454,11 +454,11 @@ namespace ELSAVIO.ProjectBrowser
                 return;
             }
 
-            if (TagSelectedList != TabPagePanel.ListViewSetups)
+            if (TagSelectedList != TabPagePanel.Setups)
             {
                 return;
             }
-            e.SubItem.Text = ModesFormatting.CellValue(e.Column.AspectName, e.CellValue, TabPagePanel.ListViewSetups).ToString();
+            e.SubItem.Text = ModesFormatting.CellValue(e.Column.AspectName, e.CellValue, TabPagePanel.Setups).ToString();
         }
         private void ListViewFormatRow(object sender, FormatRowEventArgs e)
         {
@@ -529,7 +529,7 @@ namespace ELSAVIO.ProjectBrowser
         #region select
 
         /// <summary>
-        /// Used to select and display the Mastersheets/Workspaces contents (Traces/Recorders/Setups) as workspaces can be toggeled by user selection in tlvWorkspaces.Tag -- case TabPagePanel.TreeViewWorkspaces, tlvSetups can be done combined.
+        /// Used to select and display the Mastersheets/Workspaces contents (Traces/Recorders/Setups) as workspaces can be toggeled by user selection in tlvWorkspaces.Tag -- case TabPagePanel.ProjectWorkspaces, tlvSetups can be done combined.
         ///		The software monitors selection events for filter conditions.
         /// Constructing the DataView filter with 'IN ( )' clause concluded from debugging that only contiguous rows can be selected.
         /// The situation is expacted to be unstable at all, 
@@ -549,7 +549,7 @@ namespace ELSAVIO.ProjectBrowser
 
                 // A single selected index is left to TreeViewWorkspacesSelectedIndexChanged, so
                 // this handler only works on zero or several selected rows.
-                if (lTreeListView == null || (TabPagePanel)lTreeListView.Tag != TabPagePanel.TreeViewWorkspaces || lTreeListView.SelectedIndices.Count == 1)
+                if (lTreeListView == null || (TabPagePanel)lTreeListView.Tag != TabPagePanel.ProjectWorkspaces || lTreeListView.SelectedIndices.Count == 1)
                 {
                     return;
                 }

@@ -176,7 +176,7 @@ namespace ELSAVIO.ProjectBrowser
             bool selected = false;
             // When the tree becomes visible, the first setups or layout row is selected if one
             // exists. Otherwise the master project row is chosen.
-            if (TagSelectedTree == PBCfg.TabPagePanel.Setups)
+            if (TagSelectedTree == PBCfg.TabPagePanel.ProjectSetups)
             {
                 if (VMPDB.ViewModel.Tables[ELSAVIO.Common.Database.Table.Setups.ToString()].Rows.Count > 0)
                 {
@@ -184,7 +184,7 @@ namespace ELSAVIO.ProjectBrowser
                     selected = true;
                 }
             }
-            else if (TagSelectedTree == PBCfg.TabPagePanel.Layouts)
+            else if (TagSelectedTree == PBCfg.TabPagePanel.ProjectLayouts)
             {
                 if (VMPDB.ViewModel.Tables[ELSAVIO.Common.Database.Table.Layouts.ToString()].Rows.Count > 0)
                 {
@@ -196,12 +196,12 @@ namespace ELSAVIO.ProjectBrowser
             {
                 Instance.IfNoSelectionSelectMasterProjectRow(sender as TreeListView);
             }
-            if (TagSelectedTree == PBCfg.TabPagePanel.Workspaces)
+            if (TagSelectedTree == PBCfg.TabPagePanel.ProjectWorkspaces)
             {
                 // The list view is filtered to the first master workspace. If there is none, null
                 // is passed.
                 DataRow[] workspaces = VMPDB.ViewModel.Tables[ELSAVIO.Common.Database.Table.Workspaces.ToString()].Rows.OfType<DataRow>().Where(x => PBCfg.IsMaster(x)).ToArray();
-                ListViewDataViewRowFilter(Cfg.TabPagePanelTreeListView(PBCfg.TabPagePanel.Workspaces), workspaces.FirstOrDefault());
+                ListViewDataViewRowFilter(Cfg.TabPagePanelTreeListView(PBCfg.TabPagePanel.ProjectWorkspaces), workspaces.FirstOrDefault());
             }
         }
 

@@ -266,7 +266,7 @@ namespace ELSAVIO.ProjectBrowser
 		{
 			// The measurement refresh actions apply only to the Measurement tab. Requests for
 			// other tabs are ignored.
-			if (aTabsPage != TabPagePanel.Measurement)
+			if (aTabsPage != TabPagePanel.Measurements)
 				return;
 			// The three measurement actions differ only in the two flags they pass: false/true
 			// here, true/true for refresh and true/false for delete.
@@ -275,14 +275,14 @@ namespace ELSAVIO.ProjectBrowser
 
 		private static void ActionRefreshMeasurement(TabPagePanel aTabsPage, string aMeasurementId)
 		{
-			if (aTabsPage != TabPagePanel.Measurement)
+			if (aTabsPage != TabPagePanel.Measurements)
 				return;
 			Instance.RefreshTabsPageUpdateOneMeasurementOrDeleteOneMeasurementOrUpdateMeasurementsOfOneWorkspace(aMeasurementId, true, true);
 		}
 
 		private static void ActionDeleteMeasurement(TabPagePanel aTabsPage, string aMeasurementId)
 		{
-			if (aTabsPage != TabPagePanel.Measurement)
+			if (aTabsPage != TabPagePanel.Measurements)
 				return;
 			Instance.RefreshTabsPageUpdateOneMeasurementOrDeleteOneMeasurementOrUpdateMeasurementsOfOneWorkspace(aMeasurementId, true, false);
 		}

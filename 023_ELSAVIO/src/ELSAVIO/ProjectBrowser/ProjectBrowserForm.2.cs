@@ -124,7 +124,7 @@ namespace ELSAVIO.ProjectBrowser
                 {
                     MenuItemsVisible[PBCfg.TabPagePanel.Modes][Table.Modes][IdxToUseWithMenuItemsVisible]
                         = XCMIFlags[XTarget.ListViewModes] & XCMIFlags[XTarget.NotImplementedItemsInvisible];
-                    MenuItemsVisible[PBCfg.TabPagePanel.GpsTracks][Table.GPSTracks][IdxToUseWithMenuItemsVisible]
+                    MenuItemsVisible[PBCfg.TabPagePanel.ProjectGpsTracks][Table.GPSTracks][IdxToUseWithMenuItemsVisible]
                         = XCMIFlags[XTarget.ListViewGpsTracks] & XCMIFlags[XTarget.NotImplementedItemsInvisible];
                     // Narrows the current table's mask with &=, so the other flags computed above
                     // stay as they are. One of two removal-flag masks is kept, chosen by comparing
@@ -385,7 +385,7 @@ namespace ELSAVIO.ProjectBrowser
                         if (name != string.Empty)
                         {
                             VMPDB.UpdateOneTableWithDatabaseValues(Table.Setups.ToString(), VMPDB.DatabaseMaster);
-                            Instance.RefreshTabsPageAndActicateCellEditing(PBCfg.TabPagePanel.Setups, name);
+                            Instance.RefreshTabsPageAndActicateCellEditing(PBCfg.TabPagePanel.ProjectSetups, name);
                         }
                     }
                     else
@@ -398,7 +398,7 @@ namespace ELSAVIO.ProjectBrowser
                         if (name != string.Empty)
                         {
                             VMPDB.UpdateOneTableWithDatabaseValues(Table.Geometries.ToString(), VMPDB.DatabaseMaster);
-                            Instance.RefreshTabsPageAndActicateCellEditing(PBCfg.TabPagePanel.Geometries, name);
+                            Instance.RefreshTabsPageAndActicateCellEditing(PBCfg.TabPagePanel.ProjectGeometries, name);
                         }
                     }
                     else
@@ -411,7 +411,7 @@ namespace ELSAVIO.ProjectBrowser
                         if (name != string.Empty)
                         {
                             VMPDB.UpdateOneTableWithDatabaseValues(Table.Layouts.ToString(), VMPDB.DatabaseMaster);
-                            Instance.RefreshTabsPageAndActicateCellEditing(PBCfg.TabPagePanel.Layouts, name);
+                            Instance.RefreshTabsPageAndActicateCellEditing(PBCfg.TabPagePanel.ProjectLayouts, name);
                         }
                     }
                 }
@@ -441,7 +441,7 @@ namespace ELSAVIO.ProjectBrowser
                         // Unlike Duplicate, the table is refreshed from the master project id and
                         // without cell editing.
                         VMPDB.UpdateOneTableWithDatabaseValues(Table.Setups.ToString(), PBCfg.GetIdOfMasterProject(VMPDB.ViewModel));
-                        Instance.RefreshTabsPage(PBCfg.TabPagePanel.Setups);
+                        Instance.RefreshTabsPage(PBCfg.TabPagePanel.ProjectSetups);
                     }
                     else
                     if (DataRowCurr.Table.TableName == Table.Geometries.ToString())
@@ -453,7 +453,7 @@ namespace ELSAVIO.ProjectBrowser
                         sqLiteDatabase.CopyReadOnlyPasteMaster(NameIds.Geometries, aSchemaName, aComment, readOnlyIdentifier);
 
                         VMPDB.UpdateOneTableWithDatabaseValues(Table.Geometries.ToString(), PBCfg.GetIdOfMasterProject(VMPDB.ViewModel));
-                        Instance.RefreshTabsPage(PBCfg.TabPagePanel.Geometries);
+                        Instance.RefreshTabsPage(PBCfg.TabPagePanel.ProjectGeometries);
                     }
                     else
                     if (DataRowCurr.Table.TableName == Table.Layouts.ToString())
@@ -465,7 +465,7 @@ namespace ELSAVIO.ProjectBrowser
                         sqLiteDatabase.CopyReadOnlyPasteMaster(NameIds.Layouts, schema, aComment, readOnlyIdentifier);
 
                         VMPDB.UpdateOneTableWithDatabaseValues(Table.Layouts.ToString(), PBCfg.GetIdOfMasterProject(VMPDB.ViewModel));
-                        Instance.RefreshTabsPage(PBCfg.TabPagePanel.Layouts);
+                        Instance.RefreshTabsPage(PBCfg.TabPagePanel.ProjectLayouts);
                     }
                 }
             }

@@ -371,7 +371,7 @@ namespace ELSAVIO.ProjectBrowser
 
         void OnOperationAddRecordersRanToCompletion(Task<Tuple<Dictionary<string, OperationState>, DataSet>> task)
         {
-            var treeListView = Cfg.TabPagePanelTreeListView(TabPagePanel.Recordings);
+            var treeListView = Cfg.TabPagePanelTreeListView(TabPagePanel.ProjectWorkspaces);
 
             // The rows are merged only when at least one file succeeded. Files that were already
             // added or that failed are reported afterwards in every case.

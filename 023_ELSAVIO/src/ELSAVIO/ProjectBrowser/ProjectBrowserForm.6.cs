@@ -187,7 +187,7 @@ namespace ELSAVIO.ProjectBrowser
         // In analyzer viewer mode the form is embedded as a child control, so it must not be a
         // top-level window.
         formMeasurementsEditor.TopLevel = false;
-        cp = new CEventParameter { Type = netEventParameterType.EVENT_STRING, Value = TagSelectedList == TabPagePanel.PageMeasurements ? "SelectView" : "mpmeasurementseditor.application" };
+        cp = new CEventParameter { Type = netEventParameterType.EVENT_STRING, Value = TagSelectedList == TabPagePanel.Measurements ? "SelectView" : "mpmeasurementseditor.application" };
         cp1 = new CEventParameter { Type = netEventParameterType.EVENT_INTEGER, Value = formMeasurementsEditor.TabControlBig.Handle.ToInt32() };
       }
       else
@@ -200,7 +200,7 @@ namespace ELSAVIO.ProjectBrowser
       Component.Manager.SendEvent("mpnetanalyser.application", ManagerEvent.MM_EVENT_CREATE_COMPONENT, ref cp, ref cp1, ref emp, ref emp, ref emp, ref emp, ref emp, ref emp, ref emp, ref emp);
       // The editor is fed the list that matches the active page, measurements or recorder
       // channels, so its selection follows the browser.
-      formMeasurementsEditor.ItemSelectionChanged(TagSelectedList == TabPagePanel.PageMeasurements ? Instance.fdlvMeasurements : Instance.fdlvRecorderChannels, null);
+      formMeasurementsEditor.ItemSelectionChanged(TagSelectedList == TabPagePanel.Measurements ? Instance.fdlvMeasurements : Instance.fdlvRecorderChannels, null);
       // For a freshly built editor without licenses, the first create event hosts the application
       // component; a second event is then sent with "SelectView" to switch it into view mode.
       if (!Component.Manager.IsAnalyzerViewer && Component.Manager.Licenses == null && existed)
@@ -444,10 +444,10 @@ namespace ELSAVIO.ProjectBrowser
     {
       switch (TabsPage)
       {
-        case TabPagePanel.PageView2:
+        case TabPagePanel.ProjectLayouts:
           ActionSaveCurrentLayout();
           break;
-        case TabPagePanel.PageSetup:
+        case TabPagePanel.ProjectSetups:
           ActionSaveCurrentSetup();
           break;
       }
@@ -457,10 +457,10 @@ namespace ELSAVIO.ProjectBrowser
     {
       switch (TabsPage)
       {
-        case TabPagePanel.PageView2:
+        case TabPagePanel.ProjectLayouts:
           ActionExportCurrentLayout();
           break;
-        case TabPagePanel.PageSetup:
+        case TabPagePanel.ProjectSetups:
           ActionExportCurrentSetup();
           break;
       }
@@ -490,17 +490,17 @@ namespace ELSAVIO.ProjectBrowser
     private static void ActionTest01()
     {
       string cfg = "0xAFAFE8AD-0xAB17-0x4b3a-0x83DE-0x4C12C46C9BA1";
-      ActionRefreshMeasurement(TabPagePanel.PageMeasurements, cfg);
+      ActionRefreshMeasurement(TabPagePanel.Measurements, cfg);
     }
     private static void ActionTest02()
     {
       string cfg = "0xAFAFE8AD-0xAB17-0x4b3a-0x83DE-0x4C12C46C9BA1";
-      ActionDeleteMeasurement(TabPagePanel.PageMeasurements, cfg);
+      ActionDeleteMeasurement(TabPagePanel.Measurements, cfg);
     }
     private static void ActionTest03()
     {
       string cfg = "0x03CF9C7A-0x080C-0x4750-0x9876-0xF85FFF82A8C9";
-      ActionRefreshWorkspace(TabPagePanel.PageMeasurements, cfg);
+      ActionRefreshWorkspace(TabPagePanel.Measurements, cfg);
     }
     private void TreeViewItemDrag(object sender, ItemDragEventArgs e)
     {

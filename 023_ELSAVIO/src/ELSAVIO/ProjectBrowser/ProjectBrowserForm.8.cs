@@ -297,7 +297,7 @@ namespace ELSAVIO.ProjectBrowser {
                 // Lists bound to empty tables are skipped. Recordings take Item2 and all other
                 // lists take Item1.
                 if (aDataListView.DataSource != null && (aDataListView.DataSource as DataView).Table.Rows.Count != 0)
-                    (aDataListView.DataSource as DataView).RowFilter = ((TabPagePanel)((Control)aDataListView).Tag != TabPagePanel.Recordings ? rowFilter.Item1 : rowFilter.Item2);
+                    (aDataListView.DataSource as DataView).RowFilter = ((TabPagePanel)((Control)aDataListView).Tag != TabPagePanel.RecorderChannels ? rowFilter.Item1 : rowFilter.Item2);
             }
         }
 

@@ -238,7 +238,6 @@ namespace ELSAVIO.ProjectBrowser
                 { TabPagePanel.Geometries, new Dictionary<Table, BigInteger[]> { { Table.Geometries, Same(XTarget.ListViewGeometries) } } },
                 { TabPagePanel.Setups, new Dictionary<Table, BigInteger[]> { { Table.Setups, Same(XTarget.ListViewSetups) } } },
                 { TabPagePanel.Layouts, new Dictionary<Table, BigInteger[]> { { Table.Layouts, Same(XTarget.ListViewLayouts) } } },
-                { TabPagePanel.GpsTracks, new Dictionary<Table, BigInteger[]> { { Table.GPSTracks, Same(XTarget.ListViewGpsTracks) } } },
                 { TabPagePanel.ProjectGpsTracks, new Dictionary<Table, BigInteger[]> { { Table.GPSTracks, Same(XTarget.ListViewGpsTracks) } } },
             };
 
@@ -403,11 +402,11 @@ namespace ELSAVIO.ProjectBrowser
             RefreshActions_ = new Dictionary<KeyValuePair<ProjectBrowserSectionType, ProjectBrowserActionType>, Tuple<DelegateRefreshActivity, TabPagePanel>>
             {
                 { On(ProjectBrowserSectionType.eAll, ProjectBrowserActionType.Refresh), Tuple.Create<DelegateRefreshActivity, TabPagePanel>(ActionRefresh, TabPagePanel.ProjectWorkspaces) },
-                { On(ProjectBrowserSectionType.eProjects, ProjectBrowserActionType.Refresh), Tuple.Create<DelegateRefreshActivity, TabPagePanel>(ActionRefreshWorkspace, TabPagePanel.Measurement) },
+                { On(ProjectBrowserSectionType.eProjects, ProjectBrowserActionType.Refresh), Tuple.Create<DelegateRefreshActivity, TabPagePanel>(ActionRefreshWorkspace, TabPagePanel.Measurements) },
                 { On(ProjectBrowserSectionType.eProjects, ProjectBrowserActionType.Added), Tuple.Create<DelegateRefreshActivity, TabPagePanel>(ActionAddedWorkspaceWithMeasurementsOrAddedMeasurementsToWorkspace, TabPagePanel.ProjectWorkspaces) },
                 { On(ProjectBrowserSectionType.eMeasurements, ProjectBrowserActionType.Added), Tuple.Create<DelegateRefreshActivity, TabPagePanel>(ActionAddedMeasurements, TabPagePanel.ProjectWorkspaces) },
-                { On(ProjectBrowserSectionType.eMeasurement, ProjectBrowserActionType.Refresh), Tuple.Create<DelegateRefreshActivity, TabPagePanel>(ActionRefreshMeasurement, TabPagePanel.Measurement) },
-                { On(ProjectBrowserSectionType.eMeasurement, ProjectBrowserActionType.Delete), Tuple.Create<DelegateRefreshActivity, TabPagePanel>(ActionDeleteMeasurement, TabPagePanel.Measurement) },
+                { On(ProjectBrowserSectionType.eMeasurement, ProjectBrowserActionType.Refresh), Tuple.Create<DelegateRefreshActivity, TabPagePanel>(ActionRefreshMeasurement, TabPagePanel.Measurements) },
+                { On(ProjectBrowserSectionType.eMeasurement, ProjectBrowserActionType.Delete), Tuple.Create<DelegateRefreshActivity, TabPagePanel>(ActionDeleteMeasurement, TabPagePanel.Measurements) },
                 { On(ProjectBrowserSectionType.eGeometries, ProjectBrowserActionType.Added), Tuple.Create<DelegateRefreshActivity, TabPagePanel>(ProjectActionAddedGeometries, TabPagePanel.ProjectGeometries) },
                 { On(ProjectBrowserSectionType.eModes, ProjectBrowserActionType.Added), Tuple.Create<DelegateRefreshActivity, TabPagePanel>(ActionAddedModes, TabPagePanel.ProjectWorkspaces) },
                 { On(ProjectBrowserSectionType.eSetups, ProjectBrowserActionType.Refresh), Tuple.Create<DelegateRefreshActivity, TabPagePanel>(ActionAddedSetups, TabPagePanel.ProjectSetups) },
@@ -416,7 +415,7 @@ namespace ELSAVIO.ProjectBrowser
                 { On(ProjectBrowserSectionType.eRecorders, ProjectBrowserActionType.Insert), Tuple.Create<DelegateRefreshActivity, TabPagePanel>(ActionAddedRecorders, TabPagePanel.ProjectWorkspaces) },
                 { On(ProjectBrowserSectionType.eRecorders, ProjectBrowserActionType.AddedRecorders), Tuple.Create<DelegateRefreshActivity, TabPagePanel>(ActionAddedRecorders, TabPagePanel.ProjectWorkspaces) },
                 { On(ProjectBrowserSectionType.eRecorders, ProjectBrowserActionType.Refresh), Tuple.Create<DelegateRefreshActivity, TabPagePanel>(ActionRefresh, TabPagePanel.ProjectWorkspaces) },
-                { On(ProjectBrowserSectionType.eWorkspaces, ProjectBrowserActionType.Refresh), Tuple.Create<DelegateRefreshActivity, TabPagePanel>(ActionRefreshWorkspace, TabPagePanel.Measurement) },
+                { On(ProjectBrowserSectionType.eWorkspaces, ProjectBrowserActionType.Refresh), Tuple.Create<DelegateRefreshActivity, TabPagePanel>(ActionRefreshWorkspace, TabPagePanel.Measurements) },
             };
             AddDataRowsActions_ = new Dictionary<KeyValuePair<ProjectBrowserSectionType, ProjectBrowserActionType>, Action<DataSet>>
             {

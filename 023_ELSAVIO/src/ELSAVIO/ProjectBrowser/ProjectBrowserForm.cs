@@ -463,7 +463,7 @@ namespace ELSAVIO.ProjectBrowser
                     {
                         table = Table.Workspaces;
                     }
-                    else if (tabPagePanel == TabPagePanel.ProjectRecycleBin)
+                    else if (tabPagePanel == TabPagePanel.RecycleBin)
                     {
                         table = Table.XWorkspacesDeleted;
                     }

@@ -164,7 +164,7 @@ namespace ELSAVIO.ProjectBrowser
         {
             foreach (KeyValuePair<TabPagePanel, TreeListView> kvp in Cfg.TabPagePanelTreeListView())
             {
-                if (kvp.Key == TabPagePanel.TreeListViewWorkspaces)
+                if (kvp.Key == TabPagePanel.ProjectWorkspaces)
                 {
                     AutoGroupOnProjectOpen(VMPDB.ViewModel.Tables[Table.Workspaces.ToString()], kvp.Key, kvp.Value);
                 }
@@ -295,10 +295,10 @@ namespace ELSAVIO.ProjectBrowser
 
                 // Switching the tab changes TagSelectedTree, which the list-view display call
                 // below relies on.
-                if (TagSelectedTree != TabPagePanel.TreeListViewWorkspaces)
+                if (TagSelectedTree != TabPagePanel.ProjectWorkspaces)
                     tabControlTreeViews.SelectedTab = tabPageTreeListViewWorkspaces;
 
-                TabPagePanel aTabsPage = TabPagePanel.TreeListViewWorkspaces;
+                TabPagePanel aTabsPage = TabPagePanel.ProjectWorkspaces;
                 TreeListView tlv = Cfg.TabPagePanelTreeListView(aTabsPage);
 
                 var selectedObjects = tlv.SelectedObjects;
@@ -408,7 +408,7 @@ namespace ELSAVIO.ProjectBrowser
             try
             {
                 // #4 persistence dates 24_02_2010 VMPDB.ViewModel
-                TabPagePanel aTabsPage = TabPagePanel.TreeListViewGeometries;
+                TabPagePanel aTabsPage = TabPagePanel.ProjectGeometries;
 
                 VMPDB.UpdateOneTableWithDatabaseValues(
                     Table.Geometries.ToString(),
@@ -434,9 +434,9 @@ namespace ELSAVIO.ProjectBrowser
                         Table.Setups.ToString(),
                         PBCfg.GetIdOfMasterProject(VMPDB.ViewModel));
 
-                RefreshTabsPage(TabPagePanel.TreeListViewSetups);
+                RefreshTabsPage(TabPagePanel.ProjectSetups);
 
-                var aListViewSelectionChanged = VMPDB.ListViewGetSelectionChangedDataRows(TabPagePanel.FastDataListViewSetups, fdlvSetups.SelectedObjects);
+                var aListViewSelectionChanged = VMPDB.ListViewGetSelectionChangedDataRows(TabPagePanel.Setups, fdlvSetups.SelectedObjects);
 
                 ToReferenceDatabaseSelectionChangedDataRows(aListViewSelectionChanged.Item1, "RefreshTabsPagesAddingNewSetups", 155);
             }
@@ -454,10 +454,10 @@ namespace ELSAVIO.ProjectBrowser
                         Table.Layouts.ToString(),
                         PBCfg.GetIdOfMasterProject(VMPDB.ViewModel));
 
-                RefreshTabsPage(TabPagePanel.TreeListViewLayouts);
+                RefreshTabsPage(TabPagePanel.ProjectLayouts);
 
                 // The layout selection is read from the setups list view.
-                var aListViewSelectionChanged = VMPDB.ListViewGetSelectionChangedDataRows(TabPagePanel.TreeListViewLayouts, fdlvSetups.SelectedObjects);
+                var aListViewSelectionChanged = VMPDB.ListViewGetSelectionChangedDataRows(TabPagePanel.ProjectLayouts, fdlvSetups.SelectedObjects);
 
                 ToReferenceDatabaseSelectionChangedDataRows(aListViewSelectionChanged.Item1, "RefreshTabsPagesAddingNewLayouts", 173);   // 10_03_2010
             }
@@ -470,7 +470,7 @@ namespace ELSAVIO.ProjectBrowser
         // 08_03_2012 [>
         private void RefreshTabsPagesAddingNewLayoutsAndActivateCellEditing(String aLayoutId)
         {
-            if (TagSelectedTree != TabPagePanel.TreeListViewLayouts)
+            if (TagSelectedTree != TabPagePanel.ProjectLayouts)
                 tabControlTreeViews.SelectedTab = tabPageTreeListViewLayouts;
 
             RefreshTabsPagesAddingNewLayouts();

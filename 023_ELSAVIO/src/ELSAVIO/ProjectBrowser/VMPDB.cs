@@ -251,7 +251,7 @@ namespace ELSAVIO.ProjectBrowser
         /// </summary>
         public void UpdateViewModelAddWorkspaceWithChildRowsOrAddChildRowsToWorkspace(string workspaceId)
         {
-            var listView = Cfg.TabPagePanelFastDataListView(TabPagePanel.LocationProjects);
+            var listView = Cfg.TabPagePanelFastDataListView(TabPagePanel.Measurements);
             try
             {
                 listView.Frozen = true;
@@ -1337,7 +1337,7 @@ namespace ELSAVIO.ProjectBrowser
                     if (DatabasesInUse_.ContainsKey(readOnlyName))
                     {
                         ProjectUnregister(readOnlyName);
-                        var rows = GetReadOnlyProjectDataRows(TabPagePanel.Workspaces);
+                        var rows = GetReadOnlyProjectDataRows(TabPagePanel.ProjectWorkspaces);
                         ProjectBrowserForm.Instance.ProjectClose(rows.Where(x => x[ProjectsColumns._FullPathName.ToString()].ToString() == readOnlyName).FirstOrDefault());
 
                     }
