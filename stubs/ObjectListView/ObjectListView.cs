@@ -649,10 +649,23 @@ namespace BrightIdeasSoftware
 			Dropped?.Invoke(this, args);
 		}
 
+		// As in the library, SelectionChanged comes once the selection has settled (at the next idle),
+		// not for each row a click selects or deselects on the way.
+		bool selectionChangedPending;
+
 		protected override void OnSelectedIndexChanged(EventArgs e)
 		{
 			base.OnSelectedIndexChanged(e);
-			SelectionChanged?.Invoke(this, e);
+			if (selectionChangedPending) return;
+			selectionChangedPending = true;
+			Application.Idle += RaiseSelectionChanged;
+		}
+
+		void RaiseSelectionChanged(object sender, EventArgs e)
+		{
+			Application.Idle -= RaiseSelectionChanged;
+			selectionChangedPending = false;
+			if (!IsDisposed) SelectionChanged?.Invoke(this, EventArgs.Empty);
 		}
 		#endregion
 

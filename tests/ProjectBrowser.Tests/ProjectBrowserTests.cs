@@ -263,8 +263,10 @@ namespace ProjectBrowser.Tests
         [Fact]
         public void Viewer_MeasurementsOfTheSelectedWorkspace_DoubleClicked_GoToThe2DGraph()
         {
-            // The user selects the workspace in the tree: its measurements list shows.
-            DataRow run = Rows(Table.Workspaces).Single(x => Name(x) == "Run 1");
+            // The user selects the workspace in the tree: its measurements list shows. It is the one
+            // that holds Channel 1 now (the drag test moves it).
+            object holder = Rows(Table.Measurements).Single(x => Name(x) == "Channel 1")[MeasurementsColumns._WorkspaceId.ToString()];
+            DataRow run = Rows(Table.Workspaces).Single(x => Equals(PBCfg.ColumnValuePrimaryKey(x), holder));
             Cfg.TabPagePanelTreeListView(TabPagePanel.ProjectWorkspaces).Reveal(run, true);
             var list = Cfg.TabPagePanelFastDataListView(TabPagePanel.Measurements);
             Assert.NotNull(Cfg.TabPage(TabPagePanel.Measurements).Parent);
