@@ -261,6 +261,18 @@ namespace ProjectBrowser.Tests
         }
 
         [Fact]
+        public void AWorkspaceWithAMeasurement_WrittenByAHostTool_IsLoadedWhenTheHostTellsTheBrowser()
+        {
+            var workspace = new lorbeVio.CNetWorkspace(new lorbeVio.CNetProject { Id = PBCfg.ColumnValuePrimaryKey(Rows(Table.Projects).Single()) }) { Name = "Run 3" };
+            Assert.True(workspace.CommitToDatabase(eCommitType.Insert, VMPDB.DatabaseMaster));
+            Assert.True(new lorbeVio.CNetMeasurement { Name = "Channel 3", Parent = workspace }.CommitToDatabase(eCommitType.Insert, VMPDB.DatabaseMaster));
+
+            ProjectBrowserForm.Component.RefreshBrowser(ProjectBrowserSectionType.eProjects, ProjectBrowserActionType.Added, workspace.Id);
+            Assert.Contains(Rows(Table.Workspaces), x => Name(x) == "Run 3");
+            Assert.Contains(Rows(Table.Measurements), x => Name(x) == "Channel 3");
+        }
+
+        [Fact]
         public void Viewer_MeasurementsOfTheSelectedWorkspace_DoubleClicked_GoToThe2DGraph()
         {
             // The user selects the workspace in the tree: its measurements list shows. It is the one
