@@ -445,6 +445,9 @@ namespace BrightIdeasSoftware
 		private int mouseDownClicks;
 		protected override void OnMouseDown(MouseEventArgs e) { mouseDownClicks = e.Clicks; base.OnMouseDown(e); }
 
+		// Nor is the row's ItemCheck raised then (its handlers freeze the views until ItemChecked).
+		protected override void OnItemCheck(ItemCheckEventArgs ice) { if (mouseDownClicks > 1) ice.NewValue = ice.CurrentValue; else base.OnItemCheck(ice); }
+
 		protected override void OnItemChecked(ItemCheckedEventArgs e)
 		{
 			if (mouseDownClicks > 1) { if (e.Item is OLVListItem row) row.Checked = GetCheckState(row.RowObject) == CheckState.Checked; return; }
