@@ -445,6 +445,9 @@ namespace BrightIdeasSoftware
 		private int mouseDownClicks;
 		protected override void OnMouseDown(MouseEventArgs e) { mouseDownClicks = e.Clicks; base.OnMouseDown(e); }
 
+		// Nor is the row's ItemCheck raised then (its handlers freeze the views until ItemChecked).
+		protected override void OnItemCheck(ItemCheckEventArgs ice) { if (mouseDownClicks > 1) ice.NewValue = ice.CurrentValue; else base.OnItemCheck(ice); }
+
 		protected override void OnItemChecked(ItemCheckedEventArgs e)
 		{
 			if (mouseDownClicks > 1) { if (e.Item is OLVListItem row) row.Checked = GetCheckState(row.RowObject) == CheckState.Checked; return; }
@@ -649,10 +652,23 @@ namespace BrightIdeasSoftware
 			Dropped?.Invoke(this, args);
 		}
 
+		// As in the library, SelectionChanged comes once the selection has settled (at the next idle),
+		// not for each row a click selects or deselects on the way.
+		bool selectionChangedPending;
+
 		protected override void OnSelectedIndexChanged(EventArgs e)
 		{
 			base.OnSelectedIndexChanged(e);
-			SelectionChanged?.Invoke(this, e);
+			if (selectionChangedPending) return;
+			selectionChangedPending = true;
+			Application.Idle += RaiseSelectionChanged;
+		}
+
+		void RaiseSelectionChanged(object sender, EventArgs e)
+		{
+			Application.Idle -= RaiseSelectionChanged;
+			selectionChangedPending = false;
+			if (!IsDisposed) SelectionChanged?.Invoke(this, EventArgs.Empty);
 		}
 		#endregion
 
