@@ -42,7 +42,7 @@ namespace ProjectBrowser.Tests
             Path_ = ProjectFile.CreateWithMeasurement(Path.Combine(_dir.Path, "Project.sop5"));
             using (var connection = new SQLiteConnection("Data Source=" + Path_))
             using (var command = new SQLiteCommand("insert into Setups (_Id, _ProjectId, _Name, _Creator, _Flags) select 'setup-1', _Id, 'Setup 1', 'Acquisition', @setupFlags from Projects;" +
-                "insert into Workspaces (_Id, _ProjectId, _Name, _Default, _Flags) select 'run-2', _Id, 'Run 2', 0, @workspaceFlags from Projects;" +
+                "insert into Workspaces (_Id, _ProjectId, _Name, _Default, _Flags, _GroupBy) select 'run-2', _Id, 'Run 2', 0, @workspaceFlags, 0 from Projects;" +
                 "insert into Modes (_Id, _WorkspaceId, _Name, _Description, _Flags) values ('mode-1', 'run-2', 'Mode 1', 'First bending', @modeFlags);" +
                 "insert into Shapes (_Id, _ModeId, _Component, _Node, _Direction, _Real, _Imag) values ('shape-1', 'mode-1', 'Frame', '7', 3, 0.5, -0.25)", connection))
             {

@@ -45,8 +45,7 @@ namespace ELSAVIO.ProjectBrowser
         {
             foreach (DataRow workspace in aWorkspaceDataTable.Rows)
             {
-                // A workspace written by lorbeVio leaves _GroupBy NULL, which reads as 0 (not grouped).
-                var value = PBCfg.ColumnValueAsObject(workspace, Common.Database.WorkspacesColumns._GroupBy.ToString()) as long? ?? 0;
+                var value = (long)PBCfg.ColumnValueAsObject(workspace, Common.Database.WorkspacesColumns._GroupBy.ToString());
                 // Stored GroupBy values are mapped first, so older project files get a current
                 // value; 0 then falls back to the configured default.
                 long groupBy = Instance.MapOldGroupByValues(value);
