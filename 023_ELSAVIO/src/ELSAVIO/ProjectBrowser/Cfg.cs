@@ -241,6 +241,8 @@ namespace ELSAVIO.ProjectBrowser
           }
           else if (!show && tabControlListViews.TabPages.Contains(tabPage))
           {
+            // Mono's TabControl throws when the page holding the active control is removed: it leaves first.
+            if (tabPage.Contains(tabControlListViews.GetContainerControl()?.ActiveControl)) tabControlListViews.Parent.Select();
             tabControlListViews.TabPages.Remove(TabPage_[tabPagePanelKeyValue.Key]);
           }
         }
@@ -250,6 +252,7 @@ namespace ELSAVIO.ProjectBrowser
         {
           if (tabControlListViews.TabPages[i] != newSortOrder[i])
           {
+            if (tabControlListViews.Contains(tabControlListViews.GetContainerControl()?.ActiveControl)) tabControlListViews.Parent.Select();
             tabControlListViews.TabPages.Clear();
             tabControlListViews.TabPages.AddRange(newSortOrder.ToArray());
             break;
