@@ -5,8 +5,9 @@ namespace ELSAVIO.Common
         /// <summary>
         /// The panels (tab pages, tree and list views) of the project browser. A tree page has the
         /// value of its Flags.TabsPage* bit, so IsVisibleInTabsPage masks row flags with it; the
-        /// other panels are numbered in bits 16 to 47, where no Flags bit lies. Every value is
-        /// distinct (TabPagePanelCurrentTableDataRow keys a dictionary by them).
+        /// other panels are numbered in bits 16 to 47, where no Flags bit lies. ReloadGeneric holds
+        /// every page's bit, so it takes the tables of all tree pages. Every value is distinct
+        /// (TabPagePanelCurrentTableDataRow keys a dictionary by them).
         /// </summary>
         public enum TabPagePanel : ulong
         {
@@ -19,7 +20,7 @@ namespace ELSAVIO.Common
             TabPageProjects = 9UL << 16,
             TabPageLayouts = 10UL << 16,
             ProjectBrowserPanelTreeListView = 13UL << 16,
-            ReloadGeneric = 14UL << 16,
+            ReloadGeneric = Flags.TabPages,
             Measurements = 15UL << 16,
             Modes = 16UL << 16,
             Recorders = 17UL << 16,

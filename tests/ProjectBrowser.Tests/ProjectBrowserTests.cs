@@ -101,9 +101,9 @@ namespace ProjectBrowser.Tests
             }
         }
 
-        private static object Scalar(string sql, string id)
+        private static object Scalar(string sql, string id, string file = null)
         {
-            using (var connection = new SQLiteConnection("Data Source=" + VMPDB.DatabaseMaster))
+            using (var connection = new SQLiteConnection("Data Source=" + (file ?? VMPDB.DatabaseMaster)))
             using (var command = new SQLiteCommand(sql, connection))
             {
                 connection.Open();
@@ -261,6 +261,8 @@ namespace ProjectBrowser.Tests
             var moved = (string)Scalar(storedWorkspace, channelId);
             Assert.NotEqual(targetId, moved);
             Assert.Equal(targetName, Scalar("select _Name from Workspaces where _Id = @id", moved));
+            // The reference database takes the new workspace before its measurements.
+            Assert.Equal(moved, Scalar(storedWorkspace, channelId, RegistryItem.ReferenceDatabaseFile));
         }
 
         [Fact]
