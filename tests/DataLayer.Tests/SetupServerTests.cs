@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using ELSAVIO.Common;
 using lorbeVio;
-using Microsoft.Win32;
 using pelsaVio;
 using Xunit;
 using zalteNia;
@@ -17,11 +16,7 @@ namespace DataLayer.Tests
 
         public SetupServerTests()
         {
-            // The server's registration as an installer leaves it: its ProgId's class id and class key.
-            string clsid = typeof(UnManagedSetupSqLite.Layer).GUID.ToString("B");
-            using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(@"UnManagedSetupSqLite.Layer\CLSID"))
-                key.SetValue("", clsid);
-            Registry.ClassesRoot.CreateSubKey(@"CLSID\" + clsid).Close();
+            Install.Register(typeof(UnManagedSetupSqLite.Layer));
         }
 
         public void Dispose() => _dir.Dispose();

@@ -16,7 +16,6 @@ using ELSAVIO.Common.Database;
 using ELSAVIO.Common.Enums;
 using ELSAVIO.ProjectBrowser;
 using ELSAVIO.ProjectBrowser.Enums;
-using Microsoft.Win32;
 using Moq;
 using Xunit;
 using INetManager = zalteNia.INetManager;
@@ -303,11 +302,7 @@ namespace ProjectBrowser.Tests
         [Fact]
         public void RecorderLink_AddedToAWorkspace_ShowsTheRecorderAndItsChannels()
         {
-            // The recorder layer's registration as its installer leaves it.
-            string clsid = typeof(UnManagedMeasurementSqlite.Layer).GUID.ToString("B");
-            using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(@"UnManagedMeasurementSqlite.Layer\CLSID"))
-                key.SetValue("", clsid);
-            Registry.ClassesRoot.CreateSubKey(@"CLSID\" + clsid).Close();
+            Install.Register(typeof(UnManagedMeasurementSqlite.Layer));
 
             // As the "add recorder link" menu item on a workspace, once its file dialog is confirmed.
             DataRow run = Rows(Table.Workspaces).Single(x => Name(x) == "Run 1");

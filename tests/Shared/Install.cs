@@ -2,6 +2,7 @@ using System;
 using System.Data.SQLite;
 using System.IO;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using ELSAVIO.Common;
 using Microsoft.Win32;
 
@@ -48,4 +49,13 @@ internal static class Install
 
     /// <summary>A registry key name as RegistryItem's constants give it.</summary>
     public static string Key(string constant) => (string)typeof(RegistryItem).GetField(constant, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+
+    /// <summary>A stand-in server's registration as its installer leaves it: its ProgId's class id and class key.</summary>
+    public static void Register(Type server)
+    {
+        string clsid = server.GUID.ToString("B");
+        using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(server.GetCustomAttribute<ProgIdAttribute>().Value + @"\CLSID"))
+            key.SetValue("", clsid);
+        Registry.ClassesRoot.CreateSubKey(@"CLSID\" + clsid).Close();
+    }
 }

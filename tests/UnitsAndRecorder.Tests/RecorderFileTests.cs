@@ -7,7 +7,6 @@ using CALDAZA.SOLROTOR.Data.Recording;
 using CALDAZA.SOLROTOR.Data.Recording.Enums;
 using ELSAVIO.Common.Database;
 using ELSAVIO.Common.Enums;
-using Microsoft.Win32;
 using Xunit;
 
 namespace UnitsAndRecorder.Tests
@@ -80,11 +79,7 @@ namespace UnitsAndRecorder.Tests
                 Tuple.Create(SectionName.RECORDER_HEADER_SECTION, "Recorder", new RecorderFile.Record("SectionRecorderInputStruct")
                     .Set("enabled", 1).Set("dataSize", 2).Set("scalingFactor", 1f).Bytes.Concat(new RecorderFile.Record("TOC").Bytes).ToArray()),
                 Tuple.Create(SectionName.RECORDER_INPUT_SECTION, "Data", data));
-            // The recording server's registration as its installer leaves it.
-            string clsid = typeof(obvoTec.Automation).GUID.ToString("B");
-            using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(@"obvoTec.Automation\CLSID"))
-                key.SetValue("", clsid);
-            Registry.ClassesRoot.CreateSubKey(@"CLSID\" + clsid).Close();
+            Install.Register(typeof(obvoTec.Automation));
 
             using (var reader = new zenteLor())
             {
