@@ -52,7 +52,9 @@ namespace UnManagedMeasurementSqlite
             connection.Open();
         }
 
-        public void BeginTransaction() => transaction = connection.BeginTransaction();
+        // Deferred: the write lock comes with the first import, since the browser deletes the rows of
+        // a recorder it replaces over its own connection after the transaction has begun.
+        public void BeginTransaction() => transaction = connection.BeginTransaction(true);
 
         /// <summary>Adds the recorder file and its input channels to the workspace.</summary>
         public bool ImportRecorder(string workspaceId, string recorderFile)

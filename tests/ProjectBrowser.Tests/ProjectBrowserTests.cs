@@ -71,7 +71,12 @@ namespace ProjectBrowser.Tests
         }
     }
 
-    public class ProjectBrowserTests : IClassFixture<ProjectFixture>
+    /// <summary>The browser is one per process: every test class that drives it shares the fixture.</summary>
+    [CollectionDefinition(nameof(ProjectFixture))]
+    public class ProjectCollection : ICollectionFixture<ProjectFixture> { }
+
+    [Collection(nameof(ProjectFixture))]
+    public class ProjectBrowserTests
     {
         private readonly ProjectFixture _project;
 
