@@ -82,5 +82,19 @@ namespace ProjectBrowser.Tests
             Assert.Equal(1L, Count("select count(*) from Recorders"));
             Assert.Equal(2L, Count("select count(*) from RecorderChannels"));
         }
+
+        [Fact]
+        public void ActivatingASetup_TheBrowserShowsItAsTheDefault()
+        {
+            Open("insert into Setups (_Id, _ProjectId, _Name, _Creator, _Flags, _IsDefault) select 'setup-a', _Id, 'Setup A', 'Acquisition', @flags, 1 from Projects;" +
+                 "insert into Setups (_Id, _ProjectId, _Name, _Creator, _Flags, _IsDefault) select 'setup-b', _Id, 'Setup B', 'Acquisition', @flags, 0 from Projects");
+            Func<string, bool> isDefault = id => (bool)Rows(Table.Setups).Single(x => PBCfg.ColumnValuePrimaryKey(x) == id)[SetupsColumns._IsDefault.ToString()];
+
+            // As the Activate item of the setup's menu.
+            ProjectBrowserForm.ActionActivateSetups(Rows(Table.Setups).Single(x => PBCfg.ColumnValuePrimaryKey(x) == "setup-b"));
+
+            Assert.True(isDefault("setup-b"));
+            Assert.False(isDefault("setup-a"));
+        }
     }
 }

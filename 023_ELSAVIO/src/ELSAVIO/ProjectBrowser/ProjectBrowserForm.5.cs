@@ -639,6 +639,7 @@ namespace ELSAVIO.ProjectBrowser
             if (!PDB.Instance.DoTask(TasksToPerform.SetDefaultSetup, DataRowCurr))
                 return;
 
+            Instance.RefreshTabsPagesAddingNewSetups();
             SetDefaultSetup(DataRowCurr);
         }
 
