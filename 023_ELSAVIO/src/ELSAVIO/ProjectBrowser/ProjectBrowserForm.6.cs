@@ -187,7 +187,7 @@ namespace ELSAVIO.ProjectBrowser
         // In analyzer viewer mode the form is embedded as a child control, so it must not be a
         // top-level window.
         formMeasurementsEditor.TopLevel = false;
-        cp = new CEventParameter { Type = netEventParameterType.EVENT_STRING, Value = TagSelectedList == TabPagePanel.Measurements ? "SelectView" : "mpmeasurementseditor.application" };
+        cp = new CEventParameter { Type = netEventParameterType.EVENT_STRING, Value = TagSelectedList == TabPagePanel.Measurements && !existed ? "SelectView" : "mpmeasurementseditor.application" };
         cp1 = new CEventParameter { Type = netEventParameterType.EVENT_INTEGER, Value = formMeasurementsEditor.TabControlBig.Handle.ToInt32() };
       }
       else
@@ -203,7 +203,7 @@ namespace ELSAVIO.ProjectBrowser
       formMeasurementsEditor.ItemSelectionChanged(TagSelectedList == TabPagePanel.Measurements ? Instance.fdlvMeasurements : Instance.fdlvRecorderChannels, null);
       // For a freshly built editor without licenses, the first create event hosts the application
       // component; a second event is then sent with "SelectView" to switch it into view mode.
-      if (!Component.Manager.IsAnalyzerViewer && Component.Manager.Licenses == null && existed)
+      if (Component.Manager.Licenses == null && existed)
       {
         formMeasurementsEditor.Refresh();
         // Pending window messages are processed so the refreshed form and its handles are in place

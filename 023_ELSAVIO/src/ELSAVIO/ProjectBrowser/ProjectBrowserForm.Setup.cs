@@ -152,7 +152,7 @@ namespace ELSAVIO.ProjectBrowser
                 { XTarget.RecycleBinGPSTracks, recycled },
                 { XTarget.RecycleBinNone, tree },
                 { XTarget.ListViewMeasurements, showMeasurement | Keys(keyCut, keyCopy, keyRename, keyDelete, keyRestore, keyDumpToFile) },
-                { XTarget.ListViewMeasurementsViewer, Keys(keyShow, keyShowChart, keyShowWaterfall, keyShowAnimation, keyShowColorMapping, keyCopy, keyDumpToFile) },
+                { XTarget.ListViewMeasurementsViewer, Keys(keyShow, keyShowMeasurementsEditor) },
                 { XTarget.ListViewMeasurementsTimeRecording, showMeasurement | Keys(keyCut, keyCopy, keyRename, keyDelete, keyRestore, keyDumpToFile, keyMakeRecording) },
                 { XTarget.ListViewModes, showMode | Keys(keyCopy, keyRename, keyDelete, keyRestore) },
                 { XTarget.ListViewGeometries, Keys(keyShow, keyShowAnimation, keyEdit, keyCopy, keyRename, keyDelete, keyRestore) },

@@ -2112,11 +2112,12 @@ namespace ELSAVIO.ProjectBrowser
                         {eControlType.eMultiCharts, "mp_soa_ui_multicharts.application"},
                         {eControlType.eChart, "mp_soa_ui_chart.application"},
                         {eControlType.eWaterfall, "mp_soa_ui_waterfall.application"},
-                        {eControlType.eWaterfall, "mp_soa_ui_waterfall.application"},
                         {eControlType.eAnimation, "mp_soa_ui_animation.application"},
                         {eControlType.eGPSViewer, "mp_soa_ui_gpsviewer.application"},
                     };
 
+                // Types with no viewer here (the grid plot the double-click asks for first) are passed over.
+                desiredTypes = desiredTypes.Where(pl.ContainsKey).ToList();
                 var arrList = new List<string>();
                 foreach (var desiredType in desiredTypes)
                     arrList.Add(pl[desiredType]);
