@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -9,6 +10,7 @@ using ELSAVIO.Common;
 using ELSAVIO.Common.Database;
 using ELSAVIO.Common.Enums;
 using ELSAVIO.ProjectBrowser;
+using ELSAVIO.ProjectBrowser.Enums;
 using Moq;
 using Xunit;
 using DataRowView = System.Data.DataRowView;
@@ -18,7 +20,7 @@ using TabPagePanel = ELSAVIO.Common.PBCfg.TabPagePanel;
 
 namespace ProjectBrowser.Tests
 {
-    /// <summary>The measurements list's menu and double-click, on the browser of ProjectBrowserTests.</summary>
+    /// <summary>The measurements list's menu and double-click, and Refresh, on the browser of ProjectBrowserTests.</summary>
     public partial class ProjectBrowserTests
     {
         /// <summary>A workspace holding the named measurements, written into the project as a host tool does, then shown.</summary>
@@ -115,6 +117,24 @@ namespace ProjectBrowser.Tests
             }
             mainframe.Verify(x => x.AddPage(It.IsAny<INetManager>(), 1, 1, "mp_soa_ui_chart.application", eControlType.eChart));
             ShowWorkspaceOf("Channel 1");
+        }
+
+        [Fact]
+        public void Refresh_AfterLoadFormat_ShowsTheLoadedColumns()
+        {
+            string file = Path.Combine(Path.GetDirectoryName(_project.Path_), "Refresh.sof5");
+            Persistency.Instance.Width(NameColumn, 277);
+            Persistency.Instance.SavePersistColumns(file);
+            Assert.True(SpinWait.SpinUntil(() => { try { using (File.Open(file, FileMode.Open, FileAccess.Read, FileShare.None)) return true; } catch (IOException) { return false; } }, 5000));
+            Persistency.Instance.Width(NameColumn, 200);
+            var list = Cfg.TabPagePanelFastDataListView(TabPagePanel.Measurements);
+            Assert.NotEqual(277, list.GetColumn(NameColumn.Value).Width);
+
+            // Load format takes the file, then refreshes as Refresh (Ctrl+R) does.
+            Persistency.Instance.LoadPersistColumns(file, KindOfLoad.UserInitiated);
+            ProjectBrowserForm.Instance.ProjectBrowserSaveAndReset(false);
+
+            Assert.Equal(277, Cfg.TabPagePanelFastDataListView(TabPagePanel.Measurements).GetColumn(NameColumn.Value).Width);
         }
     }
 }

@@ -395,6 +395,7 @@ namespace ELSAVIO.ProjectBrowser
                 { On(ProjectBrowserSectionType.eProject, ProjectBrowserActionType.Import), ActionProjectImport },
                 { On(ProjectBrowserSectionType.eProject, ProjectBrowserActionType.Export), ActionProjectExport },
                 { On(ProjectBrowserSectionType.eProject, ProjectBrowserActionType.SaveAndRefresh), ActionProjectSaveAndRefresh },
+                { On(ProjectBrowserSectionType.eWorkingProjectDataSet, ProjectBrowserActionType.Reset), ActionProjectSaveAndRefresh },
                 { On(ProjectBrowserSectionType.eProject, ProjectBrowserActionType.Persistency), ActionProjectPersistency },
                 { On(ProjectBrowserSectionType.eProjects, ProjectBrowserActionType.Add), ActionWorkspaceNew },
                 { On(ProjectBrowserSectionType.eTabControlProject, ProjectBrowserActionType.Close), ActionCloseTabControlProject },
