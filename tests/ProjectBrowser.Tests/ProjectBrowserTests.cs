@@ -76,7 +76,7 @@ namespace ProjectBrowser.Tests
     public class ProjectCollection : ICollectionFixture<ProjectFixture> { }
 
     [Collection(nameof(ProjectFixture))]
-    public class ProjectBrowserTests
+    public partial class ProjectBrowserTests
     {
         private readonly ProjectFixture _project;
 
