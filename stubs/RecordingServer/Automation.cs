@@ -5,7 +5,8 @@
 // input section that the reader's walk of the table of contents registers, in the data size and
 // scaling factor of the recorder header (integer samples are scaled, float samples are kept), scan
 // after scan, each scan holding one block per input channel in channel order. Channel numbers are
-// the channels' positions (from 1). Tacho channels are not read, so none is reported.
+// the channels' positions (from 1); a channel's dimension is the one its unit belongs to in the
+// project's unit table (024). Tacho channels are not read, so none is reported.
 using System;
 using System.Data;
 using System.IO;
@@ -13,6 +14,8 @@ using System.IO.MemoryMappedFiles;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using CALDAZA.Common.Services.UnitTableSvc;
+using CALDAZA.Common.UnitTableLibrary;
 using CALDAZA.SOLROTOR.Data.Recording;
 using CALDAZA.SOLROTOR.Data.Recording.Enums;
 using ELSAVIO.Common.Database;
@@ -34,6 +37,7 @@ namespace obvoTec
         private Type sampleType;
         private float scalingFactor;
         private long dataOffset, dataSize;
+        private readonly UnitTable unitTable = new UnitTableService().UnitTable();
 
         public bool IsOpened => file != null;
 
@@ -107,6 +111,7 @@ namespace obvoTec
             usage = Used(row);
             name = (string)row[RecorderChannelsColumns._Name.ToString()];
             unit = (string)row[RecorderChannelsColumns._UnitY.ToString()];
+            dimension = unitTable.Dimensions.GetDimensionByUnitName(unit)?.Name;
             number = channelIndex + 1;
             dateTime = (DateTime)row[RecorderChannelsColumns._MeasurementTime.ToString()];
             return true;

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace UnitsAndRecorder.Tests
 {
-    public class RecorderFileTests
+    public partial class RecorderFileTests
     {
         private static DataTable TableOf<TColumns>()
         {
