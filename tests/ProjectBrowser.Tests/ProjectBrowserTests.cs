@@ -71,7 +71,7 @@ namespace ProjectBrowser.Tests
         }
     }
 
-    public class ProjectBrowserTests : IClassFixture<ProjectFixture>
+    public partial class ProjectBrowserTests : IClassFixture<ProjectFixture>
     {
         private readonly ProjectFixture _project;
 

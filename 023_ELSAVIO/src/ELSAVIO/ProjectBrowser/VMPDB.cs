@@ -1423,9 +1423,10 @@ namespace ELSAVIO.ProjectBrowser
         }
 
         /// <summary>
-        /// Clears the reference flag. Rows that were already changed before are accepted, and the
-        /// clear itself is then accepted too; unchanged rows are left with a pending change from
-        /// the clear.
+        /// Clears the reference flag. Added and deleted rows are accepted, and the clear itself is
+        /// then accepted too; modified rows keep their edits (Flags, GroupBy) pending for
+        /// SavePersistDatabaseValues, and unchanged rows are left with a pending change from the
+        /// clear.
         /// </summary>
         public void ClearToReferenceDatabaseDataRows(List<KeyValuePair<DataRow, bool?>> aListOfKeyValuePairs)
         {
@@ -1434,7 +1435,7 @@ namespace ELSAVIO.ProjectBrowser
             {
                 var rowState = keyValuePair.Key.RowState;
                 keyValuePair.Key.ToRefereneceDatabaseClear();
-                if (rowState != DataRowState.Unchanged)
+                if ((rowState & (DataRowState.Unchanged | DataRowState.Modified)) == 0)
                     keyValuePair.Key.AcceptChanges();
 
             }
