@@ -34,12 +34,16 @@ namespace tallaTra.DataGridView
             this.ShowEditingIcon = false;
 
             this.BackgroundColor = Color.LightYellow;
-            // This replaces the whole default cell style; only the selection colour and the grid's
-            // font are set here (the font, which Mono takes from no other style, paints the cells).
+            // This replaces the whole default cell style; besides the selection colour it holds the
+            // grid's font and the colours .NET fills into an empty default style, which Mono leaves
+            // empty (cells then paint no text).
             this.DefaultCellStyle = new DataGridViewCellStyle()
             {
                 SelectionBackColor = mpColors.mpCyan,
-                Font = this.Font
+                Font = this.Font,
+                ForeColor = this.ForeColor,
+                BackColor = SystemColors.Window,
+                SelectionForeColor = SystemColors.HighlightText
             };
 
             // With a DataError handler attached, the grid shows no error dialog. HandleDataError

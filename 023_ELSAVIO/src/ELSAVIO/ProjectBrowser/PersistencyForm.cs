@@ -371,8 +371,10 @@ namespace ELSAVIO.ProjectBrowser
             var dataGridView = sender as DataGridView;
 
             // The edit is committed at once and the shared persistency is marked modified, so Save
-            // has changes to write.
-            dataGridView.CommitEdit(DataGridViewDataErrorContexts.Commit);
+            // has changes to write. Only a pending edit is committed: Mono's CommitEdit sets the
+            // value again, which would raise this event without end.
+            if (dataGridView.IsCurrentCellDirty)
+                dataGridView.CommitEdit(DataGridViewDataErrorContexts.Commit);
             Persistency.Instance.ModifiedPersistency = true;
             this.ButtonsSetEnable(dataGridView);
         }
