@@ -636,10 +636,9 @@ namespace taldaVel
                     imagMeasurementLists.Add(new float[measurementsLinesIndexes.Count]);
 
                     // Together with the for-loop's own ++, this skips the phase or imaginary
-                    // column that belongs to this measurement. With pairs, the indexes go 1, 4, 7
-                    // and so on, so from the second measurement onward the header index differs
-                    // from the data column (col) used when reading values.
-                    columIndex += numberOfSubsequentColumns;
+                    // column that belongs to this measurement. With pairs, the indexes go 1, 3, 5
+                    // and so on, the same data columns (col) used when reading values.
+                    columIndex += numberOfSubsequentColumns - 1;
                 }
 
                 // Prepare arrays for x-axes

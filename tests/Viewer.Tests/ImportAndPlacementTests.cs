@@ -1,0 +1,76 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ELSAVIO.Common;
+using ELSAVIO.Mainframe;
+using ELSAVIO.Project;
+using lorbeVio;
+using pelsaVio;
+using zalteNia;
+using Xunit;
+
+namespace Viewer.Tests
+{
+    /// <summary>In the collection of the other viewer tests: one viewer at a time.</summary>
+    [Collection("Viewer")]
+    public class ImportAndPlacementTests : IClassFixture<ViewerFixture>
+    {
+        private readonly ViewerFixture _viewer;
+
+        public ImportAndPlacementTests(ViewerFixture viewer)
+        {
+            _viewer = viewer;
+            // The reference database the project browser keeps, empty as no browser runs here.
+            File.WriteAllBytes(RegistryItem.ReferenceDatabaseFile, new byte[0]);
+            FileDialogs.CWF = _viewer.Dir;
+        }
+
+        /// <summary>Opens the text file in the viewer and gives the measurements of the project it was converted to.</summary>
+        private elreTor<CNetMeasurement> Import(string name, params string[] lines)
+        {
+            File.WriteAllLines(Path.Combine(_viewer.Dir, name), lines);
+            var functions = new CNetFunctions(_viewer.Manager);
+            functions.OpenProject(Path.Combine(_viewer.Dir, name));
+            functions.ExitProject();
+            return DatabaseWrapper.QueryMeasurements(Path.Combine(_viewer.Dir, Path.ChangeExtension(name, ".sop5")), x => true, null, referenceDatabaseInvoked: false);
+        }
+
+        [Fact]
+        public void TextFileOfTwoColumns_GivesAMeasurementOfEachWithAllItsValues()
+        {
+            var measurements = Import("Two.csv", "Time;Acc;Force", "0;1.5;10", "0.1;2.5;20", "0.2;3.5;30", "0.3;4.5;40");
+
+            Assert.Equal(new[] { "Acc", "Force" }, measurements.Select(m => m.Name).OrderBy(n => n));
+            Assert.Equal(new float[] { 1.5f, 2.5f, 3.5f, 4.5f }, measurements.Single(m => m.Name == "Acc").YRealArray);
+            Assert.Equal(new float[] { 10, 20, 30, 40 }, measurements.Single(m => m.Name == "Force").YRealArray);
+        }
+
+        [Fact]
+        public void TextFileOfHeadersAlone_IsRefused()
+        {
+            Assert.Empty(Import("Header.csv", "Time;Acc;Force"));
+        }
+
+        [Fact]
+        public void MainWindow_ShowsAtItsSavedPlace()
+        {
+            // The settings class the main window keeps its place in, and its save of the place.
+            Type settingsType = typeof(FrmMainViewer).Assembly.GetType("ELSAVIO.Mainframe.Properties.Settings");
+            object settings = settingsType.GetProperty("Default").GetValue(null);
+            var saved = new Point(30, 40);
+            settingsType.GetProperty("Location").SetValue(settings, saved);
+            settingsType.GetProperty("WindowState").SetValue(settings, "normal");
+
+            // Placed as the main window is: centred by its designer, then its Load reads the settings.
+            using (var window = new Form { StartPosition = FormStartPosition.CenterScreen })
+            {
+                window.Load += (sender, e) => settingsType.GetMethod("OnCloseOrLoad").Invoke(settings, new[] { sender, e });
+                window.Show();
+                Application.DoEvents();
+                Assert.Equal(saved, window.Location);
+            }
+        }
+    }
+}
