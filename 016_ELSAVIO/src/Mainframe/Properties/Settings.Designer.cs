@@ -89,6 +89,8 @@ namespace ELSAVIO.Mainframe.Properties {
                 else
                 {
                     /* set location and size of form */
+                    /* the saved place stands: no start position moves the form after Load */
+                    aForm.StartPosition = global::System.Windows.Forms.FormStartPosition.Manual;
                     if (Settings.Default.WindowState == "maximized")
                     {
                         aForm.WindowState = global::System.Windows.Forms.FormWindowState.Maximized;
