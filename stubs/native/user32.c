@@ -1,8 +1,10 @@
 /* Stand-in for user32.dll under Mono: the window queries the viewer's manager makes on its
    components' window handles (CNetManager SendEvent/SendAll/EnableTabbedToolbars). The windows
    are Mono's own, so a handle is taken as a live, enabled window when it is not 0; enabling
-   changes nothing and reports the window as previously enabled. A message box has no screen
-   here: its caption and text go to standard error and it answers with its default button. */
+   changes nothing and reports the window as previously enabled; bringing one to the foreground
+   (the waiting window hands the focus back on closing) changes nothing and succeeds. A message
+   box has no screen here: its caption and text go to standard error and it answers with its
+   default button. */
 #include <stdint.h>
 #include <stdio.h>
 
@@ -19,6 +21,11 @@ int IsWindowEnabled(void *hWnd)
 int EnableWindow(void *hWnd, int bEnable)
 {
     return 0;
+}
+
+int SetForegroundWindow(void *hWnd)
+{
+    return hWnd != 0;
 }
 
 /* Writes a UTF-16 string as UTF-8. */
