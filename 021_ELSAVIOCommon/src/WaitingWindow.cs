@@ -18,7 +18,7 @@ namespace ELSAVIO.Common
     public class WaitingWindow : Form
     {
         /// <summary>
-        /// Milliseconds the show thread sleeps before displaying the window. It is consumed once
+        /// Milliseconds the show thread waits before displaying the window. It is consumed once
         /// and reset to zero.
         /// </summary>
         private static int Delay_ = 0;
@@ -79,8 +79,8 @@ namespace ELSAVIO.Common
         //launching the class with waitingform
         private static void WaitingThreadCreate()
         {
-            // The form is created on the caller's thread, so its handle is created later on
-            // whichever thread first shows it.
+            // The form is created on the caller's thread; RunShow makes its handle on the waiting
+            // thread, RunShowDialog leaves it to whichever thread first shows it.
             switch (UseShowAs)
             {
                 case ShowAs.ShowDialog:
@@ -228,6 +228,10 @@ namespace ELSAVIO.Common
 
                     Instance.Refresh();
                 };
+
+                // The handle is made here, before the caller goes on, so the form belongs to this
+                // thread from the start and Hide always hands its work to this thread's loop.
+                _ = Instance.Handle;
             }
             finally
             {
@@ -238,7 +242,10 @@ namespace ELSAVIO.Common
 
             try
             {
-                Thread.Sleep(Delay_);
+                // The delay is waited out pumping this thread's messages, so a Hide posted
+                // meanwhile closes the window before it ever shows.
+                for (var until = Environment.TickCount + Delay_; WaitingFormsTimer != null && Environment.TickCount - until < 0; Thread.Sleep(10))
+                    Application.DoEvents();
 
                 // The delay is cleared after one use, so later shows that pass Delay_ start
                 // immediately.
@@ -472,6 +479,9 @@ namespace ELSAVIO.Common
                             SetParent(parent);
 
                             WaitingThreadCreate();
+
+                            // Returns once the waiting thread has made the form's handle.
+                            EWH.WaitOne();
                         }
                     }
                     finally
