@@ -701,7 +701,8 @@ namespace BrightIdeasSoftware
 		}
 	}
 
-	public class FastObjectListView : VirtualObjectListView { }
+	/// <summary>Bound to data here too, so that FastDataListView is one, as in the library.</summary>
+	public class FastObjectListView : DataListView { }
 
 	/// <summary>A list bound to a DataView, DataTable or DataSet member; its model objects are DataRowViews.</summary>
 	public class DataListView : ObjectListView
@@ -759,5 +760,5 @@ namespace BrightIdeasSoftware
 		}
 	}
 
-	public class FastDataListView : DataListView { }
+	public class FastDataListView : FastObjectListView { }
 }

@@ -136,5 +136,15 @@ namespace ProjectBrowser.Tests
 
             Assert.Equal(277, Cfg.TabPagePanelFastDataListView(TabPagePanel.Measurements).GetColumn(NameColumn.Value).Width);
         }
+
+        [Fact]
+        public void MeasurementsList_ColumnResized_TheNewWidthIsKept()
+        {
+            // The user drags the edge of the Name column's header: the list raises ColumnWidthChanged.
+            Cfg.TabPagePanelFastDataListView(TabPagePanel.Measurements).GetColumn(NameColumn.Value).Width = 243;
+            ProjectBrowserForm.Instance.ProjectBrowserSaveAndReset(false);
+
+            Assert.Equal(243, Cfg.TabPagePanelFastDataListView(TabPagePanel.Measurements).GetColumn(NameColumn.Value).Width);
+        }
     }
 }
