@@ -515,7 +515,10 @@ namespace BrightIdeasSoftware
 			if (editor == null || editArgs == null) return;
 			var args = new CellEditEventArgs(editArgs.Column, editor, editArgs.CellBounds, editArgs.ListViewItem, editArgs.SubItemIndex) { NewValue = editor.Text };
 			CellEditValidating?.Invoke(this, args);
-			if (args.Cancel) return;
+			// As in the library, the value is read again once validated (a validator may set the text back);
+			// the edit has ended meanwhile if the editor lost its focus to a message the validator showed.
+			if (args.Cancel || editor == null) return;
+			args.NewValue = editor.Text;
 			CellEditFinishing?.Invoke(this, args);
 			if (!args.Cancel)
 			{

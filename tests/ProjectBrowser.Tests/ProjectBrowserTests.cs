@@ -71,7 +71,8 @@ namespace ProjectBrowser.Tests
         }
     }
 
-    public class ProjectBrowserTests : IClassFixture<ProjectFixture>
+    [Collection("Project browser")]
+    public class ProjectBrowserTests
     {
         private readonly ProjectFixture _project;
 
