@@ -417,6 +417,9 @@ namespace BrightIdeasSoftware
 
 		public virtual OlvListViewHitTestInfo OlvHitTest(int x, int y)
 		{
+			// As in the library, a point outside the list hits nothing (Mono's HitTest throws for one above or left
+			// of it, which the mouse moves give while a drag leaves the list).
+			if (!ClientRectangle.Contains(x, y)) return new OlvListViewHitTestInfo(this, null, null, -1);
 			var info = HitTest(x, y);
 			var item = info.Item as OLVListItem;
 			int columnIndex = item == null || info.SubItem == null ? -1 : item.SubItems.IndexOf(info.SubItem);
@@ -443,7 +446,15 @@ namespace BrightIdeasSoftware
 		// the second press of a double click too; as in the library, a double click opens the
 		// row and leaves its check as it is.
 		private int mouseDownClicks;
-		protected override void OnMouseDown(MouseEventArgs e) { mouseDownClicks = e.Clicks; base.OnMouseDown(e); }
+		// As in the library, a press on a row of the selection keeps the selection for a drag; the base
+		// list selects the pressed row alone (which a click without a drag leaves).
+		private IList pressedSelection;
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			mouseDownClicks = e.Clicks;
+			pressedSelection = e.Button == MouseButtons.Left && ModifierKeys == Keys.None && OlvHitTest(e.X, e.Y).Item?.Selected == true ? SelectedObjects : null;
+			base.OnMouseDown(e);
+		}
 
 		// Nor is the row's ItemCheck raised then (its handlers freeze the views until ItemChecked).
 		protected override void OnItemCheck(ItemCheckEventArgs ice) { if (mouseDownClicks > 1) ice.NewValue = ice.CurrentValue; else base.OnItemCheck(ice); }
@@ -622,6 +633,8 @@ namespace BrightIdeasSoftware
 
 		protected override void OnItemDrag(ItemDragEventArgs e)
 		{
+			if (pressedSelection != null) SelectObjects(pressedSelection);
+			pressedSelection = null;
 			base.OnItemDrag(e);
 			// A drag begun by an ItemDrag handler has ended when the button is up: none starts again.
 			if (IsSimpleDragSource && SelectedObjects.Count > 0 && Control.MouseButtons != MouseButtons.None)
