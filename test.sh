@@ -9,7 +9,9 @@ export MONO_REGISTRY_PATH=$INSTALL_ROOT/registry
 dotnet build "$here/All.sln" -v q -nologo
 "$here/install/layout.sh" "$INSTALL_ROOT" "$here/bin"
 export PATH=$here/stubs/bin:$PATH
-run=(dotnet test "$here/All.sln" --no-build -nologo)
+# One test project at a time: the browser and viewer tests drive WinForms under Xvfb, whose
+# idle-time events come late on a machine loaded with the other projects.
+run=(dotnet test "$here/All.sln" --no-build -nologo -m:1)
 [ -n "$DISPLAY" ] || run=(xvfb-run -a "${run[@]}")
 "${run[@]}" 2>&1 | tee "$INSTALL_ROOT/test.log"
 # One closing line for the whole run, summed over the test projects.

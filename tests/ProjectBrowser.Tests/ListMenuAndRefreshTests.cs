@@ -125,7 +125,7 @@ namespace ProjectBrowser.Tests
             string file = Path.Combine(Path.GetDirectoryName(_project.Path_), "Refresh.sof5");
             Persistency.Instance.Width(NameColumn, 277);
             Persistency.Instance.SavePersistColumns(file);
-            Assert.True(SpinWait.SpinUntil(() => { try { using (File.Open(file, FileMode.Open, FileAccess.Read, FileShare.None)) return true; } catch (IOException) { return false; } }, 5000));
+            Assert.True(Written(file));
             Persistency.Instance.Width(NameColumn, 200);
             var list = Cfg.TabPagePanelFastDataListView(TabPagePanel.Measurements);
             Assert.NotEqual(277, list.GetColumn(NameColumn.Value).Width);

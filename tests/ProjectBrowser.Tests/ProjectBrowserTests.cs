@@ -182,14 +182,17 @@ namespace ProjectBrowser.Tests
             Assert.Equal(123, NameColumnWidth());
         }
 
+        /// <summary>Waits until a file written in the background holds its content and is closed.</summary>
+        private static bool Written(string file) => SpinWait.SpinUntil(() => { try { using (var stream = File.Open(file, FileMode.Open, FileAccess.Read, FileShare.None)) return stream.Length > 0; } catch (IOException) { return false; } }, 5000);
+
         [Fact]
         public void ColumnLayout_SavedToAFile_LoadsBack()
         {
             string file = Path.Combine(Path.GetDirectoryName(_project.Path_), "Layout.sof5");
             Persistency.Instance.Width(NameColumn, 321);
             Persistency.Instance.SavePersistColumns(file);
-            // The file is written in the background: wait until it is closed.
-            Assert.True(SpinWait.SpinUntil(() => { try { using (File.Open(file, FileMode.Open, FileAccess.Read, FileShare.None)) return true; } catch (IOException) { return false; } }, 5000));
+            // The file is written in the background: wait until it is.
+            Assert.True(Written(file));
             Persistency.Instance.Width(NameColumn, 200);
             Persistency.Instance.LoadPersistColumns(file, KindOfLoad.RetryWithDefaultFile);
             Assert.Equal(321, NameColumnWidth());
