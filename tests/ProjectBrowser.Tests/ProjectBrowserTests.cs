@@ -85,9 +85,9 @@ namespace ProjectBrowser.Tests
             _project = project;
         }
 
-        private static DataRow[] Rows(Table table) => VMPDB.ViewModel.Tables[table.ToString()].Rows.OfType<DataRow>().ToArray();
+        internal static DataRow[] Rows(Table table) => VMPDB.ViewModel.Tables[table.ToString()].Rows.OfType<DataRow>().ToArray();
 
-        private static string Name(DataRow row) => (string)row[ColumnsCommonlyUsed._Name.ToString()];
+        internal static string Name(DataRow row) => (string)row[ColumnsCommonlyUsed._Name.ToString()];
 
         /// <summary>The workspace's name and flags as the project file holds them.</summary>
         private (string name, long flags) Stored(string workspaceId)
@@ -105,7 +105,7 @@ namespace ProjectBrowser.Tests
             }
         }
 
-        private static object Scalar(string sql, string id, string file = null)
+        internal static object Scalar(string sql, string id, string file = null)
         {
             using (var connection = new SQLiteConnection("Data Source=" + (file ?? VMPDB.DatabaseMaster)))
             using (var command = new SQLiteCommand(sql, connection))

@@ -11,6 +11,7 @@ using ELSAVIO.Common.Enums;
 using ELSAVIO.ProjectBrowser;
 using ELSAVIO.ProjectBrowser.Enums;
 using Xunit;
+using static ProjectBrowser.Tests.ProjectBrowserTests;
 
 namespace ProjectBrowser.Tests
 {
@@ -35,8 +36,6 @@ namespace ProjectBrowser.Tests
             _dir.Dispose();
         }
 
-        private static DataRow[] Rows(Table table) => VMPDB.ViewModel.Tables[table.ToString()].Rows.OfType<DataRow>().ToArray();
-
         /// <summary>Opens a new project with workspace "Run 1", after running the given SQL on it.</summary>
         private void Open(string sql = null)
         {
@@ -50,16 +49,6 @@ namespace ProjectBrowser.Tests
                     command.ExecuteNonQuery();
                 }
             ProjectBrowserForm.Component.RefreshBrowser(ProjectBrowserSectionType.eProject, ProjectBrowserActionType.Open, path);
-        }
-
-        private static long Count(string sql)
-        {
-            using (var connection = new SQLiteConnection("Data Source=" + VMPDB.DatabaseMaster))
-            using (var command = new SQLiteCommand(sql, connection))
-            {
-                connection.Open();
-                return (long)command.ExecuteScalar();
-            }
         }
 
         [Fact]
@@ -79,8 +68,8 @@ namespace ProjectBrowser.Tests
             DataRow recorder = Assert.Single(Rows(Table.Recorders));
             Assert.Equal(file, recorder[RecordersColumns._FullPathName.ToString()]);
             Assert.Equal(2, Rows(Table.RecorderChannels).Length);
-            Assert.Equal(1L, Count("select count(*) from Recorders"));
-            Assert.Equal(2L, Count("select count(*) from RecorderChannels"));
+            Assert.Equal(1L, Scalar("select count(*) from Recorders", null));
+            Assert.Equal(2L, Scalar("select count(*) from RecorderChannels", null));
         }
 
         [Fact]

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SQLite;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -13,6 +12,7 @@ using ELSAVIO.Common.Enums;
 using ELSAVIO.ProjectBrowser;
 using ELSAVIO.ProjectBrowser.Enums;
 using Xunit;
+using static ProjectBrowser.Tests.ProjectBrowserTests;
 using Exchange = ELSAVIO.ProjectBrowser.ProjectBrowserForm.DragAndDropExchange;
 using TabPagePanel = ELSAVIO.Common.PBCfg.TabPagePanel;
 
@@ -22,21 +22,6 @@ namespace ProjectBrowser.Tests
     [Collection(nameof(ProjectFixture))]
     public class RenameAndListDragTests
     {
-        private static DataRow[] Rows(Table table) => VMPDB.ViewModel.Tables[table.ToString()].Rows.OfType<DataRow>().ToArray();
-
-        private static string Name(DataRow row) => (string)row[ColumnsCommonlyUsed._Name.ToString()];
-
-        private static object Stored(string sql, string id)
-        {
-            using (var connection = new SQLiteConnection("Data Source=" + VMPDB.DatabaseMaster))
-            using (var command = new SQLiteCommand(sql, connection))
-            {
-                connection.Open();
-                command.Parameters.AddWithValue("@id", id);
-                return command.ExecuteScalar();
-            }
-        }
-
         private static void Invoke(Control control, string method, EventArgs args) =>
             typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { args });
 
@@ -75,13 +60,13 @@ namespace ProjectBrowser.Tests
             const string storedName = "select _Name from Workspaces where _Id = @id";
 
             Assert.Equal(new[] { "Rename workspace" }, TypeAndEnter("Run 1"));
-            Assert.Equal(name, Stored(storedName, id));
+            Assert.Equal(name, Scalar(storedName, id));
 
             // F2 on it, and the taken name again.
             tree.SelectedObject = added;
             Invoke(tree, "OnKeyDown", new KeyEventArgs(Keys.F2));
             Assert.Equal(new[] { "Rename workspace" }, TypeAndEnter("Run 1"));
-            Assert.Equal(name, Stored(storedName, id));
+            Assert.Equal(name, Scalar(storedName, id));
             Assert.Equal(name, Name(added));
         }
 
@@ -145,7 +130,7 @@ namespace ProjectBrowser.Tests
             var list = Cfg.TabPagePanelFastDataListView(TabPagePanel.Measurements);
             DataRowView Measurement(string name) => list.Objects.Cast<DataRowView>().Single(x => Name(x.Row) == name);
             const string storedWorkspace = "select _WorkspaceId from Measurements where _Id = @id";
-            string Holder(string name) => (string)Stored(storedWorkspace, PBCfg.ColumnValuePrimaryKey(Rows(Table.Measurements).Single(x => Name(x) == name)));
+            string Holder(string name) => (string)Scalar(storedWorkspace, PBCfg.ColumnValuePrimaryKey(Rows(Table.Measurements).Single(x => Name(x) == name)));
 
             DragWithTheMouse(list, Measurement("Channel 4"), to);
             Assert.Equal(sink.Id, Holder("Channel 4"));

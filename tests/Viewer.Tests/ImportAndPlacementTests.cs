@@ -3,7 +3,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using ELSAVIO.Common;
 using ELSAVIO.Mainframe;
 using ELSAVIO.Project;
 using lorbeVio;
@@ -13,24 +12,14 @@ using Xunit;
 
 namespace Viewer.Tests
 {
-    /// <summary>In the collection of the other viewer tests: one viewer at a time.</summary>
-    [Collection("Viewer")]
-    public class ImportAndPlacementTests : IClassFixture<ViewerFixture>
+    /// <summary>Text imports and the main window's place, on the viewer of ViewerTests.</summary>
+    public partial class ViewerTests
     {
-        private readonly ViewerFixture _viewer;
-
-        public ImportAndPlacementTests(ViewerFixture viewer)
-        {
-            _viewer = viewer;
-            // The reference database the project browser keeps, empty as no browser runs here.
-            File.WriteAllBytes(RegistryItem.ReferenceDatabaseFile, new byte[0]);
-            FileDialogs.CWF = _viewer.Dir;
-        }
-
         /// <summary>Opens the text file in the viewer and gives the measurements of the project it was converted to.</summary>
         private elreTor<CNetMeasurement> Import(string name, params string[] lines)
         {
             File.WriteAllLines(Path.Combine(_viewer.Dir, name), lines);
+            FileDialogs.CWF = _viewer.Dir;
             var functions = new CNetFunctions(_viewer.Manager);
             functions.OpenProject(Path.Combine(_viewer.Dir, name));
             functions.ExitProject();

@@ -55,8 +55,7 @@ namespace Viewer.Tests
         }
     }
 
-    [Collection("Viewer")]
-    public class ViewerTests : IClassFixture<ViewerFixture>
+    public partial class ViewerTests : IClassFixture<ViewerFixture>
     {
         private readonly ViewerFixture _viewer;
 
