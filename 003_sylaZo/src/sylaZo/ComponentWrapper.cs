@@ -32,6 +32,7 @@ namespace sylaZo
       Deleted = netComponent.Deleted;
       DisplayColor = netComponent.DisplayColor;
       DisplayCoordinateType = netComponent.DisplayCoordinateType;
+      DrawSolid = netComponent.DrawSolid;
       Flags = netComponent.Flags;
       Hide = netComponent.Hide;
       Highlight = netComponent.Highlight;
