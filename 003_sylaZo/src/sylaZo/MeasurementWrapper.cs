@@ -77,9 +77,8 @@ namespace sylaZo
                 this.StorageUnitX = cMeasurement.StorageUnitX;
                 this.StorageUnitY = cMeasurement.StorageUnitY;
                 this.TestId = cMeasurement.TestId;
-                // This takes the source's derived LinearUnitY, not its stored unit. For power and
-                // PSD types, UnitY here therefore holds the linear (square-rooted) unit.
-                this.UnitY = cMeasurement.LinearUnitY;
+                // This takes the source's stored Y unit, not its derived LinearUnitY.
+                this.UnitY = cMeasurement.StorageUnitY;
                 this.UnitZ = cMeasurement.UnitZ;
                 this.UserId = cMeasurement.UserId;
                 this.VirtualDatabaseName = cMeasurement.VirtualDatabaseName;
@@ -1359,8 +1358,8 @@ namespace sylaZo
                 }
 
                 // The unit name is cut at its squaring marker. A plain "^2" or "²" at index
-                // greater than 0 keeps the text from the marker onward. A bracketed ")2" or ")²"
-                // keeps the text after the ")".
+                // greater than 0 keeps the text before the marker. A bracketed ")2" or ")²"
+                // keeps the text up to and including the ")".
                 int ww = yName.IndexOf("^2");
 
                 // Remove indexing to make up the power definition for power related functions
@@ -1373,7 +1372,7 @@ namespace sylaZo
                 // >= 0.
                 if (ww > 0)
                 {
-                    yName = yName.Substring(ww);
+                    yName = yName.Substring(0, ww);
                 }
                 else
                 {
@@ -1385,7 +1384,7 @@ namespace sylaZo
                     if (ww > 0)
                     {
                         ww++;
-                        yName = yName.Substring(ww);
+                        yName = yName.Substring(0, ww);
                     }
                     else
                     {
@@ -1396,17 +1395,17 @@ namespace sylaZo
                             ww = yName.IndexOf("²");
                         if (ww > 0)
                         {
-                            yName = yName.Substring(ww);
+                            yName = yName.Substring(0, ww);
                         }
                     }
                 }
 
-                // When a ")" remains, only the text inside the last "(" after that point is kept.
-                // If no "(" follows, the name is left starting at ")".
+                // When a ")" remains, the text before it is kept, and of that only the part after
+                // the last "(".
                 ww = yName.IndexOf(")");
                 if (ww > 0)
                 {
-                    yName = yName.Substring(ww);
+                    yName = yName.Substring(0, ww);
                     ww = ReverseFind(yName, '(');
                     if (ww >= 0)
                     {
