@@ -21,7 +21,7 @@ namespace sylaZo
     }
     /// <summary>
     /// Id is taken from DatabaseId because the COM object's identity is its database id; Imag is
-    /// not copied, so it keeps its default of 0.
+    /// copied from the library's Imaginary value.
     /// </summary>
     public ModeCoeffWrapper(LibWorkspace.CModeCoeff cModeCoeff)
     {
@@ -32,6 +32,7 @@ namespace sylaZo
       this.ModeId = cModeCoeff.ModeId;
       this.Node = cModeCoeff.Node;
       this.Real = cModeCoeff.Real;
+      this.Imag = cModeCoeff.Imaginary;
     }
 
     /// <summary>
