@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.IO;
+using System.Linq;
 using zalteNia;
 using System.IO.MemoryMappedFiles;
 using ELSAVIO.Common.Logging;
@@ -229,6 +230,7 @@ namespace lorbeVio
                         }
                     }
                 }
+                bRet = true;
             }
             catch (FileNotFoundException xFileNotFoundException)
             {
@@ -240,7 +242,6 @@ namespace lorbeVio
                 Logger.Error(e);
             }
 
-            bRet = true;
             return bRet;
         }
         //---------------------------------------------------------------------
@@ -408,9 +409,8 @@ namespace lorbeVio
             if (bnc1.Rows != bnc2.Rows)
                 return false;
 
-            // Default struct Equals compares the Level array by reference, so separate objects
-            // with equal levels do not match.
-            if (!bnc1._BackgroundNoiseCorrection.Equals(bnc2._BackgroundNoiseCorrection))
+            // The Level arrays are compared element by element.
+            if (!bnc1._BackgroundNoiseCorrection.Level.SequenceEqual(bnc2._BackgroundNoiseCorrection.Level))
                 return false;
 
             return true;
