@@ -1171,6 +1171,7 @@ namespace lorbeVio
             catch (Exception e)
             {
                 Logger.Error(e);
+                successful = false;
             }
             return successful;
         }
