@@ -83,7 +83,7 @@ namespace lorbeVio
         /// IsTranslate lowercases its argument before the lookup, so this entry must be lowercase
         /// to be found.
         /// </summary>
-        private List<string> _TranslateProperties = new List<string> { "Type" };
+        private List<string> _TranslateProperties = new List<string> { "type" };
 
         #endregion
 
@@ -119,8 +119,8 @@ namespace lorbeVio
         public bool IsTranslate(string strMember)
         {
             string strKey = strMember.ToLower();
-            // The list holds "Type" with a capital T, but strKey is lowercased, so this lookup
-            // never matches for "Type".
+            // The list holds lowercase names and strKey is lowercased, so this lookup
+            // matches "Type" regardless of case.
             bool bRetVal = _TranslateProperties.Contains(strKey); 
             return bRetVal; 
         }
