@@ -587,10 +587,13 @@ namespace lorbeVio
                                 }
 
                                 rc = DatabaseWrapper.CommitRowToDatabase<CNetComponent>(conn, Table.Components, component, cp_commitType);
-                                // State is cleared whatever the component commit returned, so a
-                                // failed write is not retried on the next commit.
-                                component.IsNew = false;
-                                component.Modified = false;
+                                // State is cleared only when the component commit succeeded, so a
+                                // failed write is retried on the next commit.
+                                if (rc)
+                                {
+                                    component.IsNew = false;
+                                    component.Modified = false;
+                                }
                             }
                             if (rc && !component.Deleted)
                             {
@@ -655,6 +658,7 @@ namespace lorbeVio
                                 if (rc == false)
                                 {
                                     Logger.Error("[Geometry]: CommitToDatabase - failed to commit component items");
+                                    break;
                                 }
                             }
                         }
@@ -668,9 +672,9 @@ namespace lorbeVio
             catch (Exception ex)
             {
                 Logger.Error(ex, 552, "CommitToDatabase");
+                rc = false;
             }
-            // An exception leaves rc at its last value, so true can be returned even though the
-            // commit stopped.
+            // An exception makes the commit report failure.
             return rc;
         }
 
