@@ -248,7 +248,7 @@ namespace lorbeVio
                                 // so the copied length follows the header's shape. A header with
                                 // more cells than were read makes Array.Copy throw, and the outer
                                 // catch logs it.
-                                Copy(myLimitsStruct, myLimits); // sets the modified flag to true
+                                retVal = Copy(myLimitsStruct, myLimits); // sets the modified flag to true
                                 Modified = true;
                             }
                         }
@@ -265,10 +265,9 @@ namespace lorbeVio
             }
             finally
             {
-                // Because this finally block always sets the result, Read returns true for any
-                // non-empty name, even when the block was missing, the version differed or an
-                // exception was logged. Only an empty name returns false.
-                retVal = true;
+                // Read returns true only when the block was found, the version matched and the
+                // values were copied. A missing block, a version mismatch or a logged exception
+                // returns false.
             }
 
             return retVal;
