@@ -270,8 +270,8 @@ namespace lorbeVio
         /// </summary>
         public bool CommitToDatabase(ELSAVIO.Common.Enums.eCommitType commitType, string projectFilename)
         {
-            // Starts true, so an exception during open or commit is logged yet returned as
-            // success.
+            // Starts true; an exception during open or commit is logged and returned as
+            // failure.
             var result = true;
             try
             {
@@ -288,6 +288,7 @@ namespace lorbeVio
             catch (Exception Exception)
             {
                 Logger.Error(Exception);
+                result = false;
             }
             return result;
         }
