@@ -384,11 +384,19 @@ namespace lorbeVio
                         test = Manager.Components.Item(ref Index);
                         if (test != null)
                         {
-                            if (test.ProgId.ToUpper() == ("mp_soa_tool_userprog.application").ToUpper())
+                            try
                             {
-                                Component = test;
-                                Found = true;
-                                break;
+                                if (test.ProgId.ToUpper() == ("mp_soa_tool_userprog.application").ToUpper())
+                                {
+                                    Component = test;
+                                    Found = true;
+                                    break;
+                                }
+                            }
+                            catch (Exception)
+                            {
+                                Manager.Components.Remove(ref Index);
+                                Count = Manager.Components.Count();
                             }
                         }
                     }
