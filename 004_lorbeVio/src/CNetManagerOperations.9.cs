@@ -127,7 +127,8 @@ namespace lorbeVio
 
                     // A null progId accepts any allowed component. Otherwise the match ignores
                     // case.
-                    if (progId == null || String.Equals(prgId, progId, StringComparison.OrdinalIgnoreCase))
+                    if ((progId == null && aProgIds.Contains(prgId, StringComparer.OrdinalIgnoreCase))
+                        || String.Equals(prgId, progId, StringComparison.OrdinalIgnoreCase))
                     {
                         nCount++;
 
