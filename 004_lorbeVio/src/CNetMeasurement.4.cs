@@ -288,7 +288,7 @@ CleanUp:
             if (_Header.octaveType == Octave.OCTAVE_OFF && _Header.xAxisType == (Int32)AxisType.AXIS_OCTAVES)
             {
                 _Header.octaveType = GetOctaveTypeBasedOnXValues(_Header.octaveType,
-                    _Header.lNPoints, _Header.xAxisType, X[0], X[1]);
+                    _Header.lNPoints, _Header.xAxisType, X[0], _Header.lNPoints > 1 ? X[1] : 0);
             }
         }
         #endregion
@@ -784,8 +784,8 @@ CleanUp:
 
 			foreach (CNetParameter parameter in Measurement.Parameters)
 			{
-				TotalBytes = TotalBytes +  parameter.Name.Length + 1;
-				TotalBytes = TotalBytes + parameter.Value.Length + 1;
+				TotalBytes = TotalBytes +  parameter.Name.Length * 2 + 1;
+				TotalBytes = TotalBytes + parameter.Value.Length * 2 + 1;
 			}
 
 			ParametersBytes = new byte[TotalBytes];   
@@ -798,11 +798,11 @@ CleanUp:
 				BytesValue = GetBytes(parameter.Value);
 				if(BytesName != null && BytesName.Length > 0 && BytesValue != null)
 				{
-					Buffer.BlockCopy(BytesName, 0, ParametersBytes, iOffset, BytesName.Length + 1);
+					Buffer.BlockCopy(BytesName, 0, ParametersBytes, iOffset, BytesName.Length);
 					iOffset = iOffset + BytesName.Length + 1;
 
-					Buffer.BlockCopy(BytesValue, 0, ParametersBytes, iOffset, BytesValue.Length + 1);
-					iOffset = iOffset + BytesName.Length + 1;
+					Buffer.BlockCopy(BytesValue, 0, ParametersBytes, iOffset, BytesValue.Length);
+					iOffset = iOffset + BytesValue.Length + 1;
 				}
 			}
 		CleanUp:
