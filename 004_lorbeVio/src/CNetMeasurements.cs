@@ -183,16 +183,16 @@ namespace lorbeVio
                     foreach (INetMeasurement item in this._Collection)
                     {
                         item.Parent = parent;
-                        // Each item's result replaces the previous one, so the returned value
-                        // reflects only the last commit; earlier failures are only logged.
-                        res = DatabaseWrapper.CommitRowToDatabase(sqliteConn, Table.Measurements, item, commitType);
-                        if (!res) Logger.Error("[Measurements]: CommitToDatabase - failed to commit measurement items");
+                        // Any failed item makes the returned value false; each failure is also logged.
+                        bool itemRes = DatabaseWrapper.CommitRowToDatabase(sqliteConn, Table.Measurements, item, commitType);
+                        if (!itemRes) { res = false; Logger.Error("[Measurements]: CommitToDatabase - failed to commit measurement items"); }
                     }
                 }
             }
             catch (Exception ex)
             {
                 Logger.Error(ex);
+                res = false;
             }
             return res;
         }
