@@ -138,11 +138,13 @@ namespace lorbeVio
                                         _Collection.Add(NetMenu);
                                     }
 
-                                    var iMenuItemList = from iMenuItems in iMenus.Descendants("Item") select iMenuItems;
+                                    var iMenuItemList = from iMenuItems in iMenus.Descendants("Item") where iMenuItems.Ancestors("Menu").FirstOrDefault() == iMenus select iMenuItems;
                                     foreach (System.Xml.Linq.XElement iMenuItems in iMenuItemList)
                                     {
                                         // Get the MenuItem from the iMenuItems XMLElement
                                         zalteNia.INetMenuItem NetMenuItem = GetNetMenuItem(iMenuItems, skipAddinsSection);
+                                        if (NetMenuItem == null)
+                                            continue;
                                         // An item with the same name and type replaces the earlier
                                         // one, which lets later files override definitions from
                                         // the main file.
