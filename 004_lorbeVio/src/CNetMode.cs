@@ -14,6 +14,7 @@ using ELSAVIO.Common;
 using ELSAVIO.Common.Database;
 using ELSAVIO.Common.Logging;
 using System.Data.SQLite;
+using System.Globalization;
 
 namespace lorbeVio
 {
@@ -835,23 +836,21 @@ namespace lorbeVio
                 // the mode partly filled.
                 Name = modeItem.Element("Name").Value;
                 Description = modeItem.Element("Description").Value;
-                // Single.Parse uses the current culture, while SaveXmlFormat writes floats through
-                // XElement in invariant form. Under a comma-decimal culture, a saved file may not
-                // parse back correctly.
-                Frequency = Single.Parse(modeItem.Element("Frequency").Value);
-                Damping = Single.Parse(modeItem.Element("Damping").Value);
+                // Floats are parsed in invariant form, matching how SaveXmlFormat writes them
+                // through XElement.
+                Frequency = Single.Parse(modeItem.Element("Frequency").Value, CultureInfo.InvariantCulture);
+                Damping = Single.Parse(modeItem.Element("Damping").Value, CultureInfo.InvariantCulture);
 
-                // Type and Method are parsed as integers but never assigned, so the mode keeps the
-                // Unknown values set by Init. SaveXmlFormat also writes them as enum names, and
-                // XmlConvert.ToInt32 rejects those.
-                ELSAVIO.Common.Enums.netModeType iType = (ELSAVIO.Common.Enums.netModeType)XmlConvert.ToInt32(modeItem.Element("Type").Value);
-                ELSAVIO.Common.Enums.netModeMethod iMethod = (ELSAVIO.Common.Enums.netModeMethod)XmlConvert.ToInt32(modeItem.Element("Method").Value);
-                ModalPhaseCollinearity = Single.Parse(modeItem.Element("ModalPhaseCollinearity").Value);
-                MeanPhaseDeviation = Single.Parse(modeItem.Element("MeanPhaseDeviation").Value);
-                ModeOvercomplexityValue = Single.Parse(modeItem.Element("ModeOvercomplexityValue").Value);
-                Mif = Single.Parse(modeItem.Element("Mif").Value);
-                ModalAreal = Single.Parse(modeItem.Element("ModalAReal").Value);
-                ModalAimag = Single.Parse(modeItem.Element("ModalAImag").Value);
+                // Type and Method are read as the enum names SaveXmlFormat writes; numeric values
+                // are accepted as well.
+                Type = (ELSAVIO.Common.Enums.netModeType)Enum.Parse(typeof(ELSAVIO.Common.Enums.netModeType), modeItem.Element("Type").Value);
+                Method = (ELSAVIO.Common.Enums.netModeMethod)Enum.Parse(typeof(ELSAVIO.Common.Enums.netModeMethod), modeItem.Element("Method").Value);
+                ModalPhaseCollinearity = Single.Parse(modeItem.Element("ModalPhaseCollinearity").Value, CultureInfo.InvariantCulture);
+                MeanPhaseDeviation = Single.Parse(modeItem.Element("MeanPhaseDeviation").Value, CultureInfo.InvariantCulture);
+                ModeOvercomplexityValue = Single.Parse(modeItem.Element("ModeOvercomplexityValue").Value, CultureInfo.InvariantCulture);
+                Mif = Single.Parse(modeItem.Element("Mif").Value, CultureInfo.InvariantCulture);
+                ModalAreal = Single.Parse(modeItem.Element("ModalAReal").Value, CultureInfo.InvariantCulture);
+                ModalAimag = Single.Parse(modeItem.Element("ModalAImag").Value, CultureInfo.InvariantCulture);
                 #endregion
 
                 #region shape
@@ -873,10 +872,9 @@ namespace lorbeVio
                             // set object-properties
                             newShape.Component = shape.Element("Component").Value;
                             newShape.Node = shape.Element("Node").Value;
-                            // Direction is parsed as an integer, while SaveXmlFormat writes the
-                            // enum name for it.
-                            newShape.Direction = (ELSAVIO.Common.Enums.netDirection)XmlConvert.ToInt32(shape.Element("Direction").Value);
-                            newShape.Value = new Complex(float.Parse(shape.Element("Real").Value), float.Parse(shape.Element("Imag").Value));
+                            // Direction is read as the enum name that SaveXmlFormat writes.
+                            newShape.Direction = (ELSAVIO.Common.Enums.netDirection)Enum.Parse(typeof(ELSAVIO.Common.Enums.netDirection), shape.Element("Direction").Value);
+                            newShape.Value = new Complex(float.Parse(shape.Element("Real").Value, CultureInfo.InvariantCulture), float.Parse(shape.Element("Imag").Value, CultureInfo.InvariantCulture));
 
                             // adding one object to list 
                             this.Shape.Add(newShape);
@@ -906,8 +904,8 @@ namespace lorbeVio
                             // set object-properties
                             newParticipation.Component = participation.Element("Component").Value;
                             newParticipation.Node = participation.Element("Node").Value;
-                            newParticipation.Direction = (ELSAVIO.Common.Enums.netDirection)XmlConvert.ToInt32(participation.Element("Direction").Value);
-                            newParticipation.Value = new Complex(float.Parse(participation.Element("Real").Value), float.Parse(participation.Element("Imag").Value));
+                            newParticipation.Direction = (ELSAVIO.Common.Enums.netDirection)Enum.Parse(typeof(ELSAVIO.Common.Enums.netDirection), participation.Element("Direction").Value);
+                            newParticipation.Value = new Complex(float.Parse(participation.Element("Real").Value, CultureInfo.InvariantCulture), float.Parse(participation.Element("Imag").Value, CultureInfo.InvariantCulture));
 
                             // adding one object to list 
                             this.Participation.Add(newParticipation);
@@ -935,8 +933,8 @@ namespace lorbeVio
                             // set object-properties
                             newOriginShape.Component = originShape.Element("Component").Value;
                             newOriginShape.Node = originShape.Element("Node").Value;
-                            newOriginShape.Direction = (ELSAVIO.Common.Enums.netDirection)XmlConvert.ToInt32(originShape.Element("Direction").Value);
-                            newOriginShape.Value = new Complex(float.Parse(originShape.Element("Real").Value), float.Parse(originShape.Element("Imag").Value));
+                            newOriginShape.Direction = (ELSAVIO.Common.Enums.netDirection)Enum.Parse(typeof(ELSAVIO.Common.Enums.netDirection), originShape.Element("Direction").Value);
+                            newOriginShape.Value = new Complex(float.Parse(originShape.Element("Real").Value, CultureInfo.InvariantCulture), float.Parse(originShape.Element("Imag").Value, CultureInfo.InvariantCulture));
 
                             // adding one object to list 
                             this.OriginShape.Add(newOriginShape);
@@ -964,8 +962,8 @@ namespace lorbeVio
                             // set object-properties
                             newOriginParticipation.Component = originParticipation.Element("Component").Value;
                             newOriginParticipation.Node = originParticipation.Element("Node").Value;
-                            newOriginParticipation.Direction = (ELSAVIO.Common.Enums.netDirection)XmlConvert.ToInt32(originParticipation.Element("Direction").Value);
-                            newOriginParticipation.Value = new Complex(float.Parse(originParticipation.Element("Real").Value), float.Parse(originParticipation.Element("Imag").Value));
+                            newOriginParticipation.Direction = (ELSAVIO.Common.Enums.netDirection)Enum.Parse(typeof(ELSAVIO.Common.Enums.netDirection), originParticipation.Element("Direction").Value);
+                            newOriginParticipation.Value = new Complex(float.Parse(originParticipation.Element("Real").Value, CultureInfo.InvariantCulture), float.Parse(originParticipation.Element("Imag").Value, CultureInfo.InvariantCulture));
 
                             // adding one object to list 
                             this.OriginParticipation.Add(newOriginParticipation);
@@ -1208,6 +1206,7 @@ namespace lorbeVio
             catch (Exception e)
             {
                 Logger.Error(e);
+                Uebernommen = false;
             }
 
             return Uebernommen;
@@ -1236,17 +1235,17 @@ namespace lorbeVio
 					//insert OriginParticipations
 					if (OriginParticipation.Count() > 0)
 					{
-						Success = DatabaseWrapper.CommitRowsToDatabase<CNetModeCoeff>(connection, Table.OriginParticipations, OriginParticipation, commitType);
-						if (Success == false)
+						if (DatabaseWrapper.CommitRowsToDatabase<CNetModeCoeff>(connection, Table.OriginParticipations, OriginParticipation, commitType) == false)
 						{
+							Success = false;
 							Logger.Error("[Mode]: CommitToDatabase - failed to commit OriginParticipation items");
 						}
 					}
 					else if (Participation.Count() > 0)
 					{
-						Success = DatabaseWrapper.CommitRowsToDatabase<CNetModeCoeff>(connection, Table.OriginParticipations, Participation, commitType);
-						if (Success == false)
+						if (DatabaseWrapper.CommitRowsToDatabase<CNetModeCoeff>(connection, Table.OriginParticipations, Participation, commitType) == false)
 						{
+							Success = false;
 							Logger.Error("[Mode]: CommitToDatabase - failed to commit Participation to OriginParticipations items");
 						}
 					}
@@ -1254,9 +1253,9 @@ namespace lorbeVio
 					//insert Participations
 					if (Participation.Count() > 0)
 					{
-						Success = DatabaseWrapper.CommitRowsToDatabase<CNetModeCoeff>(connection, Table.Participations, Participation, commitType);
-						if (Success == false)
+						if (DatabaseWrapper.CommitRowsToDatabase<CNetModeCoeff>(connection, Table.Participations, Participation, commitType) == false)
 						{
+							Success = false;
 							Logger.Error("[Mode]: CommitToDatabase - failed to commit Participation items");
 						}
 					}
@@ -1264,17 +1263,17 @@ namespace lorbeVio
 					//insert OriginShapes
 					if (OriginShape.Count() > 0)
 					{
-						Success = DatabaseWrapper.CommitRowsToDatabase<CNetModeCoeff>(connection, Table.OriginShapes, OriginShape, commitType);
-						if (Success == false)
+						if (DatabaseWrapper.CommitRowsToDatabase<CNetModeCoeff>(connection, Table.OriginShapes, OriginShape, commitType) == false)
 						{
+							Success = false;
 							Logger.Error("[Mode]: CommitToDatabase - failed to commit OriginShapes items");
 						}
 					}
 					else if (Shape.Count() > 0)
 					{
-						Success = DatabaseWrapper.CommitRowsToDatabase<CNetModeCoeff>(connection, Table.OriginShapes, Shape, commitType);
-						if (Success == false)
+						if (DatabaseWrapper.CommitRowsToDatabase<CNetModeCoeff>(connection, Table.OriginShapes, Shape, commitType) == false)
 						{
+							Success = false;
 							Logger.Error("[Mode]: CommitToDatabase - failed to commit Shapes to OriginShapes items");
 						}
 					}
@@ -1282,9 +1281,9 @@ namespace lorbeVio
 	                //insert Shapes
 	                if (Shape.Count() > 0)
 					{
-						Success = DatabaseWrapper.CommitRowsToDatabase<CNetModeCoeff>(connection, Table.Shapes, Shape, commitType);
-						if (Success == false)
+						if (DatabaseWrapper.CommitRowsToDatabase<CNetModeCoeff>(connection, Table.Shapes, Shape, commitType) == false)
 						{
+							Success = false;
 							Logger.Error("[Mode]: CommitToDatabase - failed to commit Shape items");
 						}
 					}
@@ -1293,6 +1292,7 @@ namespace lorbeVio
 			catch (Exception e)
 			{
 				Logger.Error(e);
+				Success = false;
 			}
 
 			return Success;
