@@ -322,8 +322,8 @@ namespace lorbeVio
 
 		public bool CommitToDatabase(eCommitType commitType, string projectFilename, Table table)
         {
-            // Starts true, so an exception while opening the connection is logged but still
-            // returns true.
+            // Starts true; an exception while opening the connection is logged and returns
+            // false.
             bool success = true;
 
             try
@@ -342,6 +342,7 @@ namespace lorbeVio
             catch (System.Exception excep)
             {
                 Logger.Error(excep);
+                success = false;
             }
 
             return success;
