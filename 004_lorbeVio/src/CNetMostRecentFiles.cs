@@ -70,9 +70,8 @@ namespace lorbeVio
         {
             get 
             {
-                // The getter reads the option directly, so a value written through the setter
-                // never changes what this property returns.
-                return XMLUse.Current.OptionNumRecentFiles;
+                // The getter returns the stored limit, which starts from the option value.
+                return _MaxNbMruFiles;
             }
             set 
             {
