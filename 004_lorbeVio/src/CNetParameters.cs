@@ -212,7 +212,7 @@ namespace lorbeVio
             string param_value = string.Empty;
             int iParametersCount = 0;
             Dto.INetParameter cur_crit = null;
-            if (this.Parent != null) return null; //It works only root parameters
+            if (this.Parent == null) return null; //It works only for parameters owned by a measurement
             if (IsParentMeasurement(this.Parent) == false) return null;
             if (!(this.Count() > 0)) return null;
             iParametersCount = 0;
