@@ -371,9 +371,12 @@ namespace lorbeVio
             {
                 WarningEventArgs warningEventArgs = new WarningEventArgs(warningLevel, updatePoint, updateEventArgs.WarningMessage, updateEventArgs.ReplaceWaringMessage);
                 // BeginInvoke raises the warning asynchronously on a pool thread, so subscribers
-                // must not touch controls directly. It also fails when more than one handler is
-                // subscribed.
-                WarningEventHandler?.BeginInvoke(this, warningEventArgs, null, null);
+                // must not touch controls directly. Each subscriber is raised on its own, since an
+                // asynchronous invoke accepts only a single target.
+                EventHandler<WarningEventArgs> warningHandler = WarningEventHandler;
+                if (warningHandler != null)
+                    foreach (EventHandler<WarningEventArgs> handler in warningHandler.GetInvocationList())
+                        handler.BeginInvoke(this, warningEventArgs, null, null);
                 return CheckWarningLevelLimit(warningLevel);
             }
             else return true;
