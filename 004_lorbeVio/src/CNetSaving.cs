@@ -70,8 +70,7 @@ namespace lorbeVio
             "Database","DatabaseActivity","VirtualDatabaseName","Modified","Parent","Id","Properties","Prefix", "UniqueId"
         };
        /// <summary>
-       /// IsTranslate lower-cases its input, so this mixed-case entry never matches and IsTranslate
-       /// always returns false.
+       /// IsTranslate compares member names against these entries without regard to case.
        /// </summary>
        private List<string> _TranslateProperties = new List<string>()
         {
@@ -431,7 +430,7 @@ namespace lorbeVio
         public bool IsTranslate(string strMember)
         {
             string strTest = strMember.ToLower();
-            bool bIsTranslate = _TranslateProperties.Contains(strTest);
+            bool bIsTranslate = _TranslateProperties.Contains(strTest, StringComparer.OrdinalIgnoreCase);
             return bIsTranslate;
         }
 
