@@ -1601,7 +1601,7 @@ namespace lorbeVio
 
                         Throughput.Filename = InputValidator.ReplaceXmlEscapeSequenceToSpecialCharacter(item.Element("Filename").Value);
                         Throughput.AutoIncrement = Convert.ToBoolean(item.Element("AutoIncrement").Value);
-                        Throughput.Length = double.Parse(item.Element("Length").Value);
+                        Throughput.Length = double.Parse(item.Element("Length").Value, CultureInfo.InvariantCulture);
                         Throughput.Activated = Convert.ToBoolean(item.Element("Activated").Value);
                         Throughput.Period = Convert.ToInt32(item.Element("Period").Value);
                         Throughput.Interval = Convert.ToInt32(item.Element("Interval").Value);
@@ -3367,9 +3367,9 @@ namespace lorbeVio
                     catch (Exception e)
                     {
                         Logger.Error($"CNetSetup: WriteToSharedMemory => {e}");
+                        bCreated = false;
                     }
-                    // Stays true after a caught exception as well, because only a null mapping
-                    // clears bCreated.
+                    // A null mapping or a caught exception clears bCreated.
                     bRet = bCreated;
                 }
             }
@@ -3485,7 +3485,7 @@ namespace lorbeVio
 
                             if (textfile != null)
                             {
-                                xmlFile = XmlReader.Create(textfile);
+                                xmlFile = XmlReader.Create(new StringReader(textfile.ReadToEnd().TrimEnd('\0')));
                                 try
                                 {
                                     xmlDoc = XDocument.Load(xmlFile);
@@ -4272,7 +4272,7 @@ namespace lorbeVio
             }
             finally
             {
-                viewerUiSettings.Clear();
+                viewerUiSettings?.Clear();
             }
         }
         #endregion
