@@ -391,6 +391,10 @@ namespace lorbeVio
                     }
                 }
             }
+            else
+            {
+                active = false;
+            }
             featuresStatus.Add("Stepped Sine", active);
 
             // Points
