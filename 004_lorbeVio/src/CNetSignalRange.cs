@@ -224,7 +224,7 @@ namespace lorbeVio
 
                     // Removes the trailing padding or null characters left by fixed-size buffers,
                     // since these would stop XDocument.Parse.
-                    xmlString = xmlString.TrimEnd();
+                    xmlString = xmlString.TrimEnd('\0').TrimEnd();
                 }
                 xmlString = CNetPreamble.RemoveIfAny(xmlString);
                 string szCNetSignalRange = this.GetType().ToString().ToLower();
