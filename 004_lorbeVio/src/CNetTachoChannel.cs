@@ -356,11 +356,14 @@ namespace lorbeVio
                     name = (string)Index;
 
                     // create a class member information / get class member
-                    var info = _Properties[name];
+                    System.Reflection.PropertyInfo info;
 
-                    // The name lookup is case-sensitive and throws KeyNotFoundException for a name
-                    // that is not exposed, unlike the index path which returns null.
-                    prop = new CNetProperty(info, this);
+                    // The name lookup is case-sensitive and gives null for a name that is not
+                    // exposed, like the index path.
+                    if (_Properties.TryGetValue(name, out info))
+                        prop = new CNetProperty(info, this);
+                    else
+                        prop = null;
                 }
                 else
                 {
