@@ -209,7 +209,7 @@ namespace lorbeVio
             _TempChannel.Configuration = netTempConfiguration.DAQmx_Val_4Wire;
             _TempChannel.IexSource = netIexSource.DAQmx_Val_Internal;
             _TempChannel.fIexValue = 0.001f;
-            _TempChannel.fA = 3.81f;
+            _TempChannel.fA = 0.00381f;
             _TempChannel.fB = -0.0000005870f;
             _TempChannel.fC = -0.0000000000044f;
             _TempChannel.szCalibrationDate = CNetDateTime.ConvertDateTimeToIsoString(System.DateTime.Now);
