@@ -18,12 +18,12 @@ namespace lorbeVio
         /// </summary>
         public static float[] ConvertByteToFloat(this byte[] array)
         {
-            // The copy below still asks for every source byte, so a length that is not a multiple
-            // of four throws ArgumentException.
+            // The copy below takes only whole floats, so bytes beyond a multiple of four are
+            // dropped.
             float[] floatArr = new float[array.Length / 4];
             // Buffer.BlockCopy copies the raw bytes, so the floats use the byte order of the
             // running machine.
-            Buffer.BlockCopy(array, 0, floatArr, 0, array.Length);
+            Buffer.BlockCopy(array, 0, floatArr, 0, floatArr.Length * 4);
             return floatArr;
         }
 
