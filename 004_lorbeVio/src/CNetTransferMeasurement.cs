@@ -284,6 +284,7 @@ namespace lorbeVio
             if (_Measurement == null) { }
             else if(!_bParameters)
             {
+                if (!_bHeader) InitHeader();
                 _Parameters = GetParametersToByteArray(_Measurement);
                 _stNetMeasurementHeader.lNbParameters = _Measurement.Parameters.Count();
                 _stNetMeasurementHeader.lParametersByteCount = (uint)_Parameters.Length;
