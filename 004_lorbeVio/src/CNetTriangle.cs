@@ -302,8 +302,8 @@ namespace lorbeVio
         /// </summary>
         public bool CommitToDatabase(ELSAVIO.Common.Enums.eCommitType commitType, string projectFilename)
         {
-            // Starts true, so an exception is logged yet the commit is reported as successful.
-            var result = true;
+            // Starts false, so an exception is logged and the commit is reported as failed.
+            var result = false;
             try
             {
                 //create a new unit connection & open it
