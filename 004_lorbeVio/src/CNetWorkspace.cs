@@ -574,9 +574,12 @@ namespace lorbeVio
                             // logged and the loop goes on to the remaining modes.
                             foreach (CNetMode mode in Modes)
                             {
-                                success = mode.CommitToDatabase(dbConn, commitType);
-                                if (!success)
+                                bool modeSuccess = mode.CommitToDatabase(dbConn, commitType);
+                                if (!modeSuccess)
+                                {
+                                    success = false;
                                     Logger.Error("[" + Table.Workspaces.ToString() + "]: CommitToDatabase - failed to commit mode items");
+                                }
                             }
                         }
                     }
@@ -584,6 +587,7 @@ namespace lorbeVio
             }
             catch (Exception e)
             {
+                success = false;
                 Logger.Error(e);
             }
 
