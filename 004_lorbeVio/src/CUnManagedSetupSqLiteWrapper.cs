@@ -186,13 +186,16 @@ namespace lorbeVio
         
                 // Update setup
                 success = SetupSqLite.UpdateFromSharedMemory(sharedMemoryName, projectId, setupId);
-                // The return value of Commit is not checked, so success stays true once the update
-                // itself succeeds.
+                // The return value of Commit becomes the result, so a failed commit leaves success
+                // false and ends in a rollback.
                 if (success) { 
 			        ELSAVIO.Common.Logging.Logger.Info("UpdateFromSharedMemory succeeded");
 			
 			        // Commit the update
-			        Commit();
+			        success = Commit();
+			        if (!success) {
+				        ELSAVIO.Common.Logging.Logger.Error("Commit failed");
+			        }
 		        } else { 
 			       ELSAVIO.Common.Logging.Logger.Error("UpdateFromSharedMemory failed");
 		        }
@@ -201,6 +204,7 @@ namespace lorbeVio
 	        catch (Exception exc)
 	        {
 		       ELSAVIO.Common.Logging.Logger.Error(exc, 179, "UpdateFromSharedMemory");
+		       success = false;
 	        }
 	        finally
 	        {
