@@ -304,10 +304,14 @@ namespace lorbeVio
     /// <param name="state">Arbitrary state (not used).</param>
     private void SendInitAcquisitionEvent(object state)
     {
-      // Initialization must finish before the viewer panes are restored. Exceptions here are not
-      // caught, and on a thread pool thread they end the process.
-      CNetManagerOperations.InitializeAcquisition(Manager);
-      Manager.DefaultSetup.RestoreSelectionlViewerPanes(Manager);
+      // Initialization must finish before the viewer panes are restored. Exceptions here are
+      // logged, since on a thread pool thread they would end the process.
+      try {
+        CNetManagerOperations.InitializeAcquisition(Manager);
+        Manager.DefaultSetup.RestoreSelectionlViewerPanes(Manager);
+      } catch (Exception exc) {
+        Logger.Error(exc);
+      }
     }
 
     /// <summary>
