@@ -123,12 +123,13 @@ namespace lorbeVio.DSP
 
 			if (aRealArray != null)
 			{
-				System.Buffer.BlockCopy(aRealArray, 0, allBytes, anOffset * 4, size);
+				System.Buffer.BlockCopy(aRealArray, 0, allBytes, anOffset * 4, aRealArray.Length * 4);
 				System.Buffer.BlockCopy(allBytes, 0, YReal, 0, byteSize);
 			}
 			if (aImagArray != null)
 			{
-				System.Buffer.BlockCopy(aImagArray, 0, allBytes, anOffset * 4, size);
+				System.Array.Clear(allBytes, 0, byteSize);
+				System.Buffer.BlockCopy(aImagArray, 0, allBytes, anOffset * 4, aImagArray.Length * 4);
 				System.Buffer.BlockCopy(allBytes, 0, YImag, 0, byteSize);
 			}
 		}
