@@ -31,9 +31,9 @@ namespace lorbeVio.DSP
 				z[TimeSeries.Length/2] = 1;
 			}
 
-			for (int i = 1; i < TimeSeries.Length / 2; i++) z[i] = 2d;
+			for (int i = 1; i < (TimeSeries.Length + 1) / 2; i++) z[i] = 2d;
 			for (int i = 0; i < TimeSeries.Length; i++) TimeSeries[i] *= z[i];
-			Fourier.Inverse(TimeSeries, FourierOptions.NoScaling);
+			Fourier.Inverse(TimeSeries, FourierOptions.Matlab);
 			
 			float[] r = TimeSeries.Select(sample => (float)sample.Real).ToArray();
 			float[] i2 = TimeSeries.Select(sample => (float)sample.Imaginary).ToArray();
