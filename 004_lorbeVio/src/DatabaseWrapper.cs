@@ -1195,9 +1195,9 @@ namespace lorbeVio
 
             try
             {
-                // The caller's ignoreCheckState is not forwarded; false is always passed. The
-                // check state is therefore applied whenever referenceDatabaseInvoked is true.
-                var list = QueryMeasurements(projectFilename, predicate, headerOnly, referenceDatabaseInvoked, false);
+                // The caller's ignoreCheckState is forwarded. The check state is therefore applied
+                // only when referenceDatabaseInvoked is true and ignoreCheckState is false.
+                var list = QueryMeasurements(projectFilename, predicate, headerOnly, referenceDatabaseInvoked, ignoreCheckState);
                 foreach (var dr in list) result.Add(new CNetMeasurement(dr, headerOnly));
             }
             catch(Exception e)
@@ -1216,7 +1216,7 @@ namespace lorbeVio
 
             try
             {
-                var dr = QueryFirstMeasurement(projectFilename, predicate, headerOnly, referenceDatabaseInvoked, false);
+                var dr = QueryFirstMeasurement(projectFilename, predicate, headerOnly, referenceDatabaseInvoked, ignoreCheckState);
                 if (dr == null) return result; 
                 result = new CNetMeasurement(dr, headerOnly);
             }
