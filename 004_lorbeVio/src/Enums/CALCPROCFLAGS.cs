@@ -23,9 +23,9 @@ namespace lorbeVio.Enums
         FFT                         = 2048,
 
         /// <summary>
-        /// 2028 is not a power of two, so it overlaps several other flags in bit tests.
+        /// Uses its own bit, 131072, so it does not overlap other flags in bit tests.
         /// </summary>
-        AdaptYDimension             = 2028,
+        AdaptYDimension             = 131072,
         /// <summary>
         /// Shares the value 2048 with FFT, so the two cannot be told apart.
         /// </summary>
