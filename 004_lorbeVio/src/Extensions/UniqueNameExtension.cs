@@ -20,12 +20,12 @@ namespace lorbeVio.Extensions
 
 		/// <summary>
 		/// Reads and writes a public string property called Name through reflection. The name list
-		/// is built from the whole collection, including the item itself when it is a member.
+		/// is built from the whole collection, excluding the item itself when it is a member.
 		/// </summary>
 		public static void ResolveUniqueNameIssue(this INetBusinessObjectBase item, IEnumerable<INetBusinessObjectBase> collection)
 		{
 			// get the set of existing name values from the collection
-			IEnumerable<string> existingNames = collection.Select(e => (string)e.GetType().GetProperty(PropertyName).GetValue(e));
+			IEnumerable<string> existingNames = collection.Where(e => !ReferenceEquals(e, item)).Select(e => (string)e.GetType().GetProperty(PropertyName).GetValue(e));
 
 			// get the name of the item given
 			string itemName = GetName(item);
