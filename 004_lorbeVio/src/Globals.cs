@@ -503,11 +503,11 @@ namespace lorbeVio
                             {
                                 if (!envelopped)
                                 {
-                                    created = (zalteNia.IComponentInterface)AppDomain.CurrentDomain.CreateInstanceFromAndUnwrap(location, classname);
+                                    var instance = (zalteNia.IComponentInterface)AppDomain.CurrentDomain.CreateInstanceFromAndUnwrap(location, classname);
                                     // A component whose Initialize returns false is discarded, and
                                     // null is returned.
-                                    if (!created.Initialize(Manager, strProgId))
-                                        created = null;
+                                    if (instance.Initialize(Manager, strProgId))
+                                        created = instance;
                                 }
                                 else
                                 {
