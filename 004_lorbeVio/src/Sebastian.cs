@@ -44,7 +44,7 @@ internal class Sebastian
         {
             return A;
         }
-        else if (A.Length != B.Length)
+        else if (A == null || A.Length != B.Length)
         {
             return null;
         }
@@ -98,13 +98,13 @@ internal class Sebastian
     {
         if (A == null && B != null)
         {
-            return B;
+            return Multiply(B, -1f);
         }
         else if (B == null && A != null)
         {
             return A;
         }
-        else if (A.Length != B.Length)
+        else if (A == null || A.Length != B.Length)
         {
             return null;
         }
