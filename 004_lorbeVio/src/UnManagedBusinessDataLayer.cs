@@ -90,7 +90,7 @@ namespace lorbeVio
                 IntPtr i = Marshal.AllocHGlobal(len);
 
                 // copy structure to ptr 
-                System.Runtime.InteropServices.Marshal.StructureToPtr(obj, i, true);
+                System.Runtime.InteropServices.Marshal.StructureToPtr(obj, i, false);
 
                 // copy ptr to byte array 
                 System.Runtime.InteropServices.Marshal.Copy(i, ByteArray, 0, len);
