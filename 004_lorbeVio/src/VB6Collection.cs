@@ -243,7 +243,7 @@ namespace lorbeVio
                         if (typeof(IComponentInterface).IsAssignableFrom(item.GetType()))
                         {
                             o = item as IComponentInterface;
-                            if (o.Name == sIndex)
+                            if (o.Name == sIndex || sIndex.Equals(_items.Keys.ElementAt(i)))
                             {
                                 addToRemoveList = true;
                             }
@@ -251,7 +251,7 @@ namespace lorbeVio
                         else
                         {
                             string id = System.Convert.ToString(item);
-                            if (id == sIndex)
+                            if (id == sIndex || sIndex.Equals(_items.Keys.ElementAt(i)))
                             {
                                 addToRemoveList = true;
                             }
