@@ -952,8 +952,8 @@ namespace lorbeVio
         }
         
         /// <summary>
-        /// Returns -1 when the file is unknown or no process matches. Matching is by substring: the
-        /// first process whose lower-case name occurs in the file name wins. For example, process
+        /// Returns -1 when the file is unknown or no process matches. Matching is by exact name: the
+        /// first process whose lower-case name equals the file name without extension wins. For example, process
         /// "comp" matches file "comp.exe".
         /// </summary>
         public static Int32 GetComponentPid(string strProgId)
@@ -971,7 +971,7 @@ namespace lorbeVio
                 string strtemp = theprocess.ProcessName;
 
                 strtemp = strtemp.ToLower();
-                if (strfilename.Contains(strtemp))
+                if (System.IO.Path.GetFileNameWithoutExtension(strfilename) == strtemp)
                 {
                     PID = theprocess.Id;
                     break;
