@@ -65,6 +65,8 @@ namespace lorbeVio
             Complex aComplexScalar = new Complex(aRealScalar, anImagScalar);
             if (!this.Complex)
             {
+                this.YImagArray = new float[this.YRealArray.Length];
+                this.Complex = true;
                 for (int i = 0; i < FileSamples; i++)
                 {
                     Complex result = System.Numerics.Complex.Divide(new Complex(this.YRealArray[i], 0.0), aComplexScalar);
@@ -169,12 +171,28 @@ namespace lorbeVio
         /// <returns></returns>
         public static INetMeasurement Divide(float[] aRealArray, float[] anImagArray, INetMeasurement inmN)
         {
-            return CNetMeasurement.Divide(aRealArray, anImagArray, inmN);
+            CNetMeasurement cnmQ = ((CNetMeasurement)inmN).CreateComplexResultCNetMeasurement();
+            for (int i = 0; i < cnmQ.FileSamples; i++)
+            {
+                Complex r = System.Numerics.Complex.Divide(new Complex(aRealArray[i], anImagArray[i]), new Complex(inmN.YRealArray[i], inmN.Complex ? inmN.YImagArray[i] : 0.0));
+                cnmQ.YRealArray[i] = (float)r.Real;
+                cnmQ.YImagArray[i] = (float)r.Imaginary;
+            }
+            cnmQ.AdaptHeaderCommon(FunctionType.FTYPE_CUSTOM);
+            cnmQ.AdaptDimension(Computation.Invert, null, SumOrDifference.None);
+            return cnmQ;
         }
 
         public static INetMeasurement Divide(INetMeasurement inmN, float[] aRealArray, float[] anImagArray)
         {
-            return CNetMeasurement.Divide(inmN, aRealArray, anImagArray);
+            CNetMeasurement cnmQ = ((CNetMeasurement)inmN).CreateComplexResultCNetMeasurement();
+            for (int i = 0; i < cnmQ.FileSamples; i++)
+            {
+                Complex r = System.Numerics.Complex.Divide(new Complex(inmN.YRealArray[i], inmN.Complex ? inmN.YImagArray[i] : 0.0), new Complex(aRealArray[i], anImagArray[i]));
+                cnmQ.YRealArray[i] = (float)r.Real;
+                cnmQ.YImagArray[i] = (float)r.Imaginary;
+            }
+            return cnmQ;
         }
 
 
@@ -466,7 +484,7 @@ namespace lorbeVio
 
         public INetMeasurement Histogram(int numberOfClasses, float minimumValue, float maximumValue)
         {
-            if (numberOfClasses < 2 || minimumValue >= maximumValue)
+            if (numberOfClasses < 2 || (minimumValue >= maximumValue && !(minimumValue == 0.0f && maximumValue == 0.0f)))
                 return null;
             CNetMeasurement cnmQ = CreateResultCNetMeasurement();
 
@@ -475,6 +493,7 @@ namespace lorbeVio
                 GetMinimumMaximumValues(cnmQ, ref minimumValue, ref maximumValue);
 
             // calculate histogram
+            Array.Clear(cnmQ.YRealArray, 0, cnmQ.YRealArray.Length);
             cnmQ.CalcHistogram(this, numberOfClasses, minimumValue, maximumValue, true);
             cnmQ.AdaptHeader4Histogram(numberOfClasses, minimumValue, maximumValue);
             cnmQ.AdaptDimensions4Histogram();
@@ -517,7 +536,7 @@ namespace lorbeVio
 
         /// <summary>
         /// Returns index -1 and amplitude 0 when there are no samples or all are zero. The
-        /// imaginary array is read unconditionally.
+        /// imaginary array is read only for complex data.
         /// </summary>
         private Tuple<int, float> CalcMaxAmplitude(INetMeasurement inmN)
         {
@@ -525,7 +544,7 @@ namespace lorbeVio
             int firstIndex = -1;
             for (int i = 0; i < inmN.FileSamples; i++)
             {
-                var amp = Math.Sqrt(inmN.YRealArray[i] * inmN.YRealArray[i] + inmN.YImagArray[i] * inmN.YImagArray[i]);
+                var amp = Math.Sqrt(inmN.YRealArray[i] * inmN.YRealArray[i] + (inmN.Complex ? inmN.YImagArray[i] * inmN.YImagArray[i] : 0));
                 if (amp > maxAmplitude)
                 {
                     firstIndex = i;
@@ -572,6 +591,7 @@ namespace lorbeVio
                 // least 2 classes keep the width division by n-1 nonzero.
                 maximumValue = this.XStart + (this.FileSamples - 1) * this.XIncrement;
                 numberOfClasses = (this.FileSamples < 2 ? 2 : this.FileSamples);
+                CalcHistogram(inmN, numberOfClasses, minimimValue, maximumValue, true);
             }
             else
             {
@@ -579,6 +599,7 @@ namespace lorbeVio
                 // we don't modify numberOfClasses now == 101 first proposal
                 // get minimum and maximum values as a border for values
                 GetMinimumMaximumValues((CNetMeasurement)inmN, ref minimimValue, ref maximumValue);
+                Array.Clear(YRealArray, 0, YRealArray.Length);
                 CalcHistogram(inmN, numberOfClasses, minimimValue, maximumValue, true);
             }
             AdaptHeader4Histogram(numberOfClasses, minimimValue, maximumValue);
