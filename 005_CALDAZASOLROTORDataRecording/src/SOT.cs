@@ -491,9 +491,8 @@ namespace CALDAZA.SOLROTOR.Data.Recording
     {
       // Converts the text to ASCII, where non-ASCII characters become '?'.
       byte[] tmp = System.Text.Encoding.Convert(System.Text.Encoding.Unicode, System.Text.Encoding.ASCII, System.Text.Encoding.Unicode.GetBytes(source));
-      // Returns a zero-filled array whose length is the ASCII character count. The converted text
-      // itself is not copied into it.
-      return new char[System.Text.Encoding.ASCII.GetCharCount(tmp, 0, tmp.Length)];
+      // Returns the converted text as an array of ASCII characters.
+      return System.Text.Encoding.ASCII.GetChars(tmp, 0, tmp.Length);
     }
 
     /// <summary>
@@ -504,9 +503,13 @@ namespace CALDAZA.SOLROTOR.Data.Recording
     public T GetFromBinaryReader<T>()
     {
       // Reads exactly Marshal.SizeOf(T) bytes. T must be a struct with a marshalable layout
-      // matching the file. Near the end of the file, ReadBytes returns fewer bytes, so the struct
-      // is built from a short buffer.
-      GCHandle pinnedPacket = GCHandle.Alloc(this.BinaryReader.ReadBytes(Marshal.SizeOf(typeof(T))), GCHandleType.Pinned);
+      // matching the file. Near the end of the file, ReadBytes returns fewer bytes, so the missing
+      // bytes of the struct are left as zero.
+      int size = Marshal.SizeOf(typeof(T));
+      byte[] buffer = new byte[size];
+      byte[] read = this.BinaryReader.ReadBytes(size);
+      Array.Copy(read, buffer, read.Length);
+      GCHandle pinnedPacket = GCHandle.Alloc(buffer, GCHandleType.Pinned);
       T mystruct = (T)Marshal.PtrToStructure(pinnedPacket.AddrOfPinnedObject(), typeof(T));
       // The pin is released only on success; if PtrToStructure throws, the handle stays allocated.
       pinnedPacket.Free();
