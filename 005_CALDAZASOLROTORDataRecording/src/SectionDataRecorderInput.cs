@@ -40,14 +40,14 @@ namespace CALDAZA.SOLROTOR.Data.Recording
             byte[] firstValues = BR.ReadBytes(NumberOfValues * SizeOfTypeOfValue);
             Array.Copy(firstValues, RecorderInput, firstValues.Length);
 
-            // The bytes left after the first values; the section size is checked against this
-            // before seeking.
-            long remainingBytes = BR.BaseStream.Length - BR.BaseStream.Position;
-            if (numberOfBytesToRead >= SizeOfTypeOfValue - BR.BaseStream.Position && numberOfBytesToRead <= remainingBytes)
+            // The bytes from the section start to the stream end; the section size is checked
+            // against this before seeking.
+            long remainingBytes = BR.BaseStream.Length - aStreamPosition;
+            if (numberOfBytesToRead >= SizeOfTypeOfValue && numberOfBytesToRead <= remainingBytes)
             {
-                BR.BaseStream.Seek(numberOfBytesToRead - SizeOfTypeOfValue, System.IO.SeekOrigin.Current);
+                BR.BaseStream.Seek(aStreamPosition + numberOfBytesToRead - SizeOfTypeOfValue, System.IO.SeekOrigin.Begin);
                 byte[] lastValue = BR.ReadBytes(SizeOfTypeOfValue);
-                Array.Copy(lastValue, RecorderInput, Math.Min(lastValue.Length, SizeOfTypeOfValue));
+                Array.Copy(lastValue, 0, RecorderInput, (NumberOfValues - 1) * SizeOfTypeOfValue, Math.Min(lastValue.Length, SizeOfTypeOfValue));
             }
             else
             {
