@@ -45,7 +45,7 @@ namespace CALDAZA.SOLROTOR.Data.Recording
 
       // Now we can get next section. Try to use Offset definied in structure first (if no version history is known). Use calculated Offset if needed.
 			Logger.Warn(String.Format("Offset read and required: Try to use a calculated offset; {0}/{1}", Offset, BR.BaseStream.Position));
-      // Offset is 0 here, so the next reader is always called with position 0.
+      // Offset holds the calculated position right after the struct.
       Parent.NextOperation(this.SectionType).Get(Offset);
 
 			Parent.DecrLogLevel();
@@ -91,7 +91,7 @@ namespace CALDAZA.SOLROTOR.Data.Recording
       Version = sectionImpactStruct.version;
       SectionName = Enums.SectionName.SectionImpact.ToString();
       SectionId = -1;
-      Offset = 0;
+      Offset = BR.BaseStream.Position;
       Size = 0;
       HeaderOffset = 0;
       HeaderSize = 0;
