@@ -90,7 +90,7 @@ namespace CALDAZA.SOLROTOR.Data.Recording
             Set(Parent.GetFromBinaryReader<SectionProcessingStruct>());
         }
         /// <summary>
-        /// Unlike Get, this chains at Offset, which Set resets to 0, and it restores the stream
+        /// Like Get, this chains directly after the record, but it restores the stream
         /// position afterwards.
         /// </summary>
         public void GetOriginal(Int64 aStreamPosition)
@@ -99,7 +99,7 @@ namespace CALDAZA.SOLROTOR.Data.Recording
             BR.BaseStream.Position = aStreamPosition;
             Set(Parent.GetFromBinaryReader<SectionProcessingStruct>());
             Parent.DoLog(GetType().Name, ToString(), aStreamPosition, sectionTypeSize);
-            Parent.NextOperation(SectionType).Get(Offset);
+            Parent.NextOperation(SectionType).Get(aStreamPosition + sectionTypeSize);
             Parent.DecrLogLevel();
             BR.BaseStream.Position = aStreamPosition;
         }
