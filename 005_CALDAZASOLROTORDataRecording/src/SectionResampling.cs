@@ -32,9 +32,9 @@ namespace CALDAZA.SOLROTOR.Data.Recording
 			Parent.AddSection(aStreamPosition, SectionType, SectionName, this);
 			Parent.DoLog(GetType().Name, ToString(), aStreamPosition, sectionSize);
 			ELSAVIO.Common.Logging.Logger.Warn($"Offset read and required: Try to use a calculated offset; {Offset}/{BR.BaseStream.Position}");
-			// Offset has just been reset to 0 by Set, and that value goes to the next section's
-			// Get.
-			Parent.NextOperation(SectionType).Get(Offset);
+			// Offset has just been reset to 0 by Set, so the next section's Get starts right
+			// after this struct.
+			Parent.NextOperation(SectionType).Get(aStreamPosition + sectionSize);
 			Parent.DecrLogLevel();
 			// Restores the caller's stream position after the nested reads.
 			BR.BaseStream.Position = aStreamPosition;
@@ -56,7 +56,7 @@ namespace CALDAZA.SOLROTOR.Data.Recording
 			BR.BaseStream.Position = aStreamPosition;
 			Set(Parent.GetFromBinaryReader<SectionResamplingStruct>());
 			Parent.DoLog(GetType().Name, ToString(), aStreamPosition, sectionSize);
-			Parent.NextOperation(SectionType).Get(Offset);
+			Parent.NextOperation(SectionType).Get(aStreamPosition + sectionSize);
 			Parent.DecrLogLevel();
 			BR.BaseStream.Position = aStreamPosition;
 		}
