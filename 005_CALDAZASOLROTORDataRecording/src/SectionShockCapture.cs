@@ -75,8 +75,8 @@ namespace CALDAZA.SOLROTOR.Data.Recording
 
       // Now we can get next section. Try to use Offset definied in structure first (if no version history is known). Use calculated Offset if needed.
 			Logger.Warn(String.Format("Offset read and required: Try to use a calculated offset; {0}/{1}", Offset, BR.BaseStream.Position));
-      // Offset is always 0 after Set, so the next reader gets position 0.
-      Parent.NextOperation(this.SectionType).Get(Offset);
+      // Offset is always 0 after Set, so the next reader gets the stream position after this record.
+      Parent.NextOperation(this.SectionType).Get(BR.BaseStream.Position);
 
 			Parent.DecrLogLevel();
 
@@ -108,7 +108,7 @@ namespace CALDAZA.SOLROTOR.Data.Recording
       Parent.DoLog(GetType().Name, ToString(), aStreamPosition, dataSize);
 
       // Now we can get next section. Try to use Offset definied in structure first (if no version history is known). Use calculated Offset if needed.
-      Parent.NextOperation(this.SectionType).Get(Offset);
+      Parent.NextOperation(this.SectionType).Get(BR.BaseStream.Position);
 
 			Parent.DecrLogLevel();
 
