@@ -146,8 +146,7 @@ namespace CALDAZA.SOLROTOR.Data.Recording
     }
 
     /// <summary>
-    /// SoundPressureLevel and Segments are not assigned here, so they keep their default null value
-    /// and show empty in ToString.
+    /// Copies the struct fields, including SoundPressureLevel and Segments, into the properties.
     /// </summary>
     private void Set(SectionSoundStruct sectionSoundStruct)
     {
@@ -170,6 +169,7 @@ namespace CALDAZA.SOLROTOR.Data.Recording
       Distance = sectionSoundStruct.distance;
       SegmentHeight = sectionSoundStruct.segmentHeight;
       SegmentWidth = sectionSoundStruct.segmentWidth;
+      SoundPressureLevel = sectionSoundStruct.soundPressureLevel;
 
       // Standard is copied straight from the file as the enum, with no check that the value is
       // defined.
@@ -180,6 +180,7 @@ namespace CALDAZA.SOLROTOR.Data.Recording
       Length = sectionSoundStruct.length;
       Width = sectionSoundStruct.width;
       Height = sectionSoundStruct.height;
+      Segments = sectionSoundStruct.segments;
 
       Mikes = sectionSoundStruct.mikes;
       MikePos = sectionSoundStruct.mikePos;
