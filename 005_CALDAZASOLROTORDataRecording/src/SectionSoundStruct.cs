@@ -61,7 +61,7 @@ namespace CALDAZA.SOLROTOR.Data.Recording
     /// <summary>
     /// Holds six Segment entries stored inline, each 12 bytes with the current Segment layout.
     /// </summary>
-    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 3 * 2, ArraySubType = UnmanagedType.R4)]
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 3 * 2, ArraySubType = UnmanagedType.Struct)]
     public Segment[] segments;
 
     public int mikes;
