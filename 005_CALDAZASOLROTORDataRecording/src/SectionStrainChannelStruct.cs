@@ -47,7 +47,7 @@ namespace CALDAZA.SOLROTOR.Data.Recording
     /// This SizeConst sets the on-disk width of the field. Any change moves calibrationDate and
     /// every later offset.
     /// </summary>
-    [MarshalAs(UnmanagedType.ByValArray, SizeConst = ReservedBytes, ArraySubType = UnmanagedType.U1)]
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = CalibrationTypeBytes, ArraySubType = UnmanagedType.U1)]
     public char[] calibrationType;
 
     /// <summary>
@@ -55,7 +55,7 @@ namespace CALDAZA.SOLROTOR.Data.Recording
     /// </summary>
     public double calibrationDate;
 
-    [MarshalAs(UnmanagedType.ByValArray, SizeConst = ReservedBytes, ArraySubType = UnmanagedType.U1)]
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = CommentBytes, ArraySubType = UnmanagedType.U1)]
     public char[] comment;
 
     /// <summary>
