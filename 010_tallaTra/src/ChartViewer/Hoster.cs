@@ -307,11 +307,14 @@ namespace tallaTra.ChartViewer
                     process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                     process.EnableRaisingEvents = true;
                     // The wait after this has no timeout; the call blocks until the server sets
-                    // the event named in Arguments.
+                    // the event named in Arguments or the server process exits.
                     process.Start();
 
                     //give the exe time to initialize
-                    newEvent.WaitOne();
+                    using (var processExited = new ManualResetEvent(false) { SafeWaitHandle = new Microsoft.Win32.SafeHandles.SafeWaitHandle(process.Handle, false) })
+                    {
+                        WaitHandle.WaitAny(new WaitHandle[] { newEvent, processExited });
+                    }
 
                     //returns true if process name found, false if not
                     if (Process.GetProcessesByName(sProcessName).Length != 0)
