@@ -92,7 +92,7 @@ namespace tallaTra.ChartViewer
             if (_container != null)
             {
                 // The message is sent only while the container's window still exists.
-                if (NativeMethods.IsWindow(_container.Handle))
+                if (bDisposing && _container.IsHandleCreated && NativeMethods.IsWindow(_container.Handle))
                     NativeMethods.SendMessage(_container.Handle, WM_NCACTIVATE, 1, 0);
 
                 // Container then returns null, which makes Hoster.Dispose skip this layer.
@@ -381,9 +381,13 @@ namespace tallaTra.ChartViewer
 
                 var obj = new object();
 
-                _chartType.InvokeMember("DoCutChartArbitraryData", System.Reflection.BindingFlags.InvokeMethod, null, _chartOcx, new object[] { measIndex, obj });
+                var args = new object[] { measIndex, obj };
+                var mods = new System.Reflection.ParameterModifier(2);
+                mods[1] = true;
 
-                oboout = obj;
+                _chartType.InvokeMember("DoCutChartArbitraryData", System.Reflection.BindingFlags.InvokeMethod, null, _chartOcx, args, new[] { mods }, null, null);
+
+                oboout = args[1];
             }
             catch (Exception e)
             {
