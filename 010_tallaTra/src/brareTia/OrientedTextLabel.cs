@@ -98,8 +98,8 @@ namespace tallaTra.brareTia
             sf.Trimming = StringTrimming.None;
             Brush myBrush = new SolidBrush(this.ForeColor);
 
-            // A null or empty Text reaches the arc and circle divisions by text.Length; with no
-            // text set yet, text is null.
+            // An empty Text reaches the arc and circle divisions by text.Length; with no text set
+            // yet, text is null and nothing is painted.
             float textWidth = g.MeasureString(text, this.Font).Width;
             float textHeight = g.MeasureString(text, this.Font).Height;
 
@@ -111,6 +111,11 @@ namespace tallaTra.brareTia
             else
             {
                 R = this.ClientRectangle.Height * 0.9f / 2;
+            }
+
+            if (text == null)
+            {
+                return;
             }
 
             switch (textOrientation)
