@@ -63,9 +63,12 @@ namespace tallaTra.brareTia {
         private void UpdateVisibility() {
             System.Threading.Thread.Sleep(100);
             if (!mouseOver) {
-                // When run from the thread started in HideTip, this sets Visible off the UI
-                // thread.
-                this.Visible = false;
+                // When run from the thread started in HideTip, Visible is set on the UI thread.
+                if (this.InvokeRequired) {
+                    this.BeginInvoke((MethodInvoker)delegate { this.Visible = false; });
+                } else {
+                    this.Visible = false;
+                }
             }
         }
 
