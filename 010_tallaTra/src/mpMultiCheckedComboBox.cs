@@ -383,10 +383,14 @@ namespace tallaTra
             dropdown.Size = new Size(this.Size.Width, (dropdown.MultiCheckedLB.ItemHeight * itemsCount) + 2);
             // Undoes the zero opacity set by CloseDropdown.
             dropdown.Opacity = 100d;
-            // Shown once; later opens only resize and reveal the same form.
+            // Shown once; later opens resize, reveal and reactivate the same form.
             if (!dropdown.Visible)
             {
                 dropdown.Show(this);
+            }
+            else
+            {
+                dropdown.Activate();
             }
         }
 
