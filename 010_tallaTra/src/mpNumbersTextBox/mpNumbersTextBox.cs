@@ -81,7 +81,7 @@ namespace tallaTra.mpNumbersTextBox
         //Get Integer valuw
         public int GetInt()
         {
-            return Convert.ToInt32(Text);
+            return Convert.ToInt32(Convert.ToDouble(Text));
         }
 
         /// <summary>
