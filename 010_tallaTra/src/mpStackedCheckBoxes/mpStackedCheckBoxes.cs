@@ -135,7 +135,7 @@ namespace tallaTra.mpStackedCheckBoxes
                 int controlSpace = control.Width + control.Margin.Horizontal;
 
                 // Check if the control fits in the current row
-                if (currentRowWidth + controlSpace <= availableWidth)
+                if (currentRowWidth + controlSpace <= availableWidth - panel.Padding.Horizontal)
                 {
                     currentRowWidth += controlSpace;
                     maxHeightInRow = Math.Max(maxHeightInRow, control.Height + control.Margin.Vertical);
