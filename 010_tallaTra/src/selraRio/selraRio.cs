@@ -580,8 +580,8 @@ namespace tallaTra.selraRio
                 Func<selraRioCellEventArgs, selraRio, bool> cellEvent = null;
                 Func<selraRioMouseDownEventArgs, selraRio, bool> theCellEvent = null;
 
-                var currentRowIndex = CurrentCell.RowIndex;
-                var currentColIndex = CurrentCell.ColumnIndex;
+                var currentRowIndex = CurrentCell?.RowIndex ?? -1;
+                var currentColIndex = CurrentCell?.ColumnIndex ?? -1;
 
                 if (e.ColumnIndex != -1 && e.RowIndex == -1)
                 {
@@ -879,7 +879,8 @@ namespace tallaTra.selraRio
                 {
                     if (!string.IsNullOrEmpty(tb.Text))
                     {
-                        if (float.Parse(tb.Text) == 0)
+                        float parsedValue;
+                        if (float.TryParse(tb.Text, out parsedValue) && parsedValue == 0)
                         {
                             Text = "0";
                         }
@@ -2144,8 +2145,8 @@ namespace tallaTra.selraRio
                 return;
             }
 
-            var currentRowIndex = CurrentCell.RowIndex;
-            var currentColIndex = CurrentCell.ColumnIndex;
+            var currentRowIndex = CurrentCell?.RowIndex ?? -1;
+            var currentColIndex = CurrentCell?.ColumnIndex ?? -1;
 
             if (currentRowIndex == -1)
             {
