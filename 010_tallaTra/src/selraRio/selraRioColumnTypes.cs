@@ -49,8 +49,8 @@ namespace tallaTra.selraRio
         #region Helper methods
 
         /// <summary>
-        /// Accepts controls, digits and one leading sign; on accept the caret is moved one place
-        /// right by hand.
+        /// Accepts controls, digits and one leading sign; the control then applies the key at the
+        /// caret.
         /// </summary>
         private static bool IsOKForNumericalTextBox(char theCharacter, DataGridViewTextBoxEditingControl theTextBox)
         {
@@ -101,9 +101,7 @@ namespace tallaTra.selraRio
                     }
                 }
             }
-            // Runs before the key is inserted, so the caret moves past the spot the character then
-            // fills.
-            theTextBox.SelectionStart++;
+            // Runs before the key is inserted; the control places the character at the caret.
             return true;
         }
 
@@ -171,12 +169,11 @@ namespace tallaTra.selraRio
                 }
             }
 
-            if ((decimalPosition != -1) && Char.IsNumber(theCharacter)
-                && (decimalPosition != -1)
-                && (carPosition < decimalPosition))
+            if (Char.IsNumber(theCharacter)
+                && ((decimalPosition == -1)
+                || (carPosition < decimalPosition)))
             {
-                // The typed digit is only counted when a separator exists and the caret is before
-                // it.
+                // The typed digit is counted when no separator exists or the caret is before it.
                 digitsBeforeDecimalCount++;
             }
 
@@ -274,8 +271,7 @@ namespace tallaTra.selraRio
                 }
             }
 
-            // Caret is advanced by hand for accepted characters, as in the integer check.
-            theTextBox.SelectionStart++;
+            // Accepted characters are placed at the caret by the control, as in the integer check.
             return true;
         }
 
