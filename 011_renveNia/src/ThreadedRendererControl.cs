@@ -325,6 +325,18 @@ namespace renveNia
                 _TableSizePickerViewer.TableSizePickerSelection = _TableSizePickerSelection;
                 _TableSizePickerViewer.TableSizePickerCancel = _TableSizePickerCancel;
 
+                if (!_IsAcquisitionRunning && _frm != null)
+                {
+                    if (ELSAVIO.Common.NativeMethods.IsWindow(new IntPtr(_frmHandle)))
+                    {
+                        frmTableSizePicker frm = _frm;
+                        frm.BeginInvoke(new MethodInvoker(delegate() { frm.Close(); }));
+                    }
+                    _frm = null;
+                    _frmHandle = 0;
+                    _CreatePickerControl = false;
+                }
+
                 {
                     Application.DoEvents();
                     _DrawingAllowed = true;
