@@ -119,9 +119,9 @@ namespace galtaNix
         private void CreateSupportZip(string companyName, string submitterName, string country, string description){
             try{
                 // Time uses "hh", a 12-hour clock, so 09:15 and 21:15 give the same name, e.g.
-                // "..._20240105_091500.zip". Company and name go unescaped into the file name, so
-                // characters invalid in paths make this throw.
-                this.zipFileName = Path.Combine(RegistryItem.UserDataLogPath, "Error Reports", string.Format("obnero Analyzer ({0} - {1}) - " + DateTime.Now.ToString("yyyyMMdd_hhmmss") + ".zip", companyName, submitterName));
+                // "..._20240105_091500.zip". Company and name have characters invalid in file
+                // names replaced by "_" before they go into the file name.
+                this.zipFileName = Path.Combine(RegistryItem.UserDataLogPath, "Error Reports", string.Format("obnero Analyzer ({0} - {1}) - " + DateTime.Now.ToString("yyyyMMdd_hhmmss") + ".zip", ToFileNamePart(companyName), ToFileNamePart(submitterName)));
                 if (Directory.Exists(Path.GetDirectoryName(this.zipFileName)) == false){
                     Directory.CreateDirectory(Path.GetDirectoryName(this.zipFileName));
                 }
@@ -216,6 +216,14 @@ namespace galtaNix
             } catch (Exception ex){
                 Logger.Error(ex);
             }
+        }
+
+        private static string ToFileNamePart(string value) {
+            string result = value ?? string.Empty;
+            foreach (char c in Path.GetInvalidFileNameChars()) {
+                result = result.Replace(c, '_');
+            }
+            return result;
         }
 
         private void SendSupportZipManually() {
