@@ -28,9 +28,9 @@ namespace ELSAVIO.Mainframe
             varIndex = null;
 
             // Components are walked by a 1-based index, so the loop runs from 1 through the
-            // current count. After a removal the count is re-read and decremented while i still
-            // advances, so the item that slides into the removed slot is not re-checked in this
-            // pass.
+            // current count. After a removal in the catch the count is re-read and decremented
+            // while i still advances, so the item that slides into the removed slot is not
+            // re-checked in this pass. Removing an unchecked match steps i back instead.
             for (long i = 1; i <= reflectioncount; i++)
             {
                 try
@@ -63,7 +63,7 @@ namespace ELSAVIO.Mainframe
                                 // finds it.
                                 components.Remove(ref varIndex);
                                 reflectioncount = components.Count();
-                                reflectioncount--;
+                                i--;
                             }
                     }
                 }
@@ -140,10 +140,13 @@ namespace ELSAVIO.Mainframe
                     proc.EnableRaisingEvents = true;
 
                     proc.Start();
+                    proc.BeginOutputReadLine();
+                    proc.BeginErrorReadLine();
 
                     // This wait has no timeout, so the caller blocks until the started process
-                    // signals the named event. A child that never signals hangs this thread.
-                    evt.WaitOne();
+                    // signals the named event or exits. A child that stays alive without signalling
+                    // hangs this thread.
+                    while (!evt.WaitOne(100) && !proc.HasExited) { }
 
                     aprocesses = System.Diagnostics.Process.GetProcessesByName(name);
                     if (aprocesses.Length > 0)
@@ -216,10 +219,12 @@ namespace ELSAVIO.Mainframe
                     process.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
                     process.EnableRaisingEvents = true;
                     process.Start();
+                    process.BeginOutputReadLine();
+                    process.BeginErrorReadLine();
 
-                    // The wait has no timeout; the server process must signal the GUID-named event
-                    // passed on its command line before activation is tried.
-                    evt.WaitOne();
+                    // The wait has no timeout; activation is tried once the server process signals
+                    // the GUID-named event passed on its command line, or once it exits.
+                    while (!evt.WaitOne(100) && !process.HasExited) { }
 
                     aprocesses = System.Diagnostics.Process.GetProcessesByName(filename);
                     if (aprocesses.Length > 0)
@@ -340,8 +345,8 @@ namespace ELSAVIO.Mainframe
 
         /// <summary>
         /// Copies the marshalled layout of obj into a managed byte array. Its size is
-        /// Marshal.SizeOf(obj), so obj must be a type with a marshallable layout. Passing true to
-        /// StructureToPtr frees any content already in the unmanaged block before it is written;
+        /// Marshal.SizeOf(obj), so obj must be a type with a marshallable layout. Passing false to
+        /// StructureToPtr skips freeing old content in the unmanaged block before it is written;
         /// that block comes straight from AllocHGlobal and is not initialized.
         /// </summary>
         private static byte[] StructureToByteArray(object obj)
@@ -349,7 +354,7 @@ namespace ELSAVIO.Mainframe
             int len = System.Runtime.InteropServices.Marshal.SizeOf(obj);
             byte[] arr = new byte[len];
             IntPtr ptr = System.Runtime.InteropServices.Marshal.AllocHGlobal(len);
-            System.Runtime.InteropServices.Marshal.StructureToPtr(obj, ptr, true);
+            System.Runtime.InteropServices.Marshal.StructureToPtr(obj, ptr, false);
             System.Runtime.InteropServices.Marshal.Copy(ptr, arr, 0, len);
             System.Runtime.InteropServices.Marshal.FreeHGlobal(ptr);
             return arr;
