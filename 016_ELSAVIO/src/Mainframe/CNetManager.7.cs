@@ -139,7 +139,7 @@ namespace ELSAVIO.Mainframe {
 							}
 						} catch (Exception ex) {
 
-							Logger.Error(string.Format("Exception close component{0}: {1}", component.Name, ex.Message));
+							Logger.Error(string.Format("Exception close component{0}: {1}", component?.Name, ex.Message));
 						}
 					}
 				}
