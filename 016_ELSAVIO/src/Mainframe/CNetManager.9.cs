@@ -154,6 +154,7 @@ namespace ELSAVIO.Mainframe
                 {
                     // Frontends are looked up by an object key holding a long index. Clones are
                     // added, so editing the setup does not touch the hardware description.
+                    currentSetup.Frontends.Clear();
                     for (long i1 = 0; i1 < hardwareFrontendCount; i1++)
                     {
                         item = i1;
