@@ -370,7 +370,7 @@ namespace ELSAVIO.Mainframe
                 byte[] pidStrBuf = Encoding.ASCII.GetBytes(pidStr);
                 if (_applicationPidSharedMemory == null)
                     _applicationPidSharedMemory =
-                        MemoryMappedFile.CreateNew(applicationPidShmName, 20);
+                        MemoryMappedFile.CreateOrOpen(applicationPidShmName, 20);
                 if (_applicationPidSharedMemory == null)
                     return;
 
