@@ -481,24 +481,29 @@ namespace ELSAVIO.Project
                     // empty.
                     if (!System.IO.File.Exists(database))
                         CreateBlankDatabase(database);
+                    bool bLoaded = false;
                     unManagedSetupSqLiteWrapper.Open(database);
                     if (unManagedSetupSqLiteWrapper.IsOpen)
                     {
                         SqLiteDatabase = new CNetSqLiteDatabase();
                         // The new-default trigger is on only while the wrapper loads. If the
-                        // wrapper fails to open, nothing is loaded and no error is raised, though
-                        // the trigger is still switched off again.
+                        // wrapper fails to open, nothing is loaded and an error is raised once
+                        // the trigger is switched off again.
                         SqLiteDatabase.EnableTriggerSetNewIsDefault(true, database);
                         unManagedSetupSqLiteWrapper.BeginTransaction();
-                        // A failed load is rolled back quietly. The success message below is
-                        // logged anyway.
+                        // A failed load is rolled back, and an error is raised below.
                         if (unManagedSetupSqLiteWrapper.LoadSetupFileToDatabase(setupFilename, strProjID))
+                        {
                             unManagedSetupSqLiteWrapper.Commit();
+                            bLoaded = true;
+                        }
                         else
                             unManagedSetupSqLiteWrapper.Rollback();
                     }
                     if (SqLiteDatabase != null)
                         SqLiteDatabase.EnableTriggerSetNewIsDefault(false, database);
+                    if (!bLoaded)
+                        throw new mpNetProjectException(String.Format(TT("Setup file couldn't be loaded! {0}"), setupFilename));
                 }
                 else if (setupExt == _cstrSOS5LowerExtCheck)
                 {
