@@ -108,12 +108,14 @@ namespace  SmartOfficeInterfaces
 						// Files with fewer than two dots do not follow the naming pattern and are
 						// skipped.
 						if (count < 3) continue;
+						// Files of other components are skipped.
+						if (!string.Equals(CultureStringArray[0], _strComponentName, StringComparison.OrdinalIgnoreCase)) continue;
 
 						oName = CultureStringArray[1].Trim();
 
-                        // An unknown culture name in a file name throws CultureNotFoundException
-                        // and stops the scan.
-                        ci = new CultureInfo(oName);
+                        // A file whose middle part is not a known culture name is skipped.
+                        try { ci = new CultureInfo(oName); }
+                        catch (ArgumentException) { continue; }
 						
 						if (ci != null)
 						{
@@ -160,6 +162,8 @@ namespace  SmartOfficeInterfaces
 			System.Text.StringBuilder sb = new StringBuilder("");
             sb.AppendLine ( String.Format("{0}{1}.{2}.xml", _LanguagesFolder, _strComponentName, strCultureInfo.ToLower()) );
 
+
+            if (!File.Exists(sb.ToString().TrimEnd())) return b;
 
             XmlReader reader = XmlReader.Create(sb.ToString());
 			reader.Close(); 
