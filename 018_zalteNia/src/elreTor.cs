@@ -35,5 +35,13 @@ namespace zalteNia
             ((INetBusinessObjectBase)item).Parent = this.parent;
             base.Add(item);
         }
+
+        protected override void InsertItem(int index, T item)
+        {
+            var obj = item as INetBusinessObjectBase;
+            if (obj != null)
+                obj.Parent = this.parent;
+            base.InsertItem(index, item);
+        }
     }
 }
