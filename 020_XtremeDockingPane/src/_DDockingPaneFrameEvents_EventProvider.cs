@@ -449,6 +449,36 @@ namespace XtremeDockingPane
             // call.
             m_ConnectionPointContainer = (IConnectionPointContainer)container;
         }
+        ~_DDockingPaneFrameEvents_EventProvider()
+        {
+            // Unadvises every remaining sink and releases the connection point. Dispose calls
+            // this method through reflection.
+            lock(this)
+            {
+                try
+                {
+                    if (m_ConnectionPoint == null)
+                        return;
+                    int count = m_aEventSinkHelpers.Count;
+                    for (int index=0; index<count; index++)
+                    {
+                        _DDockingPaneFrameEvents_SinkHelper helper=(
+                            _DDockingPaneFrameEvents_SinkHelper)(
+                            m_aEventSinkHelpers[index]);
+                        m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                    }
+                    Marshal.ReleaseComObject(m_ConnectionPoint);
+                }
+                catch (Exception)
+                {
+                }
+                finally
+                {
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+        }
         #region IDisposable Members
         public void Dispose()
         {
