@@ -14,7 +14,7 @@ namespace CALDAZA.SOLROTOR.Common.Sorting
     public class PropertyComparer<T> : IComparer<T>
     {
         [NonSerialized()]
-        private readonly IComparer comparer;
+        private IComparer comparer;
         [NonSerialized()]
         private PropertyDescriptor propertyDescriptor;
         [NonSerialized()]
@@ -43,6 +43,7 @@ namespace CALDAZA.SOLROTOR.Common.Sorting
         private void SetPropertyDescriptor(PropertyDescriptor descriptor)
         {
             propertyDescriptor = descriptor;
+            comparer = (IComparer)typeof(Comparer<>).MakeGenericType(descriptor.PropertyType).InvokeMember("Default", BindingFlags.Static | BindingFlags.GetProperty | BindingFlags.Public, null, null, null);
         }
 
         private void SetListSortDirection(ListSortDirection direction)
