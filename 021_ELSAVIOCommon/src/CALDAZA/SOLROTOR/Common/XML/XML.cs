@@ -47,11 +47,13 @@ namespace CALDAZA.SOLROTOR.Common.XML
         public static string GenerateGpxFile(string databaseFilename, string trackId, string trackFilename = "")
         {
             string returnFilename = string.Empty;
+            bool writing = false;
             try
             {
                 string gpx = DBH.GetGpsTrack(databaseFilename, trackId);
                 if (string.IsNullOrEmpty(gpx)) { return returnFilename;}
                 if (string.IsNullOrWhiteSpace(trackFilename)) { trackFilename = FileAssociation.GenerateDummyFilename(".gpx");}
+                writing = true;
                 File.WriteAllText(trackFilename, gpx);
                 returnFilename = trackFilename;
                 trackFilename = string.Empty; // Do not remove it; otherwise the written file would be deleted on a later error!!!
@@ -61,7 +63,7 @@ namespace CALDAZA.SOLROTOR.Common.XML
                 Logger.Error(ex);
                 // Only a file this call was writing can be deleted, because trackFilename is
                 // cleared once the write succeeds.
-                if (!string.IsNullOrEmpty(trackFilename) && File.Exists(trackFilename)) { File.Delete(trackFilename);}
+                if (writing && !string.IsNullOrEmpty(trackFilename) && File.Exists(trackFilename)) { File.Delete(trackFilename);}
             }
             return returnFilename;
         }
