@@ -31,7 +31,7 @@ namespace ELSAVIO.Common
                 CultureInfo  ciCulture = CultureInfo.CurrentCulture;
                 // For example, "2020-03-05 14:07:09" parses exactly. "05.03.2020" reaches the
                 // fallback parsers.
-                if (DateTime.TryParseExact( strDateTime, "yyyy-MM-dd HH:mm:ss", ciCulture, DateTimeStyles.None, out dt))
+                if (DateTime.TryParseExact( strDateTime, "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out dt))
                 {
                     return dt;
                 }
@@ -51,6 +51,7 @@ namespace ELSAVIO.Common
                         }
                     }
                     Logger.Error(String.Format("DateTimeString could not be parsed. {0}, {1}", strDateTime, ciCulture));
+                    dt = System.DateTime.Now;
                     return dt;
                 }
             }
@@ -62,14 +63,14 @@ namespace ELSAVIO.Common
         }
 
         /// <summary>
-        /// Uses the current culture, so the date separator can differ from '-' in cultures whose
-        /// date separator is something else.
+        /// Uses the invariant culture, so the calendar and separators are the same in every
+        /// culture.
         /// </summary>
         public static System.String
         ConvertDateTimeToIsoString(
             DateTime    dt)
         {
-            return String.Format("{0:yyyy-MM-dd HH:mm:ss}", dt);
+            return String.Format(CultureInfo.InvariantCulture, "{0:yyyy-MM-dd HH:mm:ss}", dt);
         }
 
     
