@@ -496,9 +496,9 @@ namespace ELSAVIO.Common
           foreach (KeyValuePair<string, string> item in _ConfigurationKeys)
           {
             // Replacement works on the raw text, where placeholders appear in escaped form, so the
-            // keys keep their escaped spelling. A path value with characters such as & would make
-            // the parse below throw, and the file would then stay unchanged.
-            currentXmLText = currentXmLText.Replace(item.Key, item.Value);
+            // keys keep their escaped spelling. The values are escaped as well, so characters such
+            // as & in a path stay well-formed for the parse below.
+            currentXmLText = currentXmLText.Replace(item.Key, System.Security.SecurityElement.Escape(item.Value));
           }
 
           // Parsing before saving means text that is not well-formed XML is never written;
