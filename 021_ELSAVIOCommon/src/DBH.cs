@@ -494,7 +494,7 @@ namespace ELSAVIO.Common
             string tableName = string.Empty;
             List<string> tablesvector = new List<string>();
 
-            var connectionString = CreateSqliteConnectionString(database);
+            var connectionString = CreateSqliteConnectionString(database, foreignKeys: false);
             using (SQLiteConnection sqlConnection = new SQLiteConnection(connectionString, true))
             {
                 sqlConnection.Open();
@@ -514,9 +514,8 @@ namespace ELSAVIO.Common
 
                     for (int index = 0; index < tablesvector.Count; index++)
                     {
-                        // Each table is emptied in turn. Deleting rows from a table that is the
-                        // parent of a foreign key throws while enforcement is on, and this
-                        // connection string enables it.
+                        // Each table is emptied in turn. Foreign key enforcement is off on this
+                        // connection, so parent tables can be emptied before their children.
                         using (var deleteCommand = new SQLiteCommand(string.Format(@"delete from {0}", tablesvector[index]), sqlConnection))
                         {
                             deleteCommand.ExecuteNonQuery();
@@ -674,6 +673,8 @@ namespace ELSAVIO.Common
                 waitHandle.Set();
                 created = true;
 
+                try
+                {
                 if (created == true)
                 {
                     var connectionString = CreateSqliteConnectionString(RegistryItem.ReferenceDatabaseFile);
@@ -697,12 +698,16 @@ namespace ELSAVIO.Common
                     }
 
 
-                    // Clears the busy mark so other waiters can proceed.
-                    waitHandle.Reset();
                 }
 
                 Logger.Debug("GetDatabaseFilenameFromReferenceDB - End");
-                waitHandle?.Dispose();
+                }
+                finally
+                {
+                    // Clears the busy mark so other waiters can proceed.
+                    waitHandle.Reset();
+                    waitHandle?.Dispose();
+                }
             }
 
             Logger.Info($@"ReferenceDatabase: Project file name '{filename}'.");
@@ -2060,7 +2065,7 @@ namespace ELSAVIO.Common
 
                         // Every occurrence of the parameter name in the update text is replaced.
                         // This includes any use in the where part produced by the builder.
-                        aDataAdapter.UpdateCommand.CommandText = aDataAdapter.UpdateCommand.CommandText.Replace(sqlPara.ParameterName, row);
+                        aDataAdapter.UpdateCommand.CommandText = Regex.Replace(aDataAdapter.UpdateCommand.CommandText, Regex.Escape(sqlPara.ParameterName) + @"(?!\w)", m => row);
                     }
                 }
             }
