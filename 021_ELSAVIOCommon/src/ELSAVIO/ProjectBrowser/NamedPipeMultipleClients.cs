@@ -115,7 +115,7 @@ namespace ELSAVIO.ProjectBrowser
         }
 
         /// <summary>
-        /// Completion and fault end silently; only cancellation is logged.
+        /// Completion ends silently; a fault is logged with its exception, and cancellation is logged.
         /// </summary>
         private void OnAnyOption(Task task)
         {
@@ -126,6 +126,7 @@ namespace ELSAVIO.ProjectBrowser
                     case TaskStatus.RanToCompletion:
                         break;
                     case TaskStatus.Faulted:
+                        Logger.Error(task.Exception);
                         break;
                     case TaskStatus.Canceled:
                         Logger.Info("Task.Status.Canceled' is currently ignored (i.e. not implemented).");
