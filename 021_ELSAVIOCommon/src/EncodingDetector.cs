@@ -148,7 +148,7 @@ namespace ELSAVIO.Common
             { return System.Text.Encoding.BigEndianUnicode; }
 
             //Some text files are ASCII because none of the UTF8 covered cases are present, so this is the first decision tree branch
-            string strData = System.Text.Encoding.ASCII.GetString(SampleBytes);
+            string strData = new string(Array.ConvertAll(SampleBytes, b => (char)b));
             // The pattern is anchored at both ends, so one NUL or other control character anywhere
             // fails the whole sample.
             Regex utf8Validator = new Regex(@"\A(" + "[\x09\x0A\x0D\x20-\x7E]" // ASCII
