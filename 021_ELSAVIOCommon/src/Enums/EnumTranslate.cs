@@ -586,6 +586,10 @@ namespace ELSAVIO.Common.Enums
             {
                 return CanSignalMessageFormatStrings;
             }
+            else if (enumType == typeof(Octave))
+            {
+                return OctaveTypeStrings;
+            }
             // Null is the signal for "no table for this type". The forward Translate turns it into
             // "unknown".
             return null;
