@@ -249,11 +249,11 @@ namespace ELSAVIO.Common.Hardware
             List<float> lstPossibleSampleFrequencies = GetSupportedSampleFrequencies(currentHardware, deviceString, resamplingAllowed);
             // An exact float match keeps the caller's rate as it is. Any other value snaps to the
             // nearest supported rate, and a tie goes to the lower rate.
-            if (lstPossibleSampleFrequencies.Contains(currentSampleRate))
+            if (lstPossibleSampleFrequencies.Count == 0 || lstPossibleSampleFrequencies.Contains(currentSampleRate))
                return currentSampleRate;
 
-            // If the hardware type gives no rates, the list is empty and FindNearestValueInList
-            // throws.
+            // If the hardware type gives no rates, the list is empty and the caller's rate is kept
+            // as it is.
             currentSampleRate = Hardware.FindNearestValueInList(lstPossibleSampleFrequencies, currentSampleRate);
             return currentSampleRate;
         }
