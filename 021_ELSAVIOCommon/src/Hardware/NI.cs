@@ -1,6 +1,7 @@
 using ELSAVIO.Common.Logging;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace ELSAVIO.Common.Hardware
 {
@@ -27,10 +28,11 @@ namespace ELSAVIO.Common.Hardware
         /// <returns>the numerical Devicenumber as string</returns>
         public static string DeviceNumberFromDeviceString(string deviceString)
         {
-            // Keeps every digit in the string and joins them, so digits after the model number are
-            // kept too: "NI-9221 C3" gives "92213", not "9221". A string with no digits gives "",
+            // Keeps the longest run of digits (the first one on a tie), so shorter digit runs such as
+            // a slot suffix are dropped: "NI-9221 C3" gives "9221". A string with no digits gives "",
             // which falls to the default branch of the switches below. A null string throws.
-            return new string(deviceString.Where(c => char.IsDigit(c)).ToArray());
+            return Regex.Matches(deviceString, @"\d+").Cast<Match>().Select(m => m.Value)
+                .OrderByDescending(s => s.Length).FirstOrDefault() ?? string.Empty;
         }
 
         /// <summary>
@@ -42,8 +44,8 @@ namespace ELSAVIO.Common.Hardware
         public static List<float> GetSupportedRanges(string deviceString)
         {
             List<float> supportedRanges = new List<float>();
-            // Matches on exact digit strings, so any device string carrying extra digits (slot,
-            // channel or card number) misses every case and gets the default range list.
+            // Matches on exact digit strings, so any device number not listed below gets the
+            // default range list.
             switch (NI.DeviceNumberFromDeviceString(deviceString))
             {
                 case "4431":
