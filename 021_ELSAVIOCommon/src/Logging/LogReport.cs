@@ -119,9 +119,10 @@ namespace ELSAVIO.Common.Logging
             try
             {
                 var pnames = file.Split('\\', '/');
-                // A path with no separator has only one part, so index Length-2 throws. The catch
-                // then leaves the report without text, level or time.
-                this.callingClass = pnames[pnames.Length - 2] + System.IO.Path.DirectorySeparatorChar + Path.GetFileName(file);
+                // A path with no separator has only one part, so the file name alone is used.
+                this.callingClass = pnames.Length >= 2
+                    ? pnames[pnames.Length - 2] + System.IO.Path.DirectorySeparatorChar + Path.GetFileName(file)
+                    : Path.GetFileName(file);
                 this.callingMethod = function;
                 this.callingLine = line;
                 this.Report = new StringBuilder(report);
