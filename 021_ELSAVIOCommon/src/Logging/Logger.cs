@@ -56,6 +56,9 @@ namespace ELSAVIO.Common.Logging
             bool hasLock = true;
             try
             {
+                doesNotExist = false;
+                unauthorized = false;
+                mutexWasCreated = false;
                 try
                 {
                     // TryOpenExisting throws UnauthorizedAccessException when the lock exists but
@@ -660,10 +663,12 @@ namespace ELSAVIO.Common.Logging
             {
                 if (fileStream != null && streamWriter != null)
                 {
+                    bool lockTaken = false;
                     try
                     {
                         if (mutex.WaitOne(100))
                         {
+                            lockTaken = true;
                             fileStream.Position = fileStream.Length;
                             streamWriter.WriteLine();
                             streamWriter.WriteLine(@"************************************************************************");
@@ -707,11 +712,14 @@ namespace ELSAVIO.Common.Logging
                             streamWriter.WriteLine(@"************************************************************************");
                             streamWriter.WriteLine();
                             // Release mutex
+                            lockTaken = false;
                             mutex.ReleaseMutex();
                         }
                     }
                     catch (Exception ex)
                     {
+                        if (lockTaken)
+                            mutex.ReleaseMutex();
                         CloseDebugWriter();
                     }
                 }
@@ -805,6 +813,7 @@ namespace ELSAVIO.Common.Logging
 
                 if (fileStream != null && fileStream.CanWrite && streamWriter != null)
                 {
+                    bool lockTaken = false;
                     try
                     {
                         // Error reports wait up to 1000 ms for the lock, all others up to 100 ms.
@@ -816,6 +825,7 @@ namespace ELSAVIO.Common.Logging
                             time = 100;
                         if (mutex.WaitOne(time))
                         {
+                            lockTaken = true;
                             // Entries queued while the lock was busy are flushed first, before the
                             // current report, so they stay in the order they were created.
                             fileStream.Position = fileStream.Length;
@@ -876,6 +886,7 @@ namespace ELSAVIO.Common.Logging
                             }
 
                             // Release mutex
+                            lockTaken = false;
                             mutex.ReleaseMutex();
                         }
                         else
@@ -891,6 +902,8 @@ namespace ELSAVIO.Common.Logging
                     }
                     catch (Exception ex)
                     {
+                        if (lockTaken)
+                            mutex.ReleaseMutex();
                         // Closing here sets fileStream to null, so the next Store call goes
                         // through WriteDebugLog again.
                         CloseDebugWriter();
