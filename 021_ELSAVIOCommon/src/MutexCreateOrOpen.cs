@@ -27,11 +27,12 @@ namespace ELSAVIO.Common
         private static string aUser = System.Environment.UserDomainName + "\\" + System.Environment.UserName;
 
         /// <summary>
-        /// Shared static state: each Get call overwrites mutexName and mutex, so concurrent calls
-        /// with different kinds can hand back each other's mutex.
+        /// Shared static state: each Get call overwrites mutexName and mutex, so Get serializes
+        /// its calls with syncRoot.
         /// </summary>
         private static string mutexName;
         private static Mutex mutex;
+        private static readonly object syncRoot = new object();
 
         /// <summary>
         /// Returns a mutex
@@ -41,23 +42,26 @@ namespace ELSAVIO.Common
         /// <returns>The mutex</returns>
         public static Mutex Get(MutualExclusion mutualExclusion, bool initiallyOwn = false)
         {
-            // For None or an undefined value nothing is opened and the mutex from the previous
-            // call, or null, is returned.
-            if (Enum.IsDefined(typeof(MutualExclusion), mutualExclusion) &&
-                mutualExclusion != MutualExclusion.None)
+            lock (syncRoot)
             {
-                mutexName = MutexName(mutualExclusion);
+                // For None or an undefined value nothing is opened and null is returned.
+                mutex = null;
+                if (Enum.IsDefined(typeof(MutualExclusion), mutualExclusion) &&
+                    mutualExclusion != MutualExclusion.None)
+                {
+                    mutexName = MutexName(mutualExclusion);
 
-                if (initiallyOwn)
-                {
-                    Create();
+                    if (initiallyOwn)
+                    {
+                        Create();
+                    }
+                    else
+                    {
+                        Open();
+                    }
                 }
-                else
-                {
-                    Open();
-                }
+                return mutex;
             }
-            return mutex;
         }
 
         /// <summary>
@@ -86,13 +90,18 @@ namespace ELSAVIO.Common
             try
             {
                 bool createdNew;
-                // Requests initial ownership, but when the mutex already exists createdNew is
-                // false and the caller does not own it.
+                // Requests initial ownership; when the mutex already exists createdNew is
+                // false, the caller does not own it and null is returned.
                 mutex = new Mutex(true, mutexName, out createdNew, mutexSecurity);
+                if (!createdNew)
+                {
+                    mutex.Dispose();
+                    mutex = null;
+                }
             }
             catch (Exception e)
             {
-                // On failure the field keeps its previous value, which Get then returns.
+                // On failure the field stays null, which Get then returns.
                 Logger.Error(e, 75, "Create");
             }
         }
