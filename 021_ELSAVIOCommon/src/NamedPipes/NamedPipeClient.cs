@@ -1,6 +1,7 @@
 namespace ELSAVIO.Common.NamedPipes
 {
     using System;
+    using System.IO;
     using System.IO.Pipes;
     using System.Text;
 
@@ -89,7 +90,13 @@ namespace ELSAVIO.Common.NamedPipes
         private void SendCallback(IAsyncResult anAsyncResult)
         {
             NamedPipeClientStream namedPipeClientStream = (NamedPipeClientStream)anAsyncResult.AsyncState;
-            namedPipeClientStream.EndWrite(anAsyncResult);
+            try
+            {
+                namedPipeClientStream.EndWrite(anAsyncResult);
+            }
+            catch (IOException)
+            {
+            }
         }
 
         /// <summary>
@@ -102,7 +109,19 @@ namespace ELSAVIO.Common.NamedPipes
             // example, after the first read, a 600-byte message arrives as 255, 255 and 90 bytes
             // and raises one event.
             var state = (PipeClientState)anAsyncResult.AsyncState;
-            var bytesReceived = state.ClientStream.EndRead(anAsyncResult);
+            int bytesReceived;
+            try
+            {
+                bytesReceived = state.ClientStream.EndRead(anAsyncResult);
+            }
+            catch (ObjectDisposedException)
+            {
+                return;
+            }
+            catch (IOException)
+            {
+                return;
+            }
             state.NewMessageBytes(bytesReceived);
             if (state.ClientStream.IsMessageComplete)
             {
