@@ -1,6 +1,7 @@
 namespace ELSAVIO.Common.NamedPipes
 {
     using System;
+    using System.IO;
     using System.IO.Pipes;
     using System.Text;
     using System.Threading;
@@ -100,7 +101,18 @@ namespace ELSAVIO.Common.NamedPipes
             // Once a client connects, reading starts in chunks of at most 255 bytes, although the
             // buffer holds 4096.
             var state = (PipeServerState)anAsyncResult.AsyncState;
-            state.ServerStream.EndWaitForConnection(anAsyncResult);
+            try
+            {
+                state.ServerStream.EndWaitForConnection(anAsyncResult);
+            }
+            catch (ObjectDisposedException)
+            {
+                return;
+            }
+            catch (IOException)
+            {
+                return;
+            }
 
             state.ServerStream.BeginRead(state.Buffer, 0, 255,
                     ReadMessageBytesCallback, state);
@@ -113,7 +125,13 @@ namespace ELSAVIO.Common.NamedPipes
         private void SendCallback(IAsyncResult anAsyncResult)
         {
             NamedPipeServerStream namedPipeServerStream = (NamedPipeServerStream)anAsyncResult.AsyncState;
-            namedPipeServerStream.EndWrite(anAsyncResult);
+            try
+            {
+                namedPipeServerStream.EndWrite(anAsyncResult);
+            }
+            catch (IOException)
+            {
+            }
         }
 
         /// <summary>
