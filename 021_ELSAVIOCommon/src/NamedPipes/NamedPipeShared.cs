@@ -65,7 +65,7 @@ namespace ELSAVIO.Common.NamedPipes
             PipeSecurity pipeSecurity = new PipeSecurity();
 
             pipeSecurity.SetAccessRule(new PipeAccessRule(UserAccount, PipeAccessRights.ReadWrite,
-                   AccessControlType.Deny));
+                   AccessControlType.Allow));
 
             pipeSecurity.SetAuditRule(new PipeAuditRule(UserAccount, PipeAccessRights.ReadWrite, AuditFlags.None));
 
