@@ -285,7 +285,7 @@ namespace ELSAVIO.Common
             int oName = ColumnOrdinalName(aDataTable);
             // A group with a DBNull name is a non-grouping group and is hidden regardless of its
             // children.
-            aDataTable.Rows.OfType<DataRow>().Where(x => x[oName] == DBNull.Value).ToList().ForEach(x => Visibility(x, false));
+            aDataTable.Rows.OfType<DataRow>().Where(x => x.RowState != DataRowState.Deleted && x[oName] == DBNull.Value).ToList().ForEach(x => Visibility(x, false));
         }
 
         private static void VisibleIfCanHaveChildrenAndHasChildren(DataTable dataTable, bool isRecycleBin = false)
@@ -373,7 +373,7 @@ namespace ELSAVIO.Common
             catch (Exception exc)
             {
                 // On any other failure the row is hidden rather than shown.
-                Logger.Error(string.Format("table {0} row {1}({2}; {3})", dataRow.Table.TableName, ColumnsCommonlyUsed._Flags, dataRow.RowState, dataRow[ColumnsCommonlyUsed._Flags.ToString()]), exc);
+                Logger.Error(string.Format("table {0} row {1}({2}; {3})", dataRow.Table.TableName, ColumnsCommonlyUsed._Flags, dataRow.RowState, dataRow.HasVersion(DataRowVersion.Current) ? dataRow[ColumnsCommonlyUsed._Flags.ToString()] : DBNull.Value), exc);
                 return false;
             }
         }
