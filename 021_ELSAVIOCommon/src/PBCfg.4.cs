@@ -201,7 +201,7 @@ namespace ELSAVIO.Common
 		}
 		private static IList<string> GetPrimaryKeyColumnNames(DataTable aDataTable)
 		{
-			return aDataTable.Constraints.OfType<UniqueConstraint>().Where(x => x.IsPrimaryKey).Select(x => x.Columns)
+			return aDataTable.Constraints.OfType<UniqueConstraint>().Where(x => x.IsPrimaryKey).SelectMany(x => x.Columns)
 				.OfType<DataColumn>().Select(x => x.ColumnName).ToList();
 		}
 
