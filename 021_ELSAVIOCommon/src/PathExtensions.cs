@@ -59,8 +59,9 @@ namespace ELSAVIO.Common
             var sb = new StringBuilder(text.Length);
 
             var invalidChars = PathExtensions.InvalidFilenameChars;
-            string folder = Path.GetDirectoryName(text);
-            string filename = Path.GetFileName(text);
+            int split = text.LastIndexOfAny(new[] { Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar, Path.VolumeSeparatorChar });
+            string folder = text.Substring(0, split + 1);
+            string filename = text.Substring(split + 1);
 
             // Set to true once any invalid character is found. Only then is a new path built.
             bool everythingWasFine = false;
@@ -105,9 +106,9 @@ namespace ELSAVIO.Common
             if (everythingWasFine)
             {
                 filename = sb.ToString();
-                // A text with no folder gives an empty folder, so Combine returns only the name.
+                // A text with no folder gives an empty folder, so only the name is returned.
                 // For example, "C:\Data\Bob's.txt" becomes "C:\Data\Bob’s.txt".
-                return Path.Combine(folder, filename);
+                return folder + filename;
             }
 
             return text;
