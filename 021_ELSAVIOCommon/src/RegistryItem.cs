@@ -90,6 +90,8 @@ namespace ELSAVIO.Common
                     // PathCombine creates the folder when it is missing. So whenever TestingPath
                     // resolves, the Exists check that follows passes and the new folder is
                     // returned.
+                    if (TestingPath == null)
+                        return null;
                     testingThroughputPath = PathCombine(TestingPath, @"Throughput files");
                     if (System.IO.Directory.Exists(testingThroughputPath))
                         return testingThroughputPath;
@@ -679,12 +681,12 @@ namespace ELSAVIO.Common
 
         public static string GetSettingsFromReg(string key)
         {
-            // The current user's Settings key must exist, because the result of OpenSubKey is used
-            // without a null check.
+            // An empty string comes back when the current user's Settings key is missing.
             RegistryKey regKey = RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Default);
 
             RegistryKey settings = regKey.OpenSubKey(KeySettings);
 
+            if (settings == null) return string.Empty;
             object data = settings.GetValue(key);
             // A missing value reads as an empty string. Any other stored type is turned into its
             // string form.
