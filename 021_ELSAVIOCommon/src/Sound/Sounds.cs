@@ -83,15 +83,15 @@ namespace ELSAVIO.Common.Sound
         /// <param name="aSoundFile">a sound file.</param>
         public void Set(string aSoundFileFolder, string aSoundFile)
         {
-            // A rooted file keeps only its file name and is looked up in the sound folder.
+            // A rooted file keeps only its file name and is looked up in the given folder.
             // Relative names are resolved there as well.
             if (Path.IsPathRooted(aSoundFile))
             {
-                this.SoundPlayer.SoundLocation = Path.Combine(PathSoundFileFolder, Path.GetFileName(aSoundFile));
+                this.SoundPlayer.SoundLocation = Path.Combine(aSoundFileFolder, Path.GetFileName(aSoundFile));
             }
             else
             {
-                this.SoundPlayer.SoundLocation = Path.Combine(PathSoundFileFolder, aSoundFile);
+                this.SoundPlayer.SoundLocation = Path.Combine(aSoundFileFolder, aSoundFile);
             }
 
         }
