@@ -14,6 +14,7 @@ namespace ELSAVIO.Common
         private static System.Timers.Timer _timer = null;
 		private bool _enabled = false;
 		private double _interval = 0;
+		private System.Timers.Timer _ownTimer = null;
 
         public SynchronizedTimer(double interval) 
         { 
@@ -23,7 +24,8 @@ namespace ELSAVIO.Common
 
         ~SynchronizedTimer() 
         { 
-            if (_timer != null) _timer.Dispose(); 
+            System.Timers.Timer timer = _timer;
+            if (timer != null && timer == _ownTimer) timer.Dispose(); 
         }
 
         /// <summary>
@@ -68,6 +70,7 @@ namespace ELSAVIO.Common
                 if (_timer != null) _timer.Dispose();
                 _enabled = value;
 				_timer = new System.Timers.Timer();
+				_ownTimer = _timer;
 				_timer.Elapsed += new ElapsedEventHandler(Callback);
 				_timer.Interval = _interval;
 				_timer.AutoReset = AutoReset;
