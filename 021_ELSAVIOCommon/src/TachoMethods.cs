@@ -26,7 +26,7 @@ namespace ELSAVIO.Common
         public static string UpdateName(string name)
         {
             bool doAnything = true;
-            Match match = Regex.Match(name, @"Tacho(.*)", RegexOptions.IgnoreCase);
+            Match match = Regex.Match(name, @"^Tacho(.*)", RegexOptions.IgnoreCase);
 
             if (match != null && match.Success) doAnything = false;
 
