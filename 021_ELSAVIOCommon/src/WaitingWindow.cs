@@ -306,6 +306,7 @@ namespace ELSAVIO.Common
                 return;
             }
 
+            Instance.RequestToCloseForm = true;
             ((Form)Instance).Hide();
             Instance.Close();
         }
@@ -328,7 +329,21 @@ namespace ELSAVIO.Common
 
             // The bar is returned to marquee style so that a reused window does not show stale
             // block progress.
-            Instance.ProgressBar.Style = ProgressBarStyle.Marquee;
+            try
+            {
+                if (Instance.InvokeRequired)
+                    Instance.BeginInvoke((MethodInvoker)delegate
+                    {
+                        if (Instance != null && !Instance.IsDisposed)
+                            Instance.ProgressBar.Style = ProgressBarStyle.Marquee;
+                    });
+                else
+                    Instance.ProgressBar.Style = ProgressBarStyle.Marquee;
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(ex);
+            }
 
             try
             {
@@ -656,8 +671,8 @@ namespace ELSAVIO.Common
             return;
         }
         /// <summary>
-        /// The early return when Instance is non-null means OnAbort runs only on a user close after
-        /// the singleton has already been cleared.
+        /// The early return when Instance is another non-null window means OnAbort runs only on a
+        /// user close of the current window or after the singleton has already been cleared.
         /// </summary>
         private void WaitingFormClosing(object sender, FormClosingEventArgs e)
         {
@@ -667,7 +682,7 @@ namespace ELSAVIO.Common
             if (e.CloseReason != CloseReason.UserClosing)
                 return;
 
-            if (Instance != null)
+            if (Instance != null && Instance != this)
                 return;
 
             if (OnAbort != null && !RequestToCloseForm)
