@@ -1226,7 +1226,7 @@ namespace ELSAVIO.Common
                     valueAsString = "1";
                 }
 
-                WriteValueToConfigSettings("UseHanningForCorrelation", valueAsString);
+                WriteValueToConfigSettingsNode("mmChart", "UseHanningForCorrelation", valueAsString);
                 RegistryItem.SetmmChartToReg("UseHanningForCorrelation", valueAsString);
             }
         }
@@ -2012,8 +2012,7 @@ namespace ELSAVIO.Common
             get { return ReadNodeEntryAsBool("Computation", "NormalizeCorrelation", false); }
             set 
             { 
-                // Stored as "1" or "0" at the top level, while the getter reads the entry below
-                // the Computation node.
+                // Stored as "1" or "0" below the Computation node, where the getter reads it.
                 string valueString = "0";
                 
                 if (value)
@@ -2021,7 +2020,7 @@ namespace ELSAVIO.Common
                     valueString = "1";
                 }
 
-                WriteValueToConfigSettings("NormalizeCorrelation", valueString); 
+                WriteValueToConfigSettingsNode("Computation", "NormalizeCorrelation", valueString); 
                 RegistryItem.SetComputationToReg("NormalizeCorrelation", valueString); 
             }
         }
