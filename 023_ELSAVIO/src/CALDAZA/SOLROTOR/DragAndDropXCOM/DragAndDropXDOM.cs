@@ -21,8 +21,8 @@ namespace CALDAZA.SOLROTOR.DragAndDropXCOM
         #region constructors
         public DragAndDropXDOM(string aString, DragDropEffects dragDropEffect)
         {
-            // A payload that fails to parse is logged rather than thrown, which leaves the element
-            // null, so every later method on this instance throws.
+            // A payload that fails to parse is logged and the exception is rethrown, so no instance
+            // is created without an element.
             try
             {
                 XElement_ = XElement.Parse(aString);
@@ -33,6 +33,7 @@ namespace CALDAZA.SOLROTOR.DragAndDropXCOM
                 Logger.Error(ex.Message);
                 Logger.Text("String causing the issue:", false);
                 Logger.Text(aString, false);
+                throw;
             }
         }
 
