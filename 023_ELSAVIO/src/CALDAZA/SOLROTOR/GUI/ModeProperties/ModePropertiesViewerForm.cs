@@ -121,8 +121,14 @@ namespace CALDAZA.SOLROTOR.GUI.ModeProperties
             if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
             {
                 // The arrow keys reuse the left-click path so that keyboard navigation refreshes
-                // too. The hit test is done at (0, 0).
-                OnLeftMouseButtonUpUpdate(sender, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
+                // too. The hit test is done inside the row that now has the focus.
+                ListViewItem focusedItem = (sender as ListView)?.FocusedItem;
+                if (focusedItem == null)
+                {
+                    return;
+                }
+                System.Drawing.Rectangle bounds = focusedItem.Bounds;
+                OnLeftMouseButtonUpUpdate(sender, new MouseEventArgs(MouseButtons.Left, 0, System.Math.Max(bounds.Left, 0) + 1, bounds.Top + bounds.Height / 2, 0));
             }
         }
 
