@@ -121,6 +121,11 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                                             var separator = CompositeSeparator;
                                             if (i - 1 < DictionaryCompositeSeparators[kvp.Key].Count)
                                                 separator = DictionaryCompositeSeparators[kvp.Key][i - 1];
+                                            var rowName = Convert.ToString(dr[MeasurementsColumns._Name.ToString()]);
+                                            if (String.IsNullOrEmpty(separator) && DictionaryAllCompositeSeparators.ContainsKey(rowName) && i - 1 < DictionaryAllCompositeSeparators[rowName].Count)
+                                                separator = DictionaryAllCompositeSeparators[rowName][i - 1];
+                                            if (String.IsNullOrEmpty(separator))
+                                                separator = CompositeSeparator;
                                             newProp += separator;
                                         }
                                         if (kvp.Value[i] == MultipleValues)
@@ -306,7 +311,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                     for (int i = 0; i < max; i++)
                         partss[i].Add(i < partsList.Count ? partsList[i] : String.Empty);
                 }
-                var max2 = DictionaryAllCompositeSeparators.Max(pair => pair.Value.Count);
+                var max2 = MeasurementsColumns._Name.ToString() == aColumnName ? DictionaryAllCompositeSeparators.Max(pair => pair.Value.Count) : 0;
                 var separatorss = new List<string>[max2];
                 for (int i = 0; i < separatorss.Length; i++)
                     separatorss[i] = new List<string>();
