@@ -293,13 +293,12 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                 if (FDLVMetaData.SelectedIndices.Count == 0)
                     return;
                 var sb = new StringBuilder();
-                foreach (int index in FDLVMetaData.SelectedIndices)
+                foreach (DataRow row in FDLVMetaData.SelectedObjects.OfType<DataRowView>().Select(x => x.Row))
                 {
-                    // Selected indices are used as row positions in the data table and
-                    // bounds-checked against it.
-                    if (index >= 0 && index < DataTableMeasurementsMetaData.Rows.Count)
+                    // Selected objects are mapped to their data rows, and deleted rows are
+                    // skipped.
+                    if (row.RowState != DataRowState.Deleted)
                     {
-                        DataRow row = DataTableMeasurementsMetaData.Rows[index];
                         string name = row["_Name"].ToString();
                         string value = row["_Value"].ToString();
                         // Name tab value per line. MetaDataPasteRows reads this back through its
@@ -395,8 +394,8 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                             var keysAndValuesOrig = keysAndValuesCurrent.ToDictionary(x => x.Key, x => (string)x.Value.Clone());
                             foreach (var kvp in valuesMultiple)
                             {
-                                if (MeasurementsParameters[measId].ContainsKey(kvp.Key))
-                                    keysAndValuesOrig[kvp.Key] = MeasurementsParameters[measId][kvp.Key];
+                                if (MeasurementsParameters.TryGetValue(measId, out var measParams) && measParams.ContainsKey(kvp.Key))
+                                    keysAndValuesOrig[kvp.Key] = measParams[kvp.Key];
                                 else
                                     keysAndValuesOrig.Remove(kvp.Key);
                             }
@@ -417,6 +416,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
             catch (Exception ex)
             {
                 Logger.Error(ex);
+                throw;
             }
         }
 
