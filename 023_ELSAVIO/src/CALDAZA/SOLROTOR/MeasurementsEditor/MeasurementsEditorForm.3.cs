@@ -390,7 +390,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
             }
             if (e.KeyCode == Keys.Escape)
             {
-                CmdSaveAndClose();
+                CmdCancel(false);
                 return;
             }
         }
