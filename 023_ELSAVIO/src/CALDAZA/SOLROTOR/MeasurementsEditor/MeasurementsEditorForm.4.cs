@@ -542,11 +542,12 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                 CellEditingColumn = null;
 
                 // Data cells are edited as text and stored as double. Parsing uses the current
-                // culture. On bad input the exception is logged and NewValue stays a string.
+                // culture. On bad input the exception is logged and the edit is cancelled.
                 e.NewValue = double.Parse(e.NewValue as string);
             }
             catch (Exception exc)
             {
+                e.Cancel = true;
                 Logger.Error(exc, 2540, nameof(FDLVMeasurementsData_CellEditFinishing));
             }
         }
