@@ -437,10 +437,11 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                 var textBox = sender as TextBox;
                 if (textBox == null || textBox.BackColor == AnyNumberInvalid)
                     return;
-                // Parsing here uses the current culture, unlike the invariant parse in the other
-                // range checks. A lone sign short-circuits before Parse is reached.
+                // Parsing here uses the same invariant parse as the other range checks. A lone
+                // sign short-circuits before the parsed value is checked.
+                var valid = float.TryParse(textBox.Text, NumberStyles.Any, new NumberFormatInfo(), out var parsedValue);
                 textBox.BackColor = ((textBox.Text.IsSingleSign())) ||
-                    (FloatPhase(float.Parse(textBox.Text))) ?
+                    (valid && FloatPhase(parsedValue)) ?
                     AnyNumberValid : AnyNumberInvalid;
             }
 
