@@ -530,6 +530,8 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
 				// The whole build, including the replacement of
 				// SortableBindingListMeasurementsData, runs while LockObject is held.
 				Monitor.Enter(LockObject);
+				try
+				{
 				IsXArrayModified = false;
 				IsXArrayValueModified = false;
 				// Header values for the points are read from the first row of
@@ -579,7 +581,11 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
 					Parallel.For(0, numberOfPoints, i => aList[i] = DoNonComplexWork(i + 1, xArray[i], yReArray[i]));
 				}
 				SortableBindingListMeasurementsData = new SortableBindingList<MeasurementsData>(aList);
+				}
+				finally
+				{
 				Monitor.Exit(LockObject);
+				}
 			}).ConfigureAwait(false);
 		}
 
