@@ -57,7 +57,7 @@ namespace ELSAVIO.Database.Reference
         public static ManualResetEventSlim ResetEventSlim { get; private set; }
 
         /// <summary>
-        /// Becomes true when the worker takes a null/null sentinel, or after a wait returns. It
+        /// Becomes true when the worker takes a null/null sentinel, and is cleared after a wait returns. It
         /// guards ManualResetEventSlimUnblock so the event is only set again once a marked batch
         /// has gone through.
         /// </summary>
@@ -89,7 +89,7 @@ namespace ELSAVIO.Database.Reference
             if (!ResetEventSlim.IsSet)
             {
                 ResetEventSlim.Wait();
-                ThreadIsAllowedToUnblockResetEventSlim = true;
+                ThreadIsAllowedToUnblockResetEventSlim = false;
             }
         }
 
@@ -320,9 +320,9 @@ namespace ELSAVIO.Database.Reference
                             mre.Set();
 
                             // Holds the form's lock while the data set changes and is saved, so
-                            // the UI does not read the tables half-updated. Exit is not in a
-                            // finally block, so an exception from UpdateDatabase leaves the lock
-                            // held.
+                            // the UI does not read the tables half-updated. Exit is in a
+                            // finally block, so an exception from UpdateDatabase still releases
+                            // the lock.
                             System.Threading.Monitor.Enter(ProjectBrowserForm.lockObject);
                             try
                             {
@@ -339,10 +339,9 @@ namespace ELSAVIO.Database.Reference
                                         // save before further pairs are drained.
                                         UpdateDatabase(session);
                                     }
-                                    // Only the last pair taken decides this. If real rows follow a
-                                    // sentinel in the same drain, the flag ends false and the
-                                    // waiter is released on a later pass.
-                                    ThreadIsAllowedToUnblockResetEventSlim = kvp.Key == null && kvp.Value == null;
+                                    // Any sentinel taken in this pass allows the release after the
+                                    // save, even if real rows follow it in the same drain.
+                                    ThreadIsAllowedToUnblockResetEventSlim |= kvp.Key == null && kvp.Value == null;
 
                                     // Drains everything queued so far. It stops after 10 ms with
                                     // nothing new, so one save covers a whole burst.
@@ -350,7 +349,7 @@ namespace ELSAVIO.Database.Reference
                                     {
                                         countBCs++;
                                         UpdateDataSet(kvp);
-                                        ThreadIsAllowedToUnblockResetEventSlim = kvp.Key == null && kvp.Value == null;
+                                        ThreadIsAllowedToUnblockResetEventSlim |= kvp.Key == null && kvp.Value == null;
                                     }
                                 }
                             }
@@ -362,9 +361,14 @@ namespace ELSAVIO.Database.Reference
 
                             // Runs whether or not anything was taken. HasChanges keeps an empty
                             // pass from opening a transaction.
-                            UpdateDatabase(session);
-
-                            System.Threading.Monitor.Exit(ProjectBrowserForm.lockObject);
+                            try
+                            {
+                                UpdateDatabase(session);
+                            }
+                            finally
+                            {
+                                System.Threading.Monitor.Exit(ProjectBrowserForm.lockObject);
+                            }
 
                             ManualResetEventSlimUnblock();
 
@@ -446,7 +450,7 @@ namespace ELSAVIO.Database.Reference
                         // AddPrimaryKeysAndRelations remove the workspaces, measurements, modes,
                         // geometries, setups and GPS tracks.
                         var projectRows = _ds.Tables[TableRef.Projects.ToString()].Rows;
-                        for (int i = 0; i < projectRows.Count; i++)
+                        for (int i = projectRows.Count - 1; i >= 0; i--)
                         {
                             projectRows[i].Delete();
                         }
