@@ -189,7 +189,7 @@ namespace ELSAVIO.ProjectBrowser {
                             // shift the pairing and give rows the wrong ids.
                             if (aListOfSourceRows.Count != aListOfInternalRows.Count) {
                                 Logger.Warn($"Copy rejected: aListOfSourceRows.Count{aListOfSourceRows.Count} != aListOfInternalRows.Count{aListOfInternalRows.Count}");
-                                return false;
+                                throw new InvalidOperationException("Copy rejected: not every source row has a matching tree row.");
                             }
                             // New rowids continue after the highest one in the tree table, one per
                             // copied row. For example, with a maximum of 41, three rows get 42, 43
