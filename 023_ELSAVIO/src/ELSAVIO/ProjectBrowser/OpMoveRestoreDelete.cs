@@ -299,6 +299,13 @@ namespace ELSAVIO.ProjectBrowser
 
 					sqlTransaction.Commit();
 					}
+
+				// The single IN statement removes all selected rows on its first run, so the
+				// remaining selected rows are accepted once one of them went through.
+				if (aListOfDataRows.Any(x => x.RowState == DataRowState.Detached))
+					{
+					aListOfDataRows.Where(x => x.RowState == DataRowState.Deleted).ToList().ForEach(x => x.AcceptChanges());
+					}
 				}
 
 			//== test result
@@ -342,6 +349,11 @@ namespace ELSAVIO.ProjectBrowser
 			aDataRow.Delete();
 			aDataRow.AcceptChanges();
 
+			List<DataRow> groupedDataRows = dataTable.Rows.OfType<DataRow>()
+				.Where(x => x.RowState != DataRowState.Deleted && IDs.Contains(PBCfg.ColumnValuePrimaryKey(x)))
+				.ToList();
+			groupedDataRows.ForEach(x => x.Delete());
+
 			using (SQLiteDataAdapter SqlDataAdapter = DBH.CreateSqliteDataAdapterCompletely(
 					VMPDB.Instance[dataTable.TableName],
 					Session,
@@ -359,11 +371,15 @@ namespace ELSAVIO.ProjectBrowser
 				using (SQLiteTransaction sqlTransaction = Session.BeginTransaction())
 					{
 					// Only base-table rows from this table marked Deleted are written; the grouped
-					// rows are not deleted in memory here, so the delete is sent only for rows
-					// already marked Deleted.
+					// rows were marked Deleted above.
 					SqlDataAdapter.Update(dataTable);
 
 					sqlTransaction.Commit();
+					}
+
+				if (groupedDataRows.Any(x => x.RowState == DataRowState.Detached))
+					{
+					groupedDataRows.Where(x => x.RowState == DataRowState.Deleted).ToList().ForEach(x => x.AcceptChanges());
 					}
 				}
 
@@ -401,6 +417,7 @@ namespace ELSAVIO.ProjectBrowser
 					true,
 					0))
 					{
+					SqlDataAdapter.ContinueUpdateOnError = true;
 					SqlDataAdapter.DeleteCommand.CommandText = string.Format("delete from {0} where {1} in {2}{3}",
 						dataTable,
 						ColumnsCommonlyUsed._Id,
@@ -418,6 +435,11 @@ namespace ELSAVIO.ProjectBrowser
 						SqlDataAdapter.Update(aDataTable);
 
 						sqlTransaction.Commit();
+						}
+
+					if (aListOfDataRows.Any(x => x.RowState == DataRowState.Detached))
+						{
+						aListOfDataRows.Where(x => x.RowState == DataRowState.Deleted).ToList().ForEach(x => x.AcceptChanges());
 						}
 					}
 				}
