@@ -61,7 +61,7 @@ namespace ELSAVIO.ProjectBrowser
                 {
                     return OperationState.Cancel;
                 }
-                // A false result means the file name was taken; nothing has been written to the
+                // A false result means the file name was taken or the file could not be moved; nothing has been written to the
                 // database at that point, so returning Cancel leaves the project unchanged.
                 bool result = DoRename(resultGetNewName.Item2, Id);
                 if (result == false)
@@ -103,6 +103,7 @@ namespace ELSAVIO.ProjectBrowser
                     }
                 case nameof(Table.Recorders):
                     {
+                        bool sotMoved = false;
                         try
                         {
                             string aSOTpath = dataRowAnyTable[RecordersColumns._Name.ToString()].ToString();
@@ -140,6 +141,7 @@ namespace ELSAVIO.ProjectBrowser
                             // The .sov is moved before the .sot; if this move fails, the companion
                             // has already been renamed.
                             File.Move(aSOTpath, aSOTNew);
+                            sotMoved = true;
                             // The stored Filename is updated only after both moves succeed, so the
                             // database keeps pointing at the file that exists.
                             DataRowAnyProjectBrowser[RecordersColumns._Name.ToString()] = aSOTNew;
@@ -192,6 +194,10 @@ namespace ELSAVIO.ProjectBrowser
                         catch (Exception ex)
                         {
                             Logger.Error(ex, 205, nameof(DoRename));
+                            if (!sotMoved)
+                            {
+                                return false;
+                            }
                         }
                         break;
                     }
