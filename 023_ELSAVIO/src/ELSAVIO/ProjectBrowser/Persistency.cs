@@ -1399,7 +1399,7 @@ namespace ELSAVIO.ProjectBrowser
             foreach (var aTable in anExpiredUnused1) {
                 int position = 1;
                 savedColumnsProperties.Where(x => x.Value.Flags != 0 && x.Key.Key == aTable).OrderBy(x => x.Value.Position).ToList()
-                    .ForEach(x => x.Value.Position = position++);
+                    .ForEach(x => x.Value.PositionWithoutReorder = position++);
             }
             return(aModified);
         }
@@ -1426,11 +1426,11 @@ namespace ELSAVIO.ProjectBrowser
             }
             foreach (Table aTable in (from x in CurrentColumnsProperties.Keys select x.Key).Distinct()) {
                 if (aTable != Table._SubWorkspace) {
-                    var anExistingProperties = (from x in CurrentColumnsProperties where x.Key.Key == aTable && x.Value.Flags != 0 select x).ToList();
+                    var anExistingProperties = (from x in CurrentColumnsProperties where x.Key.Key == aTable && x.Value.Flags != 0 orderby x.Value.Position select x).ToList();
                     var anExistingPositions = (from x in anExistingProperties select x.Value.Position).Distinct().ToList();
                     if (anExistingPositions.Count != anExistingPositions.Max()) {
                         int position = 1;
-                        anExistingProperties.ForEach(x => x.Value.Position = position++);
+                        anExistingProperties.ForEach(x => x.Value.PositionWithoutReorder = position++);
                         aHasNewEntry = true;
                     }
                 }
