@@ -74,7 +74,7 @@ namespace ELSAVIO.ProjectBrowser
                         rb.Checked = (tablesUserConfigurable[radioButtonTabIndex].Table == Persistency.TagSelectedTable);
                         rb.CheckedChanged += this.RadioButtonTables_CheckedChanged;
 
-                        if (radioButtonTabIndex == tablesUserConfigurable.Count)
+                        if (radioButtonTabIndex == tablesUserConfigurable.Count - 1)
                             break;
                     }
                 }
@@ -266,7 +266,8 @@ namespace ELSAVIO.ProjectBrowser
             // EndEdit has already run in the click handler, so the last typed value is included in
             // the save.
             this.SaveChanges();
-            this.Exit();
+            if (this.DialogResult == DialogResult.OK)
+                this.Exit();
         }
 
         private void Exit()
