@@ -149,13 +149,16 @@ namespace ELSAVIO.ProjectBrowser
                     bool foundError = false;
 
                     // The file must start with a "    -1" line, or nothing is copied. The
-                    // temporary file has already been created by this point, so it is still moved
-                    // over the input.
+                    // temporary file has already been created by this point, so it is removed and
+                    // the input is kept.
                     lastInLine = ReadLineFromBinaryFile(fsUFF);
                     if (!lastInLine.Equals("    -1"))
                     {
                         Logger.ErrorWithMessageBox("UFF-input file is invalid", "Error");
                         foundError = true;
+                        fsUFFOut.Dispose();
+                        File.Delete(uffOutFile);
+                        return;
                     }
 
                     // Each pass reads one dataset. The line counter decides what is done with each
@@ -246,7 +249,12 @@ namespace ELSAVIO.ProjectBrowser
                             else if (lastInLine.Equals(""))
                                 foundError = true;
                             else
+                            {
                                 Logger.ErrorWithMessageBox("End of block not found in UFF file.", "Error");
+                                fsUFFOut.Dispose();
+                                File.Delete(uffOutFile);
+                                return;
+                            }
                         }
                     }
 
@@ -342,6 +350,11 @@ namespace ELSAVIO.ProjectBrowser
         /// </summary>
         void OnAnyOptionAddRecorders(Task<Tuple<Dictionary<string, OperationState>, DataSet>> task)
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action<Task<Tuple<Dictionary<string, OperationState>, DataSet>>>(OnAnyOptionAddRecorders), task);
+                return;
+            }
             if (task.IsCompleted)
             {
                 switch (task.Status)
