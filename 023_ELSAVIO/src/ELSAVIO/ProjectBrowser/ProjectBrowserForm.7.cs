@@ -155,10 +155,10 @@ namespace ELSAVIO.ProjectBrowser
             {
                 // See https://docs.microsoft.com/en-us/dotnet/desktop/winforms/advanced/how-to-retrieve-file-names-when-using-drag-and-drop
 
+                // The file names are read on the UI thread while the drop data is still valid.
+                string[] droppedFilenames = (string[])e.DragEventArgs.Data.GetData(DataFormats.FileDrop, true);
                 Thread _wellKnownWorkerThreadShowProjectDiagnoser = new Thread(new ThreadStart(delegate
                 {
-                    // The file names are read inside the worker from the captured event args.
-                    string[] droppedFilenames = (string[])e.DragEventArgs.Data.GetData(DataFormats.FileDrop, true);
                     Thread.Sleep(0);
                     new Main().RunWithAssociationPreferences(droppedFilenames, FORM_GUID_STRING, DockWindows.DockTop, Instance);
                 }));
@@ -354,7 +354,7 @@ namespace ELSAVIO.ProjectBrowser
                 int columnIndexOfId = aDataTable.ColumnOrdinalPrimaryKey();
                 // Rows already deleted in the view model are skipped, so they are never moved or
                 // copied again.
-                aDictionary[aDataTable.TableName] = aDataTable.Rows.OfType<DataRow>().Where(x => (string)x[columnIndexOfWorkspaceId] == idOfWorkspace).Where(x => x.IsNotDeleted()).Select(x => (string)x[columnIndexOfId]).ToList();
+                aDictionary[aDataTable.TableName] = aDataTable.Rows.OfType<DataRow>().Where(x => x.IsNotDeleted()).Where(x => (string)x[columnIndexOfWorkspaceId] == idOfWorkspace).Select(x => (string)x[columnIndexOfId]).ToList();
             }
             // The per-table lists are flattened into (table, id) pairs so that duplicates and
             // empty tables fall out naturally in the lookup.
