@@ -284,6 +284,8 @@ namespace ELSAVIO.ProjectBrowser
 
         private void RefreshTabsPagesAddingWorkspaceWithMeasurementsOrAddingMeasurementsToWorkspace(String workspaceId)
         {
+            TreeListView tlv = null;
+            bool isUpdating = false;
             try
             {
                 // An empty or whitespace id is only logged; no view or view-model change is made.
@@ -299,10 +301,11 @@ namespace ELSAVIO.ProjectBrowser
                     tabControlTreeViews.SelectedTab = tabPageTreeListViewWorkspaces;
 
                 TabPagePanel aTabsPage = TabPagePanel.ProjectWorkspaces;
-                TreeListView tlv = Cfg.TabPagePanelTreeListView(aTabsPage);
+                tlv = Cfg.TabPagePanelTreeListView(aTabsPage);
 
                 var selectedObjects = tlv.SelectedObjects;
                 tlv.BeginUpdate();
+                isUpdating = true;
 
                 DataTable workspaces = VMPDB.ViewModel.Tables[Table.Workspaces.ToString()];
 
@@ -360,6 +363,7 @@ namespace ELSAVIO.ProjectBrowser
                     // view model after all row changes, and the earlier selection is then restored
                     // on the new roots.
                     tlv.EndUpdate();
+                    isUpdating = false;
 
                     tlv.Roots = VMPDB.TreeGetRoot();
 
@@ -400,6 +404,13 @@ namespace ELSAVIO.ProjectBrowser
             catch (Exception error)
             {
                 Logger.Error(error, 127, "RefreshTabsPagesAddingWorkspaceWithMeasurementsOrAddingMeasurementsToWorkspace");
+
+                if (isUpdating)
+                {
+                    tlv.EndUpdate();
+                    tlv.Roots = VMPDB.TreeGetRoot();
+                    tlv.Sort();
+                }
             }
         }
 
@@ -574,21 +585,24 @@ namespace ELSAVIO.ProjectBrowser
 
         private void RefreshTabsPagesAddingMeasurements(TabPagePanel tabsPage, String aWorkspaceId)
         {
+            TreeListView tlv = null;
+            bool isUpdating = false;
             try
             {
                 #region Measurements - Code_27_05_2010 
 
-                TreeListView tlv = Cfg.TabPagePanelTreeListView(tabsPage);
+                tlv = Cfg.TabPagePanelTreeListView(tabsPage);
 
                 var selectedObjects = tlv.SelectedObjects;
                 tlv.BeginUpdate();
+                isUpdating = true;
 
                 VMPDB.UpdateViewModelAddMeasurements(aWorkspaceId);
 
                 PBCfg.VisibleIfCanHaveChildrenAndHasChildren(VMPDB.ViewModel);
 
-                // First throws when the workspace has no Measurements entry; the exception is only
-                // logged and the tree stays inside BeginUpdate.
+                // First throws when the workspace has no Measurements entry; the exception is
+                // logged and the tree is ended and rebuilt in the catch below.
                 DataRow temp = VMPDB.ViewModel.Tables[Table._SubWorkspace.ToString()].Rows.OfType<DataRow>().Where(x => Object.Equals(x[_SubWorkspaceColumns._WorkspaceId.ToString()], aWorkspaceId)).Where(y => Object.Equals(Table.Measurements.ToString(), PBCfg.ColumnValueNameOfBaseTable(y))).First();
                 if (PBCfg.HasChildren(temp))
                 {
@@ -600,6 +614,7 @@ namespace ELSAVIO.ProjectBrowser
                 ToReferenceDatabaseAddedOrModifiedDataRows(tabsPage, "RefreshTabsPagesAddingMeasurements", 291 );
 
                 tlv.EndUpdate();
+                isUpdating = false;
 
                 tlv.Roots = VMPDB.TreeGetRoot();
 
@@ -612,6 +627,13 @@ namespace ELSAVIO.ProjectBrowser
             catch (Exception error)
             {
                 Logger.Error("Exception '" + error.Message + "'", error);
+
+                if (isUpdating)
+                {
+                    tlv.EndUpdate();
+                    tlv.Roots = VMPDB.TreeGetRoot();
+                    tlv.Sort();
+                }
             }
         }
 
