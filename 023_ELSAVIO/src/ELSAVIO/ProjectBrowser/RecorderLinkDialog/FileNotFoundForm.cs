@@ -54,9 +54,10 @@ namespace ELSAVIO.ProjectBrowser.RecorderLinkDialog {
             myDial.Description = string.Format("Please select path containing the file:\r\n{0}", this.currentFile);
             myDial.ShowNewFolderButton = false;
 
-            // The dialog result is ignored, so Cancel still reports PathSeleted with the browser's
-            // current SelectedPath, which may be empty.
-            myDial.ShowDialog();
+            // On Cancel the form stays open so the user can pick another option.
+            if (myDial.ShowDialog() != DialogResult.OK) {
+                return;
+            }
 
             this.selectedPath = myDial.SelectedPath;
             this.myDialogResult = FileNotFoundFormResults.PathSeleted;
