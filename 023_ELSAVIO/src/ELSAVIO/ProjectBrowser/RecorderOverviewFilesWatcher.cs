@@ -39,6 +39,7 @@ public class RecorderOverviewFilesWatcher
 
     private Dictionary<String, Tuple<FileSystemWatcher, DelegateOnWatcherEvent>> Watchers_ = new Dictionary<String, Tuple<FileSystemWatcher, DelegateOnWatcherEvent>>();
     private Dictionary<String, FileSystemEventArgs> LazyEvents_ = new Dictionary<String, FileSystemEventArgs>();
+    private readonly Object Lock_ = new Object();
 
     public delegate void DelegateOnWatcherEvent(
         String anOverviewPath
@@ -54,23 +55,29 @@ public class RecorderOverviewFilesWatcher
         }
 
         string overviewPath = GetOverviewPath(aRecorderPath);
-        // One watcher per overview file; a second Add for the same recording returns false and
-        // keeps the first callback.
-        if (Watchers_.ContainsKey(overviewPath))
-        {
-            return false;
-        }
-
         string path = Path.GetDirectoryName(overviewPath);
         string filter = Path.GetFileName(overviewPath);
 
-        FileSystemWatcher watcher = new FileSystemWatcher(path, filter);
-        watcher.NotifyFilter = NotifyFilters.FileName | NotifyFilters.LastWrite | NotifyFilters.LastAccess;
-        watcher.Created += OnCreatedOrChangedOrDeleted;
-        watcher.Changed += OnCreatedOrChangedOrDeleted;
-        watcher.Deleted += OnCreatedOrChangedOrDeleted;
+        FileSystemWatcher watcher;
+        lock (Lock_)
+        {
+            // One watcher per overview file; a second Add for the same recording returns false and
+            // keeps the first callback.
+            if (Watchers_.ContainsKey(overviewPath))
+            {
+                return false;
+            }
+
+            watcher = new FileSystemWatcher(path, filter);
+            watcher.NotifyFilter = NotifyFilters.FileName | NotifyFilters.LastWrite | NotifyFilters.LastAccess;
+            watcher.Created += OnCreatedOrChangedOrDeleted;
+            watcher.Changed += OnCreatedOrChangedOrDeleted;
+            watcher.Deleted += OnCreatedOrChangedOrDeleted;
+            Watchers_.Add(overviewPath, new Tuple<FileSystemWatcher, DelegateOnWatcherEvent>(watcher, OnWatcherEvent));
+        }
+        // The watcher is started and disposed outside the lock: its event thread may be waiting
+        // for the lock while it holds its own.
         watcher.EnableRaisingEvents = true;
-        Watchers_.Add(overviewPath, new Tuple<FileSystemWatcher, DelegateOnWatcherEvent>(watcher, OnWatcherEvent));
 
         // Raises one synthetic Changed event straight away, so the caller receives the overview
         // path once at registration, whether or not the file exists yet.
@@ -87,26 +94,36 @@ public class RecorderOverviewFilesWatcher
         }
 
         string overviewPath = GetOverviewPath(aRecorderPath);
-        if (!Watchers_.ContainsKey(overviewPath))
+        FileSystemWatcher watcher;
+        lock (Lock_)
         {
-            // Removing a path that is not watched still counts as success; only a null path fails.
-            return true;
-        }
+            if (!Watchers_.ContainsKey(overviewPath))
+            {
+                // Removing a path that is not watched still counts as success; only a null path fails.
+                return true;
+            }
 
-        Watchers_[overviewPath].Item1.Dispose();
-        Watchers_.Remove(overviewPath);
+            watcher = Watchers_[overviewPath].Item1;
+            Watchers_.Remove(overviewPath);
+        }
+        watcher.Dispose();
 
         return true;
     }
 
     public void Clear()
     {
-        // Disposing stops each watcher from raising further events before the map is emptied.
-        foreach (var entry in Watchers_.Values)
+        // The map is emptied first, so events still raised before each watcher is disposed find no callback.
+        List<Tuple<FileSystemWatcher, DelegateOnWatcherEvent>> entries;
+        lock (Lock_)
+        {
+            entries = new List<Tuple<FileSystemWatcher, DelegateOnWatcherEvent>>(Watchers_.Values);
+            Watchers_.Clear();
+        }
+        foreach (var entry in entries)
         {
             entry.Item1.Dispose();
         }
-        Watchers_.Clear();
     }
 
     public void LazyEventsAdd(String aRecorderPath)
@@ -117,12 +134,15 @@ public class RecorderOverviewFilesWatcher
         }
 
         string overviewPath = GetOverviewPath(aRecorderPath);
-        if (LazyEvents_.ContainsKey(overviewPath))
+        lock (Lock_)
         {
-            return;
-        }
+            if (LazyEvents_.ContainsKey(overviewPath))
+            {
+                return;
+            }
 
-        LazyEvents_.Add(overviewPath, null);
+            LazyEvents_.Add(overviewPath, null);
+        }
     }
 
     public void LazyEventsRemove(String aRecorderPath)
@@ -133,15 +153,19 @@ public class RecorderOverviewFilesWatcher
         }
 
         string overviewPath = GetOverviewPath(aRecorderPath);
-        if (!LazyEvents_.ContainsKey(overviewPath))
+        FileSystemEventArgs e;
+        lock (Lock_)
         {
-            return;
-        }
+            if (!LazyEvents_.ContainsKey(overviewPath))
+            {
+                return;
+            }
 
-        // A null entry means nothing happened while the path was held, so release then raises no
-        // notification.
-        var e = LazyEvents_[overviewPath];
-        LazyEvents_.Remove(overviewPath);
+            // A null entry means nothing happened while the path was held, so release then raises no
+            // notification.
+            e = LazyEvents_[overviewPath];
+            LazyEvents_.Remove(overviewPath);
+        }
 
         if (e != null)
         {
@@ -153,7 +177,10 @@ public class RecorderOverviewFilesWatcher
     {
         // The argument is not used; every held path is dropped without delivering its pending
         // event.
-        LazyEvents_.Clear();
+        lock (Lock_)
+        {
+            LazyEvents_.Clear();
+        }
     }
 
     private string GetOverviewPath(String aRecorderPath)
@@ -167,18 +194,27 @@ public class RecorderOverviewFilesWatcher
     {
         // A held path swallows the event and keeps only the latest one, so a busy file that
         // changes several times is reported once when released.
-        if (LazyEvents_.ContainsKey(e.FullPath))
+        DelegateOnWatcherEvent callback = null;
+        lock (Lock_)
         {
-            // Rebuilt FileSystemEventArgs give FullPath as directory plus name, so this lookup
-            // only matches when the watcher's path and GetOverviewPath produce the same spelling.
-            LazyEvents_[e.FullPath] = e;
+            if (LazyEvents_.ContainsKey(e.FullPath))
+            {
+                // Rebuilt FileSystemEventArgs give FullPath as directory plus name, so this lookup
+                // only matches when the watcher's path and GetOverviewPath produce the same spelling.
+                LazyEvents_[e.FullPath] = e;
 
-            return;
+                return;
+            }
+
+            if (Watchers_.ContainsKey(e.FullPath))
+            {
+                callback = Watchers_[e.FullPath].Item2;
+            }
         }
 
-        if (Watchers_.ContainsKey(e.FullPath))
+        if (callback != null)
         {
-            Watchers_[e.FullPath].Item2(e.FullPath);
+            callback(e.FullPath);
         }
     }
 }
