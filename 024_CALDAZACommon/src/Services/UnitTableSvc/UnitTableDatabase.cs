@@ -214,6 +214,8 @@ namespace CALDAZA.Common.Services.UnitTableSvc
 											cmdInsertUnit.Parameters.AddWithValue(_unitDflt, unit.Default);
 											cmdInsertUnit.Parameters.AddWithValue(_unitAliasOfIdUnit, unit.IdUnitAlias);
 											cmdInsertUnit.ExecuteNonQuery();
+
+											unit.Id = _session.LastInsertRowId;
 										}
 										else
 										{
