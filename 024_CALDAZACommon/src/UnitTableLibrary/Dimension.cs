@@ -445,7 +445,7 @@ namespace CALDAZA.Common.UnitTableLibrary
             Dimension newDimension = new Dimension(dimension1.Parent, (int) SpecialDimCodes.DIMCODE_UNKNOWN);
             if (!dimension1.IsUnknown)
             {
-                newDimension.CodeExponents = CodeExponentsOp(dimension1.CodeExponents, dimension1.CodeExponents, Exp_);
+                newDimension.CodeExponents = dimension1.CodeExponents.Select(x => (int)Math.Round(x * power)).ToArray();
                 newDimension.DimCode = DimCodeFromCodeExponents(newDimension.CodeExponents);
             }
             return newDimension;
