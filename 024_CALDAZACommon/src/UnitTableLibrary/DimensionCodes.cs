@@ -176,7 +176,7 @@ namespace CALDAZA.Common.UnitTableLibrary
             }
             else
             {
-                codeExponents = codeExponents_normal;
+                codeExponents = codeExponents_normal ?? codeExponents;
             }
             return codeExponents;
         }
