@@ -569,7 +569,10 @@ namespace CALDAZA.Common.UnitTableLibrary
             {
                 _parent = value;
                 //We can sync back _idUnit here but this cannont happen the other way around
-                _idDimension = value.Id;
+                if (value != null)
+                {
+                    _idDimension = value.Id;
+                }
                 _modified = true;
             }
         }
