@@ -247,9 +247,8 @@ namespace CALDAZA.Common.UnitTableLibrary
                 if (nameDimension.Length == 0)
                 {
                     nameDimension.Append("Generated ");
-                    // The sum is tested, not each element, so exponents that cancel out, such as
-                    // +1 and -1, are also named "Dimensionless".
-                    if (dimCodeExponents.Sum(x => x) == 0)
+                    // Each element is tested, so only all-zero exponents are named "Dimensionless".
+                    if (dimCodeExponents.All(x => x == 0))
                     {
                         nameDimension.Append("Dimensionless");
                     }
