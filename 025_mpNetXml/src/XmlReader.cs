@@ -256,6 +256,7 @@ namespace mpNetXml
             } catch(Exception e)
             {
                 Logger.Error(string.Format("NetXmlReader: Load(...) => {0}", e.Message.ToString()));
+                _Xml = null;
             }
             //
             if(_Xml == null) { return success; }
@@ -364,6 +365,7 @@ namespace mpNetXml
                 Logger.Error(E);
                 Logger.Text("String causing the issue:", false);
                 Logger.Text(XmlData, false);
+                _Xml = null;
             }
             //
             if (_Xml == null) { return false; }
