@@ -184,7 +184,7 @@ namespace XtremeSuiteControls
 		xtpCFNoStyleSel = 1048576,
 		xtpCFNoSizeSel = 2097152,
 		xtpCFHelpButton = 4,
-		xtpCFInactiveFonts = 536870912,
+		xtpCFInactiveFonts = 33554432,
 		xtpCFNoScriptSel = 8388608,
 		xtpCFNoVertFonts = 16777216
 	}
