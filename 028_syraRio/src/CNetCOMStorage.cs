@@ -77,7 +77,17 @@ namespace syraRio
             int iResult;
             oLibrary = ELSAVIO.Common.CNetComFunctions.CreateX86ComLibrary("mpPersistStorage.Interface", out iResult);
 
-            if (!oLibrary.Save(oContol, ObjectName, strShareMemoryName))
+            bool bSaved = false;
+            try
+            {
+                bSaved = oLibrary.Save(oContol, ObjectName, strShareMemoryName);
+            }
+            catch (Exception e)
+            {
+                ELSAVIO.Common.Logging.Logger.Error(e);
+            }
+
+            if (!bSaved)
             {
 
                 ELSAVIO.Common.Logging.Logger.Error($"<CNetCOMStorage.Serialize> - .");
