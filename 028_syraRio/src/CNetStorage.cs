@@ -230,8 +230,8 @@ namespace syraRio
             return bRead;
         }
         /// <summary>
-        /// Looks among attributes, not elements, and returns a value only when the item's type is
-        /// elem, which attributes added through WriteAttribute and Deserialize never have.
+        /// Looks among elements and returns the value of the first item with the given name whose
+        /// type is eElement.
         /// </summary>
         public object ReadElement(string Name)
         {
@@ -240,8 +240,11 @@ namespace syraRio
 
             if (!string.IsNullOrEmpty(Name))
             {
-                // Contains matches names exactly, but the indexer matches them ignoring case.
-                if (_Attributes.Contains(Name)) bItem = _Attributes[Name];
+                // Names are matched exactly.
+                foreach (CNetStorageItem xItem in _Elements)
+                {
+                    if (xItem.Name == Name && xItem.Type == ELSAVIO.Common.Enums.eStorageItemType.eElement) { bItem = xItem; break; }
+                }
                 if (bItem != null && bItem.Type == ELSAVIO.Common.Enums.eStorageItemType.eElement)
                 {
                     bResult = bItem.Value;
@@ -323,7 +326,13 @@ namespace syraRio
                     {
                         if (bItem.Type == ELSAVIO.Common.Enums.eStorageItemType.eElement)
                         {
-                            if (IsSerializable(oResult))
+                            if (oResult is XElement)
+                            {
+                                XElement xElement = new XElement((XElement)oResult);
+                                xElement.Name = bItem.Name;
+                                xResult.Add(xElement);
+                            }
+                            else if (IsSerializable(oResult))
                             {
                                 // A temporary parent lets the writer emit a wrapper "root"
                                 // element, which is then renamed to the item name and moved into
