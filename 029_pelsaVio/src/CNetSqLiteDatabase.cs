@@ -1079,8 +1079,10 @@ namespace pelsaVio
             bool bFlag;
             if (Boolean.TryParse(obj.ToString(), out bFlag))
                 return bFlag;
-            else
+            else if (obj is string)
                 return !Convert.ToChar(obj).Equals('0');
+            else
+                return !obj.ToString().Equals("0");
         }
         public string GetDefaultSetup(string strWhat, string database = "")
         {
