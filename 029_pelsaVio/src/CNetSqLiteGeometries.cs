@@ -1330,6 +1330,7 @@ namespace pelsaVio
                         // For each project database the queries are added in this order: geometry,
                         // then component, node, line and triangle. Results are tagged by type, so
                         // the order only matters to readers that walk the list.
+                        List<string> cGeometryFieldNames = new List<string>(szFieldNames);
                         foreach (var cItem in cProjectIds)
                         {
                             if (bMultiDatabases)
@@ -1338,7 +1339,7 @@ namespace pelsaVio
                                 // main by _Id. For a key P this gives " from P.Geometries,
                                 // main.Geometries where main.Geometries._Id = P.Geometries._Id".
                                 szSubJoin = string.Format(" from {0}.{1}, main.{2} where main.{3}._Id  = {4}.{5}._Id", cItem.Key, GeometriesTableName, GeometriesTableName, GeometriesTableName, cItem.Key, GeometriesTableName);
-                                stRequest = CNetSqLiteWrapper.BuildSqlQuery(CNetSqLiteWrapper.DefaultDatabaseName(), GeometriesTableName, cQueryKeys, cQueryValues, szFieldNames, GeometriesTableName, cItem.Key, szSubJoin);
+                                stRequest = CNetSqLiteWrapper.BuildSqlQuery(CNetSqLiteWrapper.DefaultDatabaseName(), GeometriesTableName, cQueryKeys, cQueryValues, cGeometryFieldNames, GeometriesTableName, cItem.Key, szSubJoin);
                                 if (stRequest != null)
                                 {
                                     szSubJoin = stRequest.ToString();
@@ -1392,8 +1393,8 @@ namespace pelsaVio
                                     // Nodes reach their geometry through their component:
                                     // node._ComponentId = component._Id, and component geometry id
                                     // = geometry._Id. The multi-database form also joins
-                                    // main.Geometries, but adds no condition on it here.
-                                    szSubJoin = string.Format(" from {0}.{1}, {2}.{3}, {4}.{5}, main.{6} where {7}.{8}._ComponentId = {9}.{10}._Id and {11}.{12}.{15} = {13}.{14}._Id", cItem.Key, NodesTableName, cItem.Key,
+                                    // main.Geometries on _Id.
+                                    szSubJoin = string.Format(" from {0}.{1}, {2}.{3}, {4}.{5}, main.{6} where {7}.{8}._ComponentId = {9}.{10}._Id and {11}.{12}.{15} = {13}.{14}._Id and {13}.{14}._Id = main.{6}._Id", cItem.Key, NodesTableName, cItem.Key,
                                         ComponentsTableName, cItem.Key, GeometriesTableName, GeometriesTableName, cItem.Key, NodesTableName, cItem.Key,
                                        ComponentsTableName, cItem.Key, ComponentsTableName, cItem.Key, GeometriesTableName, ELSAVIO.Common.Database.ComponentsColumns._GeometryId.ToString());
                                 }
@@ -1414,7 +1415,7 @@ namespace pelsaVio
                                 szFieldNames = _Database.GetTableFieldNames(_strLineDatabaseName);
                                 if (bMultiDatabases)
                                 {
-                                    szSubJoin = string.Format(" from {0}.{1}, {2}.{3}, {4}.{5}, main.{6} where {7}.{8}._ComponentId = {9}.{10}._Id and {11}.{12}.{15} = {13}.{14}._Id", cItem.Key, LinesTableName, cItem.Key,
+                                    szSubJoin = string.Format(" from {0}.{1}, {2}.{3}, {4}.{5}, main.{6} where {7}.{8}._ComponentId = {9}.{10}._Id and {11}.{12}.{15} = {13}.{14}._Id and {13}.{14}._Id = main.{6}._Id", cItem.Key, LinesTableName, cItem.Key,
                                         ComponentsTableName, cItem.Key, GeometriesTableName, GeometriesTableName, cItem.Key, LinesTableName, cItem.Key,
                                        ComponentsTableName, cItem.Key, ComponentsTableName, cItem.Key, GeometriesTableName, ELSAVIO.Common.Database.ComponentsColumns._GeometryId.ToString());
                                 }
@@ -1436,7 +1437,7 @@ namespace pelsaVio
                                 szFieldNames = _Database.GetTableFieldNames(_strTriangleDatabaseName);
                                 if (bMultiDatabases)
                                 {
-                                    szSubJoin = string.Format(" from {0}.{1}, {2}.{3}, {4}.{5}, main.{6} where {7}.{8}._ComponentId = {9}.{10}._Id and {11}.{12}.{15} = {13}.{14}._Id", cItem.Key, TrianglesTableName, cItem.Key,
+                                    szSubJoin = string.Format(" from {0}.{1}, {2}.{3}, {4}.{5}, main.{6} where {7}.{8}._ComponentId = {9}.{10}._Id and {11}.{12}.{15} = {13}.{14}._Id and {13}.{14}._Id = main.{6}._Id", cItem.Key, TrianglesTableName, cItem.Key,
                                         ComponentsTableName, cItem.Key, GeometriesTableName, GeometriesTableName, cItem.Key, TrianglesTableName, cItem.Key,
                                        ComponentsTableName, cItem.Key, ComponentsTableName, cItem.Key, GeometriesTableName, ELSAVIO.Common.Database.ComponentsColumns._GeometryId.ToString());
                                 }
