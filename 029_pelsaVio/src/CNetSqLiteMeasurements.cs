@@ -9,6 +9,7 @@ using System.Runtime.InteropServices;
 using System.IO;
 using System.Reflection;
 using System.Diagnostics;
+using System.Globalization;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using zalteNia;
@@ -1722,21 +1723,19 @@ namespace pelsaVio
                     if (eSignalRange.HasAttributes == true)
                     {
                         VersionNumber = Int32.Parse(eSignalRange.Attribute("Version").Value);
-                        // Values are parsed with float.Parse, so a double written by Serialize
-                        // loses precision on the round trip, e.g. 0.1 comes back as
-                        // 0.100000001490116. Both ToString and Parse use the current culture, so
-                        // data written under a comma-decimal culture cannot be read back under a
-                        // dot-decimal one.
-                        Min = float.Parse(eSignalRange.Attribute("Min").Value);
-                        Max = float.Parse(eSignalRange.Attribute("Max").Value);
-                        OverallMin = float.Parse(eSignalRange.Attribute("OverallMin").Value);
-                        OverallMax = float.Parse(eSignalRange.Attribute("OverallMax").Value);
-                        Mean = float.Parse(eSignalRange.Attribute("Mean").Value);
-                        Rms = float.Parse(eSignalRange.Attribute("Rms").Value);
-                        StandardDeviation = float.Parse(eSignalRange.Attribute("StandardDeviation").Value);
-                        Factor = float.Parse(eSignalRange.Attribute("Factor").Value);
-                        UnitOffset = float.Parse(eSignalRange.Attribute("UnitOffset").Value);
-                        Range = float.Parse(eSignalRange.Attribute("Range").Value);
+                        // Values are parsed as double, accepting both the invariant and the
+                        // current culture, and a comma decimal separator as written under a
+                        // comma-decimal culture.
+                        Min = ParseStoredDouble(eSignalRange.Attribute("Min").Value);
+                        Max = ParseStoredDouble(eSignalRange.Attribute("Max").Value);
+                        OverallMin = ParseStoredDouble(eSignalRange.Attribute("OverallMin").Value);
+                        OverallMax = ParseStoredDouble(eSignalRange.Attribute("OverallMax").Value);
+                        Mean = ParseStoredDouble(eSignalRange.Attribute("Mean").Value);
+                        Rms = ParseStoredDouble(eSignalRange.Attribute("Rms").Value);
+                        StandardDeviation = ParseStoredDouble(eSignalRange.Attribute("StandardDeviation").Value);
+                        Factor = ParseStoredDouble(eSignalRange.Attribute("Factor").Value);
+                        UnitOffset = ParseStoredDouble(eSignalRange.Attribute("UnitOffset").Value);
+                        Range = (float)ParseStoredDouble(eSignalRange.Attribute("Range").Value);
                     }
                 }
                 catch (Exception arg)
@@ -1745,6 +1744,16 @@ namespace pelsaVio
                 }
                 return true;
             } // Deserialize
+
+            private static double ParseStoredDouble(string strValue)
+            {
+                double dValue;
+                if (double.TryParse(strValue, NumberStyles.Float, CultureInfo.InvariantCulture, out dValue))
+                    return dValue;
+                if (double.TryParse(strValue, NumberStyles.Float, CultureInfo.CurrentCulture, out dValue))
+                    return dValue;
+                return double.Parse(strValue.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
+            } // ParseStoredDouble
         } // CManagedSqLiteSignalRange
 
 		[
