@@ -863,6 +863,7 @@ namespace pelsaVio
                                             }
                                         }
 
+                                        List<string> cModeFields = new List<string>(Fields);
                                         foreach (var v in cVirtualProjects)
                                         {
                                             if (bReferencedProjectsUsed == true)
@@ -872,7 +873,7 @@ namespace pelsaVio
                                                 // Only modes that also exist in the main schema are
                                                 // returned.
                                                 szQueryText = string.Format(" from {0}.{1}, main.{2} where main.{3}._Id  = {4}.{5}._Id", v.Key, this.ModesTableName, this.ModesTableName, this.ModesTableName, v.Key, this.ModesTableName);
-                                                szQueryText2 = CNetSqLiteWrapper.BuildSqlQuery(CNetSqLiteWrapper.DefaultDatabaseName(), this.ModesTableName, cQueryKeys, cQueryValues, Fields, this.ModesTableName, v.Key, szQueryText);
+                                                szQueryText2 = CNetSqLiteWrapper.BuildSqlQuery(CNetSqLiteWrapper.DefaultDatabaseName(), this.ModesTableName, cQueryKeys, cQueryValues, cModeFields, this.ModesTableName, v.Key, szQueryText);
                                                 if (szQueryText2 != null)
                                                 {
                                                     szQueryCommon = szQueryText2.ToString();
