@@ -524,6 +524,12 @@ namespace pelsaVio
                         {
                             cProject.Name = (string)cQueryResult.FieldValues(nItemIndex);
                         }
+
+                        nItemIndex = cQueryResult.Contains("Flags");
+                        if (nItemIndex != -1)
+                        {
+                            cProject.Flags = Convert.ToInt64(cQueryResult.FieldValues(nItemIndex));
+                        }
                     }
                 }
             }
