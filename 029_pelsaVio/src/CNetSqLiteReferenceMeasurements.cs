@@ -62,7 +62,7 @@ namespace pelsaVio
                     // Each file id is the primary key and a duplicate insert fails; deleting or
                     // renaming a row of the parent table cascades to its measurements here.
                     strQuery = string.Concat("CREATE TABLE ", _strSelectedMeasurementsTable, " ( [_Id] TEXT, [_WorkspaceId]  TEXT REFERENCES [",
-                    strParentTable, "]([_Id]) ON DELETE CASCADE ON UPDATE CASCADE MATCH FULL, CONSTRAINT [] PRIMARY KEY ([_Id]) ON CONFLICT FAIL)");
+                    strParentTable, "]([_Id]) ON DELETE CASCADE ON UPDATE CASCADE MATCH FULL, [_IsSelected] TEXT, CONSTRAINT [] PRIMARY KEY ([_Id]) ON CONFLICT FAIL)");
                     cCommand = new SQLiteCommand(strQuery, _Database.Session);
                     if (cCommand != null) {
                         cCommand.ExecuteNonQuery();
@@ -214,7 +214,7 @@ namespace pelsaVio
                         string strKey = (kvp.Key == null) ? null : kvp.Key.Replace("'", "''");
                         string strValue = (kvp.Value == null) ? null : kvp.Value.Replace("'", "''");
                         string strCommand = string.Format(
-                            "insert into {0} (_Id, _WorkspaceId, _IsSelected) VALUES ('{1}', '{2}', '1')",
+                            "insert or replace into {0} (_Id, _WorkspaceId, _IsSelected) VALUES ('{1}', '{2}', '1')",
                             _strSelectedMeasurementsTable, strKey, strValue);
                         Transactions.Add(strCommand);
                     }
