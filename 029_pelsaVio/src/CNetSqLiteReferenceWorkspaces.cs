@@ -56,6 +56,7 @@ namespace pelsaVio
             {
                 strQuery = "CREATE TABLE Workspaces" +
                     " ( [_Id] TEXT, [_Default] BOOL(1,1) DEFAULT '0', " + 
+                    "[_IsCurrent] BOOL(1,1) DEFAULT '0', [_IsChecked] BOOL(1,1) DEFAULT '0', " +
                     "[_ProjectId] TEXT REFERENCES [" + (parentTable ?? string.Empty).Replace("]", "]]") + "]([_Id]) ON DELETE CASCADE ON UPDATE CASCADE MATCH FULL, CONSTRAINT [] PRIMARY KEY ([_Id]) ON CONFLICT FAIL)";
                 cCommand = new SQLiteCommand(strQuery, _Database.Session);
                 if (cCommand != null)
