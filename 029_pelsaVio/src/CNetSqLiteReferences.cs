@@ -283,7 +283,7 @@ namespace pelsaVio
             }
             // Closing also rebuilds the child objects and clears both virtual maps, so callers
             // must not keep references to the old children.
-            this.Initialize(null);
+            this.Initialize(_Database);
             return true;
         }
 
