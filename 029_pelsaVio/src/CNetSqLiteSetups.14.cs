@@ -47,9 +47,9 @@ namespace pelsaVio
                 else
                 {
                     szInputString = System.Text.Encoding.Unicode.GetString(arrBytes);
-                    // An empty trim array makes TrimEnd strip white-space characters only, not
-                    // trailing NUL characters.
-                    szInputString = szInputString.TrimEnd(new char[] { });
+                    // Trailing NUL characters left by a zero-padded buffer are stripped before
+                    // parsing.
+                    szInputString = szInputString.TrimEnd(new char[] { '\0' });
                 }
 
                 // The preamble is removed after decoding and before parsing, because
