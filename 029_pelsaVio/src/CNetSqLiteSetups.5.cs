@@ -28,12 +28,14 @@ namespace pelsaVio
       StringBuilder cQuery = null;
       bool bMultiProjectQuery = false;
       Dictionary<string, CNetSqLiteProjectInfo> cVirtualProjects = null;
-      SQLiteConnection cSqLiteDatabaseConnection = _Database.Session;
+      SQLiteConnection cSqLiteDatabaseConnection = null;
+      List<string> cSetupFields = null;
 
-      // The setup connection is read before this check, so the check guards only the calls that
-      // follow.
+      // The setup connection is read after this check, so the check guards every call that
+      // follows.
       if ( _Database != null )
       {
+        cSqLiteDatabaseConnection = _Database.Session;
         // When a references database is in use, every query is built against its session instead
         // of the main setup session.
         if ( _Database.ReferencesDatabaseUsed )
@@ -69,6 +71,7 @@ namespace pelsaVio
             // An empty field list means all columns of the setup table.
             cFields = _Database.GetTableFieldNames( _strSetupDatabaseName );
           }
+          cSetupFields = new List<string>( cFields );
           // If no columns are found, nothing is queried and HeaderOnly is not set.
           if ( cFields.Count > 0 )
           {
@@ -102,7 +105,7 @@ namespace pelsaVio
                 // project P and setup table S this gives " from P.S, main.S where main.S._Id  =
                 // P.S._Id". Only setups present in both databases are returned.
                 strFullFragment = string.Format( " from {0}.{1}, main.{2} where main.{3}._Id  = {0}.{4}._Id", entry.Key, ( SetupsTableName ), SetupsTableName, SetupsTableName, SetupsTableName ) ;
-                cQuery = CNetSqLiteWrapper.BuildSqlQuery( CNetSqLiteWrapper.DefaultDatabaseName(), ( SetupsTableName ), cQueryKeys, cQueryValues, cFields,
+                cQuery = CNetSqLiteWrapper.BuildSqlQuery( CNetSqLiteWrapper.DefaultDatabaseName(), ( SetupsTableName ), cQueryKeys, cQueryValues, cSetupFields,
                   SetupsTableName, entry.Key, strFullFragment );
                 if ( cQuery != null )
                 {
@@ -136,7 +139,7 @@ namespace pelsaVio
                   // The multi-project form adds main's setup table to the join. This limits rows
                   // to setups that exist in both the project and main. The six format arguments
                   // fill only four placeholders.
-                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}.Id = main.{3}._Id", entry.Key, TransducersTableName, SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
+                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}._Id = main.{3}._Id", entry.Key, TransducersTableName, SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
                 }
                 else
                 {
@@ -167,7 +170,7 @@ namespace pelsaVio
                 cFields = _Database.GetTableFieldNames( _strTimeFilterDatabaseName );
                 if ( bMultiProjectQuery )
                 {
-                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}.Id = main.{3}._Id", entry.Key, TimeFiltersTableName, SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
+                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}._Id = main.{3}._Id", entry.Key, TimeFiltersTableName, SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
                 }
                 else
                 {
@@ -188,7 +191,7 @@ namespace pelsaVio
                 cFields = _Database.GetTableFieldNames( _strThroughputDatabaseName );
                 if ( bMultiProjectQuery )
                 {
-                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}.Id = main.{3}._Id", entry.Key, ThroughputsTableName, SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
+                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}._Id = main.{3}._Id", entry.Key, ThroughputsTableName, SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
                 }
                 else
                 {
@@ -209,7 +212,7 @@ namespace pelsaVio
                 cFields = _Database.GetTableFieldNames( _strTempChannelDatabaseName );
                 if ( bMultiProjectQuery )
                 {
-                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}.Id = main.{3}._Id", entry.Key, TempChannelsTableName, SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
+                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}._Id = main.{3}._Id", entry.Key, TempChannelsTableName, SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
                 }
                 else
                 {
@@ -230,7 +233,7 @@ namespace pelsaVio
                 cFields = _Database.GetTableFieldNames( _strStrainChannelDatabaseName );
                 if ( bMultiProjectQuery )
                 {
-                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}.Id = main.{3}._Id", entry.Key, StrainChannelsTableName, SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
+                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}._Id = main.{3}._Id", entry.Key, StrainChannelsTableName, SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
                 }
                 else
                 {
@@ -255,7 +258,7 @@ namespace pelsaVio
                 {
                   if ( bMultiProjectQuery )
                   {
-                    strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}.Id = main.{3}._Id", entry.Key, TriggersTableName, SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
+                    strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}._Id = main.{3}._Id", entry.Key, TriggersTableName, SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
                   }
                   else
                   {
@@ -281,7 +284,7 @@ namespace pelsaVio
                 {
                   if ( bMultiProjectQuery )
                   {
-                    strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}.Id = main.{3}._Id", entry.Key, CanDevicesTableName, SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
+                    strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}._Id = main.{3}._Id", entry.Key, CanDevicesTableName, SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
                   }
                   else
                   {
@@ -306,7 +309,7 @@ namespace pelsaVio
                 {
                   if ( bMultiProjectQuery )
                   {
-                    strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}.Id = main.{3}._Id", entry.Key, CanSignalsTableName, SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
+                    strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}._Id = main.{3}._Id", entry.Key, CanSignalsTableName, SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
                   }
                   else
                   {
@@ -331,7 +334,7 @@ namespace pelsaVio
                 {
                   if ( bMultiProjectQuery )
                   {
-                    strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}.Id = main.{3}._Id", entry.Key, GPSSettingsTableName, SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
+                    strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}._Id = main.{3}._Id", entry.Key, GPSSettingsTableName, SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
                   }
                   else
                   {
@@ -354,7 +357,7 @@ namespace pelsaVio
                 cFields = _Database.GetTableFieldNames( _strSteppedSineDatabaseName );
                 if ( bMultiProjectQuery )
                 {
-                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}.Id = main.{3}._Id", entry.Key, ( SteppedSinesTableName ), SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
+                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}._Id = main.{3}._Id", entry.Key, ( SteppedSinesTableName ), SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
                 }
                 else
                 {
@@ -375,7 +378,7 @@ namespace pelsaVio
                 cFields = _Database.GetTableFieldNames( _strSrsDatabaseName );
                 if ( bMultiProjectQuery )
                 {
-                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}.Id = main.{3}._Id", entry.Key, ( SrssTableName ), SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
+                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}._Id = main.{3}._Id", entry.Key, ( SrssTableName ), SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
                 }
                 else
                 {
@@ -396,7 +399,7 @@ namespace pelsaVio
                 cFields = _Database.GetTableFieldNames( _strSourceChannelDatabaseName );
                 if ( bMultiProjectQuery )
                 {
-                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}.Id = main.{3}._Id", entry.Key, SourceChannelsTableName, SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
+                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}._Id = main.{3}._Id", entry.Key, SourceChannelsTableName, SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
                 }
                 else
                 {
@@ -417,7 +420,7 @@ namespace pelsaVio
                 cFields = _Database.GetTableFieldNames( _strSoundDatabaseName );
                 if ( bMultiProjectQuery )
                 {
-                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}.Id = main.{3}._Id", entry.Key, SoundsTableName, SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
+                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}._Id = main.{3}._Id", entry.Key, SoundsTableName, SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
                 }
                 else
                 {
@@ -438,7 +441,7 @@ namespace pelsaVio
                 cFields = _Database.GetTableFieldNames( _strSinRedDatabaseName );
                 if ( bMultiProjectQuery )
                 {
-                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}.Id = main.{3}._Id", entry.Key, ( SinRedsTableName ), SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
+                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}._Id = main.{3}._Id", entry.Key, ( SinRedsTableName ), SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
                 }
                 else
                 {
@@ -459,7 +462,7 @@ namespace pelsaVio
                 cFields = _Database.GetTableFieldNames( _strShockCaptureDatabaseName );
                 if ( bMultiProjectQuery )
                 {
-                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}.Id = main.{3}._Id", entry.Key, ( ShockCapturesTableName ), SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
+                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}._Id = main.{3}._Id", entry.Key, ( ShockCapturesTableName ), SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
                 }
                 else
                 {
@@ -480,7 +483,7 @@ namespace pelsaVio
                 cFields = _Database.GetTableFieldNames( _strRpmDatabaseName );
                 if ( bMultiProjectQuery )
                 {
-                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}.Id = main.{3}._Id", entry.Key, RpmsTableName, SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
+                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}._Id = main.{3}._Id", entry.Key, RpmsTableName, SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
                 }
                 else
                 {
@@ -501,7 +504,7 @@ namespace pelsaVio
                 cFields = _Database.GetTableFieldNames( _strResamplingDatabaseName );
                 if ( bMultiProjectQuery )
                 {
-                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}.Id = main.{3}._Id", entry.Key, ( ResamplingsTableName ), SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
+                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}._Id = main.{3}._Id", entry.Key, ( ResamplingsTableName ), SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
                 }
                 else
                 {
@@ -525,7 +528,7 @@ namespace pelsaVio
                 {
                   if ( bMultiProjectQuery )
                   {
-                    strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}.Id = main.{3}._Id", entry.Key, PostAutomationsTableName, SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
+                    strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}._Id = main.{3}._Id", entry.Key, PostAutomationsTableName, SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
                   }
                   else
                   {
@@ -547,7 +550,7 @@ namespace pelsaVio
                 cFields = _Database.GetTableFieldNames( _strProcessingDatabaseName );
                 if ( bMultiProjectQuery )
                 {
-                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}.Id = main.{3}._Id", entry.Key, ( ProcessingsTableName ), SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
+                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}._Id = main.{3}._Id", entry.Key, ( ProcessingsTableName ), SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
                 }
                 else
                 {
@@ -568,7 +571,7 @@ namespace pelsaVio
                 cFields = _Database.GetTableFieldNames( _strPostProcessingDatabaseName );
                 if ( bMultiProjectQuery )
                 {
-                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}.Id = main.{3}._Id", entry.Key, ( PostProcessingsTableName ), SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
+                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}._Id = main.{3}._Id", entry.Key, ( PostProcessingsTableName ), SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
                 }
                 else
                 {
@@ -589,7 +592,7 @@ namespace pelsaVio
                 cFields = _Database.GetTableFieldNames( _strOctaveDatabaseName );
                 if ( bMultiProjectQuery )
                 {
-                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}.Id = main.{3}._Id", entry.Key, ( OctavesTableName ), SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
+                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}._Id = main.{3}._Id", entry.Key, ( OctavesTableName ), SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
                 }
                 else
                 {
@@ -610,7 +613,7 @@ namespace pelsaVio
                 cFields = _Database.GetTableFieldNames( _strInputChannelDatabaseName );
                 if ( bMultiProjectQuery )
                 {
-                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}.Id = main.{3}._Id", entry.Key, InputChannelsTableName, SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
+                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}._Id = main.{3}._Id", entry.Key, InputChannelsTableName, SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
                 }
                 else
                 {
@@ -635,7 +638,7 @@ namespace pelsaVio
                 {
                   if ( bMultiProjectQuery )
                   {
-                    strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}.Id = main.{3}._Id", entry.Key, TachoChannelsTableName, SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
+                    strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}._Id = main.{3}._Id", entry.Key, TachoChannelsTableName, SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
                   }
                   else
                   {
@@ -657,7 +660,7 @@ namespace pelsaVio
                 cFields = _Database.GetTableFieldNames( _strImpactDatabaseName );
                 if ( bMultiProjectQuery )
                 {
-                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}.Id = main.{3}._Id", entry.Key, ( ImpactsTableName ), SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
+                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}._Id = main.{3}._Id", entry.Key, ( ImpactsTableName ), SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
                 }
                 else
                 {
@@ -678,7 +681,7 @@ namespace pelsaVio
                 cFields = _Database.GetTableFieldNames( _strFrontendDatabaseName );
                 if ( bMultiProjectQuery )
                 {
-                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}.Id = main.{3}._Id", entry.Key, ( FrontendsTableName ), SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
+                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}._Id = main.{3}._Id", entry.Key, ( FrontendsTableName ), SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
                 }
                 else
                 {
@@ -701,7 +704,7 @@ namespace pelsaVio
                 cFields = _Database.GetTableFieldNames( _strAcquisitionDatabaseName );
                 if ( bMultiProjectQuery )
                 {
-                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}.Id = main.{3}._Id", entry.Key, ( AcquisitionsTableName ), SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
+                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}._Id = main.{3}._Id", entry.Key, ( AcquisitionsTableName ), SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
                 }
                 else
                 {
@@ -722,7 +725,7 @@ namespace pelsaVio
                 cFields = _Database.GetTableFieldNames( _strSavingDatabaseName );
                 if ( bMultiProjectQuery )
                 {
-                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}.Id = main.{3}._Id", entry.Key, ( SavingsTableName ), SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
+                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}._Id = main.{3}._Id", entry.Key, ( SavingsTableName ), SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
                 }
                 else
                 {
@@ -744,7 +747,7 @@ namespace pelsaVio
                 cFields = _Database.GetTableFieldNames( _strPointsDatabaseName );
                 if ( bMultiProjectQuery )
                 {
-                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}.Id = main.{3}._Id", entry.Key, ( PointsTableName ), SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
+                  strFullFragment = string.Format( " from {0}.{1}, {0}.{2}, main.{3} where {0}.{1}._SetupId = {0}.{2}._Id and {0}.{2}._Id = main.{3}._Id", entry.Key, ( PointsTableName ), SetupsTableName, SetupsTableName, SetupsTableName, SetupsTableName );
                 }
                 else
                 {
