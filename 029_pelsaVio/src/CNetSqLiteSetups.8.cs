@@ -21,7 +21,7 @@ namespace pelsaVio
             CManagedSqLiteShockCapture cResult = null;
 
             // A regular operation on the default database
-            SQLiteConnection Session = _Database.Session;
+            SQLiteConnection Session = _Database != null ? _Database.Session : null;
 
             // Can we work on the referenced database?
             object cIntBlob = null;
@@ -201,7 +201,7 @@ namespace pelsaVio
             CManagedSqLiteRpm cResult = null;
 
             // A regular operation on the default database
-            SQLiteConnection Session = _Database.Session;
+            SQLiteConnection Session = _Database != null ? _Database.Session : null;
 
             // Can we work on the referenced database?
             if (_Database != null)
@@ -422,7 +422,7 @@ namespace pelsaVio
             CManagedSqLiteResampling cResult = null;
 
             // A regular operation on the default database
-            SQLiteConnection Session = _Database.Session;
+            SQLiteConnection Session = _Database != null ? _Database.Session : null;
 
             // Can we work on the referenced database?
             if (_Database != null)
@@ -507,7 +507,7 @@ namespace pelsaVio
             CManagedSqLitePostAutomation cResult = null;
 
             // A regular operation on the default database
-            SQLiteConnection Session = _Database.Session;
+            SQLiteConnection Session = _Database != null ? _Database.Session : null;
 
             // Can we work on the referenced database?
             if (_Database != null)
@@ -590,7 +590,7 @@ namespace pelsaVio
             CManagedSqLiteProcessing cResult = null;
 
             // A regular operation on the default database
-            SQLiteConnection Session = _Database.Session;
+            SQLiteConnection Session = _Database != null ? _Database.Session : null;
 
             // Can we work on the referenced database?
             if (_Database != null)
@@ -820,7 +820,7 @@ namespace pelsaVio
             CManagedSqLitePostProcessing cResult = null;
 
             // A regular operation on the default database
-            SQLiteConnection Session = _Database.Session;
+            SQLiteConnection Session = _Database != null ? _Database.Session : null;
 
             // Can we work on the referenced database?
             if (_Database != null)
@@ -914,7 +914,7 @@ namespace pelsaVio
             CManagedSqLiteOctave cResult = null;
 
             // A regular operation on the default database
-            SQLiteConnection Session = _Database.Session;
+            SQLiteConnection Session = _Database != null ? _Database.Session : null;
 
             // Can we work on the referenced database?
             if (_Database != null)
@@ -1035,7 +1035,7 @@ namespace pelsaVio
             CManagedSqLiteInputChannel cResult = null;
 
             // A regular operation on the default database
-            SQLiteConnection Session = _Database.Session;
+            SQLiteConnection Session = _Database != null ? _Database.Session : null;
 
             // Can we work on the referenced database?
             if (_Database != null)
@@ -1211,7 +1211,7 @@ namespace pelsaVio
             CManagedSqLiteTachoChannel cResult = null;
 
             // A regular operation on the default database
-            SQLiteConnection Session = _Database.Session;
+            SQLiteConnection Session = _Database != null ? _Database.Session : null;
 
             // Can we work on the referenced database?
             if (_Database != null)
