@@ -468,8 +468,8 @@ namespace lorbeVio
         /// </summary>
         public bool CommitToDatabase(ELSAVIO.Common.Enums.eCommitType commitType, string projectFilename)
         {
-            // Starts true, so an exception thrown while opening or committing is logged but still
-            // reported as success.
+            // Starts true; an exception thrown while opening or committing is logged and reported
+            // as failure.
             var result = true;
             try
             {
@@ -486,6 +486,7 @@ namespace lorbeVio
             catch (Exception Exception)
             {
                 Logger.Error(Exception);
+                result = false;
             }
             return result;
         }
