@@ -219,6 +219,7 @@ namespace lorbeVio
             catch (Exception ex)
             {
                 Logger.Error(ex);
+                ret = false;
             }
             return ret;
         }
