@@ -214,9 +214,9 @@ namespace lorbeVio
                         }
                         if (this.Workspaces.Count() > 0)
                         {
-                            fResult = DatabaseWrapper.CommitRowsToDatabase<CNetWorkspace>(connection, Table.Workspaces, Workspaces, commitType);
-                            if (!fResult)
+                            if (!DatabaseWrapper.CommitRowsToDatabase<CNetWorkspace>(connection, Table.Workspaces, Workspaces, commitType))
                             {
+                                fResult = false;
                                 Logger.Error("[" + Table.Workspaces.ToString() + "]: CommitToDatabase - failed to commit workspace items");
                             }
                         }
@@ -227,6 +227,7 @@ namespace lorbeVio
             catch (Exception ex)
             {
                 Logger.Error(ex);
+                fResult = false;
             }
 
 
