@@ -165,7 +165,7 @@ namespace ELSAVIO.ProjectBrowser
 
         /// <summary>
         /// Returns the matching component whose usage time stamp is newest, or null if none
-        /// qualifies. A null progId accepts any component kind, while an unknown progId returns
+        /// qualifies. A null progId accepts any listed viewer kind, while an unknown progId returns
         /// null at once.
         /// </summary>
         public static zalteNia.IComponentInterface GetMostRecentComponentPage(zalteNia.INetManager manager, string progId = null)
@@ -218,7 +218,8 @@ namespace ELSAVIO.ProjectBrowser
                         continue;
                     }
 
-                    if (progId != null && !string.Equals(componentProgId, progId, StringComparison.OrdinalIgnoreCase))
+                    if (progId != null ? !string.Equals(componentProgId, progId, StringComparison.OrdinalIgnoreCase)
+                        : !validChartPrograms.Contains(componentProgId, StringComparer.OrdinalIgnoreCase))
                     {
                         continue; // not what we are looking for
                     }
