@@ -42,6 +42,34 @@ namespace BusinessObjects.Tests
         }
 
         [Fact]
+        public void Setup_written_to_shared_memory_reads_back()
+        {
+            var setup = new CNetSetup();
+            setup.Name = "Shared";
+            Assert.True(setup.WriteToSharedMemory());
+
+            var read = new CNetSetup();
+            Assert.True(read.ReadFromSharedMemory(setup.SharedMemoryWriterName));
+            Assert.Equal("Shared", read.Name);
+        }
+
+        [Fact]
+        public void Mode_saved_as_xml_loads_back_with_its_shape()
+        {
+            var mode = new CNetMode { Name = "M1", Frequency = 12.5f, Type = ELSAVIO.Common.Enums.netModeType.MTYPE_OPERATING };
+            mode.Shape.Add(new CNetModeCoeff { Component = "Plate", Node = "1", Direction = ELSAVIO.Common.Enums.netDirection.DIR_Y, Real = 0.5f, Imag = -1f });
+            string data = Path.Combine(folder, "mode.dat"), index = Path.Combine(folder, "mode.xml");
+            Assert.True(mode.SaveXmlFormat(data));
+            File.WriteAllText(index, "<Modes><Mode><File>" + data + "</File></Mode></Modes>");
+
+            var loaded = new CNetMode();
+            Assert.True(loaded.Load(index));
+            Assert.Equal((12.5f, ELSAVIO.Common.Enums.netModeType.MTYPE_OPERATING), (loaded.Frequency, loaded.Type));
+            CNetModeCoeff coefficient = Assert.Single(loaded.Shape);
+            Assert.Equal((ELSAVIO.Common.Enums.netDirection.DIR_Y, 0.5f, -1f), (coefficient.Direction, coefficient.Real, coefficient.Imag));
+        }
+
+        [Fact]
         public void Nodes_are_queried_by_a_predicate_on_their_component()
         {
             string database = Path.Combine(folder, "project.sop5");
