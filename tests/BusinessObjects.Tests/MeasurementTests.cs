@@ -50,6 +50,17 @@ namespace BusinessObjects.Tests
         }
 
         [Fact]
+        public void Histogram_counts_from_zero_finds_its_own_range_and_adds_new_values()
+        {
+            var a = Signal(new float[] { 1, 2, 3 }, 1);
+
+            var histogram = (CNetMeasurement)a.Histogram(3, 0.5f, 3.5f);
+            Assert.Equal(new float[] { 1, 2, 0 }, histogram.YRealArray);
+            Assert.Equal(new float[] { 2, 4, 0 }, histogram.HistogramAdd(a).YRealArray);
+            Assert.Equal(new float[] { 0, 1, 1, 1, 0 }, Signal(new float[] { 1, -2, 3 }, 1).Histogram(5, 0, 0).YRealArray);
+        }
+
+        [Fact]
         public void Scalar_plus_or_minus_a_measurement_gives_a_new_one()
         {
             var a = Signal(new float[] { 1, 2, 3 }, 1);
