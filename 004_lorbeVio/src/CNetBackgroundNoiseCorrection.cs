@@ -384,7 +384,7 @@ namespace lorbeVio
 
 
             // convert the managed data to unmanaged binary data
-            Marshal.StructureToPtr(obj, TempBuffer, true);
+            Marshal.StructureToPtr(obj, TempBuffer, false);
 
             // copy the unmanaged data to the result array
             Marshal.Copy(TempBuffer, array, 0, length);
