@@ -2243,7 +2243,7 @@ namespace pelsaVio
 			  _fIexValue = 0.001f;
 			  // A, B and C are the polynomial coefficients for the RTD curve; they are stored as
 			  // floats, so B is 3.8099995 and not exactly 3.81.
-			  _fA = 3.81f;
+			  _fA = 0.00381f;
 			  _fB = 3.8099995f;
 			  _fC = -4.4E-12f;
 			  _szCalibrationDate="";
