@@ -61,6 +61,12 @@ namespace UnitsAndRecorder.Tests
         }
 
         [Fact]
+        public void TextConvertedToAsciiKeepsItsCharacters()
+        {
+            Assert.Equal("Run-up", SOT.ToString(SOT.ToASCII("Run-up")));
+        }
+
+        [Fact]
         public void AFileWithAnOutdatedTableOfContentsIsRefused()
         {
             string path = RecorderFile.Write(20000101);
