@@ -309,6 +309,8 @@ namespace tallaTra.ChartViewer
                     // The wait after this has no timeout; the call blocks until the server sets
                     // the event named in Arguments or the server process exits.
                     process.Start();
+                    process.BeginOutputReadLine();
+                    process.BeginErrorReadLine();
 
                     //give the exe time to initialize
                     using (var processExited = new ManualResetEvent(false) { SafeWaitHandle = new Microsoft.Win32.SafeHandles.SafeWaitHandle(process.Handle, false) })
