@@ -179,7 +179,7 @@ namespace ELSAVIO.Mainframe {
 			// bytes from offset 2. For example, "C:\App" is written as length 6 at offset 0 and
 			// bytes at offsets 2 to 7. A path longer than 98 bytes does not fit the view, and
 			// WriteArray throws. Non-ASCII characters are encoded as '?'.
-			_ApplicationPathNameSharedMemory = MemoryMappedFile.CreateNew(ApplicationPathNameShm, 100);
+			_ApplicationPathNameSharedMemory = MemoryMappedFile.CreateOrOpen(ApplicationPathNameShm, 100);
 			if (_ApplicationPathNameSharedMemory == null)
 				return bRetval;
 
