@@ -42,5 +42,20 @@ namespace ErrorReport.Tests
                 }
             }
         }
+
+        [Fact]
+        public void ReportZipStaysInErrorReportsWhenCompanyHoldsASlash()
+        {
+            _ = Install.CommonUserPath;
+            using (var form = new FormLogfileReport())
+            {
+                form.GetType().GetMethod("CreateSupportZip", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(form, new object[] { "R/D", "Tester", "Nowhere", "x" });
+
+                string zip = Field<string>(form, "zipFileName");
+                Assert.Equal(Path.Combine(RegistryItem.UserDataLogPath, "Error Reports"), Path.GetDirectoryName(zip));
+                Assert.True(File.Exists(zip));
+            }
+        }
     }
 }

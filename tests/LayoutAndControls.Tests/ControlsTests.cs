@@ -97,5 +97,17 @@ namespace LayoutAndControls.Tests
                 Assert.Equal(new object[] { "n0", "n1", "n2", "n3", "n4" }, new[] { 0, 1, 2, 3, 4 }.Select(r => table.Rows[r]["Name"]));
             }
         }
+
+        [Fact]
+        public void DoubleClickOnAGridWithoutRowsDoesNothing()
+        {
+            var grid = new selraRio();
+            var columns = new selraRioColumns();
+            columns.Add(new selraRioColumnInteger("Count", "Count"));
+            grid.Columns = columns;
+            typeof(selraRio).GetMethod("selraRio_MouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                            .Invoke(grid, new object[] { grid, new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0) });
+            Assert.Null(grid.CurrentCell);
+        }
     }
 }
