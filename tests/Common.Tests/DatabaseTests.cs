@@ -40,6 +40,13 @@ namespace Common.Tests
         }
 
         [Fact]
+        public void DropAllTablesEmptiesParentTablesBeforeTheirChildren()
+        {
+            Execute("create table Parents (_Id text primary key); create table Children (_ParentId text references Parents(_Id)); insert into Parents values ('p'); insert into Children values ('p');");
+            Assert.True(DBH.DropAllTables(database));
+        }
+
+        [Fact]
         public void CreateUniqueNameNumbersTakenNamesAndKeepsFreeOnes()
         {
             Execute("create table Setups (_Name text); insert into Setups values ('Run'), ('Run (2)');");

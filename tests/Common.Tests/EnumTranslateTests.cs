@@ -14,6 +14,7 @@ namespace Common.Tests
             Assert.Equal("ODS-FRF", EnumTranslate.Translate((long)FunctionType.FTYPE_ODSFRF, typeof(FunctionType)));
             Assert.Equal((long)FunctionType.FTYPE_FRF, EnumTranslate.Translate("FRF", typeof(FunctionType)));
             Assert.Equal("Fast 16 bit", EnumTranslate.Translate((long)DataFormat.DATA_SIZE_16, typeof(DataFormat)));
+            Assert.Equal("1/3", EnumTranslate.Translate((long)Octave.OCTAVE_3, typeof(Octave)));
         }
 
         [Fact]
