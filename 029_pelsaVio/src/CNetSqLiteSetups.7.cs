@@ -20,9 +20,7 @@ namespace pelsaVio
             // missing database and for a closed session.
             CNetSqLiteSetups.CManagedSqLiteCanSignal cSingleSettings = null;
 
-            // _Database is dereferenced here before the null test below, so a null _Database
-            // throws NullReferenceException from this line rather than returning null.
-            SQLiteConnection sqlite_conn = _Database.Session;
+            SQLiteConnection sqlite_conn = _Database != null ? _Database.Session : null;
             if (_Database != null)
             {
                 // When the references database is in use its session replaces the main one; only
@@ -231,9 +229,7 @@ namespace pelsaVio
             // Stays null when no usable connection is found.
             CNetSqLiteSetups.CManagedSqLiteGPSSetting cSingleSettings = null;
 
-            // _Database is dereferenced before its null test, so a null _Database throws here
-            // instead of returning null.
-            SQLiteConnection sqlite_conn = _Database.Session;
+            SQLiteConnection sqlite_conn = _Database != null ? _Database.Session : null;
             if (_Database != null)
             {
                 // The references database session takes over when it is in use; the fields
@@ -348,8 +344,7 @@ namespace pelsaVio
             // Stays null when no usable connection is found.
             CNetSqLiteSetups.CManagedSqLiteSteppedSine cSingleSettings = null;
 
-            // Dereferences _Database before checking it for null.
-            SQLiteConnection sqlite_conn = _Database.Session;
+            SQLiteConnection sqlite_conn = _Database != null ? _Database.Session : null;
             if (_Database != null)
             {
                 if (_Database.ReferencesDatabaseUsed)
@@ -476,8 +471,7 @@ namespace pelsaVio
             // Stays null when no usable connection is found.
             CNetSqLiteSetups.CManagedSqLiteSrs cSingleSettings = null;
 
-            // Dereferences _Database before checking it for null.
-            SQLiteConnection sqlite_conn = _Database.Session;
+            SQLiteConnection sqlite_conn = _Database != null ? _Database.Session : null;
             // Holds the raw Limits value so its type can be checked before it is unboxed.
             object hRes = null;
             if (_Database != null)
@@ -615,8 +609,7 @@ namespace pelsaVio
             // Stays null when no usable connection is found.
             CNetSqLiteSetups.CManagedSqLiteSourceChannel cSingleSettings = null;
 
-            // Dereferences _Database before checking it for null.
-            SQLiteConnection sqlite_conn = _Database.Session;
+            SQLiteConnection sqlite_conn = _Database != null ? _Database.Session : null;
             if (_Database != null)
             {
                 if (_Database.ReferencesDatabaseUsed)
@@ -813,8 +806,7 @@ namespace pelsaVio
             // Stays null when no usable connection is found.
             CNetSqLiteSetups.CManagedSqLiteSound cSingleSettings = null;
 
-            // Dereferences _Database before checking it for null.
-            SQLiteConnection sqlite_conn = _Database.Session;
+            SQLiteConnection sqlite_conn = _Database != null ? _Database.Session : null;
             // Holds the raw BackgroundNoiseCorrection value so its type can be checked first.
             object hRes = null;
             if (_Database != null)
@@ -1020,8 +1012,7 @@ namespace pelsaVio
             // Stays null when no usable connection is found.
             CNetSqLiteSetups.CManagedSqLiteSineRed cSingleSettings = null;
 
-            // Dereferences _Database before checking it for null.
-            SQLiteConnection sqlite_conn = _Database.Session;
+            SQLiteConnection sqlite_conn = _Database != null ? _Database.Session : null;
             if (_Database != null)
             {
                 if (_Database.ReferencesDatabaseUsed)
