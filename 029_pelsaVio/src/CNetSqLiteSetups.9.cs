@@ -22,7 +22,7 @@ namespace pelsaVio
         {
             CManagedSqLiteImpact cSq = null;
             object val = null;
-            SQLiteConnection session = _Database.Session;
+            SQLiteConnection session = _Database != null ? _Database.Session : null;
             if (_Database != null)
             {
                 // Reads go through the references database session when that database is in use,
@@ -84,7 +84,7 @@ namespace pelsaVio
         public CManagedSqLiteFrontend GetSqLiteFrontend(CNetSqLiteQueryResult cQueryResult)
         {
             CManagedSqLiteFrontend cSq = null;
-            SQLiteConnection session = _Database.Session;
+            SQLiteConnection session = _Database != null ? _Database.Session : null;
             if (_Database != null)
             {
                 if (_Database.ReferencesDatabaseUsed) session = _Database.References.Session;
@@ -133,7 +133,7 @@ namespace pelsaVio
         public CManagedSqLiteAcquisition GetSqLiteAcquisition(CNetSqLiteQueryResult cQueryResult)
         {
             CManagedSqLiteAcquisition cSq = null;
-            SQLiteConnection session = _Database.Session;
+            SQLiteConnection session = _Database != null ? _Database.Session : null;
             if (_Database != null)
             {
                 if (_Database.ReferencesDatabaseUsed) session = _Database.References.Session;
@@ -204,7 +204,7 @@ namespace pelsaVio
         {
             CManagedSqLiteSaving cSq = null;
             object val = null;
-            SQLiteConnection session = _Database.Session;
+            SQLiteConnection session = _Database != null ? _Database.Session : null;
             if (_Database != null)
             {
                 if (_Database.ReferencesDatabaseUsed) session = _Database.References.Session;
@@ -508,7 +508,7 @@ namespace pelsaVio
             // empty string when no row matches, when the column is not found among the row fields,
             // or when there is no session.
             string strReturn = string.Empty;
-            SQLiteConnection session = _Database.Session;
+            SQLiteConnection session = _Database != null ? _Database.Session : null;
             // strWhat is inserted into the SQL text as part of a column name, not as a parameter,
             // so it must be one of the known column names. The default flag is compared against
             // the text '1'.
