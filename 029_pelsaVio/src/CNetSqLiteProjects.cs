@@ -332,9 +332,7 @@ namespace pelsaVio
 
 
             cQueries = new CNetSqLiteQueries();
-            // This reads _Database before the null check below, so a null Database throws here
-            // rather than returning an empty query set.
-            session = _Database.Session;
+            session = _Database != null ? _Database.Session : null;
             szFromDatabaseQuery = String.Empty;
 
             if (_Database != null)
@@ -436,7 +434,7 @@ namespace pelsaVio
         public CNetSqLiteQueryResults GetSqLiteResults(CNetSqLiteQueries cQueries)
         {
             CNetSqLiteQueryResults cQueryResults;
-            SQLiteConnection session = _Database.Session;
+            SQLiteConnection session = _Database != null ? _Database.Session : null;
 
             cQueryResults = new CNetSqLiteQueryResults();
 
@@ -476,7 +474,7 @@ namespace pelsaVio
         {
 
             CManagedSqLiteProject cProject;
-            SQLiteConnection session = _Database.Session;
+            SQLiteConnection session = _Database != null ? _Database.Session : null;
 
             cProject = null;
 
@@ -627,7 +625,7 @@ namespace pelsaVio
         public string GetProjectId()
         {
             string strProjectId = String.Empty;
-            SQLiteConnection session = _Database.Session;
+            SQLiteConnection session = _Database != null ? _Database.Session : null;
 
             string strQueryStatemenemt = String.Format("select _Id from Projects");
 
