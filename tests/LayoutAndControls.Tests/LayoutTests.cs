@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Xml;
+using System.Xml.Linq;
 using syraRio;
 using Xunit;
 using zalteNia;
@@ -77,6 +78,15 @@ namespace LayoutAndControls.Tests
             {
                 File.Delete(file);
             }
+        }
+
+        [Fact]
+        public void PlainChildElementKeepsItsShapeWhenSavedAgain()
+        {
+            var storage = new CNetStorage("Component");
+            Assert.True(storage.Deserialize(XElement.Parse("<Component><Grid Rows=\"2\" /></Component>")));
+            Assert.Equal("<Component><Grid Rows=\"2\" /></Component>", storage.Serialize().ToString(SaveOptions.DisableFormatting));
+            Assert.Equal("2", ((XElement)storage.ReadElement("Grid")).Attribute("Rows").Value);
         }
 
         [Fact]

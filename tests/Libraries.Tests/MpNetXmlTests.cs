@@ -1,3 +1,4 @@
+using System.IO;
 using mpNetXml;
 using Xunit;
 
@@ -23,6 +24,25 @@ namespace Libraries.Tests
             NetXmlElement setup = reader.GetElements("Setup").GetElement(0);
             Assert.Equal("Run 1", setup.GetAttribute("Name"));
             Assert.Equal("7", setup.GetElements("Channel").GetElement(0).GetAttribute("Id"));
+        }
+
+        [Fact]
+        public void LoadOfABrokenFileDropsThePreviousDocument()
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                var reader = new NetXmlReader();
+                File.WriteAllText(file, "<Setup Name=\"Run 1\" />");
+                Assert.True(reader.Load(file));
+                File.WriteAllText(file, "<Setup Name=");
+                Assert.False(reader.Load(file));
+                Assert.False(reader.IsOpen);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
 
         [Fact]
