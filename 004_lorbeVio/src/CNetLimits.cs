@@ -263,13 +263,9 @@ namespace lorbeVio
             {
                 ELSAVIO.Common.Logging.Logger.Error(ex);
             }
-            finally
-            {
-                // Read returns true only when the block was found, the version matched and the
-                // values were copied. A missing block, a version mismatch or a logged exception
-                // returns false.
-            }
 
+            // Read returns true only when the block was found, the version matched and the values
+            // were copied. A missing block, a version mismatch or a logged exception returns false.
             return retVal;
         }
 

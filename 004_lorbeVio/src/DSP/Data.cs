@@ -107,9 +107,6 @@ namespace lorbeVio.DSP
 		public Data(float[] aRealArray, float[] aImagArray, int anOffset)
 		{
 			Points = System.Math.Max((aRealArray == null ? 0 : aRealArray.Length), (aImagArray == null ? 0 : aImagArray.Length));
-			// size is the byte count of the data at 4 bytes per float. It is taken before the
-			// offset is added to Points.
-			int size = Points * 4;
 			if (_Points == 0) return;
 
 			// Shift the data by the offset.
