@@ -515,12 +515,12 @@ namespace pelsaVio
         public static string GetExcelFileNameSave(string strIniDir)
         {
             var sfd = new SaveFileDialog();
-            sfd.Filter = FormatFilter;
+            sfd.Filter = ExcelFilter;
             sfd.Title = "Save Excel File";
             sfd.FilterIndex = 0;
             sfd.InitialDirectory = strIniDir;
             sfd.CheckPathExists = true;
-            sfd.CheckFileExists = true;
+            sfd.CheckFileExists = false;
             // Default name is stamped with the local time, for example Format@20240131_142500.
             sfd.FileName = String.Format("Format@{0:yyyyMMdd_HHmmss}", DateTime.Now);
             if (sfd.ShowDialog() != DialogResult.OK)
