@@ -1042,7 +1042,7 @@ namespace pelsaVio
             {
                 // Without a database, or when no setters are found, the method returns an empty
                 // list.
-                cObjectSetters = this._Database.GetObjectSetters(typeof(Recorders.Recorder));
+                cObjectSetters = this._Database.GetObjectSetters(typeof(RecorderChannels.RecorderChannel));
 
                 if (cObjectSetters != null)
                 {
