@@ -121,6 +121,7 @@ namespace pelsaVio
                         using (var command = dbConnection.CreateCommand())
                         {
                             command.Transaction = transaction;
+                            var savedItems = new List<Action>();
                             foreach (var geometry in geometries)
                         {
                             if (geometry.Modified)
@@ -131,13 +132,13 @@ namespace pelsaVio
                                 geometry.OverallModified = true;
                                 // A false result aborts the whole save before Commit, so nothing
                                 // from this call is persisted.
+                                command.Parameters.Clear();
                                 if (!QueriesForGeometries.CreateInsertOrUpdateGeometryCommand(
                                         projectId, geometry, command))
                                     return false;
-                                // The in-memory flags are cleared as soon as each row's command
-                                // succeeds, before the transaction commits.
-                                geometry.IsNew = false;
-                                geometry.Modified = false;
+                                // The in-memory flags are cleared only after the transaction
+                                // commits.
+                                savedItems.Add(() => { geometry.IsNew = false; geometry.Modified = false; });
                             }
 
                             // Components are walked even when the geometry itself is unchanged,
@@ -149,8 +150,7 @@ namespace pelsaVio
                                     geometry.OverallModified = true;
                                     if (!CreateInsertOrUpdateComponentCommand(
                                         component, command, geometry.Id)) return false;
-                                    component.IsNew = false;
-                                    component.Modified = false;
+                                    savedItems.Add(() => { component.IsNew = false; component.Modified = false; });
                                 }
 
                                 // Nodes are written before lines and triangles, which refer to
@@ -162,8 +162,7 @@ namespace pelsaVio
                                     geometry.OverallModified = true;
                                     if (!CreateInsertOrUpdateNodeCommand(
                                         node, command, geometry.Id, component.Id)) return false;
-                                    node.IsNew = false;
-                                    node.Modified = false;
+                                    savedItems.Add(() => { node.IsNew = false; node.Modified = false; });
                                 }
 
                                 foreach (var line in component.Lines)
@@ -173,8 +172,7 @@ namespace pelsaVio
                                         geometry.OverallModified = true;
                                         if (!CreateInsertOrUpdateLineCommand(
                                             line, command, geometry.Id, component.Id)) return false;
-                                        line.IsNew = false;
-                                        line.Modified = false;
+                                        savedItems.Add(() => { line.IsNew = false; line.Modified = false; });
                                     }
                                 }
 
@@ -185,8 +183,7 @@ namespace pelsaVio
                                     geometry.OverallModified = true;
                                     if (!CreateInsertOrUpdateTriangleCommand(
                                         triangle, command, geometry.Id, component.Id)) return false;
-                                    triangle.IsNew = false;
-                                    triangle.Modified = false;
+                                    savedItems.Add(() => { triangle.IsNew = false; triangle.Modified = false; });
                                 }
                             }
                         }
@@ -195,6 +192,7 @@ namespace pelsaVio
                         // geometry list, or one with nothing modified, commits an empty
                         // transaction and returns true.
                         transaction.Commit();
+                        foreach (var markSaved in savedItems) markSaved();
                         return true; } }
                 }
             }
@@ -219,6 +217,7 @@ namespace pelsaVio
             {
                 // A new component gets the default flags instead of its own Flags value. Its
                 // ColorIndex and other fields still come from the object.
+                command.Parameters.Clear();
                 if (component.IsNew && !component.Deleted)
                 {
                     command.CommandText = InsertQueryComponent;
@@ -289,6 +288,7 @@ namespace pelsaVio
             {
                 // New nodes take the default flags and colour index "0", ignoring the node's own
                 // Flags and ColorIndex. Updates keep the node's values.
+                command.Parameters.Clear();
                 if (node.IsNew && !node.Deleted)
                 {
                     command.CommandText = InsertQueryNodes;
@@ -361,6 +361,7 @@ namespace pelsaVio
             {
                 // The defaults apply only to new, non-deleted lines. Every other case updates the
                 // existing row using the line's own Visibility, Flags and ColorIndex.
+                command.Parameters.Clear();
                 if (line.IsNew && !line.Deleted)
                 {
                     command.CommandText = InsertQueryLines;
@@ -416,6 +417,7 @@ namespace pelsaVio
         {
             try
             {
+                command.Parameters.Clear();
                 if (triangle.IsNew && !triangle.Deleted)
                 {
                     command.CommandText = InsertQueryTriangles;
