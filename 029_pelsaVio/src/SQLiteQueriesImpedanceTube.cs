@@ -197,7 +197,7 @@ public class SQLiteQueriesImpedanceTube
                 return true;
             }
 
-            return false;
+            return true;
         }
         catch (Exception e)
         {
