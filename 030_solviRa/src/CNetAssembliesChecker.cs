@@ -116,11 +116,10 @@ namespace solviRa
                 {
                     fullPathName = Path.Combine(_ApplicationPathName, assemblyName + ".dll");
                     // LoadFile loads the exact path given. When the file is missing it throws
-                    // rather than returning null, so the exception passes out of the handler to
-                    // the runtime.
-                    resolvedAssembly = Assembly.LoadFile(fullPathName);
+                    // rather than returning null, so the file is checked before loading.
+                    if (File.Exists(fullPathName)) resolvedAssembly = Assembly.LoadFile(fullPathName);
 
-                    // The binaries folder is read and cached here, but it is not used for a second
+                    // The binaries folder is read and cached here, and it is used for a second
                     // load attempt in this method.
                     if (resolvedAssembly == null)
                     {
@@ -128,6 +127,11 @@ namespace solviRa
                         {
                             //atleast one user has had to put the required dlls in the binaries folder
                             _BinariesPathName = ReadBinariesPathName();
+                        }
+                        if (!string.IsNullOrEmpty(_BinariesPathName))
+                        {
+                            string binariesFullPathName = Path.Combine(_BinariesPathName, assemblyName + ".dll");
+                            if (File.Exists(binariesFullPathName)) resolvedAssembly = Assembly.LoadFile(binariesFullPathName);
                         }
                     }
 
