@@ -1013,11 +1013,11 @@ namespace alroTia
 						INetMenu oMenuTemp = null;
 						int i;
 						int iMaxMenuCount = m_Menus.Count();
-						// Always removes index 1 so the collection empties however it renumbers.
-						// This collection is indexed from 1 here but from 0 elsewhere.
+						// Always removes the first entry (index 0) so the collection empties
+						// however it renumbers.
 						for (i = 1; i <= iMaxMenuCount; i++)
 						{
-							int iFirst = 1;
+							int iFirst = 0;
 							m_Menus.Remove(ref iFirst);
 						}
 						if (Init(null))
@@ -1634,8 +1634,8 @@ namespace alroTia
 								if (oMenuItem.Menus.Count() > 0)
 								{
 									INetMenus oSubMenus = oMenuItem.Menus;
-									int td = 1;
-									// Uses index 1 here, whereas CreateMenuItems shows index 0.
+									int td = 0;
+									// Uses index 0, the same sub-menu that CreateMenuItems shows.
 									oMenuSub = oSubMenus.Item(ref td);
 									if (oMenuSub == null)
 										return functionReturnValue;
