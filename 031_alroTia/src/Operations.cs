@@ -820,7 +820,10 @@ namespace alroTia
 						// With a Category but no Parameter, the event data comes from the
 						// registered menu definition, looked up by Category as the item name.
 						INetMenuItem Menu = GetMenuItemInfo(strCategory);
-						MenuItemClick(Menu.Name, Menu.ProgId, Menu.Action);
+						if (Menu != null)
+						{
+							MenuItemClick(Menu.Name, Menu.ProgId, Menu.Action);
+						}
 					}
 				}
 
