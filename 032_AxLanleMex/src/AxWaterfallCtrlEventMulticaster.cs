@@ -63,11 +63,13 @@ namespace AxLanleMex
         }
         
         /// <summary>
-        /// DefaultMenu is by ref on the COM side, but only its current value is copied into the
-        /// event args. Whatever is in it when this returns goes back to the native control.
+        /// DefaultMenu is by ref on the COM side, so its value is copied into the event args and
+        /// copied back after the handlers run. Whatever is in it when this returns goes back to the native control.
         /// </summary>
         public virtual void ContextClick(ref bool DefaultMenu) {
-            parent.RaiseOnContextClick(parent, new _IWaterfallCtrlEvents_ContextClickEvent(DefaultMenu));
+            _IWaterfallCtrlEvents_ContextClickEvent contextclickEvent = new _IWaterfallCtrlEvents_ContextClickEvent(DefaultMenu);
+            parent.RaiseOnContextClick(parent, contextclickEvent);
+            DefaultMenu = contextclickEvent.defaultMenu;
         }
         
         public virtual void CursorEvent() {
