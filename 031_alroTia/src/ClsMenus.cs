@@ -854,7 +854,7 @@ namespace alroTia
 						return functionReturnValue;
 					
 					var iNum = MenuItems.Count(false);
-					for (int i = 1; i <= iNum; i++)
+					for (int i = 0; i < iNum; i++)
 					{
 						INetMenuItem oMenuItemTemp = MenuItems.Item(ref i);
 						if (oMenuItemTemp != null)
@@ -1023,9 +1023,7 @@ namespace alroTia
 						if (Init(null))
 						{
 							int iMaxManus = m_Menus.Count();
-							// Starts at 1, so whether the first menu is checked depends on the
-							// collection's base.
-							for (i = 1; i <= iMaxManus; i++)
+							for (i = 0; i < iMaxManus; i++)
 							{
 								oMenuTemp = m_Menus.Item(ref i);
 								if (oMenuTemp != null)
