@@ -292,10 +292,9 @@ namespace pelsaVio
                                     cSubQueryKeys.Add(string.Format("{0}", strQueryKeyName));
                                 }
 
-                                cSubFieldNames.Clear();
-                                // From here on, the field list holds the channel table's columns
-                                // instead of the recorder table's.
-                                cSubFieldNames = this._Database.GetTableFieldNames(RecorderChannels.TableName);
+                                // The channel table's columns are kept in their own list so the
+                                // recorder table's field list stays intact for the next project.
+                                List<string> cChannelFieldNames = this._Database.GetTableFieldNames(RecorderChannels.TableName);
 
                                 if (bMultipleDatabasesUsed)
                                 {
@@ -308,7 +307,7 @@ namespace pelsaVio
                                     strSubWhere2 = string.Format(" from {0}.{1}, {2}.{3} where {4}.{5}._RecorderId = {6}.{7}._Id", cVirtualProject.Key, RecorderChannels.TableName, cVirtualProject.Key, TableName, cVirtualProject.Key, RecorderChannels.TableName, cVirtualProject.Key, TableName);
                                 }
 
-                                sbQuery = CNetSqLiteWrapper.BuildSqlQuery(CNetSqLiteWrapper.DefaultDatabaseName(), TableName, cSubQueryKeys, cQueryValues, cSubFieldNames, RecorderChannels.TableName, cVirtualProject.Key, strSubWhere2);
+                                sbQuery = CNetSqLiteWrapper.BuildSqlQuery(CNetSqLiteWrapper.DefaultDatabaseName(), TableName, cSubQueryKeys, cQueryValues, cChannelFieldNames, RecorderChannels.TableName, cVirtualProject.Key, strSubWhere2);
                                 if (sbQuery == null)
                                 {
                                     return cQueries;
