@@ -3,10 +3,6 @@ using System.Threading;
 using ELSAVIO.Common;
 using Xunit;
 
-// The waiting window's thread logs, and the logger's first use reads the settings file that
-// SettingsTests writes: this project's test classes run one after the other.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Common.Tests
 {
     /// <summary>WaitingWindow: the progress window on a thread of its own comes and goes as its callers ask.</summary>

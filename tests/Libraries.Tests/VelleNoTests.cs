@@ -45,6 +45,8 @@ namespace Libraries.Tests
             Assert.Equal("Close project", MLS.TT("Close project"));
 
             MakeInstall();
+            // The settings may already be open on another class's install: the language goes there.
+            XMLUse.Current.Language = "de-DE";
             Assert.True(MLS.InitText());
 
             Assert.Equal("Projekt schliessen", MLS.TT("Close Project"));
