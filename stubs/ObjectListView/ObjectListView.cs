@@ -683,6 +683,9 @@ namespace BrightIdeasSoftware
 		void RaiseSelectionChanged(object sender, EventArgs e)
 		{
 			Application.Idle -= RaiseSelectionChanged;
+			// Mono raises Idle on whichever thread pumps messages (a waiting window's, say): the
+			// event is raised on the list's own thread, as the library's is.
+			if (InvokeRequired && !IsDisposed) { BeginInvoke((EventHandler)RaiseSelectionChanged, sender, e); return; }
 			selectionChangedPending = false;
 			if (!IsDisposed) SelectionChanged?.Invoke(this, EventArgs.Empty);
 		}
