@@ -39,9 +39,9 @@ for c in "$here"/stubs/native/*.c; do
   so="$bin/lib$(basename "$c" .c).so"
   [ "$so" -nt "$c" ] || gcc -shared -fPIC -o "$so" "$c"
 done
-# The unit table database, made from its SQL script (024_CALDAZACommon/install/UnitTable.sql).
+# The unit table database, made from its SQL script (CALDAZA.Common/install/UnitTable.sql).
 ut=$common/Config/UnitTable.db.ut
-[ -e "$ut" ] || python3 -c 'import sqlite3,sys; c=sqlite3.connect(sys.argv[1]); c.executescript(open(sys.argv[2]).read()); c.commit()' "$ut" "$here/024_CALDAZACommon/install/UnitTable.sql"
+[ -e "$ut" ] || python3 -c 'import sqlite3,sys; c=sqlite3.connect(sys.argv[1]); c.executescript(open(sys.argv[2]).read()); c.commit()' "$ut" "$here/CALDAZA.Common/install/UnitTable.sql"
 # COM registration of the servers that stubs/ stands in for, as their installers leave it
 # (HKCR\<ProgId>\CLSID and HKCR\CLSID\{clsid}), from each stand-in's [Guid] and [ProgId].
 python3 - "${MONO_REGISTRY_PATH:-$root/registry}/ClassesRoot" "$here/stubs" <<'PY'

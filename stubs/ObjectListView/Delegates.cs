@@ -1,6 +1,6 @@
 // Stand-in for the delegates, enums and event-argument classes of the ObjectListView library
-// (namespace BrightIdeasSoftware), which no registry serves: only the ones the project browser (023)
-// and CALDAZA.SOLROTOR.CommonAnalyzer (014) name.
+// (namespace BrightIdeasSoftware), which no registry serves: only the ones the project browser (ProjectBrowser)
+// and CALDAZA.SOLROTOR.CommonAnalyzer name.
 using System;
 using System.ComponentModel;
 using System.Drawing;

@@ -1,6 +1,6 @@
 // Stand-in for the list controls of the ObjectListView library (namespace BrightIdeasSoftware), which
 // no registry serves: ObjectListView, its fast and data-bound forms and OLVColumn, written over
-// WinForms' ListView with only the members the project browser (023) calls. A list shows its model
+// WinForms' ListView with only the members the project browser (ProjectBrowser) calls. A list shows its model
 // objects (set directly or taken from a bound DataView/DataTable) through the columns' aspects,
 // filtered by ModelFilter, with check boxes, sorting and cell editing by a text box.
 using System;

@@ -1,6 +1,6 @@
 // Stand-in for TreeListView, the renderers, model filters and the filter menu builder of the
 // ObjectListView library (namespace BrightIdeasSoftware), which no registry serves; only the members
-// the project browser (023) calls. The tree is shown as a list of its expanded branches, each row
+// the project browser (ProjectBrowser) calls. The tree is shown as a list of its expanded branches, each row
 // indented by its depth.
 using System;
 using System.Collections;

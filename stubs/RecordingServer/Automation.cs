@@ -1,4 +1,4 @@
-// Stand-in for the recording server "obvoTec.Automation", the outside program through which 022's
+// Stand-in for the recording server "obvoTec.Automation", the outside program through which caldaza's
 // zenteLor reads a throughput recording (.sot). The file is read with the project's own
 // recorder-file reader (CALDAZA.SOLROTOR.Data.Recording.SOT), as the recorder-link stand-in does:
 // channels, sample frequency and block size from its configuration; the samples from the recorder
@@ -6,7 +6,7 @@
 // scaling factor of the recorder header (integer samples are scaled, float samples are kept), scan
 // after scan, each scan holding one block per input channel in channel order. Channel numbers are
 // the channels' positions (from 1); a channel's dimension is the one its unit belongs to in the
-// project's unit table (024). Tacho channels are not read, so none is reported.
+// project's unit table (CALDAZA.Common). Tacho channels are not read, so none is reported.
 using System;
 using System.Data;
 using System.IO;

@@ -1,6 +1,6 @@
 // Stand-in for the collection objects of the workspace COM server (LibWorkspace): the classes
 // behind the coclass interfaces CComponents, CGeometries, CLines, CMeasurements, CModeCoeffs,
-// CModes, CNodes, CParameters and CTriangles (each with the CLSID the wrappers in 003 create it
+// CModes, CNodes, CParameters and CTriangles (each with the CLSID the wrappers in sylaZo create it
 // by), and the Fields collection of the workspace objects. They keep the items they are given, in
 // order, by 1-based position or by key, like the server's collections.
 using System;

@@ -1,4 +1,4 @@
-// Stand-ins for the objects of the workspace COM server (LibWorkspace) that the wrappers in 003
+// Stand-ins for the objects of the workspace COM server (LibWorkspace) that the wrappers in sylaZo
 // create by ProgId: mm_office.Geometry (also the class behind CGeometry), mm_office.parameter,
 // and mm_office.mode (mm_office.measurement is in WorkspaceMeasurement.cs). They hold what they
 // are given; of the mode, whose data the wrappers keep themselves, only the Fields collection

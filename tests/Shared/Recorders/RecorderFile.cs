@@ -8,7 +8,7 @@ using CALDAZA.SOLROTOR.Data.Recording;
 using CALDAZA.SOLROTOR.Data.Recording.Enums;
 using ELSAVIO.Common.Enums;
 
-/// <summary>Recorder files as the recorder writes them, read by 005's reader, for the test projects that reference it.</summary>
+/// <summary>Recorder files as the recorder writes them, read by CALDAZA.SOLROTOR.DataRecording's reader, for the test projects that reference it.</summary>
 internal static class RecorderFile
 {
     public static readonly DateTime Recorded = new DateTime(2024, 5, 6, 7, 8, 9);
