@@ -1735,7 +1735,7 @@ namespace alroTia
 					}
 				}
 			}
-			functionReturnValue = (long)lIconIndex;
+			functionReturnValue = lIconIndex;
 			return functionReturnValue;
 
 		}

@@ -709,7 +709,7 @@ namespace renveNia
                                                         GetTextAreaHeight());
 
                                                     // Draw a line above the footer area.
-                                                    graphics.DrawLine(cBlackPen, (int)(0), pFooter.Top, (int)(pFooter.Width), pFooter.Top);
+                                                    graphics.DrawLine(cBlackPen, 0, pFooter.Top, pFooter.Width, pFooter.Top);
 
                                                     cStringFormat = new StringFormat();
                                                     if (null != cStringFormat)

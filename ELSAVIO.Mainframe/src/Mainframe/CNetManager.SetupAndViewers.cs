@@ -145,7 +145,7 @@ namespace ELSAVIO.Mainframe
                         if (frontend.Type == netFrontendType.INPUT_MODULE)
                             hardwareFrontends.Add(frontend);
 
-                        object vitem = (object)frontend;
+                        object vitem = frontend;
                         object missing = Type.Missing;
                         currentSetup.Frontends.Add(ref vitem, ref missing, ref missing, ref missing);
                     }
@@ -161,7 +161,7 @@ namespace ELSAVIO.Mainframe
                         frontend = Acquisition.CurrentHardwareInfo.Frontends[item];
                         if (frontend.Type == netFrontendType.INPUT_MODULE)
                             hardwareFrontends.Add(frontend);
-                        object vitem = (object)frontend.Clone();
+                        object vitem = frontend.Clone();
                         object missing = Type.Missing;
                         currentSetup.Frontends.Add(ref vitem, ref missing, ref missing, ref missing);
                     }
