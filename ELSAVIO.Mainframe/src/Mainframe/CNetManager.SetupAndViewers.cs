@@ -509,8 +509,7 @@ namespace ELSAVIO.Mainframe
                     // Reports enabled only when the toolbar handle is a live window. Any failure
                     // reads as false.
                     var toolbar = Mainframe.TabSetupToolbar;
-                    var value = toolbar.hWnd;
-                    var hwnd = new IntPtr(value);
+                    var hwnd = new IntPtr(toolbar.hWnd);
                     if (NativeMethods.IsWindow(hwnd))
                         bReturn = NativeMethods.IsWindowEnabled(hwnd);
                 }
