@@ -1527,8 +1527,7 @@ namespace ELSAVIO.ProjectBrowser
                     rows.AddRange(relation.ChildTable.Select(where));
             }
 
-            var result = !rows.Any() ? new ArrayList() : new ArrayList(rows);
-            return result;
+            return !rows.Any() ? new ArrayList() : new ArrayList(rows);
         }
 
 

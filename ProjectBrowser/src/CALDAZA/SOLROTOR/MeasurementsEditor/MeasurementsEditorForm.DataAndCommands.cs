@@ -515,8 +515,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
 
         private bool SaveChanges()
         {
-            var ret = MeasurementsEditorDB.Save();
-            return ret;
+            return MeasurementsEditorDB.Save();
         }
 
         /// <summary>
@@ -548,8 +547,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
 
         private bool SaveChangesAndClose()
         {
-            var ret = MeasurementsEditorDB.SaveAndClose();
-            return ret;
+            return MeasurementsEditorDB.SaveAndClose();
         }
 
         /// <summary>
