@@ -34,9 +34,9 @@ namespace ELSAVIO.ProjectBrowser {
                 return;
             if (doNothingIfChecked && olvColumn.HeaderCheckState == CheckState.Checked)
                 return;
-            // The recycle bin is detected by comparing the tree tag with a fixed value. This
+            // The recycle bin is detected by comparing the tree tag with its panel. This
             // decides whether deleted or non-deleted rows count toward the header.
-            bool showingRecycleBin = (long)TagSelectedTree == 72057594037927936L;
+            bool showingRecycleBin = TagSelectedTree == TabPagePanel.RecycleBin;
             TabPagePanel tabPagePanel = (TabPagePanel)((Control)aFastDataListView).Tag;
             List<DataRow> listOfDataRows = Enumerable.ToList(Enumerable.Select(Enumerable.OfType<DataRowView>(((ObjectListView)aFastDataListView).Objects), x => x.Row));
             // An empty list keeps its previous header state instead of being reset to Unchecked.

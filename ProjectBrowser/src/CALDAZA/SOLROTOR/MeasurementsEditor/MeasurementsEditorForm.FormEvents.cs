@@ -123,7 +123,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                                             // property names have no underscores, hence the
                                             // Replace; a missing row makes First throw, and the
                                             // row is logged.
-                                            DataTableMeasurementsHeader.Rows.OfType<DataRow>().Where(x => (string) x[MeasurementsHeaderColumns._Property.ToString()] == MeasurementsColumns._XAxisType.ToString().Replace("_", string.Empty)).First()[MeasurementsHeaderColumns._Value.ToString()] = ELSAVIO.Common.Enums.EnumTranslate.AxisTypeMapping[1104];
+                                            DataTableMeasurementsHeader.Rows.OfType<DataRow>().Where(x => (string) x[MeasurementsHeaderColumns._Property.ToString()] == MeasurementsColumns._XAxisType.ToString().Replace("_", string.Empty)).First()[MeasurementsHeaderColumns._Value.ToString()] = ELSAVIO.Common.Enums.EnumTranslate.AxisTypeMapping[(long)AxisType.AXIS_ARBITRARY];
                                         }
                                         else
                                             md1._XArray = oldValue;
@@ -673,7 +673,7 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                         {
                             IsXArrayModified = true;
                             IsXArrayValueModified = true;
-                            DataTableMeasurementsHeader.Rows.OfType<DataRow>().Where(x => (string)x[MeasurementsHeaderColumns._Property.ToString()] == MeasurementsColumns._XAxisType.ToString().Replace("_", string.Empty)).First()[MeasurementsHeaderColumns._Value.ToString()] = ELSAVIO.Common.Enums.EnumTranslate.AxisTypeMapping[1104];
+                            DataTableMeasurementsHeader.Rows.OfType<DataRow>().Where(x => (string)x[MeasurementsHeaderColumns._Property.ToString()] == MeasurementsColumns._XAxisType.ToString().Replace("_", string.Empty)).First()[MeasurementsHeaderColumns._Value.ToString()] = ELSAVIO.Common.Enums.EnumTranslate.AxisTypeMapping[(long)AxisType.AXIS_ARBITRARY];
                         }
                         else
                             md._XArray = oldValue;
@@ -705,13 +705,13 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
         }
 
         /// <summary>
-        /// Asks only when the axis type is not already 1104; otherwise the change is accepted
+        /// Asks only when the axis type is not already AXIS_ARBITRARY; otherwise the change is accepted
         /// silently. Cancel is the default button.
         /// </summary>
         private bool ForceXAxisTypeToArbitrary()
         {
             DialogResult isConfirmed = DialogResult.OK;
-            if (!CALDAZA.SOLROTOR.MeasurementsEditor.MeasurementsEditorDB.Instance.IsXAxisType(1104))
+            if (!CALDAZA.SOLROTOR.MeasurementsEditor.MeasurementsEditorDB.Instance.IsXAxisType((int)AxisType.AXIS_ARBITRARY))
             {
                 isConfirmed = MessageBox.Show(this, "XAxis Type will be changed to AXIS_ARBITRARY.", "XAxis Type", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
             }
