@@ -129,7 +129,7 @@ namespace mpNetDragDrop
         {
             if (Enum.IsDefined(typeof(NetDragItem), aDragItemType))
             {
-                return Convert.ToString(aDragItemType) != NetDragItem.None.ToString();
+                return aDragItemType != NetDragItem.None.ToString();
             }
             else return false;
         }
