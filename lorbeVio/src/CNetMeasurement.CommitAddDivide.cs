@@ -513,14 +513,14 @@ namespace lorbeVio
         /// <returns></returns>
         public INetMeasurement Add(Complex aComplex)
         {
-            return Add((float) aComplex.Real, (float) aComplex.Imaginary, (CNetMeasurement) this);
+            return Add((float) aComplex.Real, (float) aComplex.Imaginary, this);
         }
 
 
         // shorthand method for complex numbers
         public INetMeasurement Add(MathNet.Numerics.Complex32 aComplex)
         {
-            return Add(aComplex.Real, aComplex.Imaginary, (CNetMeasurement) this);
+            return Add(aComplex.Real, aComplex.Imaginary, this);
         }
 
         #region operators
@@ -719,7 +719,7 @@ namespace lorbeVio
         public INetMeasurement Compress(INetMeasurement inmN, int aCompressBlocksize)
         {
             // The result comes from this object, not from inmN, and is then compressed in place.
-            CNetMeasurement cnmThis = (CNetMeasurement) CreateResultCNetMeasurement();
+            CNetMeasurement cnmThis = CreateResultCNetMeasurement();
             return cnmThis.Compress(aCompressBlocksize);
         }
 

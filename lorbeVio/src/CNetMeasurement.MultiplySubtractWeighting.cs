@@ -251,7 +251,7 @@ namespace lorbeVio
 
         public INetMeasurement Multiply(float[] aRealArray, float[] anImagArray)
         {
-            var cnmN = (CNetMeasurement)CreateComplexResultCNetMeasurement();
+            var cnmN = CreateComplexResultCNetMeasurement();
 
             cnmN.YRealArray = aRealArray;
             cnmN.YImagArray = anImagArray;
@@ -583,7 +583,7 @@ namespace lorbeVio
 
         public INetMeasurement Subtract(float[] aRealArray, float[] anImagArray)
         {
-            var cnmN = (CNetMeasurement)CreateComplexResultCNetMeasurement();
+            var cnmN = CreateComplexResultCNetMeasurement();
 
             cnmN.YRealArray = aRealArray;
             cnmN.YImagArray = anImagArray;

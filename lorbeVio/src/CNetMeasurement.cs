@@ -1062,8 +1062,7 @@ namespace lorbeVio
 
         private CNetMeasurement CreateResultCNetMeasurement()
         {
-            CNetMeasurement target = (CNetMeasurement)this.DeepClone();
-            return target;
+            return (CNetMeasurement)this.DeepClone();
         }
 
         private CNetMeasurement CreateResultCNetMeasurement(CNetMeasurement inmN)
