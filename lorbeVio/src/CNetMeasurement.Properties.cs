@@ -51,7 +51,7 @@ namespace lorbeVio
             get { return string.IsNullOrEmpty(_Header.szXDimension) ? _Header.szXDimension = "" : _Header.szXDimension; }
             set
             {
-                //Bug 52149: StorageUnit preference not working for basic fields (during Edit Pref, Edit basic fields we need this)
+                //StorageUnit preference for basic fields (during Edit Pref, Edit basic fields we need this)
                 _Header.szXDimension = value;
 
                 // With no storage unit yet, the default unit of the new dimension becomes the
@@ -100,7 +100,7 @@ namespace lorbeVio
             get{return string.IsNullOrEmpty(_Header.szYDimension) ? (_Header.szYDimension = "") : _Header.szYDimension ;}
             set
             {
-                //Bug 52149: StorageUnit preference not working for basic fields (during Edit Pref, Edit basic fields we need this)
+                //StorageUnit preference for basic fields (during Edit Pref, Edit basic fields we need this)
                 _Header.szYDimension = value;
                 // Same storage-unit rule as XDimension, applied to the Y axis.
                 if (string.IsNullOrWhiteSpace(this.StorageUnitY))
