@@ -6,7 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using tallaTra.mpNumbersTextBox;
 using tallaTra.mpNumericEdit;
-using tallaTra.selraRio;
+using tallaTra.AdvancedDataGridView;
 using Xunit;
 
 namespace LayoutAndControls.Tests
@@ -71,12 +71,12 @@ namespace LayoutAndControls.Tests
         {
             using (var form = new Form())
             {
-                var grid = new selraRio();
+                var grid = new AdvancedDataGridView();
                 form.Controls.Add(grid);
                 form.Show();
-                var columns = new selraRioColumns();
-                columns.Add(new selraRioColumn("Name", "Name") { AllowFillDown = false });
-                columns.Add(new selraRioColumnInteger("Count", "Count"));
+                var columns = new AdvancedDataGridViewColumns();
+                columns.Add(new AdvancedDataGridViewColumn("Name", "Name") { AllowFillDown = false });
+                columns.Add(new AdvancedDataGridViewColumnInteger("Count", "Count"));
                 grid.Columns = columns;
                 var table = new DataTable();
                 table.Columns.Add("Name", typeof(string));
@@ -90,7 +90,7 @@ namespace LayoutAndControls.Tests
                 grid[0, 2].Selected = true;
                 grid[1, 2].Selected = true;
                 // Ctrl+D reaches the same command handler.
-                typeof(selraRio).GetMethod("doProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance)
+                typeof(AdvancedDataGridView).GetMethod("doProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance)
                                 .Invoke(grid, new object[] { Keys.D, true, -2, -2 });
 
                 Assert.Equal(new object[] { 0, 1, 2, 2, 2 }, new[] { 0, 1, 2, 3, 4 }.Select(r => table.Rows[r]["Count"]));
@@ -101,11 +101,11 @@ namespace LayoutAndControls.Tests
         [Fact]
         public void DoubleClickOnAGridWithoutRowsDoesNothing()
         {
-            var grid = new selraRio();
-            var columns = new selraRioColumns();
-            columns.Add(new selraRioColumnInteger("Count", "Count"));
+            var grid = new AdvancedDataGridView();
+            var columns = new AdvancedDataGridViewColumns();
+            columns.Add(new AdvancedDataGridViewColumnInteger("Count", "Count"));
             grid.Columns = columns;
-            typeof(selraRio).GetMethod("selraRio_MouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+            typeof(AdvancedDataGridView).GetMethod("AdvancedDataGridView_MouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
                             .Invoke(grid, new object[] { grid, new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0) });
             Assert.Null(grid.CurrentCell);
         }

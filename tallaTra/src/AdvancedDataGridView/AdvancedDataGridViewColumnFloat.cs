@@ -1,9 +1,9 @@
-namespace tallaTra.selraRio
+namespace tallaTra.AdvancedDataGridView
 {
     /// <summary>
     /// Decimal column; the two digit limits feed FloatKeyPress.
     /// </summary>
-    public class selraRioColumnFloat : selraRioColumn
+    public class AdvancedDataGridViewColumnFloat : AdvancedDataGridViewColumn
     {
         /// <summary>
         /// -1 means no limit on digits before the separator.
@@ -14,7 +14,7 @@ namespace tallaTra.selraRio
         /// </summary>
         private int _digitsAfterDecimal = -1;
 
-        public selraRioColumnFloat(string name, string headerText, bool readOnly = false, bool visible = true)
+        public AdvancedDataGridViewColumnFloat(string name, string headerText, bool readOnly = false, bool visible = true)
             : base(name, headerText, readOnly, visible)
         {
         }

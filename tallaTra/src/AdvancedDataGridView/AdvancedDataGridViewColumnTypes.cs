@@ -1,12 +1,12 @@
 using System;
 using System.Windows.Forms;
 
-namespace tallaTra.selraRio
+namespace tallaTra.AdvancedDataGridView
 {
     //http://www.codeproject.com/Articles/21836/DataGridView-with-a-Integer-and-Float-Column-Type
     //http://msdn.microsoft.com/en-us/library/ms229743.aspx
 
-    public class selraRioColumnTypes
+    public class AdvancedDataGridViewColumnTypes
     {
         /// <summary>
         /// Returns true when the typed character may enter an integer cell; otherwise marks the key
@@ -250,7 +250,7 @@ namespace tallaTra.selraRio
             if (digitsAfterDecimal != -1)
             {
                 int digitsAfterDecimalCount =
-                    selraRioColumnTypes.CountDigitsAfterDecimal(selectionStart, theCharacter, digitsAfterDecimal, theTextBox.Text);
+                    AdvancedDataGridViewColumnTypes.CountDigitsAfterDecimal(selectionStart, theCharacter, digitsAfterDecimal, theTextBox.Text);
 
                 // For a limit of 2 and "1.23", typing a digit at the end gives 3 and is refused.
                 if (digitsAfterDecimalCount > digitsAfterDecimal)
@@ -263,7 +263,7 @@ namespace tallaTra.selraRio
             if (digitsBeforeDecimal != -1)
             {
                 int digitsBeforeDecimalCount =
-                    selraRioColumnTypes.CountDigitsBeforeDecimal(selectionStart, theCharacter, digitsBeforeDecimal, theTextBox.Text);
+                    AdvancedDataGridViewColumnTypes.CountDigitsBeforeDecimal(selectionStart, theCharacter, digitsBeforeDecimal, theTextBox.Text);
 
                 if (digitsBeforeDecimalCount > digitsBeforeDecimal)
                 {

@@ -4,14 +4,14 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 
-namespace tallaTra.selraRio
+namespace tallaTra.AdvancedDataGridView
 {
 
     /// <summary>
     /// Event data for a mouse-down on the grid: snapshots of the selection and current cell, plus a
     /// ControlKey and error text a handler can set.
     /// </summary>
-    public class selraRioMouseDownEventArgs: INotifyPropertyChanged
+    public class AdvancedDataGridViewMouseDownEventArgs: INotifyPropertyChanged
     {
         private MouseEventArgs _mouseArgs;
         private bool _modified;
@@ -28,7 +28,7 @@ namespace tallaTra.selraRio
         private Keys _controlKey = Keys.Return;//base value meaningful as none;
 
 
-        public selraRioMouseDownEventArgs(List<int> selectedRows, List<int> selectedColumns, int currentRow,
+        public AdvancedDataGridViewMouseDownEventArgs(List<int> selectedRows, List<int> selectedColumns, int currentRow,
             int currentColumn, MouseEventArgs mouseArgs = null)
         {
             // The lists are copied, so later grid selection changes do not alter this snapshot; a

@@ -1,6 +1,6 @@
 using System.ComponentModel;
 
-namespace tallaTra.selraRio
+namespace tallaTra.AdvancedDataGridView
 {
     //DescriptionValue is not static
     public class ReferencedDescriptionAttribute : DescriptionAttribute

@@ -3,23 +3,23 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 
-namespace tallaTra.selraRio
+namespace tallaTra.AdvancedDataGridView
 {
     /// <summary>
     /// Combo-box column whose choices come from a BindingList of strings.
     /// </summary>
-    public class selraRioColumnDropDown : selraRioColumn
+    public class AdvancedDataGridViewColumnDropDown : AdvancedDataGridViewColumn
     {
         private BindingList<string> _items;
-        private Func<selraRioCellEventArgs, selraRio, bool> _onSelectedIndexChanged;
+        private Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> _onSelectedIndexChanged;
         /// <summary>
         /// Receives two integers and the combo editing control as it is set up for editing.
         /// </summary>
         private Action<int, int, DataGridViewComboBoxEditingControl> _onInitializeEditing;
-        private Func<selraRioCellEventArgs, selraRio, bool> _cellDropDownClosed;
-        private Func<selraRioCellEventArgs, selraRio, bool> _cellSelectedIndexChanged;
+        private Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> _cellDropDownClosed;
+        private Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> _cellSelectedIndexChanged;
 
-        public selraRioColumnDropDown(string name, string headerText, BindingList<string> items = null, bool readOnly = false, bool visible = true)
+        public AdvancedDataGridViewColumnDropDown(string name, string headerText, BindingList<string> items = null, bool readOnly = false, bool visible = true)
             : base(name, headerText, readOnly, visible)
         {
             // May be null when no list is given; readers of Items must allow for that.
@@ -37,7 +37,7 @@ namespace tallaTra.selraRio
         /// <summary>
         /// Kept apart from CellSelectedIndexChanged; both may be set and each has its own slot.
         /// </summary>
-        public Func<selraRioCellEventArgs, selraRio, bool> OnSelectedIndexChanged
+        public Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> OnSelectedIndexChanged
         {
             get
             {
@@ -64,7 +64,7 @@ namespace tallaTra.selraRio
         /// <summary>
         /// called when the combo box is closed
         /// </summary>
-        public Func<selraRioCellEventArgs, selraRio, bool> CellDropDownClosed
+        public Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> CellDropDownClosed
         {
             get
             {
@@ -79,7 +79,7 @@ namespace tallaTra.selraRio
         /// <summary>
         /// called when an item is selected from the list
         /// </summary>
-        public Func<selraRioCellEventArgs, selraRio, bool> CellSelectedIndexChanged
+        public Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> CellSelectedIndexChanged
         {
             get
             {

@@ -1,14 +1,14 @@
 using System;
 using System.Windows.Forms;
 
-namespace tallaTra.selraRio
+namespace tallaTra.AdvancedDataGridView
 {
     /// <summary>
     /// Description of one grid column: settings and per-cell callbacks. Width, MinimumWidth and
     /// HeaderText forward to the bound DataGridViewColumn once Column is set; before that they are
     /// only stored here.
     /// </summary>
-    public class selraRioColumn
+    public class AdvancedDataGridViewColumn
     {
 
         private object _defaultValue;
@@ -16,16 +16,16 @@ namespace tallaTra.selraRio
         private DataGridViewAutoSizeColumnMode _autoSizeMode;
         private DataGridViewColumnSortMode _sortMode;
         private bool _allowMouseWheel;
-        private Func<selraRioCellEventArgs, selraRio, bool> _cellFormating;
-        private Func<selraRioCellEventArgs, selraRio, bool> _cellValidating;
-        private Func<selraRioCellEventArgs, selraRio, bool> _cellMouseEnter;
-        private Func<selraRioCellEventArgs, selraRio, bool> _cellMouseLeave;
-        private Func<selraRioCellEventArgs, selraRio, bool> _cellInitializing;
-        private Func<selraRioCellEventArgs, selraRio, bool> _cellDoubleClick;
-        private Func<selraRioCellEventArgs, selraRio, bool> _cellMouseUp;
-        private Func<selraRioMouseDownEventArgs, selraRio, bool> _cellMouseDown;
-        private Func<selraRioCellEventArgs, selraRio, bool> _cellControlKeyDown;
-        private Func<selraRioCellEventArgs, selraRio, bool> _cellControlKeyUp;
+        private Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> _cellFormating;
+        private Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> _cellValidating;
+        private Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> _cellMouseEnter;
+        private Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> _cellMouseLeave;
+        private Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> _cellInitializing;
+        private Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> _cellDoubleClick;
+        private Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> _cellMouseUp;
+        private Func<AdvancedDataGridViewMouseDownEventArgs, AdvancedDataGridView, bool> _cellMouseDown;
+        private Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> _cellControlKeyDown;
+        private Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> _cellControlKeyUp;
         private DataGridViewColumn _dataGridViewColumn;
         private string _name = string.Empty;
         private string _headerText = string.Empty;
@@ -60,7 +60,7 @@ namespace tallaTra.selraRio
         /// </summary>
         private bool _allowCopyPaste = true;
 
-        public selraRioColumn(string name, string headerText, bool readOnly = false, bool visible = true)
+        public AdvancedDataGridViewColumn(string name, string headerText, bool readOnly = false, bool visible = true)
         {
             _name = name;
             _headerText = headerText;
@@ -110,7 +110,7 @@ namespace tallaTra.selraRio
             }
         }
 
-        public Func<selraRioCellEventArgs, selraRio, bool> CellInitializing
+        public Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> CellInitializing
         {
             get
             {
@@ -123,7 +123,7 @@ namespace tallaTra.selraRio
         }
 
        
-        public Func<selraRioCellEventArgs, selraRio, bool> CellValidating
+        public Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> CellValidating
         {
             get
             {
@@ -135,7 +135,7 @@ namespace tallaTra.selraRio
             }
         }
 
-        public Func<selraRioCellEventArgs, selraRio, bool> CellMouseEnter
+        public Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> CellMouseEnter
         {
             get
             {
@@ -147,7 +147,7 @@ namespace tallaTra.selraRio
             }
         }
 
-        public Func<selraRioCellEventArgs, selraRio, bool> CellMouseLeave
+        public Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> CellMouseLeave
         {
             get
             {
@@ -159,7 +159,7 @@ namespace tallaTra.selraRio
             }
         }
 
-        public Func<selraRioCellEventArgs, selraRio, bool> CellFormating
+        public Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> CellFormating
         {
             get
             {
@@ -171,7 +171,7 @@ namespace tallaTra.selraRio
             }
         }
 
-        public Func<selraRioCellEventArgs, selraRio, bool> CellDoubleClick
+        public Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> CellDoubleClick
         {
             get
             {
@@ -183,7 +183,7 @@ namespace tallaTra.selraRio
             }
         }
 
-        public Func<selraRioCellEventArgs, selraRio, bool> CellMouseUp
+        public Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> CellMouseUp
         {
             get
             {
@@ -195,7 +195,7 @@ namespace tallaTra.selraRio
             }
         }
 
-        public Func<selraRioMouseDownEventArgs, selraRio, bool> CellMouseDown
+        public Func<AdvancedDataGridViewMouseDownEventArgs, AdvancedDataGridView, bool> CellMouseDown
         {
             get
             {
@@ -207,9 +207,9 @@ namespace tallaTra.selraRio
             }
         }
         /// <summary>
-        /// Keys that can be monitored ( returns a selraRioCellEventArgs)
+        /// Keys that can be monitored ( returns an AdvancedDataGridViewCellEventArgs)
         /// </summary>
-        public Func<selraRioCellEventArgs, selraRio, bool> CellControlKeyDown
+        public Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> CellControlKeyDown
         {
             get
             {
@@ -221,7 +221,7 @@ namespace tallaTra.selraRio
             }
         }
 
-        public Func<selraRioCellEventArgs, selraRio, bool> CellControlKeyUp
+        public Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> CellControlKeyUp
         {
             get
             {

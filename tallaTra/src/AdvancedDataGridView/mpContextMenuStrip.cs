@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-namespace tallaTra.selraRio
+namespace tallaTra.AdvancedDataGridView
 {
     /// <summary>
     /// Floating menu of the grid; it carries the cell it was opened on to the click handler.

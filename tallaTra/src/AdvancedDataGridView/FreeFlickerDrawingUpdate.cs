@@ -1,6 +1,6 @@
 using System;
 
-namespace tallaTra.selraRio
+namespace tallaTra.AdvancedDataGridView
 {
     /// <summary>
     /// Stops the grid from redrawing for the life of the using block and repaints it once at the
@@ -8,9 +8,9 @@ namespace tallaTra.selraRio
     /// </summary>
     internal sealed class FreeFlickerDrawingUpdate : IDisposable
     {
-        private readonly selraRio _grid;
+        private readonly AdvancedDataGridView _grid;
 
-        public FreeFlickerDrawingUpdate(selraRio grid)
+        public FreeFlickerDrawingUpdate(AdvancedDataGridView grid)
         {
             _grid = grid;
             _grid.SuspendDrawing();

@@ -10,22 +10,22 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Threading;
 
-namespace tallaTra.selraRio
+namespace tallaTra.AdvancedDataGridView
 {
-    public class selraRio : System.Windows.Forms.DataGridView
+    public class AdvancedDataGridView : System.Windows.Forms.DataGridView
     {
         private const int WM_SETREDRAW = 0x000B;
 
         private int suspendCounter;
         private bool _Lock;
-        private selraRioColumns _columns = null;
+        private AdvancedDataGridViewColumns _columns = null;
         private DataTable _rows = null;
         private List<int> _currentSelectedRows = null;
         private int _currentSelectedCol = -1;
 
-        private Func<selraRioCellEventArgs, selraRio, bool> _onCellValueChanged;
-        private Func<selraRioCellEventArgs, selraRio, bool> _onCellRightClick;
-        private Func<selraRioCellEventArgs, selraRio, bool> _onCellMouseDown;
+        private Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> _onCellValueChanged;
+        private Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> _onCellRightClick;
+        private Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> _onCellMouseDown;
 
         private bool _showFloatingMenu = true;
         private bool _isInitialized = false;
@@ -47,7 +47,7 @@ namespace tallaTra.selraRio
         private List<string> _useRowHeaders = new List<string>();
         private bool _cellvalueChanged = false;
 
-        public selraRio()
+        public AdvancedDataGridView()
             : base()
         {
             InitializeComponent();
@@ -55,17 +55,17 @@ namespace tallaTra.selraRio
             ShowCellToolTips = false;
             ShowCellErrors = false;
 
-            DataError += new DataGridViewDataErrorEventHandler(selraRio_DataError);
+            DataError += new DataGridViewDataErrorEventHandler(AdvancedDataGridView_DataError);
             RowPostPaint += new DataGridViewRowPostPaintEventHandler(AdvancedDataGridView_RowPostPaint);
-            MouseDoubleClick += new MouseEventHandler(selraRio_MouseDoubleClick);
-            MouseClick += new MouseEventHandler(selraRio_MouseClick);
-            KeyDown += new KeyEventHandler(SelraRio_KeyDown);
-            CellMouseUp += new DataGridViewCellMouseEventHandler(SelraRio_CellMouseUp);
-            CellMouseDown += new DataGridViewCellMouseEventHandler(SelraRio_CellMouseDown);
-            CellContentClick += new DataGridViewCellEventHandler(SelraRio_CellContentClick);
-            CellValueChanged += new DataGridViewCellEventHandler(SelraRio_CellValueChanged);
-            CurrentCellDirtyStateChanged += new EventHandler(SelraRio_CurrentCellDirtyStateChanged);
-            EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(SelraRio_EditingControlShowing);
+            MouseDoubleClick += new MouseEventHandler(AdvancedDataGridView_MouseDoubleClick);
+            MouseClick += new MouseEventHandler(AdvancedDataGridView_MouseClick);
+            KeyDown += new KeyEventHandler(AdvancedDataGridView_KeyDown);
+            CellMouseUp += new DataGridViewCellMouseEventHandler(AdvancedDataGridView_CellMouseUp);
+            CellMouseDown += new DataGridViewCellMouseEventHandler(AdvancedDataGridView_CellMouseDown);
+            CellContentClick += new DataGridViewCellEventHandler(AdvancedDataGridView_CellContentClick);
+            CellValueChanged += new DataGridViewCellEventHandler(AdvancedDataGridView_CellValueChanged);
+            CurrentCellDirtyStateChanged += new EventHandler(AdvancedDataGridView_CurrentCellDirtyStateChanged);
+            EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(AdvancedDataGridView_EditingControlShowing);
             // When shown, the grid scrolls back to the top row; it is disabled meanwhile so the
             // scroll does not start editing or move focus.
             VisibleChanged += (sender, e) =>
@@ -82,7 +82,7 @@ namespace tallaTra.selraRio
                 }
                 Enabled = true;
             };
-            MouseWheel += SelraRio_MouseWheel;
+            MouseWheel += AdvancedDataGridView_MouseWheel;
 
             _floatingMenuStandard = new mpContextMenuStrip();
             _floatingMenuAdvanced = new mpContextMenuStrip();
@@ -113,8 +113,8 @@ namespace tallaTra.selraRio
             _floatingMenuAdvanced.Items.Add(miFill);
 
             DefaultCellStyle = new DataGridViewCellStyle() { SelectionBackColor = mpColors.mpCyan, Font = Font };
-            CellMouseEnter += new DataGridViewCellEventHandler(SelraRio_CellMouseEnter);
-            CellMouseLeave += new DataGridViewCellEventHandler(SelraRio_CellMouseLeave);
+            CellMouseEnter += new DataGridViewCellEventHandler(AdvancedDataGridView_CellMouseEnter);
+            CellMouseLeave += new DataGridViewCellEventHandler(AdvancedDataGridView_CellMouseLeave);
         }
 
         /// <summary>
@@ -122,7 +122,7 @@ namespace tallaTra.selraRio
         /// or down, stopping at the first and last item. Empty cells, read-only cells and values
         /// not found in the list are left as they are.
         /// </summary>
-        private void SelraRio_MouseWheel(object sender, MouseEventArgs e)
+        private void AdvancedDataGridView_MouseWheel(object sender, MouseEventArgs e)
         {
             if (CurrentCell == null)
             {
@@ -156,7 +156,7 @@ namespace tallaTra.selraRio
                 return;
             }
 
-            selraRioColumn column = null;
+            AdvancedDataGridViewColumn column = null;
             if (columnIndex >= 0 && columnIndex < _columns.Count)
             {
                 column = _columns[columnIndex];
@@ -167,7 +167,7 @@ namespace tallaTra.selraRio
                 return;
             }
 
-            if (column is selraRioColumnDropDown ddcol)
+            if (column is AdvancedDataGridViewColumnDropDown ddcol)
             {
                 if (!ddcol.AllowMouseWheel)
                 {
@@ -231,7 +231,7 @@ namespace tallaTra.selraRio
         /// <summary>
         /// Hides any error tooltip, then raises the column's CellMouseLeave for unselected cells.
         /// </summary>
-        private void SelraRio_CellMouseLeave(object sender, DataGridViewCellEventArgs e)
+        private void AdvancedDataGridView_CellMouseLeave(object sender, DataGridViewCellEventArgs e)
         {
             if (_errorTooltip != null && _errorTooltip.Active)
             {
@@ -254,16 +254,16 @@ namespace tallaTra.selraRio
                 return;
             }
 
-            selraRioColumn column = null;
+            AdvancedDataGridViewColumn column = null;
             if (e.ColumnIndex >= 0 && e.ColumnIndex < _columns.Count)
             {
                 column = _columns[e.ColumnIndex];
             }
 
-            Func<selraRioCellEventArgs, selraRio, bool> cellEvent = column?.CellMouseLeave;
+            Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> cellEvent = column?.CellMouseLeave;
             if (cellEvent != null)
             {
-                selraRioCellEventArgs ev = new selraRioCellEventArgs(e.RowIndex, e.ColumnIndex, Rows[e.RowIndex].Cells[e.ColumnIndex].Value, Rows[e.RowIndex].Cells[e.ColumnIndex]);
+                AdvancedDataGridViewCellEventArgs ev = new AdvancedDataGridViewCellEventArgs(e.RowIndex, e.ColumnIndex, Rows[e.RowIndex].Cells[e.ColumnIndex].Value, Rows[e.RowIndex].Cells[e.ColumnIndex]);
                 cellEvent(ev, this);
             }
         }
@@ -272,7 +272,7 @@ namespace tallaTra.selraRio
         /// Shows the row's error text as a tooltip while hovering an invalid cell. The column's
         /// CellMouseEnter handler is raised only for cells without an error that are not selected.
         /// </summary>
-        private void SelraRio_CellMouseEnter(object sender, DataGridViewCellEventArgs e)
+        private void AdvancedDataGridView_CellMouseEnter(object sender, DataGridViewCellEventArgs e)
         {
             if (!_isInitialized)
             {
@@ -339,16 +339,16 @@ namespace tallaTra.selraRio
                 return;
             }
 
-            selraRioColumn column = null;
+            AdvancedDataGridViewColumn column = null;
             if (e.ColumnIndex >= 0 && e.ColumnIndex < _columns.Count)
             {
                 column = _columns[e.ColumnIndex];
             }
 
-            Func<selraRioCellEventArgs, selraRio, bool> cellEvent = column?.CellMouseEnter;
+            Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> cellEvent = column?.CellMouseEnter;
             if (cellEvent != null)
             {
-                selraRioCellEventArgs ev = new selraRioCellEventArgs(e.RowIndex, e.ColumnIndex, Rows[e.RowIndex].Cells[e.ColumnIndex].Value, Rows[e.RowIndex].Cells[e.ColumnIndex]);
+                AdvancedDataGridViewCellEventArgs ev = new AdvancedDataGridViewCellEventArgs(e.RowIndex, e.ColumnIndex, Rows[e.RowIndex].Cells[e.ColumnIndex].Value, Rows[e.RowIndex].Cells[e.ColumnIndex]);
                 cellEvent(ev, this);
             }
         }
@@ -397,7 +397,7 @@ namespace tallaTra.selraRio
         /// <summary>
         /// Finalizer: drops references and disposes the error tooltip.
         /// </summary>
-        ~selraRio()
+        ~AdvancedDataGridView()
         {
             if (_rows != null)
             {
@@ -420,15 +420,15 @@ namespace tallaTra.selraRio
         /// after calling it, and passes the selected rows and columns, falling back to the clicked
         /// cell. Shift-clicks are left to the base selection logic.
         /// </summary>
-        private void SelraRio_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
+        private void AdvancedDataGridView_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
         {
             if (ModifierKeys == Keys.Shift)
             {
                 return;
             }
 
-            Func<selraRioCellEventArgs, selraRio, bool> cellEvent = null;
-            Func<selraRioMouseDownEventArgs, selraRio, bool> theCellEvent = null;
+            Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> cellEvent = null;
+            Func<AdvancedDataGridViewMouseDownEventArgs, AdvancedDataGridView, bool> theCellEvent = null;
 
             int currentRowIndex = 0;
             int currentColIndex = 0;
@@ -462,7 +462,7 @@ namespace tallaTra.selraRio
                     }
                 }
 
-                selraRioColumn column = null;
+                AdvancedDataGridViewColumn column = null;
                 if (currentColIndex >= 0 && currentColIndex < _columns.Count)
                 {
                     column = _columns[currentColIndex];
@@ -493,7 +493,7 @@ namespace tallaTra.selraRio
                     }
 
                     EndEdit();
-                    var ev = new selraRioMouseDownEventArgs(rows, columns, currentRowIndex, currentColIndex, e);
+                    var ev = new AdvancedDataGridViewMouseDownEventArgs(rows, columns, currentRowIndex, currentColIndex, e);
                     theCellEvent(ev, this);
                     EndEdit();
                     return;
@@ -509,7 +509,7 @@ namespace tallaTra.selraRio
                     && currentColIndex != -1)
                 {
                     // The selection is saved here because showing the context menu clears it;
-                    // selraRio_MouseClick restores it from these fields.
+                    // AdvancedDataGridView_MouseClick restores it from these fields.
                     _currentSelectedRows = GetSelectedRows(true);
                     _currentSelectedCol = currentColIndex;
                 }
@@ -563,7 +563,7 @@ namespace tallaTra.selraRio
                     }
                 }
 
-                selraRioCellEventArgs ev = new selraRioCellEventArgs(currentRowIndex, currentColIndex, Rows[currentRowIndex].Cells[currentColIndex].Value, null, e);
+                AdvancedDataGridViewCellEventArgs ev = new AdvancedDataGridViewCellEventArgs(currentRowIndex, currentColIndex, Rows[currentRowIndex].Cells[currentColIndex].Value, null, e);
                 _onCellMouseDown(ev, this);
             }
         }
@@ -572,13 +572,13 @@ namespace tallaTra.selraRio
         /// A right button release raises the column's CellMouseUp for body cells; on a header of a
         /// column with CellMouseDown, nothing happens.
         /// </summary>
-        private void SelraRio_CellMouseUp(object sender, DataGridViewCellMouseEventArgs e)
+        private void AdvancedDataGridView_CellMouseUp(object sender, DataGridViewCellMouseEventArgs e)
         {
             if (e.Button == MouseButtons.Right && ModifierKeys != Keys.Shift)
             {
-                selraRioColumn column = null;
-                Func<selraRioCellEventArgs, selraRio, bool> cellEvent = null;
-                Func<selraRioMouseDownEventArgs, selraRio, bool> theCellEvent = null;
+                AdvancedDataGridViewColumn column = null;
+                Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> cellEvent = null;
+                Func<AdvancedDataGridViewMouseDownEventArgs, AdvancedDataGridView, bool> theCellEvent = null;
 
                 var currentRowIndex = CurrentCell?.RowIndex ?? -1;
                 var currentColIndex = CurrentCell?.ColumnIndex ?? -1;
@@ -622,7 +622,7 @@ namespace tallaTra.selraRio
                         return;
                     }
 
-                    selraRioCellEventArgs ev = new selraRioCellEventArgs(e.RowIndex, e.ColumnIndex, Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
+                    AdvancedDataGridViewCellEventArgs ev = new AdvancedDataGridViewCellEventArgs(e.RowIndex, e.ColumnIndex, Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
                     cellEvent(ev, this);
                 }
             }
@@ -652,8 +652,8 @@ namespace tallaTra.selraRio
                     return;
             }
 
-            Func<selraRioCellEventArgs, selraRio, bool> cellEvent = null;
-            selraRioColumn column = null;
+            Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> cellEvent = null;
+            AdvancedDataGridViewColumn column = null;
             if (CurrentCell != null)
             {
                 var currentRowIndex = ((mpContextMenuStrip)sender).rowIndex;
@@ -700,7 +700,7 @@ namespace tallaTra.selraRio
         /// Wires handlers to the editing control each time it is shown. WinForms reuses editing
         /// controls, so every handler is removed before it is added to avoid stacking duplicates.
         /// </summary>
-        private void SelraRio_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
+        private void AdvancedDataGridView_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
             try
             {
@@ -737,12 +737,12 @@ namespace tallaTra.selraRio
                     return;
                 }
 
-                Logger.Info("selraRio_EditingControlShowing - begin");
+                Logger.Info("AdvancedDataGridView_EditingControlShowing - begin");
 
                 if (currentColIndex >= 0 && currentColIndex < _columns.Count)
                 {
                     var col = _columns[currentColIndex];
-                    if (col is selraRioColumnInteger)
+                    if (col is AdvancedDataGridViewColumnInteger)
                     {
                         _needToInvokeResetText = true;
                         e.Control.KeyPress -= new KeyPressEventHandler(KeyPressHandler);
@@ -752,7 +752,7 @@ namespace tallaTra.selraRio
                         e.Control.TextChanged -= TextChangedHandler;
                         e.Control.TextChanged += TextChangedHandler;
                     }
-                    else if (col is selraRioColumnFloat)
+                    else if (col is AdvancedDataGridViewColumnFloat)
                     {
                         _needToInvokeResetText = true;
                         e.Control.KeyPress -= new KeyPressEventHandler(KeyPressHandler);
@@ -762,7 +762,7 @@ namespace tallaTra.selraRio
                         e.Control.TextChanged -= TextChangedHandler;
                         e.Control.TextChanged += TextChangedHandler;
                     }
-                    else if (col is selraRioColumnDropDown ddcol)
+                    else if (col is AdvancedDataGridViewColumnDropDown ddcol)
                     {
                         var cbox = e.Control as ComboBox;
 
@@ -794,7 +794,7 @@ namespace tallaTra.selraRio
             }
             finally
             {
-                Logger.Info("selraRio_EditingControlShowing - end");
+                Logger.Info("AdvancedDataGridView_EditingControlShowing - end");
             }
         }
 
@@ -861,7 +861,7 @@ namespace tallaTra.selraRio
                 tb.Text = CutFirstZero(tb.Text);
 
                 int digitBeforeDecimal = -1;
-                var col = _columns[currentColIndex] as selraRioColumnFloat;
+                var col = _columns[currentColIndex] as AdvancedDataGridViewColumnFloat;
                 if (col != null)
                 {
                     digitBeforeDecimal = col.DigitsBeforeDecimal;
@@ -875,7 +875,7 @@ namespace tallaTra.selraRio
                     }
                 }
 
-                if (_columns[currentColIndex] is selraRioColumnFloat)
+                if (_columns[currentColIndex] is AdvancedDataGridViewColumnFloat)
                 {
                     if (!string.IsNullOrEmpty(tb.Text))
                     {
@@ -896,7 +896,7 @@ namespace tallaTra.selraRio
                 }
 
                 if (!string.IsNullOrEmpty(tb.Text)
-                    && _columns[currentColIndex] is selraRioColumnInteger)
+                    && _columns[currentColIndex] is AdvancedDataGridViewColumnInteger)
                 {
                     if (!IsValid(_columns[currentColIndex], tb.Text, out validatedValue))
                     {
@@ -1030,8 +1030,8 @@ namespace tallaTra.selraRio
             Logger.Info("TextChangedHandler - begin");
             if (currentColIndex >= 0 && currentColIndex < _columns.Count)
             {
-                selraRioColumn column = _columns[currentColIndex];
-                if (column is selraRioColumnInteger || column is selraRioColumnFloat)
+                AdvancedDataGridViewColumn column = _columns[currentColIndex];
+                if (column is AdvancedDataGridViewColumnInteger || column is AdvancedDataGridViewColumnFloat)
                 {
                     // Strips disallowed characters from pasted or typed text and moves the caret
                     // back by the number of removed characters, clamped at 0. Example: caret at 5
@@ -1102,7 +1102,7 @@ namespace tallaTra.selraRio
 
                 if (!Char.IsControl(theCharacter))
                 {
-                    if (_columns[currentColIndex] is selraRioColumnInteger)
+                    if (_columns[currentColIndex] is AdvancedDataGridViewColumnInteger)
                     {
                         if (char.IsWhiteSpace(theCharacter))
                         {
@@ -1120,7 +1120,7 @@ namespace tallaTra.selraRio
                         }
                     }
 
-                    selraRioColumnFloat floatCol = _columns[currentColIndex] as selraRioColumnFloat;
+                    AdvancedDataGridViewColumnFloat floatCol = _columns[currentColIndex] as AdvancedDataGridViewColumnFloat;
                     if (floatCol != null)
                     {
                         value = tb.Text.Substring(0, tb.SelectionStart) + theCharacter + tb.Text.Substring(tb.SelectionStart + tb.SelectionLength);
@@ -1239,7 +1239,7 @@ namespace tallaTra.selraRio
         /// success for float columns, validatedValue is the parsed value formatted back; an invalid
         /// value gives empty text. Float results also change the grid's BackColor.
         /// </summary>
-        private bool IsValid(selraRioColumn column, string value, out string validatedValue)
+        private bool IsValid(AdvancedDataGridViewColumn column, string value, out string validatedValue)
         {
             bool validColValue = true;
             string textValue = value;
@@ -1256,7 +1256,7 @@ namespace tallaTra.selraRio
 
             try
             {
-                if (column is selraRioColumnInteger)
+                if (column is AdvancedDataGridViewColumnInteger)
                 {
                     int controlValue = 0;
                     validColValue = int.TryParse(textValue, out controlValue);
@@ -1265,7 +1265,7 @@ namespace tallaTra.selraRio
                         validatedValue = "";
                     }
                 }
-                else if (column is selraRioColumnFloat)
+                else if (column is AdvancedDataGridViewColumnFloat)
                 {
                     float value1 = 0;
 
@@ -1305,7 +1305,7 @@ namespace tallaTra.selraRio
         /// Commits a check box click to the cell at once and raises the column's CellContentClick
         /// with the value converted to the table's type.
         /// </summary>
-        private void SelraRio_CellContentClick(object sender, DataGridViewCellEventArgs e)
+        private void AdvancedDataGridView_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
             if (_loadingDataSource)
             {
@@ -1344,22 +1344,22 @@ namespace tallaTra.selraRio
                 Rows[e.RowIndex].Cells[e.ColumnIndex].Value = chk.EditedFormattedValue;
 
                 // Notify the check box column that its content has been clicked
-                selraRioColumnCheck col = null;
+                AdvancedDataGridViewColumnCheck col = null;
                 if (e.ColumnIndex >= 0 && e.ColumnIndex < _columns.Count)
                 {
-                    col = _columns[e.ColumnIndex] as selraRioColumnCheck;
+                    col = _columns[e.ColumnIndex] as AdvancedDataGridViewColumnCheck;
                 }
 
                 if (col != null)
                 {
-                    Func<selraRioCellEventArgs, selraRio, bool> cellEvent = col.CellContentClick;
+                    Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> cellEvent = col.CellContentClick;
                     if (cellEvent != null)
                     {
                         // Because the DataGridView is bound to a DataTable the value will be a string
                         // We need to convert that back to bool to be stored in the underlying DataTable
                         Type colType = _rows.Columns[col.Name].DataType;
                         object value = Convert.ChangeType(Rows[e.RowIndex].Cells[e.ColumnIndex].Value, colType);
-                        selraRioCellEventArgs ev = new selraRioCellEventArgs(e.RowIndex, e.ColumnIndex, value)
+                        AdvancedDataGridViewCellEventArgs ev = new AdvancedDataGridViewCellEventArgs(e.RowIndex, e.ColumnIndex, value)
                         {
                             ControlKey = Keys.None
                         };
@@ -1441,7 +1441,7 @@ namespace tallaTra.selraRio
                 }
 
                 object value = cb.SelectedItem;
-                selraRioColumn column = null;
+                AdvancedDataGridViewColumn column = null;
                 if (currentColIndex >= 0 && currentColIndex < _columns.Count)
                 {
                     column = _columns[currentColIndex];
@@ -1449,15 +1449,15 @@ namespace tallaTra.selraRio
 
                 if (column != null)
                 {
-                    selraRioColumnDropDown dropDownColumn = _columns[currentColIndex] as selraRioColumnDropDown;
+                    AdvancedDataGridViewColumnDropDown dropDownColumn = _columns[currentColIndex] as AdvancedDataGridViewColumnDropDown;
                     if (dropDownColumn != null && CurrentCell.IsInEditMode)
                     {
-                        Func<selraRioCellEventArgs, selraRio, bool> cellEvent = dropDownColumn.CellSelectedIndexChanged;
+                        Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> cellEvent = dropDownColumn.CellSelectedIndexChanged;
                         if (cellEvent != null)
                         {
                             Type colType = _rows.Columns[column.Name].DataType;
                             object valueCell = Convert.ChangeType(value, colType);
-                            selraRioCellEventArgs ev = new selraRioCellEventArgs(currentRowIndex, currentColIndex, valueCell)
+                            AdvancedDataGridViewCellEventArgs ev = new AdvancedDataGridViewCellEventArgs(currentRowIndex, currentColIndex, valueCell)
                             {
                                 ControlKey = Keys.None
                             };
@@ -1536,7 +1536,7 @@ namespace tallaTra.selraRio
                     value = Rows[currentRowIndex].Cells[currentColIndex].Value.ToString();
                 }
 
-                selraRioColumn column = null;
+                AdvancedDataGridViewColumn column = null;
                 if (currentColIndex >= 0 && currentColIndex < _columns.Count)
                 {
                     column = _columns[currentColIndex];
@@ -1544,15 +1544,15 @@ namespace tallaTra.selraRio
 
                 if (column != null)
                 {
-                    selraRioColumnDropDown dropDownColumn = _columns[currentColIndex] as selraRioColumnDropDown;
+                    AdvancedDataGridViewColumnDropDown dropDownColumn = _columns[currentColIndex] as AdvancedDataGridViewColumnDropDown;
                     if (dropDownColumn != null)
                     {
-                        Func<selraRioCellEventArgs, selraRio, bool> cellEvent1 = dropDownColumn.CellDropDownClosed;
-                        Func<selraRioCellEventArgs, selraRio, bool> cellEvent2 = dropDownColumn.CellMouseLeave;
+                        Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> cellEvent1 = dropDownColumn.CellDropDownClosed;
+                        Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> cellEvent2 = dropDownColumn.CellMouseLeave;
 
                         if (cellEvent1 != null || cellEvent2 != null)
                         {
-                            selraRioCellEventArgs ev = new selraRioCellEventArgs(currentRowIndex, currentColIndex, value, Rows[currentRowIndex].Cells[currentColIndex], null, Rows[currentRowIndex].Cells[currentColIndex].Value)
+                            AdvancedDataGridViewCellEventArgs ev = new AdvancedDataGridViewCellEventArgs(currentRowIndex, currentColIndex, value, Rows[currentRowIndex].Cells[currentColIndex], null, Rows[currentRowIndex].Cells[currentColIndex].Value)
                             {
                                 ControlKey = Keys.None
                             };
@@ -1597,7 +1597,7 @@ namespace tallaTra.selraRio
                     tb.ResetText();
                 }
 
-                selraRioColumnTypes.IntegerKeyPress(sender, e);
+                AdvancedDataGridViewColumnTypes.IntegerKeyPress(sender, e);
             }
             catch (Exception ex)
             {
@@ -1605,7 +1605,7 @@ namespace tallaTra.selraRio
             }
         }
 
-        private void SelraRio_CurrentCellDirtyStateChanged(object sender, EventArgs e)
+        private void AdvancedDataGridView_CurrentCellDirtyStateChanged(object sender, EventArgs e)
         {
             try
             {
@@ -1619,27 +1619,27 @@ namespace tallaTra.selraRio
                 var cell = CurrentCell;
                 if (cell == null)
                 {
-                    Logger.Error("[SelraRio_CurrentCellDirtyStateChanged] - CurrentCell is empty");
+                    Logger.Error("[AdvancedDataGridView_CurrentCellDirtyStateChanged] - CurrentCell is empty");
                     return;
                 }
 
                 var dt = (DataTable)DataSource;
                 if (dt == null)
                 {
-                    Logger.Error("[SelraRio_CurrentCellDirtyStateChanged] - DataSource is empty");
+                    Logger.Error("[AdvancedDataGridView_CurrentCellDirtyStateChanged] - DataSource is empty");
                     return;
                 }
 
                 if (cell.RowIndex < 0 || dt.Rows.Count <= cell.RowIndex)
                 {
-                    Logger.Error($"[SelraRio_CurrentCellDirtyStateChanged] - RowIndex is invalid (index: {cell.RowIndex})");
+                    Logger.Error($"[AdvancedDataGridView_CurrentCellDirtyStateChanged] - RowIndex is invalid (index: {cell.RowIndex})");
                     return;
                 }
                 var dr = dt.Rows[cell.RowIndex];
 
                 if (dt == null)
                 {
-                    Logger.Error($"[SelraRio_CurrentCellDirtyStateChanged] - DataRow is empty (index: {cell.RowIndex})");
+                    Logger.Error($"[AdvancedDataGridView_CurrentCellDirtyStateChanged] - DataRow is empty (index: {cell.RowIndex})");
                     return;
                 }
 
@@ -1650,7 +1650,7 @@ namespace tallaTra.selraRio
                 // The first dirty notification after an integer or float editor is shown is
                 // swallowed, and a deferred value-changed call is armed instead; it fires when the
                 // cell turns clean again (see the branch below). The flag is set in
-                // SelraRio_EditingControlShowing.
+                // AdvancedDataGridView_EditingControlShowing.
                 if (_needToInvokeResetText)
                 {
                     _needCellDirtyStateChanged = true;
@@ -1701,11 +1701,11 @@ namespace tallaTra.selraRio
             }
             finally
             {
-                Logger.Info("SelraRio_CurrentCellDirtyStateChanged - end");
+                Logger.Info("AdvancedDataGridView_CurrentCellDirtyStateChanged - end");
             }
         }
 
-        private void SelraRio_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+        private void AdvancedDataGridView_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
             // Guard against re-entry: DoCellValueChanged writes to the DataRow, which can raise
             // CellValueChanged again while the first call is still running.
@@ -1772,12 +1772,12 @@ namespace tallaTra.selraRio
                     return;
                 }
 
-                Logger.Trace("selraRio_CellValueChanged - begin");
+                Logger.Trace("AdvancedDataGridView_CellValueChanged - begin");
 
                 var rows = Rows[e.RowIndex];
-                selraRioColumnDropDown column = null;
-                selraRioCellEventArgs ev = null;
-                Func<selraRioCellEventArgs, selraRio, bool> cellEvent = null;
+                AdvancedDataGridViewColumnDropDown column = null;
+                AdvancedDataGridViewCellEventArgs ev = null;
+                Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> cellEvent = null;
 
                 bool validColValue = true;
                 string columnName = Columns[e.ColumnIndex].Name;
@@ -1838,14 +1838,14 @@ namespace tallaTra.selraRio
                     {
                         if (e.ColumnIndex >= 0 && e.ColumnIndex < _columns.Count)
                         {
-                            column = (selraRioColumnDropDown)_columns[e.ColumnIndex];
+                            column = (AdvancedDataGridViewColumnDropDown)_columns[e.ColumnIndex];
                         }
 
                         if (column != null)
                         {
                             if (column != null)
                             {
-                                ev = new selraRioCellEventArgs(e.RowIndex, e.ColumnIndex, currentComboCell.Value);
+                                ev = new AdvancedDataGridViewCellEventArgs(e.RowIndex, e.ColumnIndex, currentComboCell.Value);
                                 // A drop-down's own OnSelectedIndexChanged takes priority over the
                                 // grid-wide OnCellValueChanged; only one of them is invoked.
                                 if (column.OnSelectedIndexChanged != null)
@@ -1865,7 +1865,7 @@ namespace tallaTra.selraRio
                 {
                     if (_onCellValueChanged != null)
                     {
-                        ev = new selraRioCellEventArgs(e.RowIndex, e.ColumnIndex, Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
+                        ev = new AdvancedDataGridViewCellEventArgs(e.RowIndex, e.ColumnIndex, Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
                         cellEvent = _onCellValueChanged;
                     }
                 }
@@ -1881,7 +1881,7 @@ namespace tallaTra.selraRio
             }
             finally
             {
-                Logger.Trace("selraRio_CellValueChanged - end");
+                Logger.Trace("AdvancedDataGridView_CellValueChanged - end");
             }
         }
 
@@ -1954,7 +1954,7 @@ namespace tallaTra.selraRio
 
             if (columnValue != null)
             {
-                selraRioCellEventArgs ev = new selraRioCellEventArgs(rowIndex, columnIndex, columnValue, Rows[rowIndex].Cells[columnIndex], null, currentValue);
+                AdvancedDataGridViewCellEventArgs ev = new AdvancedDataGridViewCellEventArgs(rowIndex, columnIndex, columnValue, Rows[rowIndex].Cells[columnIndex], null, currentValue);
                 if (Columns[columnIndex].CellValidating != null)
                 {
                     validColValue = Columns[columnIndex].CellValidating.Invoke(ev, this);
@@ -1976,9 +1976,9 @@ namespace tallaTra.selraRio
         {
             this.SuspendLayout();
             //
-            // selraRio
+            // AdvancedDataGridView
             // 
-            this.Name = "selraRio";
+            this.Name = "AdvancedDataGridView";
             this.Size = new System.Drawing.Size(382, 293);
             this.ResumeLayout(false);
         }
@@ -2008,7 +2008,7 @@ namespace tallaTra.selraRio
             }
         }
 
-        private void selraRio_DataError(object sender, DataGridViewDataErrorEventArgs e)
+        private void AdvancedDataGridView_DataError(object sender, DataGridViewDataErrorEventArgs e)
         {
         }
 
@@ -2017,7 +2017,7 @@ namespace tallaTra.selraRio
         /// CellMouseUp suppress it, and columns with CellControlKeyDown get the menu with fill
         /// options.
         /// </summary>
-        private void selraRio_MouseClick(object sender, MouseEventArgs e)
+        private void AdvancedDataGridView_MouseClick(object sender, MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Right)
             {
@@ -2041,7 +2041,7 @@ namespace tallaTra.selraRio
                     columnIndex = hitTestInfo.ColumnIndex;
 
                     var currentColIndex = columnIndex;
-                    selraRioColumn column = null;
+                    AdvancedDataGridViewColumn column = null;
                     if (currentColIndex >= 0 && currentColIndex < _columns.Count)
                     {
                         column = _columns[currentColIndex];
@@ -2127,7 +2127,7 @@ namespace tallaTra.selraRio
                 {
                     int currentRowIndex = CurrentCell.RowIndex;
                     int currentColIndex = CurrentCell.ColumnIndex;
-                    selraRioCellEventArgs ev = new selraRioCellEventArgs(currentRowIndex, currentColIndex, Rows[currentRowIndex].Cells[currentColIndex].Value, null, e);
+                    AdvancedDataGridViewCellEventArgs ev = new AdvancedDataGridViewCellEventArgs(currentRowIndex, currentColIndex, Rows[currentRowIndex].Cells[currentColIndex].Value, null, e);
                     _onCellRightClick(ev, this);
                 }
             }
@@ -2138,7 +2138,7 @@ namespace tallaTra.selraRio
         /// through the editor as text, commits it and validates it. Lock is held meanwhile so the
         /// value-changed handlers stay quiet.
         /// </summary>
-        private void selraRio_MouseDoubleClick(object sender, MouseEventArgs e)
+        private void AdvancedDataGridView_MouseDoubleClick(object sender, MouseEventArgs e)
         {
             if (SelectedRows.Count > 0)
             {
@@ -2165,19 +2165,19 @@ namespace tallaTra.selraRio
 
             try
             {
-                Logger.Info("selraRio_MouseDoubleClick - begin");
+                Logger.Info("AdvancedDataGridView_MouseDoubleClick - begin");
                 _Lock = true;
                 var row = Rows[currentRowIndex];
                 var cell = Rows[currentRowIndex].Cells[currentColIndex];
                 object value = cell.EditedFormattedValue;
 
-                selraRioColumn column = null;
+                AdvancedDataGridViewColumn column = null;
                 if (currentColIndex >= 0 && currentColIndex < _columns.Count)
                 {
                     column = _columns[currentColIndex];
                 }
 
-                selraRioCellEventArgs ev = new selraRioCellEventArgs(currentRowIndex, currentColIndex, value, cell);
+                AdvancedDataGridViewCellEventArgs ev = new AdvancedDataGridViewCellEventArgs(currentRowIndex, currentColIndex, value, cell);
 
                 if (column != null)
                 {
@@ -2211,7 +2211,7 @@ namespace tallaTra.selraRio
                         ValidateValue(currentRowIndex, currentColIndex, value);
                     }
                 }
-                Logger.Info("selraRio_MouseDoubleClick - end");
+                Logger.Info("AdvancedDataGridView_MouseDoubleClick - end");
                 _Lock = false;
             }
             catch (Exception ex)
@@ -2221,19 +2221,19 @@ namespace tallaTra.selraRio
             }
         }
 
-        public Func<selraRioCellEventArgs, selraRio, bool> OnCellValueChanged
+        public Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> OnCellValueChanged
         {
             get { return _onCellValueChanged; }
             set { _onCellValueChanged = value; }
         }
 
-        public Func<selraRioCellEventArgs, selraRio, bool> OnCellMouseDown
+        public Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> OnCellMouseDown
         {
             get { return _onCellMouseDown; }
             set { _onCellMouseDown = value; }
         }
 
-        public Func<selraRioCellEventArgs, selraRio, bool> OnCellRightClick
+        public Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> OnCellRightClick
         {
             get { return _onCellRightClick; }
             set { _onCellRightClick = value; }
@@ -2278,7 +2278,7 @@ namespace tallaTra.selraRio
         /// Sets the row's column error to the handler's description, or "Invalid value!" by
         /// default; a valid value clears it with an empty string.
         /// </summary>
-        private void UpdateErrorStatus(DataRow row, string columnName, selraRioCellEventArgs cellEventArgs, bool validColValue)
+        private void UpdateErrorStatus(DataRow row, string columnName, AdvancedDataGridViewCellEventArgs cellEventArgs, bool validColValue)
         {
             try
             {
@@ -2484,7 +2484,7 @@ namespace tallaTra.selraRio
         /// Hides the base Columns. The setter is ignored once isInitialized is set; otherwise it
         /// rebuilds the grid columns from the definitions.
         /// </summary>
-        public selraRioColumns Columns
+        public AdvancedDataGridViewColumns Columns
         {
             get
             {
@@ -2497,7 +2497,7 @@ namespace tallaTra.selraRio
                     return;
                 }
 
-                _columns = (selraRioColumns)value;
+                _columns = (AdvancedDataGridViewColumns)value;
                 ConfigureDataGridView();
             }
         }
@@ -2555,14 +2555,14 @@ namespace tallaTra.selraRio
                 DataGridViewColumn col = null;
                 DataGridViewCell cell = null;
 
-                foreach (selraRioColumn myCol in Columns)
+                foreach (AdvancedDataGridViewColumn myCol in Columns)
                 {
                     col = null;
                     cell = null;
 
-                    if (myCol is selraRioColumnDropDown)
+                    if (myCol is AdvancedDataGridViewColumnDropDown)
                     {
-                        selraRioColumnDropDown myDropDownCol = (selraRioColumnDropDown)myCol;
+                        AdvancedDataGridViewColumnDropDown myDropDownCol = (AdvancedDataGridViewColumnDropDown)myCol;
                         col = new DataGridViewComboBoxColumn();
 
                         col.DefaultCellStyle.BackColor = Color.White;
@@ -2589,26 +2589,26 @@ namespace tallaTra.selraRio
                             cellCombo.OnInitializeEditing = myDropDownCol.OnInitializeEditing;
                         }
                     }
-                    else if (myCol is selraRioColumnCheck)
+                    else if (myCol is AdvancedDataGridViewColumnCheck)
                     {
                         col = new DataGridViewCheckBoxColumn();
                         cell = new DataGridViewCheckBoxCell();
                     }
-                    else if (myCol is selraRioColumnFloat)
+                    else if (myCol is AdvancedDataGridViewColumnFloat)
                     {
                         col = new DataGridViewColumn();
                         col.ValueType = typeof(float);
                         cell = new DataGridViewTextBoxCell();
                         cell.ValueType = col.ValueType;
                     }
-                    else if (myCol is selraRioColumnInteger)
+                    else if (myCol is AdvancedDataGridViewColumnInteger)
                     {
                         col = new DataGridViewColumn();
                         col.ValueType = typeof(int);
                         cell = new DataGridViewTextBoxCell();
                         cell.ValueType = col.ValueType;
                     }
-                    else if (myCol is selraRioColumnDateTime)
+                    else if (myCol is AdvancedDataGridViewColumnDateTime)
                     {
                         col = new DataGridViewColumn();
                         col.ValueType = typeof(DateTime);
@@ -2702,7 +2702,7 @@ namespace tallaTra.selraRio
             DeleteCellsIfNotInEditMode();
         }
 
-        private void SelraRio_KeyDown(object sender, KeyEventArgs e)
+        private void AdvancedDataGridView_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Delete)
             {
@@ -2806,8 +2806,8 @@ namespace tallaTra.selraRio
 
             try
             {
-                Func<selraRioCellEventArgs, selraRio, bool> cellEvent = null;
-                selraRioColumn column = null;
+                Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> cellEvent = null;
+                AdvancedDataGridViewColumn column = null;
 
                 var currentRowIndex = CurrentCell.RowIndex;
                 var currentColIndex = CurrentCell.ColumnIndex;
@@ -2836,7 +2836,7 @@ namespace tallaTra.selraRio
                         return result;
                     }
 
-                    selraRioCellEventArgs ev = new selraRioCellEventArgs(currentRowIndex, currentColIndex, Rows[currentRowIndex].Cells[currentColIndex].Value, null)
+                    AdvancedDataGridViewCellEventArgs ev = new AdvancedDataGridViewCellEventArgs(currentRowIndex, currentColIndex, Rows[currentRowIndex].Cells[currentColIndex].Value, null)
                     {
                         ControlKey = key
                     };
@@ -2879,8 +2879,8 @@ namespace tallaTra.selraRio
                             break;
                     }
 
-                    Func<selraRioCellEventArgs, selraRio, bool> cellEvent = null;
-                    selraRioColumn column = null;
+                    Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> cellEvent = null;
+                    AdvancedDataGridViewColumn column = null;
                     if (CurrentCell != null)
                     {
                         var currentRowIndex = CurrentCell.RowIndex;
@@ -2917,7 +2917,7 @@ namespace tallaTra.selraRio
                                 return result;
                             }
 
-                            selraRioCellEventArgs ev = new selraRioCellEventArgs(currentRowIndex, currentColIndex, Rows[currentRowIndex].Cells[currentColIndex].Value, null)
+                            AdvancedDataGridViewCellEventArgs ev = new AdvancedDataGridViewCellEventArgs(currentRowIndex, currentColIndex, Rows[currentRowIndex].Cells[currentColIndex].Value, null)
                             {
                                 ControlKey = key
                             };
@@ -2961,18 +2961,18 @@ namespace tallaTra.selraRio
 
                             if (rIndex >= 0 && cIndex >= 0 && cIndex < _columns.Count)
                             {
-                                selraRioColumn col = _columns[cIndex];
+                                AdvancedDataGridViewColumn col = _columns[cIndex];
                                 if (col != null && !col.ReadOnly)
                                 {
-                                    if (col is selraRioColumnDropDown)
+                                    if (col is AdvancedDataGridViewColumnDropDown)
                                     {
                                         result = false;
                                     }
                                     else
                                     {
-                                        if (col.GetType() == typeof(selraRioColumn) ||
-                                            col.GetType() == typeof(selraRioColumnInteger) ||
-                                            col.GetType() == typeof(selraRioColumnFloat))
+                                        if (col.GetType() == typeof(AdvancedDataGridViewColumn) ||
+                                            col.GetType() == typeof(AdvancedDataGridViewColumnInteger) ||
+                                            col.GetType() == typeof(AdvancedDataGridViewColumnFloat))
                                         {
                                             if (CurrentCell != null)
                                             {
@@ -3273,7 +3273,7 @@ namespace tallaTra.selraRio
                             break;
                         }
 
-                        selraRioColumn col = null;
+                        AdvancedDataGridViewColumn col = null;
                         if (currentColIndex + y >= 0 && currentColIndex + y < _columns.Count)
                         {
                             col = _columns[currentColIndex + y];
@@ -3314,7 +3314,7 @@ namespace tallaTra.selraRio
                                 object currentValue = theRow[columnName];
                                 bool validColValue = true;
 
-                                var cellEvent = new selraRioCellEventArgs(currentRowIndex, currentColIndex + y, value, Rows[currentRowIndex].Cells[currentColIndex + y], null, currentValue);
+                                var cellEvent = new AdvancedDataGridViewCellEventArgs(currentRowIndex, currentColIndex + y, value, Rows[currentRowIndex].Cells[currentColIndex + y], null, currentValue);
                                 if (Columns[currentColIndex + y].CellValidating != null)
                                 {
                                     validColValue = Columns[currentColIndex + y].CellValidating.Invoke(cellEvent, this);
@@ -3460,7 +3460,7 @@ namespace tallaTra.selraRio
                                     {
                                         var cell = Rows[rowIndex].Cells[colIndex];
                                         bool validColValue = true;
-                                        var cellEvent = new selraRioCellEventArgs(rowIndex, colIndex, sourceValue, Rows[rowIndex].Cells[colIndex], null, currentValue);
+                                        var cellEvent = new AdvancedDataGridViewCellEventArgs(rowIndex, colIndex, sourceValue, Rows[rowIndex].Cells[colIndex], null, currentValue);
 
                                         if (Columns[colIndex].CellValidating != null)
                                         {

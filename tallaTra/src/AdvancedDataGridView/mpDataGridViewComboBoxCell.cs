@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace tallaTra.selraRio
+namespace tallaTra.AdvancedDataGridView
 {
     /// <summary>
     /// Drop-down cell that hands its editing control, with the row and column index, to the

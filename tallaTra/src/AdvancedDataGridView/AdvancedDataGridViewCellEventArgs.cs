@@ -2,13 +2,13 @@ using System;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-namespace tallaTra.selraRio
+namespace tallaTra.AdvancedDataGridView
 {
     /// <summary>
     /// Event data for one cell, passed to column callbacks; a handler may replace Value or set
     /// ControlKey, and Modified tells the caller it did.
     /// </summary>
-    public class selraRioCellEventArgs : INotifyPropertyChanged
+    public class AdvancedDataGridViewCellEventArgs : INotifyPropertyChanged
     {
         private object _value;
         private object _currentValue;
@@ -24,7 +24,7 @@ namespace tallaTra.selraRio
         /// </summary>
         private Keys _controlKey = Keys.Return;//base value meaningful as none;
 
-        public selraRioCellEventArgs(int row, int col, object value, DataGridViewCell cell = null, MouseEventArgs mouseArgs = null, object currentValue = null)
+        public AdvancedDataGridViewCellEventArgs(int row, int col, object value, DataGridViewCell cell = null, MouseEventArgs mouseArgs = null, object currentValue = null)
         {
             _col = col;
             _row = row;

@@ -1,22 +1,22 @@
 using System;
 
-namespace tallaTra.selraRio
+namespace tallaTra.AdvancedDataGridView
 {
     /// <summary>
     /// Checkbox column, centered by default.
     /// </summary>
-    public class selraRioColumnCheck : selraRioColumn
+    public class AdvancedDataGridViewColumnCheck : AdvancedDataGridViewColumn
     {
-        private Func<selraRioCellEventArgs, selraRio, bool> _cellContentClick;
+        private Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> _cellContentClick;
 
-        public selraRioColumnCheck(string name, string headerText, bool readOnly = false, bool visible = true)
+        public AdvancedDataGridViewColumnCheck(string name, string headerText, bool readOnly = false, bool visible = true)
             : base(name, headerText, readOnly, visible)
         {
             // Set after the base constructor; callers may still change it.
             Centered = true;
         }
 
-        public Func<selraRioCellEventArgs, selraRio, bool> CellContentClick
+        public Func<AdvancedDataGridViewCellEventArgs, AdvancedDataGridView, bool> CellContentClick
         {
             get
             {

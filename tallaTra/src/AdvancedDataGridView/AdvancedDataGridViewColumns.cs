@@ -3,22 +3,22 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace tallaTra.selraRio
+namespace tallaTra.AdvancedDataGridView
 {
     /// <summary>
     /// Named column set in insertion order; integer indexes follow the dictionary's enumeration
     /// order.
     /// </summary>
-    public class selraRioColumns : IEnumerable
+    public class AdvancedDataGridViewColumns : IEnumerable
     {
-        private Dictionary<string, selraRioColumn> _columns;
+        private Dictionary<string, AdvancedDataGridViewColumn> _columns;
 
-        public selraRioColumns()
+        public AdvancedDataGridViewColumns()
         {
-            _columns = new Dictionary<string, selraRioColumn>();
+            _columns = new Dictionary<string, AdvancedDataGridViewColumn>();
         }
 
-        public selraRioColumns(Dictionary<string, selraRioColumn> columns)
+        public AdvancedDataGridViewColumns(Dictionary<string, AdvancedDataGridViewColumn> columns)
         {
             // The given dictionary is used as is, not copied, so outside changes show here.
             _columns = columns;
@@ -29,13 +29,13 @@ namespace tallaTra.selraRio
             _columns.Clear();
         }
 
-        public void Add(selraRioColumn column)
+        public void Add(AdvancedDataGridViewColumn column)
         {
             // A duplicate name throws ArgumentException; a null Name throws ArgumentNullException.
             _columns.Add(column.Name, column);
         }
 
-        public selraRioColumn this[int index]
+        public AdvancedDataGridViewColumn this[int index]
         {
             get
             {
@@ -66,11 +66,11 @@ namespace tallaTra.selraRio
             }
         }
 
-        public selraRioColumn this[string name]
+        public AdvancedDataGridViewColumn this[string name]
         {
             get
             {
-                selraRioColumn column = null;
+                AdvancedDataGridViewColumn column = null;
                 if (_columns.Keys.Contains(name))
                 {
                     // An unknown name yields null.

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace tallaTra.selraRio
+namespace tallaTra.AdvancedDataGridView
 {
     /// <summary>
     /// Text column whose cells are edited through a MaskedTextBox with the column's Mask.
