@@ -2,18 +2,18 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Threading;
 
-namespace tallaTra.brareTia {
+namespace tallaTra.BatteryIndicator {
     /// <summary>
     /// Hover tip for a control c, placed 35 px right and 15 px below c's top-left corner in c's
     /// parent.
     /// </summary>
-    public class welvaLio : Label {
+    public class HoverTipLabel : Label {
         Thread keepAliveThread;
         Control parentCtrl;
         bool ctrlAdded = false;
         bool mouseOver = false;
 
-        public welvaLio(Control c) {
+        public HoverTipLabel(Control c) {
             this.Text = "";
             this.Top = c.Top + 15;
             this.Left = c.Left + 35;
@@ -28,7 +28,7 @@ namespace tallaTra.brareTia {
             if (!ctrlAdded) {
                 // Added to the parent only on the first hover; later hovers just make it visible
                 // again.
-                this.parentCtrl.Parent.Controls.Add(this);	// add the brivomex to the parent control
+                this.parentCtrl.Parent.Controls.Add(this);	// add the tip label to the parent control
                 this.BringToFront();                        // bring the tipped control self in front
                 this.MouseEnter += PersistTrue;	            // if mouse hovers over tooltip, keep it in front...
                 this.MouseLeave += PersistFalse;	        // ...but set it to disapear otherwise

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 
-namespace tallaTra.brareTia
+namespace tallaTra.BatteryIndicator
 {
 
     /// <summary>

@@ -2,7 +2,7 @@ using System.Windows.Forms;
 using System;
 using System.Drawing;
 
-namespace tallaTra.brareTia
+namespace tallaTra.BatteryIndicator
 {
     /// <summary>
     /// Label that paints its text rotated as a whole, along an arc, or spread around a full circle.

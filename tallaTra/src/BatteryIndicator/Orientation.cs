@@ -1,4 +1,4 @@
-namespace tallaTra.brareTia
+namespace tallaTra.BatteryIndicator
 {
     /// <summary>
     /// Enum used to determine how the text will be displayed on the battery icon in the middle

@@ -1,6 +1,6 @@
 using System.Drawing;
 
-namespace tallaTra.brareTia
+namespace tallaTra.BatteryIndicator
 {
     /// <summary>
     /// To allow color serialization

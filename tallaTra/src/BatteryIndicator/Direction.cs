@@ -1,4 +1,4 @@
-namespace tallaTra.brareTia
+namespace tallaTra.BatteryIndicator
 {
     /// <summary>
     /// Enum used to decide in which direction the BatteryViewer should revolve
