@@ -1,4 +1,4 @@
-namespace tallaTra.jalriVo
+namespace tallaTra.PanelStyles
 {
     /// <summary>
     /// Default is zero, the value an unset PanelStyle holds.

@@ -1,4 +1,4 @@
-namespace tallaTra.syveLor
+namespace tallaTra.FreqMinMaxSelector
 {
 	/// <summary>
 	/// One band: the centre frequency plus limits computed from it by the given formulas.

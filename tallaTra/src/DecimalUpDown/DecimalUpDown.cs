@@ -1,7 +1,7 @@
 using System.Globalization;
 using System.Windows.Forms;
 
-namespace tallaTra.torviLin {
+namespace tallaTra.DecimalUpDown {
     /// <summary>
     /// Spinner whose DecimalPlaces follows the value, so 2.50 shows as 2.5 and 3 shows with no
     /// decimals.

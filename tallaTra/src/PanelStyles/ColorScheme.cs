@@ -1,4 +1,4 @@
-namespace tallaTra.jalriVo
+namespace tallaTra.PanelStyles
 {
     /// <summary>
     /// Professional is the zero value, so it is the default.

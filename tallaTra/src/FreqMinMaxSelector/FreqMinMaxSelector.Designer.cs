@@ -1,4 +1,4 @@
-namespace tallaTra.syveLor
+namespace tallaTra.FreqMinMaxSelector
 {
 	partial class FreqMinMaxSelector
 	{

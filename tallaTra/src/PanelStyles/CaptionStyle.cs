@@ -1,4 +1,4 @@
-namespace tallaTra.jalriVo
+namespace tallaTra.PanelStyles
 {
     /// <summary>
     /// Caption drawing choices; Normal is zero and therefore the default.

@@ -1,4 +1,4 @@
-namespace tallaTra.jalriVo
+namespace tallaTra.PanelStyles
 {
     public static class Constants
     {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using ELSAVIO.Common.Logging;
 
-namespace tallaTra.syveLor
+namespace tallaTra.FreqMinMaxSelector
 {
 	/// <summary>
 	/// Control permettant de sélectionner une fréquence min et max qui font partie de la liste passée en propriété.

@@ -1,4 +1,4 @@
-namespace tallaTra.jalriVo
+namespace tallaTra.PanelStyles
 {
     /// <summary>
     /// Members every panel implements; each is both readable and settable, and no change events are

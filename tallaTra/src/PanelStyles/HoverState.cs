@@ -1,4 +1,4 @@
-namespace tallaTra.jalriVo
+namespace tallaTra.PanelStyles
 {
     /// <summary>
     /// None is zero, so a new HoverState starts without hover.
