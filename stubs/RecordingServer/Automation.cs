@@ -1,5 +1,5 @@
 // Stand-in for the recording server "obvoTec.Automation", the outside program through which caldaza's
-// zenteLor reads a throughput recording (.sot). The file is read with the project's own
+// SotReader reads a throughput recording (.sot). The file is read with the project's own
 // recorder-file reader (CALDAZA.SOLROTOR.Data.Recording.SOT), as the recorder-link stand-in does:
 // channels, sample frequency and block size from its configuration; the samples from the recorder
 // input section that the reader's walk of the table of contents registers, in the data size and

@@ -1,5 +1,5 @@
 // Stand-in for the unit table server "mm_office.server_unittable", the outside program through
-// which caldaza's zenteLor looks up a channel's unit to scale its samples to the base unit of the
+// which caldaza's SotReader looks up a channel's unit to scale its samples to the base unit of the
 // dimension. It hands on to the project's own unit table (CALDAZA.Common, the installed UnitTable.db.ut read
 // by UnitTableService): the indexer finds the unit by name within the named dimension and hands
 // back the server's unit object (libunits.IUnit) with that unit's values; an unknown dimension or

@@ -87,7 +87,7 @@ namespace UnitsAndRecorder.Tests
                 Tuple.Create(SectionName.RECORDER_INPUT_SECTION, "Data", data));
             Install.Register(typeof(obvoTec.Automation));
 
-            using (var reader = new zenteLor())
+            using (var reader = new SotReader())
             {
                 reader.Open(path);
                 Assert.Equal(new[] { "Acc X", "Mic" }, reader.InputChannelNames);

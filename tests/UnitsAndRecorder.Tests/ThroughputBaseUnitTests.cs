@@ -27,7 +27,7 @@ namespace UnitsAndRecorder.Tests
             Install.Register(typeof(obvoTec.Automation));
             Install.Register(typeof(mm_office.server_unittable));
 
-            using (var reader = new zenteLor())
+            using (var reader = new SotReader())
             {
                 reader.Open(path);
                 SotInputChannel acc = reader.ReadInputChannel(1, 10, 3, false), disp = reader.ReadInputChannel(3, 10, 3, false);

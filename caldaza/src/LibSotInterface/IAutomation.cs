@@ -1,5 +1,5 @@
-// The automation interface of the recording server (obvoTec.Automation) that zenteLor reads a
-// throughput recording through, with the members zenteLor calls.
+// The automation interface of the recording server (obvoTec.Automation) that SotReader reads a
+// throughput recording through, with the members SotReader calls.
 using System;
 
 namespace LibSotInterface

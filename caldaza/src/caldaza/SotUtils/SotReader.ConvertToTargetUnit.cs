@@ -2,7 +2,7 @@ using libunits;
 
 namespace caldaza.SotUtils
 {
-    public partial class zenteLor
+    public partial class SotReader
     {
         private abstract partial class ChannelReader<T>
         {

@@ -11,7 +11,7 @@ using Accessor = System.IO.MemoryMappedFiles.MemoryMappedViewAccessor;
 
 namespace caldaza.SotUtils
 {
-    public partial class zenteLor : IDisposable
+    public partial class SotReader : IDisposable
     {
         /// <summary>
         /// Holds the full path once Open succeeds; it is not reset by Close.
@@ -59,7 +59,7 @@ namespace caldaza.SotUtils
         /// The finalizer passes false, so COM objects are released only by an explicit Dispose or
         /// Close.
         /// </summary>
-        ~zenteLor()
+        ~SotReader()
         {
             Dispose(false);
         }
@@ -344,14 +344,14 @@ namespace caldaza.SotUtils
         /// </summary>
         private static class ChannelReaderFactory
         {
-            private static readonly Dictionary<Type, Func<zenteLor, object>> _channelTypes
-                 = new Dictionary<Type, Func<zenteLor, object>>
+            private static readonly Dictionary<Type, Func<SotReader, object>> _channelTypes
+                 = new Dictionary<Type, Func<SotReader, object>>
             {
                 [typeof(SotInputChannel)] = (parent) => new InputChannelReader(parent),
                 [typeof(SotTachoChannel)] = (parent) => new TachoChannelReader(parent)
             };
 
-            public static IChannelReader<T> Create<T>(zenteLor parent)
+            public static IChannelReader<T> Create<T>(SotReader parent)
             {
                 if (parent == null)
                 {
@@ -374,14 +374,14 @@ namespace caldaza.SotUtils
 
         private abstract partial class ChannelReader<T> : IChannelReader<T> where T : SotRecorderChannel, new()
         {
-            protected readonly zenteLor _parent;
+            protected readonly SotReader _parent;
 
             protected abstract IList<SotChannelInfo> ChannelInfoList { get; }
             protected abstract bool ReadToSharedMemory(int channelNumber, string unit, long start, long count, string shmName);
             protected abstract string GetChannelNotFoundExceptionText(int channelNumber);
             protected abstract string GetReadFailedExceptionText(int channelNumber);
 
-            protected ChannelReader(zenteLor parent)
+            protected ChannelReader(SotReader parent)
             {
                 _parent = parent;
             }
@@ -468,7 +468,7 @@ namespace caldaza.SotUtils
         {
             protected override IList<SotChannelInfo> ChannelInfoList => _parent._inputChannels;
 
-            public InputChannelReader(zenteLor parent) : base(parent)
+            public InputChannelReader(SotReader parent) : base(parent)
             {
             }
 
@@ -492,7 +492,7 @@ namespace caldaza.SotUtils
         {
             protected override IList<SotChannelInfo> ChannelInfoList => _parent._tachoChannels;
 
-            public TachoChannelReader(zenteLor parent) : base(parent)
+            public TachoChannelReader(SotReader parent) : base(parent)
             {
             }
 
