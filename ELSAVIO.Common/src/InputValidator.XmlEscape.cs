@@ -1,4 +1,4 @@
-// Added for lorbeVio (setups write and read their texts in XML through this pair).
+// XML escaping of texts: lorbeVio's setups write and read their texts in XML through this pair.
 namespace ELSAVIO.Common
 {
     public static partial class InputValidator

@@ -1,4 +1,4 @@
-// Added for pelsaVio (pelsaVio calls InputValidator.IsTextValid when a copied setup is named).
+// Name check for a text the user typed: pelsaVio calls InputValidator.IsTextValid when a copied setup is named.
 using System.Linq;
 
 namespace ELSAVIO.Common
