@@ -1105,7 +1105,7 @@ namespace ELSAVIO.Common
             settingsValue |= 0x100L;
 
             // This bit is the same value as FlagsDefaultValue.
-            if (isForceChecked) settingsValue |= 0x0040000000000000L;
+            if (isForceChecked) settingsValue |= (long)PBCfg.Flags.CheckStateChecked;
 
             // Worked example: isMaster false, isForceChecked false, and a table whose visibility
             // value is 0. This gives filter 0x00C0000000000000 and value 0x100, so the text is

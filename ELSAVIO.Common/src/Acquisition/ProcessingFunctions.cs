@@ -148,7 +148,7 @@ namespace ELSAVIO.Common.Acquisition
       {
         float fVals = (float)0;
 
-        int fFrameCount = (int)0;
+        int fFrameCount = 0;
         float fAcquisitionTime = (float)0;
 
 #region avgCount
