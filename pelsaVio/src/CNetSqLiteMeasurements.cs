@@ -245,10 +245,10 @@ namespace pelsaVio
         /// BuildSqlQueries
         /// </summary>
         /// 20120706
-        /// 20131107 #i126745 - globale Abfragen => sonst werden bei der éberagenden Suche in der Ergebnisliste nur die lokalen Ergebnisse angezeigt!
-        /// 20131108 #i126745 - Anzeige an welchem Prjekt die Daten liegen
-        /// 20140915 #i139902 - auch Projektnamen übergeben, damit in der Ergebnisliste der Projektname eingeblendet werden kann
-        /// 20170623 #TFS14165 - inkrementelle Suche geht nicht => WhereClause NEU => WHERE, letztes AND entfernen!
+        /// 20131107 - globale Abfragen => sonst werden bei der éberagenden Suche in der Ergebnisliste nur die lokalen Ergebnisse angezeigt!
+        /// 20131108 - Anzeige an welchem Prjekt die Daten liegen
+        /// 20140915 - auch Projektnamen übergeben, damit in der Ergebnisliste der Projektname eingeblendet werden kann
+        /// 20170623 - inkrementelle Suche geht nicht => WhereClause NEU => WHERE, letztes AND entfernen!
         [ComVisible(false)]
         public CNetSqLiteQueries BuildSqlQueries(List<string> cDatabaseNames /*für multiple Suche vorgesehen*/,
                                                  List<string> cFieldNames,
@@ -418,7 +418,7 @@ namespace pelsaVio
         /// GetSqLiteMeasurement
         /// </summary>
         /// 20130716 Userdefinierte Klasse statt object
-        /// 20141002 #i139915 Us_FunctionQualifier wurde im neuen Projektbrowser nicht geschrieben
+        /// 20141002 Us_FunctionQualifier wurde im neuen Projektbrowser nicht geschrieben
 		public CManagedSqLiteMeasurement GetSqLiteMeasurement(CNetSqLiteQueryResult cQueryResult)
         {
             CManagedSqLiteMeasurement Measurement = null;
@@ -432,7 +432,6 @@ namespace pelsaVio
             Measurement = new CManagedSqLiteMeasurement();
             if (Measurement != null)
             {
-				// 20131112 #i126897
                 // NEU für die inkrementelle Suche! der jeweilige Projektname, für den das Ergebnis gilt
                 Measurement.VirtualDatabaseName = cQueryResult.VirtualDatabaseName;
 
@@ -656,7 +655,6 @@ namespace pelsaVio
                 if (intIndex != -1)
                     Measurement.SoftwareRevision = (string)cQueryResult.FieldValues(intIndex);
 
-                // 20131204 #i130191
                 intIndex = cQueryResult.Contains("OriginWorkspace");
                 if (intIndex != -1)
                     Measurement.OriginWorkspace = (string)cQueryResult.FieldValues(intIndex);
