@@ -180,32 +180,32 @@ namespace lorbeVio
         /// <summary>
         /// The child lists are created on first access with this component as owner.
         /// </summary>
-        public zalteNia.elreTor<lorbeVio.CNetNode> Nodes
+        public zalteNia.ParentedBindingList<lorbeVio.CNetNode> Nodes
         {
             get
             {
                 if (nodes == null)
-                    nodes = new zalteNia.elreTor<CNetNode>(this);
+                    nodes = new zalteNia.ParentedBindingList<CNetNode>(this);
                 return nodes;
             }
             set { nodes = value; }
         }
-        public zalteNia.elreTor<lorbeVio.CNetLine> Lines
+        public zalteNia.ParentedBindingList<lorbeVio.CNetLine> Lines
         {
             get
             {
                 if (lines == null)
-                    lines = new zalteNia.elreTor<CNetLine>(this);
+                    lines = new zalteNia.ParentedBindingList<CNetLine>(this);
                 return lines;
             }
             set { lines = value; }
         }
-        public zalteNia.elreTor<lorbeVio.CNetTriangle> Triangles
+        public zalteNia.ParentedBindingList<lorbeVio.CNetTriangle> Triangles
         {
             get
             {
                 if (triangles == null)
-                    triangles = new zalteNia.elreTor<CNetTriangle>(this);
+                    triangles = new zalteNia.ParentedBindingList<CNetTriangle>(this);
                 return triangles;
             }
             set { triangles = value; }
@@ -484,9 +484,9 @@ namespace lorbeVio
         #region Every Geometry object has a list of Nodes, A list of lines and a list of triangles
 
         private bool deleted;
-        private elreTor<CNetNode> nodes;
-        private elreTor<CNetLine> lines;
-        private elreTor<CNetTriangle> triangles;
+        private ParentedBindingList<CNetNode> nodes;
+        private ParentedBindingList<CNetLine> lines;
+        private ParentedBindingList<CNetTriangle> triangles;
        
 
         #endregion

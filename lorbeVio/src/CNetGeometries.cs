@@ -7,7 +7,7 @@ namespace lorbeVio
     /// A geometry list in which each added item gets this list's Parent and a unique name before it
     /// is stored.
     /// </summary>
-    public class CNetGeometries : elreTor<CNetGeometry>, INetBusinessObjectBase
+    public class CNetGeometries : ParentedBindingList<CNetGeometry>, INetBusinessObjectBase
     {
         #region Properties
 

@@ -53,7 +53,7 @@ namespace lorbeVio
         #region private variables
 
         private bool deleted;
-        private elreTor<CNetComponent> components;
+        private ParentedBindingList<CNetComponent> components;
 
         #endregion private variables
 
@@ -440,7 +440,7 @@ namespace lorbeVio
         }
 
         /// <summary>Property Components</summary>
-        public elreTor<CNetComponent> Components
+        public ParentedBindingList<CNetComponent> Components
         {
             get
             {
@@ -448,7 +448,7 @@ namespace lorbeVio
                 // always pass.
                 if (components == null)
                 {
-                    components = new elreTor<CNetComponent>(this);
+                    components = new ParentedBindingList<CNetComponent>(this);
                 }
                 return components;
             }

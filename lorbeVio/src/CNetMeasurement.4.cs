@@ -634,16 +634,16 @@ CleanUp:
 		}
 
 
-		public static elreTor<CNetMeasurement> FromSharedMemory(string sharedmemoryName, string workspaceId = "")
+		public static ParentedBindingList<CNetMeasurement> FromSharedMemory(string sharedmemoryName, string workspaceId = "")
 		{
 			CNetWorkspace workspace = new CNetWorkspace { Id = workspaceId };
 			return FromSharedMemory(sharedmemoryName,  workspace);
 		}
 
-		public static elreTor<CNetMeasurement> FromSharedMemory(string sharedmemoryName, CNetWorkspace workspace)
+		public static ParentedBindingList<CNetMeasurement> FromSharedMemory(string sharedmemoryName, CNetWorkspace workspace)
 		{
-			elreTor<CNetMeasurement> measurements = 
-				new elreTor<CNetMeasurement>(workspace);
+			ParentedBindingList<CNetMeasurement> measurements = 
+				new ParentedBindingList<CNetMeasurement>(workspace);
 			
 			stNetMeasurementsHeader header = new stNetMeasurementsHeader();
 			int iOffset = 0;

@@ -58,10 +58,10 @@ namespace lorbeVio
 
 		#region public members
 
-		private elreTor<CNetModeCoeff> _Shape;
-		private elreTor<CNetModeCoeff> _Participation;
-		private elreTor<CNetModeCoeff> _OriginShape;
-		private elreTor<CNetModeCoeff> _OriginParticipation;
+		private ParentedBindingList<CNetModeCoeff> _Shape;
+		private ParentedBindingList<CNetModeCoeff> _Participation;
+		private ParentedBindingList<CNetModeCoeff> _OriginShape;
+		private ParentedBindingList<CNetModeCoeff> _OriginParticipation;
 		#endregion
 
 		public CNetMode()
@@ -75,10 +75,10 @@ namespace lorbeVio
             Name = "Mode";
             Type = ELSAVIO.Common.Enums.netModeType.MTYPE_UNKNOWN;
             Method = ELSAVIO.Common.Enums.netModeMethod.MMETHOD_UNKNOWN;
-            _Shape = new elreTor<CNetModeCoeff>(this);
-            _Participation = new elreTor<CNetModeCoeff>(this);
-            _OriginShape = new elreTor<CNetModeCoeff>(this);
-            _OriginParticipation = new elreTor<CNetModeCoeff>(this);
+            _Shape = new ParentedBindingList<CNetModeCoeff>(this);
+            _Participation = new ParentedBindingList<CNetModeCoeff>(this);
+            _OriginShape = new ParentedBindingList<CNetModeCoeff>(this);
+            _OriginParticipation = new ParentedBindingList<CNetModeCoeff>(this);
             Id = ELSAVIO.Common.DBHelper.CreateNewId();
         }
 
@@ -557,7 +557,7 @@ namespace lorbeVio
 		/// <summary>
 		/// displacement (coefficient) at a measurement location
 		/// </summary>
-        public elreTor<CNetModeCoeff> Shape
+        public ParentedBindingList<CNetModeCoeff> Shape
         {
             get { return _Shape; }
             set{_Shape = value;}
@@ -566,7 +566,7 @@ namespace lorbeVio
 		/// <summary>
 		/// Participation weighting list of this mode
 		/// </summary>
-        public elreTor<CNetModeCoeff> Participation
+        public ParentedBindingList<CNetModeCoeff> Participation
         {
             get { return _Participation; }
             set { _Participation = value; }
@@ -575,7 +575,7 @@ namespace lorbeVio
 		/// <summary>
 		///  the original!!! displacement (coefficient) at a measurement location before curvature fitting
 		/// </summary>
-        public elreTor<CNetModeCoeff> OriginShape
+        public ParentedBindingList<CNetModeCoeff> OriginShape
         {
             get { return _OriginShape; }
             set { _OriginShape = value; }
@@ -584,7 +584,7 @@ namespace lorbeVio
 		/// <summary>
 		/// the original!!! Participation weighting list of this mode before curvature fitting
 		/// </summary>
-        public elreTor<CNetModeCoeff> OriginParticipation
+        public ParentedBindingList<CNetModeCoeff> OriginParticipation
         {
             get { return _OriginParticipation; }
             set { _OriginParticipation = value; }
@@ -630,10 +630,10 @@ namespace lorbeVio
 			mode.IsNew = true;
 			mode.Id = ELSAVIO.Common.DBHelper.CreateNewId();
 
-			mode.Shape = new elreTor<CNetModeCoeff>(mode);
-			mode.Participation = new elreTor<CNetModeCoeff>(mode);
-			mode.OriginShape = new elreTor<CNetModeCoeff>(mode);
-			mode.OriginParticipation = new elreTor<CNetModeCoeff>(mode);
+			mode.Shape = new ParentedBindingList<CNetModeCoeff>(mode);
+			mode.Participation = new ParentedBindingList<CNetModeCoeff>(mode);
+			mode.OriginShape = new ParentedBindingList<CNetModeCoeff>(mode);
+			mode.OriginParticipation = new ParentedBindingList<CNetModeCoeff>(mode);
 
 			foreach (CNetModeCoeff netModeCoeff in _Shape)
 				mode.Shape.Add(netModeCoeff.Clone());

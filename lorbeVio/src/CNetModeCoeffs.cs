@@ -46,9 +46,9 @@ namespace lorbeVio
         /// <summary>
         /// The new list holds the same item references, not copies.
         /// </summary>
-        public elreTor<CNetModeCoeff> ToList()
+        public ParentedBindingList<CNetModeCoeff> ToList()
         {
-            elreTor<CNetModeCoeff> list = new elreTor<CNetModeCoeff>(this.Parent);
+            ParentedBindingList<CNetModeCoeff> list = new ParentedBindingList<CNetModeCoeff>(this.Parent);
             foreach (CNetModeCoeff item in this.Items)
                 list.Add(item);
             return list;

@@ -33,8 +33,8 @@ namespace lorbeVio
         private string _strOriginFile = "";
         private string _OriginTime = "";
         private string _szVirtualDatabaseName = "";
-        private elreTor<CNetMeasurement> _Measurements = null;
-        private elreTor<CNetMode> _Modes = null;
+        private ParentedBindingList<CNetMeasurement> _Measurements = null;
+        private ParentedBindingList<CNetMode> _Modes = null;
         private Dictionary<string, PropertyInfo> _Properties = null;
         private DataRow _dr = null;
         private string _projectFilename = string.Empty;
@@ -158,10 +158,10 @@ namespace lorbeVio
             Prefix = "Workspace";
 
             // create a new measurements collection
-            _Measurements = new elreTor<CNetMeasurement>(this);
+            _Measurements = new ParentedBindingList<CNetMeasurement>(this);
 
             // create a new modes collection
-            _Modes = new elreTor<CNetMode>(this);
+            _Modes = new ParentedBindingList<CNetMode>(this);
 
             // initialize local members
             _strName = "";
@@ -345,7 +345,7 @@ namespace lorbeVio
         /// Get/Set a Measurements collection to the query items object.
         /// Stores all measureemnts associated to the current workspace 
         /// </summary>
-        public elreTor<CNetMeasurement> Measurements
+        public ParentedBindingList<CNetMeasurement> Measurements
         {
             get
             {
@@ -362,7 +362,7 @@ namespace lorbeVio
         /// Stores all Modes associated to the current project/workspace that 
         /// have non-zero content or themes. 
         /// </summary>
-        public elreTor<CNetMode> Modes
+        public ParentedBindingList<CNetMode> Modes
         {
             get
             {

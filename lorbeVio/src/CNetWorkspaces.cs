@@ -12,7 +12,7 @@ namespace lorbeVio
     [ClassInterface(ClassInterfaceType.AutoDual)]
     [Guid("8F3C9A3A-9921-4fa3-B958-44B4783FF455")]
     [ComVisible(true)]
-    public class CNetWorkspaces : elreTor<CNetWorkspace>, INetBusinessObjectBase
+    public class CNetWorkspaces : ParentedBindingList<CNetWorkspace>, INetBusinessObjectBase
     {
         /// <summary>
         /// Turning the check on resolves name clashes already in the list at once.

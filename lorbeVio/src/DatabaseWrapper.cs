@@ -121,7 +121,7 @@ namespace lorbeVio
             }
         }
 
-        public static bool CommitRowsToDatabase<T>(SQLiteConnection connection, Table table, elreTor<T> items, eCommitType commitType)
+        public static bool CommitRowsToDatabase<T>(SQLiteConnection connection, Table table, ParentedBindingList<T> items, eCommitType commitType)
         {
             bool bSuccessfull = false;
 
@@ -332,9 +332,9 @@ namespace lorbeVio
 
         #region Queries -> GIS
 
-        public static elreTor<CNetNode> QueryNodes(string projectFilename, System.Linq.Expressions.Expression<Func<CNetNode, bool>> predicate, CNetBusinessObjectBase parent)
+        public static ParentedBindingList<CNetNode> QueryNodes(string projectFilename, System.Linq.Expressions.Expression<Func<CNetNode, bool>> predicate, CNetBusinessObjectBase parent)
         {
-            elreTor<CNetNode> result = new elreTor<CNetNode>(parent);
+            ParentedBindingList<CNetNode> result = new ParentedBindingList<CNetNode>(parent);
 
             try
             {
@@ -374,9 +374,9 @@ namespace lorbeVio
             return result;
         }
 
-        public static elreTor<CNetLine> QueryLines(string projectFilename, System.Linq.Expressions.Expression<Func<CNetLine, bool>> predicate, CNetBusinessObjectBase parent)
+        public static ParentedBindingList<CNetLine> QueryLines(string projectFilename, System.Linq.Expressions.Expression<Func<CNetLine, bool>> predicate, CNetBusinessObjectBase parent)
         {
-            elreTor<CNetLine> result = new elreTor<CNetLine>(parent);
+            ParentedBindingList<CNetLine> result = new ParentedBindingList<CNetLine>(parent);
 
             try
             {
@@ -410,9 +410,9 @@ namespace lorbeVio
             return result;
         }
 
-        public static elreTor<CNetTriangle> QueryTriangles(string projectFilename, System.Linq.Expressions.Expression<Func<CNetTriangle, bool>> predicate, CNetBusinessObjectBase parent)
+        public static ParentedBindingList<CNetTriangle> QueryTriangles(string projectFilename, System.Linq.Expressions.Expression<Func<CNetTriangle, bool>> predicate, CNetBusinessObjectBase parent)
         {
-            elreTor<CNetTriangle> result = new elreTor<CNetTriangle>(parent);
+            ParentedBindingList<CNetTriangle> result = new ParentedBindingList<CNetTriangle>(parent);
 
             try
             {
@@ -448,9 +448,9 @@ namespace lorbeVio
             return result;
         }
 
-        public static elreTor<CNetComponent> QueryComponents(string projectFilename, System.Linq.Expressions.Expression<Func<CNetComponent, bool>> predicate, CNetBusinessObjectBase parent)
+        public static ParentedBindingList<CNetComponent> QueryComponents(string projectFilename, System.Linq.Expressions.Expression<Func<CNetComponent, bool>> predicate, CNetBusinessObjectBase parent)
         {
-            elreTor<CNetComponent> result = new elreTor<CNetComponent>(parent);
+            ParentedBindingList<CNetComponent> result = new ParentedBindingList<CNetComponent>(parent);
 
             try
             {
@@ -644,10 +644,10 @@ namespace lorbeVio
         /// <summary>
         /// Look for Projects in Working (MPDB) Database
         /// </summary>
-        public static elreTor<CNetProject> QueryProjects(System.Linq.Expressions.Expression<Func<CNetProject, bool>> predicate = null,
+        public static ParentedBindingList<CNetProject> QueryProjects(System.Linq.Expressions.Expression<Func<CNetProject, bool>> predicate = null,
                                                         bool headerOnly = false, List<Table> excludeChildren = null)
         {
-            elreTor<CNetProject> result = new elreTor<CNetProject>(null);
+            ParentedBindingList<CNetProject> result = new ParentedBindingList<CNetProject>(null);
             Dictionary<KeyValuePair<string, string>, List<string>> projectIds_Grouped = null;
             Dictionary<string, KeyValuePair<string, string>> projectIds = null;
             string query = predicate == null ? string.Empty : predicate.ToSqlString();
@@ -814,10 +814,10 @@ namespace lorbeVio
             return result;
         }
 
-        public static elreTor<CNetWorkspace> QueryWorkspaces(CNetBusinessObjectBase parent,
+        public static ParentedBindingList<CNetWorkspace> QueryWorkspaces(CNetBusinessObjectBase parent,
                                                             System.Linq.Expressions.Expression<Func<CNetWorkspace, bool>> predicate = null)
         {
-            elreTor<CNetWorkspace> result = new elreTor<CNetWorkspace>(parent);
+            ParentedBindingList<CNetWorkspace> result = new ParentedBindingList<CNetWorkspace>(parent);
 
             string databaseName = string.Empty;
             string projectId = string.Empty;
@@ -836,7 +836,7 @@ namespace lorbeVio
                     databaseName = item.Value.Value;
                     projectId = item.Value.Key;
 
-                    elreTor<CNetWorkspace> workspaces = null;
+                    ParentedBindingList<CNetWorkspace> workspaces = null;
 
                     if (IsAllQuery)
                     {
@@ -926,9 +926,9 @@ namespace lorbeVio
         /// <summary>
         /// Look for Mode Result in Working Database, that is collected only for Checked Mode
         /// </summary>
-        public static elreTor<CNetMode> QueryModes(string projectFilename, System.Linq.Expressions.Expression<Func<CNetMode, bool>> predicate, CNetBusinessObjectBase parent, bool ignoreCheckState = false)
+        public static ParentedBindingList<CNetMode> QueryModes(string projectFilename, System.Linq.Expressions.Expression<Func<CNetMode, bool>> predicate, CNetBusinessObjectBase parent, bool ignoreCheckState = false)
         {
-            elreTor<CNetMode> result = new elreTor<CNetMode>(parent);
+            ParentedBindingList<CNetMode> result = new ParentedBindingList<CNetMode>(parent);
 
             try
             {
@@ -1031,9 +1031,9 @@ namespace lorbeVio
             }
         }
 
-        public static elreTor<CNetModeCoeff> QueryModeCoeffs(string projectFilename, ELSAVIO.Common.Database.Table table, System.Linq.Expressions.Expression<Func<CNetModeCoeff, bool>> predicate)
+        public static ParentedBindingList<CNetModeCoeff> QueryModeCoeffs(string projectFilename, ELSAVIO.Common.Database.Table table, System.Linq.Expressions.Expression<Func<CNetModeCoeff, bool>> predicate)
         {
-            elreTor<CNetModeCoeff> result = new elreTor<CNetModeCoeff>(null);
+            ParentedBindingList<CNetModeCoeff> result = new ParentedBindingList<CNetModeCoeff>(null);
 
             try
             {
@@ -1187,11 +1187,11 @@ namespace lorbeVio
             return result;
         }
 
-        public static elreTor<CNetMeasurement> QueryMeasurements(string projectFilename,
+        public static ParentedBindingList<CNetMeasurement> QueryMeasurements(string projectFilename,
                                                                 System.Linq.Expressions.Expression<Func<CNetMeasurement, bool>> predicate,
                                                                 CNetBusinessObjectBase parent, bool headerOnly = false, bool referenceDatabaseInvoked = true, bool ignoreCheckState = false)
         {
-            elreTor<CNetMeasurement> result = new elreTor<CNetMeasurement>(parent);
+            ParentedBindingList<CNetMeasurement> result = new ParentedBindingList<CNetMeasurement>(parent);
 
             try
             {
@@ -1228,11 +1228,11 @@ namespace lorbeVio
             return result;
         }
 
-        public static (string RecordedBy, elreTor<CNetMeasurement> Measurements)
+        public static (string RecordedBy, ParentedBindingList<CNetMeasurement> Measurements)
             QueryMeasurements(string projectFilename,
                               System.Linq.Expressions.Expression<Func<CNetMeasurement, bool>> predicate, bool headerOnly = false)
         {
-            (string RecordedBy, elreTor<CNetMeasurement> Result) result = (string.Empty, new elreTor<CNetMeasurement>(null));
+            (string RecordedBy, ParentedBindingList<CNetMeasurement> Result) result = (string.Empty, new ParentedBindingList<CNetMeasurement>(null));
 
             try
             {
@@ -1256,9 +1256,9 @@ namespace lorbeVio
 
         #region Queries -> MASS
 
-        public static elreTor<CNetRecorder> QueryRecorders(string projectFilename, System.Linq.Expressions.Expression<Func<CNetRecorder, bool>> predicate, CNetBusinessObjectBase parent)
+        public static ParentedBindingList<CNetRecorder> QueryRecorders(string projectFilename, System.Linq.Expressions.Expression<Func<CNetRecorder, bool>> predicate, CNetBusinessObjectBase parent)
         {
-            elreTor<CNetRecorder> result = new elreTor<CNetRecorder>(parent);
+            ParentedBindingList<CNetRecorder> result = new ParentedBindingList<CNetRecorder>(parent);
 
             try
             {
@@ -1290,9 +1290,9 @@ namespace lorbeVio
             return result;
         }
 
-        public static elreTor<CNetRecorderChannel> QueryRecorderChannels(string projectFilename, System.Linq.Expressions.Expression<Func<CNetRecorderChannel, bool>> predicate, CNetBusinessObjectBase parent)
+        public static ParentedBindingList<CNetRecorderChannel> QueryRecorderChannels(string projectFilename, System.Linq.Expressions.Expression<Func<CNetRecorderChannel, bool>> predicate, CNetBusinessObjectBase parent)
         {
-            elreTor<CNetRecorderChannel> result = new elreTor<CNetRecorderChannel>(parent);
+            ParentedBindingList<CNetRecorderChannel> result = new ParentedBindingList<CNetRecorderChannel>(parent);
 
             try
             {
@@ -1325,10 +1325,10 @@ namespace lorbeVio
             return result;
         }
 
-        public static elreTor<CNetGPSTrack> QueryGPSTracks(string projectFilename, System.Linq.Expressions.Expression<Func<CNetGPSTrack, bool>> predicate, CNetBusinessObjectBase parent,
+        public static ParentedBindingList<CNetGPSTrack> QueryGPSTracks(string projectFilename, System.Linq.Expressions.Expression<Func<CNetGPSTrack, bool>> predicate, CNetBusinessObjectBase parent,
                                                             bool referenceDatabaseInvoked = true, bool ignoreCheckState = false)
         {
-            elreTor<CNetGPSTrack> result = new elreTor<CNetGPSTrack>(parent);
+            ParentedBindingList<CNetGPSTrack> result = new ParentedBindingList<CNetGPSTrack>(parent);
 
             try
             {

@@ -272,7 +272,7 @@ namespace taldaVel
             return Encoding.Default;
         }
 
-        private elreTor<CNetMeasurement> ReadMeasurements(string fileName, CNetBusinessObjectBase workspace, bool fromClipboard = false)
+        private ParentedBindingList<CNetMeasurement> ReadMeasurements(string fileName, CNetBusinessObjectBase workspace, bool fromClipboard = false)
         {
             try
             {
@@ -306,7 +306,7 @@ namespace taldaVel
                 string delim = string.Empty;
                 var countOfCols = 0;
 
-                var measurements = new elreTor<CNetMeasurement>(workspace);
+                var measurements = new ParentedBindingList<CNetMeasurement>(workspace);
 
                 // List that has the same number of items as measurements. Each item is an array that has the same number of values as measurement sample count.
                 var realMeasurementLists = new List<float[]>();
@@ -894,7 +894,7 @@ namespace taldaVel
         /// <summary>
         /// nLineCount is a by-value parameter, so incrementing it has no effect on the caller.
         /// </summary>
-        private void ReadFileWithOnlyOneColumn(IReadOnlyList<string> fileLines, IReadOnlyCollection<int> measurementLinesIndexes, elreTor<CNetMeasurement> cNetMeasurements, long nLineCount)
+        private void ReadFileWithOnlyOneColumn(IReadOnlyList<string> fileLines, IReadOnlyCollection<int> measurementLinesIndexes, ParentedBindingList<CNetMeasurement> cNetMeasurements, long nLineCount)
         {
             try
             {

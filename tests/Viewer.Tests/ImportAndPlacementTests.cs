@@ -16,7 +16,7 @@ namespace Viewer.Tests
     public partial class ViewerTests
     {
         /// <summary>Opens the text file in the viewer and gives the measurements of the project it was converted to.</summary>
-        private elreTor<CNetMeasurement> Import(string name, params string[] lines)
+        private ParentedBindingList<CNetMeasurement> Import(string name, params string[] lines)
         {
             File.WriteAllLines(Path.Combine(_viewer.Dir, name), lines);
             FileDialogs.CWF = _viewer.Dir;

@@ -63,14 +63,14 @@ namespace Wrappers.Tests
 
             CNodes nodes = lists.ConvertList(component.Nodes);
             Assert.Equal(3, nodes.Count);
-            elreTor<CNetNode> back = lists.ConvertList((INodes)nodes, component);
+            ParentedBindingList<CNetNode> back = lists.ConvertList((INodes)nodes, component);
             Assert.Equal(new[] { "1", "2", "3" }, back.Select(n => n.Name));
             Assert.Equal(new[] { 0f, 1f, 0f }, back.Select(n => n.X));
             Assert.Same(component, back[0].Parent);
 
             var mode = new CNetMode();
             mode.Shape.Add(new CNetModeCoeff { Component = "Plate", Node = "3", Real = 4f });
-            elreTor<CNetModeCoeff> coefficients = lists.ConvertList((IModeCoeffs)lists.ConvertList(mode.Shape), mode);
+            ParentedBindingList<CNetModeCoeff> coefficients = lists.ConvertList((IModeCoeffs)lists.ConvertList(mode.Shape), mode);
             CNetModeCoeff coefficient = Assert.Single(coefficients);
             Assert.Equal(("Plate", "3", 4f), (coefficient.Component, coefficient.Node, coefficient.Real));
         }

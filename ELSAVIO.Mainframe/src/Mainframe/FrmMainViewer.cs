@@ -963,7 +963,7 @@ namespace ELSAVIO.Mainframe
 
             // The third argument lists the children left out: without the workspaces only the
             // geometries of the project whose Id matches are loaded. The first match is used.
-            elreTor<CNetProject> projectList = DatabaseWrapper.QueryProjects(x => x.Id == projectId, false, new List<ELSAVIO.Common.Database.Table> { ELSAVIO.Common.Database.Table.Workspaces });
+            ParentedBindingList<CNetProject> projectList = DatabaseWrapper.QueryProjects(x => x.Id == projectId, false, new List<ELSAVIO.Common.Database.Table> { ELSAVIO.Common.Database.Table.Workspaces });
             if ((projectList == null) || (projectList.Count < 1)) return false;
 
             CNetGeometry geometry = projectList[0].Geometries.FirstOrDefault(x => x.Id == geometryId);
@@ -998,7 +998,7 @@ namespace ELSAVIO.Mainframe
 
          try
          {
-            elreTor<CNetWorkspace> workspaceList = DatabaseWrapper.QueryWorkspaces(database, x => x.Id == workspaceId, null, true, true, true);
+            ParentedBindingList<CNetWorkspace> workspaceList = DatabaseWrapper.QueryWorkspaces(database, x => x.Id == workspaceId, null, true, true, true);
             if (workspaceList == null || workspaceList.Count < 1) return false;
 
             int i = 0;

@@ -13,7 +13,7 @@ namespace lorbeVio.Extensions
 		/// Sorts a copy, then clears and refills the list, so callers holding this instance see the
 		/// new order. List.Sort is not stable, so equal names may swap.
 		/// </summary>
-		public static void SortForName(this elreTor<CNetGeometry> v)
+		public static void SortForName(this ParentedBindingList<CNetGeometry> v)
 		{
 			List<CNetGeometry> l = v.ToList();
 			SortName(l);

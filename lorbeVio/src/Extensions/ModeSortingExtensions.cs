@@ -14,7 +14,7 @@ namespace lorbeVio.Extensions
 		/// Sorts a copy, then clears and refills the list, so the same instance ends up ascending
 		/// by Frequency. Equal frequencies may swap.
 		/// </summary>
-		public static void SortForFrequency(this elreTor<CNetMode> v)
+		public static void SortForFrequency(this ParentedBindingList<CNetMode> v)
 		{
 			List<CNetMode> l = v.ToList();
 			SortFrequency(l);

@@ -10,7 +10,7 @@ using lorbeVio;
 namespace sylaZo
 {
   /// <summary>
-  /// COM-visible collection of mode coefficients, backed by an elreTor of CNetModeCoeff; the list,
+  /// COM-visible collection of mode coefficients, backed by a ParentedBindingList of CNetModeCoeff; the list,
   /// not the COM base, holds the items.
   /// </summary>
   [Guid("07232a17-beb9-4970-bd97-3b2d4f500a7e")]
@@ -22,7 +22,7 @@ namespace sylaZo
     /// Starts as an empty list with no owner, so Count is 0 and indexing throws until items are
     /// added or the list is replaced.
     /// </summary>
-    elreTor<CNetModeCoeff> cNetModeCoeffs = new elreTor<CNetModeCoeff>(null);
+    ParentedBindingList<CNetModeCoeff> cNetModeCoeffs = new ParentedBindingList<CNetModeCoeff>(null);
     public ModeCoeffsWrapper()
     {
 
@@ -37,7 +37,7 @@ namespace sylaZo
     /// Keeps the caller's list instead of copying it, so changes made here show up in that list
     /// too.
     /// </summary>
-    public ModeCoeffsWrapper(elreTor<CNetModeCoeff> netModeCoeffs)
+    public ModeCoeffsWrapper(ParentedBindingList<CNetModeCoeff> netModeCoeffs)
     {
       CNetModeCoeffs = netModeCoeffs;
     }
@@ -139,7 +139,7 @@ namespace sylaZo
     /// Replacing the list swaps the whole backing store, and the items in the old list are no
     /// longer reached through this wrapper.
     /// </summary>
-    public elreTor<CNetModeCoeff> CNetModeCoeffs
+    public ParentedBindingList<CNetModeCoeff> CNetModeCoeffs
     {
       get
       {

@@ -100,10 +100,10 @@ namespace sylaZo
 
       // The lists are rebuilt with netMode as owner, so their items are tied to the source mode
       // and not to this wrapper.
-      this.Participation = new elreTor<CNetModeCoeff>(netMode, netMode.Participation);
-      this.Shape = new elreTor<CNetModeCoeff>(netMode, netMode.Shape);
-      this.OriginParticipation = new elreTor<CNetModeCoeff>(netMode, netMode.OriginParticipation);
-      this.OriginShape = new elreTor<CNetModeCoeff>(netMode, netMode.OriginShape);
+      this.Participation = new ParentedBindingList<CNetModeCoeff>(netMode, netMode.Participation);
+      this.Shape = new ParentedBindingList<CNetModeCoeff>(netMode, netMode.Shape);
+      this.OriginParticipation = new ParentedBindingList<CNetModeCoeff>(netMode, netMode.OriginParticipation);
+      this.OriginShape = new ParentedBindingList<CNetModeCoeff>(netMode, netMode.OriginShape);
     }
 
     public string Translate(int lID)
@@ -171,7 +171,7 @@ namespace sylaZo
     /// <summary>
     /// The conversion is given Parent, which may be null if reading it failed.
     /// </summary>
-    elreTor<CNetModeCoeff> ConvertCModeCoeffsToCNetModeCoeffs(CModeCoeffs modeCoeffs)
+    ParentedBindingList<CNetModeCoeff> ConvertCModeCoeffsToCNetModeCoeffs(CModeCoeffs modeCoeffs)
     {
       var objectListWrapper = new ObjectListWrapper();
       return objectListWrapper.ConvertList(modeCoeffs, Parent);

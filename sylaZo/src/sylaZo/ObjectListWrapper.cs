@@ -21,14 +21,14 @@ namespace sylaZo
         /// suffixes in declaration order. Reordering, adding or removing an overload can rename the
         /// methods that late-bound clients call.
         /// </summary>
-        public elreTor<CNetComponent> ConvertList(IComponents components, INetBusinessObjectBase parent = null)
+        public ParentedBindingList<CNetComponent> ConvertList(IComponents components, INetBusinessObjectBase parent = null)
         {
             var componentsListWrapper = new ComponentsListWrapper(components, parent);
             return componentsListWrapper.ReturnComponentsWrappedToNetComponentsList();
         }
 
         /// <summary>
-        /// ToList() is expected to give an elreTor&lt;CNetModeCoeff&gt;, so this call resolves to
+        /// ToList() is expected to give a ParentedBindingList&lt;CNetModeCoeff&gt;, so this call resolves to
         /// that overload below and builds a new COM collection. It does not recurse into this
         /// method.
         /// </summary>
@@ -37,37 +37,37 @@ namespace sylaZo
             return ConvertList(netModeCoeffs.ToList());
         }
 
-        public CComponents ConvertList(elreTor<CNetComponent> netComponents)
+        public CComponents ConvertList(ParentedBindingList<CNetComponent> netComponents)
         {
             var componentsListWrapper = new ComponentsListWrapper(netComponents);
             return componentsListWrapper.ReturnComponentsWrappedToCComponents();
         }
 
-        public elreTor<CNetGeometry> ConvertList(IGeometries geometries, INetBusinessObjectBase parent = null)
+        public ParentedBindingList<CNetGeometry> ConvertList(IGeometries geometries, INetBusinessObjectBase parent = null)
         {
             var geometriesListWrapper = new GeometriesListWrapper(geometries, parent);
             return geometriesListWrapper.ReturnGeometriesWrappedToNetGeometriesList();
         }
 
-        public CGeometries ConvertList(elreTor<CNetGeometry> netGeometries)
+        public CGeometries ConvertList(ParentedBindingList<CNetGeometry> netGeometries)
         {
             var geometriesListWrapper = new GeometriesListWrapper(netGeometries);
             return geometriesListWrapper.ReturnGeometriesWrappedToCGeometries();
         }
 
-        public elreTor<CNetLine> ConvertList(ILines lines, INetBusinessObjectBase parent = null)
+        public ParentedBindingList<CNetLine> ConvertList(ILines lines, INetBusinessObjectBase parent = null)
         {
             var linesListWrapper = new LinesListWrapper(lines, parent);
             return linesListWrapper.ReturnLinesWrappedToNetLinesList();
         }
 
-        public CLines ConvertList(elreTor<CNetLine> netLines)
+        public CLines ConvertList(ParentedBindingList<CNetLine> netLines)
         {
             var linesListWrapper = new LinesListWrapper(netLines);
             return linesListWrapper.ReturnLinesWrappedToCLines();
         }
 
-        public elreTor<CNetMeasurement> ConvertList(IMeasurements measurements, INetBusinessObjectBase parent = null)
+        public ParentedBindingList<CNetMeasurement> ConvertList(IMeasurements measurements, INetBusinessObjectBase parent = null)
         {
             var measurementsListWrapper = new MeasurementsListWrapper(measurements, parent);
             return measurementsListWrapper.ReturnMeasurementsWrappedToNetMeasurementsList();
@@ -77,67 +77,67 @@ namespace sylaZo
         /// This is declared as IMeasurements rather than CMeasurements because the inner wrapper
         /// returns the interface type.
         /// </summary>
-        public IMeasurements ConvertList(elreTor<CNetMeasurement> netMeasurements)
+        public IMeasurements ConvertList(ParentedBindingList<CNetMeasurement> netMeasurements)
         {
             var measuremntsListWrapper = new MeasurementsListWrapper(netMeasurements);
             return measuremntsListWrapper.ReturnMeasurementsWrappedToCMeasurements();
         }
 
-        public elreTor<CNetModeCoeff> ConvertList(IModeCoeffs modeCoeffs, INetBusinessObjectBase parent = null)
+        public ParentedBindingList<CNetModeCoeff> ConvertList(IModeCoeffs modeCoeffs, INetBusinessObjectBase parent = null)
         {
             var moedeCoeffsListWrapper = new ModeCoeffsListWrapper(modeCoeffs, parent);
             return moedeCoeffsListWrapper.ReturnModeCoeffsWrappedToNetModeCoeffsList();
         }
 
-        public CModeCoeffs ConvertList(elreTor<CNetModeCoeff> netModeCoeffs)
+        public CModeCoeffs ConvertList(ParentedBindingList<CNetModeCoeff> netModeCoeffs)
         {
             var moedeCoeffsListWrapper = new ModeCoeffsListWrapper(netModeCoeffs);
             return moedeCoeffsListWrapper.ReturnModeCoeffsWrappedToCModeCoeffs();
         }
 
-        public elreTor<CNetMode> ConvertList(IModes modes, INetBusinessObjectBase parent = null)
+        public ParentedBindingList<CNetMode> ConvertList(IModes modes, INetBusinessObjectBase parent = null)
         {
             var modesListWrapper = new ModesListWrapper(modes, parent);
             return modesListWrapper.ReturnModesWrappedToNetModesList();
         }
 
-        public CModes ConvertList(elreTor<CNetMode> netModes)
+        public CModes ConvertList(ParentedBindingList<CNetMode> netModes)
         {
             var modesListWrapper = new ModesListWrapper(netModes);
             return modesListWrapper.ReturnModesWrappedToCModes();
         }
 
-        public elreTor<CNetNode> ConvertList(INodes nodes, INetBusinessObjectBase parent = null)
+        public ParentedBindingList<CNetNode> ConvertList(INodes nodes, INetBusinessObjectBase parent = null)
         {
             var nodesListWrapper = new NodesListWrapper(nodes, parent);
             return nodesListWrapper.ReturnNodesWrappedToNetNodesList();
         }
 
-        public CNodes ConvertList(elreTor<CNetNode> netNodes)
+        public CNodes ConvertList(ParentedBindingList<CNetNode> netNodes)
         {
             var nodesListWrapper = new NodesListWrapper(netNodes);
             return nodesListWrapper.ReturnNodesWrappedToCNodes();
         }
 
-        public elreTor<CNetParameter> ConvertList(IParameters parameters, INetBusinessObjectBase parent = null)
+        public ParentedBindingList<CNetParameter> ConvertList(IParameters parameters, INetBusinessObjectBase parent = null)
         {
             var parameterListWrapper = new ParametersListWrapper(parameters, parent);
             return parameterListWrapper.ReturnParametersWrappedToNetParametersList();
         }
 
-        public CParameters ConvertList(elreTor<CNetParameter> netParameters)
+        public CParameters ConvertList(ParentedBindingList<CNetParameter> netParameters)
         {
             var parameterListWrapper = new ParametersListWrapper(netParameters);
             return parameterListWrapper.ReturnParametersWrappedToCParameters();
         }
 
-        public elreTor<CNetTriangle> ConvertList(ITriangles triangles, INetBusinessObjectBase parent = null)
+        public ParentedBindingList<CNetTriangle> ConvertList(ITriangles triangles, INetBusinessObjectBase parent = null)
         {
             var typesListWrapper = new TrianglesListWrapper(triangles, parent);
             return typesListWrapper.ReturnTrianglesWrappedToNetTrianglesList();
         }
 
-        public CTriangles ConvertList(elreTor<CNetTriangle> netTriangles)
+        public CTriangles ConvertList(ParentedBindingList<CNetTriangle> netTriangles)
         {
             var typesListWrapper = new TrianglesListWrapper(netTriangles);
             return typesListWrapper.ReturnTrianglesWrappedToCTriangles();
@@ -150,9 +150,9 @@ namespace sylaZo
         /// </summary>
         internal class ComponentsListWrapper
         {
-            private elreTor<CNetComponent> WrappedComponentList { get; set; }
+            private ParentedBindingList<CNetComponent> WrappedComponentList { get; set; }
 
-            internal ComponentsListWrapper(elreTor<CNetComponent> netComponents)
+            internal ComponentsListWrapper(ParentedBindingList<CNetComponent> netComponents)
             {
                 // The caller's list is stored by reference, so changes to it before the Return
                 // call show up in the COM collection that is built.
@@ -184,13 +184,13 @@ namespace sylaZo
             {
                 // The list must be created before the add step, because the add step writes into
                 // WrappedComponentList and would fail on null.
-                CreateEmptyElreTorForCNetComponents(parent);
+                CreateEmptyParentedBindingListForCNetComponents(parent);
                 AddIComponentsToWrappedComponentList(components);
             }
 
-            void CreateEmptyElreTorForCNetComponents(INetBusinessObjectBase parent)
+            void CreateEmptyParentedBindingListForCNetComponents(INetBusinessObjectBase parent)
             {
-                WrappedComponentList = new elreTor<CNetComponent>(parent);
+                WrappedComponentList = new ParentedBindingList<CNetComponent>(parent);
             }
 
             void AddIComponentsToWrappedComponentList(IComponents components)
@@ -204,7 +204,7 @@ namespace sylaZo
                 }
             }
 
-            internal elreTor<CNetComponent> ReturnComponentsWrappedToNetComponentsList()
+            internal ParentedBindingList<CNetComponent> ReturnComponentsWrappedToNetComponentsList()
             {
                 // The same list instance is returned on every call, so calling this twice does not
                 // reconvert.
@@ -214,9 +214,9 @@ namespace sylaZo
 
         internal class GeometriesListWrapper
         {
-            private elreTor<CNetGeometry> WrappedGeometrieList { get; set; }
+            private ParentedBindingList<CNetGeometry> WrappedGeometrieList { get; set; }
 
-            internal GeometriesListWrapper(elreTor<CNetGeometry> netGeometries)
+            internal GeometriesListWrapper(ParentedBindingList<CNetGeometry> netGeometries)
             {
                 WrappedGeometrieList = netGeometries;
             }
@@ -238,13 +238,13 @@ namespace sylaZo
 
             internal GeometriesListWrapper(IGeometries geometries, INetBusinessObjectBase parent)
             {
-                CreateEmptyElreTorForCNetGeometries(parent);
+                CreateEmptyParentedBindingListForCNetGeometries(parent);
                 AddIGeometriesToWrappedGeometryList(geometries);
             }
 
-            void CreateEmptyElreTorForCNetGeometries(INetBusinessObjectBase parent)
+            void CreateEmptyParentedBindingListForCNetGeometries(INetBusinessObjectBase parent)
             {
-                WrappedGeometrieList = new elreTor<CNetGeometry>(parent);
+                WrappedGeometrieList = new ParentedBindingList<CNetGeometry>(parent);
             }
 
             void AddIGeometriesToWrappedGeometryList(IGeometries geometries)
@@ -257,7 +257,7 @@ namespace sylaZo
                 }
             }
 
-            internal elreTor<CNetGeometry> ReturnGeometriesWrappedToNetGeometriesList()
+            internal ParentedBindingList<CNetGeometry> ReturnGeometriesWrappedToNetGeometriesList()
             {
                 return WrappedGeometrieList;
             }
@@ -265,9 +265,9 @@ namespace sylaZo
         
         internal class LinesListWrapper
         {
-            private elreTor<CNetLine> WrappedLineList { get; set; }
+            private ParentedBindingList<CNetLine> WrappedLineList { get; set; }
 
-            internal LinesListWrapper(elreTor<CNetLine> netLines)
+            internal LinesListWrapper(ParentedBindingList<CNetLine> netLines)
             {
                 WrappedLineList = netLines;
             }
@@ -289,13 +289,13 @@ namespace sylaZo
 
             internal LinesListWrapper(ILines lines, INetBusinessObjectBase parent)
             {
-                CreateEmptyElreTorForCNetLines(parent);
+                CreateEmptyParentedBindingListForCNetLines(parent);
                 AddILinesToWrappedLineList(lines);
             }
 
-            void CreateEmptyElreTorForCNetLines(INetBusinessObjectBase parent)
+            void CreateEmptyParentedBindingListForCNetLines(INetBusinessObjectBase parent)
             {
-                WrappedLineList = new elreTor<CNetLine>(parent);
+                WrappedLineList = new ParentedBindingList<CNetLine>(parent);
             }
 
             void AddILinesToWrappedLineList(ILines lines)
@@ -308,7 +308,7 @@ namespace sylaZo
                 }
             }
 
-            internal elreTor<CNetLine> ReturnLinesWrappedToNetLinesList()
+            internal ParentedBindingList<CNetLine> ReturnLinesWrappedToNetLinesList()
             {
                 return WrappedLineList;
             }
@@ -316,9 +316,9 @@ namespace sylaZo
 
         internal class MeasurementsListWrapper
         {
-            private elreTor<CNetMeasurement> WrappedMeasurementList { get; set; }
+            private ParentedBindingList<CNetMeasurement> WrappedMeasurementList { get; set; }
 
-            internal MeasurementsListWrapper(elreTor<CNetMeasurement> netMeasurements)
+            internal MeasurementsListWrapper(ParentedBindingList<CNetMeasurement> netMeasurements)
             {
                 WrappedMeasurementList = netMeasurements;
             }
@@ -342,13 +342,13 @@ namespace sylaZo
 
             internal MeasurementsListWrapper(IMeasurements measurements, INetBusinessObjectBase parent)
             {
-                CreateEmptyElreTorForCNetMeasurements(parent);
+                CreateEmptyParentedBindingListForCNetMeasurements(parent);
                 AddIMeasurementsToWrappedMeasurementList(measurements);
             }
 
-            void CreateEmptyElreTorForCNetMeasurements(INetBusinessObjectBase parent)
+            void CreateEmptyParentedBindingListForCNetMeasurements(INetBusinessObjectBase parent)
             {
-                WrappedMeasurementList = new elreTor<CNetMeasurement>(parent);
+                WrappedMeasurementList = new ParentedBindingList<CNetMeasurement>(parent);
             }
 
             void AddIMeasurementsToWrappedMeasurementList(IMeasurements measurements)
@@ -361,7 +361,7 @@ namespace sylaZo
                 }
             }
 
-            internal elreTor<CNetMeasurement> ReturnMeasurementsWrappedToNetMeasurementsList()
+            internal ParentedBindingList<CNetMeasurement> ReturnMeasurementsWrappedToNetMeasurementsList()
             {
                 return WrappedMeasurementList;
             }
@@ -369,9 +369,9 @@ namespace sylaZo
 
         internal class ModeCoeffsListWrapper
         {
-            private elreTor<CNetModeCoeff> WrappedModeCoeffList { get; set; }
+            private ParentedBindingList<CNetModeCoeff> WrappedModeCoeffList { get; set; }
 
-            internal ModeCoeffsListWrapper(elreTor<CNetModeCoeff> netModeCoeffs )
+            internal ModeCoeffsListWrapper(ParentedBindingList<CNetModeCoeff> netModeCoeffs )
             {
                 WrappedModeCoeffList = netModeCoeffs;
             }
@@ -391,13 +391,13 @@ namespace sylaZo
 
             internal ModeCoeffsListWrapper(IModeCoeffs modeCoeffs, INetBusinessObjectBase parent)
             {
-                CreateEmptyElreTorForCNetModeCoeffs(parent);
+                CreateEmptyParentedBindingListForCNetModeCoeffs(parent);
                 AddIModeCoeffsToWrappedModeCoeffList(modeCoeffs);
             }
 
-            void CreateEmptyElreTorForCNetModeCoeffs(INetBusinessObjectBase parent)
+            void CreateEmptyParentedBindingListForCNetModeCoeffs(INetBusinessObjectBase parent)
             {
-                WrappedModeCoeffList = new elreTor<CNetModeCoeff>(parent);
+                WrappedModeCoeffList = new ParentedBindingList<CNetModeCoeff>(parent);
             }
 
             void AddIModeCoeffsToWrappedModeCoeffList(IModeCoeffs modeCoeffs)
@@ -410,7 +410,7 @@ namespace sylaZo
                 }
             }
 
-            internal elreTor<CNetModeCoeff> ReturnModeCoeffsWrappedToNetModeCoeffsList()
+            internal ParentedBindingList<CNetModeCoeff> ReturnModeCoeffsWrappedToNetModeCoeffsList()
             {
                 return WrappedModeCoeffList;
             }
@@ -418,9 +418,9 @@ namespace sylaZo
 
         internal class ModesListWrapper
         {
-            private elreTor<CNetMode> WrappedModeList { get; set; }
+            private ParentedBindingList<CNetMode> WrappedModeList { get; set; }
 
-            internal ModesListWrapper(elreTor<CNetMode> netModes)
+            internal ModesListWrapper(ParentedBindingList<CNetMode> netModes)
             {
                 WrappedModeList = netModes;
             }
@@ -440,13 +440,13 @@ namespace sylaZo
 
             internal ModesListWrapper(IModes modes, INetBusinessObjectBase parent)
             {
-                CreateEmptyElreTorForCNetModes(parent);
+                CreateEmptyParentedBindingListForCNetModes(parent);
                 AddIModesToWrappedModeList(modes);
             }
 
-            void CreateEmptyElreTorForCNetModes(INetBusinessObjectBase parent)
+            void CreateEmptyParentedBindingListForCNetModes(INetBusinessObjectBase parent)
             {
-                WrappedModeList = new elreTor<CNetMode>(parent);
+                WrappedModeList = new ParentedBindingList<CNetMode>(parent);
             }
 
             void AddIModesToWrappedModeList(IModes modes)
@@ -458,7 +458,7 @@ namespace sylaZo
                 }
             }
 
-            internal elreTor<CNetMode> ReturnModesWrappedToNetModesList()
+            internal ParentedBindingList<CNetMode> ReturnModesWrappedToNetModesList()
             {
                 return WrappedModeList;
             }
@@ -466,9 +466,9 @@ namespace sylaZo
 
         internal class NodesListWrapper
         {
-            private elreTor<CNetNode> WrappedNodeList { get; set; }
+            private ParentedBindingList<CNetNode> WrappedNodeList { get; set; }
 
-            internal NodesListWrapper(elreTor<CNetNode> netNodes)
+            internal NodesListWrapper(ParentedBindingList<CNetNode> netNodes)
             {
                 WrappedNodeList = netNodes;
             }
@@ -488,13 +488,13 @@ namespace sylaZo
 
             internal NodesListWrapper(INodes nodes, INetBusinessObjectBase parent)
             {
-                CreateEmptyElreTorForCNetNodes(parent);
+                CreateEmptyParentedBindingListForCNetNodes(parent);
                 AddINodesToWrappedNodeList(nodes);
             }
 
-            void CreateEmptyElreTorForCNetNodes(INetBusinessObjectBase parent)
+            void CreateEmptyParentedBindingListForCNetNodes(INetBusinessObjectBase parent)
             {
-                WrappedNodeList = new elreTor<CNetNode>(parent);
+                WrappedNodeList = new ParentedBindingList<CNetNode>(parent);
             }
 
             void AddINodesToWrappedNodeList(INodes nodes)
@@ -507,7 +507,7 @@ namespace sylaZo
                 }
             }
 
-            internal elreTor<CNetNode> ReturnNodesWrappedToNetNodesList()
+            internal ParentedBindingList<CNetNode> ReturnNodesWrappedToNetNodesList()
             {
                 return WrappedNodeList;
             }
@@ -515,9 +515,9 @@ namespace sylaZo
 
         internal class ParametersListWrapper
         {
-            private elreTor<CNetParameter> WrappedParameterList { get; set; }
+            private ParentedBindingList<CNetParameter> WrappedParameterList { get; set; }
 
-            internal ParametersListWrapper(elreTor<CNetParameter> netParameters)
+            internal ParametersListWrapper(ParentedBindingList<CNetParameter> netParameters)
             {
                 WrappedParameterList = netParameters;
             }
@@ -538,13 +538,13 @@ namespace sylaZo
 
             internal ParametersListWrapper(IParameters parameters, INetBusinessObjectBase parent)
             {
-                CreateEmptyElreTorForCNetParameters(parent);
+                CreateEmptyParentedBindingListForCNetParameters(parent);
                 AddIParametersToWrappedParameterList(parameters);
             }
 
-            void CreateEmptyElreTorForCNetParameters(INetBusinessObjectBase parent)
+            void CreateEmptyParentedBindingListForCNetParameters(INetBusinessObjectBase parent)
             {
-                WrappedParameterList = new elreTor<CNetParameter>(parent);
+                WrappedParameterList = new ParentedBindingList<CNetParameter>(parent);
             }
 
             void AddIParametersToWrappedParameterList(IParameters parameters)
@@ -556,7 +556,7 @@ namespace sylaZo
                 }
             }
 
-            internal elreTor<CNetParameter> ReturnParametersWrappedToNetParametersList()
+            internal ParentedBindingList<CNetParameter> ReturnParametersWrappedToNetParametersList()
             {
                 return WrappedParameterList;
             }
@@ -564,9 +564,9 @@ namespace sylaZo
         
         internal class TrianglesListWrapper
         {
-            private elreTor<CNetTriangle> WrappedTriangleList { get; set; }
+            private ParentedBindingList<CNetTriangle> WrappedTriangleList { get; set; }
 
-            internal TrianglesListWrapper(elreTor<CNetTriangle> netTriangles)
+            internal TrianglesListWrapper(ParentedBindingList<CNetTriangle> netTriangles)
             {
                 WrappedTriangleList = netTriangles;
             }
@@ -590,13 +590,13 @@ namespace sylaZo
             {
                 // Despite the measurement names, these helpers create and fill the triangle list.
                 // The list must be created first so the add step has a list to write into.
-                CreateEmptyElreTorForCNetMeasurements(parent);
+                CreateEmptyParentedBindingListForCNetMeasurements(parent);
                 AddITrianglesToWrappedMeasurementList(triangles);
             }
 
-            void CreateEmptyElreTorForCNetMeasurements(INetBusinessObjectBase parent)
+            void CreateEmptyParentedBindingListForCNetMeasurements(INetBusinessObjectBase parent)
             {
-                WrappedTriangleList = new elreTor<CNetTriangle>(parent);
+                WrappedTriangleList = new ParentedBindingList<CNetTriangle>(parent);
             }
 
             void AddITrianglesToWrappedMeasurementList(ITriangles triangles)
@@ -609,7 +609,7 @@ namespace sylaZo
                 }
             }
 
-            internal elreTor<CNetTriangle> ReturnTrianglesWrappedToNetTrianglesList()
+            internal ParentedBindingList<CNetTriangle> ReturnTrianglesWrappedToNetTrianglesList()
             {
                 return WrappedTriangleList;
             }

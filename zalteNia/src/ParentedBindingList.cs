@@ -10,12 +10,12 @@ namespace zalteNia
     /// <summary>
     /// A binding list that sets each added item's Parent to the owner given at construction.
     /// </summary>
-    public class elreTor<T>
+    public class ParentedBindingList<T>
         : BindingList<T>
     {
         private readonly INetBusinessObjectBase parent;
 
-        public elreTor(INetBusinessObjectBase parent)
+        public ParentedBindingList(INetBusinessObjectBase parent)
         {
             this.parent = parent;
         }
@@ -23,7 +23,7 @@ namespace zalteNia
         /// <summary>
         /// Copies the items of another list and moves them onto the new parent.
         /// </summary>
-        public elreTor(INetBusinessObjectBase parent, elreTor<T> items)
+        public ParentedBindingList(INetBusinessObjectBase parent, ParentedBindingList<T> items)
             :this(parent)
         {
             foreach (var item in items)
