@@ -15,7 +15,7 @@ namespace lorbeVio
     [Guid("f4cac0f5-ddb6-460b-aa09-67ae5eb66566")]
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.AutoDispatch)]
-    public class CNetComponent : CNetBusinessObjectBase, INetDatabaseElreTorBusinessObject
+    public class CNetComponent : CNetBusinessObjectBase, INetDatabaseRowBusinessObject
     {
         private const int STORAGE_COMPONENT_VERSION1 = 20140113;
         private bool propertyChangedTemporarilyDisabled;

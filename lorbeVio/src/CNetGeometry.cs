@@ -18,7 +18,7 @@ namespace lorbeVio
     [ClassInterface(ClassInterfaceType.AutoDual)]
     [Guid("ba4a8e9b-86f9-4922-8283-721bdc579e99")]
     [ComVisible(true)]
-    public class CNetGeometry : CNetBusinessObjectBase, INetDatabaseElreTorBusinessObject
+    public class CNetGeometry : CNetBusinessObjectBase, INetDatabaseRowBusinessObject
     {
         #region constants
 

@@ -20,7 +20,7 @@ namespace lorbeVio
 	[Guid("daa92b6e-4da3-4f91-bb4f-7382331c8560")]
 	[ComVisible(true)]
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
-	public class CNetLine : CNetBusinessObjectBase, INetDatabaseElreTorBusinessObject
+	public class CNetLine : CNetBusinessObjectBase, INetDatabaseRowBusinessObject
 	{
 		private const int STORAGE_LINEVERSION1 = 20140113;
 

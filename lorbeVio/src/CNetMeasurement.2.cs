@@ -25,7 +25,7 @@ namespace lorbeVio
         zalteNia.INetSqlMeasurement,
         zalteNia.INetMeasurementStaticHeader,
         zalteNia.INetMeasurementHeaderMethods,
-        zalteNia.INetDatabaseElreTorBusinessObject
+        zalteNia.INetDatabaseRowBusinessObject
     {
         #region PRIVATE MEMBERS
 

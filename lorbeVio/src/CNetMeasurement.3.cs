@@ -19,7 +19,7 @@ using CALDAZA.Common.Services.UnitTableSvc;
 
 namespace lorbeVio
 {
-    public partial class CNetMeasurement : CNetBusinessObjectBase, INetMeasurement, INetBusinessObjectBase, INetSqlMeasurement, INetMeasurementStaticHeader, INetMeasurementHeaderMethods, INetDatabaseElreTorBusinessObject
+    public partial class CNetMeasurement : CNetBusinessObjectBase, INetMeasurement, INetBusinessObjectBase, INetSqlMeasurement, INetMeasurementStaticHeader, INetMeasurementHeaderMethods, INetDatabaseRowBusinessObject
     {
         #region Implementation of INetMeasurement
         public FunctionType FunctionType
@@ -1076,7 +1076,7 @@ namespace lorbeVio
 
         #endregion
 
-        #region zalteNia.INetDatabaseElreTorBusinessObject Members
+        #region zalteNia.INetDatabaseRowBusinessObject Members
 
         public string[] Properties
         {

@@ -23,7 +23,7 @@ namespace lorbeVio
 		INetSqlMeasurement,
 		INetMeasurementStaticHeader,
 		INetMeasurementHeaderMethods,
-		INetDatabaseElreTorBusinessObject
+		INetDatabaseRowBusinessObject
 	{
         #region Properties
 

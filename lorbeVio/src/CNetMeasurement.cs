@@ -19,7 +19,7 @@ namespace lorbeVio
     [ClassInterface(ClassInterfaceType.AutoDual)]
     [ComVisible(true)]
     public partial class CNetMeasurement : CNetBusinessObjectBase, INetMeasurement, INetBusinessObjectBase, INetSqlMeasurement,
-        INetMeasurementStaticHeader, INetMeasurementHeaderMethods, INetDatabaseElreTorBusinessObject
+        INetMeasurementStaticHeader, INetMeasurementHeaderMethods, INetDatabaseRowBusinessObject
     {
         #region Dictionaries
         private static readonly Dictionary<FunctionType, Tuple<FFTs, FunctionType>> FFTDirectionAndResultType =

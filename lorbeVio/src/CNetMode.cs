@@ -21,7 +21,7 @@ namespace lorbeVio
 	[ClassInterface(ClassInterfaceType.AutoDual)]
 	[GuidAttribute("83076C3A-D30C-4bed-80D6-A24C475ADCDE")]
 	[ComVisible(true)]
-	public class CNetMode : CNetBusinessObjectBase, INetDatabaseElreTorBusinessObject
+	public class CNetMode : CNetBusinessObjectBase, INetDatabaseRowBusinessObject
 	{
 		#region private fields
 

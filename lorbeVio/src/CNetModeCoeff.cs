@@ -16,7 +16,7 @@ namespace lorbeVio
 	[Guid("1BA5E4F4-5FA5-4746-BB4F-835127A42326")]
 	[ClassInterface(ClassInterfaceType.AutoDual)]
 	[ComVisible(true)]
-	public class CNetModeCoeff : CNetBusinessObjectBase, INetDatabaseElreTorBusinessObject
+	public class CNetModeCoeff : CNetBusinessObjectBase, INetDatabaseRowBusinessObject
 	{
 		internal const int STORAGE_MODECOEFF_VERSION1 = 20121212;
 		private const int DEFAULT_DIRECTION = 1500;

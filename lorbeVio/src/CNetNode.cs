@@ -20,7 +20,7 @@ namespace lorbeVio
     [Guid("04892412-69d3-450a-93cf-7bb44de5757d")]
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.AutoDispatch)]
-    public class CNetNode : CNetBusinessObjectBase, INetDatabaseElreTorBusinessObject
+    public class CNetNode : CNetBusinessObjectBase, INetDatabaseRowBusinessObject
     {
         internal const int STORAGE_NODEVERSION1 = 20140113;
 

@@ -15,7 +15,7 @@ namespace lorbeVio
     [Guid("E5E2EEEB-C30E-47ad-B243-AF6B230E926B")]
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.AutoDual)]
-    public class CNetProject : CNetBusinessObjectBase, Dto.INetDatabaseElreTorBusinessObject
+    public class CNetProject : CNetBusinessObjectBase, Dto.INetDatabaseRowBusinessObject
     {
         //Pay attention!
         //If you change the structure, change version too.

@@ -18,7 +18,7 @@ namespace lorbeVio
 	[Guid("1da73421-9e82-4c22-bb93-70fa17d562fa")]
 	[ComVisible(true)]
 	[ClassInterface(ClassInterfaceType.AutoDispatch)]
-	public class CNetTriangle : CNetBusinessObjectBase, INetDatabaseElreTorBusinessObject
+	public class CNetTriangle : CNetBusinessObjectBase, INetDatabaseRowBusinessObject
 	{
 		private const int STORAGE_TRIANGLEVERSION1 = 20140113;
 

@@ -18,7 +18,7 @@ namespace lorbeVio
     [ClassInterface(ClassInterfaceType.AutoDual)]
     [Guid("F582BE59-0E97-4222-BB0E-996BF56D9FFB")]
     [ComVisible(true)]
-    public class CNetWorkspace : CNetBusinessObjectBase, INetDatabaseElreTorBusinessObject
+    public class CNetWorkspace : CNetBusinessObjectBase, INetDatabaseRowBusinessObject
     {
         internal const int STORAGE_WORSKAPCE_HEADER_VERSION1 = 20121128;
         internal const int _DATATABLE_WORKSPACES_VERSION1 = 20131115;

@@ -161,13 +161,13 @@ namespace lorbeVio
                         adapter.FillSchema(dtable, SchemaType.Source);
 
                         // CreateOnly never reads existing rows, so every item becomes an insert.
-                        // Items that are not INetDatabaseElreTorBusinessObject are skipped
+                        // Items that are not INetDatabaseRowBusinessObject are skipped
                         // silently.
                         if (commitType == eCommitType.Insert)
                         {
                             foreach (var item in items)
                             {
-                                if (item is INetDatabaseElreTorBusinessObject item_)
+                                if (item is INetDatabaseRowBusinessObject item_)
                                 {
                                     DataRow dr = dtable.NewRow();
                                     if (dr == null) { continue; }
@@ -198,7 +198,7 @@ namespace lorbeVio
                                     // of raising a key error.
                                     if (((dynamic)item).IsNew)
                                     {
-                                        if (item is INetDatabaseElreTorBusinessObject item_)
+                                        if (item is INetDatabaseRowBusinessObject item_)
                                         {
                                             // The lookup is a linear scan per item, so cost grows
                                             // with table rows times items. It also casts _Id to
@@ -215,7 +215,7 @@ namespace lorbeVio
                                     }
                                     else if (((dynamic)item).Modified)
                                     {
-                                        if (item is INetDatabaseElreTorBusinessObject item_)
+                                        if (item is INetDatabaseRowBusinessObject item_)
                                         {
                                             var dr = dtable.Rows.OfType<DataRow>().FirstOrDefault(x => (string)x[ColumnsCommonlyUsed._Id.ToString()] == itemId);
                                             if (dr == null) { continue; }
@@ -279,7 +279,7 @@ namespace lorbeVio
                         if (commitType == eCommitType.Insert)
                         {
                             dr = dtable.NewRow();
-                            if (item is INetDatabaseElreTorBusinessObject item_)
+                            if (item is INetDatabaseRowBusinessObject item_)
                             {
                                 item_.ToDataRow(dr, commitType);
                             }
@@ -299,7 +299,7 @@ namespace lorbeVio
                                 if (((dynamic)item).Modified)
                                 {
                                     itemId = ((dynamic)item).Id;
-                                    if (item is INetDatabaseElreTorBusinessObject item_)
+                                    if (item is INetDatabaseRowBusinessObject item_)
                                     {
                                         // FirstOrDefault can return null when the row is missing.
                                         // Here it is passed on to ToDataRow unchecked.

@@ -10,7 +10,7 @@ namespace zalteNia
 	[ComVisible(true)]
 	[Guid("1C303239-D179-4146-8404-037305252F49"),
 		InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-	public interface INetMeasurement : INetBusinessObjectBase, INetSqlMeasurement, INetMeasurementStaticHeader, INetMeasurementHeaderMethods, INetDatabaseElreTorBusinessObject
+	public interface INetMeasurement : INetBusinessObjectBase, INetSqlMeasurement, INetMeasurementStaticHeader, INetMeasurementHeaderMethods, INetDatabaseRowBusinessObject
 	{
         String VirtualDatabaseName { get; set; }
 	}

@@ -881,8 +881,8 @@ namespace zalteNia
     }
     #endregion
 
-    #region "INetDatabaseElreTorBusinessObject"
-    public interface INetDatabaseElreTorBusinessObject
+    #region "INetDatabaseRowBusinessObject"
+    public interface INetDatabaseRowBusinessObject
     {
         bool CommitToDatabase(eCommitType commitType, string projectFilename);
         bool ToDataRow(System.Data.DataRow dr, eCommitType commitType);
