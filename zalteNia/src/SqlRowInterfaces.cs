@@ -1,4 +1,4 @@
-// Added for lorbeVio (its Query methods take predicates over these row types).
+// Row interfaces of the CAN device, CAN signal, input and tacho channel, transducer and trigger tables.
 using System.Runtime.InteropServices;
 
 namespace zalteNia
