@@ -154,8 +154,7 @@ namespace mpNetXml
         {
             get
             {
-                NetXmlAttributes mpAttributes = new NetXmlAttributes(_Element.Attributes().ToList());
-                return mpAttributes;
+                return new NetXmlAttributes(_Element.Attributes().ToList());
             }
         }
 

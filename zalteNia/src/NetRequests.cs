@@ -37,9 +37,7 @@ namespace zalteNia
         /// <returns></returns>
         public int Count()
         {
-            int iCount = 0;
-            iCount = _Collection.Count;
-            return iCount;
+            return _Collection.Count;
         }
 
         /// <summary>

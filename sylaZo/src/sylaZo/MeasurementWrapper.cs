@@ -621,7 +621,7 @@ namespace sylaZo
 
         public float get_X(int Index)
         {
-            return (float)base.X[Index];
+            return base.X[Index];
         }
 
         public object get_XArrayInUserUnit()
@@ -1422,7 +1422,7 @@ namespace sylaZo
                 {
                     long count = (long)units.Count;
                     long index = 0;
-                    while ((long)index < count && !notPSDUnit)
+                    while (index < count && !notPSDUnit)
                     {
                         Unit unit2 = units[index];
                         // The comparison ignores case, and the first matching unit wins.

@@ -117,8 +117,7 @@ namespace sylaZo
     public CMode Clone()
     {
       Type t = System.Runtime.InteropServices.Marshal.GetTypeFromCLSID(new Guid("01AA0BA0-2554-4892-88F5-8F07A08F2DDD"));
-      CMode cModeObject = (CMode)Activator.CreateInstance(t);
-      return cModeObject;
+      return (CMode)Activator.CreateInstance(t);
     }
 
     public int AddShape(CModeCoeff pShape)
