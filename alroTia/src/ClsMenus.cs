@@ -208,7 +208,7 @@ namespace alroTia
 		        oMenu = null;
 	        }
 	        
-	        CleanTalteRexXMLNewEntry(MainCommandBars);
+	        CleanXtremeXMLNewEntry(MainCommandBars);
 			CleanMDIChildsSection(MainCommandBars);
 			
 			functionReturnValue = true;
@@ -1467,7 +1467,7 @@ namespace alroTia
 		/// walks from the end backwards so the indexes stay valid. Always returns true when the bar
 		/// is given.
 		/// </summary>
-		public bool CleanTalteRexXMLNewEntry(AxCommandBars MainCommandBars)
+		public bool CleanXtremeXMLNewEntry(AxCommandBars MainCommandBars)
 		{
 			bool functionReturnValue = false;
 			

@@ -29,7 +29,7 @@ namespace zalteNia
 
 		int GetPageId(string ComponentName);
 
-		ITalteRexDockingPane DockingPane { get; }
+		IXtremeDockingPane DockingPane { get; }
 
 		bool ClosePage(INetManager Manager, int PageHandle);
 

@@ -56,7 +56,7 @@ namespace ELSAVIO.Mainframe
             _pageClosedEvent = value;
         }
 
-        public ITalteRexDockingPane DockingPane
+        public IXtremeDockingPane DockingPane
         {
             get { return _dockingPane; }
         }
@@ -157,7 +157,7 @@ namespace ELSAVIO.Mainframe
     /// <summary>
     /// The docking state of the pages: the main window's docking pane manager holds their panes.
     /// </summary>
-    public class CNetPagesDockingPane : ITalteRexDockingPane, ITalteRexDockingPaneOptions
+    public class CNetPagesDockingPane : IXtremeDockingPane, IXtremeDockingPaneOptions
     {
         private readonly CNetMainframe _mainframe;
 
@@ -166,7 +166,7 @@ namespace ELSAVIO.Mainframe
             _mainframe = mainframe;
         }
 
-        public ITalteRexDockingPaneOptions Options
+        public IXtremeDockingPaneOptions Options
         {
             get { return this; }
         }

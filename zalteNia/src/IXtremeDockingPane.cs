@@ -9,9 +9,9 @@ namespace zalteNia
     [Guid( "FEE2C534-1E75-467c-943D-9CDAFC03CD0E" )]
     [InterfaceType( ComInterfaceType.InterfaceIsIDispatch )]
     [ComVisible( true )]
-    public interface ITalteRexDockingPane
+    public interface IXtremeDockingPane
     {
-        ITalteRexDockingPaneOptions Options { get; }
+        IXtremeDockingPaneOptions Options { get; }
         string SaveStateToString();
         /// <summary>
         /// Takes a string produced by SaveStateToString.
@@ -22,7 +22,7 @@ namespace zalteNia
     [Guid( "1C594029-6B25-471b-A86A-30CD3B0D93C1" )]
     [InterfaceType( ComInterfaceType.InterfaceIsIDispatch )]
     [ComVisible( true )]
-    public interface ITalteRexDockingPaneOptions
+    public interface IXtremeDockingPaneOptions
     {
         bool HideClient { get; set; }
     }
