@@ -1365,7 +1365,6 @@ namespace sylaZo
                 // Remove indexing to make up the power definition for power related functions
                 //The "²" causes squared units to fail to resolve
                 // (i.e. g²/Hz ->??)(/hz not detected)
-                //See TRAC 96150
                 if (ww < 0)
                     ww = yName.IndexOf("²");
                 // A marker found at index 0 is treated as not found, because the check is > 0, not
