@@ -1,5 +1,5 @@
 // Stand-in for interface types of the command bars' type library (XtremeCommandBars) that the
-// first commit's interop files name but do not hold. Nothing calls them; they only let those
+// part's interop files name but do not hold. Nothing calls them; they only let those
 // files compile.
 using System.Runtime.CompilerServices;
 

@@ -1,5 +1,5 @@
 // Stand-in for interface types of the docking pane's type library (XtremeDockingPane) that the
-// first commit's interop files name but do not hold: the coclass interfaces of its coclasses and
+// part's interop files name but do not hold: the coclass interfaces of its coclasses and
 // PaneContainer. The image and colour types and the enums it shares with the command bars come
 // from XtremeCommandBars.
 global using XtremeCommandBars;

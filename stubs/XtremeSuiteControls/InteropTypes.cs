@@ -1,5 +1,5 @@
 // Stand-in for interface types of the suite controls' type library (XtremeSuiteControls) that the
-// first commit's interop files name but do not hold: the coclass, dispatch and event interfaces of
+// part's interop files name but do not hold: the coclass, dispatch and event interfaces of
 // its coclasses and the types its sink helper takes. Nothing calls them; they only let those files
 // compile.
 namespace XtremeSuiteControls

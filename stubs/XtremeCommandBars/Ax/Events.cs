@@ -1,6 +1,6 @@
 // Stand-in for the event argument classes and handler delegates of the command bars ActiveX
 // wrapper (AxXtremeCommandBars): the _DCommandBarsEvents_* events AxCommandBars raises and the
-// event classes the first commit's _DCommandBarsFrameEvents_* delegates name.
+// event classes the part's _DCommandBarsFrameEvents_* delegates name.
 using XtremeCommandBars;
 
 namespace AxXtremeCommandBars

@@ -1,5 +1,5 @@
 // Stand-in for the event argument classes of the suite controls' ActiveX wrappers
-// (AxXtremeSuiteControls) that the first commit's handler delegates name. Nothing raises or reads
+// (AxXtremeSuiteControls) that the part's handler delegates name. Nothing raises or reads
 // them; they only let the delegates compile.
 namespace AxXtremeSuiteControls
 {

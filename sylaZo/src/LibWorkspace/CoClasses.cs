@@ -1,8 +1,8 @@
 // The coclass interfaces of the workspace type library and the interfaces its callers use that
-// the first commit lacks, with the members the callers use. Where the first commit holds a
+// the part lacks, with the members the callers use. Where the part holds a
 // default interface, its coclass interface takes that interface's IID, as the type library
 // importer does; the IIDs of IGeometry(ies), IComponent(s), ILine(s), IModeCoeff(s) and IModes are
-// not in the first commit and are this project's own. The classes that create the coclasses
+// not in the part and are this project's own. The classes that create the coclasses
 // (CoClass) are the stand-ins in stubs/Workspace.
 using System.Runtime.InteropServices;
 
