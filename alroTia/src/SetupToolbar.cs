@@ -853,8 +853,7 @@ namespace alroTia
 		}
 		public bool ActivateSetupTabItem(string strTab, string strItem)
 		{
-			bool bReturn = false;
-			return bReturn;
+			return false;
 		}
 		
 		//GLOG 4135

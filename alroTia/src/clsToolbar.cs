@@ -29,8 +29,7 @@ namespace alroTia
         {
             get
             {
-                string returnValue = m_Name;
-                return returnValue;
+                return m_Name;
             }
             set
             {
@@ -42,8 +41,7 @@ namespace alroTia
         {
             get
             {
-                string returnValue = m_Caption;
-                return returnValue;
+                return m_Caption;
             }
             set
             {
@@ -55,8 +53,7 @@ namespace alroTia
         {
             get
             {
-                bool returnValue = m_bVisible;
-                return returnValue;
+                return m_bVisible;
             }
             set
             {

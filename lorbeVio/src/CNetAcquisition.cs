@@ -191,8 +191,7 @@ namespace lorbeVio
         public bool IsTranslate(string strMember)
         {
             string strPropertyName = strMember.ToLower();
-            bool bResult = _TranslateProperties.Contains(strPropertyName);
-            return bResult;
+            return _TranslateProperties.Contains(strPropertyName);
         }
 
         public string Translate(long t, Type PropType)

@@ -294,8 +294,7 @@ namespace lorbeVio
                 // The name is lower-cased before lookup, so "BaudRate" and "baudrate" both match.
                 // A null strMember throws.
                 string strVar = strMember.ToLower();
-                bool bRet = _TranslateProperties.Contains(strVar);
-                return bRet;
+                return _TranslateProperties.Contains(strVar);
             }
             public string Translate(long t, Type PropType)
             {

@@ -423,8 +423,7 @@ namespace lorbeVio
             // The comparison ignores case. If a translatable property is added, its lower-case
             // name must be added to _TranslateProperties.
             string sMem = strMember.ToLower ();
-            bool isTrans = _TranslateProperties.Contains ( sMem );
-            return isTrans;
+            return _TranslateProperties.Contains ( sMem );
         }
 
         public string Translate(long t, System.Type PropType)

@@ -121,8 +121,7 @@ namespace lorbeVio
             string strKey = strMember.ToLower();
             // The list holds lowercase names and strKey is lowercased, so this lookup
             // matches "Type" regardless of case.
-            bool bRetVal = _TranslateProperties.Contains(strKey); 
-            return bRetVal; 
+            return _TranslateProperties.Contains(strKey); 
         }
 
         public string Translate(long t, Type PropType)

@@ -171,8 +171,7 @@ CleanUp:
 		{
 			// Make lower case once
 			string strLowerMember = (strMember.ToLower());
-			bool bCan = _TranslateProperties.Contains(strLowerMember);
-			return bCan;
+			return _TranslateProperties.Contains(strLowerMember);
 		}
 
 		#endregion

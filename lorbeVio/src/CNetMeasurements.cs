@@ -217,8 +217,7 @@ namespace lorbeVio
         [DispIdAttribute(2)]
         public int Count()
         {
-            int res = this._Collection.Count();
-            return res;
+            return this._Collection.Count();
         }
 
         /// <summary>

@@ -606,14 +606,12 @@ namespace lorbeVio
 
         public string Clip(string strFormat)
 		{
-			string strText = "";
-			return strText;
+			return "";
 		}
 
         public bool Copy(CNetMode Input)
 		{
-			bool Uebernommen = true;
-			return Uebernommen;
+			return true;
 		}
 
         /// <summary>

@@ -190,8 +190,7 @@ namespace lorbeVio
         public bool IsTranslate(string strMember)
         {
             string strTemp = strMember.ToLower();
-            bool bFound = _TranslateProperties.Contains(strTemp, StringComparer.OrdinalIgnoreCase);
-            return bFound;
+            return _TranslateProperties.Contains(strTemp, StringComparer.OrdinalIgnoreCase);
         }
         /// <summary>
         /// Turns an enum value into its display text; types other than netLocation give an empty

@@ -225,8 +225,7 @@ namespace lorbeVio
 
         public string Translate(long t, Type PropType)
         {
-            string szStr = "";
-            return szStr;
+            return "";
         }
 
         public int Translate(string t, Type PropType)

@@ -430,8 +430,7 @@ namespace lorbeVio
         public bool IsTranslate(string strMember)
         {
             string strTest = strMember.ToLower();
-            bool bIsTranslate = _TranslateProperties.Contains(strTest, StringComparer.OrdinalIgnoreCase);
-            return bIsTranslate;
+            return _TranslateProperties.Contains(strTest, StringComparer.OrdinalIgnoreCase);
         }
 
         public string Translate(long t, Type PropType)

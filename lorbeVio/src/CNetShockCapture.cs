@@ -207,8 +207,7 @@ namespace lorbeVio
             // Because the list is empty, this always returns false; a null name still throws on
             // ToLower.
             string strTemp = strMember.ToLower();
-            bool bFound = _TranslateProperties.Contains(strTemp);
-            return bFound;
+            return _TranslateProperties.Contains(strTemp);
         }
         /// <summary>
         /// No property of this class is translated, so this always returns an empty string.

@@ -173,8 +173,7 @@ namespace lorbeVio
         {
             // A null member name throws here.
             string lower = strMember.ToLower();
-            bool isTranslate = _TranslateProperties.Exists(p => p.ToLower() == lower);
-            return isTranslate;
+            return _TranslateProperties.Exists(p => p.ToLower() == lower);
         }
 
         // Translate

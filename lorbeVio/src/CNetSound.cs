@@ -242,8 +242,7 @@ namespace lorbeVio
             // Lower-cases the input, so entries in _TranslateProperties must be lower case to
             // match.
             string strTest = strMember.ToLower();
-            bool bIsTranslate = _TranslateProperties.Contains(strTest);
-            return bIsTranslate;
+            return _TranslateProperties.Contains(strTest);
         }
 
         public string Translate(long t, Type PropType)

@@ -377,8 +377,7 @@ namespace lorbeVio
         {
             // Comparison ignores case, so "mode" and "Mode" both count.
             string lowerMmber = strMember.ToLower();
-            bool found = _TranslateProperties.Any(p => p.ToLower() == lowerMmber);
-            return found;
+            return _TranslateProperties.Any(p => p.ToLower() == lowerMmber);
         }
 
         /// <summary>

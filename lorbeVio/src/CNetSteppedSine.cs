@@ -227,8 +227,7 @@ namespace lorbeVio
             // A null member name throws NullReferenceException here; the comparison below is
             // already case-insensitive.
             string szMember = strMember.ToLower();
-            bool bFound = _TranslateProperties.Contains(szMember, StringComparer.OrdinalIgnoreCase);
-            return bFound;
+            return _TranslateProperties.Contains(szMember, StringComparer.OrdinalIgnoreCase);
         }
 
         public string Translate(long t, Type PropType)

@@ -292,8 +292,7 @@ namespace lorbeVio
             string strTemp = strMember.ToLower();
             // Only Config is listed, so VexSource is shown as a number even though Translate can
             // handle it.
-            bool temp = _TranslateProperties.Contains(strTemp, StringComparer.OrdinalIgnoreCase);
-            return temp;
+            return _TranslateProperties.Contains(strTemp, StringComparer.OrdinalIgnoreCase);
         }
 
         //

@@ -364,8 +364,7 @@ namespace lorbeVio
         /// </summary>
         public static string Left(string param, int length)
         {
-            string result = param.Substring(0, length);
-            return result;
+            return param.Substring(0, length);
         }
 
         /// <summary>
@@ -376,19 +375,16 @@ namespace lorbeVio
         {
             int ibegin = param.Length;
             ibegin = ibegin - ilength;
-            string result = param.Substring(ibegin, ilength);
-            return result;
+            return param.Substring(ibegin, ilength);
         }
 
         public static string Mid(string param, int startIndex, int length)
         {
-            string result = param.Substring(startIndex, length);
-            return result;
+            return param.Substring(startIndex, length);
         }
         public static string Mid(string param, int startIndex)
         {
-            string result = param.Substring(startIndex);
-            return result;
+            return param.Substring(startIndex);
         }
 
         /// <summary>

@@ -275,8 +275,7 @@ namespace lorbeVio
             string strMemberLowerCase;
 
             strMemberLowerCase = strMember.ToLower();
-            bool retVal = _TranslateProperties.Contains(strMemberLowerCase);
-            return retVal;
+            return _TranslateProperties.Contains(strMemberLowerCase);
         }
 
         /// <summary>

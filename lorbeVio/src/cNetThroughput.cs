@@ -167,8 +167,7 @@ namespace lorbeVio
             string strMemberLowerCase;
 
             strMemberLowerCase = strMember.ToLower();
-            bool retVal = _TranslateProperties.Contains(strMemberLowerCase);
-            return retVal;
+            return _TranslateProperties.Contains(strMemberLowerCase);
         }
 
         /// <summary>
@@ -176,8 +175,7 @@ namespace lorbeVio
         /// </summary>
         public string Translate(long t, System.Type PropType)
         {
-            string szRet = "";
-            return szRet;
+            return "";
         }
 
         /// <summary>

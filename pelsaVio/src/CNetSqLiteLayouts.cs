@@ -63,8 +63,7 @@ namespace pelsaVio
 
         public bool Inititalize()
         {
-            bool bRetVal = true;
-            return bRetVal;
+            return true;
         }
 
         public CNetSqLiteDatabase Database

@@ -201,8 +201,7 @@ namespace ELSAVIO.Mainframe
 
         public int Unlock()
         {
-            int ret = Interlocked.Decrement(ref _nLockCnt);
-            return ret;
+            return Interlocked.Decrement(ref _nLockCnt);
         }
 
         public int GetLockCount()
