@@ -74,7 +74,7 @@ namespace CALDAZA.SOLROTOR.Data.Recording
             // Maps dataSize to the sample type. Zero gives short, DATA_SIZE_32 gives int,
             // DATA_SIZE_FLOAT32 gives float, and any other value gives byte.
             // SectionDataRecorderInput sizes each value from this type.
-            Type = (int)sectionRecorderInputStruct.dataSize == 0 ? typeof(short) : sectionRecorderInputStruct.dataSize == DataSize.DATA_SIZE_32 ? typeof(int) : sectionRecorderInputStruct.dataSize == DataSize.DATA_SIZE_FLOAT32 ? typeof(float) : typeof(byte);
+            Type = sectionRecorderInputStruct.dataSize == 0 ? typeof(short) : sectionRecorderInputStruct.dataSize == DataSize.DATA_SIZE_32 ? typeof(int) : sectionRecorderInputStruct.dataSize == DataSize.DATA_SIZE_FLOAT32 ? typeof(float) : typeof(byte);
 
             // Any nonzero value counts as enabled.
             Enabled = sectionRecorderInputStruct.enabled == 0 ? false : true;

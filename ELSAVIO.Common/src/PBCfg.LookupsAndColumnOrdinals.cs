@@ -423,7 +423,7 @@ namespace ELSAVIO.Common
 					.Select(x => (int)x[7]).FirstOrDefault();
 			}
 			else if (LookupIndexColumns.Contains(aDataTable.TableName))
-				return (int)LookupIndexColumns[aDataTable.TableName].Select(x => (int)x[7]).First();
+				return LookupIndexColumns[aDataTable.TableName].Select(x => (int)x[7]).First();
 			return aDataTable.Constraints.OfType<UniqueConstraint>().First().Columns.OfType<DataColumn>().First().Ordinal;
 		}
 		public static Int32 ColumnOrdinalPrimaryKey(this DataTable dataTable)

@@ -85,7 +85,7 @@ namespace ELSAVIO.Common
             {
                 case ShowAs.ShowDialog:
                     WaitingThread = new Thread(RunShowDialog) { Name = "WaitingWindowShowDialog" };
-                    WaitingThread.Start((object)Instance);
+                    WaitingThread.Start(Instance);
                     break;
                 case ShowAs.Show:
                     WaitingThread = new Thread(RunShow) { Name = "WaitingWindowShow" };

@@ -1388,14 +1388,14 @@ namespace alroTia
 			
 			if (LstImages != null)
 			{
-				if (Microsoft.VisualBasic.CompilerServices.Operators.ConditionalCompareObjectLessEqual(Microsoft.VisualBasic.CompilerServices.NewLateBinding.LateGet((object)LstImages, null, "Count", new object[]{}, null, null, null), 0, false) == false)
+				if (Microsoft.VisualBasic.CompilerServices.Operators.ConditionalCompareObjectLessEqual(Microsoft.VisualBasic.CompilerServices.NewLateBinding.LateGet(LstImages, null, "Count", new object[]{}, null, null, null), 0, false) == false)
 				{
 					if (Microsoft.VisualBasic.Strings.Len(strTag) > 0)
 					{
-						int iMaxImages = Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(Microsoft.VisualBasic.CompilerServices.Operators.SubtractObject(Microsoft.VisualBasic.CompilerServices.NewLateBinding.LateGet(Microsoft.VisualBasic.CompilerServices.NewLateBinding.LateGet((object)LstImages, null, "Keys", new object[]{}, null, null, null), null, "count", new object[]{}, null, null, null), 1));
+						int iMaxImages = Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(Microsoft.VisualBasic.CompilerServices.Operators.SubtractObject(Microsoft.VisualBasic.CompilerServices.NewLateBinding.LateGet(Microsoft.VisualBasic.CompilerServices.NewLateBinding.LateGet(LstImages, null, "Keys", new object[]{}, null, null, null), null, "count", new object[]{}, null, null, null), 1));
 						for (i = 0; i <= iMaxImages; i++)
 						{
-							if (Microsoft.VisualBasic.CompilerServices.Operators.ConditionalCompareObjectEqual(Microsoft.VisualBasic.Strings.LCase(Microsoft.VisualBasic.CompilerServices.Conversions.ToString(Microsoft.VisualBasic.CompilerServices.NewLateBinding.LateGet((object)LstImages, null, "Keys", new object[]{i}, null, null, null))), Microsoft.VisualBasic.Strings.LCase(strTag), false))
+							if (Microsoft.VisualBasic.CompilerServices.Operators.ConditionalCompareObjectEqual(Microsoft.VisualBasic.Strings.LCase(Microsoft.VisualBasic.CompilerServices.Conversions.ToString(Microsoft.VisualBasic.CompilerServices.NewLateBinding.LateGet(LstImages, null, "Keys", new object[]{i}, null, null, null))), Microsoft.VisualBasic.Strings.LCase(strTag), false))
 							{
 								functionReturnValue = 300 + i;
 								break;

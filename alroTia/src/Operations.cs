@@ -1264,7 +1264,7 @@ namespace alroTia
 			// from {CLsToolbars.clsToolbar}, {clsToolbar(.ToolbarID/.Name/.Visible/.IndexInApp/.ProgId/.AssociatedButtons}
 			for (long cCtr = 1; cCtr <= tbarCount; cCtr++)
 			{
-                oToolbar= (clsToolbar)(m_Toolbars.Toolbars[(object)cCtr]);
+                oToolbar= (clsToolbar)(m_Toolbars.Toolbars[cCtr]);
 				
 				if (oToolbar != null)
 				{

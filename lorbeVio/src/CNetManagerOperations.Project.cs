@@ -82,7 +82,7 @@ namespace lorbeVio
                 // indices still to be visited.
                 for (int i = lItems - 1; i >= 0; i--)
                 {
-                    oItem = (object)i;
+                    oItem = i;
                     oC = manager.Components.Item(ref oItem);
                     // Pane components are skipped before the null check; a null is not a
                     // CNetPaneComponent, so both are skipped either way.
@@ -122,7 +122,7 @@ namespace lorbeVio
                 object oItem = null; //stupid vb object refs!!!
                 for (int i = lItems - 1; i >= 0; i--)
                 {
-                    oItem = (object)i;
+                    oItem = i;
                     oC = manager.Components.Item(ref oItem);
                     if (oC is CNetPaneComponent)
                         continue;

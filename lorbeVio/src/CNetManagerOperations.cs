@@ -268,7 +268,7 @@ namespace lorbeVio {
 									// viewer object itself is skipped by the continue.
 									VB6Collection aViewers = aComp.Object as VB6Collection;
 									foreach (var aChartViewer in aViewers) {
-										dynamic chartViewer = aChartViewer as dynamic;
+										dynamic chartViewer = aChartViewer;
 										chartViewer.LockDropAction = status;
 									}
 									continue;
@@ -280,7 +280,7 @@ namespace lorbeVio {
 								default:
 									continue;
 							}
-							dynamic d1 = aViewer as dynamic;
+							dynamic d1 = aViewer;
 							d1.LockDropAction = status;
 						}
 					}

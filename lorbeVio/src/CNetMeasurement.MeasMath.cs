@@ -913,7 +913,7 @@ namespace lorbeVio
             // A non-positive frequency, such as the DC bin, gets factor 1 instead of a zero or
             // undefined power.
             if (dN > 0)
-                return System.Math.Pow(dN, (float)anExponent);
+                return System.Math.Pow(dN, anExponent);
             else
                 return 1.0;
         }

@@ -746,7 +746,7 @@ namespace lorbeVio
             {
                 for (var i = 0; i < FileSamples; i++)
                 {
-                    YRealArray[i] = factor * (float)XArray[i];
+                    YRealArray[i] = factor * XArray[i];
                 }
             }
             else

@@ -986,7 +986,7 @@ namespace lorbeVio
             float[] amplitudes = new float[aReArray.Length];
             for (int i = 0; i < aReArray.Length; i++)
             {
-                amplitudes[i] = (float)Math.Abs(aReArray[i]);
+                amplitudes[i] = Math.Abs(aReArray[i]);
             }
             return amplitudes;
         }

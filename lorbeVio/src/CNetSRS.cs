@@ -248,7 +248,7 @@ namespace lorbeVio
         {
             bool ret = false;
             // A null argument compares unequal rather than throwing.
-            if ((object)other == null) return ret;
+            if (other == null) return ret;
 
             // Members named in the forbidden list are skipped, so id, database and modification
             // state do not affect equality.

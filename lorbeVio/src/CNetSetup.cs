@@ -1000,7 +1000,7 @@ namespace lorbeVio
                             netFrontend.Slot = Convert.ToInt32(iFrontend.Element("Slot").Value);
                             netFrontend.Cage = Convert.ToInt32(iFrontend.Element("Cage").Value);
 
-                            object oFrontend = (object)netFrontend;
+                            object oFrontend = netFrontend;
                             // Parent is set before Add, so the collection sees a fully wired item.
                             netFrontend.Parent = this;
                             Frontends.Add(ref oFrontend, ref miss, ref miss, ref miss);
@@ -1046,7 +1046,7 @@ namespace lorbeVio
                             netTransducer.MasterCalComment = InputValidator.ReplaceXmlEscapeSequenceToSpecialCharacter(iTransducer.Element("MasterCalComment").Value);
                             netTransducer.CalibrationComment = InputValidator.ReplaceXmlEscapeSequenceToSpecialCharacter(iTransducer.Element("CalibrationComment").Value);
 
-                            object oTransducer = (object)netTransducer;
+                            object oTransducer = netTransducer;
                             netTransducer.Parent = this;
                             Transducers.Add(ref oTransducer, ref miss, ref miss, ref miss);
                         }
@@ -1085,7 +1085,7 @@ namespace lorbeVio
                             netInputChannel.InputWeighting = (InputWeighting)Convert.ToInt32(iInputChannel.Element("InputWeighting").Value);
                             netInputChannel.BridgeExcitation = GetSingle(iInputChannel.Element("BridgeExcitation").Value, netInputChannel.BridgeExcitation);
 
-                            object oInputChannel = (object)netInputChannel;
+                            object oInputChannel = netInputChannel;
                             netInputChannel.Parent = this;
                             InputChannels.Add(ref oInputChannel, ref miss, ref miss, ref miss);
                         }
@@ -1116,7 +1116,7 @@ namespace lorbeVio
                             netTachoChannel.Channel = Convert.ToInt32(iTachoChannel.Element("Channel").Value);
                             netTachoChannel.TriggerMode = (TriggerMode)Convert.ToInt32(iTachoChannel.Element("TriggerMode").Value);
 
-                            object oTachoChannel = (object)netTachoChannel;
+                            object oTachoChannel = netTachoChannel;
                             netTachoChannel.Parent = this;
                             TachoChannels.Add(ref oTachoChannel, ref miss, ref miss, ref miss);
                         }
@@ -1145,7 +1145,7 @@ namespace lorbeVio
                                 netTrigger.Hysteresis = GetSingle(iTrigger.Element("Hysteresis").Value, netTrigger.Level);
                                 netTrigger.Unit = InputValidator.ReplaceXmlEscapeSequenceToSpecialCharacter(iTrigger.Element("Unit").Value);
 
-                                object oTrigger = (object)netTrigger;
+                                object oTrigger = netTrigger;
                                 netTrigger.Parent = this;
                                 Triggers.Add(ref oTrigger, ref miss, ref miss, ref miss);
                             }
@@ -1174,7 +1174,7 @@ namespace lorbeVio
                                 netCanDevice.CanFD = Convert.ToBoolean(iCanDevice.Element("CanFD").Value);
                                 netCanDevice.FDConfigString = InputValidator.ReplaceXmlEscapeSequenceToSpecialCharacter(iCanDevice.Element("FDConfigString").Value);
 
-                                object oCanDevice = (object)netCanDevice;
+                                object oCanDevice = netCanDevice;
                                 netCanDevice.Parent = this;
                                 CanDevices.Add(ref oCanDevice, ref miss, ref miss, ref miss);
                             }
@@ -1222,7 +1222,7 @@ namespace lorbeVio
                                 netCanSignal.MultiplexerValueType = (CanSignalValueType)Convert.ToInt32(iCanSignal.Element("MultiplexerValueType").Value);
                                 netCanSignal.MultiplexerValue = Convert.ToInt32(iCanSignal.Element("MultiplexerValue").Value);
 
-                                object oCanSignal = (object)netCanSignal;
+                                object oCanSignal = netCanSignal;
                                 netCanSignal.Parent = this;
                                 CanSignals.Add(ref oCanSignal, ref miss, ref miss, ref miss);
                             }
@@ -1288,7 +1288,7 @@ namespace lorbeVio
                             netSourceChannel.CtrlMax = GetSingle(iSourceChannel.Element("CtrlMax").Value, netSourceChannel.CtrlMax);
                             netSourceChannel.CtrlFactor = GetSingle(iSourceChannel.Element("CtrlFactor").Value, netSourceChannel.CtrlFactor);
 
-                            object oSourceChannel = (object)netSourceChannel;
+                            object oSourceChannel = netSourceChannel;
                             netSourceChannel.Parent = this;
                             SourceChannels.Add(ref oSourceChannel, ref miss, ref miss, ref miss);
                         }
@@ -1323,7 +1323,7 @@ namespace lorbeVio
                             string date = iStrainChannel.Element("CalibrationDate").Value;
                             netStrainChannel.CalibrationDate = CNetDateTime.ConvertIsoStringToDateTime(date);
 
-                            object oStrainChannel = (object)netStrainChannel;
+                            object oStrainChannel = netStrainChannel;
                             netStrainChannel.Parent = this;
                             StrainChannels.Add(ref oStrainChannel, ref miss, ref miss, ref miss);
                         }
@@ -1358,7 +1358,7 @@ namespace lorbeVio
                             netTempChannel.CalibrationType = iTempChannel.Element("CalibrationType").Value;
 
 
-                            object oTempChannel = (object)netTempChannel;
+                            object oTempChannel = netTempChannel;
                             netTempChannel.Parent = this;
                             TempChannels.Add(ref oTempChannel, ref miss, ref miss, ref miss);
                         }
@@ -1419,7 +1419,7 @@ namespace lorbeVio
                                 };
 
 
-                                object oTrigger = (object)netTrigger;
+                                object oTrigger = netTrigger;
                                 netTrigger.Parent = this;
                                 Triggers.Add(ref oTrigger, ref miss, ref miss, ref miss);
 
@@ -1665,7 +1665,7 @@ namespace lorbeVio
                                 {
                                     netDof.Name = InputValidator.ReplaceXmlEscapeSequenceToSpecialCharacter(iDof.Element("Name").Value);
 
-                                    object oDof = (object)netDof;
+                                    object oDof = netDof;
                                     // Dofs are parented to Impact, not to the setup.
                                     netDof.Parent = Impact;
                                     Impact.Dofs.Add(ref oDof, ref miss, ref miss, ref miss);
@@ -1804,7 +1804,7 @@ namespace lorbeVio
                                     netMeasFunction.Name = iMeasFunction.Element("Name").Value;
                                     netMeasFunction.Value = iMeasFunction.Element("Value").Value;
 
-                                    object oMeasFunction = (object)netMeasFunction;
+                                    object oMeasFunction = netMeasFunction;
                                     netMeasFunction.Parent = Saving;
                                     Saving.MeasFunctions.Add(ref oMeasFunction, ref miss, ref miss, ref miss);
                                 }
@@ -1823,7 +1823,7 @@ namespace lorbeVio
                                     netMeasFunction.Name = iTimeHistoryFunction.Element("Name").Value;
                                     netMeasFunction.Value = iTimeHistoryFunction.Element("Value").Value;
 
-                                    object oMeasFunction = (object)netMeasFunction;
+                                    object oMeasFunction = netMeasFunction;
                                     netMeasFunction.Parent = Saving;
                                     Saving.TimeHistoryFunctions.Add(ref oMeasFunction, ref miss, ref miss, ref miss);
                                 }
@@ -4186,7 +4186,7 @@ namespace lorbeVio
                         originalValues[id + "_" + nameof(netTrigger.Unit)])
                     };
 
-                    object oTrigger = (object)netTrigger;
+                    object oTrigger = netTrigger;
                     netTrigger.Parent = this;
                     Triggers.Add(ref oTrigger, ref miss, ref miss, ref miss);
                 }

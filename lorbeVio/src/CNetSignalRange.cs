@@ -100,7 +100,7 @@ namespace lorbeVio
                             // Every string field of the target is assumed to carry a MarshalAs
                             // attribute. Without one, indexing into attrArray throws.
                             MarshalAsAttribute ma = (MarshalAsAttribute)attrArray[0];
-                            long lSize = (long)ma.SizeConst;
+                            long lSize = ma.SizeConst;
                             if (lSize < szString.Length)
                                 szString = szString.Substring(0, (int)lSize);
                             tmpO = szString;
@@ -158,7 +158,7 @@ namespace lorbeVio
                             string szString = System.Convert.ToString(tmpO);
                             object[] attrArray = f[i].GetCustomAttributes(typeof(System.Runtime.InteropServices.MarshalAsAttribute), false);
                             MarshalAsAttribute ma = (MarshalAsAttribute)attrArray[0];
-                            long lSize = (long)ma.SizeConst;
+                            long lSize = ma.SizeConst;
                             if (lSize < szString.Length)
                                 szString = szString.Substring(0, (int)lSize);
                             tmpO = szString;

@@ -282,7 +282,7 @@ namespace lorbeVio
         {
             bool ret = false;
             // A null argument compares unequal rather than throwing.
-            if ((object)other == null) return ret;
+            if (other == null) return ret;
 
             // Members in the forbidden list are skipped, so id, database and modification state do
             // not affect equality.

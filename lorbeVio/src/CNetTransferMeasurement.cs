@@ -131,8 +131,8 @@ namespace lorbeVio
                 netMeasurementHeader.sRefChan             =  (short)((CNetMeasurement)meas).Header.sRefChan;
                 netMeasurementHeader.szRefLabel           = Utf8ToUtf16 (((CNetMeasurement)meas).Header.szRefLabel);     
                 netMeasurementHeader.szxAxisType          =  EnumTranslate.Translate((long)((CNetMeasurement)meas).XAxisType, typeof(ELSAVIO.Common.Enums.AxisType));
-                netMeasurementHeader.fXStart              =  (float)((CNetMeasurement)meas).Header.fXStart;
-                netMeasurementHeader.fXIncr               =  (float)((CNetMeasurement)meas).Header.fXIncr;
+                netMeasurementHeader.fXStart              = ((CNetMeasurement)meas).Header.fXStart;
+                netMeasurementHeader.fXIncr               = ((CNetMeasurement)meas).Header.fXIncr;
                 // This is the default dimension code, kept when there is no X dimension formula or
                 // the unit table does not know the formula. The Y and Z dimensions below follow
                 // the same rule.
@@ -147,7 +147,7 @@ namespace lorbeVio
                 // already held instead of being cleared.
                 if (!string.IsNullOrEmpty(((CNetMeasurement)meas).Header.szXUnit))
                     netMeasurementHeader.szXUnit          =  Utf8ToUtf16(((CNetMeasurement)meas).Header.szXUnit);
-                netMeasurementHeader.lNPoints             =  (int)((CNetMeasurement)meas).Header.lNPoints;
+                netMeasurementHeader.lNPoints             = ((CNetMeasurement)meas).Header.lNPoints;
                 netMeasurementHeader.boolYComplex         =  ((CNetMeasurement)meas).Header.boolYComplex;
                 netMeasurementHeader.ulYDim               =  -294967296;
                 if (!string.IsNullOrEmpty(((CNetMeasurement)meas).Header.szYDimension))

@@ -322,7 +322,7 @@ namespace lorbeVio
                 Type sourceType = Index.GetType();
                 if (sourceType.Equals(intType))
                 {
-                    valueIndex = Convert.ToInt32((object)Index);
+                    valueIndex = Convert.ToInt32(Index);
                     if (valueIndex >= 0 && valueIndex < _Properties.Count)
                     {
                         PropertyInfo pinfo = _Properties.Values.ElementAt(valueIndex);

@@ -796,19 +796,19 @@ namespace pelsaVio
 			cValues = new List<object>();
 
 			cNames.Add("VersionNumber");
-			cValues.Add((Int32)Measurement.VersionNumber);
+			cValues.Add(Measurement.VersionNumber);
 
 			cNames.Add("Id");
-			cValues.Add((string)Measurement.Id);
+			cValues.Add(Measurement.Id);
 
 	        cNames.Add("WorkspaceId");
-	        cValues.Add((string)Measurement.WorkspaceId);
+	        cValues.Add(Measurement.WorkspaceId);
 
 	        cNames.Add("Name");
-			cValues.Add((string)Measurement.Name);
+			cValues.Add(Measurement.Name);
 
 			cNames.Add("FunctionType");
-			cValues.Add((Int32)Measurement.FunctionType);
+			cValues.Add(Measurement.FunctionType);
 
 	        cNames.Add("RespDofNegative");
 	        cValues.Add(Measurement.RespDofNegative
@@ -816,34 +816,34 @@ namespace pelsaVio
                             : false);
 
 	        cNames.Add("ResponseChannel");
-	        cValues.Add((Int32)Measurement.ResponseChannel);
+	        cValues.Add(Measurement.ResponseChannel);
 
 	        cNames.Add("Response");
-	        cValues.Add((string)Measurement.Response);
+	        cValues.Add(Measurement.Response);
 
 	        cNames.Add("ReferenceChannel");
-	        cValues.Add((Int32)Measurement.ReferenceChannel);
+	        cValues.Add(Measurement.ReferenceChannel);
 
 	        cNames.Add("Reference");
-	        cValues.Add((string)Measurement.Reference);
+	        cValues.Add(Measurement.Reference);
 
 	        cNames.Add("XAxisType");
-	        cValues.Add((Int32)Measurement.XAxisType);
+	        cValues.Add(Measurement.XAxisType);
 
 	        cNames.Add("XStart");
-	        cValues.Add((float)Measurement.XStart);
+	        cValues.Add(Measurement.XStart);
 
 	        cNames.Add("XIncrement");
-	        cValues.Add((float)Measurement.XIncrement);
+	        cValues.Add(Measurement.XIncrement);
 
 	        cNames.Add("XDimension");
-	        cValues.Add((string)Measurement.XDimension);
+	        cValues.Add(Measurement.XDimension);
 
 	        cNames.Add("UnitX");
-	        cValues.Add((string)Measurement.UnitX);
+	        cValues.Add(Measurement.UnitX);
 
 	        cNames.Add("Size");
-	        cValues.Add((Int32)Measurement.Size);
+	        cValues.Add(Measurement.Size);
 
 			cNames.Add("Complex");
 			cValues.Add(Measurement.Complex
@@ -851,91 +851,91 @@ namespace pelsaVio
 				: false);
 
 			cNames.Add("YDimension");
-	        cValues.Add((string)Measurement.YDimension);
+	        cValues.Add(Measurement.YDimension);
 
 	        cNames.Add("UnitY");
-	        cValues.Add((string)Measurement.UnitY);
+	        cValues.Add(Measurement.UnitY);
 
 	        cNames.Add("AverageType");
-	        cValues.Add((Int32)Measurement.AverageType);
+	        cValues.Add(Measurement.AverageType);
 
 	        cNames.Add("AveragingParameter");
-	        cValues.Add((float)Measurement.AveragingParameter);
+	        cValues.Add(Measurement.AveragingParameter);
 
 	        cNames.Add("Averages");
-	        cValues.Add((Int32)Measurement.Averages);
+	        cValues.Add(Measurement.Averages);
 
 	        cNames.Add("Overlap");
-	        cValues.Add((float)Measurement.Overlap);
+	        cValues.Add(Measurement.Overlap);
 
 	        cNames.Add("WindowType");
-	        cValues.Add((Int32)Measurement.WindowType);
+	        cValues.Add(Measurement.WindowType);
 
 	        cNames.Add("WindowParameter");
-	        cValues.Add((float)Measurement.WindowParameter);
+	        cValues.Add(Measurement.WindowParameter);
 
 	        cNames.Add("MeasurementTime");
 	        // MeasurementTime, SoftwareRevision and OriginWorkspace are expected to be set by the
 	        // caller; the asserts fire only in debug builds and an empty value is still written.
 	        Debug.Assert((!String.IsNullOrEmpty(Measurement.MeasurementTime)));
-	        cValues.Add((string)Measurement.MeasurementTime);
+	        cValues.Add(Measurement.MeasurementTime);
 
 	        cNames.Add("TestId");
-	        cValues.Add((string)Measurement.TestId);
+	        cValues.Add(Measurement.TestId);
 
 	        cNames.Add("FunctionQualifier");
-	        cValues.Add((string)Measurement.FunctionQualifier);
+	        cValues.Add(Measurement.FunctionQualifier);
 
 	        cNames.Add("AcousticWeighting");
-	        cValues.Add((string)Measurement.AcousticWeighting);
+	        cValues.Add(Measurement.AcousticWeighting);
 
 	        cNames.Add("WeightingType");
-	        cValues.Add((Int32)Measurement.WeightingType);
+	        cValues.Add(Measurement.WeightingType);
 
 	        cNames.Add("Environment");
-	        cValues.Add((string)Measurement.Environment);
+	        cValues.Add(Measurement.Environment);
 
 	        cNames.Add("UserId");
-	        cValues.Add((string)Measurement.UserId);
+	        cValues.Add(Measurement.UserId);
 
 	        cNames.Add("Order");
-	        cValues.Add((float)Measurement.Order);
+	        cValues.Add(Measurement.Order);
 
 	        cNames.Add("RPM");
-	        cValues.Add((float)Measurement.RPM);
+	        cValues.Add(Measurement.RPM);
 
 	        cNames.Add("Z");
-	        cValues.Add((float)Measurement.Z);
+	        cValues.Add(Measurement.Z);
 
 	        cNames.Add("ZDimension");
-	        cValues.Add((string)Measurement.ZDimension);
+	        cValues.Add(Measurement.ZDimension);
 
 	        cNames.Add("UnitZ");
-	        cValues.Add((string)Measurement.UnitZ);
+	        cValues.Add(Measurement.UnitZ);
 
 	        cNames.Add("BandwidthCorrectionFactor");
-	        cValues.Add((float)Measurement.BandwidthCorrectionFactor);
+	        cValues.Add(Measurement.BandwidthCorrectionFactor);
 
 	        cNames.Add("OctaveType");
-	        cValues.Add((Int32)Measurement.OctaveType);
+	        cValues.Add(Measurement.OctaveType);
 
 	        cNames.Add("Power");
-	        cValues.Add((Int32)Measurement.Power);
+	        cValues.Add(Measurement.Power);
 
 	        cNames.Add("Overload");
-	        cValues.Add((Int32)Measurement.Overload);
+	        cValues.Add(Measurement.Overload);
 
 	        cNames.Add("StorageUnitX");
-	        cValues.Add((string)Measurement.StorageUnitX);
+	        cValues.Add(Measurement.StorageUnitX);
 
 	        cNames.Add("StorageUnitY");
-	        cValues.Add((string)Measurement.StorageUnitY);
+	        cValues.Add(Measurement.StorageUnitY);
 
 	        cNames.Add("ClsidLoader");
-	        cValues.Add((string)Measurement.ClsidLoader);
+	        cValues.Add(Measurement.ClsidLoader);
 
 	        cNames.Add("ChannelFileID");
-	        cValues.Add((string)Measurement.ChannelFileID);
+	        cValues.Add(Measurement.ChannelFileID);
 
 	        cNames.Add("IsUncompleted");
 	        cValues.Add(Measurement.IsUncompleted
@@ -948,7 +948,7 @@ namespace pelsaVio
                             : false);
 
 	        cNames.Add("CompressionFactor");
-	        cValues.Add((float)Measurement.CompressionFactor);
+	        cValues.Add(Measurement.CompressionFactor);
 
 	        cNames.Add("CheckOnUnicId");
 	        cValues.Add(Measurement.CheckOnUnicId
@@ -956,24 +956,24 @@ namespace pelsaVio
                             : false);
 
 	        cNames.Add("FileSamples");
-	        cValues.Add((Int32)Measurement.FileSamples);
+	        cValues.Add(Measurement.FileSamples);
 
 	        cNames.Add("Usage");
-	        cValues.Add((Int32)Measurement.Usage);
+	        cValues.Add(Measurement.Usage);
 
 	        cNames.Add("SoftwareRevision");
 	        Debug.Assert((!String.IsNullOrEmpty(Measurement.SoftwareRevision)));
-	        cValues.Add((string)Measurement.SoftwareRevision);
+	        cValues.Add(Measurement.SoftwareRevision);
 
 	        cNames.Add("OriginWorkspace");
 	        Debug.Assert((!String.IsNullOrEmpty(Measurement.OriginWorkspace)));
-	        cValues.Add((string)Measurement.OriginWorkspace);
+	        cValues.Add(Measurement.OriginWorkspace);
 
 	        cNames.Add("dBRef");
-	        cValues.Add((float)Measurement.dBRef);
+	        cValues.Add(Measurement.dBRef);
 
 	        cNames.Add("ForceExponentialParameter");
-	        cValues.Add((float)Measurement.ForceExponentialParameter);
+	        cValues.Add(Measurement.ForceExponentialParameter);
 
 	        cNames.Add("SignalRange");
 	        // Statistics and parameters are stored as XML byte blobs, the signal range in UTF-8
@@ -1004,10 +1004,10 @@ namespace pelsaVio
 	        }
 
 	        cNames.Add("Flags");
-	        cValues.Add((Int64)Measurement.Flags);
+	        cValues.Add(Measurement.Flags);
 
 	        cNames.Add("NameId");
-	        cValues.Add((Int64)Measurement.NameId);
+	        cValues.Add(Measurement.NameId);
 
 	        cNames.Add("GroupName");
 	        cValues.Add((Object)Measurement.GroupName);
@@ -2887,7 +2887,7 @@ namespace pelsaVio
                 _YRealArray = null;
                 _YImagArray = null;
                 _Flags = ProjectBrowserHelper.FlagsDefaultValue;
-                _NameId = (long)1;
+                _NameId = 1;
                 _GroupName = DBNull.Value;
             }
 

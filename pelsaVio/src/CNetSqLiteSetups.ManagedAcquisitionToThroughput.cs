@@ -60,7 +60,7 @@ namespace pelsaVio
             #region Properties
             public int VersionNumber
             {
-                set { _lVersionNumber = (int)value; }
+                set { _lVersionNumber = value; }
                 get { return _lVersionNumber; }
             }
             public string Id
@@ -80,12 +80,12 @@ namespace pelsaVio
             }
             public float SampleFrequency
             {
-                set { _fSampleFrequency = (float)value; }
+                set { _fSampleFrequency = value; }
                 get { return _fSampleFrequency; }
             }
             public float CenterFrequency
             {
-                set { _fCenterFrequency = (float)value; }
+                set { _fCenterFrequency = value; }
                 get { return _fCenterFrequency; }
             }
             public int TriggerMode
@@ -100,17 +100,17 @@ namespace pelsaVio
             }
             public float TriggerLevel
             {
-                set { _fTriggerLevel = (float)value; }
+                set { _fTriggerLevel = value; }
                 get { return _fTriggerLevel; }
             }
             public float TriggerDelay
             {
-                set { _fTriggerDelay = (float)value; }
+                set { _fTriggerDelay = value; }
                 get { return _fTriggerDelay; }
             }
             public float AutoRangePercent
             {
-                set { _fAutoRangePercent = (float)value; }
+                set { _fAutoRangePercent = value; }
                 get { return _fAutoRangePercent; }
             }
             public int Blocksize
@@ -235,7 +235,7 @@ namespace pelsaVio
             #region Properties
             public int VersionNumber
             {
-                set { _lVersionNumber = (int)value; }
+                set { _lVersionNumber = value; }
                 get { return _lVersionNumber; }
             }
             public string Id
@@ -265,27 +265,27 @@ namespace pelsaVio
             }
             public float NbPulseByRevolution
             {
-                set { _fNbPulseByRevolution = (float)value; }
+                set { _fNbPulseByRevolution = value; }
                 get { return _fNbPulseByRevolution; }
             }
             public float StartRPM
             {
-                set { _fStartRPM = (float)value; }
+                set { _fStartRPM = value; }
                 get { return _fStartRPM; }
             }
             public float EndRPM
             {
-                set { _fEndRPM = (float)value; }
+                set { _fEndRPM = value; }
                 get { return _fEndRPM; }
             }
             public float StartTime
             {
-                set { _fStartTime = (float)value; }
+                set { _fStartTime = value; }
                 get { return _fStartTime; }
             }
             public float EndTime
             {
-                set { _fEndTime = (float)value; }
+                set { _fEndTime = value; }
                 get { return _fEndTime; }
             }
             public int StartMode
@@ -305,12 +305,12 @@ namespace pelsaVio
             }
             public float RPMIncrement
             {
-                set { _fRPMIncrement = (float)value; }
+                set { _fRPMIncrement = value; }
                 get { return _fRPMIncrement; }
             }
             public float TimeInterval
             {
-                set { _fTimeInterval = (float)value; }
+                set { _fTimeInterval = value; }
                 get { return _fTimeInterval; }
             }
             public int ConditionsMode
@@ -325,7 +325,7 @@ namespace pelsaVio
             }
             public float RPMRange
             {
-                set { _fRPMRange = (float)value; }
+                set { _fRPMRange = value; }
                 get { return _fRPMRange; }
             }
             public int SaveRPMAction
@@ -335,7 +335,7 @@ namespace pelsaVio
             }
             public float OrderResolution
             {
-                set { _fOrderResolution = (float)value; }
+                set { _fOrderResolution = value; }
                 get { return _fOrderResolution; }
             }
             public bool Activated
@@ -360,7 +360,7 @@ namespace pelsaVio
             }
             public float TriggerLevel
             {
-                set { _fTriggerLevel = (float)value; }
+                set { _fTriggerLevel = value; }
                 get { return _fTriggerLevel; }
             }
             public int TriggerSignal
@@ -370,7 +370,7 @@ namespace pelsaVio
             }
             public float TriggerDelay
             {
-                set { _fTriggerDelay = (float)value; }
+                set { _fTriggerDelay = value; }
                 get { return _fTriggerDelay; }
             }
             public int RotateMethod
@@ -469,7 +469,7 @@ namespace pelsaVio
             #region Properties
             public int VersionNumber
             {
-                set { _lVersionNumber = (int)value; }
+                set { _lVersionNumber = value; }
                 get { return _lVersionNumber; }
             }
             public string Id
@@ -499,27 +499,27 @@ namespace pelsaVio
             }
             public float NbPulseByRevolution
             {
-                set { _fNbPulseByRevolution = (float)value; }
+                set { _fNbPulseByRevolution = value; }
                 get { return _fNbPulseByRevolution; }
             }
             public float StartFreq
             {
-                set { _fStartFreq = (float)value; }
+                set { _fStartFreq = value; }
                 get { return _fStartFreq; }
             }
             public float EndFreq
             {
-                set { _fEndFreq = (float)value; }
+                set { _fEndFreq = value; }
                 get { return _fEndFreq; }
             }
             public float StartTime
             {
-                set { _fStartTime = (float)value; }
+                set { _fStartTime = value; }
                 get { return _fStartTime; }
             }
             public float EndTime
             {
-                set { _fEndTime = (float)value; }
+                set { _fEndTime = value; }
                 get { return _fEndTime; }
             }
             public int StartMode
@@ -539,12 +539,12 @@ namespace pelsaVio
             }
             public float FreqStep
             {
-                set { _fFreqStep = (float)value; }
+                set { _fFreqStep = value; }
                 get { return _fFreqStep; }
             }
             public float TimeInterval
             {
-                set { _fTimeInterval = (float)value; }
+                set { _fTimeInterval = value; }
                 get { return _fTimeInterval; }
             }
             public int ConditionsMode
@@ -554,7 +554,7 @@ namespace pelsaVio
             }
             public float OrderResolution
             {
-                set { _fOrderResolution = (float)value; }
+                set { _fOrderResolution = value; }
                 get { return _fOrderResolution; }
             }
             public bool Activated
@@ -569,12 +569,12 @@ namespace pelsaVio
             }
             public float TriggerLevel
             {
-                set { _fTriggerLevel = (float)value; }
+                set { _fTriggerLevel = value; }
                 get { return _fTriggerLevel; }
             }
             public float FreqPoints
             {
-                set { _fFreqPoints = (float)value; }
+                set { _fFreqPoints = value; }
                 get { return _fFreqPoints; }
             }
             public int FreqMode
@@ -589,12 +589,12 @@ namespace pelsaVio
             }
             public float WindowBandWidthLimit
             {
-                set { _fWindowBandWidthLimit = (float)value; }
+                set { _fWindowBandWidthLimit = value; }
                 get { return _fWindowBandWidthLimit; }
             }
             public float Hysteresis
             {
-                set { _fHysteresis = (float)value; }
+                set { _fHysteresis = value; }
                 get { return _fHysteresis; }
             }
             #endregion
@@ -683,7 +683,7 @@ namespace pelsaVio
 
             public int VersionNumber
             {
-                set { _lVersionNumber = (int)value; }
+                set { _lVersionNumber = value; }
                 get { return _lVersionNumber; }
             }
             public string SetupId
@@ -844,7 +844,7 @@ namespace pelsaVio
             #region Properties
             public int VersionNumber
             {
-                set { _lVersionNumber = (int)value; }
+                set { _lVersionNumber = value; }
                 get { return _lVersionNumber; }
             }
             public string Id
@@ -869,22 +869,22 @@ namespace pelsaVio
             }
             public float FreqMin
             {
-                set { _fFreqMin = (float)value; }
+                set { _fFreqMin = value; }
                 get { return _fFreqMin; }
             }
             public float FreqMax
             {
-                set { _fFreqMax = (float)value; }
+                set { _fFreqMax = value; }
                 get { return _fFreqMax; }
             }
             public float OctaveSpacing
             {
-                set { _fOctaveSpacing = (float)value; }
+                set { _fOctaveSpacing = value; }
                 get { return _fOctaveSpacing; }
             }
             public float SDOFDamping
             {
-                set { _fSDOFDamping = (float)value; }
+                set { _fSDOFDamping = value; }
                 get { return _fSDOFDamping; }
             }
             public bool DCOffset
@@ -969,7 +969,7 @@ namespace pelsaVio
             #region Properties
             public int VersionNumber
             {
-                set { _lVersionNumber = (int)value; }
+                set { _lVersionNumber = value; }
                 get { return _lVersionNumber; }
             }
             public string Id
@@ -994,27 +994,27 @@ namespace pelsaVio
             }
             public float FreqStart
             {
-                set { _fFreqStart = (float)value; }
+                set { _fFreqStart = value; }
                 get { return _fFreqStart; }
             }
             public float FreqEnd
             {
-                set { _fFreqEnd = (float)value; }
+                set { _fFreqEnd = value; }
                 get { return _fFreqEnd; }
             }
             public float FreqIncr
             {
-                set { _fFreqIncr = (float)value; }
+                set { _fFreqIncr = value; }
                 get { return _fFreqIncr; }
             }
             public float Delay
             {
-                set { _fDelay = (float)value; }
+                set { _fDelay = value; }
                 get { return _fDelay; }
             }
             public float Averaging
             {
-                set { _fAveraging = (float)value; }
+                set { _fAveraging = value; }
                 get { return _fAveraging; }
             }
             public int Type
@@ -1034,7 +1034,7 @@ namespace pelsaVio
             }
             public float NmtBandwith
             {
-                set { _fNmtBandwith = (float)value; }
+                set { _fNmtBandwith = value; }
                 get { return _fNmtBandwith; }
             }
             #endregion
@@ -1114,7 +1114,7 @@ namespace pelsaVio
             #region Properties
             public int VersionNumber
             {
-                set { _lVersionNumber = (int)value; }
+                set { _lVersionNumber = value; }
                 get { return _lVersionNumber; }
             }
             public string Id
@@ -1154,12 +1154,12 @@ namespace pelsaVio
             }
             public float OverlapPercent
             {
-                set { _fOverlapPercent = (float)value; }
+                set { _fOverlapPercent = value; }
                 get { return _fOverlapPercent; }
             }
             public float Offset
             {
-                set { _fOffset = (float)value; }
+                set { _fOffset = value; }
                 get { return _fOffset; }
             }
             public int NbClasses
@@ -1179,7 +1179,7 @@ namespace pelsaVio
             }
             public float ResponseWindowParameter
             {
-                set { _fResponseWindowParameter = (float)value; }
+                set { _fResponseWindowParameter = value; }
                 get { return _fResponseWindowParameter; }
             }
             public int ExcitationWindowType
@@ -1189,7 +1189,7 @@ namespace pelsaVio
             }
             public float ExcitationWindowParameter
             {
-                set { _fExcitationWindowParameter = (float)value; }
+                set { _fExcitationWindowParameter = value; }
                 get { return _fExcitationWindowParameter; }
             }
             public int OverloadAction
@@ -1229,7 +1229,7 @@ namespace pelsaVio
             }
             public float DoubleHitToleranceFactor
             {
-                set { _fDoubleHitToleranceFactor = (float)value; }
+                set { _fDoubleHitToleranceFactor = value; }
                 get { return _fDoubleHitToleranceFactor; }
             }
             public bool CorrectDC
@@ -1339,7 +1339,7 @@ namespace pelsaVio
             #region Properties
             public int VersionNumber
             {
-                set { _lVersionNumber = (int)value; }
+                set { _lVersionNumber = value; }
                 get { return _lVersionNumber; }
             }
             public string Id
@@ -1369,7 +1369,7 @@ namespace pelsaVio
             }
             public double Length
             {
-                set { _dLength = (double)value; }
+                set { _dLength = value; }
                 get { return _dLength; }
             }
             public bool Activated

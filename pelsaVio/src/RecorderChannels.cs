@@ -362,7 +362,7 @@ namespace pelsaVio
                 this.YRealArray = null;
                 this.YImagArray = null;
 
-                this.NameId = (long)0x09;
+                this.NameId = 0x09;
                 // The Flags default comes from ProjectBrowserHelper, so it follows that shared
                 // value.
                 this.Flags = ProjectBrowserHelper.FlagsDefaultValue;

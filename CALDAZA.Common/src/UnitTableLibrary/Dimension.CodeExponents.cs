@@ -18,7 +18,7 @@ namespace CALDAZA.Common.UnitTableLibrary
         /// Integer division truncates, so callers such as Sqrt check for even exponents first.
         /// </summary>
         public static CalculateCodeExponents Divide_ = delegate(int x, int y) { return x / y; };
-        public static CalculateCodeExponents Exp_ = delegate(int x, int y) { return (int)Math.Pow((double)x, (double)y); };
+        public static CalculateCodeExponents Exp_ = delegate(int x, int y) { return (int)Math.Pow(x, y); };
         public static CalculateCodeExponents Modulo_ = delegate(int x, int y) { return x % y; };
         public static CalculateCodeExponents Multiply_ = delegate(int x, int y) { return x * y; };
         public static CalculateCodeExponents Sign_ = delegate(int x, int y) { return -x; };

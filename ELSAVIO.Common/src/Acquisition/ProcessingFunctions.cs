@@ -142,14 +142,14 @@ namespace ELSAVIO.Common.Acquisition
     /// </summary>
     public static (bool, int, float) GetAcquisitionTime(int computationBlocksize, float sampleFrequency, int frameCount) // 0 (Boolean), 1 frameCount (Integer), 2 acquisitionTime (Single)
     {
-      (bool, int, float) fNames = (true, frameCount, (float)0);
+      (bool, int, float) fNames = (true, frameCount, 0);
 
       try
       {
-        float fVals = (float)0;
+        float fVals = 0;
 
         int fFrameCount = 0;
-        float fAcquisitionTime = (float)0;
+        float fAcquisitionTime = 0;
 
 #region avgCount
         fVals = frameCount;

@@ -450,7 +450,7 @@ namespace ELSAVIO.Common.Hardware
                     // before the cast to float. The bound check uses the rounded rate, but the
                     // unrounded rate is what gets stored. Example: clockrate 100000 with
                     // decimation 3 and divider 1 stores 33333.332.
-                    float calcuatedSampleRate = (float)clockrate / (float)(decimation * divider);
+                    float calcuatedSampleRate = clockrate / (float)(decimation * divider);
                     if ((minSampleRate <= Math.Round(calcuatedSampleRate)) && (Math.Round(calcuatedSampleRate) <= maxSampleRate))
                         sampleFrequencies.Add(calcuatedSampleRate);
                 } 

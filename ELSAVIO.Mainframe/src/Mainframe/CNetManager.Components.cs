@@ -165,7 +165,7 @@ namespace ELSAVIO.Mainframe
                     ELSAVIO.Common.NetEnvelopHosters.envelopType Envelopedtype = NetEnvelopHosters.IsEnvelopRequiredFromProgId(progId);
                     // if pComponentObject hasn't been allocated yet, then check if it's a .NET assembly that needs to be hosted in an envelope
                     // and that it is matching the requirement for its use (for standalone form, winform or user control within)
-                    isEnvelopRequired = (int)Envelopedtype != 0;
+                    isEnvelopRequired = Envelopedtype != 0;
 
 
                     eControlType controlType;

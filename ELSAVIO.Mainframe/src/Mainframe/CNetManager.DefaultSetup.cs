@@ -309,7 +309,7 @@ namespace ELSAVIO.Mainframe {
 					// In this mode the result count is forced to 1. That value is used in the
 					// computations below and stored back into NbOfResults.
 					nResult = 1;
-					var (blMaxTimeReached, nCount, dStopTime) = ProcessingFunctions.GetAcquisitionTime((int)netAcquisition.ComputationBlocksize,
+					var (blMaxTimeReached, nCount, dStopTime) = ProcessingFunctions.GetAcquisitionTime(netAcquisition.ComputationBlocksize,
 																									   netAcquisition.SampleFrequency,
 																									   netProcessing.AverageNumber);
 

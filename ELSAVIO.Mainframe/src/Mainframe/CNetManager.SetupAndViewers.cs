@@ -240,7 +240,7 @@ namespace ELSAVIO.Mainframe
                         item = i;
                         // The hardware transducer gets the comment before it is cloned, so the
                         // clone inherits it.
-                        var tmpTransducer = (CNetTransducer)Acquisition.CurrentHardwareInfo.Transducers[(object)item];
+                        var tmpTransducer = (CNetTransducer)Acquisition.CurrentHardwareInfo.Transducers[item];
                         var comment = string.Empty;
                         if (i < hardwareFrontends.Count)
                         {
@@ -269,7 +269,7 @@ namespace ELSAVIO.Mainframe
                 // setup always has an active input whenever it has inputs.
                 if (newActiveChannels == 0 && currentSetup.InputChannels.Count() > 0)
                 {
-                    currentSetup.InputChannels[(object)0].Usage = InputUsage.INPUT_RESPONSE;
+                    currentSetup.InputChannels[0].Usage = InputUsage.INPUT_RESPONSE;
                 }
 
                 // - check source channels

@@ -611,12 +611,12 @@ namespace sylaZo
         public string get_Property(string bstrName)
         {
             // Throws when the property does not exist or its Value is null.
-            return ((CNetProperty)base.Property((object)bstrName)).Value.ToString();
+            return ((CNetProperty)base.Property(bstrName)).Value.ToString();
         }
 
         public string get_PropertyName(int lIndex)
         {
-            return base.Property((object)lIndex).Name;
+            return base.Property(lIndex).Name;
         }
 
         public float get_X(int Index)
@@ -677,7 +677,7 @@ namespace sylaZo
             Array returnValues = Array.CreateInstance(typeof(float), count);
             // The cast requires XArray to be a managed Array, such as the float array it is set
             // to.
-            Array.Copy((Array)XArray, start, returnValues, (Int32)0, count);
+            Array.Copy((Array)XArray, start, returnValues, 0, count);
             return returnValues;
 
         }
@@ -723,7 +723,7 @@ namespace sylaZo
             }
 
             Array returnValues = Array.CreateInstance(typeof(float), count);
-            Array.Copy((Array)YImagArray, start, returnValues, (Int32)0, count);
+            Array.Copy((Array)YImagArray, start, returnValues, 0, count);
             return returnValues;
         }
 
@@ -768,7 +768,7 @@ namespace sylaZo
             }
 
             Array returnValues = Array.CreateInstance(typeof(float), count);
-            Array.Copy((Array)YRealArray, start, returnValues, (Int32)0, count);
+            Array.Copy((Array)YRealArray, start, returnValues, 0, count);
             return returnValues;
         }
 
@@ -1419,7 +1419,7 @@ namespace sylaZo
                 Units units = unityDimension.Units;
                 if (units != null)
                 {
-                    long count = (long)units.Count;
+                    long count = units.Count;
                     long index = 0;
                     while (index < count && !notPSDUnit)
                     {

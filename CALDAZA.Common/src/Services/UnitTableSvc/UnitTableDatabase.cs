@@ -109,7 +109,7 @@ namespace CALDAZA.Common.Services.UnitTableSvc
 				using (SQLiteCommand cmdSelectDimension = new SQLiteCommand(_selectDimension, _session))
 				{
 					SQLiteCommand cmdSelectUnit = new SQLiteCommand(_selectUnit, _session);
-					cmdSelectUnit.Parameters.Add(new SQLiteParameter(_dimensionId, (object)SqlDbType.Int));
+					cmdSelectUnit.Parameters.Add(new SQLiteParameter(_dimensionId, SqlDbType.Int));
 					using (SQLiteDataReader readerDimension = cmdSelectDimension.ExecuteReader())
 					{
 						while (readerDimension.Read())

@@ -98,7 +98,7 @@ namespace ELSAVIO.ProjectBrowser
                     if (TreeView.IsExpanded(workspace.GetParentRow(PBCfg.GetParentDataRelation(workspace, 0))))
                     {
                         // we need this to have the newly added row displayed right
-                        Expand((object)workspace, VMPDB.ViewModel.Tables[Common.Database.Table.Measurements.ToString()]);
+                        Expand(workspace, VMPDB.ViewModel.Tables[Common.Database.Table.Measurements.ToString()]);
                     }
                 }
 

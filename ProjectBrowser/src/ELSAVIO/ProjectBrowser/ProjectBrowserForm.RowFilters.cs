@@ -115,7 +115,7 @@ namespace ELSAVIO.ProjectBrowser {
             // A null SelectedObjects counts as zero selected.
             int num = ((ObjectListView)fdlv).SelectedObjects == null ? 0 : ((ObjectListView)fdlv).SelectedObjects.Count;
             string str = PBCfg.ListViewHeader(key);
-            Cfg.TabPage(key).Text = itemCount == 0 ? str : string.Format("{0} ( {1} / {2} )", (object)str, (object)num, (object)itemCount);
+            Cfg.TabPage(key).Text = itemCount == 0 ? str : string.Format("{0} ( {1} / {2} )", str, num, itemCount);
         }
         void ListViewsRatioSelectedToAllRows() {
             foreach (KeyValuePair<TabPagePanel, FastDataListView> keyValuePair in Cfg.TabPagePanelFastDataListView()) {
@@ -154,14 +154,14 @@ namespace ELSAVIO.ProjectBrowser {
         static Tuple<string, string> FilterProjects(List<DataRow> aListOfDataRow) {
             List<string> workspaceIdsOfProjects = PBCfg.GetWorkspaceIdsOfProjects(aListOfDataRow);
             List<string> projectsOfProjects = PBCfg.GetRecorderIdsOfProjects(aListOfDataRow);
-            string f = workspaceIdsOfProjects.Any() ? string.Format("{0} in {1} and {2}", (object)_WorkspaceId, (object)workspaceIdsOfProjects.CreateParameterForWhereInOrNotInCondition(), (object)FilterFlagsDeleted) : FilterMatchingNothing;
-            string s = projectsOfProjects.Any() ? string.Format("{0} in {1} and {2}", (object)_RecorderId, (object)projectsOfProjects.CreateParameterForWhereInOrNotInCondition(), (object)FilterFlagsDeleted) : FilterMatchingNothing;
+            string f = workspaceIdsOfProjects.Any() ? string.Format("{0} in {1} and {2}", _WorkspaceId, workspaceIdsOfProjects.CreateParameterForWhereInOrNotInCondition(), FilterFlagsDeleted) : FilterMatchingNothing;
+            string s = projectsOfProjects.Any() ? string.Format("{0} in {1} and {2}", _RecorderId, projectsOfProjects.CreateParameterForWhereInOrNotInCondition(), FilterFlagsDeleted) : FilterMatchingNothing;
             return new Tuple<string, string>(f, s);
         }
         static Tuple<string, string> FilterProjectGeometries(List<DataRow> aListOfDataRow) {
             // Only the first row's project is used, so the list must not be empty.
             string idOfProject = PBCfg.GetIdOfProject(aListOfDataRow.First());
-            string firstPart = idOfProject != null ? string.Format("{0} = '{1}' and {2}", (object)_ProjectId, (object)idOfProject, (object)FilterFlagsDeleted) : FilterMatchingNothing;
+            string firstPart = idOfProject != null ? string.Format("{0} = '{1}' and {2}", _ProjectId, idOfProject, FilterFlagsDeleted) : FilterMatchingNothing;
             return new Tuple<string, string>(firstPart, null);
         }
 
@@ -169,8 +169,8 @@ namespace ELSAVIO.ProjectBrowser {
             List<string> workspaceIds = PBCfg.GetWorkspaceIds(aListOfDataRow);
             List<string> recorderIdsOfWorkspaces = PBCfg.GetRecorderIdsOfWorkspaces(aListOfDataRow);
             // The workspace part is always built from the id list, even when that list is empty.
-            string f = string.Format("{0} in {1} and {2}", (object)_WorkspaceId, (object)workspaceIds.CreateParameterForWhereInOrNotInCondition(), (object)FilterFlagsDeleted);
-            string s = recorderIdsOfWorkspaces.Any() ? string.Format("{0} in {1} and {2}", (object)_RecorderId, (object)recorderIdsOfWorkspaces.CreateParameterForWhereInOrNotInCondition(), (object)FilterFlagsDeleted) : FilterMatchingNothing;
+            string f = string.Format("{0} in {1} and {2}", _WorkspaceId, workspaceIds.CreateParameterForWhereInOrNotInCondition(), FilterFlagsDeleted);
+            string s = recorderIdsOfWorkspaces.Any() ? string.Format("{0} in {1} and {2}", _RecorderId, recorderIdsOfWorkspaces.CreateParameterForWhereInOrNotInCondition(), FilterFlagsDeleted) : FilterMatchingNothing;
             return new Tuple<string, string>(f, s);
         }
 
@@ -181,7 +181,7 @@ namespace ELSAVIO.ProjectBrowser {
         /// clear.
         /// </summary>
         static string FilterFlags(ulong aFlag, bool ifFlagSetThenTrue = true) {
-            return string.Format("Convert(({0} - {0} % {1}) / {1}, 'System.Int64') % 2 = {2}", (object)_Flags, (object)aFlag, ifFlagSetThenTrue ? (object)1 : (object)0);
+            return string.Format("Convert(({0} - {0} % {1}) / {1}, 'System.Int64') % 2 = {2}", _Flags, aFlag, ifFlagSetThenTrue ? 1 : 0);
         }
 
         static Tuple<string, string> FilterSubWorkspaces(List<DataRow> aListOfDataRow) {
@@ -196,7 +196,7 @@ namespace ELSAVIO.ProjectBrowser {
             Tuple<string, string> workspaceIds = FilterWorkspaces(PBCfg.GetWorkspaceDataRows(aListOfDataRoww));
             List<string> recorderIds = PBCfg.GetRecorderIds(aListOfDataRoww);
             string item = workspaceIds.Item1;
-            string f = string.Format("{0} in {1} and {2}", (object)_RecorderId, (object)recorderIds.CreateParameterForWhereInOrNotInCondition(), (object)FilterFlagsDeleted);
+            string f = string.Format("{0} in {1} and {2}", _RecorderId, recorderIds.CreateParameterForWhereInOrNotInCondition(), FilterFlagsDeleted);
             return new Tuple<string, string>(item, f);
         }
 
@@ -220,7 +220,7 @@ namespace ELSAVIO.ProjectBrowser {
                 var str3 = aListOfDataRow.Where(x => (string)x[_WorkspaceId.ToString()] == aWorkspaceId).Select(x => PBCfg.ColumnValueName(x)).Distinct().ToList();
                 // For example: (WorkspaceId = 'w1' and <grouped column> in (<names>) and <deleted
                 // test>).
-                var str4 = string.Format("({0} = '{1}' and {2} in {3} and {4})", _WorkspaceId, (object)aWorkspaceId, (object)str1, str3.CreateParameterForWhereInOrNotInCondition(), (object)FilterFlagsDeleted);
+                var str4 = string.Format("({0} = '{1}' and {2} in {3} and {4})", _WorkspaceId, aWorkspaceId, str1, str3.CreateParameterForWhereInOrNotInCondition(), FilterFlagsDeleted);
                 stringList.Add(str4);
             }
 
@@ -235,7 +235,7 @@ namespace ELSAVIO.ProjectBrowser {
         /// </summary>
         static string FilterMatchingNothing {
             get {
-                return string.Format("{0} % 2 = 1", (object)_ProjectId);
+                return string.Format("{0} % 2 = 1", _ProjectId);
             }
         }
 
@@ -313,7 +313,7 @@ namespace ELSAVIO.ProjectBrowser {
             if (DragAndDropExchange.DragSourceType != null && DragSourceDropSinkRelations_[DragAndDropExchange.DragSource].Keys.Contains(DragAndDropExchange.DragSourceType) || DragAndDropExchange.DragSource == DragSource.Extern) {
                 try {
                     // A sink must be a master row and must not be the dragged row itself.
-                    if (!PBCfg.IsMaster(aDropSinkDataRow) || object.Equals((object)aDropSinkDataRow, (object)DragAndDropExchange.DragSourceDataRow))
+                    if (!PBCfg.IsMaster(aDropSinkDataRow) || object.Equals(aDropSinkDataRow, DragAndDropExchange.DragSourceDataRow))
                         return false;
                     if (DragAndDropExchange.DragSource == DragSource.TreeView || DragAndDropExchange.DragSource == DragSource.Extern)
                         return IsValidDropSinkParent(aDropSinkDataRow);

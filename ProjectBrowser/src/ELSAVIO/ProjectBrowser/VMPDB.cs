@@ -1781,7 +1781,7 @@ namespace ELSAVIO.ProjectBrowser
             var destinationModel = ViewModel.Tables[aDataTableName];
             var cmd = $"select {ColumnsCommonlyUsed._Id}, {aDataColumnName} from {aDataTableName}";
             using (var conn = DBH.NewSqliteConnection(DatabaseMaster))
-            using (var adapter = DBH.CreateSqliteDataAdapterBase(cmd, conn, (string)null))
+            using (var adapter = DBH.CreateSqliteDataAdapterBase(cmd, conn, null))
             {
                 adapter.Fill(addedWorkspaceNameColumn);
                 destinationModel.Columns.Add(aDataColumnName, addedWorkspaceNameColumn.Columns[aDataColumnName].DataType);
@@ -2050,7 +2050,7 @@ namespace ELSAVIO.ProjectBrowser
             {
                 conn.Open();
 
-                using (var selectStmt = DBH.CreateSqliteDataAdapterCompletely(DataTableSelectStatements[dataTable.TableName], conn, (string)null, false, true, 0L))
+                using (var selectStmt = DBH.CreateSqliteDataAdapterCompletely(DataTableSelectStatements[dataTable.TableName], conn, null, false, true, 0L))
                 {
                     selectStmt.ContinueUpdateOnError = true;
                     selectStmt.Fill(dataTable);
