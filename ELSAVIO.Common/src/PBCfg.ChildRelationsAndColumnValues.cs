@@ -311,7 +311,7 @@ namespace ELSAVIO.Common
             foreach (var aRow in LookupForeignKeys[dataRow.Table.TableName])
             {
                 if (filter.Length > 0) { filter.Append(" and "); }
-                filter.AppendFormat("{0} = '{1}'", (string)aRow[15], dataRow[(string)aRow[15]].ToString().Replace("'", "''"));
+                filter.AppendFormat("{0} = '{1}'", (string)aRow[(int)LUFK.FKeyToColumn], dataRow[(string)aRow[(int)LUFK.FKeyToColumn]].ToString().Replace("'", "''"));
             }
             return filter.ToString();
         }

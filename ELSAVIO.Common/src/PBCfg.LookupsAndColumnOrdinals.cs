@@ -116,10 +116,10 @@ namespace ELSAVIO.Common
 			{
 				// Each schema row is grouped by the string in one of its columns. That key has to
 				// match the key LookupColumns uses, or the ordinal step below finds no rows.
-				LookupForeignKeys = session.GetSchema("ForeignKeys").Rows.OfType<DataRow>().ToLookup(x => (string)x[5], x => x);
-				LookupIndexColumns = session.GetSchema("IndexColumns").Rows.OfType<DataRow>().ToLookup(x => (string)x[5], x => x);
+				LookupForeignKeys = session.GetSchema("ForeignKeys").Rows.OfType<DataRow>().ToLookup(x => (string)x[(int)LUFK.TableName], x => x);
+				LookupIndexColumns = session.GetSchema("IndexColumns").Rows.OfType<DataRow>().ToLookup(x => (string)x[(int)LUIC.TableName], x => x);
 				LookupColumns = session.GetSchema("TableColumns").Rows.OfType<DataRow>().ToLookup(x => (string)x[2], x => x);
-				LookupTables = session.GetSchema("Tables").Rows.OfType<DataRow>().ToLookup(x => (string)x[2], x => x);
+				LookupTables = session.GetSchema("Tables").Rows.OfType<DataRow>().ToLookup(x => (string)x[(int)LUT.TableName], x => x);
 				// This runs after LookupColumns is filled, because the ordinals it writes are read
 				// from that lookup.
 				LookupForeignKeysAndLookupIndexColumnsMakeUsefulForInternalPurposes();
@@ -166,12 +166,12 @@ namespace ELSAVIO.Common
 			var dict = new Dictionary<string, Dictionary<string, KeyValuePair<List<string>, List<string>>>>();
 			// object.Equals also handles a DBNull cell without throwing; such a table simply does
 			// not match.
-			foreach (var key in LookupTables.AsQueryable().Where(x => object.Equals(x.First()[3], aTableType)).Select(x => x.Key).ToList())
+			foreach (var key in LookupTables.AsQueryable().Where(x => object.Equals(x.First()[(int)LUT.TableType], aTableType)).Select(x => x.Key).ToList())
 			{
 				dict[key] = null;
 				if (LookupForeignKeys.Contains(key))
 				{
-					dict[key] = LookupForeignKeys[key].Select(x => (string)x[14]).Distinct().ToDictionary(x => x, x => new KeyValuePair<List<string>, List<string>>(new List<string>(), new List<string>()));
+					dict[key] = LookupForeignKeys[key].Select(x => (string)x[(int)LUFK.FKeyToTable]).Distinct().ToDictionary(x => x, x => new KeyValuePair<List<string>, List<string>>(new List<string>(), new List<string>()));
 					foreach (var childConstraintColumn in LookupForeignKeys[key])
 					{
 						// Both lists are appended in the same pass, so index i in one list matches
@@ -419,11 +419,11 @@ namespace ELSAVIO.Common
 			if (aDataTable.TableName == Database.Table._SubWorkspace.ToString())
 			{
 				return LookupIndexColumns[aDataTable.TableName]
-					.Where(x => (string)x[6] == Database._SubWorkspaceColumns._Id.ToString())
-					.Select(x => (int)x[7]).FirstOrDefault();
+					.Where(x => (string)x[(int)LUIC.ColumnName] == Database._SubWorkspaceColumns._Id.ToString())
+					.Select(x => (int)x[(int)LUIC.OrdinalPosition]).FirstOrDefault();
 			}
 			else if (LookupIndexColumns.Contains(aDataTable.TableName))
-				return LookupIndexColumns[aDataTable.TableName].Select(x => (int)x[7]).First();
+				return LookupIndexColumns[aDataTable.TableName].Select(x => (int)x[(int)LUIC.OrdinalPosition]).First();
 			return aDataTable.Constraints.OfType<UniqueConstraint>().First().Columns.OfType<DataColumn>().First().Ordinal;
 		}
 		public static Int32 ColumnOrdinalPrimaryKey(this DataTable dataTable)
@@ -451,11 +451,11 @@ namespace ELSAVIO.Common
 			if (aDataTable.TableName == Database.Table._SubWorkspace.ToString())
 			{
 				return LookupIndexColumns[aDataTable.TableName]
-					.Select(x => (string)x[6])
+					.Select(x => (string)x[(int)LUIC.ColumnName])
 					.Where(x => x == Database._SubWorkspaceColumns._Id.ToString()).FirstOrDefault();
 			}
 			else if (LookupIndexColumns.Contains(aDataTable.TableName))
-				return LookupIndexColumns[aDataTable.TableName].Select(x => (string)x[6]).First();
+				return LookupIndexColumns[aDataTable.TableName].Select(x => (string)x[(int)LUIC.ColumnName]).First();
 			return aDataTable.Constraints.OfType<UniqueConstraint>().First().Columns.OfType<DataColumn>().First().ColumnName;
 		}
 		public static string ColumnNamePrimaryKey(this DataTable dataTable)
