@@ -795,7 +795,7 @@ namespace ELSAVIO.Common
         {
             try
             {
-                // DYNAMIC-9794 Try to remove from the path any String "_ActiveWorking"
+                // Try to remove from the path any String "_ActiveWorking"
                 return Path.GetFileName(GetDatabaseFilenameFromReferenceDB().Replace("_ActiveWorking", string.Empty));
             }
             catch (Exception e)

@@ -104,7 +104,7 @@ namespace lorbeVio
             return acqFunctions;
         }
 
-        //CHG577.5 Read Setup from database
+        //Read Setup from database
         public static INetSetup ReadNetSetupFromDatabase(string databaseFilename, string setupId, IUnManagedSetupSqLiteWrapper unManagedSetupSqLiteWrapper)
         {
             try
@@ -156,7 +156,7 @@ namespace lorbeVio
             }
         }
 
-        //CHG577.5 Write to Database and update viewers implementation
+        //Write to Database and update viewers implementation
         public static void WriteNetSetupToDatabaseAndUpdateViewers
             (
             INetManager Manager,
@@ -169,10 +169,10 @@ namespace lorbeVio
             {
                 Logger.Info(string.Empty);
 
-                //CHG577.5 Updates are made on both Database and SharedMemory
+                //Updates are made on both Database and SharedMemory
                 WriteNetSetupToDatabase(Setup, strProjectDatabase, strProjectId, Manager.UnManagedSetupSqLiteWrapper);
 
-                //CHG577.5 Async update through shared memory IPC
+                //Async update through shared memory IPC
                 ThreadPool.QueueUserWorkItem(UpdateFromSharedMemory, Manager);
             }
             catch (Exception ex)
@@ -181,7 +181,7 @@ namespace lorbeVio
             }
         }
 
-        //CHG577.5 Split c++/cli in CxSoaSql
+        //Split c++/cli in CxSoaSql
         //called from WriteNetSetupToDatabaseAndUpdateViewers
         private static void UpdateFromSharedMemory(object Manager)
         {
@@ -220,7 +220,7 @@ namespace lorbeVio
                     return false;
                 }
 
-                //CHG577.5 SetVpDisk before writing to shared memory
+                //SetVpDisk before writing to shared memory
                 SetVpDisk(Setup);
 
                 if (!Setup.WriteToSharedMemory())
@@ -245,7 +245,7 @@ namespace lorbeVio
             return success;
         }
 
-        //CHG577.2 IsVpDiskAvailable - support functions
+        //IsVpDiskAvailable - support functions
         public static bool IsVpDiskAvailable()
         {
             bool isVpDiskAvailable = false;
@@ -283,7 +283,7 @@ namespace lorbeVio
             return isVpDiskAvailable;
         }
 
-        //CHG577.2 IsVpDiskAvailable - support functions
+        //IsVpDiskAvailable - support functions
         private static int ActiveChannels(INetSetup setup)
         {
             int NumberOfActiveChannels = 0;
@@ -307,7 +307,7 @@ namespace lorbeVio
             return NumberOfActiveChannels;
         }
 
-        //CHG577.2 IsVpDiskAvailable - support functions
+        //IsVpDiskAvailable - support functions
         private static void SetVpDisk(INetSetup setup)
         {
             INetParameter netParameter = null;
@@ -367,10 +367,10 @@ namespace lorbeVio
 
         }
 
-        //CHG584 Remove posteval dependency
+        //Remove posteval dependency
         public static bool Uninitialize(INetManager manager)
         {
-            //CHG584 using the correct function to exit project and properly clean up existing components including the layout
+            //using the correct function to exit project and properly clean up existing components including the layout
 
             bool success = ExitProject(manager);
             Logger.Info($"ExitProject returned {success} in Uninitialize ");

@@ -146,7 +146,7 @@ namespace lorbeVio
                     _Header.szOriginWorkspace);
                 DatabaseWrapper.SetDataRowFieldValue(dr, Measurements._dBRef.ToString(), _Header.fdBRef);
 
-                //restore stored data (BLUT-286)
+                //restore stored data
                 if (_dr != null)
                 {
                     // This runs after the row fields are written, so the row gets the header's

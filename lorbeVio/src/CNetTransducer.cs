@@ -20,7 +20,7 @@ namespace lorbeVio
 
         //Current storage Version
         internal const int STORAGE_TRANSDUCER_VERSION1 = 20130319;
-        internal const int STORAGE_TRANSDUCER_VERSION2 = 20150319; // CORE-27299
+        internal const int STORAGE_TRANSDUCER_VERSION2 = 20150319;
 
         #endregion //////////// CONSTANTS
 
@@ -87,7 +87,7 @@ namespace lorbeVio
             {
                 // Every save stamps the row with the newer storage version, whatever version the
                 // row was loaded with.
-                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns._VersionNumber.ToString(), STORAGE_TRANSDUCER_VERSION2.ToString()); //CORE-27299
+                DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns._VersionNumber.ToString(), STORAGE_TRANSDUCER_VERSION2.ToString());
                 // The serial number and virtual database name have no column and are not written.
                 // They do not survive a save-and-load round trip.
                 DatabaseWrapper.SetDataRowFieldValue(dr, TransducersColumns._Id.ToString(), _Transducer.szDatabaseId);
