@@ -25,15 +25,15 @@ namespace ELSAVIO.Common.Hardware
             /// Values are the board model codes. GenerateModuleName reads the fourth hex digit as
             /// the family (3, 4, 9) and the last four as the model number.
             /// </summary>
-            Unknown = unchecked(0x1000000),
-            M2i4022 = unchecked(0x34022),
-            M2i4711exp = unchecked(0x44711),
-            M2i4721exp = unchecked(0x44721),
-            M2i4731exp = unchecked(0x44731),
-            M2i4741exp = unchecked(0x44741),
-            M2i4932exp = unchecked(0x44932),
-            M2p5962x4 = unchecked(0x95962),
-            M2p5968x4 = unchecked(0x95968),
+            Unknown = 0x1000000,
+            M2i4022 = 0x34022,
+            M2i4711exp = 0x44711,
+            M2i4721exp = 0x44721,
+            M2i4731exp = 0x44731,
+            M2i4741exp = 0x44741,
+            M2i4932exp = 0x44932,
+            M2p5962x4 = 0x95962,
+            M2p5968x4 = 0x95968,
         }
 
         #endregion

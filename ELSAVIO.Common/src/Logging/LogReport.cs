@@ -268,7 +268,7 @@ namespace ELSAVIO.Common.Logging
         public override string ToString()
         {
           // Arguments are used out of order: the text {3} comes last, after a tab {4}. Example:
-          // "2024.01.02 10:00:00.123 [MEASGRAPHLib] Info\t[Ns.Form1].[Load@42] started".
+          // "2024.01.02 10:00:00.123 [007] Info\t[Ns.Form1].[Load@42] started".
           return string.Format("{0} [{1}] {2}{4}[{5}].[{6}@{7}] {3}",
             TimeStamp.ToString("yyyy.MM.dd HH:mm:ss.fff"),
             ThreadId.ToString("000"),
