@@ -30,26 +30,26 @@ namespace pelsaVio
     /// <summary>NameIds of the setups that mark their creator (CheckForSetupCreators).</summary>
     public enum SetupName
     {
-        Output = NameIds.Measure,
-        Master = NameIds.Post_Process
+        Output = (int)NameIds.Measure,
+        Master = (int)NameIds.Post_Process
     }
 
     /// <summary>Creator bits CheckForSetupCreators returns: 1 Measure, 2 Post Process.</summary>
     public enum SetupCreatorType
     {
-        Master = ELSAVIO.Common.DBH.CreatorType.Measure,
-        Local = ELSAVIO.Common.DBH.CreatorType.PostProcess
+        Master = (int)ELSAVIO.Common.DBH.CreatorType.Measure,
+        Local = (int)ELSAVIO.Common.DBH.CreatorType.PostProcess
     }
 
     /// <summary>Defaults of the fallback setups' rows.</summary>
     public enum AcquisitionFormat
     {
-        ACQUISITION_INTEGER = DataFormat.DATA_SIZE_32
+        ACQUISITION_INTEGER = (int)DataFormat.DATA_SIZE_32
     }
 
     public enum EnumWindowType
     {
-        BlackmanHarris = WindowType.WIN_BLACKMAN
+        BlackmanHarris = (int)WindowType.WIN_BLACKMAN
     }
 
     public enum EnumMikPos
@@ -59,17 +59,17 @@ namespace pelsaVio
 
     public enum MeasMaster
     {
-        MEASMASTER_MANUAL = SetupMaster.MASTER_OFF
+        MEASMASTER_MANUAL = (int)SetupMaster.MASTER_OFF
     }
 
     public enum MeasDataMode
     {
-        MEASDATAMODE_ALL = netDataMode.BLOCK_MODE
+        MEASDATAMODE_ALL = (int)netDataMode.BLOCK_MODE
     }
 
     public enum FrontEndType
     {
-        FRONTEND_UNDEF = netFrontendType.UNKNOWN
+        FRONTEND_UNDEF = (int)netFrontendType.UNKNOWN
     }
 
     /// <summary>Log code of the business layer's errors.</summary>
