@@ -400,17 +400,16 @@ namespace lorbeVio
                 dynamic result = Par1;
                 if (result != null)
                 {
-                    // Only an et_Long answer is treated as a result. Its Value is converted to
-                    // bool dynamically, so any other type, a missing answer, or a conversion
-                    // failure ends in false.
+                    // Only an et_Long answer is treated as a result: a non-zero Value is true.
+                    // Any other type, a missing answer, or a conversion failure ends in false.
                     if (result.Type == netEventParameterType.EVENT_LONG)
-                        return result.Value;
+                        return Convert.ToBoolean(result.Value);
                 }
                 return false;
             }
             catch (Exception e)
             {
-                // Every failure, including one from the dynamic conversion above, is logged and
+                // Every failure, including one from the conversion above, is logged and
                 // reported as false instead of being thrown.
                 Logger.Error(e);
                 return false;

@@ -1,0 +1,44 @@
+using System;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Threading;
+using System.Xml.Linq;
+using ELSAVIO.Common.Enums;
+using lorbeVio;
+using mpNetDispatch;
+using syraRio;
+using Xunit;
+using zalteNia;
+
+namespace BusinessObjects.Tests
+{
+    /// <summary>Manager operations, the user-action timer and the VB6 collection and persistency replacements.</summary>
+    public class OperationsAndCollectionTests
+    {
+        /// <summary>A manager whose components answer every event with the given value in the first parameter.</summary>
+        private class AnsweringManager : RealProxy
+        {
+            private readonly CEventParameter answer;
+
+            public AnsweringManager(CEventParameter answer) : base(typeof(INetManager)) { this.answer = answer; }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                object[] args = call.Args;
+                args[2] = answer;
+                return new ReturnMessage(true, args, args.Length, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void Acquisition_is_initialized_when_its_component_answers_a_true_long()
+        {
+            var ok = (INetManager)new AnsweringManager(new CEventParameter { Type = netEventParameterType.EVENT_LONG, Value = 1 }).GetTransparentProxy();
+            var failed = (INetManager)new AnsweringManager(new CEventParameter { Type = netEventParameterType.EVENT_LONG, Value = 0 }).GetTransparentProxy();
+
+            Assert.True(CNetManagerOperations.InitializeAcquisition(ok));
+            Assert.False(CNetManagerOperations.InitializeAcquisition(failed));
+        }
+    }
+}
