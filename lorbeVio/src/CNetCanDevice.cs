@@ -186,9 +186,9 @@ namespace lorbeVio
             public new bool Equals(INetCanDevice other)
             {
                 if (other == null) return false;
-                // Compares the public properties of both objects, skipping the forbidden list. Two
-                // devices with different Ids but the same settings compare equal.
-                return Globals.IsEqual(this, other,_ForbiddenPublicProperties.ToArray());
+                // Compares the public properties of both objects, skipping the forbidden list and
+                // DatabaseId. Two devices with different Ids but the same settings compare equal.
+                return Globals.IsEqual(this, other,_ForbiddenPublicProperties.Concat(new[] { nameof(DatabaseId) }).ToArray());
             }
             public new INetCanDevice Clone()
             {

@@ -40,5 +40,17 @@ namespace BusinessObjects.Tests
             Assert.True(CNetManagerOperations.InitializeAcquisition(ok));
             Assert.False(CNetManagerOperations.InitializeAcquisition(failed));
         }
+
+        [Fact]
+        public void Can_devices_with_the_same_settings_are_equal_whatever_their_database_ids()
+        {
+            var first = new CNetCanDevice { BusNumber = 2 };
+            var second = new CNetCanDevice { BusNumber = 2 };
+
+            Assert.NotEqual(first.DatabaseId, second.DatabaseId);
+            Assert.True(first.Equals((INetCanDevice)second));
+            second.BusNumber = 3;
+            Assert.False(first.Equals((INetCanDevice)second));
+        }
     }
 }
