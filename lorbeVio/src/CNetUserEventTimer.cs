@@ -50,9 +50,10 @@ namespace lorbeVio
             Monitor.Enter(lockObject);
             try
             {
-                DelayEventHandler?.Invoke(this, EventArgs.Empty);
-                // Stopping after the handler clears IsBusy, so the next Update starts a new cycle.
+                // Stopping before the handler clears IsBusy, so an Update during the handler starts
+                // a new cycle.
                 this.Stop();
+                DelayEventHandler?.Invoke(this, EventArgs.Empty);
             }
             catch (Exception e)
             {

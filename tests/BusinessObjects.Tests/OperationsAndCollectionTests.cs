@@ -52,5 +52,22 @@ namespace BusinessObjects.Tests
             second.BusNumber = 3;
             Assert.False(first.Equals((INetCanDevice)second));
         }
+
+        [Fact]
+        public void User_action_during_the_delayed_handler_fires_the_handler_again()
+        {
+            var timer = new CNetUserEventTimer { DelayInMs = 100 };
+            int fired = 0;
+            timer.DelayEventHandler += (s, e) =>
+            {
+                if (Interlocked.Increment(ref fired) == 1)
+                    timer.UpdateForUserAction(false);
+            };
+
+            timer.UpdateForUserAction(false);
+
+            Assert.True(SpinWait.SpinUntil(() => Volatile.Read(ref fired) == 2, 3000));
+            Assert.False(SpinWait.SpinUntil(() => Volatile.Read(ref fired) > 2, 300));
+        }
     }
 }
