@@ -142,14 +142,14 @@ namespace lorbeVio
                 if (item != null)
                 {
                     // A string index matches a component's Name, or else an item's string form,
-                    // not the key the item was stored under.
+                    // or the key the item was stored under.
                     if (type.Equals(typeString))
                     {
                         
                         if (typeof(IComponentInterface).IsAssignableFrom(item.GetType()))
                         {
                             o = item as IComponentInterface;
-                            if (o.Name == id)
+                            if (o.Name == id || id.Equals(_items.Keys.ElementAt(i)))
                             {
                                 objReturn = o;
                                 break;
@@ -158,7 +158,7 @@ namespace lorbeVio
                         else
                         {
                             var strId = System.Convert.ToString(item);
-                            if (strId == id)
+                            if (strId == id || id.Equals(_items.Keys.ElementAt(i)))
                             {
                                 objReturn = item;
                                 break;

@@ -69,5 +69,16 @@ namespace BusinessObjects.Tests
             Assert.True(SpinWait.SpinUntil(() => Volatile.Read(ref fired) == 2, 3000));
             Assert.False(SpinWait.SpinUntil(() => Volatile.Read(ref fired) > 2, 300));
         }
+
+        [Fact]
+        public void Collection_item_is_found_by_the_key_it_was_added_under()
+        {
+            var items = new VB6Collection();
+            object item = "Recorder", key = "first", missing = Type.Missing;
+            items.Add(ref item, ref key, ref missing, ref missing);
+
+            object index = "first";
+            Assert.Equal("Recorder", items.Item(ref index));
+        }
     }
 }
