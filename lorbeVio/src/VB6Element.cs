@@ -46,6 +46,11 @@ namespace lorbeVio
 	                }
 		            }
 		        }
+	        // Leaves the reader past this group's end tag (and the Attributes end tag before it), on
+	        // the next group, where the caller's loop goes on.
+	        if (reader.Name == "Attributes")
+	            reader.ReadEndElement();
+	        reader.ReadEndElement();
             }
 
         public void WriteXml(syraRio.IOleXmlWriter writer, int nGraphIndex = -1)
@@ -156,9 +161,9 @@ namespace lorbeVio
 		    while (reader.NodeType != XmlNodeType.EndElement)
 		    {
 		        reader.ReadStartElement();
-                // Only children named "Element" become groups. Groups read here are appended to
-                // any already held, because nothing is cleared first.
-                if (reader.Name == "Element")
+                // Only children named "Element" become groups, read one after the other. Groups read
+                // here are appended to any already held, because nothing is cleared first.
+                while (reader.Name == "Element")
 		        {
                     VB6Element m_vb6Element = new VB6Element();
                     m_vb6Element.ReadXml(reader);

@@ -80,5 +80,34 @@ namespace BusinessObjects.Tests
             object index = "first";
             Assert.Equal("Recorder", items.Item(ref index));
         }
+
+        [Fact]
+        public void Persistency_with_several_groups_reads_back_every_group()
+        {
+            var saved = new VB6Persistency { Version = "1" };
+            saved.ElementStart("Graph");
+            saved.AttributeAdd("Rows", "2");
+            saved.ElementStart("Empty");
+            saved.ElementStart("Cursor");
+            saved.AttributeAdd("Visible", "True");
+            saved.AttributeAdd("Color", "Red");
+            var document = new XDocument();
+            using (var writer = document.CreateWriter())
+            {
+                writer.WriteStartElement("Persistency");
+                saved.WriteXml(new COleXmlWriter(writer));
+                writer.WriteEndElement();
+            }
+
+            var read = new VB6Persistency();
+            var xmlReader = document.Root.CreateReader();
+            xmlReader.MoveToContent();
+            using (var reader = new COleXmlReader(xmlReader))
+                read.ReadXml(reader);
+
+            Assert.Equal(new[] { "Graph", "Empty", "Cursor" }, read.Elements.ConvertAll(e => e.Name));
+            Assert.Equal("2", read.ReadAttribute("Graph", "Rows"));
+            Assert.Equal("Red", read.ReadAttribute("Cursor", "Color"));
+        }
     }
 }
