@@ -87,7 +87,7 @@ namespace lorbeVio
                         // dimension's default unit, so storage unit and dimension stay consistent.
                         if (dimension.Formula != _Header.szXDimension)
                         {
-                            _Header.szStorageUnitX = UnitTableService.Dimensions().GetDimensionByFormula(_Header.szXDimension).DefaultUnit.Name;
+                            _Header.szStorageUnitX = UnitTableService.Dimensions().GetDimensionByFormula(_Header.szXDimension)?.DefaultUnit?.Name ?? string.Empty;
                         }
                     }
                 }
@@ -133,7 +133,7 @@ namespace lorbeVio
                         // unit of the new Y dimension.
                         if (dimension.Formula != _Header.szYDimension)
                         {
-                            _Header.szStorageUnitY = UnitTableService.Dimensions().GetDimensionByFormula(_Header.szYDimension).DefaultUnit.Name;
+                            _Header.szStorageUnitY = UnitTableService.Dimensions().GetDimensionByFormula(_Header.szYDimension)?.DefaultUnit?.Name ?? string.Empty;
                         }
                     }
                 }

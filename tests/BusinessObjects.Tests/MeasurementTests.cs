@@ -72,6 +72,20 @@ namespace BusinessObjects.Tests
         }
 
         [Fact]
+        public void An_unknown_new_dimension_clears_the_storage_unit_of_the_old_one()
+        {
+            var a = Signal(new float[] { 1, 2 }, 1);
+            Assert.Equal("s", a.StorageUnitX);
+
+            a.XDimension = "no such dimension";
+            a.YDimension = "1/s";
+            a.YDimension = "no such dimension";
+
+            Assert.Equal("", a.StorageUnitX);
+            Assert.Equal("", a.StorageUnitY);
+        }
+
+        [Fact]
         public void Multiplying_by_a_complex_scalar_is_the_complex_product()
         {
             var a = Signal(new float[] { 1, 2 }, 1);
