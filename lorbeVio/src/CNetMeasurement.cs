@@ -522,9 +522,9 @@ namespace lorbeVio
         /// </summary>
         private static int StrainExponent(List<int> aListOfCodeExponents)
         {
-            // This is true if any code is nonzero, including code 9 itself, so a non-zero strain
-            // code alone already sets it.
-            bool hasExponentsOtherThanStrainExponent = aListOfCodeExponents.Any(x => x != 0);
+            // This is true if any code before code 9 is nonzero, so a strain code alone keeps it
+            // false.
+            bool hasExponentsOtherThanStrainExponent = aListOfCodeExponents.Take(9).Any(x => x != 0);
 
             // For code 9 equal to +1 or -1, the listed code 0 and code 1 patterns count as
             // strain-only, and code 9 is kept. Example: codes {1, 2, 0, ..., 1} keep 1.
@@ -564,7 +564,7 @@ namespace lorbeVio
                 }
             }
 
-            // Code 9 survives only when the whole list is zero or one of the patterns above
+            // Code 9 survives only when codes 0 to 8 are zero or one of the patterns above
             // matches. Otherwise it is returned as 0.
             return hasExponentsOtherThanStrainExponent ? 0 : aListOfCodeExponents[9];
         }

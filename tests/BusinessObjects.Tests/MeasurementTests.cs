@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Numerics;
+using CALDAZA.Common.UnitTableLibrary;
 using ELSAVIO.Common.Enums;
 using lorbeVio;
 using lorbeVio.DSP;
@@ -83,6 +84,19 @@ namespace BusinessObjects.Tests
 
             Assert.Equal("", a.StorageUnitX);
             Assert.Equal("", a.StorageUnitY);
+        }
+
+        [Fact]
+        public void A_loudness_divided_by_a_number_stays_a_loudness()
+        {
+            var loudness = Signal(new float[] { 1, 2 }, 1);
+            var codes = new int[10];
+            codes[9] = 25;
+            loudness.YDimension = loudness.UnitTableService.Dimensions().Add(new Dimension(loudness.UnitTableService.UnitTable(), codes) { Name = "Loudness" }).Formula;
+            var number = Signal(new float[] { 3, 4 }, 1);
+            number.YDimension = "1";
+
+            Assert.Equal("Sones", loudness.Divide(number).YDimension);
         }
 
         [Fact]
