@@ -900,7 +900,7 @@ namespace lorbeVio
                 data[2 * ii] = 0.5f * data[2 * ii + 1];
             }
 
-            data[2 * complexDataSize - 1] = data[2 * complexDataSize];
+            data[2 * (complexDataSize - 1) - 1] = data[2 * (complexDataSize - 1)];
             FFT ifft = new FFT();
 
             IData fftData = new Data(data);

@@ -100,6 +100,19 @@ namespace BusinessObjects.Tests
         }
 
         [Fact]
+        public void White_noise_is_a_time_signal_of_the_same_size()
+        {
+            var a = Signal(new float[8], 0.125f);
+
+            INetMeasurement noise = a.WhiteNoise();
+
+            Assert.Equal(FunctionType.FTYPE_TIME, noise.FunctionType);
+            Assert.Equal(8, noise.YRealArray.Length);
+            Assert.Contains(noise.YRealArray, y => y != 0);
+            Assert.Equal(new float[8], a.YRealArray);
+        }
+
+        [Fact]
         public void Multiplying_by_a_complex_scalar_is_the_complex_product()
         {
             var a = Signal(new float[] { 1, 2 }, 1);
