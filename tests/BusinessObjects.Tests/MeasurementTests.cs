@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Numerics;
+using CALDAZA.Common.UnitTableLibrary;
 using ELSAVIO.Common.Enums;
 using lorbeVio;
 using lorbeVio.DSP;
@@ -69,6 +70,46 @@ namespace BusinessObjects.Tests
             Assert.Equal(new float[] { 1, 0, -1 }, (2f - a).YRealArray);
             Assert.Equal(new float[] { -1, 0, 1 }, (a - 2f).YRealArray);
             Assert.Equal(new float[] { 1, 2, 3 }, a.YRealArray);
+        }
+
+        [Fact]
+        public void An_unknown_new_dimension_clears_the_storage_unit_of_the_old_one()
+        {
+            var a = Signal(new float[] { 1, 2 }, 1);
+            Assert.Equal("s", a.StorageUnitX);
+
+            a.XDimension = "no such dimension";
+            a.YDimension = "1/s";
+            a.YDimension = "no such dimension";
+
+            Assert.Equal("", a.StorageUnitX);
+            Assert.Equal("", a.StorageUnitY);
+        }
+
+        [Fact]
+        public void A_loudness_divided_by_a_number_stays_a_loudness()
+        {
+            var loudness = Signal(new float[] { 1, 2 }, 1);
+            var codes = new int[10];
+            codes[9] = 25;
+            loudness.YDimension = loudness.UnitTableService.Dimensions().Add(new Dimension(loudness.UnitTableService.UnitTable(), codes) { Name = "Loudness" }).Formula;
+            var number = Signal(new float[] { 3, 4 }, 1);
+            number.YDimension = "1";
+
+            Assert.Equal("Sones", loudness.Divide(number).YDimension);
+        }
+
+        [Fact]
+        public void White_noise_is_a_time_signal_of_the_same_size()
+        {
+            var a = Signal(new float[8], 0.125f);
+
+            INetMeasurement noise = a.WhiteNoise();
+
+            Assert.Equal(FunctionType.FTYPE_TIME, noise.FunctionType);
+            Assert.Equal(8, noise.YRealArray.Length);
+            Assert.Contains(noise.YRealArray, y => y != 0);
+            Assert.Equal(new float[8], a.YRealArray);
         }
 
         [Fact]
