@@ -198,6 +198,27 @@ namespace ProjectBrowser.Tests
             Assert.Equal(321, NameColumnWidth());
         }
 
+        /// <summary>An object of a type no format file holds; reading it sets Read.</summary>
+        [Serializable]
+        public class NotAColumnLayout
+        {
+            public static bool Read;
+            [System.Runtime.Serialization.OnDeserialized]
+            private void OnRead(System.Runtime.Serialization.StreamingContext context) => Read = true;
+        }
+
+        [Fact]
+        public void ColumnLayout_FileHoldingAnotherType_IsNotRead()
+        {
+            string file = Path.Combine(Path.GetDirectoryName(_project.Path_), "Other.sof5");
+            using (var stream = File.Create(file))
+                new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(stream, new NotAColumnLayout());
+            Persistency.Instance.Width(NameColumn, 222);
+            Persistency.Instance.LoadPersistColumns(file, KindOfLoad.RetryWithDefaultFile);
+            Assert.False(NotAColumnLayout.Read);
+            Assert.Equal(222, NameColumnWidth());
+        }
+
         [Fact]
         public void AnotherProject_OpenedAfterTheFirst_ReplacesIt_AndOneMoreIsAddedReadOnly()
         {

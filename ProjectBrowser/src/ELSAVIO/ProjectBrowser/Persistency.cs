@@ -73,6 +73,14 @@ namespace ELSAVIO.ProjectBrowser
         #region __________________________________________________________________________Table_related
 
         internal sealed class OwnBinder : SerializationBinder {
+            // The types SavePersistColumnsAsync writes to a format file: a file naming any other is not read.
+            private static readonly HashSet<Type> TypesWritten = new HashSet<Type>() {
+                typeof(Dictionary<KeyValuePair<Table, string>, PersistColumn>), typeof(KeyValuePair<KeyValuePair<Table, string>, PersistColumn>),
+                typeof(KeyValuePair<Table, string>), EqualityComparer<KeyValuePair<Table, string>>.Default.GetType(), typeof(Table), typeof(PersistColumn),
+                typeof(SortableBindingList<PersistColumn>), typeof(List<PersistColumn>), typeof(ListSortDirection),
+                typeof(Delegate).Assembly.GetType("System.DelegateSerializationHolder"), typeof(Delegate).Assembly.GetType("System.DelegateSerializationHolder+DelegateEntry"),
+                typeof(MemberInfo).Assembly.GetType("System.Reflection.MemberInfoSerializationHolder")
+            };
             public override Type BindToType(string anAssemblyName, string aTypeName) {
                 string aFullTypeName = anAssemblyName;
                 if (anAssemblyName.Contains(@"soaCommonAssembly")) {
@@ -81,7 +89,11 @@ namespace ELSAVIO.ProjectBrowser
                 else if (anAssemblyName.Contains(@"soaProjectBrowser")) {
                     aFullTypeName = Assembly.GetAssembly(typeof(Persistency)).ToString();
                 }
-                return (Type.GetType(string.Format("{0}, {1}", aTypeName, aFullTypeName)));
+                Type aType = Type.GetType(string.Format("{0}, {1}", aTypeName, aFullTypeName));
+                if (!TypesWritten.Contains(aType)) {
+                    throw new SerializationException(string.Format("Type '{0}' is not one of a format file.", aTypeName));
+                }
+                return (aType);
             }
         }
         public class PersistTables {
@@ -1311,7 +1323,7 @@ namespace ELSAVIO.ProjectBrowser
         private DialogResult Load(string path, KindOfLoad kindOfLoad) {
             DialogResult aResult = DialogResult.None;
             FileStream aFileStream = new FileStream(path, System.IO.FileMode.Open,  System.IO.FileAccess.Read);
-            BinaryFormatter aBinaryFormatter = new BinaryFormatter();
+            BinaryFormatter aBinaryFormatter = new BinaryFormatter() { Binder = new OwnBinder() };
             bool aNeedToCheckCurrentColumns = false;
             try {
                 Dictionary<KeyValuePair<Table, string>, PersistColumn> savedColumnsProperties = null;
