@@ -467,8 +467,7 @@ namespace ELSAVIO.ProjectBrowser
 
                 RefreshTabsPage(TabPagePanel.ProjectLayouts);
 
-                // The layout selection is read from the setups list view.
-                var aListViewSelectionChanged = VMPDB.ListViewGetSelectionChangedDataRows(TabPagePanel.ProjectLayouts, fdlvSetups.SelectedObjects);
+                var aListViewSelectionChanged = VMPDB.ListViewGetSelectionChangedDataRows(TabPagePanel.Layouts, fdlvLayouts.SelectedObjects);
 
                 ToReferenceDatabaseSelectionChangedDataRows(aListViewSelectionChanged.Item1, "RefreshTabsPagesAddingNewLayouts", 173);   // 10_03_2010
             }
