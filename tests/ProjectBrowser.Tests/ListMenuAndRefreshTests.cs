@@ -55,6 +55,35 @@ namespace ProjectBrowser.Tests
 
         private delegate void SendEventCallback(string progId, ManagerEvent managerEvent, ref object v1, ref object v2, ref object v3, ref object v4, ref object v5, ref object v6, ref object v7, ref object v8, ref object v9, ref object v10);
 
+        private delegate void OnEventCallback(ManagerEvent managerEvent, ref object v1, ref object v2, ref object v3, ref object v4, ref object v5, ref object v6, ref object v7, ref object v8, ref object v9, ref object v10);
+
+        private delegate zalteNia.IComponentInterface ItemCallback(ref object index);
+
+        /// <summary>A chart page of the host that reports its usage time stamp as the given ticks, or fails to when null.</summary>
+        private static zalteNia.IComponentInterface ChartPage(long? usageTicks)
+        {
+            var page = new Mock<zalteNia.IComponentInterface>();
+            page.Setup(x => x.ProgId).Returns("mp_soa_ui_chart.application");
+            var onEvent = page.Setup(x => x.OnEvent(ManagerEvent.MM_EVENT_COMPONENT_RETURN_USAGE, ref It.Ref<object>.IsAny, ref It.Ref<object>.IsAny, ref It.Ref<object>.IsAny, ref It.Ref<object>.IsAny, ref It.Ref<object>.IsAny, ref It.Ref<object>.IsAny, ref It.Ref<object>.IsAny, ref It.Ref<object>.IsAny, ref It.Ref<object>.IsAny, ref It.Ref<object>.IsAny));
+            if (usageTicks == null)
+                onEvent.Throws(new System.Runtime.InteropServices.COMException());
+            else
+                onEvent.Callback(new OnEventCallback((ManagerEvent e, ref object v1, ref object v2, ref object v3, ref object v4, ref object v5, ref object v6, ref object v7, ref object v8, ref object v9, ref object v10) => ((CEventParameter)v1).Value = usageTicks.Value));
+            return page.Object;
+        }
+
+        [Fact]
+        public void MostRecentChartPage_IsTheLastUsed_WhenTheFirstPageGivesNoUsage()
+        {
+            var now = System.DateTime.Now;
+            var pages = new[] { ChartPage(null), ChartPage(now.AddSeconds(-90).Ticks), ChartPage(now.AddSeconds(-30).Ticks), ChartPage(now.AddSeconds(-60).Ticks) };
+            var manager = new Mock<INetManager>();
+            manager.Setup(x => x.Components.Count()).Returns(pages.Length);
+            manager.Setup(x => x.Components.Item(ref It.Ref<object>.IsAny)).Returns(new ItemCallback((ref object index) => pages[(int)index - 1]));
+
+            Assert.Same(pages[2], Viewers.GetMostRecentComponentPage(manager.Object, "mp_soa_ui_chart.application"));
+        }
+
         private static string EditedMeasurement() => Name(MeasurementsEditorDB.Instance.MeasurementsDataTable.Rows.Cast<System.Data.DataRow>().Single());
 
         [Fact]

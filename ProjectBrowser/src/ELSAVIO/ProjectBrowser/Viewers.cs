@@ -223,15 +223,11 @@ namespace ELSAVIO.ProjectBrowser
                     {
                         continue; // not what we are looking for
                     }
-                    // The counter rises before the usage query, so if the first match fails to
-                    // report usage, count never equals 1 for later ones and they are only taken by
-                    // the comparison below.
-                    count++;
-
                     if (!GetComponentCurrentLifeTime(c, out ticks))
                     {
                         continue;
                     }
+                    count++;
                     // Ticks are read as local DateTime ticks; for example, a stamp 90 seconds
                     // before dtNow gives an age of 90.
                     dLastLifeSec = (dtNow - new DateTime(ticks)).TotalSeconds;
