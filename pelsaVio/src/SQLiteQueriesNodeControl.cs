@@ -236,7 +236,7 @@ namespace pelsaVio
         }
 
         /// <summary>
-        /// Saves the lists under the given name and then links that name to the setup. Any existing
+        /// Saves the lists under the given name and then links that list to the setup. Any existing
         /// row with the same Id is deleted first, so saving again under the same Id replaces that
         /// row.
         /// </summary>
@@ -459,7 +459,7 @@ namespace pelsaVio
                         using (var cmd = conn.CreateCommand())
                         {
                             cmd.CommandText = updateQueryImpacts;
-                            cmd.Parameters.Add(new SQLiteParameter("@" + Database.ImpactsColumns._ListId, strList.Value));
+                            cmd.Parameters.Add(new SQLiteParameter("@" + Database.ImpactsColumns._ListId, strList.Id));
                             cmd.Parameters.Add(new SQLiteParameter("@" + Database.ImpactsColumns._SetupId, strSetupId));
                             cmd.ExecuteNonQuery();
                             cmd.Transaction = tr;
