@@ -117,7 +117,7 @@ namespace lorbeVio
 
             var result = CreateResultCNetMeasurement(inmN);
 
-            result.Multiply(inmN.YRealArray, inmN.YImagArray);
+            result = (CNetMeasurement)Multiply(result, inmN);
 
             result.MultiplySpecificsForAcoustic(inmN);
 
@@ -491,7 +491,7 @@ namespace lorbeVio
             }
 
             var result = CreateResultCNetMeasurement(inmN);
-            result.Subtract(inmN.YRealArray, inmN.YImagArray);
+            result = (CNetMeasurement)Subtract(result, inmN);
 
             return result;
         }

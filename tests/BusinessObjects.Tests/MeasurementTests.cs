@@ -38,6 +38,8 @@ namespace BusinessObjects.Tests
 
             Assert.Equal(new float[] { 11, 22, 33, 44 }, (a + b).YRealArray);
             Assert.Equal(new float[] { 9, 18, 27, 36 }, (b - a).YRealArray);
+            Assert.Equal(new float[] { 9, 18, 27, 36 }, b.Subtract(a).YRealArray);
+            Assert.Equal(new float[] { 10, 40, 90 }, b.Multiply(a).YRealArray.Take(3));
         }
 
         [Fact]
