@@ -157,9 +157,9 @@ namespace alroTia
 
         /// <summary>
         /// Clears every command bar and builds the menu bar again. Top-level popups get ID 0, and
-        /// their items are numbered from 50000. File entries after Exit and the window-list section
-        /// are then removed. It returns false and stops when any menu fails, leaving the bar partly
-        /// built.
+        /// their items are numbered from 50000 on, across all menus. File entries after Exit and
+        /// the window-list section are then removed. It returns false and stops when any menu
+        /// fails, leaving the bar partly built.
         /// </summary>
         public bool CreateMenuBar(AxCommandBars MainCommandBars, ref System.Windows.Forms.ImageList MainImageList, ref TableSizePickerViewer.TableSizePickerCancelHandler ChartSizePickerCancelHandler, ref TableSizePickerViewer.TableSizePickerSelectionHandler ChartSizePickerSelectionHandler)
         {
@@ -197,7 +197,7 @@ namespace alroTia
 			        {
 				        // GetMenuControl finds the popup by the menu's name kept here.
 				        oCommandBarControlMenu.TooltipText = oMenu.Name;
-				        if (CreateMenuItems(oCommandBarControlMenu, oMenu, bFlagSeparator, lBeginMenuID, ref MainImageList, ref ChartSizePickerCancelHandler, ref ChartSizePickerSelectionHandler) == false)
+				        if (CreateMenuItems(oCommandBarControlMenu, oMenu, bFlagSeparator, ref lBeginMenuID, ref MainImageList, ref ChartSizePickerCancelHandler, ref ChartSizePickerSelectionHandler) == false)
 				        {
 					        return functionReturnValue;
 				        }
@@ -982,9 +982,9 @@ namespace alroTia
 						if (oMenu != null)
 						{
 							bool bFlagSeparator = false;
-							int lIDRange = IdRange;
+							long lIDRange = IdRange;
 
-							if (CreateMenuItems(oCommandBarControlMenu, oMenu, bFlagSeparator, lIDRange, ref MainImageList, ref ChartSizePickerCancelHandler, ref ChartSizePickerSelectionHandler))
+							if (CreateMenuItems(oCommandBarControlMenu, oMenu, bFlagSeparator, ref lIDRange, ref MainImageList, ref ChartSizePickerCancelHandler, ref ChartSizePickerSelectionHandler))
 								functionReturnValue = true;
 
 						}
@@ -1048,7 +1048,7 @@ namespace alroTia
 								TableSizePickerViewer.TableSizePickerCancelHandler oCancelHandler = null;
 								TableSizePickerViewer.TableSizePickerSelectionHandler oSelectionHandler = null;
 
-								if (CreateMenuItems(oCommandBarControlMenu, oMenu, bFlagSeparator, lIdRange, ref oImageList, ref oCancelHandler, ref oSelectionHandler))
+								if (CreateMenuItems(oCommandBarControlMenu, oMenu, bFlagSeparator, ref lIdRange, ref oImageList, ref oCancelHandler, ref oSelectionHandler))
 									functionReturnValue = true;
 							}
 						}
@@ -1098,15 +1098,15 @@ namespace alroTia
 
    		/// <summary>
    		/// Adds the items of one INetMenu under MenuControl, two popup levels deep. lMenuIndex is
-   		/// the next control ID and rises by one per popup or button added, so with a start of 50000
-   		/// and three plain items the IDs are 50000, 50001 and 50002. A separator entry adds no
+   		/// the next control ID and rises, for the caller too, by one per popup or button added, so
+   		/// with a start of 50000 and three plain items the IDs are 50000, 50001 and 50002. A separator entry adds no
    		/// control; it sets a flag so the next added control gets BeginGroup. Returns false only
    		/// when MenuControl or Menu is null.
    		/// </summary>
    		private bool CreateMenuItems(Xtreme.CommandBarPopup MenuControl, 
 			zalteNia.INetMenu Menu, 
 			bool bFlagSeparator, 
-			long lMenuIndex,
+			ref long lMenuIndex,
 		                             ref System.Windows.Forms.ImageList MainImageList, 
 		             ref TableSizePickerViewer.TableSizePickerCancelHandler ChartSizePickerCancelHandler,
 		             ref TableSizePickerViewer.TableSizePickerSelectionHandler ChartSizePickerSelectionHandler)

@@ -76,6 +76,8 @@ namespace Menus.Tests
             Assert.Equal(new[] { "Open", "Exit" }, file.Cast<Xtreme.CommandBarControl>().Select(c => c.Category));
             Assert.Equal(new[] { 50000, 50001 }, file.Cast<Xtreme.CommandBarControl>().Select(c => c.Id));
             Assert.True(file[2].BeginGroup);
+            // The next menu's items go on numbering where the previous menu's stopped.
+            Assert.Equal(new[] { 50003 }, ((Xtreme.CommandBarPopup)menuBar.Controls[2]).CommandBar.Controls.Cast<Xtreme.CommandBarControl>().Select(c => c.Id));
 
             // Exit comes after a separator, whose entry has no name.
             FileItems(commandBars).Last().PerformClick();
