@@ -628,8 +628,7 @@ namespace ELSAVIO.Common {
         }
 
         /// <summary>
-        /// Returns false when the AppID key is already gone, which is always the case after
-        /// DeleteAppIDKey.
+        /// Returns true also when the AppID key is already gone, as it is after DeleteAppIDKey.
         /// </summary>
         private static Boolean
         DeleteLocalMachineAppID(
@@ -662,8 +661,8 @@ namespace ELSAVIO.Common {
                         {
 
                             rkSub.DeleteValue("DllSurrogate", false);
-                            bRetVal = true;
                         }
+                        bRetVal = true;
                     }
 
                 }
