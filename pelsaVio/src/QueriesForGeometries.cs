@@ -34,8 +34,6 @@ namespace pelsaVio
                 {
                     // Insert
                     command.CommandText = InsertQueryGeometry;
-                    // The Flags parameter has no placeholder in either statement, so its value
-                    // does not reach the row.
                     command.Parameters.Add(new SQLiteParameter("@" + ComponentsColumns._Flags.ToString(), ProjectBrowserHelper.FlagsDefaultValue));
                     // New rows get the fixed NameId 3 and CoordinateType 1401 instead of the
                     // geometry's own values.
