@@ -408,9 +408,9 @@ namespace lorbeVio
                 cnmThis.YRealArray[i] += inmB.YRealArray[i];
             }
 
-            // Imaginary parts are only summed when the result is complex. For real data, only real
-            // parts are added.
-            if (cnmThis.Complex)
+            // Imaginary parts are only summed when both are complex. A real inmB adds to the real
+            // parts only.
+            if (cnmThis.Complex && inmB.Complex)
             {
                 for (int i = 0; i < cnmThis.FileSamples; ++i)
                 {

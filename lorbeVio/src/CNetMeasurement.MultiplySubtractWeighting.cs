@@ -221,7 +221,7 @@ namespace lorbeVio
             {
                 for (var i = 0; i < result.FileSamples; ++i)
                 {
-                    result.YImagArray[i] = (inmA.YRealArray[i] * inmB.YImagArray[i]) + (inmA.YImagArray[i] * inmB.YRealArray[i]);
+                    result.YImagArray[i] = (inmB.Complex ? inmA.YRealArray[i] * inmB.YImagArray[i] : 0) + (inmA.Complex ? inmA.YImagArray[i] * inmB.YRealArray[i] : 0);
                 }
             }
 
@@ -549,7 +549,7 @@ namespace lorbeVio
                 result.YRealArray[i] -= inmB.YRealArray[i];
             }
 
-            if (result.Complex)
+            if (result.Complex && inmB.Complex)
             {
                 for (var i = 0; i < result.FileSamples; ++i)
                 {

@@ -115,6 +115,21 @@ namespace BusinessObjects.Tests
         }
 
         [Fact]
+        public void A_real_and_a_complex_measurement_combine_in_either_order()
+        {
+            var a = Signal(new float[] { 1, 2 }, 1);
+            var b = Signal(new float[] { 3, 4 }, 1);
+            b.Complex = true;
+            b.YImagArray = new float[] { 1, 1 };
+
+            Assert.Equal(new float[] { 1, 1 }, (b + a).YImagArray);
+            Assert.Equal(new float[] { 2, 2 }, (b - a).YRealArray);
+            Assert.Equal(new float[] { 1, 1 }, (b - a).YImagArray);
+            Assert.Equal(new float[] { 1, 2 }, (a * b).YImagArray);
+            Assert.Equal(new float[] { 1, 2 }, (b * a).YImagArray);
+        }
+
+        [Fact]
         public void Multiplying_by_a_complex_scalar_is_the_complex_product()
         {
             var a = Signal(new float[] { 1, 2 }, 1);
