@@ -891,8 +891,8 @@ namespace lorbeVio
                 data[2 * ff] = (float)(amplitude * Math.Cos(randomPhaseAngle));
                 data[2 * ff + 1] = (float)(amplitude * Math.Sin(randomPhaseAngle));
             }
-            data[rangeEndFrequencyIndex] = (float)(amplitude * Math.Cos(0));           // Real part
-            data[rangeEndFrequencyIndex + 1] = (float)(amplitude * Math.Sin(0));   // Imaginary part
+            data[2 * rangeEndFrequencyIndex] = (float)(amplitude * Math.Cos(0));           // Real part
+            data[2 * rangeEndFrequencyIndex + 1] = (float)(amplitude * Math.Sin(0));   // Imaginary part
 
             for (long ii = 1; ii < complexDataSize - 1; ii++)
             {
