@@ -1099,9 +1099,9 @@ namespace alroTia
    		/// <summary>
    		/// Adds the items of one INetMenu under MenuControl, two popup levels deep. lMenuIndex is
    		/// the next control ID and rises, for the caller too, by one per popup or button added, so
-   		/// with a start of 50000 and three plain items the IDs are 50000, 50001 and 50002. A separator entry adds no
-   		/// control; it sets a flag so the next added control gets BeginGroup. Returns false only
-   		/// when MenuControl or Menu is null.
+   		/// with a start of 50000 and three plain items the IDs are 50000, 50001 and 50002. A
+   		/// separator entry adds no control; it sets a flag so the next added control gets
+   		/// BeginGroup. Returns false only when MenuControl or Menu is null.
    		/// </summary>
    		private bool CreateMenuItems(Xtreme.CommandBarPopup MenuControl, 
 			zalteNia.INetMenu Menu, 

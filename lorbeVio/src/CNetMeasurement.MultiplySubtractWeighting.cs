@@ -115,9 +115,7 @@ namespace lorbeVio
                 return null;
             }
 
-            var result = CreateResultCNetMeasurement(inmN);
-
-            result = (CNetMeasurement)Multiply(result, inmN);
+            var result = (CNetMeasurement)Multiply(this, inmN);
 
             result.MultiplySpecificsForAcoustic(inmN);
 
@@ -490,8 +488,7 @@ namespace lorbeVio
                 return null;
             }
 
-            var result = CreateResultCNetMeasurement(inmN);
-            result = (CNetMeasurement)Subtract(result, inmN);
+            var result = (CNetMeasurement)Subtract(this, inmN);
 
             return result;
         }
