@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using AxXtremeCommandBars;
@@ -135,6 +136,31 @@ namespace Viewer.Tests
             functions.ExitProject();
             Assert.True(File.Exists(database));
             Assert.False(File.Exists(database + "_ActiveWorking"));
+        }
+
+        [Fact]
+        public void ForeignFile_WhoseImportFails_IsRefused()
+        {
+            // No importer for universal files stands in here, so the import fails.
+            string foreign = Path.Combine(_viewer.Dir, "Foreign.uff");
+            File.WriteAllText(foreign, "not a universal file");
+            FileDialogs.CWF = _viewer.Dir;
+
+            Assert.False(new CNetFunctions(_viewer.Manager).OpenProject(foreign));
+        }
+
+        [Fact]
+        public void SaveAs_ThatSavesNothing_ReportsFailure()
+        {
+            var functions = new CNetFunctions(_viewer.Manager);
+            Assert.True(functions.OpenProject(_viewer.NewProject("SaveAs.sop5")));
+            // The save behind the Save As dialog, which shows the dialog again when it fails.
+            Func<string, bool> doSaveAs = target => (bool)typeof(CNetFunctions)
+                .GetMethod("DoSaveAs", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(functions, new object[] { target, false });
+
+            Assert.False(doSaveAs(Path.Combine(_viewer.Dir, "Saved.txt")));
+            Assert.False(doSaveAs(Path.Combine(_viewer.Dir, "missing", "Saved.sop5")));
+            functions.ExitProject();
         }
 
         [Fact]

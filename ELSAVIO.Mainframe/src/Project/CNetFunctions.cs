@@ -419,9 +419,10 @@ namespace ELSAVIO.Project
          }
          catch (Exception ex)
          {
-            // Import errors are only logged. The method still returns the database name, so
-            // callers go on to open a database that may be empty or incomplete.
+            // Import errors are logged and an empty name is returned, so callers do not open a
+            // database that may be empty or incomplete.
             Logger.Error(ex);
+            databaseFilename = string.Empty;
          }
          finally
          {
@@ -457,8 +458,7 @@ namespace ELSAVIO.Project
         {
         }
 
-        // The return value is always the target database path passed in, whether or not the import
-        // succeeded.
+        // The return value is the target database path passed in, or empty if the import failed.
         return databaseFilename;
       }
 
@@ -721,11 +721,12 @@ namespace ELSAVIO.Project
                DeleteFile(strDB);
             }
             Logger.Debug("Import SOT-file as measurements.");
-            ImportToDatabase(
+            if (String.IsNullOrEmpty(ImportToDatabase(
                      strFileName
                      , "mm_office.io_newsot"
                      , false
-                     , strDB);
+                     , strDB)))
+               return false;
 
             CNetManagerOperations.RefreshBrowser(_manager, ProjectBrowserSectionType.eProject, ProjectBrowserActionType.Open, strDB);
             if (!string.IsNullOrEmpty(strDB)) _currentProjectDatabase = strDB;
@@ -776,11 +777,12 @@ namespace ELSAVIO.Project
          string strDatabase = CreateDatabaseFileName(strFileName);
          if (!string.IsNullOrEmpty(strDatabase))
          {
-            ImportToDatabase(
+            if (String.IsNullOrEmpty(ImportToDatabase(
                       strFileName
                       , importerType
                       , false
-                      , strDatabase);
+                      , strDatabase)))
+               return false;
             CNetManagerOperations.RefreshBrowser(_manager, ProjectBrowserSectionType.eProject,
                          ProjectBrowserActionType.Open, strDatabase);
             if (!string.IsNullOrEmpty(strDatabase)) _currentProjectDatabase = strDatabase;
@@ -1125,11 +1127,13 @@ namespace ELSAVIO.Project
             else
             {
                System.Windows.Forms.MessageBox.Show(MainWin32Window.Get(), TT("Not an appropriate project file type!"));
+               return false;
             }
          }
          catch (Exception ex)
          {
             Logger.Error(ex);
+            return false;
          }
          finally
          {
@@ -1138,8 +1142,8 @@ namespace ELSAVIO.Project
             _manager.EnableTabbedToolbars = bTabbedToolbars;
          }
 
-         // The method returns true even after a caught error or a wrong file type. Only a refused
-         // name or a declined overwrite returns false.
+         // A refused name, a declined overwrite, a wrong file type or a caught error returns
+         // false, so the save dialog is shown again.
          return true;
       }
       private bool DeleteFile(string strFile)
