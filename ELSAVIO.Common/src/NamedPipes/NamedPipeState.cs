@@ -59,12 +59,13 @@ namespace ELSAVIO.Common.NamedPipes
         /// <summary>
         /// News the message.
         /// </summary>
-        public void NewMessage()
+        /// <param name="bytesReceived">The bytes received.</param>
+        public void NewMessage(int bytesReceived)
         {
-            if (this.Buffer.Length == 0)
+            if (bytesReceived == 0)
                 return;
 
-            this.Message.Append(Encoding.UTF8.GetString(this.Buffer, 0, this.Buffer.Length));
+            this.Message.Append(Encoding.UTF8.GetString(this.Buffer, 0, bytesReceived));
         }
 
         /// <summary>
