@@ -69,8 +69,8 @@ namespace CALDAZA.SOLROTOR.Data.Recording
 		}
 
 		/// <summary>
-		/// Only the header fields are set. SaveToDisk through EnvHigh are never assigned from the
-		/// struct, so they keep their default values.
+		/// Copies the record into the properties and resets the basic section fields. Non-zero
+		/// integer flags become true.
 		/// </summary>
 		private void Set(SectionSavingStruct sectionSavingStruct)
 		{
@@ -83,6 +83,18 @@ namespace CALDAZA.SOLROTOR.Data.Recording
 			HeaderSize = 0;
 			DataOffset = 0;
 			Type = null;
+			SaveToDisk = sectionSavingStruct.saveToDisk != 0;
+			EveryAverages = sectionSavingStruct.everyAverages != 0;
+			DelayTime = sectionSavingStruct.delayTime;
+			CreateTimeHistory = sectionSavingStruct.createTimeHistory != 0;
+			SaveTimeHistoryToDisk = sectionSavingStruct.saveTimeHistoryToDisk != 0;
+			SaveTimeHistoryToWorkspace = sectionSavingStruct.saveTimeHistoryToWorkspace != 0;
+			SaveBlockDataToWorkspace = sectionSavingStruct.saveBlockDataToWorkspace != 0;
+			SaveBlockDataToDisk = sectionSavingStruct.saveBlockDataToDisk != 0;
+			Percentile = sectionSavingStruct.percentile;
+			Frf = sectionSavingStruct.frf;
+			EnvLow = sectionSavingStruct.envLow;
+			EnvHigh = sectionSavingStruct.envHigh;
 		}
 
 		public override String ToString()

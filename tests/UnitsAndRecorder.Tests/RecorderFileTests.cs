@@ -61,6 +61,24 @@ namespace UnitsAndRecorder.Tests
         }
 
         [Fact]
+        public void TheSavingSectionHandsBackTheSettingsOfItsRecord()
+        {
+            string path = RecorderFile.Write(20150715,
+                Tuple.Create(SectionName.SAVING_SECTION, "Saving", new RecorderFile.Record("SectionSavingStruct")
+                    .Set("saveToDisk", 1).Set("delayTime", 250).Set("percentile", 95f).Set("envHigh", 2000f).Bytes
+                    .Concat(new RecorderFile.Record("TOC").Bytes).ToArray()));
+
+            using (SOT recorder = new SOT(path))
+            {
+                recorder.ReadConfiguration();
+                object saving = typeof(SOT).GetMethod("GetSection", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(recorder, new object[] { SectionName.SectionSaving });
+                Func<string, object> read = name => saving.GetType().GetProperty(name).GetValue(saving);
+                Assert.Equal(new object[] { true, 250, 95f, 2000f }, new[] { read("SaveToDisk"), read("DelayTime"), read("Percentile"), read("EnvHigh") });
+            }
+        }
+
+        [Fact]
         public void TextConvertedToAsciiKeepsItsCharacters()
         {
             Assert.Equal("Run-up", SOT.ToString(SOT.ToASCII("Run-up")));
