@@ -53,6 +53,10 @@ namespace Wrappers.Tests
             Assert.Equal(new[] { "1", "2" }, shape.Select(c => c.Node));
             Assert.Equal(new[] { 0.5f, 2f }, shape.Select(c => c.Real));
             Assert.Equal(new[] { -1f, 0f }, shape.Select(c => c.Imaginary));
+
+            var clone = (IMode)wrapper.Clone();
+            Assert.Equal(("Mode 1", 12.5f), (clone.Name, clone.Frequency));
+            Assert.Equal(new[] { 0.5f, 2f }, clone.Shape.Cast<IModeCoeff>().Select(c => c.Real));
         }
 
         [Fact]

@@ -112,12 +112,11 @@ namespace sylaZo
     }
 
     /// <summary>
-    /// Creates a new default COM mode from its CLSID; none of this mode's data is copied into it.
+    /// Wraps a base clone: a copy of this mode with its own Id and its own coefficient copies.
     /// </summary>
     public CMode Clone()
     {
-      Type t = System.Runtime.InteropServices.Marshal.GetTypeFromCLSID(new Guid("01AA0BA0-2554-4892-88F5-8F07A08F2DDD"));
-      return (CMode)Activator.CreateInstance(t);
+      return new ModeWrapper(base.Clone(), VirtualDatabaseName);
     }
 
     public int AddShape(CModeCoeff pShape)
