@@ -109,5 +109,13 @@ namespace LayoutAndControls.Tests
                             .Invoke(grid, new object[] { grid, new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0) });
             Assert.Null(grid.CurrentCell);
         }
+
+        [Fact]
+        public void ColorEditorWhoseDialogCannotBeBuiltHandsBackTheColorItWasGiven()
+        {
+            var editor = (System.Drawing.Design.UITypeEditor)System.Activator.CreateInstance(
+                typeof(tallaTra.DataGridView.ColorPicker.ColorPicker).Assembly.GetType("tallaTra.DataGridView.ColorPicker.CustomColorEditor", true), true);
+            Assert.Equal(System.Drawing.Color.Red, editor.EditValue(null, null, System.Drawing.Color.Red));
+        }
     }
 }

@@ -271,7 +271,7 @@ namespace tallaTra.DataGridView.ColorPicker
                 var colorEditor = this;
                 // Builds the editor's non-public colour UI up front and stores it in the colorUI
                 // field, so the base EditValue shows this instance with the custom colours set. If
-                // these members are missing, the exception is logged and false is returned.
+                // these members are missing, the exception is logged and the value is returned.
                 ConstructorInfo pickerConstructor = typeof(ColorEditor).GetNestedType("ColorUI", BindingFlags.NonPublic).GetConstructors()[0];
                 FieldInfo colorUIField = typeof(ColorEditor).GetField("colorUI", BindingFlags.Instance | BindingFlags.NonPublic);
                 object colorUiObj = pickerConstructor.Invoke(new object[] { colorEditor });
@@ -298,8 +298,8 @@ namespace tallaTra.DataGridView.ColorPicker
             {
                 Logger.Error(oE);
             }
-            // On failure the result is a boxed false, not a Color.
-            return false;
+            // On failure the value given is handed back unchanged.
+            return value;
         }
 
     }
