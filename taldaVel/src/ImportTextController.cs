@@ -1012,7 +1012,10 @@ namespace taldaVel
                     var line = fileLines[measurementIndex].Trim();
 
                     // every single value scaled by it factor and offset
-                    xstart = xstart * this.unitX.ScaleFactor + this.unitX.Offset;
+                    if (this.unitX != null)
+                    {
+                        xstart = xstart * this.unitX.ScaleFactor + this.unitX.Offset;
+                    }
 
                     if (nRowNum == 0)
                     {
@@ -1022,7 +1025,8 @@ namespace taldaVel
                     }
 
                     var fYRealvalue = this.ParseToDouble(line);
-                    var unit = this.yUnitPerMeasurement[cNetMeasurements[0].Id];
+                    // A cancelled unit dialog stores no unit, so the values are then taken as read.
+                    this.yUnitPerMeasurement.TryGetValue(cNetMeasurements[0].Id, out var unit);
                     if (unit != null)
                     {
                         fYRealvalue = fYRealvalue * unit.ScaleFactor + unit.Offset;

@@ -37,6 +37,14 @@ namespace Viewer.Tests
         }
 
         [Fact]
+        public void TextFileOfOneColumn_GivesAMeasurementWithAllItsValues()
+        {
+            // No x unit is given, so the x axis has no unit to scale by.
+            var measurement = Assert.Single(Import("One.csv", "1.5", "2.5", "3.5"));
+            Assert.Equal(new float[] { 1.5f, 2.5f, 3.5f }, measurement.YRealArray);
+        }
+
+        [Fact]
         public void TextFileOfHeadersAlone_IsRefused()
         {
             Assert.Empty(Import("Header.csv", "Time;Acc;Force"));
