@@ -236,6 +236,7 @@ namespace lorbeVio
                 else if(_Header.xAxisType == (int)ELSAVIO.Common.Enums.AxisType.AXIS_ARBITRARY)
                 {
                     _fXArray = null;
+                    _xArray = null;
                 }
                  
                 Modified = true;
@@ -248,11 +249,12 @@ namespace lorbeVio
             set 
 			{
                 _Header.fXStart = value; 
-                // Clearing the cached X array makes the next X or XArray read rebuild it from the
-                // new start value.
+                // Clearing the cached X array and its indexer makes the next X or XArray read
+                // rebuild them from the new start value.
                 if (_Header.xAxisType == (int)ELSAVIO.Common.Enums.AxisType.AXIS_ARBITRARY)
                 {
                     _fXArray = null;
+                    _xArray = null;
                 }
                 
                 Modified = true;
@@ -265,11 +267,12 @@ namespace lorbeVio
             set
             {
                 _Header.fXIncr = value;
-                // Clearing the cached X array makes the next X or XArray read rebuild it from the
-                // new increment.
+                // Clearing the cached X array and its indexer makes the next X or XArray read
+                // rebuild them from the new increment.
                 if (_Header.xAxisType == (int)ELSAVIO.Common.Enums.AxisType.AXIS_ARBITRARY)
                 {
                     _fXArray = null;
+                    _xArray = null;
                 }
                 
                 Modified = true;
