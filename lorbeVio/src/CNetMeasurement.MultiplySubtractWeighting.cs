@@ -403,10 +403,11 @@ namespace lorbeVio
 
             float helpFactor = 1 / this.XIncrement;
 
+            // A real input (an autopower, say) has no imaginary part; it is taken as zero.
             float[] YIReal = this.YRealArray;
-            float[] YIImag = this.YImagArray;
+            float[] YIImag = this.YImagArray ?? new float[YIReal.Length];
             float[] YIIReal = inmN.YRealArray;
-            float[] YIIImag = inmN.YImagArray;
+            float[] YIIImag = inmN.YImagArray ?? new float[YIIReal.Length];
 
             float[] YReal = new float[YIReal.Length];
             float[] YImag = new float[YIReal.Length];

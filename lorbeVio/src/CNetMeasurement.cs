@@ -269,7 +269,7 @@ namespace lorbeVio
             }
 
             // The y dimensions of both measurements must be known before any codes are combined.
-            // Otherwise the header keeps the dimension that was looked up last.
+            // Otherwise YDimension is left unchanged.
             if (!lIsUnknown
                 && !lOtherIsUnknown
                )
@@ -284,6 +284,7 @@ namespace lorbeVio
 
                 // gets XDimension of this
                 lDimension = UnitTableService.Dimensions().GetDimensionByFormula(XDimension);
+                lIsUnknown = true;
                 List<int> lCodesX = null;
                 if (lDimension != null)
                 {
@@ -294,6 +295,7 @@ namespace lorbeVio
                 // gets XDimension of other
                 lOtherDimension =
                     UnitTableService.Dimensions().GetDimensionByFormula(otherINetMeasurement.XDimension);
+                lOtherIsUnknown = true;
                 List<int> lCodesOtherX = null;
                 if (lOtherDimension != null)
                 {
@@ -321,12 +323,12 @@ namespace lorbeVio
                 }
             }
 
-            // If either dimension is unknown or missing, lDimension is whatever was last looked
-            // up, and that formula and its default unit are written back. When this y dimension is
-            // not found, lDimension is null at this point.
+            // An unknown or missing x or y dimension on either side leaves YDimension unchanged. A
+            // new dimension without a default unit leaves the units empty.
+            if (lIsUnknown || lOtherIsUnknown) return;
             YDimension = lDimension.Formula;
-            UnitY = lDimension.DefaultUnit.Name;
-            StorageUnitY = lDimension.DefaultUnit.Name;
+            UnitY = lDimension.DefaultUnit?.Name ?? string.Empty;
+            StorageUnitY = lDimension.DefaultUnit?.Name ?? string.Empty;
         }
 
         /// <summary>

@@ -89,6 +89,32 @@ namespace BusinessObjects.Tests
         }
 
         [Fact]
+        public void A_non_uniform_x_axis_follows_a_new_type_start_and_increment()
+        {
+            var a = Signal(new float[] { 1, 2, 3 }, 0.5f);
+            a.XAxisType = AxisType.AXIS_ARBITRARY;
+            Assert.Equal(0.5f, a.X[1]);
+
+            a.XStart = 1;
+            Assert.Equal(1.5f, a.X[1]);
+            a.XIncrement = 2;
+            Assert.Equal(3f, a.X[1]);
+        }
+
+        [Fact]
+        public void Psd_of_a_velocity_autopower_is_in_m2_per_s_and_keeps_an_unknown_dimension()
+        {
+            var velocity = Signal(new float[] { 1, 2 }, 1, "1/s");
+            velocity.FunctionType = FunctionType.FTYPE_AUTOPOWER;
+            velocity.YDimension = "m/s";
+            var unknown = Signal(new float[] { 1, 2 }, 1, "1/s");
+            unknown.FunctionType = FunctionType.FTYPE_AUTOPOWER;
+
+            Assert.Equal("m2/s", velocity.PSD().YDimension);
+            Assert.Equal("", unknown.PSD().YDimension);
+        }
+
+        [Fact]
         public void A_loudness_divided_by_a_number_stays_a_loudness()
         {
             var loudness = Signal(new float[] { 1, 2 }, 1);
