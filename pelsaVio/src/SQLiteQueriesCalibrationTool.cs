@@ -39,9 +39,9 @@ public class SQLiteQueriesCalibrationTool
     {
         try
         {
-            // Each call opens its own connection with foreign keys on. An exception is only
-            // logged: the transaction is disposed without Commit, nothing is saved and the caller
-            // is not told.
+            // Each call opens its own connection with foreign keys on. On an exception the
+            // transaction is disposed without Commit, nothing is saved and the exception is logged
+            // and passed on to the caller.
             using (SQLiteConnection c = new SQLiteConnection(string.Format("Data Source={0};foreign keys=true;Version=3; Page Size=4096; Cache Size=10000;", fullPathName), true))
             {
                 c.Open();
@@ -64,6 +64,7 @@ public class SQLiteQueriesCalibrationTool
         catch (Exception e)
         {
             Logger.Error(e);
+            throw;
         }
     }
 
@@ -98,6 +99,7 @@ public class SQLiteQueriesCalibrationTool
         catch (Exception e)
         {
             Logger.Error(e);
+            throw;
         }
     }
 
@@ -123,7 +125,8 @@ public class SQLiteQueriesCalibrationTool
                         {
                             // Mean of the collected samples, rounded to 3 decimals with midpoints
                             // away from zero. Example: 0.002, 0.004 and 0.006 give 0.004. An empty
-                            // list makes Average throw, which discards the whole batch.
+                            // list makes Average throw, which discards the whole batch and reaches
+                            // the caller.
                             var offset = Math.Round(offsetValuesPerChannel1.Value.Average(), 3, System.MidpointRounding.AwayFromZero);
                             // Only the input channel id is used; the transducer in the key is not
                             // written.
@@ -143,6 +146,7 @@ public class SQLiteQueriesCalibrationTool
         catch (Exception e)
         {
             Logger.Error(e);
+            throw;
         }
     }
 
@@ -178,6 +182,7 @@ public class SQLiteQueriesCalibrationTool
         catch (Exception e)
         {
             Logger.Error(e);
+            throw;
         }
     }
 }

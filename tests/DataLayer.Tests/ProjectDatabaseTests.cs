@@ -41,6 +41,14 @@ namespace DataLayer.Tests
         }
 
         [Fact]
+        public void CalibrationOffsets_OfAChannelWithoutSamples_FailToTheCaller()
+        {
+            string path = NewProject(out _);
+            var offsets = new Dictionary<InputChannelWithTransducer, List<double>> { { new InputChannelWithTransducer(new CNetInputChannel(), null, 1), new List<double>() } };
+            Assert.Throws<InvalidOperationException>(() => SQLiteQueriesCalibrationTool.UpdateOffsets(offsets, path));
+        }
+
+        [Fact]
         public void Connect_RefusesAMissingFile()
         {
             using (var db = new CNetSqLiteDatabase())
