@@ -14,11 +14,7 @@ namespace pelsaVio
     public class CNetSqLiteReferenceMeasurements
     {
         private const string _strSelectedMeasurementsTable = "Measurements";
-        /// <summary>
-        /// Static, so every instance shares one database; assigning Database on any instance, or
-        /// constructing a new one, which resets it to null, affects all others.
-        /// </summary>
-        private static CNetSqLiteReferences _Database;
+        private CNetSqLiteReferences _Database;
 
         public CNetSqLiteReferenceMeasurements()
         {

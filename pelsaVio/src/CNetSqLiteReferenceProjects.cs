@@ -8,8 +8,7 @@ using System.Runtime.InteropServices;
 namespace pelsaVio
 {
     /// <summary>
-    /// Reads and sets the master flag in the Projects table. _Database is static, so every instance
-    /// shares one database, and constructing a new instance clears it for all of them.
+    /// Reads and sets the master flag in the Projects table.
     /// </summary>
     [Guid("02A61F9B-4446-4fe6-8568-CE740D11449D")]
     [ClassInterface(ClassInterfaceType.AutoDual)]
@@ -17,11 +16,8 @@ namespace pelsaVio
     public class CNetSqLiteReferenceProjects
     {
         private const string _strProjectsTable = "Projects";
-        private static CNetSqLiteReferences _Database = null;
+        private CNetSqLiteReferences _Database = null;
 
-        /// <summary>
-        /// This resets the shared static database to null for every existing instance.
-        /// </summary>
         public CNetSqLiteReferenceProjects()
         {
             _Database = null;

@@ -8,8 +8,7 @@ using System.Data.SQLite;
 namespace pelsaVio
 {
     /// <summary>
-    /// Reads selected setup ids. _Database is static and shared with all instances, and the
-    /// constructor resets it.
+    /// Reads selected setup ids.
     /// </summary>
     [Guid("62D9F50F-AD6D-44BA-902F-8A9698AB7FB1")]
     [ClassInterface(ClassInterfaceType.AutoDual)]
@@ -17,7 +16,7 @@ namespace pelsaVio
     public class CNetSqLiteReferenceSetups
     {
         private const string _strSelectedSetupsTable = "Setups";
-        private static CNetSqLiteReferences _Database = null;
+        private CNetSqLiteReferences _Database = null;
 
         public CNetSqLiteReferenceSetups()
         {

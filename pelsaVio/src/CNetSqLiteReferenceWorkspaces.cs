@@ -8,8 +8,7 @@ using System.Data.SQLite;
 namespace pelsaVio
 {
     /// <summary>
-    /// Reads and sets the current-workspace flag. _Database is static and shared with all
-    /// instances, and the constructor resets it.
+    /// Reads and sets the current-workspace flag.
     /// </summary>
     [Guid("FCD36369-23DE-4d36-9203-2A46FECC7CB5")]
     [ClassInterface(ClassInterfaceType.AutoDual)]
@@ -17,7 +16,7 @@ namespace pelsaVio
     public class CNetSqLiteReferenceWorkspaces
     {
         private const string _strSelectedWorkspacesTable = "Workspaces";
-        private static CNetSqLiteReferences _Database = null;
+        private CNetSqLiteReferences _Database = null;
 
         public CNetSqLiteReferenceWorkspaces()
         {

@@ -41,6 +41,19 @@ namespace DataLayer.Tests
         }
 
         [Fact]
+        public void ReferenceDatabase_KeepsItsTables_WhenAnotherDatabaseIsMade()
+        {
+            using (var db = new CNetSqLiteDatabase())
+            {
+                Assert.True(db.References.Create());
+                new CNetSqLiteDatabase().Dispose();
+                Assert.True(db.References.Projects.IsTableExist);
+                Assert.True(db.References.Workspaces.IsTableExist);
+                Assert.True(db.References.Measurements.IsTableExist);
+            }
+        }
+
+        [Fact]
         public void CalibrationOffsets_OfAChannelWithoutSamples_FailToTheCaller()
         {
             string path = NewProject(out _);
