@@ -160,7 +160,7 @@ namespace CALDAZA.Common.Services.UnitTableSvc
 			}
 		}
 
-		private void _Set(UnitTableLibrary.UnitTable unitTable)
+		private bool _Set(UnitTableLibrary.UnitTable unitTable)
 		{
 			try
 			{
@@ -242,13 +242,16 @@ namespace CALDAZA.Common.Services.UnitTableSvc
 				catch (Exception e)
 				{
 					ELSAVIO.Common.Logging.Logger.Error("Exception: ", e);
+					return false;
 				}
 			}
 			catch (Exception e)
 			{
 				ELSAVIO.Common.Logging.Logger.Error(string.Format("Inserting/updating database '{0}'.", _session.Database), e );
 				unitTable.Clear();
+				return false;
 			}
+			return true;
 		}
 
 		#endregion _Get / _Set
@@ -346,18 +349,19 @@ namespace CALDAZA.Common.Services.UnitTableSvc
 		/// </summary>
 		/// <param name="dbName">path of the unit table database file</param>
 		/// <param name="unitTable">table to store</param>
-		/// <returns>false if the database could not be opened</returns>
+		/// <returns>false if the database could not be opened or storing failed</returns>
 		public bool SetUnitTable(string dbName, UnitTableLibrary.UnitTable unitTable)
 		{
+			bool stored = true;
 			if (unitTable.Modified)
 			{
 				if (!_Connect(dbName))				// verifies file existence, etc.
 					return false;
-				_Set(unitTable);					// store the modified fields
+				stored = _Set(unitTable);			// store the modified fields
 				_Disconnect();						// disconnect and cleanup the connection
 			}
 
-			return true;
+			return stored;
 		}
 		public bool SetUnitTable()
 		{
