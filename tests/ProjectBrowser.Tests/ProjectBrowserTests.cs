@@ -312,6 +312,27 @@ namespace ProjectBrowser.Tests
         }
 
         [Fact]
+        public void MeasurementsEditorCaption_NamesAParentNotListedAsAWorkspaceUnknown()
+        {
+            var dataSet = new DataSet();
+            DataTable measurements = dataSet.Tables.Add(Table.Measurements.ToString());
+            measurements.Columns.Add(MeasurementsColumns._Id.ToString());
+            measurements.Columns.Add(MeasurementsColumns._WorkspaceId.ToString());
+            DataTable workspaces = dataSet.Tables.Add(Table.Workspaces.ToString());
+            foreach (WorkspacesColumns column in new[] { WorkspacesColumns._Id, WorkspacesColumns._Name, WorkspacesColumns._ProjectId })
+                workspaces.Columns.Add(column.ToString());
+            DataTable projects = dataSet.Tables.Add(Table.Projects.ToString());
+            projects.Columns.Add(ProjectsColumns._Id.ToString());
+            projects.Columns.Add(ProjectsColumns._Name.ToString());
+            projects.Rows.Add("project-1", "Project.sop5");
+            workspaces.Rows.Add("run-1", "Run 1", "project-1");
+            DataRow measurement = measurements.Rows.Add("m-1", "project-1");
+
+            Assert.Equal("Measurements Editor [Project '<Unknown>': Workspace '<Unknown>': Measurements 'm-1']",
+                ProjectBrowserForm.CaptionMeasurementsEditorOrModePropertiesViewer.GetCaption(new List<DataRow> { measurement }));
+        }
+
+        [Fact]
         public void ModeProperties_ShowTheModesShapeCoefficients()
         {
             var data = new ClientData(VMPDB.DatabaseMaster, Table.Modes, new List<string> { "mode-1" }, true, "", "");

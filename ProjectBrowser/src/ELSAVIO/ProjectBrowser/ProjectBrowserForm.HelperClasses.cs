@@ -282,11 +282,11 @@ namespace ELSAVIO.ProjectBrowser
                     aListOfIds = aListOfDataRows.Select(x => (string)x[ColumnsCommonlyUsed._WorkspaceId.ToString()]).Distinct().ToList();
                     workspaces = dataSet.Tables[Table.Workspaces.ToString()].Rows.OfType<DataRow>().Where(x => aListOfIds.Contains((string)x[WorkspacesColumns._Id.ToString()])).ToList();
                 }
-                workspaceName = (workspaces.Count > 1 ) ? MultipleNames : (string)workspaces.First()[WorkspacesColumns._Name.ToString()];
+                workspaceName = (workspaces.Count > 1 ) ? MultipleNames : (string)workspaces.FirstOrDefault()?[WorkspacesColumns._Name.ToString()] ?? Unknown;
 
                 aListOfIds = workspaces.Select(x => (string)x[WorkspacesColumns._ProjectId.ToString()]).Distinct().ToList();
                 List<DataRow> projects = dataSet.Tables[Table.Projects.ToString()].Rows.OfType<DataRow>().Where(x => aListOfIds.Contains((string)x[ProjectsColumns._Id.ToString()])).ToList();
-                projectName = (projects.Count > 1 ) ? MultipleNames : (string)projects.First()[ProjectsColumns._Name.ToString()];
+                projectName = (projects.Count > 1 ) ? MultipleNames : (string)projects.FirstOrDefault()?[ProjectsColumns._Name.ToString()] ?? Unknown;
 
                 int count = aListOfDataRows.Count;
                 string valuesList;
