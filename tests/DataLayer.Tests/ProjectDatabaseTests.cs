@@ -41,6 +41,27 @@ namespace DataLayer.Tests
         }
 
         [Fact]
+        public void ReferenceDatabase_KeepsItsTables_WhenAnotherDatabaseIsMade()
+        {
+            using (var db = new CNetSqLiteDatabase())
+            {
+                Assert.True(db.References.Create());
+                new CNetSqLiteDatabase().Dispose();
+                Assert.True(db.References.Projects.IsTableExist);
+                Assert.True(db.References.Workspaces.IsTableExist);
+                Assert.True(db.References.Measurements.IsTableExist);
+            }
+        }
+
+        [Fact]
+        public void CalibrationOffsets_OfAChannelWithoutSamples_FailToTheCaller()
+        {
+            string path = NewProject(out _);
+            var offsets = new Dictionary<InputChannelWithTransducer, List<double>> { { new InputChannelWithTransducer(new CNetInputChannel(), null, 1), new List<double>() } };
+            Assert.Throws<InvalidOperationException>(() => SQLiteQueriesCalibrationTool.UpdateOffsets(offsets, path));
+        }
+
+        [Fact]
         public void Connect_RefusesAMissingFile()
         {
             using (var db = new CNetSqLiteDatabase())
