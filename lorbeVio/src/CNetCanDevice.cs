@@ -90,16 +90,16 @@ namespace lorbeVio
 				// Init runs first so any column that is missing or fails to read falls back to a
 				// default; Init also draws a fresh Id, which this line then replaces with the
 				// stored one.
-				_CanDevice.DatabaseId           = Convert.ToString( GetDataRowFieldValue(CanDevicesColumns._Id.ToString()));
-				_CanDevice.lVersionNumber		= Convert.ToInt32( GetDataRowFieldValue(CanDevicesColumns._VersionNumber.ToString()));
+				_CanDevice.DatabaseId           = Convert.ToString( GetDataRowFieldValue(CanDevicesColumns._Id.ToString(), _CanDevice.DatabaseId));
+				_CanDevice.lVersionNumber		= Convert.ToInt32( GetDataRowFieldValue(CanDevicesColumns._VersionNumber.ToString(), _CanDevice.lVersionNumber));
                 _CanDevice.busNumber			= Convert.ToInt32( GetDataRowFieldValue(CanDevicesColumns._BusNumber.ToString()));
                 _CanDevice.dbPath				= Convert.ToString( GetDataRowFieldValue(CanDevicesColumns._DbPath.ToString()));
                 // The stored integer is cast straight to the enum. A value with no matching member
                 // is kept as it is, with no error.
-                _CanDevice.baudRate				= (CanDeviceBaudRate)Convert.ToInt32( GetDataRowFieldValue(CanDevicesColumns._BaudRate.ToString()));
+                _CanDevice.baudRate				= (CanDeviceBaudRate)Convert.ToInt32( GetDataRowFieldValue(CanDevicesColumns._BaudRate.ToString(), _CanDevice.baudRate));
                 _CanDevice.canDeviceString		= Convert.ToString( GetDataRowFieldValue(CanDevicesColumns._CanDevice.ToString()));
-				_CanDevice.fdConfigString		= Convert.ToString( GetDataRowFieldValue(CanDevicesColumns._FdConfigString.ToString()));
-                _CanDevice.Mode					= (CanDeviceMode)Convert.ToInt32( GetDataRowFieldValue(CanDevicesColumns._Mode.ToString()));
+				_CanDevice.fdConfigString		= Convert.ToString( GetDataRowFieldValue(CanDevicesColumns._FdConfigString.ToString(), _CanDevice.fdConfigString));
+                _CanDevice.Mode					= (CanDeviceMode)Convert.ToInt32( GetDataRowFieldValue(CanDevicesColumns._Mode.ToString(), _CanDevice.Mode));
 				// This reads the row through DatabaseWrapper rather than the private helper. _dr
 				// and dr are the same row when called from the row constructor.
 				_CanDevice.canFD				= Convert.ToBoolean(DatabaseWrapper.GetDataRowFieldValue(_dr,CanDevicesColumns._CanFD.ToString()));

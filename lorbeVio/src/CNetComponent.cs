@@ -464,7 +464,7 @@ namespace lorbeVio
         {
             get { return deleted; }
             // Only a real change is applied. Setting the flag sets the deleted bit in Flags.
-            // Clearing it leaves that bit set.
+            // Clearing it clears that bit.
             set
             {
                 if (deleted == value)
@@ -474,6 +474,8 @@ namespace lorbeVio
                 
                 if(deleted)
                     Flags = PBCfg.FlagsSet(Flags, PBCfg.Flags.Deleted);
+                else
+                    Flags &= ~(long)PBCfg.Flags.Deleted;
                 
                 NotifyPropertyChanged("Deleted");
             }
@@ -1121,10 +1123,10 @@ namespace lorbeVio
         }
 
         /// <summary>
-        /// Writes the component row and then its nodes, lines and triangles on one connection. A
-        /// failure on the component or the nodes stops the rest. A failure on the lines is only
-        /// logged, and the triangles are still written; the result then reflects only the
-        /// triangles. No transaction is shown, so rows already written stay written.
+        /// Writes the component row and then its nodes, lines and triangles on one connection; an
+        /// empty list is skipped. A failure on the component or the nodes stops the rest. A
+        /// failure on the lines is logged, and the triangles are still written; the result is then
+        /// false. No transaction is shown, so rows already written stay written.
         /// </summary>
         public bool CommitToDatabase(ELSAVIO.Common.Enums.eCommitType commitType, string projectFilename)
         {
@@ -1143,7 +1145,7 @@ namespace lorbeVio
                         return successful;
                     }
                     
-                    successful = DatabaseWrapper.CommitRowsToDatabase<CNetNode>(connection, Table.Nodes, this.Nodes, commitType);
+                    successful = this.Nodes.Count == 0 || DatabaseWrapper.CommitRowsToDatabase<CNetNode>(connection, Table.Nodes, this.Nodes, commitType);
 
                     if (!successful)
                     {
@@ -1151,7 +1153,7 @@ namespace lorbeVio
                         return successful;
                     }
 
-                    successful = DatabaseWrapper.CommitRowsToDatabase<CNetLine>(connection, Table.Lines, this.Lines, commitType);
+                    successful = this.Lines.Count == 0 || DatabaseWrapper.CommitRowsToDatabase<CNetLine>(connection, Table.Lines, this.Lines, commitType);
 
 
                     if (!successful)
@@ -1159,10 +1161,11 @@ namespace lorbeVio
                         Logger.Error("[Component]: CommitToDatabase - failed to commit lines items");
                     }
 
-                    successful = DatabaseWrapper.CommitRowsToDatabase<CNetTriangle>(connection, Table.Triangles, this.Triangles, commitType);
+                    bool trianglesSuccessful = this.Triangles.Count == 0 || DatabaseWrapper.CommitRowsToDatabase<CNetTriangle>(connection, Table.Triangles, this.Triangles, commitType);
+                    successful &= trianglesSuccessful;
 
 
-                    if (!successful)
+                    if (!trianglesSuccessful)
                     {
                         Logger.Error("[Component]: CommitToDatabase - failed to commit triangles items");
                     }

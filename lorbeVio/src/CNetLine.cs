@@ -233,9 +233,11 @@ namespace lorbeVio
 
 				deleted = value;
 
-				// Undeleting does not clear the deleted bit once set.
+				// Undeleting clears the deleted bit again.
 				if (deleted)
 					Flags = PBCfg.FlagsSet(Flags, PBCfg.Flags.Deleted);
+				else
+					Flags &= ~(long)PBCfg.Flags.Deleted;
 
 				NotifyPropertyChanged("Deleted");
 			}

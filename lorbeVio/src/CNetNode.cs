@@ -425,10 +425,11 @@ namespace lorbeVio
                 
                 deleted = value;
 
-                // Only the transition to deleted touches Flags; setting Deleted back to false
-                // leaves the deleted bit set.
+                // Setting Deleted sets the deleted bit in Flags; setting it back to false clears it.
                 if (deleted)
                     Flags = PBCfg.FlagsSet(Flags, PBCfg.Flags.Deleted);
+                else
+                    Flags &= ~(long)PBCfg.Flags.Deleted;
                 NotifyPropertyChanged("Deleted");
             }
         }

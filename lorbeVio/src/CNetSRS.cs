@@ -250,9 +250,9 @@ namespace lorbeVio
             // A null argument compares unequal rather than throwing.
             if (other == null) return ret;
 
-            // Members named in the forbidden list are skipped, so id, database and modification
-            // state do not affect equality.
-            ret = Globals.IsEqual(this, other, _ForbiddenPublicProperties.ToArray<string>());
+            // Members named in the forbidden list and DatabaseId are skipped, so id, database and
+            // modification state do not affect equality.
+            ret = Globals.IsEqual(this, other, _ForbiddenPublicProperties.Concat(new[] { nameof(DatabaseId) }).ToArray());
             return ret;
         }
 

@@ -180,8 +180,9 @@ namespace lorbeVio
                 return bRetval;
 
             String strSetupFileName = "";
+            bRetval = true;
             // Each Setup element must have a File child; reading stops at the first setup file
-            // that fails to load, keeping those added so far.
+            // that fails to load, keeping those added so far, and the result is then false.
             foreach (var SetupElement in resultGroup)
             {
                 strSetupFileName = SetupElement.Element("File").Value;
@@ -189,7 +190,10 @@ namespace lorbeVio
                 if (Setup == null)
                     break;
                 if (!Setup.Load(strSetupFileName, false))
+                {
+                    bRetval = false;
                     break;
+                }
                 object obj = Setup;
                 object oMissing = Type.Missing;
                 Add(ref obj, ref oMissing, ref oMissing, ref oMissing);
@@ -197,7 +201,6 @@ namespace lorbeVio
                 // setup knows its project.
                 Setup.Parent = (CNetProject)_Collection.Parent;
             }
-            // The result stays false on every path, even when all setups load.
             return bRetval;
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Threading;
@@ -51,6 +52,43 @@ namespace BusinessObjects.Tests
             Assert.True(first.Equals((INetCanDevice)second));
             second.BusNumber = 3;
             Assert.False(first.Equals((INetCanDevice)second));
+        }
+
+        [Fact]
+        public void Srs_settings_with_the_same_values_are_equal_whatever_their_database_ids()
+        {
+            var first = new CNetSRS { FreqMax = 2000 };
+            var second = new CNetSRS { FreqMax = 2000 };
+
+            Assert.True(first.Equals((INetSRS)second));
+            second.FreqMax = 4000;
+            Assert.False(first.Equals((INetSRS)second));
+        }
+
+        [Fact]
+        public void Can_device_from_a_row_without_baud_rate_fd_timing_or_id_keeps_its_defaults()
+        {
+            var table = new DataTable();
+            table.Columns.Add("_BusNumber", typeof(int));
+
+            var device = new CNetCanDevice(table.Rows.Add(2));
+
+            Assert.Equal((2, CanDeviceBaudRate.BR500k, CNetCanDevice.defaultFdConfigString), (device.BusNumber, device.BaudRate, device.FDConfigString));
+            Assert.NotEqual("", device.DatabaseId);
+        }
+
+        [Fact]
+        public void Undeleting_a_node_line_or_component_clears_its_deleted_flag()
+        {
+            var node = new CNetNode();
+            var line = new CNetLine();
+            var component = new CNetComponent();
+            long flags = node.Flags;
+
+            node.Deleted = line.Deleted = component.Deleted = true;
+            node.Deleted = line.Deleted = component.Deleted = false;
+
+            Assert.Equal((flags, flags, flags), (node.Flags, line.Flags, component.Flags));
         }
 
         [Fact]

@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Data.SQLite;
 using System.IO;
+using System.Linq;
+using ELSAVIO.Common.Database;
 using lorbeVio;
 using Xunit;
 
@@ -39,6 +42,20 @@ namespace BusinessObjects.Tests
             Assert.Equal("Tester", loaded.Creator);
             Assert.True(((CNetRpm)loaded.Rpm).Equals(setup.Rpm));
             Assert.True(((CNetAcquisition)loaded.Acquisition).Equals(setup.Acquisition));
+        }
+
+        [Fact]
+        public void Setup_collection_saved_to_an_index_loads_back()
+        {
+            var setups = new CNetSetups(null);
+            object setup = new CNetSetup { Name = "Run-up" }, missing = Type.Missing;
+            setups.Add(ref setup, ref missing, ref missing, ref missing);
+            string index = Path.Combine(folder, "setups.xml");
+            Assert.True(setups.Save(index, false));
+
+            var loaded = new CNetSetups(null);
+            Assert.True(loaded.Load(index));
+            Assert.Equal("Run-up", loaded[0].Name);
         }
 
         [Fact]
@@ -85,6 +102,35 @@ namespace BusinessObjects.Tests
 
             Assert.Single(nodes);
             Assert.Equal("n1", nodes[0].Id);
+        }
+
+        [Fact]
+        public void Component_commit_fails_with_its_lines_and_passes_without_triangles()
+        {
+            string database = Path.Combine(folder, "geometry.sop5");
+            void CreateTables(params Type[] columns)
+            {
+                using (var connection = new SQLiteConnection("Data Source=" + database))
+                {
+                    connection.Open();
+                    foreach (Type table in columns)
+                        new SQLiteCommand($"CREATE TABLE {table.Name.Replace("Columns", "")} ({string.Join(", ", Enum.GetNames(table).Where(c => c.StartsWith("_")))}, PRIMARY KEY (_Id))", connection).ExecuteNonQuery();
+                }
+            }
+            CreateTables(typeof(ComponentsColumns), typeof(NodesColumns), typeof(TrianglesColumns));
+            CNetComponent Component(bool withTriangle)
+            {
+                var component = new CNetComponent { Parent = new CNetGeometry() };
+                component.AddNodes(new List<CNetNode> { new CNetNode { Name = "1" }, new CNetNode { Name = "2" }, new CNetNode { Name = "3" } });
+                component.AddLine("1", "2");
+                if (withTriangle)
+                    component.AddTriangle("1", "2", "3");
+                return component;
+            }
+
+            Assert.False(Component(true).CommitToDatabase(ELSAVIO.Common.Enums.eCommitType.Insert, database));
+            CreateTables(typeof(LinesColumns));
+            Assert.True(Component(false).CommitToDatabase(ELSAVIO.Common.Enums.eCommitType.Insert, database));
         }
     }
 }
