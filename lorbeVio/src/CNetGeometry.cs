@@ -525,9 +525,11 @@ namespace lorbeVio
                 deleted = value;
                 if (deleted)
                 {
-                    // The deleted flag is only ever set here; clearing Deleted leaves the flag in
-                    // Flags.
                     Flags = PBCfg.FlagsSet(Flags, PBCfg.Flags.Deleted);
+                }
+                else
+                {
+                    Flags &= ~(long)PBCfg.Flags.Deleted;
                 }
                 NotifyPropertyChanged(nameof(Deleted));
             }

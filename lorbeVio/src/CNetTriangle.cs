@@ -232,9 +232,11 @@ namespace lorbeVio
 
 				deleted = value;
 
-				// Only setting Deleted to true touches Flags; clearing it leaves the bit set.
+				// Setting Deleted sets the deleted bit in Flags; clearing it clears the bit.
 				if (deleted)
 					Flags = PBCfg.FlagsSet(Flags, PBCfg.Flags.Deleted);
+				else
+					Flags &= ~(long)PBCfg.Flags.Deleted;
 
 				NotifyPropertyChanged("Deleted");
 			}

@@ -78,17 +78,19 @@ namespace BusinessObjects.Tests
         }
 
         [Fact]
-        public void Undeleting_a_node_line_or_component_clears_its_deleted_flag()
+        public void Undeleting_a_geometry_or_its_parts_clears_their_deleted_flag()
         {
             var node = new CNetNode();
             var line = new CNetLine();
             var component = new CNetComponent();
+            var triangle = new CNetTriangle();
+            var geometry = new CNetGeometry();
             long flags = node.Flags;
 
-            node.Deleted = line.Deleted = component.Deleted = true;
-            node.Deleted = line.Deleted = component.Deleted = false;
+            node.Deleted = line.Deleted = component.Deleted = triangle.Deleted = geometry.Deleted = true;
+            node.Deleted = line.Deleted = component.Deleted = triangle.Deleted = geometry.Deleted = false;
 
-            Assert.Equal((flags, flags, flags), (node.Flags, line.Flags, component.Flags));
+            Assert.Equal((flags, flags, flags, flags, flags), (node.Flags, line.Flags, component.Flags, triangle.Flags, geometry.Flags));
         }
 
         [Fact]
