@@ -656,10 +656,10 @@ namespace lorbeVio
             // call must be made on a cross spectrum.
             var cnmThis = (CNetMeasurement) Clone();
 
+            // Only the points all three spectra share are kept, so the shortest of them limits
+            // the result. The loop indexes all three, so this is set before it.
+            cnmThis.FileSamples = Math.Min(cnmThis.FileSamples, MinimumFileSamples(anAutoPSDINetMeasurementA, anAutoPSDINetMeasurementB));
             cnmThis.CalcCoherence(anAutoPSDINetMeasurementA, anAutoPSDINetMeasurementB);
-            // Only the points all three spectra share are kept, so the shorter auto spectrum
-            // limits the result.
-            cnmThis.FileSamples = MinimumFileSamples(anAutoPSDINetMeasurementA, anAutoPSDINetMeasurementB);
 
             // The common header is adapted to a real cross-spectrum type. The y dimension is then
             // forced to "1", because coherence has no unit.

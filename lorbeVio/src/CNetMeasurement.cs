@@ -74,6 +74,7 @@ namespace lorbeVio
                 =
                 new Dictionary<Computation, Func<List<int>, List<int>, object, List<int>>>
                 {
+                    {Computation.FFT, Codes4FFT},
                     {Computation.PowerSpectrumDensity, Codes4PowerSpectrumDensityXDimension},
                 };
 
@@ -357,10 +358,12 @@ namespace lorbeVio
                 }
             }
             // If the x dimension is unknown, the unit table's own formula and default unit are
-            // still written back. If the lookup returned null, this line fails.
+            // still written back. An x dimension missing from the unit table is left unchanged,
+            // and a dimension without a default unit leaves the units empty.
+            if (lDimension == null) return;
             XDimension = lDimension.Formula;
-            UnitX = lDimension.DefaultUnit.Name;
-            StorageUnitX = lDimension.DefaultUnit.Name;
+            UnitX = lDimension.DefaultUnit?.Name ?? string.Empty;
+            StorageUnitX = lDimension.DefaultUnit?.Name ?? string.Empty;
         }
         #endregion voids to calculation of dimensions
 
@@ -479,7 +482,7 @@ namespace lorbeVio
         }
 
         /// <summary>
-        /// inverts all codeexponents of ytarget dimension
+        /// inverts all codeexponents of the x dimension, e.g. s becomes 1/s
         /// </summary>
         private static List<int> Codes4FFT(List<int> aListOfCodeExponents, List<int> aListOfCodeExponentsOther,
             object aSumOrDifferenceEnumOrAnExponet = null)
@@ -606,9 +609,9 @@ namespace lorbeVio
             {
                 lOASPL += YRealArray[lCount] * YRealArray[lCount];
             }
-            // This is the square root of the sum of squares with no division by the sample count.
-            // Example: samples 3 and 4 give 5.
-            lOASPL = (float)Math.Sqrt(lOASPL);
+            // This is the root mean square of the summed samples. Example: samples 3 and 4 give
+            // sqrt(25 / 2) ≈ 3.54.
+            lOASPL = (float)Math.Sqrt(lOASPL / Math.Max(FileSamples - 1, 1));
 
             // A zero sum gives log10(0), so the level becomes negative infinity and is stored as
             // text.

@@ -115,6 +115,33 @@ namespace BusinessObjects.Tests
         }
 
         [Fact]
+        public void Coherence_keeps_only_the_points_all_three_spectra_share()
+        {
+            var cross = Signal(new float[] { 3, 3, 3, 3 }, 1, "1/s");
+            cross.FunctionType = FunctionType.FTYPE_CROSSPSD;
+            cross.Complex = true;
+            cross.YImagArray = new float[] { 4, 4, 4, 4 };
+            var autoA = Signal(new float[] { 5, 5 }, 1, "1/s");
+            autoA.FunctionType = FunctionType.FTYPE_PSD;
+            var autoB = Signal(new float[] { 5, 5, 5, 5, 5, 5 }, 1, "1/s");
+            autoB.FunctionType = FunctionType.FTYPE_PSD;
+
+            Assert.Equal(new float[] { 1, 1 }, cross.Coherence(autoA, autoB).YRealArray);
+            Assert.Equal(new float[] { 1, 1, 1, 1 }, cross.Coherence(autoB, autoB).YRealArray);
+        }
+
+        [Fact]
+        public void The_overall_level_of_a_product_is_its_rms()
+        {
+            var a = Signal(new float[] { 3, 4, 0 }, 1);
+            var one = Signal(new float[] { 1, 1, 1 }, 1);
+
+            INetMeasurement product = a.Multiply(one);
+
+            Assert.Equal((float)Math.Sqrt(12.5), product.YRealArray[2], 4);
+        }
+
+        [Fact]
         public void A_loudness_divided_by_a_number_stays_a_loudness()
         {
             var loudness = Signal(new float[] { 1, 2 }, 1);
@@ -178,13 +205,26 @@ namespace BusinessObjects.Tests
             INetMeasurement spectrum = time.FFT();
             Assert.NotNull(spectrum);
             Assert.Equal(1f, spectrum.XIncrement, 4);
+            Assert.Equal("Hz", spectrum.UnitX);
             INetMeasurement back = ((CNetMeasurement)spectrum).FFT();
 
             Assert.NotNull(back);
             Assert.Equal(FunctionType.FTYPE_TIME, back.FunctionType);
             Assert.Equal(1f / n, back.XIncrement, 6);
+            Assert.Equal("s", back.XDimension);
             for (int i = 0; i < n; i++)
                 Assert.Equal(sine[i], back.YRealArray[i], 3);
+        }
+
+        [Fact]
+        public void Fft_keeps_an_x_dimension_missing_from_the_unit_table()
+        {
+            var time = Signal(new float[] { 1, 0, -1, 0 }, 0.25f, "no such dimension");
+
+            INetMeasurement spectrum = time.FFT();
+
+            Assert.NotNull(spectrum);
+            Assert.Equal("no such dimension", spectrum.XDimension);
         }
 
         [Fact]
