@@ -351,11 +351,11 @@ namespace lorbeVio
             startInfo.FileName = strMonitoringFilename;
             // The monitored process id is the only argument passed to the monitor.
             startInfo.Arguments = iPid.ToString();
-            // Output and error are redirected, and UseShellExecute is false, because .NET requires
-            // that whenever streams are redirected. CreateNoWindow keeps the monitor without a
-            // console window.
-            startInfo.RedirectStandardOutput = true;
-            startInfo.RedirectStandardError = true;
+            // Output and error are not redirected: nothing reads them, so a filled pipe would
+            // block the monitor. UseShellExecute is false so that CreateNoWindow keeps the monitor
+            // without a console window.
+            startInfo.RedirectStandardOutput = false;
+            startInfo.RedirectStandardError = false;
             startInfo.UseShellExecute = false;
             startInfo.CreateNoWindow = true;
 

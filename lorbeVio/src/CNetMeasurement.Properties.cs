@@ -383,9 +383,9 @@ namespace lorbeVio
         {
             get
             {
-                // The magnitude array is computed once and cached; for complex data each point is
-                // sqrt(re² + im²), e.g. 3 and 4 give 5. For real data it is the same array object
-                // as YRealArray, so writes to one show in the other.
+                // The magnitude array is computed once and cached until Size changes; for complex
+                // data each point is sqrt(re² + im²), e.g. 3 and 4 give 5. For real data it is the
+                // same array object as YRealArray, so writes to one show in the other.
                 if(_fYArray == null)
                 {
                     if(!Complex)
@@ -832,7 +832,8 @@ namespace lorbeVio
             set
             { 
                 // Changing the point count resizes every data array to match, keeping leading
-                // values, and drops the cached indexers so they are recreated over the new arrays.
+                // values, and drops the cached indexers and magnitude array so they are recreated
+                // over the new arrays.
                 _Header.lNPoints = value;
 
                 if(_fYRealArray != null)
@@ -866,6 +867,7 @@ namespace lorbeVio
                 _xArray = null; 
                 _yRealArray       = null; 
                 _yImagArray       = null; 
+                _fYArray          = null;
 
                 Modified = true;
             }

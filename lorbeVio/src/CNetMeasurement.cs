@@ -880,19 +880,23 @@ namespace lorbeVio
                 || target.XAxisType == AxisType.AXIS_EQUIDISTANT)
             {
                 // Array.Resize keeps the existing values and pads with zeros, so the old x values
-                // stay at the front and only the appended range is filled by BlockCopy.
+                // stay at the front and only the appended range is filled by BlockCopy; it stays
+                // zero when the other measurement has no x values (an equidistant one read back).
                 Array.Resize(ref target._fXArray, target.FileSamples);
-                Buffer.BlockCopy(inmN.XArray, 0, target.XArray, lFirstSize, lSecondLength);
+                if (inmN.XArray != null)
+                    Buffer.BlockCopy(inmN.XArray, 0, target.XArray, lFirstSize, lSecondLength);
             }
 
             Array.Resize(ref target._fYRealArray, target.FileSamples);
             Buffer.BlockCopy(inmN.YRealArray, 0, target.YRealArray, lFirstSize, lSecondLength);
             // The imaginary part is appended only when this measurement is complex; a complex
-            // other measurement joined onto a real one loses its imaginary data.
+            // other measurement joined onto a real one loses its imaginary data, and a real one
+            // joined onto a complex one gets a zero imaginary part.
             if (target.Complex)
             {
                 Array.Resize(ref target._fYImagArray, target.FileSamples);
-                Buffer.BlockCopy(inmN.YImagArray, 0, target.YImagArray, lFirstSize, lSecondLength);
+                if (inmN.YImagArray != null)
+                    Buffer.BlockCopy(inmN.YImagArray, 0, target.YImagArray, lFirstSize, lSecondLength);
             }
 
             return target;

@@ -102,6 +102,33 @@ namespace BusinessObjects.Tests
         }
 
         [Fact]
+        public void The_magnitude_array_follows_a_new_size()
+        {
+            var a = Signal(new float[] { 3, 0 }, 1);
+            a.Complex = true;
+            a.YImagArray = new float[] { 4, 0 };
+            Assert.Equal(new float[] { 5, 0 }, a.YArray);
+
+            a.Size = 3;
+
+            Assert.Equal(new float[] { 5, 0, 0 }, a.YArray);
+        }
+
+        [Fact]
+        public void Concatenating_takes_a_measurement_without_x_values_or_imaginary_part()
+        {
+            var a = Signal(new float[] { 1, 2 }, 1);
+            var readBack = Signal(new float[] { 3, 4 }, 1);
+            readBack.XArray = null;
+            var complex = Signal(new float[] { 5, 6 }, 1);
+            complex.Complex = true;
+            complex.YImagArray = new float[] { 1, 1 };
+
+            Assert.Equal(new float[] { 1, 2, 3, 4 }, a.Concatenate(readBack).YRealArray);
+            Assert.Equal(new float[] { 1, 1, 0, 0 }, complex.Concatenate(a).YImagArray);
+        }
+
+        [Fact]
         public void Psd_of_a_velocity_autopower_is_in_m2_per_s_and_keeps_an_unknown_dimension()
         {
             var velocity = Signal(new float[] { 1, 2 }, 1, "1/s");

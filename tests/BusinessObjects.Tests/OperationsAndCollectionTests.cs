@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using System.Diagnostics;
+using System.IO;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Threading;
@@ -40,6 +42,20 @@ namespace BusinessObjects.Tests
 
             Assert.True(CNetManagerOperations.InitializeAcquisition(ok));
             Assert.False(CNetManagerOperations.InitializeAcquisition(failed));
+        }
+
+        [Fact]
+        public void A_monitor_that_writes_much_output_runs_to_its_end()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string monitor = Path.Combine(dir, "monitor.sh"), done = Path.Combine(dir, "done");
+            File.WriteAllText(monitor, "#!/bin/sh\nhead -c 100000 /dev/zero | tr '\\0' ' '\ntouch '" + done + "'\n");
+            Process.Start("chmod", "+x " + monitor).WaitForExit();
+
+            CNetManagerOperations.StartNetSOAMonitoring(monitor, 1);
+
+            Assert.True(SpinWait.SpinUntil(() => File.Exists(done), 10000));
         }
 
         [Fact]
