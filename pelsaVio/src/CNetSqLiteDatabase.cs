@@ -122,7 +122,7 @@ namespace pelsaVio
 
         public string Filename
         {
-            get { return _session == null ? "" : _session.Database; }
+            get { return _session == null ? "" : _session.FileName; }
         }
 
 
@@ -1338,11 +1338,13 @@ namespace pelsaVio
             }
 
             // result.Item2 is passed on as the new name. An empty or blank name keeps the name
-            // from the master.
+            // from the master; a cancelled dialog copies nothing.
             var result = DialogsForm.Get(
                 Dialog.TextBoxDialog,
                 title: $"{name}_Copy",
                 onValidating: VerifySetupNameDialogInput);
+            if (result.Item1 != System.Windows.Forms.DialogResult.OK)
+                return;
 
             switch (nameId)
             {
@@ -1540,7 +1542,7 @@ namespace pelsaVio
             {
                 foreach (var item in tableNames)
                 {
-                    var dataAdapter = DBH.CreateSqliteDataAdapter(
+                    var dataAdapter = new SQLiteDataAdapter(
                     string.Format(
                         item == Table.Setups.ToString() ? strWherePlural : strWhereSingular,
                         item,
@@ -1548,6 +1550,8 @@ namespace pelsaVio
                         item == Table.Setups.ToString() ? ColumnsCommonlyUsed._Id.ToString() : ColumnsCommonlyUsed._SetupId.ToString())
                         , Session);
                     dataAdapter.SelectCommand.Parameters.AddWithValue("@id", strIdWhat);
+                    // The command builder runs the select, so @id is bound before it.
+                    dataAdapter.AddNonSelectStmts();
 
                     dataAdapter.AcceptChangesDuringUpdate = true;
                     dataAdapter.Fill(ds, item);
@@ -1659,7 +1663,7 @@ namespace pelsaVio
 
                     foreach (var item in tableNames)
                     {
-                        var dataAdapter = DBH.CreateSqliteDataAdapter(
+                        var dataAdapter = new SQLiteDataAdapter(
                         string.Format(
                             item == Table.Setups.ToString() ? strWherePlural : strWhereSingular,
                             item,
@@ -1667,6 +1671,7 @@ namespace pelsaVio
                             item == Table.Setups.ToString() ? ColumnsCommonlyUsed._Id.ToString() : ColumnsCommonlyUsed._SetupId.ToString())
                             , masterSession);
                         dataAdapter.SelectCommand.Parameters.AddWithValue("@id", strIdWhat);
+                        dataAdapter.AddNonSelectStmts();
                         dataAdapter.AcceptChangesDuringUpdate = true;
                         dataAdapter.Fill(ds, item);
                     }
@@ -1720,7 +1725,7 @@ namespace pelsaVio
                     {
                         foreach (var item in tableNames)
                         {
-                            using (var dataAdapter = DBH.CreateSqliteDataAdapter(
+                            using (var dataAdapter = new SQLiteDataAdapter(
                                 string.Format(
                                     item == Table.Setups.ToString() ? strWherePlural : strWhereSingular,
                                     item,
@@ -1729,6 +1734,7 @@ namespace pelsaVio
                                     , Session))
                             {
                                 dataAdapter.SelectCommand.Parameters.AddWithValue("@id", strIdWhat);
+                                dataAdapter.AddNonSelectStmts();
                                 dataAdapter.Update(ds.Tables[item]);
                             }
                         }
@@ -1773,7 +1779,7 @@ namespace pelsaVio
             {
                 foreach (var item in tableNames)
                 {
-                    var dataAdapter = DBH.CreateSqliteDataAdapter(
+                    var dataAdapter = new SQLiteDataAdapter(
                         string.Format(
                             item == Table.Geometries.ToString() ? strWherePlural : strWhereSingular,
                             item,
@@ -1781,6 +1787,7 @@ namespace pelsaVio
                             item == Table.Geometries.ToString() ? ColumnsCommonlyUsed._Id.ToString() : ColumnsCommonlyUsed._GeometryId.ToString())
                         , Session);
                     dataAdapter.SelectCommand.Parameters.AddWithValue("@id", strIdWhat);
+                    dataAdapter.AddNonSelectStmts();
                     dataAdapter.AcceptChangesDuringUpdate = true;
                     dataAdapter.Fill(ds, item);
 
@@ -1909,7 +1916,7 @@ namespace pelsaVio
                     // create geo.
                     foreach (var item in tableNames)
                     {
-                        using (var dataAdapter = DBH.CreateSqliteDataAdapter(
+                        using (var dataAdapter = new SQLiteDataAdapter(
                             string.Format(
                                 item == Table.Geometries.ToString() ? strWherePlural : strWhereSingular,
                                 item,
@@ -1918,6 +1925,7 @@ namespace pelsaVio
                             , masterSession))
                         {
                             dataAdapter.SelectCommand.Parameters.AddWithValue("@id", strIdWhat);
+                            dataAdapter.AddNonSelectStmts();
                             dataAdapter.AcceptChangesDuringUpdate = true;
                             dataAdapter.Fill(ds, item);
                         }
@@ -1985,7 +1993,7 @@ namespace pelsaVio
                     {
                         foreach (var item in tableNames)
                         {
-                            using (var dataAdapter = DBH.CreateSqliteDataAdapter(
+                            using (var dataAdapter = new SQLiteDataAdapter(
                                 string.Format(
                                     item == Table.Geometries.ToString() ? strWherePlural : strWhereSingular,
                                     item,
@@ -1994,6 +2002,7 @@ namespace pelsaVio
                                     , Session))
                             {
                                 dataAdapter.SelectCommand.Parameters.AddWithValue("@id", strIdWhat);
+                                dataAdapter.AddNonSelectStmts();
                                 dataAdapter.Update(ds.Tables[item]);
                             }
                         }
@@ -2020,7 +2029,7 @@ namespace pelsaVio
 
                 string strWhere = "select * from {0} where {2} = @id";
 
-                using (var dataAdapter = DBH.CreateSqliteDataAdapter(
+                using (var dataAdapter = new SQLiteDataAdapter(
                     string.Format(strWhere,
                     Table.Layouts.ToString(),
                     strIdWhat,
@@ -2028,6 +2037,7 @@ namespace pelsaVio
                     , Session))
                 {
                     dataAdapter.SelectCommand.Parameters.AddWithValue("@id", strIdWhat);
+                    dataAdapter.AddNonSelectStmts();
                     dataAdapter.AcceptChangesDuringUpdate = true;
                     dataAdapter.Fill(ds, Table.Layouts.ToString());
 
@@ -2083,7 +2093,7 @@ namespace pelsaVio
 
                     string strWhere = "select * from {0} where {2} = @id";
 
-                    using (var dataAdapter = DBH.CreateSqliteDataAdapter(
+                    using (var dataAdapter = new SQLiteDataAdapter(
                         string.Format(strWhere,
                         Table.Layouts.ToString(),
                         strIdWhat,
@@ -2091,6 +2101,7 @@ namespace pelsaVio
                         , masterSession))
                     {
                         dataAdapter.SelectCommand.Parameters.AddWithValue("@id", strIdWhat);
+                        dataAdapter.AddNonSelectStmts();
                         dataAdapter.AcceptChangesDuringUpdate = true;
                         dataAdapter.Fill(ds, Table.Layouts.ToString());
                     }
@@ -2112,7 +2123,7 @@ namespace pelsaVio
 
                     using (var tr = Session.BeginTransaction())
                     {
-                        using (var dataAdapter = DBH.CreateSqliteDataAdapter(
+                        using (var dataAdapter = new SQLiteDataAdapter(
                                 string.Format(strWhere,
                                 Table.Layouts.ToString(),
                                 strIdWhat,
@@ -2120,6 +2131,7 @@ namespace pelsaVio
                             , Session))
                         {
                             dataAdapter.SelectCommand.Parameters.AddWithValue("@id", strIdWhat);
+                            dataAdapter.AddNonSelectStmts();
                             dataAdapter.Update(ds.Tables[Table.Layouts.ToString()]);
                         }
                         tr.Commit();

@@ -1512,7 +1512,7 @@ namespace pelsaVio
                 {
                     return "";
                 }
-                return _Database.Session.Database;
+                return _Database.Session.FileName;
             }
         }
         /// <summary>

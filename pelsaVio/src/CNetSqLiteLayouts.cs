@@ -52,7 +52,7 @@ namespace pelsaVio
                 }
                 else
                 {
-                    return _database.Session.Database;
+                    return _database.Session.FileName;
                 }
             }
         }

@@ -114,7 +114,7 @@ namespace pelsaVio
                 if (_Database.Session == null)
                     return "";
                 else
-                    return _Database.Session.Database;
+                    return _Database.Session.FileName;
             }
         } // DatabaseFilename
 

@@ -1072,7 +1072,7 @@ namespace pelsaVio
             {
                 if (_Database == null) return "";
                 if (_Database.Session == null) return "";
-                return _Database.Session.Database;
+                return _Database.Session.FileName;
             }
         }
 

@@ -193,7 +193,7 @@ namespace pelsaVio
                 {
                     return String.Empty;
                 }
-                return _Database.Session.Database;
+                return _Database.Session.FileName;
             }
         }
         #endregion Public properties

@@ -53,7 +53,7 @@ namespace pelsaVio
                     return "";
                 if (_Database.Session == null)
                     return "";
-                return _Database.Session.Database; 
+                return _Database.Session.FileName; 
             }
         }
         

@@ -132,7 +132,7 @@ namespace pelsaVio
                 {
                     return "";
                 }
-                return _Database.Session.Database;
+                return _Database.Session.FileName;
             }
         }
 

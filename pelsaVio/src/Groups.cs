@@ -106,7 +106,7 @@ namespace pelsaVio
                 // Empty when no database or session is attached.
                 if (Database != null && Database.Session != null)
                 {
-                    return Database.Session.Database;
+                    return Database.Session.FileName;
                 }
 
                 return String.Empty;

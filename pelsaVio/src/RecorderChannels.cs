@@ -398,7 +398,7 @@ namespace pelsaVio
                 // An empty string is returned when no database or no session is attached, so
                 // callers can test the result for emptiness instead of null.
                 if (this.Database != null && this.Database.Session != null)
-                    return this.Database.Session.Database;
+                    return this.Database.Session.FileName;
 
                 return string.Empty;
             }

@@ -133,7 +133,7 @@ namespace pelsaVio
         public static string TableName { get { return "Recorders";  } }
 
         /// <summary>
-        /// Name of the database attached to Session. Empty when Database or its Session is null.
+        /// File name of the database attached to Session. Empty when Database or its Session is null.
         /// </summary>
         public string DatabaseFilename
         {
@@ -141,7 +141,7 @@ namespace pelsaVio
             {
                 if ((this.Database != null) && (this.Database.Session != null))
                 {
-                    return (this.Database.Session.Database);
+                    return (this.Database.Session.FileName);
                 }
                 else
                 {

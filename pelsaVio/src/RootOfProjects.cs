@@ -80,7 +80,7 @@ namespace pelsaVio
         public static string TableName { get { return Table.RootOfProjects.ToString(); } }
 
         /// <summary>
-        /// Name of the database attached to Session. Empty when Database or its Session is null.
+        /// File name of the database attached to Session. Empty when Database or its Session is null.
         /// </summary>
         public string DatabaseFilename
         {
@@ -88,7 +88,7 @@ namespace pelsaVio
             {
                 if ((this.Database != null) && (this.Database.Session != null))
                 {
-                    return (this.Database.Session.Database);
+                    return (this.Database.Session.FileName);
                 }
                 else
                 {

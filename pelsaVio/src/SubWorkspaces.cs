@@ -80,7 +80,7 @@ namespace pelsaVio
         /// </summary>
         public static string TableName { get { return Table._SubWorkspace.ToString(); } }
         /// <summary>
-        /// Returns the name of the assigned session
+        /// Returns the file name of the assigned session
         /// </summary>
         public string DatabaseFilename
         {
@@ -88,7 +88,7 @@ namespace pelsaVio
             {
                 // Returns an empty string rather than null while no database or session is
                 // attached.
-                return (Database != null && Database.Session != null ? Database.Session.Database : string.Empty);
+                return (Database != null && Database.Session != null ? Database.Session.FileName : string.Empty);
             }
         }
 

@@ -383,6 +383,10 @@ namespace syraRio
                                 xElement.Name = bItem.Name;
                                 xResult.Add(xElement);
                             }
+                            else if (oResult is string)
+                            {
+                                xResult.Add(new XElement(bItem.Name, oResult));
+                            }
                             else if(IsComObject(oResult) || IsObject(oResult))
                             {
                                 XElement xStorage = new XElement(bItem.Name + "s");

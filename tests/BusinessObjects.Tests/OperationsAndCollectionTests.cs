@@ -149,5 +149,14 @@ namespace BusinessObjects.Tests
             Assert.Equal("2", read.ReadAttribute("Graph", "Rows"));
             Assert.Equal("Red", read.ReadAttribute("Cursor", "Color"));
         }
+
+        [Fact]
+        public void File_with_unique_name_in_a_missing_folder_gives_null_instead_of_looping()
+        {
+            var folder = new System.IO.DirectoryInfo(System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N")));
+            var task = System.Threading.Tasks.Task.Run(() => Operations.CreateFileWithUniqueName(folder, "log.txt"));
+            Assert.True(task.Wait(10000));
+            Assert.Null(task.Result);
+        }
     }
 }

@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using ELSAVIO.Common;
+using ELSAVIO.Common.Dialogs;
 using ELSAVIO.Common.Enums;
 using lorbeVio;
 using pelsaVio;
@@ -35,6 +37,7 @@ namespace DataLayer.Tests
             {
                 Assert.True(db.Connect(path));
                 Assert.True(db.IsConnected);
+                Assert.Equal(path, db.Projects.DatabaseFilename);
                 foreach (string table in new[] { "RootOfProjects", "Projects", "Workspaces", "_SubWorkspace", "_Groups", "Measurements", "Geometries", "Modes", "Setups", "Layouts", "Recorders", "RecorderChannels" })
                     Assert.True(CNetSqLiteWrapper.IsTableExists(db.Session, table), table);
             }
@@ -50,6 +53,62 @@ namespace DataLayer.Tests
                 Assert.True(db.References.Projects.IsTableExist);
                 Assert.True(db.References.Workspaces.IsTableExist);
                 Assert.True(db.References.Measurements.IsTableExist);
+            }
+        }
+
+        [Fact]
+        public void Duplicate_OfALayout_AddsACopyWithTheNextNumber()
+        {
+            string path = NewProject(out _);
+            using (var db = new CNetSqLiteDatabase())
+            {
+                string layoutId = db.AddLayout("Main.xml", "Main", path);
+                string copyId = db.Duplicate(ELSAVIO.Common.Database.Table.Layouts, layoutId, "Main");
+                Assert.NotEqual(string.Empty, copyId);
+                using (var command = new SQLiteCommand("SELECT _Name FROM Layouts WHERE _Id = @id", db.Session))
+                {
+                    command.Parameters.AddWithValue("@id", copyId);
+                    Assert.Equal("Main (2)", command.ExecuteScalar());
+                }
+            }
+        }
+
+        [Fact]
+        public void CopyToMaster_CopiesNothing_WhenTheNameDialogIsCancelled()
+        {
+            string master = ProjectFile.Create(Path.Combine(_dir.Path, "Master.sop5"), out string masterId);
+            string path = NewProject(out string projectId);
+            string layoutId;
+            using (var db = new CNetSqLiteDatabase())
+                Assert.NotEmpty(layoutId = db.AddLayout("Main.xml", "Main", master));
+            File.Delete(RegistryItem.ReferenceDatabaseFile);
+            using (var reference = new SQLiteConnection("Data Source=" + RegistryItem.ReferenceDatabaseFile))
+            using (var command = new SQLiteCommand("CREATE TABLE Projects (_Id TEXT, _FullPathName TEXT, _IsMaster TEXT); INSERT INTO Projects VALUES (@m, @mp, '0'), (@p, @pp, '1')", reference))
+            {
+                reference.Open();
+                command.Parameters.AddWithValue("@m", masterId);
+                command.Parameters.AddWithValue("@mp", master);
+                command.Parameters.AddWithValue("@p", projectId);
+                command.Parameters.AddWithValue("@pp", path);
+                command.ExecuteNonQuery();
+            }
+
+            EventHandler cancel = (sender, e) => Application.OpenForms.OfType<DialogsForm>().ToList().ForEach(x => x.DialogResult = DialogResult.Cancel);
+            Application.Idle += cancel;
+            try
+            {
+                using (var db = new CNetSqLiteDatabase())
+                {
+                    Assert.True(db.Connect(path));
+                    db.CopyReadOnlyPasteMaster(ELSAVIO.Common.Database.NameIds.Layouts, layoutId, "Main", masterId);
+                    using (var command = new SQLiteCommand("SELECT count(*) FROM Layouts", db.Session))
+                        Assert.Equal(0L, command.ExecuteScalar());
+                }
+            }
+            finally
+            {
+                Application.Idle -= cancel;
+                File.Delete(RegistryItem.ReferenceDatabaseFile);
             }
         }
 

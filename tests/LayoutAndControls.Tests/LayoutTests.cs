@@ -90,6 +90,14 @@ namespace LayoutAndControls.Tests
         }
 
         [Fact]
+        public void StringElementIsSavedAsItsText()
+        {
+            var storage = new CNetStorage("Component");
+            Assert.True(storage.WriteElement("Title", "Run 1"));
+            Assert.Equal("<Component><Title>Run 1</Title></Component>", storage.Serialize().ToString(SaveOptions.DisableFormatting));
+        }
+
+        [Fact]
         public void OpenRefusesMissingOrBrokenFile()
         {
             string file = Path.GetTempFileName();

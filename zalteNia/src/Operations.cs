@@ -68,8 +68,8 @@ namespace zalteNia
         /// <summary>
         /// First tries rootName as it is, then "&lt;name&gt;.&lt;timestamp&gt;.&lt;ext&gt;", then
         /// adds a counter, for example "log.2020-01-02T030405.0001.txt", until a new file can be
-        /// created. It loops without end if creation keeps failing, for example when the folder
-        /// does not exist.
+        /// created. It returns null when a counted name is free but cannot be created, for example
+        /// when the folder does not exist or is not writable.
         /// </summary>
         public static FileStream CreateFileWithUniqueName(DirectoryInfo dir, string rootName)
         {
@@ -96,7 +96,7 @@ namespace zalteNia
                         fileName = String.Format("{0}.{1}.{2:0000}.{3}", rootFileName, timeStamp, ++index, ext);
                         fs = TryCreateFile(dir, fileName);
 
-                    } while (fs == null);
+                    } while (fs == null && File.Exists(Path.Combine(dir.FullName, fileName)));
                 }
             }
 
