@@ -11,7 +11,7 @@ namespace ELSAVIO.Common
         /// <summary>
         /// The fallback result is DateTime.Now, so an empty or unparsable string gives the current
         /// time rather than an error. The exact format is tried first. After that, free parsing is
-        /// tried with the invariant culture and then the current culture.
+        /// tried with the current culture and then the invariant culture.
         /// </summary>
         public static System.DateTime 
         ConvertIsoStringToDateTime(
@@ -40,8 +40,8 @@ namespace ELSAVIO.Common
                     Logger.Error(String.Format("TryParseExact for iso format failed: {0} , {1}", strDateTime, ciCulture));
 
                     List<CultureInfo>  lstCulturesToTry = new List<CultureInfo>();
-                    lstCulturesToTry.Add(CultureInfo.InvariantCulture);
                     lstCulturesToTry.Add(CultureInfo.CurrentCulture);
+                    lstCulturesToTry.Add(CultureInfo.InvariantCulture);
 
                     foreach (CultureInfo  cultureInfo in lstCulturesToTry)
                     {

@@ -429,9 +429,8 @@ namespace taldaVel
                     var yUnit = GetUnit(header);
                     var suppliedColumnInformation = string.Empty;
 
-                    // unitX is set only by the first call (see GetDimensionAndUnitForXAxis). Later
-                    // columns, and a unit the user types into the dialog, do not change the x
-                    // scaling applied to the data.
+                    // unitX is set by each call (see GetDimensionAndUnitForXAxis), so a unit the
+                    // user types into the dialog sets the x scaling applied to the data.
                     this.GetDimensionAndUnitForXAxis(ref xUnit, measurement);
                     this.GetDimensionAndUnitForYAxis(ref yUnit, measurement);
 
@@ -706,9 +705,10 @@ namespace taldaVel
                             // or imaginary part is at column 4.
                             var col = (columnIndex * numberOfSubsequentColumns) + 1;
 
-                            // Rows shorter than the first data row leave this sample at 0 in the
+                            // Rows shorter than the first data row, also by the phase or
+                            // imaginary column alone, leave this sample at 0 in the
                             // preallocated array instead of throwing.
-                            if (col < columns.Length)
+                            if (col + numberOfSubsequentColumns - 1 < columns.Length)
                             {
                                 var yAxisValueReal = this.ParseToDouble(columns[col]);
                                 var headerCount = headers.Count;
@@ -1228,9 +1228,8 @@ namespace taldaVel
         }
 
         /// <summary>
-        /// Sets the x dimension for each measurement, but the scaling unit only on the first call
-        /// that sees unitX as null. Because this is an instance field, it also carries over to
-        /// later imports run by the same controller.
+        /// Sets the x dimension for each measurement and the x scaling unit of the import, so the
+        /// last x unit given, in the header or the dialog, scales the x values.
         /// </summary>
         private void GetDimensionAndUnitForXAxis(ref string xUnit, INetMeasurementStaticHeader measurement)
         {
@@ -1248,13 +1247,10 @@ namespace taldaVel
                     xUnit = string.Empty;
                 }
 
-                if (this.unitX == null)
+                this.unitX = unitTableService.Units(xAxisDimension.Id).GetUnitByName(xUnit);
+                if (this.unitX == null && xUnit.Contains("^"))
                 {
-                    this.unitX = unitTableService.Units(xAxisDimension.Id).GetUnitByName(xUnit);
-                    if (this.unitX == null && xUnit.Contains("^"))
-                    {
-                        this.unitX = unitTableService.Units(xAxisDimension.Id).GetUnitByName(xUnit.Replace("^", string.Empty));
-                    }
+                    this.unitX = unitTableService.Units(xAxisDimension.Id).GetUnitByName(xUnit.Replace("^", string.Empty));
                 }
 
                 if (xAxisDimension != null)

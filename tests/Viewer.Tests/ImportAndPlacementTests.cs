@@ -45,6 +45,29 @@ namespace Viewer.Tests
         }
 
         [Fact]
+        public void TextFileOfAmplitudeAndPhase_LeavesARowWithoutPhaseAtZero()
+        {
+            var measurement = Assert.Single(Import("Polar.csv", "Frequency [Hz];Amplitude [m];Phase [deg]", "1;2;0", "2;4", "3;6;0"));
+            Assert.Equal(new float[] { 2, 0, 6 }, measurement.YRealArray);
+        }
+
+        [Fact]
+        public void SecondTextFileOfAnotherXUnit_IsScaledByItsOwnUnit()
+        {
+            // Both files name every unit, so no dialog is asked; the second gives x in milliseconds.
+            string database = _viewer.NewProject("TwoImports.sop5");
+            var controller = new taldaVel.ImportTextController(_viewer.Manager);
+            File.WriteAllLines(Path.Combine(_viewer.Dir, "S.csv"), new[] { "Time [s];Acc [m]", "0;1", "1;2", "2;3" });
+            File.WriteAllLines(Path.Combine(_viewer.Dir, "Ms.csv"), new[] { "Time [ms];Acc [m]", "0;1", "1;2", "2;3" });
+            controller.ImportToWs(database, false, Path.Combine(_viewer.Dir, "S.csv"));
+            controller.ImportToWs(database, false, Path.Combine(_viewer.Dir, "Ms.csv"));
+
+            var increments = DatabaseWrapper.QueryMeasurements(database, x => true, null, referenceDatabaseInvoked: false)
+                .Where(m => m.Name.Contains("Acc")).Select(m => Math.Round(m.XIncrement, 6)).OrderBy(x => x);
+            Assert.Equal(new[] { 0.001, 1 }, increments);
+        }
+
+        [Fact]
         public void TextFileOfHeadersAlone_IsRefused()
         {
             Assert.Empty(Import("Header.csv", "Time;Acc;Force"));

@@ -26,7 +26,8 @@ namespace Viewer.Tests
         public string Dir => _dir.Path;
         public Form Window { get; } = new Form();
         public CNetManager Manager { get; }
-        private readonly EventWaitHandle _automationMode = new EventWaitHandle(false, EventResetMode.ManualReset, "5651000a-1e19-4ca6-ad1e-2c830f911c28");
+        private const string AutomationModeName = "5651000a-1e19-4ca6-ad1e-2c830f911c28";
+        private EventWaitHandle _automationMode = new EventWaitHandle(false, EventResetMode.ManualReset, AutomationModeName);
 
         public ViewerFixture()
         {
@@ -37,14 +38,29 @@ namespace Viewer.Tests
             Application.Idle += AcceptDialogs;
         }
 
+        private static DialogResult _answer = DialogResult.OK;
+
         private static void AcceptDialogs(object sender, EventArgs e)
         {
             foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                dialog.DialogResult = DialogResult.OK;
+                dialog.DialogResult = _answer;
         }
 
         /// <summary>A project file made by pelsaVio with one workspace holding one measurement.</summary>
         public string NewProject(string name) => ProjectFile.CreateWithMeasurement(Path.Combine(Dir, name));
+
+        /// <summary>Runs the action out of automation mode, so the viewer asks what it asks a user, who gives this answer.</summary>
+        public void AnsweringAsAUser(DialogResult answer, Action action)
+        {
+            _automationMode.Dispose();
+            _answer = answer;
+            try { action(); }
+            finally
+            {
+                _answer = DialogResult.OK;
+                _automationMode = new EventWaitHandle(false, EventResetMode.ManualReset, AutomationModeName);
+            }
+        }
 
         public void Dispose()
         {
@@ -136,6 +152,24 @@ namespace Viewer.Tests
             functions.ExitProject();
             Assert.True(File.Exists(database));
             Assert.False(File.Exists(database + "_ActiveWorking"));
+        }
+
+        [Fact]
+        public void RecorderFile_WhoseConversionIsCancelled_OpensABlankProjectThatClosingDeletes()
+        {
+            var functions = new CNetFunctions(_viewer.Manager);
+            Assert.True(functions.OpenProject(_viewer.NewProject("Before.sop5")));
+            // A converted project is there already; the user cancels converting again.
+            string recorder = Path.Combine(_viewer.Dir, "Rec.sot");
+            File.WriteAllText(recorder, "");
+            File.WriteAllText(Path.Combine(_viewer.Dir, "Rec.sop5"), "");
+            FileDialogs.CWF = _viewer.Dir;
+            _viewer.AnsweringAsAUser(DialogResult.Cancel, () => Assert.True(functions.OpenProject(recorder)));
+
+            string blank = _viewer.Manager.WorkingProject.TargetFilename;
+            Assert.True(File.Exists(blank));
+            functions.ExitProject();
+            Assert.False(File.Exists(blank));
         }
 
         [Fact]

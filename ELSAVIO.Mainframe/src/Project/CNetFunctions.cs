@@ -690,6 +690,7 @@ namespace ELSAVIO.Project
             string prjName = Path.GetFileNameWithoutExtension(strFileName);
             CNetManagerOperations.RefreshBrowser(_manager, ProjectBrowserSectionType.eProject,
                      ProjectBrowserActionType.Open, strDB);
+            if (!string.IsNullOrEmpty(strDB)) _currentProjectDatabase = strDB;
             return true;
          }
          else
