@@ -271,6 +271,28 @@ namespace ProjectBrowser.Tests
         }
 
         [Fact]
+        public void Workspace_AddedAfterAnEarlierOneWasDeleted_TakesTheRowidTheFileGivesIt()
+        {
+            string file = ProjectFile.Create(Path.Combine(Path.GetDirectoryName(_project.Path_), "Gap.sop5"), out string projectId);
+            foreach (string name in new[] { "Run 1", "Run 2", "Run 3" })
+                Assert.True(new lorbeVio.CNetWorkspace(new lorbeVio.CNetProject { Id = projectId }) { Name = name }.CommitToDatabase(eCommitType.Insert, file));
+            // Run 2 was deleted from the recycle bin.
+            Scalar("delete from Workspaces where _Name = @id", "Run 2", file);
+            try
+            {
+                ProjectBrowserForm.Component.RefreshBrowser(ProjectBrowserSectionType.eProject, ProjectBrowserActionType.Open, file);
+                var before = Rows(Table.Workspaces);
+                ProjectBrowserForm.Component.RefreshBrowser(ProjectBrowserSectionType.eProjects, ProjectBrowserActionType.Add);
+                DataRow added = Assert.Single(Rows(Table.Workspaces).Except(before));
+                Assert.Equal(Scalar("select rowid from Workspaces where _Id = @id", PBCfg.ColumnValuePrimaryKey(added), file), added[ColumnsCommonlyUsed.rowid.ToString()]);
+            }
+            finally
+            {
+                ProjectBrowserForm.Component.RefreshBrowser(ProjectBrowserSectionType.eProject, ProjectBrowserActionType.Open, _project.Path_);
+            }
+        }
+
+        [Fact]
         public void Measurements_DraggedOntoAWorkspace_And_TheWorkspace_DraggedOntoItsProject_AreMoved()
         {
             var before = Rows(Table.Workspaces);
@@ -309,6 +331,35 @@ namespace ProjectBrowser.Tests
             Assert.True(MeasurementsEditorDB.Instance.Save());
             Assert.Equal("Edited", Scalar("select _Response from Measurements where _Id = @id", PBCfg.ColumnValuePrimaryKey(row)));
             editor.Close();
+        }
+
+        [Fact]
+        public void MeasurementsEditor_AHeaderRowBelowTheFirst_IsEditedWithItsPropertysEditor()
+        {
+            // Made by a tool whose host holds licences: the viewer's editor edits nothing.
+            var manager = new Mock<INetManager> { DefaultValue = DefaultValue.Mock };
+            manager.Setup(x => x.Mainframe.Window).Returns((Form)null);
+            var list = Field<FastDataListView>("fdlvMeasurements");
+            var editor = new MeasurementsEditorForm(manager.Object, new List<ListView> { list });
+            editor.Show();
+            list.SelectedObjects = list.Objects.Cast<DataRowView>().Where(x => Name(x.Row) == "Channel 1").ToList();
+            editor.ItemSelectionChanged(list, null);
+
+            // A double click on the Value of the second row, FunctionType, which picks from a list.
+            var header = (FastDataListView)typeof(MeasurementsEditorForm).GetField("FDLVHeader", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+            Control control = null;
+            header.CellEditStarting += (s, e) => control = e.Control;
+            header.SelectedIndex = 1;
+            try
+            {
+                header.StartCellEdit((OLVListItem)header.Items[1], 2);
+                Assert.IsType<ComboBox>(control);
+            }
+            finally
+            {
+                header.CancelCellEdit();
+                editor.Close();
+            }
         }
 
         [Fact]

@@ -202,9 +202,9 @@ namespace ELSAVIO.ProjectBrowser
             newRow[WorkspacesColumns._GroupBy.ToString()]               = 0;
             newRow[WorkspacesColumns._CreationTimeUtc.ToString()]       = DateTime.UtcNow;
             newRow[WorkspacesColumns._Default.ToString()]               = 0;
-            // The Rowid is the view-model row count plus one. It is not a maximum, so gaps left by
-            // deleted rows can make it equal an existing Rowid.
-            newRow[WorkspacesColumns.rowid.ToString()]                 = DataTableWorkspacesProjectBrowser.Rows.Count + 1;
+            // The Rowid is the maximum existing Rowid plus one, as in the other overload, so gaps
+            // left by deleted rows cannot make it equal an existing Rowid.
+            newRow[WorkspacesColumns.rowid.ToString()]                 = DBH.MaxRowid(DataTableWorkspacesProjectBrowser) + 1;
             DataTableWorkspaces.Rows.Add(newRow);
             // The same values are added as a separate row to the view-model table, and the method
             // returns that row.
@@ -221,8 +221,7 @@ namespace ELSAVIO.ProjectBrowser
                 newRow[WorkspacesColumns._Id.ToString()]                    = DBHelper.CreateNewId();
                 newRow[WorkspacesColumns._ProjectId.ToString()]             = ProjectId;
                 newRow[WorkspacesColumns._Default.ToString()]               = 0;
-                // Here the maximum existing Rowid plus one is used, unlike the count in the other
-                // overload.
+                // The maximum existing Rowid plus one, as in the other overload.
                 newRow[WorkspacesColumns.rowid.ToString()]                 = DBH.MaxRowid(DataTableWorkspacesProjectBrowser) + 1;
                 PBCfg.MasterSet(newRow);
                 PBCfg.ToRefereneceDatabaseSet(newRow);

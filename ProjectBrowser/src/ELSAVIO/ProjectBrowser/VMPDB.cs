@@ -1009,8 +1009,8 @@ namespace ELSAVIO.ProjectBrowser
 
 
         /// <summary>
-        /// Checks every measurement that matches the group's filter. First throws if the filter
-        /// matches no measurement.
+        /// Checks every measurement that matches the group's filter. A filter that matches no
+        /// measurement leaves the list's header check box as it is.
         /// </summary>
         private void TreeSetCheckStateOfGroupChildren(DataRow theCurrDataRow, CheckState state)
         {
@@ -1022,7 +1022,7 @@ namespace ELSAVIO.ProjectBrowser
                 childrenRow.CheckStateSet(state);
             }
 
-            ProjectBrowserForm.Instance.ListViewSetCheckStateOfHeaderCheckBox(selectedRows.First(), false);
+            ProjectBrowserForm.Instance.ListViewSetCheckStateOfHeaderCheckBox(selectedRows.FirstOrDefault(), false);
         }
 
 
@@ -1053,7 +1053,8 @@ namespace ELSAVIO.ProjectBrowser
         /// <summary>
         /// With grouping active, a measurement's group row is recomputed from the measurements
         /// sharing its group value. The group type of the first group row names the measurement
-        /// column holding the group name. No matching group row makes row null here and throws.
+        /// column holding the group name. A measurement with no matching group row changes no
+        /// group row.
         /// </summary>
         private void TreeSetCheckStateOfGroupParent(DataRow theCurrDataRow, CheckState state)
         {
@@ -1073,6 +1074,8 @@ namespace ELSAVIO.ProjectBrowser
             var row = parentGroupRows
                 .Where(x => (string)x[_GroupsColumns._Name.ToString()] == aGroupName)
                 .FirstOrDefault();
+            if (row == null)
+                return;
 
             state = row.GetParentRow(row.GetParentDataRelation(0)).GetCheckStateOfRelatedTable(key, aGroupName);
             row.CheckStateSet(state);

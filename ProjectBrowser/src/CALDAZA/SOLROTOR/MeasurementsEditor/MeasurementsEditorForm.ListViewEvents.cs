@@ -32,11 +32,10 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                 if (fdlv != null && IsCellEditable((Table)fdlv.Tag, 
                     e.Column.Name, e.SubItemIndex, fdlv.SelectedIndex))
                 {
-                    // MeasurementsID is one-based, so subtracting 1 gives the zero-based row index
-                    // the header rules expect: ID 1 selects row 0. Editability is checked against
-                    // SelectedIndex, but the editor type is chosen from this value.
+                    // The property row's Index is one-based, so subtracting 1 gives the zero-based
+                    // row index the header rules expect: Index 1 selects row 0.
                     int selectedMeasurementsId = 
-                        (int)(((DataRowView)e.RowObject).Row[MeasurementsHeaderColumns._MeasurementsID.ToString()]) - 1;
+                        (int)(((DataRowView)e.RowObject).Row[MeasurementsHeaderColumns._Index.ToString()]) - 1;
 
                     // Create and configure the cell editor.
                     MeasurementsEditorFlags cellEditorType = GetCellEditorType((Table)fdlv.Tag, e.Column.Name, e.SubItemIndex, selectedMeasurementsId);
