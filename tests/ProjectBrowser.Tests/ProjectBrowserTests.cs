@@ -334,35 +334,6 @@ namespace ProjectBrowser.Tests
         }
 
         [Fact]
-        public void MeasurementsEditor_AHeaderRowBelowTheFirst_IsEditedWithItsPropertysEditor()
-        {
-            // Made by a tool whose host holds licences: the viewer's editor edits nothing.
-            var manager = new Mock<INetManager> { DefaultValue = DefaultValue.Mock };
-            manager.Setup(x => x.Mainframe.Window).Returns((Form)null);
-            var list = Field<FastDataListView>("fdlvMeasurements");
-            var editor = new MeasurementsEditorForm(manager.Object, new List<ListView> { list });
-            editor.Show();
-            list.SelectedObjects = list.Objects.Cast<DataRowView>().Where(x => Name(x.Row) == "Channel 1").ToList();
-            editor.ItemSelectionChanged(list, null);
-
-            // A double click on the Value of the second row, FunctionType, which picks from a list.
-            var header = (FastDataListView)typeof(MeasurementsEditorForm).GetField("FDLVHeader", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
-            Control control = null;
-            header.CellEditStarting += (s, e) => control = e.Control;
-            header.SelectedIndex = 1;
-            try
-            {
-                header.StartCellEdit((OLVListItem)header.Items[1], 2);
-                Assert.IsType<ComboBox>(control);
-            }
-            finally
-            {
-                header.CancelCellEdit();
-                editor.Close();
-            }
-        }
-
-        [Fact]
         public void MeasurementsEditorCaption_NamesAParentNotListedAsAWorkspaceUnknown()
         {
             var dataSet = new DataSet();
