@@ -334,6 +334,28 @@ namespace ProjectBrowser.Tests
         }
 
         [Fact]
+        public void MeasurementsEditor_ClosedWhileItsTabsSitInTheViewer_LoadsNothingWhenTheViewerRemovesThem()
+        {
+            // As the viewer hosts it: the form is never shown, its tabs sit in the main window's editor tab.
+            var list = Field<FastDataListView>("fdlvMeasurements");
+            var editor = new MeasurementsEditorForm(ProjectBrowserForm.Component.Manager, new List<ListView> { list }) { TopLevel = false };
+            using (var editorTab = new Form())
+            {
+                editorTab.Show();
+                editorTab.Controls.Add(editor.TabControlBig);
+                list.SelectedObjects = list.Objects.Cast<DataRowView>().Where(x => Name(x.Row) == "Channel 1").ToList();
+                editor.ItemSelectionChanged(list, null);
+                Assert.NotEmpty(MeasurementsEditorDB.Instance.ProjectDataSet.Tables);
+
+                // Opening another project closes the editor and unloads its data, then the viewer removes the tabs.
+                editor.Close();
+                MeasurementsEditorDB.Instance.OnUnloadProjectReceived();
+                editorTab.Controls.Clear();
+                Assert.Empty(MeasurementsEditorDB.Instance.ProjectDataSet.Tables);
+            }
+        }
+
+        [Fact]
         public void MeasurementsEditor_AHeaderRowBelowTheFirst_IsEditedWithItsPropertysEditor()
         {
             // Made by a tool whose host holds licences: the viewer's editor edits nothing.

@@ -613,8 +613,10 @@ namespace CALDAZA.SOLROTOR.MeasurementsEditor
                 }
 
                 // The sources keep a reference to this form while it is subscribed. Detaching lets
-                // the form be released.
+                // the form be released. The tab control may live on in the viewer's editor tab, so
+                // its VisibleChanged must not replay the last data into this disposed form.
                 NewDataProcessing -= NewDataReceived;
+                TabControl.VisibleChanged -= MeasurementsEditorForm_VisibleChanged;
 
                 if (DataTableMeasurementsHeader != null)
                 {
