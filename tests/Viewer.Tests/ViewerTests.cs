@@ -155,6 +155,23 @@ namespace Viewer.Tests
         }
 
         [Fact]
+        public void ProjectWhoseWorkingCopyPromptIsCancelled_LeavesTheClosedProjectFreeToReopen()
+        {
+            var functions = new CNetFunctions(_viewer.Manager);
+            string first = _viewer.NewProject("Kept.sop5");
+            Assert.True(functions.OpenProject(first));
+            // The other project has a working copy left behind; the user cancels its prompt.
+            string other = _viewer.NewProject("Other.sop5");
+            File.Copy(other, other + "_ActiveWorking");
+            _viewer.AnsweringAsAUser(DialogResult.Cancel, () => Assert.False(functions.OpenProject(other)));
+
+            // The first project's working copy went with the prompt, so it opens again, from a new copy.
+            Assert.True(functions.OpenProject(first));
+            Assert.True(File.Exists(first + "_ActiveWorking"));
+            functions.ExitProject();
+        }
+
+        [Fact]
         public void RecorderFile_WhoseConversionIsCancelled_OpensABlankProjectThatClosingDeletes()
         {
             var functions = new CNetFunctions(_viewer.Manager);

@@ -784,9 +784,9 @@ namespace ELSAVIO.Project
                       , false
                       , strDatabase)))
                return false;
-            CNetManagerOperations.RefreshBrowser(_manager, ProjectBrowserSectionType.eProject,
-                         ProjectBrowserActionType.Open, strDatabase);
-            if (!string.IsNullOrEmpty(strDatabase)) _currentProjectDatabase = strDatabase;
+            // Opened through its working copy, as a converted text file is, so closing deletes
+            // the copy and the converted file stays.
+            DoOpen(strDatabase, false);
          }
          return bok;
       }
@@ -1614,9 +1614,9 @@ namespace ELSAVIO.Project
          // release the file first.
          RefreshBrowserOnClosingTabControlProject("mpmeasurementseditor.application");
 
-         // CloseAWProject always returns true, even when the delete fails. _currentProjectDatabase
-         // keeps the old path.
-         DeleteFile(database);
+         // CloseAWProject always returns true, even when the delete fails; only then does
+         // _currentProjectDatabase keep the old path.
+         if (DeleteFile(database)) _currentProjectDatabase = string.Empty;
          return true;
       }
 
