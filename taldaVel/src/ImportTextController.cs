@@ -138,9 +138,11 @@ namespace taldaVel
 
                 if (cNetWorkspace.Measurements != null && cNetWorkspace.Measurements.Count() > 0)
                 {
-                    SaveChangesToDatabase(databaseFilename, cNetWorkspace);
-
-                    if(!manager.IsAnalyzerViewer)
+                    if (!SaveChangesToDatabase(databaseFilename, cNetWorkspace))
+                    {
+                        MessageBox.Show("Import of measurements not possible.\r\nThe measurements could not be saved.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    }
+                    else if(!manager.IsAnalyzerViewer)
                     {
                         CNetManagerOperations.RefreshBrowserWorkspaceAdded(this.manager, cNetWorkspace.Id);
                     }                    
@@ -158,7 +160,7 @@ namespace taldaVel
             }
         }
 
-        private static void SaveChangesToDatabase(string fullPathName, CNetWorkspace workspace)
+        private static bool SaveChangesToDatabase(string fullPathName, CNetWorkspace workspace)
         {
             try
             {
@@ -176,11 +178,12 @@ namespace taldaVel
                 };
                 workspace.Parent = project;
 
-                workspace.CommitToDatabase(eCommitType.Insert, fullPathName);
+                return workspace.CommitToDatabase(eCommitType.Insert, fullPathName);
             }
             catch (Exception ex)
             {
                 Logger.Error(ex);
+                return false;
             }
         }
 
