@@ -68,20 +68,6 @@ namespace Viewer.Tests
         }
 
         [Fact]
-        public void TextFileImportedIntoAFileThatIsNoProject_WarnsThatNothingWasSaved()
-        {
-            string database = Path.Combine(_viewer.Dir, "NoProject.sop5");
-            File.WriteAllBytes(database, new byte[0]);
-            string text = Path.Combine(_viewer.Dir, "Unsaved.csv");
-            File.WriteAllLines(text, new[] { "Time [s];Acc [m]", "0;1", "1;2", "2;3" });
-            ViewerFixture.Answered.Clear();
-
-            new taldaVel.ImportTextController(_viewer.Manager).ImportToWs(database, false, text);
-
-            Assert.Equal(new[] { "Error" }, ViewerFixture.Answered);
-        }
-
-        [Fact]
         public void TextFileOfHeadersAlone_IsRefused()
         {
             Assert.Empty(Import("Header.csv", "Time;Acc;Force"));

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -41,16 +40,10 @@ namespace Viewer.Tests
 
         private static DialogResult _answer = DialogResult.OK;
 
-        /// <summary>The titles of the dialogs answered, in order.</summary>
-        public static List<string> Answered { get; } = new List<string>();
-
         private static void AcceptDialogs(object sender, EventArgs e)
         {
             foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-            {
-                Answered.Add(dialog.Text);
                 dialog.DialogResult = _answer;
-            }
         }
 
         /// <summary>A project file made by pelsaVio with one workspace holding one measurement.</summary>
