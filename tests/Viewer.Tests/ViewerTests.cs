@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Data.SQLite;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -157,15 +158,26 @@ namespace Viewer.Tests
         [Fact]
         public void ProjectWhoseWorkingCopyPromptIsCancelled_LeavesTheClosedProjectFreeToReopen()
         {
-            var functions = new CNetFunctions(_viewer.Manager);
+            // Each action of the viewer makes its own CNetFunctions, which takes the current project
+            // from the browser's reference database; no browser runs here, so the test lists it and
+            // holds the event the browser's reference database service keeps.
+            using var referenceService = new EventWaitHandle(false, EventResetMode.ManualReset, "2ccf1875-8ff2-4392-9b5f-bfaef1260135");
             string first = _viewer.NewProject("Kept.sop5");
-            Assert.True(functions.OpenProject(first));
+            Assert.True(new CNetFunctions(_viewer.Manager).OpenProject(first));
+            using (var reference = new SQLiteConnection("Data Source=" + RegistryItem.ReferenceDatabaseFile))
+            using (var command = new SQLiteCommand("CREATE TABLE Projects (_FullPathName TEXT, _IsMaster TEXT); INSERT INTO Projects VALUES (@path, '1')", reference))
+            {
+                reference.Open();
+                command.Parameters.AddWithValue("@path", first + "_ActiveWorking");
+                command.ExecuteNonQuery();
+            }
             // The other project has a working copy left behind; the user cancels its prompt.
             string other = _viewer.NewProject("Other.sop5");
             File.Copy(other, other + "_ActiveWorking");
-            _viewer.AnsweringAsAUser(DialogResult.Cancel, () => Assert.False(functions.OpenProject(other)));
+            _viewer.AnsweringAsAUser(DialogResult.Cancel, () => Assert.False(new CNetFunctions(_viewer.Manager).OpenProject(other)));
 
             // The first project's working copy went with the prompt, so it opens again, from a new copy.
+            var functions = new CNetFunctions(_viewer.Manager);
             Assert.True(functions.OpenProject(first));
             Assert.True(File.Exists(first + "_ActiveWorking"));
             functions.ExitProject();

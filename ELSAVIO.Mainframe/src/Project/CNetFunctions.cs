@@ -112,9 +112,11 @@ namespace ELSAVIO.Project
       public CNetFunctions(INetManager manager)
       {
          _manager = manager;
-         // An empty reference database is ignored, and the class starts with no current project.
+         // An empty reference database is ignored, and the class starts with no current project;
+         // so does a listed working copy that a close has deleted.
          if (File.Exists(RegistryItem.ReferenceDatabaseFile) && GetFileSize(RegistryItem.ReferenceDatabaseFile)>0)
             _currentProjectDatabase = GetDatabaseFromReferenceDB();
+         if (!File.Exists(_currentProjectDatabase)) _currentProjectDatabase = null;
       }
 
       string GetLayoutForNewProject()
